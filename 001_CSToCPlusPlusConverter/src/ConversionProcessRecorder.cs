@@ -1,0 +1,182 @@
+using System.Collections.Generic;
+
+public static class ConversionProcessRecorder
+{
+    #region Private Fields
+
+    /*record_conversion_process Settings*/
+    private const string RecordConversionProcessSetting = "record_conversion_process";
+
+    /*record_last_lines_parsed Settings*/
+    private const string RecordLastLinesParsedSetting = "record_last_lines_parsed";
+
+    private static readonly List<string> _logLines = new List<string>();
+
+    private static int _indentLevel = 0;
+
+    /*Last 100 Lines*/
+    private const int MaxLastLines = 100;
+
+    private static readonly List<string> _lastLines = new List<string>();
+
+    private static string _lastLineSource = "";
+
+    private static string _lastLinesFilePath;
+    private static string _conversionProcessFilePath;
+
+    public static bool RecordConversionProcess
+    {
+        get
+        {
+            return _g3728._g3752(RecordConversionProcessSetting, false);
+        }
+        set
+        {
+            _g3728._g3758(RecordConversionProcessSetting, value);
+        }
+    }
+
+    public static bool RecordLastLinesParsed
+    {
+        get
+        {
+            return _g3728._g3752(RecordLastLinesParsedSetting, false);
+        }
+        set
+        {
+            _g3728._g3758(RecordLastLinesParsedSetting, value);
+        }
+    }
+
+    public static string LastLinesFilePath
+    {
+        get
+        {
+            if (_lastLinesFilePath == null)
+            {
+                char ch = System.IO.Path.DirectorySeparatorChar;
+                _lastLinesFilePath = App._g94 + ch + "last_lines_converted.txt";
+            }
+            return _lastLinesFilePath;
+        }
+    }
+
+    public static string ConversionProcessFilePath
+    {
+        get
+        {
+            if (_conversionProcessFilePath == null)
+            {
+                char ch = System.IO.Path.DirectorySeparatorChar;
+                _conversionProcessFilePath = App._g94 + ch + "conversion_process.txt";
+            }
+            return _conversionProcessFilePath;
+        }
+    }
+    #endregion
+
+    public static void DeleteConversionProcessFile()
+    {
+        if (System.IO.File.Exists(ConversionProcessFilePath))
+        {
+            System.IO.File.Delete(ConversionProcessFilePath);
+        }
+    }
+
+    /// <summary>
+    /// A line containing '+' raises the indent before it is stored, and one containing '-' lowers
+    /// it after, so opening and closing lines share the same depth.
+    /// </summary>
+    public static void AddLogLine(string line)
+    {
+        if (_g1083._g1087(line, '+'))
+        {
+            _indentLevel++;
+        }
+
+        // Depth 1 stays flush left; each level above that adds four spaces, e.g. depth 3 gives
+        // eight.
+        if (_indentLevel > 1)
+        {
+            _logLines.Add(Copyright_LorriVik_g3466._g3543(_indentLevel - 1, "    ") + line);
+        }
+        else
+        {
+            _logLines.Add(line);
+        }
+
+        if (_g1083._g1087(line, '-'))
+        {
+            _indentLevel--;
+        }
+    }
+
+    public static string LogText
+    {
+        get
+        {
+            // Rebuilt by string concatenation on every read, so cost grows with the number of
+            // logged lines.
+            string text = "build date: " + App._g47 + "\n";
+            foreach (string line in _logLines)
+            {
+                text += "\n" + line;
+            }
+            return text;
+        }
+    }
+
+    public static void RecordConversionTime(string fileName, int milliseconds, string description)
+    {
+        if (RecordConversionProcess)
+        {
+            // An empty file name is logged as "snippet". The line is passed with an explicit CRLF
+            // ending.
+            _g1870._g1883(ConversionProcessFilePath, ((fileName.Length > 0 ? fileName : "snippet") + " - " + description + " - " + milliseconds + " ms\r\n"), System.Text.Encoding.UTF8);
+        }
+    }
+
+    /// <summary>
+    /// Only the latest source description is kept, and it is attached to the whole buffer when
+    /// written.
+    /// </summary>
+    public static void RecordLineParsed(string line, string context, string fileName, bool recursive)
+    {
+        if (RecordLastLinesParsed)
+        {
+            if (fileName.Length > 0)
+            {
+                _lastLineSource = fileName + " - " + context + ((recursive) ? "(recursive)" : "");
+            }
+            else
+            {
+                _lastLineSource = "snippet - " + context + ((recursive) ? "(recursive)" : "");
+            }
+
+            _lastLines.Add(line);
+            // Keeps a rolling window of the last 100 lines by dropping the oldest entry.
+            if (_lastLines.Count > MaxLastLines)
+            {
+                _lastLines.RemoveAt(0);
+            }
+        }
+    }
+
+    public static void WriteLastLines()
+    {
+        if (RecordLastLinesParsed && _lastLines.Count > 0)
+        {
+            string text = "";
+            for (int i = 0; i < _lastLines.Count; i++)
+            {
+                text += "\r\n" + _lastLines[i];
+            }
+            text += "\r\n" + Copyright_LorriVik_g321._g323 + _lastLineSource;
+
+            // The buffer is cleared after writing, so the next write covers only lines parsed
+            // since this one.
+            _g1870._g1882(LastLinesFilePath, text, System.Text.Encoding.UTF8);
+            _lastLines.Clear();
+        }
+    }
+}

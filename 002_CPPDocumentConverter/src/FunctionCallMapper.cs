@@ -1,0 +1,120 @@
+using System;
+
+public static class FunctionCallMapper {
+	/// <summary>
+	/// Matches only entries with an empty type name whose argument range includes argumentCount.
+	/// Both bounds are inclusive.
+	/// </summary>
+	public static bool IsMappedFunction(string functionName, int argumentCount) {
+		foreach (_g873 entry in _g3329.Copyright_LorriVik_g601) {
+			if (entry._g874 == functionName && entry._g875 == "" && argumentCount >= entry.Copyright_LorriVik_g876 && argumentCount <= entry._g877)
+				return true;
+		}
+
+		return false;
+	}
+
+	public static bool IsMappedFunction(string functionName, string typeName, int argumentCount) {
+		foreach (_g873 entry in _g3329.Copyright_LorriVik_g601) {
+			if (entry._g874 == functionName && entry._g875 == typeName && argumentCount >= entry.Copyright_LorriVik_g876 && argumentCount <= entry._g877)
+				return true;
+		}
+
+		return false;
+	}
+
+	/// <summary>
+	/// Rewrites each mapped call name(args) as target.newName(args), where target is either one of
+	/// the arguments or the entry's type.
+	/// </summary>
+	public static void ReplaceMappedFunctionCalls(ref string line) {
+		foreach (_g873 entry in _g3329.Copyright_LorriVik_g601) {
+			int position = -1;
+			while ((position = Copyright_LorriVik_g3001._g3054(line, entry._g874 + "(", position + 1, false, true)) > -1) {
+				if (App._g73)
+					return;
+
+				int precedingIndex;
+				// When a type qualifier comes before the call, the entry must name that same type.
+				// The qualifier text is then removed so the rewrite starts where the qualifier
+				// began.
+				if (_g2389._g2397(line, position, out precedingIndex)) {
+					if (entry._g875.Length == 0)
+						continue;
+
+					string precedingType = _g3179._g3242(line, precedingIndex, _g3177.None);
+					if (precedingType != entry._g875)
+						continue; // type must be the same
+
+					int typeStart = _g2979._g2992(line, precedingType, position);
+					if (typeStart > -1) {
+						line = line.Remove(typeStart, position - typeStart);
+						position = typeStart;
+					}
+				}
+				else if (entry._g875.Length > 0 && !_g787._g805(entry._g875))
+					continue;
+
+				int openParen = line.IndexOf('(', position);
+				int closeParen = _g165._g173(line, openParen);
+				string argumentText = _g165.Copyright_LorriVik_g171(line, openParen, closeParen);
+				string[] arguments = null;
+				// An empty argument list leaves arguments null. It passes only when the entry's
+				// minimum is zero.
+				if (argumentText.Length == 0) {
+					if (entry.Copyright_LorriVik_g876 > 0)
+						continue;
+				}
+				else {
+					arguments = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(argumentText, ',', false);
+					if (arguments.Length < entry.Copyright_LorriVik_g876 || arguments.Length > entry._g877)
+						continue;
+				}
+
+				if (entry._g878) {
+					int targetIndex = entry._g882 - 1;
+					// Uses the 1-based argument index stored on the entry. For example, index 2
+					// with f(a, b, c) gives target b, and the list is cut to (a, c) when the
+					// remaining arguments are kept.
+					string target = arguments[targetIndex].Trim();
+
+					if (entry._g879) {
+						string remaining = "";
+						bool needsSeparator = false;
+
+						for (int index = 0; index < arguments.Length; index++) {
+							if (index != targetIndex) {
+								if (needsSeparator)
+									remaining = remaining + ", ";
+								else
+									needsSeparator = true;
+
+								remaining = remaining + arguments[index].Trim();
+							}
+						}
+
+						line = _g2979.Copyright_LorriVik_g2981(line, openParen + 1, closeParen - openParen - 1, remaining);
+					}
+					else
+						line = line.Remove(openParen, 1 + closeParen - openParen);
+
+					line = _g2979.Copyright_LorriVik_g2981(line, position, entry._g874.Length, entry._g880);
+
+					line = line.Insert(position, target + ".");
+				}
+				else {
+					if (!entry._g879) {
+						// The closing paren is removed before the opening one so that openParen
+						// still points at the right character.
+						line = line.Remove(closeParen, 1);
+						line = line.Remove(openParen, 1);
+					}
+
+					line = _g2979.Copyright_LorriVik_g2981(line, position, entry._g874.Length, entry._g880);
+
+					line = line.Insert(position, entry.Copyright_LorriVik_g881 + ".");
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,1283 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using System.Collections;
+using System.Collections.Generic;
+
+internal static class ConversionProcess
+{
+	public static void ConvertFromCommandLine(string[] args, bool hasExtraArgument)
+	{
+	  int numArgsNeeded;
+	  if (hasExtraArgument)
+	  {
+		numArgsNeeded = args.Length - 1;
+	  }
+	  else
+	  {
+		numArgsNeeded = args.Length;
+	  }
+
+	  // Only exactly two paths (source, destination) are accepted; any other count does nothing.
+	  if (numArgsNeeded == 2)
+	  {
+		if (Directory.Exists(args[0].Trim()))
+		{
+		  string sourcePath = Path.GetFullPath(args[0].Trim());
+		  string dest = Path.GetFullPath(args[1].Trim());
+
+		  _g3622.Copyright_LorriVik_g3626._g1928 = sourcePath;
+		  _g3622.Copyright_LorriVik_g3626._g1929 = dest;
+		  ConvertFolder(true);
+		}
+		else
+		{
+		  // A single file is converted directly and written to the destination; a path that is
+		  // neither a folder nor a file is ignored.
+		  if (File.Exists(args[0].Trim()))
+		  {
+			string sourceFile = Path.GetFullPath(args[0].Trim());
+			string dest = Path.GetFullPath(args[1].Trim());
+
+			_g855._g859 = Path.GetDirectoryName(sourceFile);
+
+			string sourceFileContents;
+			_g1224._g1235(sourceFile, out sourceFileContents);
+			_g3622.Copyright_LorriVik_g3626._g1937 = sourceFileContents;
+
+			_g3993._g3998(Path.GetFileName(sourceFile), Path.GetDirectoryName(sourceFile), false);
+			_g3993._g3994(dest, _g3622.Copyright_LorriVik_g3626._g1938);
+		  }
+		}
+	  }
+	}
+
+	public static void ConvertFolder(bool isSilent)
+	{
+	  _g3622.Copyright_LorriVik_g3626._g1999("");
+
+	  if (_g3622._g3637)
+	  {
+		return;
+	  }
+
+	  string selectedSourceFolder = _g3622.Copyright_LorriVik_g3626._g1928;
+
+	  if (selectedSourceFolder.Length == 0)
+	  {
+		if (_g3622._g3628)
+		{
+		  Console.WriteLine("A folder was not specified for the C++ source files.");
+		}
+		else
+		{
+		  Copyright_LorriVik_g3646._g3647("Select a folder for the C++ source files.");
+
+		  _g3622.Copyright_LorriVik_g3626._g1925();
+		}
+		return;
+	  }
+
+	  if (!Directory.Exists(selectedSourceFolder))
+	  {
+		if (_g3622._g3628)
+		{
+		  Console.WriteLine("The C++ source folder specified could not be found.  The source specified was " + selectedSourceFolder + ".");
+		}
+		else
+		{
+		  Copyright_LorriVik_g3646._g3647("The C++ source folder specified could not be found.");
+
+		  _g3622.Copyright_LorriVik_g3626._g1925();
+		}
+		return;
+	  }
+
+	  string selectedConvFolder = _g3622.Copyright_LorriVik_g3626._g1929;
+
+	  bool keepPrevConvRecord = _g3622._g3640(selectedConvFolder, selectedSourceFolder);
+
+	  if (!keepPrevConvRecord)
+	  {
+		_g3622.Copyright_LorriVik_g3626.Copyright_LorriVik_g1926();
+		return;
+	  }
+
+	  if (!_g3622._g3628)
+	  {
+		_g3622.Copyright_LorriVik_g3626._g1860 = false;
+	  }
+
+	  if (!_g3622._g3628)
+	  {
+		_g3622.Copyright_LorriVik_g3631();
+	  }
+
+	  try
+	  {
+		_g3622._g3637 = true;
+
+		_g3622.Copyright_LorriVik_g3626._g1999(selectedConvFolder);
+
+		if (!_g3622._g3628)
+		{
+		  Copyright_LorriVik_g216.Copyright_LorriVik_g226 = selectedConvFolder;
+		  Copyright_LorriVik_g216._g224 = selectedSourceFolder;
+		}
+
+		_g2578._g2592();
+
+		List<string> sourceFiles = new List<string>();
+
+		string[] wildCards = Options._g807._g839;
+
+		for (int i = 0; i < wildCards.Length; i++)
+		{
+		  _g1224._g1240(selectedSourceFolder, "*" + wildCards[i], sourceFiles);
+		}
+
+		if (sourceFiles.Count == 0)
+		{
+		  if (_g3622._g3628)
+		  {
+			Console.WriteLine("No C++ source files were found in the folder specified.  The source specified was " + selectedSourceFolder + ".");
+		  }
+		  else
+		  {
+			Copyright_LorriVik_g3646._g3647("No C++ source files were found in the folder specified.");
+
+			_g3622.Copyright_LorriVik_g3626._g1925();
+		  }
+		  return;
+		}
+
+		_g198._g80();
+
+		// Prompt user to select files to omit from conversion.
+
+		bool filesToOmitSelectionCancelled;
+		SelectFilesToOmit(selectedSourceFolder, ref sourceFiles, isSilent, out filesToOmitSelectionCancelled);
+		if (filesToOmitSelectionCancelled)
+		{
+		  return;
+		}
+
+		_g3622.Copyright_LorriVik_g3626.Copyright_LorriVik_g1886 = false;
+
+		List<string> activeProjectRelativeFileNames = new List<string>();
+
+		_g1224._g1243(selectedSourceFolder, selectedConvFolder, selectedSourceFolder, selectedConvFolder, activeProjectRelativeFileNames);
+
+		_g855._g857 = selectedSourceFolder;
+
+		List<string> includedFileNamesKnown = new List<string>();
+
+		// When either option is on, each non-header file is scanned for includes of a header with
+		// the same base name, e.g. "foo.cpp" including "foo.h" adds "FOO".
+		if (Options._g807._g833 || Options._g807._g835)
+		{
+		  for (int i = 0; i < sourceFiles.Count; i++)
+		  {
+			string sourceFile = sourceFiles[i];
+			if (!Copyright_LorriVik_g2356._g2380(sourceFile)) // file is not a header file
+			{
+			  string sourceFileContents;
+			  _g1224._g1235(sourceFile, out sourceFileContents);
+
+			  int includePos = -1;
+
+			  int includeLen = "#include".Length;
+
+			  // The search restarts one past the last match, so each directive is visited once;
+			  // the loop ends when the search returns -1.
+			  while ((includePos = Copyright_LorriVik_g3001._g3055(sourceFileContents, "#include", includePos + 1, true)) > -1)
+			  {
+				if (App._g73)
+				{
+				  return;
+				}
+
+				int fileNameStartPos = includePos + includeLen;
+
+				string fileName;
+
+				char fileNameStartChar = Copyright_LorriVik_g3001._g3070(sourceFileContents, fileNameStartPos);
+				if (fileNameStartChar == '<') // system header file format
+				{
+				  // With this option, angle-bracket includes are not considered.
+				  if (Options._g807._g835)
+				  {
+					continue;
+				  }
+				  int fileNameStartPos2 = sourceFileContents.IndexOf('<', fileNameStartPos);
+				  int fileNameEndPos = sourceFileContents.IndexOf('>', fileNameStartPos2 + 1);
+				  if (fileNameEndPos == -1)
+				  {
+					continue;
+				  }
+				  fileName = sourceFileContents.Substring(fileNameStartPos2 + 1, fileNameEndPos - fileNameStartPos2 - 1).Trim();
+				}
+				else if (fileNameStartChar == '"') // user header file format
+				{
+				  int fileNameStartPos2 = sourceFileContents.IndexOf('"', fileNameStartPos);
+				  int fileNameEndPos = sourceFileContents.IndexOf('"', fileNameStartPos2 + 1);
+				  if (fileNameEndPos == -1)
+				  {
+					continue;
+				  }
+				  fileName = sourceFileContents.Substring(fileNameStartPos2 + 1, fileNameEndPos - fileNameStartPos2 - 1).Trim();
+				}
+				else // invalid format
+				{
+				  continue;
+				}
+
+				if (fileName.IndexOf('.') > -1)
+				{
+				  string fileName2;
+				  string ext;
+				  Copyright_LorriVik_g2356.Copyright_LorriVik_g2381(fileName, out fileName2, out ext);
+
+				  FileInfo sourceFileInfo = new FileInfo(sourceFile);
+				  string sourceFileNameNoExt = sourceFileInfo.Name;
+				  int extPos = sourceFileNameNoExt.LastIndexOf('.');
+				  string sourceFileNameView;
+				  if (extPos > -1)
+				  {
+					sourceFileNameView = sourceFileNameNoExt.Substring(0, extPos);
+					if (Copyright_LorriVik_g3001._g3030(sourceFileNameView, fileName2))
+					{
+					  includedFileNamesKnown.Add(fileName2.ToUpper());
+					}
+				  }
+				}
+			  }
+			}
+		  }
+		}
+
+		Dictionary<string, Encoding> filesToEncodingsMap = new Dictionary<string, Encoding>();
+
+		Dictionary<string, string> filesWithUnsupportedCode = new Dictionary<string, string>();
+
+		int lineCountEx = 0;
+
+		// the first pass handles the source files, the second pass the header files
+
+		bool isCPlusPlusCli;
+		PreprocessFiles(selectedSourceFolder, sourceFiles, false, filesToEncodingsMap, filesWithUnsupportedCode, ref lineCountEx, out isCPlusPlusCli, includedFileNamesKnown);
+
+		// Finding C++/CLI in any file stops the rest; nothing is converted or copied.
+		if (!isCPlusPlusCli)
+		{
+		  PreprocessFiles(selectedSourceFolder, sourceFiles, true, filesToEncodingsMap, filesWithUnsupportedCode, ref lineCountEx, out isCPlusPlusCli, includedFileNamesKnown);
+
+		  if (!isCPlusPlusCli)
+		  {
+			Dictionary<string, string> headerFilesToConvert;
+			_g389._g472(filesWithUnsupportedCode, out headerFilesToConvert);
+
+			_g840._g842(new _g0(selectedSourceFolder, selectedConvFolder, filesWithUnsupportedCode, filesToEncodingsMap, headerFilesToConvert));
+
+			_g1224._g1244(selectedConvFolder, activeProjectRelativeFileNames);
+		  }
+		}
+
+		if (App._g73)
+		{
+		  Copyright_LorriVik_g3646._g3652("The conversion was cancelled.");
+		  return;
+		}
+
+		Copyright_LorriVik_g3646._g3654();
+
+		if (!isCPlusPlusCli)
+		{
+		  int vcxprojChangedCount;
+		  int vcxprojNotFoundCount;
+		  int projectFilesNotMarkedForRemovalCount;
+
+		  _g2578._g2589(out vcxprojChangedCount, out vcxprojNotFoundCount, out projectFilesNotMarkedForRemovalCount);
+
+		  // create the VCXPROJ file
+		  _g3269.Copyright_LorriVik_g3316(selectedSourceFolder, selectedConvFolder, vcxprojChangedCount, vcxprojNotFoundCount, projectFilesNotMarkedForRemovalCount);
+
+		  if (Options._g233.Copyright_LorriVik_g246)
+		  {
+			// copy all other files except project and solution files to the new directory
+
+			List<string> files = new List<string>();
+			_g1224._g1240(selectedSourceFolder, "*.*", files);
+			for (int i = 0; i < files.Count; i++)
+			{
+			  string fileFullName = files[i];
+			  // Source files are excluded because their converted versions were already written.
+			  if (!_g1224.Copyright_LorriVik_g1251(sourceFiles, fileFullName)) // source files are not copied
+			  {
+				FileInfo fileInfo = new FileInfo(fileFullName);
+				if (!Copyright_LorriVik_g3001._g3030(fileInfo.Extension, ".vcxproj") && !Copyright_LorriVik_g3001._g3030(fileInfo.Extension, ".sln") && !Copyright_LorriVik_g3001._g3030(fileInfo.Extension, ".suo") && !Copyright_LorriVik_g3001._g3030(fileInfo.Extension, ".user") && !Copyright_LorriVik_g3001._g3030(fileInfo.Extension, ".filters"))
+				{
+				  string convFileFullName = Copyright_LorriVik_g3001._g3048(fileFullName, selectedSourceFolder, selectedConvFolder, false, true, true);
+
+				  // When source and target folders coincide the path maps to itself and the copy
+				  // is skipped.
+				  if (!Copyright_LorriVik_g3001._g3030(convFileFullName, files[i])) // no reason to copy a file onto itself
+				  {
+					FileInfo convFileFullNamePathInfo = new FileInfo(convFileFullName);
+					convFileFullNamePathInfo.Directory.Create();
+					_g1224._g1238(fileFullName, convFileFullName);
+				  }
+				}
+			  }
+			}
+		  }
+		}
+
+		if (_g3622._g3628)
+		{
+		  Console.WriteLine(_g2578._g2609);
+
+		  Application.Exit();
+		}
+		else
+		{
+		  if (!isSilent)
+		  {
+			Copyright_LorriVik_g3646._g3652("The converted source code files have been saved.");
+
+			_g3622.Copyright_LorriVik_g3626._g1914();
+		  }
+		  _g3622.Copyright_LorriVik_g3626.Copyright_LorriVik_g1886 = true;
+
+		  if (App._g19)
+		  {
+			Copyright_LorriVik_g3646._g3653();
+		  }
+		}
+	  }
+	  finally
+	  {
+		// Cleared in finally so a failed or cancelled run does not leave the busy flag set and
+		// block later runs.
+		_g3622._g3637 = false;
+
+		if (!_g3622._g3628)
+		{
+		  _g3622._g3632();
+		}
+
+		if (!_g3622._g3628)
+		{
+		  _g3622.Copyright_LorriVik_g3626._g1860 = true;
+		}
+	  }
+	}
+
+	private static void PreprocessFiles(string sourceFolder, List<string> sourceFiles, bool processHeaders, Dictionary<string, Encoding> filesToEncodingsMap, Dictionary<string, string> convertedSources, ref int totalLineCount, out bool stopConversion, List<string> includedFileNamesKnown)
+	{
+	  stopConversion = false;
+
+	  if (_g3622._g3628)
+	  {
+		Console.WriteLine("First pass...");
+	  }
+
+	  try
+	  {
+		_g3622.Copyright_LorriVik_g3626.Copyright_LorriVik_g1931(sourceFiles.Count);
+
+		for (int i = 0; i < sourceFiles.Count; i++)
+		{
+		  string sourceFile = sourceFiles[i];
+
+		  if (Copyright_LorriVik_g2356._g2380(sourceFile))
+		  {
+			if (!processHeaders)
+			{
+			  continue;
+			}
+
+			string dummy;
+			if (Copyright_LorriVik_g2356._g2377(Copyright_LorriVik_g2356._g2388(sourceFile, out dummy)))
+			{
+			  continue;
+			}
+		  }
+		  else
+		  {
+			if (processHeaders)
+			{
+			  continue;
+			}
+		  }
+
+		  _g3622.Copyright_LorriVik_g3626._g2(sourceFile);
+
+		  _g3622.Copyright_LorriVik_g3626._g3(i + 1);
+
+		  string sourceFileContents;
+		  Encoding encoding;
+		  _g1224._g1235(sourceFile, out sourceFileContents, out encoding);
+
+		  // Dictionary.Add throws on a duplicate path, so each file must appear in sourceFiles
+		  // once.
+		  filesToEncodingsMap.Add(sourceFile, encoding);
+
+		  FileInfo sourceFileInfo = new FileInfo(sourceFile);
+		  _g855._g859 = sourceFileInfo.DirectoryName;
+
+		  string fileName = sourceFileInfo.Name;
+
+		  // If the file uses C++/CLI code, it isn't handled by this converter.
+		  string indicatorLine;
+		  if (_g389._g429(sourceFileContents, out indicatorLine))
+		  {
+			Copyright_LorriVik_g3646._g3647((Form)_g3622.Copyright_LorriVik_g3626, "C++/CLI code is not handled by this converter.\r\n\r\nC++/CLI is indicated by the line: \r\n\t" + indicatorLine);
+			stopConversion = true;
+			return;
+		  }
+
+		  _g2993.Copyright_LorriVik_g2996(ref sourceFileContents);
+
+		  List<string> convertedSourceFileLines = new List<string>(Copyright_LorriVik_g3001._g3027(sourceFileContents));
+
+		  _g389.Copyright_LorriVik_g431(convertedSourceFileLines);
+
+		  int lineCount;
+		  string convertedSource = PreprocessorPass(convertedSourceFileLines, out lineCount, fileName, sourceFolder, includedFileNamesKnown);
+		  if (App._g73)
+		  {
+			stopConversion = true;
+			return;
+		  }
+
+		  totalLineCount += lineCount;
+
+		  // Files whose output is only whitespace are left out of the converted set.
+		  if (convertedSource.Trim().Length > 0)
+		  {
+			convertedSources.Add(sourceFile, convertedSource);
+		  }
+		}
+	  }
+	  finally
+	  {
+		if (!_g3622._g3628)
+		{
+		  _g3622.Copyright_LorriVik_g3626._g1932();
+		}
+	  }
+	}
+
+	/// <summary>
+	/// Removes one occurrence of each listed name; names not present are ignored.
+	/// </summary>
+	public static void RemoveFiles(List<string> files, IReadOnlyList<string> filesToRemove)
+	{
+	  foreach (string s in filesToRemove)
+	  {
+		if (files.Contains(s))
+		{
+		  files.Remove(s);
+		}
+	  }
+	}
+
+	private static void SelectFilesToOmit(string sourceFolder, ref List<string> sourceFiles, bool isSilent, out bool cancelled)
+	{
+	  cancelled = false;
+
+	  List<string> omitFiles = _g3269._g3308(sourceFolder);
+
+	  RemoveFiles(sourceFiles, omitFiles);
+
+	  if (!_g3622._g3628)
+	  {
+		if (!isSilent)
+		{
+		  using (_g1340 filesToOmitForm = new _g1340(sourceFolder, sourceFiles, omitFiles))
+		  {
+			filesToOmitForm.ShowDialog(_g3622.Copyright_LorriVik_g3626);
+
+			// The user's choices replace the lists only when confirmed, but the omit list is saved
+			// either way before a cancel returns.
+			if (filesToOmitForm.Copyright_LorriVik_g1346)
+			{
+			  sourceFiles = filesToOmitForm._g1347;
+			  omitFiles = filesToOmitForm.FilesToOmit;
+			}
+
+			_g3269._g3309(sourceFolder, omitFiles);
+
+			if (!filesToOmitForm.Copyright_LorriVik_g1346)
+			{
+			  cancelled = true;
+			  return;
+			}
+		  }
+		}
+	  }
+
+	  // Omitted headers are registered by file name only, so they are skipped wherever they are
+	  // included.
+	  foreach (string s in omitFiles)
+	  {
+		if (Copyright_LorriVik_g2356._g2380(s)) //file is a header file
+		{
+		  int lastPathSeparatorPos = s.LastIndexOf(Path.DirectorySeparatorChar);
+		  if (lastPathSeparatorPos > -1)
+		  {
+			Copyright_LorriVik_g2356._g2378(s.Substring(lastPathSeparatorPos + 1).Trim());
+		  }
+		}
+	  }
+	}
+
+	public static string PreprocessorPass(List<string> lines, out int lineCount, string fileName, string sourceFolder, List<string> includedFileNamesKnown)
+	{
+	  int startTick = Environment.TickCount;
+
+	  Copyright_LorriVik_g2846 findEndifClass = new Copyright_LorriVik_g2846();
+
+	  lineCount = 0;
+	  int ifDefCount = 0;
+	  StringBuilder sb = new StringBuilder();
+
+	  int commentLinesRemoved = 0;
+	  int markerLinesRemoved = 0;
+
+	  bool isProcessOnlyStart = false;
+	  bool isProcessOnlyStartSuspended = false;
+	  bool isProcessOnlyEnd = false;
+	  int guessLinesRemoved = 0;
+
+	  Stack<FileInfo> callStackFiles = new Stack<FileInfo>();
+
+	  bool lastLineWasMultilineMacro = false;
+
+	  bool isConversionProgress = _g1189._g1205;
+	  string line2 = "";
+
+	  int index = -1;
+	  while (index < lines.Count - 1)
+	  {
+		if (App._g73)
+		{
+		  return "";
+		}
+
+		_g2578._g2593();
+
+		string endLineComment = "";
+
+		try
+		{
+		  index++;
+
+		  int line = index;
+		  string baseSourceFileLine = lines[index].TrimEnd('\r', '\u200B');
+
+		  if (baseSourceFileLine == "ignore")
+		  {
+			continue;
+		  }
+
+		  // Trailing carriage returns were trimmed above, so any that remain are embedded; the
+		  // text after it becomes the next line, which is processed on the next iteration.
+		  int nullchar = baseSourceFileLine.IndexOf('\r');
+		  if (nullchar > -1)
+		  {
+			line++;
+			// split a line holding an embedded carriage return into two lines
+			lines.Insert(line, baseSourceFileLine.Substring(nullchar + 1));
+			baseSourceFileLine = baseSourceFileLine.Substring(0, nullchar);
+		  }
+
+		  if (isConversionProgress)
+		  {
+			_g1189._g1207(baseSourceFileLine, "PreprocessorPass", fileName, false);
+		  }
+
+		  isProcessOnlyEnd = false;
+
+		  // Marker handling: Start begins an ignored region, Suspend Start/Suspend End pause and
+		  // resume it for a nested header, and End closes it after the current line is counted.
+		  if (!isProcessOnlyStart && (_g2979._g2987(baseSourceFileLine, "Dorbevo Process Only Start")))
+		  {
+			isProcessOnlyStart = true;
+		  }
+		  else if (isProcessOnlyStartSuspended && (_g2979._g2987(baseSourceFileLine, "Dorbevo Process Only Suspend End")))
+		  {
+			isProcessOnlyStartSuspended = false;
+			isProcessOnlyStart = true;
+		  }
+		  else if (isProcessOnlyStart && (_g2979._g2987(baseSourceFileLine, "Dorbevo Process Only End")))
+		  {
+			isProcessOnlyEnd = true;
+		  }
+		  else if (isProcessOnlyStart && (baseSourceFileLine.EndsWith("Dorbevo Process Only Suspend Start")))
+		  {
+			isProcessOnlyStart = false;
+			isProcessOnlyStartSuspended = true;
+		  }
+		  else if (_g2979._g2987(baseSourceFileLine, "Dorbevo Header File End"))
+		  {
+			if (callStackFiles.Count > 0)
+			{
+			  callStackFiles.Pop();
+			}
+			continue;
+		  }
+
+		  // Lines inside an ignored region are still read so their defines and conditionals are
+		  // tracked, but they are subtracted from the line count.
+		  if (isProcessOnlyStart)
+		  {
+			guessLinesRemoved++;
+		  }
+
+		  if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(baseSourceFileLine, 0, _g127._g128, true, true, true)) // is a marker comment line
+		  {
+			markerLinesRemoved++;
+		  }
+		  else
+		  {
+			line2 = baseSourceFileLine;
+
+			_g127.Copyright_LorriVik_g136(ref baseSourceFileLine, out endLineComment);
+
+			if (baseSourceFileLine.Trim().Length == 0)
+			{
+			  if (!isProcessOnlyStart)
+			  {
+				commentLinesRemoved++;
+			  }
+			}
+			else if (baseSourceFileLine.Trim().Trim('\0').Length == 0)
+			{
+			  baseSourceFileLine = "";
+			  if (!isProcessOnlyStart)
+			  {
+				commentLinesRemoved++;
+			  }
+			}
+			else
+			{
+			  bool isMultilineMacro = lastLineWasMultilineMacro;
+			  lastLineWasMultilineMacro = false;
+			  bool isErrorLine = false;
+			  if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(baseSourceFileLine, 0, '#', true)) // is a preprocessor line
+			  {
+				while (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "# ", true, true, true)) // remove extra whitespace between # and preprocessor command
+				{
+				  baseSourceFileLine = Copyright_LorriVik_g3001._g3048(baseSourceFileLine, "# ", "#", false, false, true);
+				}
+
+				baseSourceFileLine = Copyright_LorriVik_g3001._g3049(baseSourceFileLine, "_DEBUG", "DEBUG", true, true);
+
+				// "#pragma once" lines are dropped.
+				if (baseSourceFileLine.Trim() == "#pragma once")
+				{
+				  continue;
+				}
+
+				// check for possible multiple #define statements
+				while (Copyright_LorriVik_g3001._g3058(baseSourceFileLine.TrimStart(System.Array.Empty<char>()), "#define", -1, true) > 0)
+				{
+				  int pos2 = Copyright_LorriVik_g3001._g3058(baseSourceFileLine, "#define", -1, true);
+				  lines.Insert(index + 1, Copyright_LorriVik_g3001._g3023(baseSourceFileLine) + baseSourceFileLine.Substring(pos2).Trim()); // place a copy of what's left to be processed as a new line
+				  baseSourceFileLine = baseSourceFileLine.Substring(0, pos2).TrimEnd(System.Array.Empty<char>());
+				  line2 = baseSourceFileLine;
+				}
+
+				// Macros
+				bool handled;
+				_g2814.Copyright_LorriVik_g2816(baseSourceFileLine, lines, index, out handled);
+				if (handled)
+				{
+				  continue;
+				}
+				_g2814._g2817(baseSourceFileLine, lines, index, out handled);
+				if (handled)
+				{
+				  continue;
+				}
+
+				// Convert multiline macros
+				if (_g389._g474(baseSourceFileLine, lines, index, ref lastLineWasMultilineMacro))
+				{
+				  continue;
+				}
+
+				Copyright_LorriVik_g3001._g3057(ref baseSourceFileLine);
+
+				// #include files processing
+				if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#include", true, true, true))
+				{
+				  findEndifClass.Copyright_LorriVik_g2866(ref baseSourceFileLine, null, out _);
+				  findEndifClass._g2867(ref baseSourceFileLine, null, out _);
+				  baseSourceFileLine = baseSourceFileLine.Replace("DorbevoTempFlag_", "");
+
+				  // An include expands the header lines into this list right after the current
+				  // index, so the while loop reads them before the rest of this file.
+				  ProcessInclude(ref baseSourceFileLine, lines, index, fileName, sourceFolder, isProcessOnlyStart, callStackFiles, out bool changed, false, includedFileNamesKnown);
+				  // Cancelling a header search aborts the whole conversion; the empty result is
+				  // not used.
+				  if (changed)
+				  {
+					App._g79(out bool cancelled);
+					return "";
+				  }
+
+				  // When the include expanded or was dropped, a blank line that follows is also
+				  // dropped so no empty gap is left behind.
+				  if (baseSourceFileLine == "ignore")
+				  {
+					// check next line, if white space and now empty then ignore next line
+					if (index + 1 < lines.Count)
+					{
+					  if (lines[index + 1].Trim().Length == 0)
+					  {
+						lines[index + 1] = "ignore";
+					  }
+					}
+
+					continue;
+				  }
+				}
+				else if (baseSourceFileLine.Trim() == "#if 0" || baseSourceFileLine.Trim() == "#elif 0")
+				{
+				  _g127._g140(lines, index);
+				}
+				else if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#error", true, true, true))
+				{
+				  isErrorLine = true;
+				}
+
+				if (!isErrorLine)
+				{
+				  // ifDefCount tracks nesting depth so defines can be tied to the conditional
+				  // block they appear in; #elif/#else/#endif close the current branch first.
+				  if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#if", true, true, true))
+				  {
+					ifDefCount++;
+				  }
+				  else if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#elif", true, true, true) || baseSourceFileLine.Trim() == "#else")
+				  {
+					findEndifClass._g2862(ifDefCount);
+					findEndifClass._g2863(ifDefCount);
+				  }
+				  else if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#endif", true, true, true))
+				  {
+					findEndifClass._g2862(ifDefCount);
+					findEndifClass._g2863(ifDefCount);
+
+					ifDefCount--;
+				  }
+
+				  // #define files processing
+				  if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#define ", true, true, true))
+				  {
+					int definePos = _g2979._g2990(baseSourceFileLine, "#define ");
+					string defineConvLine = baseSourceFileLine.Substring(definePos + "#define ".Length).Trim();
+
+					string defineName = _g2389._g2399(defineConvLine, 0);
+					if (!_g389._g437(defineConvLine, defineName, findEndifClass, isProcessOnlyStart, ifDefCount, true))
+					{
+					  // A bare "#define NAME" is stored with an empty value; a name followed only
+					  // by spaces and no value is not stored.
+					  if (defineConvLine == defineName)
+					  {
+						findEndifClass._g2864(defineName, "", isProcessOnlyStart, ifDefCount, false, isMultilineMacro);
+					  }
+					  else
+					  {
+						string defineRightPart = defineConvLine.Substring(defineName.Length).Trim();
+						if (defineRightPart.Length > 0)
+						{
+						  findEndifClass._g2864(defineName, defineRightPart, isProcessOnlyStart, ifDefCount, true, isMultilineMacro);
+						}
+					  }
+					}
+				  }
+				}
+			  }
+
+			  if (!isErrorLine)
+			  {
+				baseSourceFileLine = baseSourceFileLine.Replace("DorbevoTempFlag_", "");
+			  }
+			}
+		  }
+
+		  if (isProcessOnlyStart)
+		  {
+			if (isProcessOnlyEnd)
+			{
+			  isProcessOnlyStart = false;
+			}
+		  }
+
+		  _g2578._g2594(sb);
+
+		  if (sb.Length == 0)
+		  {
+			sb.Append(baseSourceFileLine);
+		  }
+		  else
+		  {
+			sb.Append("\r\n" + baseSourceFileLine);
+		  }
+
+		  if (endLineComment.Length > 0)
+		  {
+			sb.Append(" " + _g127._g128 + endLineComment);
+			endLineComment = "";
+		  }
+		}
+		catch
+		{
+		  if (!isProcessOnlyStart)
+		  {
+			_g2578._g2602(sb, _g2577.Task, "The following line could not be converted:"); // unable to convert.
+			sb.Append("\r\n" + line2);
+		  }
+		}
+	  }
+
+	  // Counts only real code lines: marker, comment-only and ignored lines are excluded. Lines
+	  // inserted by include expansion are included in lines.Count.
+	  lineCount = lines.Count - (commentLinesRemoved + guessLinesRemoved + markerLinesRemoved);
+
+	  if (isConversionProgress)
+	  {
+		_g1189.Copyright_LorriVik_g1206(fileName, Environment.TickCount - startTick, "PP");
+	  }
+
+	  return sb.ToString();
+	}
+
+	private static void ProcessInclude(ref string line, List<string> lines, int index, string referencingFileName, string sourceFolder, bool isProcessOnly, Stack<FileInfo> callStackFiles, out bool cancelled, bool forceInclude, List<string> includedFileNamesKnown)
+	{
+	  cancelled = false;
+
+	  if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "#include", true, true, true))
+	  {
+		string filePathName = line.Trim().Substring("#include".Length).Trim();
+
+		// includes without an extension are ignored
+		if (filePathName.IndexOf('.') == -1)
+		{
+		  line = "ignore";
+		  return;
+		}
+
+		string sourceFileName;
+		int pos = referencingFileName.LastIndexOf('.');
+		if (pos > -1)
+		{
+		  sourceFileName = referencingFileName.Substring(0, pos);
+		}
+		else
+		{
+		  sourceFileName = referencingFileName;
+		}
+
+		// Strips the surrounding quote or angle bracket characters, e.g. "<foo.h>" becomes
+		// "foo.h"; this assumes the name is delimited by one character on each side.
+		filePathName = filePathName.Substring(1, filePathName.Length - 2).Trim();
+
+		string includeFileName, ext;
+		Copyright_LorriVik_g2356.Copyright_LorriVik_g2381(filePathName, out includeFileName, out ext);
+
+		if (Copyright_LorriVik_g2356._g2383(includeFileName))
+		{
+		  line = "ignore";
+		  return;
+		}
+
+		if (Copyright_LorriVik_g2356._g2373(filePathName))
+		{
+		  _g2578.Copyright_LorriVik_g2601(_g365.FollowingIncludeDirectiveIgnored);
+		  line = _g127._g138(line);
+		  return;
+		}
+
+		// check to see if we're recursively processing the same file, if so, just cont.
+		if (callStackFiles.Count > 0)
+		{
+		  FileInfo[] files = new FileInfo[callStackFiles.Count];
+		  callStackFiles.CopyTo(files, 0);
+		  for (int i = 0; i < files.Length; i++)
+		  {
+			if (files[i].Name == filePathName)
+			{
+			  line = "ignore";
+			  return;
+			}
+		  }
+		}
+
+		bool isSameName = Copyright_LorriVik_g3001._g3030(sourceFileName, includeFileName);
+
+		string fileExt;
+		string fileNameNoExt = Copyright_LorriVik_g2356.Copyright_LorriVik_g2388(filePathName, out fileExt);
+		bool hasExt = fileExt.Length > 0;
+
+		string fullPath;
+
+		// search the directory of the file making the call first (most likely to be the right folder)
+		bool foundFile = Copyright_LorriVik_g2356._g2382(_g855._g859, filePathName, hasExt, fileExt, fileNameNoExt, out fullPath);
+		if (!foundFile)
+		{
+		  // search the dir in the stack if it exists. The current directory is already covered, so it doesn't matter
+		  if (callStackFiles.Count > 0)
+		  {
+			foundFile = Copyright_LorriVik_g2356._g2382(callStackFiles.Peek().DirectoryName, filePathName, hasExt, fileExt, fileNameNoExt, out fullPath);
+		  }
+		}
+
+		if (!foundFile)
+		{
+		  foundFile = Copyright_LorriVik_g2356._g2382(_g855._g857, filePathName, hasExt, fileExt, fileNameNoExt, out fullPath);
+		}
+
+		if (!foundFile)
+		{
+		  foundFile = Copyright_LorriVik_g2356._g2382(_g855.Copyright_LorriVik_g861, filePathName, hasExt, fileExt, fileNameNoExt, out fullPath);
+		}
+
+		if (!foundFile)
+		{
+		  // #include "sub\file" (relative path to current directory)
+		  // #include "c:\source\test\sub\file.h" (absolute path)
+		  if ((filePathName.IndexOf('/') > -1) || (filePathName.Contains("\\")))
+		  {
+			if (Copyright_LorriVik_g2356.Copyright_LorriVik_g2386(filePathName)) // file found is a system header file
+			{
+			  // ignore these kinds of files when trying to find them within the project
+			  line = "ignore";
+			  return;
+			}
+
+			if (File.Exists(filePathName))
+			{
+			  // an absolute path has been provided
+			  fullPath = filePathName;
+			  foundFile = true;
+			}
+		  }
+		}
+
+		if (!foundFile)
+		{
+		  // relative path that has moved up (outside of the project folder)
+		  if ((sourceFolder.Length > 0) && _g2979._g2985(filePathName, ".."))
+		  {
+			string file2 = Path.GetFullPath(Path.Combine(sourceFolder, filePathName));
+			if ((file2.Length > 0) && File.Exists(file2))
+			{
+			  foundFile = true;
+			  fullPath = file2;
+			}
+		  }
+		}
+
+		if (!foundFile)
+		{
+		  foreach (string directory in _g3329.Copyright_LorriVik_g3441)
+		  {
+			string directory2 = directory.TrimEnd('\\').TrimEnd('/');
+
+			if (_g2979._g2985(directory2, ".."))
+			{
+			  directory2 = Path.GetFullPath(Path.Combine(sourceFolder, directory2));
+			}
+			if (Directory.Exists(directory2))
+			{
+			  // relative path that has moved up (outside of the project folder)
+			  if (_g2979._g2985(filePathName, ".."))
+			  {
+				string file2 = Path.GetFullPath(Path.Combine(directory2, filePathName));
+				if ((file2.Length > 0) && File.Exists(file2))
+				{
+				  foundFile = true;
+				  fullPath = file2;
+				  break;
+				}
+			  }
+
+			  // this will search both include directories and all folders below
+			  if (!foundFile)
+			  {
+				// Takes the first match from a recursive search, so when several subfolders hold a
+				// file of this name the one returned first is used.
+				string[] results = Directory.GetFiles(directory2, fileNameNoExt, SearchOption.AllDirectories);
+				if (results != null && results.Length > 0)
+				{
+				  foundFile = true;
+				  fullPath = results[0];
+				  break;
+				}
+
+				// Cleared so a failed search in one directory does not leave a stale path for the
+				// next step.
+				fullPath = "";
+			  }
+			}
+		  }
+		}
+
+		if (!foundFile)
+		{
+		  fullPath = Copyright_LorriVik_g2356._g2375(fileNameNoExt);
+		  if (fullPath.Length > 0)
+		  {
+			foundFile = true;
+		  }
+		}
+
+		if (!foundFile)
+		{
+		  // When searching is not enabled, an unfound include is commented out and a note is added
+		  // instead of prompting.
+		  if (!Options._g807.Copyright_LorriVik_g831)
+		  {
+			_g2578.Copyright_LorriVik_g2601(_g365.FollowingIncludeDirectiveIgnored);
+			line = _g127._g138(line);
+			return;
+		  }
+		}
+		else
+		{
+		  if (Copyright_LorriVik_g2356.Copyright_LorriVik_g2386(fullPath)) // file found is a system header file
+		  {
+			// ignore these kinds of files when trying to find them within the project
+			line = "ignore";
+			return;
+		  }
+		}
+
+		// The file still wasn't found so have the user find it.
+		if (!foundFile)
+		{
+		  bool foundFile2 = false;
+
+		  // Keeps asking until a non-system file with the exact name is chosen; picking a system
+		  // header and declining to continue drops the include, and cancelling the dialog either
+		  // stops the conversion or records the file as unknown.
+		  do
+		  {
+			string userFileExt;
+			int extPos = fileNameNoExt.LastIndexOf('.');
+			if (extPos > -1)
+			{
+			  userFileExt = fileNameNoExt.Substring(extPos);
+			}
+			else
+			{
+			  userFileExt = ".h";
+			}
+
+			string dialogTitle;
+			if (referencingFileName.Length > 0)
+			{
+			  if (callStackFiles.Count > 0)
+			  {
+				string source2 = referencingFileName;
+				FileInfo[] files = new FileInfo[callStackFiles.Count];
+				callStackFiles.CopyTo(files, 0);
+				for (int i = 0; i < files.Length; i++)
+				{
+				  source2 += "\\" + files[i].Name;
+				}
+				dialogTitle = "Find the File: " + fileNameNoExt + " (referenced from " + source2 + ")";
+			  }
+			  else
+			  {
+				dialogTitle = "Find the File: " + fileNameNoExt + " (referenced from " + referencingFileName + ")";
+			  }
+			}
+			else
+			{
+			  dialogTitle = "Find the File: " + fileNameNoExt;
+			}
+
+			string filter = fileNameNoExt + "|" + fileNameNoExt;
+
+			fullPath = _g3622._g3643(dialogTitle, filter, userFileExt, _g855.Copyright_LorriVik_g861, "", _g3622.Copyright_LorriVik_g3626);
+			if (fullPath.Length > 0)
+			{
+			  FileInfo fileSelected = new FileInfo(fullPath);
+			  if (Copyright_LorriVik_g3001._g3030(fileSelected.Name, fileNameNoExt))
+			  {
+				if (Copyright_LorriVik_g2356.Copyright_LorriVik_g2386(fullPath))
+				{
+				  if (!Copyright_LorriVik_g3646._g3648(_g3622.Copyright_LorriVik_g3626, "The header file selected is located in a system header file folder (" + fullPath + ") and will be ignored.  Would you like to continue searching for a non-system version of " + fileNameNoExt + "?", true))
+				  {
+					line = "ignore";
+					return;
+				  }
+				}
+				else
+				{
+				  foundFile2 = true;
+				  // store the location for next time
+				  _g855.Copyright_LorriVik_g861 = fileSelected.DirectoryName;
+				  Copyright_LorriVik_g2356._g2374(fileSelected.DirectoryName);
+				}
+			  }
+			  else
+			  {
+				Copyright_LorriVik_g3646._g3647("The header file selected (" + fileSelected.Name + ") does not match the include file you need to find (" + fileNameNoExt + ").");
+			  }
+			}
+			else
+			{
+			  if (!Copyright_LorriVik_g3646._g3648(_g3622.Copyright_LorriVik_g3626, "Continue the conversion?", true))
+			  {
+				cancelled = true;
+				return;
+			  }
+			  Copyright_LorriVik_g2356._g2372(filePathName); // record that user doesn't know where this is
+			  _g2578.Copyright_LorriVik_g2601(_g365.FollowingIncludeDirectiveIgnored);
+			  line = _g127._g138(line);
+			  return;
+			}
+		  } while (!foundFile2);
+		}
+
+		// don't process files that have already been processed. Protection against circular includes.
+		if (Copyright_LorriVik_g2356.Copyright_LorriVik_g2371(sourceFileName, fullPath))
+		{
+		  line = "ignore";
+		  return;
+		}
+
+		// key the file that is doing the referencing
+		Copyright_LorriVik_g2356._g2370(sourceFileName, fullPath.ToUpper());
+
+		bool ignoreFile = false;
+		bool markAsIncludedConverted = false;
+		bool setProcessOnlyIf = false;
+
+		// Inside an ignored region, only a header with the same base name as the referencing file
+		// is expanded, and it is suspended so its contents are converted rather than discarded.
+		if (isProcessOnly)
+		{
+		  if (isSameName)
+		  {
+			setProcessOnlyIf = true;
+			markAsIncludedConverted = true;
+		  }
+		}
+		else if (Copyright_LorriVik_g2356._g2379(fileNameNoExt))
+		{
+		  ignoreFile = true;
+		}
+		else if (isSameName || forceInclude)
+		{
+		  markAsIncludedConverted = true;
+		}
+		else if (Options._g807._g833 || Options._g807._g835 || referencingFileName.Length == 0)
+		{
+		  if ((includedFileNamesKnown != null) && includedFileNamesKnown.Contains(sourceFileName.ToUpper()))
+		  {
+			ignoreFile = true;
+		  }
+		  else if (Copyright_LorriVik_g2356._g2377(fileNameNoExt))
+		  {
+			ignoreFile = true;
+		  }
+		  else
+		  {
+			markAsIncludedConverted = true;
+		  }
+		}
+		else
+		{
+		  ignoreFile = true;
+		}
+
+		// add to file list for conversion if it isn't already present
+		if (markAsIncludedConverted)
+		{
+		  Copyright_LorriVik_g2356.Copyright_LorriVik_g2376(fileNameNoExt);
+		}
+
+		FileInfo fileNameFullPathInfo = new FileInfo(fullPath);
+		// Pushed before the included lines are processed so nested includes search this header's
+		// folder and the recursion check sees it; the matching pop happens at the "Dorbevo Header
+		// File End" marker.
+		callStackFiles.Push(fileNameFullPathInfo);
+
+		string sourceFileContents;
+		_g1224._g1235(fullPath, out sourceFileContents);
+
+		_g2993.Copyright_LorriVik_g2996(ref sourceFileContents);
+		List<string> convertedSourceFileLines = new List<string>(Copyright_LorriVik_g3001._g3027(sourceFileContents));
+
+		_g389.Copyright_LorriVik_g431(convertedSourceFileLines);
+
+		// add the flag to ignore the processing of the file that was #include'd.
+		int offset = 0;
+
+		if (ignoreFile)
+		{
+		  offset++;
+		  // Wraps the expanded header in process-only markers so its lines are counted as removed
+		  // by PreprocessorPass and the header is not emitted in this file's output.
+		  lines.Insert(index + offset, _g127._g128 + "Dorbevo Process Only Start");
+		}
+		else if (setProcessOnlyIf)
+		{
+		  offset++;
+		  lines.Insert(index + offset, _g127._g128 + "Dorbevo Process Only Suspend Start");
+		}
+
+		if (Options._g807._g823 && !ignoreFile)
+		{
+		  offset++;
+		  lines.Insert(index + offset, _g127._g128 + "Dorbevo Original File Option Start:" + filePathName);
+		}
+
+		// Lines are inserted one after another at index + offset, so the header's lines keep their
+		// order directly after the directive and are processed next by the caller's loop.
+		for (int i = 0; i < convertedSourceFileLines.Count; i++)
+		{
+		  // remove extra "\r" appended to the end of some lines
+		  convertedSourceFileLines[i] = convertedSourceFileLines[i].TrimEnd('\r');
+
+		  offset++;
+		  lines.Insert(index + offset, convertedSourceFileLines[i]);
+		}
+
+		if (ignoreFile)
+		{
+		  offset++;
+		  lines.Insert(index + offset, _g127._g128 + "Dorbevo Process Only End");
+		}
+		else if (setProcessOnlyIf)
+		{
+		  offset++;
+		  lines.Insert(index + offset, _g127._g128 + "Dorbevo Process Only Suspend End");
+		}
+
+		offset++;
+		// This marker is always inserted, even for ignored files, because PreprocessorPass pops
+		// callStackFiles when it reaches it; without it the stack would grow and later recursion
+		// checks and directory lookups would use the wrong file.
+		lines.Insert(index + offset, _g127._g128 + "Dorbevo Header File End");
+
+		if (Options._g807._g823 && !ignoreFile)
+		{
+		  offset++;
+		  lines.Insert(index + offset, _g127._g128 + "Dorbevo Original File Option End:" + filePathName);
+		}
+
+		//ignore the original headerfile #include directive.
+		line = "ignore";
+	  }
+	}
+}

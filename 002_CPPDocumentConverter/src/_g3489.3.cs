@@ -1,0 +1,897 @@
+using System;
+using System.Collections.Generic;
+using Generic = System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+internal static partial class _g3489
+{
+	/// <summary>
+	/// Checks run in a fixed order and the first match wins. For example, "Math.PI" returns Double
+	/// before the generic Math call handling is tried.
+	/// </summary>
+	private static _g212 Copyright_LorriVik_g3586(string expression, bool isQueryExpression)
+	{
+		if (_g3539(expression, isQueryExpression))
+			return _g212.Boolean;
+		if (_g3542(expression))
+			return _g212.String;
+		if (_g3537(expression))
+			return _g212.Char;
+		_g212 valueType = _g212.None;
+		if (_g3545(expression, isQueryExpression, ref valueType, out _g212 _))
+			return valueType;
+		_g212 valueType2;
+		if (_g2653._g2655(expression, out valueType2))
+		{
+			if (valueType2 != _g212.None)
+				return valueType2;
+			return Copyright_LorriVik_g3571(expression);
+		}
+		// IndexOf('.') > 0 requires text before the dot. Only the exact IntPtr and UIntPtr forms
+		// are mapped; other ".Zero" members fall through.
+		if (_g3555 && expression.IndexOf('.') > 0 && _g2979._g2987(expression, ".Zero"))
+		{
+			if (expression == "IntPtr.Zero" || expression == "System.IntPtr.Zero")
+				return _g212.IntPtr;
+			if (expression == "UIntPtr.Zero" || expression == "System.UIntPtr.Zero")
+				return _g212.UIntPtr;
+		}
+		if (App._g43 || App._g40)
+		{
+			if (expression.IndexOf('.') > -1)
+			{
+				foreach (string s in _g3575)
+				{
+					if (_g2979._g2985(expression, s + "."))
+					{
+						if (expression == s + ".E" || expression == s + ".Pi")
+							return _g212.Double;
+						// A call counts only when the text contains '(' and ends with ')'. Its
+						// type is the one tied to this prefix list when the member name is in the
+						// list that follows.
+						if (expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+						{
+							foreach (string m in _g3515)
+							{
+								if (_g2979._g2985(expression, s + "." + m + "("))
+									return _g212.Double;
+							}
+						}
+					}
+				}
+				foreach (string s in Copyright_LorriVik_g3576)
+				{
+					if (_g2979._g2985(expression, s + "."))
+					{
+						if (expression == s + ".E" || expression == s + ".Pi")
+							return _g212.Float;
+						if (expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+						{
+							foreach (string m in _g3515)
+							{
+								if (_g2979._g2985(expression, s + "." + m + "("))
+									return _g212.Float;
+							}
+						}
+					}
+				}
+				foreach (string s in _g3577)
+				{
+					if (_g2979._g2985(expression, s + "."))
+					{
+						if (expression == s + ".One" || expression == s + ".Zero" || expression == s + ".MinusOne")
+							return _g212.Decimal;
+						if (expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+						{
+							foreach (string m in Copyright_LorriVik_g3516)
+							{
+								if (_g2979._g2985(expression, s + "." + m + "("))
+									return _g212.Decimal;
+							}
+						}
+					}
+				}
+				foreach (string s in _g3578)
+				{
+					if (_g2979._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					{
+						foreach (string m in _g3517)
+						{
+							if (_g2979._g2985(expression, s + "." + m + "("))
+								return _g212.SByte;
+						}
+					}
+				}
+				foreach (string s in _g3579)
+				{
+					if (_g2979._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					{
+						foreach (string m in _g3517)
+						{
+							if (_g2979._g2985(expression, s + "." + m + "("))
+								return _g212.Short;
+						}
+					}
+				}
+				foreach (string s in _g3580)
+				{
+					if (_g2979._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					{
+						foreach (string m in _g3517)
+						{
+							if (_g2979._g2985(expression, s + "." + m + "("))
+								return _g212.Int;
+						}
+					}
+				}
+				foreach (string s in Copyright_LorriVik_g3581)
+				{
+					if (_g2979._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					{
+						foreach (string m in _g3517)
+						{
+							if (_g2979._g2985(expression, s + "." + m + "("))
+								return _g212.Long;
+						}
+					}
+				}
+				foreach (string s in _g3582)
+				{
+					if (_g2979._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					{
+						foreach (string m in _g3518)
+						{
+							if (_g2979._g2985(expression, s + "." + m + "("))
+								return _g212.Byte;
+						}
+					}
+				}
+				foreach (string s in _g3583)
+				{
+					if (_g2979._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					{
+						foreach (string m in _g3518)
+						{
+							if (_g2979._g2985(expression, s + "." + m + "("))
+								return _g212.UnsignedShort;
+						}
+					}
+				}
+				foreach (string s in _g3584)
+				{
+					if (_g2979._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					{
+						foreach (string m in _g3518)
+						{
+							if (_g2979._g2985(expression, s + "." + m + "("))
+								return _g212.UnsignedInt;
+						}
+					}
+				}
+				foreach (string s in _g3585)
+				{
+					if (_g2979._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					{
+						foreach (string m in _g3518)
+						{
+							if (_g2979._g2985(expression, s + "." + m + "("))
+								return _g212.UnsignedLong;
+						}
+					}
+				}
+			}
+		}
+		if (_g3528 && expression.IndexOf('.') > -1)
+		{
+			if (_g2979._g2985(expression, "Math.") || _g2979._g2985(expression, "System.Math."))
+			{
+				if (expression == "Math.E" || expression == "System.Math.E" || expression == "Math.PI" || expression == "System.Math.PI")
+					return _g212.Double;
+				if (expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+				{
+					foreach (string s in _g3513)
+					{
+						if (_g2979._g2985(expression, "Math." + s + "(") || _g2979._g2985(expression, "System.Math." + s + "("))
+						{
+							int indexOfOpenParen = expression.IndexOf('(');
+							int lastCloseParen = _g165._g173(expression, indexOfOpenParen);
+							// Accepts only a call whose parentheses close at the very end.
+							// "Math.Abs(a) + Math.Abs(b)" ends in ')' but fails here because the
+							// first '(' closes earlier.
+							if (lastCloseParen == expression.Length - 1)
+							{
+								string parameterList = _g165.Copyright_LorriVik_g171(expression, indexOfOpenParen, lastCloseParen);
+								// The result type follows the first argument, so Math.Max(a, b)
+								// yields the type found for "a".
+								if (parameterList.Length > 0)
+									return _g3573(Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(parameterList, ',', false)[0]);
+							}
+						}
+					}
+				}
+			}
+		}
+		if (App._g43 || App._g40 || App._g34)
+		{
+			if (expression.IndexOf('.') > -1)
+			{
+				if (_g2979._g2985(expression, "MathF.") || _g2979._g2985(expression, "System.MathF."))
+				{
+					if (expression == "MathF.E" || expression == "System.MathF.E" || expression == "MathF.PI" || expression == "System.MathF.PI")
+						return _g212.Float;
+					if (expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					{
+						// Sign and ILogB return int. SinCos returns a pair, so no single type is
+						// reported. Any other MathF call ending in ')' is taken as Float.
+						if ((_g2979._g2985(expression, "MathF.Sign(") || _g2979._g2985(expression, "System.MathF.Sign(")) || (_g2979._g2985(expression, "MathF.ILogB(") || _g2979._g2985(expression, "System.MathF.ILogB(")))
+							return _g212.Int;
+						if (_g2979._g2985(expression, "MathF.SinCos(") || _g2979._g2985(expression, "System.MathF.SinCos("))
+							return _g212.None;
+						return _g212.Float;
+					}
+				}
+			}
+		}
+		return _g212.None;
+	}
+
+	/// <summary>
+	/// Clears the per-expression result dictionaries. The two extra dictionaries are cleared only
+	/// under the same App flags that use them.
+	/// </summary>
+	public static void Copyright_LorriVik_g201()
+	{
+		_g3520.Clear();
+		Copyright_LorriVik_g3521.Clear();
+		if (App._g43 || App._g40)
+		{
+			_g3522.Clear();
+			_g3523.Clear();
+		}
+	}
+
+	/// <summary>
+	/// Returns the type name, modifier and array suffix for an expression. Empty text returns false
+	/// without caching, and every out value is "" on failure.
+	/// </summary>
+	public static bool _g3120(string _p0, out string Copyright_LorriVik_p1, out string _p2, out string _p3, bool _p4 = false, bool _p5 = false)
+	{
+		Copyright_LorriVik_p1 = "";
+		_p2 = "";
+		_p3 = "";
+		_p0 = _p0.Trim();
+		if (_p0.Length == 0)
+			return false;
+		// fullExpr is the trimmed text before unary operators are stripped, so "-x" and "x" are
+		// cached under separate keys.
+		string fullExpr = _p0;
+		_g215 convertVal;
+		if (App._g53)
+		{
+			if (_p5)
+				convertVal = App.Copyright_LorriVik_g101;
+			else
+				convertVal = App._g100;
+		}
+		else
+		{
+			convertVal = App._g100;
+			// Without App._g53 the second mapping set is not used, so a request for it fails at
+			// once and caches nothing.
+			if (_p5)
+				return false;
+		}
+		bool foundOnlyInFirstDict_variableType = false;
+		if (_g3519.TryGetValue(fullExpr, out _g212 valueType))
+		{
+			if (valueType != _g212.None)
+			{
+				Copyright_LorriVik_p1 = _g3570(valueType, convertVal);
+				return true;
+			}
+			foundOnlyInFirstDict_variableType = true;
+		}
+		Dictionary<string, _g355> specificLanguageMappingsDict;
+		if (_p5)
+			specificLanguageMappingsDict = Copyright_LorriVik_g3521;
+		else
+			specificLanguageMappingsDict = _g3520;
+		// A null entry is a cached failure, so a repeated lookup returns false without parsing
+		// again. Every Add below relies on fullExpr being absent, which this lookup has just
+		// shown.
+		if (specificLanguageMappingsDict.TryGetValue(fullExpr, out _g355 specificLanguageMappingsData))
+		{
+			if (specificLanguageMappingsData == null)
+				return false;
+			Copyright_LorriVik_p1 = specificLanguageMappingsData.Copyright_LorriVik_g146;
+			_p2 = specificLanguageMappingsData.Copyright_LorriVik_g356;
+			_p3 = specificLanguageMappingsData._g147;
+			return true;
+		}
+
+		_g3538(ref _p0);
+		if (_p0.Length == 0)
+			return false;
+		// This exact text is cached as a failure so it is rejected on the next lookup too.
+		if (_p0 == Copyright_LorriVik_g2461._g2503)
+		{
+			specificLanguageMappingsDict.Add(fullExpr, null);
+			return false;
+		}
+
+		// Rewriting "::" and "->" as '.' lets the later member-access checks, which search for
+		// '.', handle these forms too.
+		if (App._g45)
+			_p0 = _p0.Replace("::", ".").Replace("->", ".");
+
+		bool foundPrefixUnaryOp = false;
+		bool foundSuffixUnaryOp;
+		bool found_from = false; // for from clause in LINQ
+		bool found_new_parentheses;
+		_g212 match_valueType;
+
+		// When a '!' or '~' sits before a parenthesized tail ending the text, the type is fixed
+		// without looking inside. For example, "!(a && b)" gives Boolean and "~(m)" gives Int.
+		if (_g2979._g2984(_p0, ')'))
+		{
+			int indexOfOpenParen = _g165._g178(_p0, _p0.Length - 1);
+			if (indexOfOpenParen > 0)
+			{
+				string isMaybeCall = _p0.Substring(0, indexOfOpenParen).TrimEnd();
+				if (isMaybeCall == "!")
+				{
+					Copyright_LorriVik_p1 = _g3570(_g212.Boolean, convertVal);
+					return true;
+				}
+				else if (isMaybeCall == "~")
+				{
+					Copyright_LorriVik_p1 = _g3570(_g212.Int, convertVal);
+					return true;
+				}
+			}
+		}
+
+		if (_p0[0] == '+')
+		{
+			if (_g2979._g2985(_p0, "++"))
+				_p0 = _p0.Substring(2).TrimStart();
+			else
+			{
+				_p0 = _p0.Substring(1).TrimStart();
+				if (_p0.Length == 0)
+					return false;
+				foundPrefixUnaryOp = true;
+				_g3538(ref _p0);
+			}
+		}
+		else if (_p0[0] == '-')
+		{
+			if (_g2979._g2985(_p0, "--"))
+				_p0 = _p0.Substring(2).TrimStart();
+			else
+			{
+				_p0 = _p0.Substring(1).TrimStart();
+				if (_p0.Length == 0)
+					return false;
+				foundPrefixUnaryOp = true;
+				_g3538(ref _p0);
+			}
+		}
+		else if (_p0[0] == '~')
+		{
+			_p0 = _p0.Substring(1).TrimStart();
+			if (_p0.Length == 0)
+				return false;
+			foundPrefixUnaryOp = true;
+			_g3538(ref _p0);
+		}
+		else if (App._g49 && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(_p0, 0, "Not", false, false, true))
+		{
+			_p0 = _p0.Substring("Not".Length).TrimStart();
+			_g3538(ref _p0);
+			if (_p0.Length == 0)
+				return false;
+		}
+		else if (App.Copyright_LorriVik_g41)
+		{
+			if (_p0[0] == '*' || _p0[0] == '&')
+			{
+				_p0 = _p0.Substring(1).TrimStart();
+				_g3538(ref _p0);
+				if (_p0.Length == 0)
+					return false;
+			}
+		}
+
+		// Postfix operators are not stripped when App._g40 is set. At the end only a prefix
+		// operator then yields Int.
+		if (App._g40)
+			foundSuffixUnaryOp = false;
+		else if (_g2979._g2987(_p0, "++"))
+		{
+			// TrimEnd removes every trailing '+', so "x+++" becomes "x".
+			_p0 = _p0.TrimEnd('+');
+			if (_p0.Length == 0)
+				return false;
+			foundSuffixUnaryOp = true;
+		}
+		else if (_g2979._g2987(_p0, "--"))
+		{
+			_p0 = _p0.TrimEnd('-');
+			if (_p0.Length == 0)
+				return false;
+			foundSuffixUnaryOp = true;
+		}
+		else
+			foundSuffixUnaryOp = false;
+
+		if (App._g43 || App._g29)
+		{
+			// handle default being used with arg
+			if (_p0.IndexOf('(') > -1 && _g2979._g2985(_p0, "default("))
+			{
+				int indexOfOpenParen = _p0.IndexOf('(');
+				string args = _g165.Copyright_LorriVik_g171(_p0, indexOfOpenParen);
+				if (args.Length > 0)
+				{
+					_g3179._g3219(args, out Copyright_LorriVik_p1, out _p2, out _p3);
+					return true;
+				}
+			}
+		}
+
+		if (_g3599(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
+		{
+			if (!App._g44 && _p2.Length == 0 && _p3.Length == 0)
+			{
+				if (foundPrefixUnaryOp && Copyright_LorriVik_g3551(Copyright_LorriVik_p1))
+					Copyright_LorriVik_p1 = _g3570(_g212.Int, convertVal);
+			}
+			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+			return true;
+		}
+
+		if ((_g2979._g2985(_p0, "new ") && !_g2979._g2985(_p0, "new {")) || (App._g44 && _g2979._g2985(_p0, "New ") && !_g2979._g2985(_p0, "New {")))
+		{
+			if (_g3598(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
+			{
+				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+				return true;
+			}
+		}
+
+		if (App._g50)
+		{
+			string potentialRegExpr = _g2389._g2399(_p0, 0);
+			if (potentialRegExpr.Length > 0 && _p0.Length > potentialRegExpr.Length && Copyright_LorriVik_g3001._g3070(_p0, potentialRegExpr.Length) == '(')
+			{
+				int indexOfOpenParen = _p0.IndexOf('(', potentialRegExpr.Length);
+				if (_g165._g173(_p0, indexOfOpenParen) == _p0.Length - 1)
+				{
+					if (_g3562(potentialRegExpr))
+					{
+						Copyright_LorriVik_p1 = potentialRegExpr;
+						specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+						return true;
+					}
+				}
+			}
+		}
+
+		if (_g3589(_p0, convertVal, out Copyright_LorriVik_p1, out _p2, out _p3))
+		{
+			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+			return true;
+		}
+
+		if (App._g49 && _p0.IndexOf('(') > -1)
+		{
+			if (_g3590(_p0, convertVal, out Copyright_LorriVik_p1, out _p2, out _p3))
+			{
+				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+				return true;
+			}
+		}
+
+		if (_g3588(_p0, out Copyright_LorriVik_p1))
+		{
+			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, "", ""));
+			return true;
+		}
+
+		found_new_parentheses = false;
+		if (_g2979._g2984(_p0, ')'))
+		{
+			int indexOfOpenParen = _g165._g178(_p0, _p0.Length - 1);
+			if (indexOfOpenParen > 0)
+			{
+				string isMaybeNewPart = _p0.Substring(0, indexOfOpenParen).TrimEnd();
+				if (isMaybeNewPart.Length > 0 && isMaybeNewPart.TrimStart(new char[] {'!', ' '}) == _g3179._g3242(_p0, indexOfOpenParen, _g3177.None))
+					found_new_parentheses = true;
+			}
+		}
+
+		found_from = false;
+		if (App._g40)
+			found_from = Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(_p0, 0, "from ", false, false, false) || Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(_p0, 0, "aggregate ", false, false, false);
+		else if (App._g43)
+			found_from = _g2979._g2985(_p0, "from ");
+
+		// Query expressions and whole-expression parenthesized forms never reach the '?' handling.
+		// A lambda-parameter result is cached as a failure.
+		if (!found_from && !found_new_parentheses && _p0.IndexOf('?') > -1)
+		{
+			if (App._g43 || App._g40)
+			{
+				if (_g3592(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
+				{
+					specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+					return true;
+				}
+			}
+			if (Copyright_LorriVik_g3591(_p0, out Copyright_LorriVik_p1, out _p2, out _p3, out bool lambdaParams))
+			{
+				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+				return true;
+			}
+			// The lambda case is a definite failure, so it is cached as null rather than left to
+			// the later steps.
+			if (lambdaParams)
+			{
+				specificLanguageMappingsDict.Add(fullExpr, null);
+				return false;
+			}
+		}
+
+		// True when no '=' is found in the text. Only then does a bare increment, decrement or
+		// unary operator default to Int near the end.
+		bool maybeArrayElementAccess = Copyright_LorriVik_g3001._g3054(_p0, '=', 0) == -1;
+		if (!found_from && !found_new_parentheses && _g3594(_p0, convertVal, ref maybeArrayElementAccess, out Copyright_LorriVik_p1, out _p2, out _p3, _p4))
+		{
+			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, "", ""));
+			return true;
+		}
+
+		// Skipped when _g3519 already cached None for this text. The steps after this block still
+		// run.
+		if (!foundOnlyInFirstDict_variableType)
+		{
+			match_valueType = Copyright_LorriVik_g3586(_p0, found_from);
+			if (match_valueType != _g212.None)
+			{
+				if (App._g44)
+					Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
+				else if (foundPrefixUnaryOp && Copyright_LorriVik_g3551(match_valueType))
+					Copyright_LorriVik_p1 = _g3570(_g212.Int, convertVal);
+				else
+					Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
+				// The guard keeps Add from throwing on a key that is already present.
+				if (!_g3519.ContainsKey(fullExpr))
+					_g3519.Add(fullExpr, match_valueType);
+				return true;
+			}
+
+			if (!_g3519.ContainsKey(fullExpr))
+				_g3519.Add(fullExpr, _g212.None);
+		}
+
+		if (App._g43 || App._g40)
+		{
+			if (found_from && _g3595(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
+			{
+				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+				return true;
+			}
+		}
+
+		if (!App._g35 && _p0.IndexOf('.') > -1)
+		{
+			if (_g3587(_p0, convertVal, out Copyright_LorriVik_p1, out _p2, out _p3))
+			{
+				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+				return true;
+			}
+		}
+
+		if ((_p5 && _g4084._g3984.Copyright_LorriVik_g3121(_p0, out Copyright_LorriVik_p1, out _p2, out _p3)) || (!_p5 && _g4084._g3984._g3120(_p0, out Copyright_LorriVik_p1, out _p2, out _p3)))
+		{
+			if (!App._g44 && _p2.Length == 0 && _p3.Length == 0)
+			{
+				if (foundPrefixUnaryOp && Copyright_LorriVik_g3551(Copyright_LorriVik_p1))
+					Copyright_LorriVik_p1 = _g3570(_g212.Int, convertVal);
+			}
+			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+			return true;
+		}
+
+		if (_g607._g705(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
+		{
+			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, ""));
+			return true;
+		}
+
+		if (App._g40 && _g3597(_p0, convertVal, out string swiftEnumValue))
+		{
+			Copyright_LorriVik_p1 = swiftEnumValue;
+			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, "", ""));
+			return true;
+		}
+
+		if (maybeArrayElementAccess)
+		{
+			// The non-short-circuit '&' and '|' give the same result as '&&' and '||' on these
+			// bools.
+			if ((App._g40 & foundPrefixUnaryOp) || (!App._g40 && (foundPrefixUnaryOp | foundSuffixUnaryOp)))
+			{
+				Copyright_LorriVik_p1 = _g3570(_g212.Int, convertVal);
+				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, "", ""));
+				return true;
+			}
+		}
+
+		match_valueType = _g3574(_p0);
+		if (match_valueType != _g212.None)
+		{
+			if (App._g44)
+				Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
+			else if (foundPrefixUnaryOp && Copyright_LorriVik_g3551(match_valueType))
+				Copyright_LorriVik_p1 = _g3570(_g212.Int, convertVal);
+			else
+				Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
+			return true;
+		}
+
+		specificLanguageMappingsDict.Add(fullExpr, null);
+		return false;
+	}
+
+	private static bool _g3587(string expression, _g215 convertTo, out string typeName, out string typeModifier, out string arrayIndices)
+	{
+		typeName = "";
+		typeModifier = "";
+		arrayIndices = "";
+		if (expression.IndexOf('.') > -1)
+		{
+			if (expression[expression.Length - 1] == ')')
+			{
+				if (App._g42)
+				{
+					if (_g2979._g2987(expression, ".toByteArray()"))
+					{
+						typeName = "byte";
+						arrayIndices = "[]";
+						return true;
+					}
+					if (_g2979._g2987(expression, ".toCharArray()"))
+					{
+						typeName = "char";
+						arrayIndices = "[]";
+						return true;
+					}
+				}
+				int indexOfDot = _g165._g178(expression, expression.Length - 1);
+				if (indexOfDot > -1)
+				{
+					string methodCall = expression.Substring(0, indexOfDot).Trim();
+					// Element types for ToDictionary, ToList and ToArray are not inferred, so
+					// Object is used in the generic syntax of the target.
+					if (_g2389._g2394(methodCall) || _g3179._g3242(expression, indexOfDot, _g3177.None).Trim() == methodCall)
+					{
+						if (_g2979._g2987(methodCall, ".ToDictionary"))
+						{
+							typeName = "Dictionary";
+							if (App._g47 || App._g48)
+								typeModifier = "<object, object>";
+							else if (App._g44)
+								typeModifier = "(Of Object, Object)";
+							else
+								typeModifier = "<Object, Object>";
+							return true;
+						}
+						if (_g2979._g2987(methodCall, ".ToList"))
+						{
+							typeName = "List";
+							if (App._g47 || App._g48)
+								typeModifier = "<object>";
+							else if (App._g44)
+								typeModifier = "(Of Object)";
+							else
+								typeModifier = "<Object>";
+							return true;
+						}
+						if (_g2979._g2987(methodCall, ".ToArray"))
+						{
+							typeName = _g3570(_g212.Object, convertTo);
+							// The "()" array suffix goes with the "(Of ...)" generic form above,
+							// and "[]" is used otherwise.
+							if (App._g44)
+								arrayIndices = "()";
+							else
+								arrayIndices = "[]";
+							return true;
+						}
+					}
+				}
+			}
+			else if (App._g40) // when no final parentheses pair on the expression
+			{
+				if (_g2979._g2987(expression, ".ToDictionary"))
+				{
+					typeName = "Dictionary";
+					if (App._g29)
+						typeModifier = "<object, object>";
+					else
+						typeModifier = "<Object, Object>";
+					return true;
+				}
+				if (_g2979._g2987(expression, ".ToList"))
+				{
+					typeName = "List";
+					if (App._g29)
+						typeModifier = "<object>";
+					else
+						typeModifier = "<Object>";
+					return true;
+				}
+				if (_g2979._g2987(expression, ".ToArray"))
+				{
+					typeName = _g3570(_g212.Object, convertTo);
+					arrayIndices = "[]";
+					return true;
+				}
+			}
+		}
+		return false;
+	}
+
+	private static bool _g3588(string expression, out string typeName)
+	{
+		typeName = "";
+		if (App._g40 && _g2979._g2987(expression, ".GetType"))
+		{
+			typeName = "System.Type";
+			return true;
+		}
+		if (App._g43 || App._g40)
+		{
+			if (_g2979._g2984(expression, ')'))
+			{
+				int indexOfDot = _g165._g178(expression, expression.Length - 1);
+				// Only an empty argument list counts, so "x.GetType()" matches but a GetType call
+				// with arguments does not.
+				if (indexOfDot > -1 && _g165.Copyright_LorriVik_g171(expression, indexOfDot, expression.Length - 1).Length == 0)
+				{
+					string methodCall = expression.Substring(0, indexOfDot).Trim();
+					if (_g2979._g2987(methodCall, ".GetType") || methodCall == "GetType")
+					{
+						typeName = "System.Type";
+						return true;
+					}
+				}
+			}
+		}
+		if (App._g49 && _g2979._g2984(expression, ')') && _g2979._g2985(expression, "GetType("))
+		{
+			int indexOfOpenParen = expression.IndexOf('(');
+			int indexOfCloseParen = _g165._g173(expression, indexOfOpenParen);
+			if (indexOfCloseParen == expression.Length - 1)
+			{
+				string args = _g165.Copyright_LorriVik_g171(expression, indexOfOpenParen, indexOfCloseParen);
+				// GetType(...) counts only with exactly one argument whose closing ')' ends the
+				// text.
+				if (args.Length > 0 && Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(args, ',', false).Length == 1)
+				{
+					typeName = "System.Type";
+					return true;
+				}
+			}
+		}
+		if (App._g52 && _g2979._g2984(expression, ')') && _g2979._g2985(expression, "typeof("))
+		{
+			int indexOfOpenParen = expression.IndexOf('(');
+			// typeof counts only when its ')' ends the text, so "typeof(A) == b" is not taken as a
+			// Type.
+			if (_g165._g173(expression, indexOfOpenParen) == expression.Length - 1)
+			{
+				typeName = "System.Type";
+				return true;
+			}
+		}
+		if (App.Copyright_LorriVik_g51 && _g2979._g2987(expression, ".class"))
+		{
+			typeName = "java.lang.Class";
+			return true;
+		}
+		if (App._g45 && _g2979._g2985(expression, "typeid("))
+		{
+			typeName = "std::type_info";
+			return true;
+		}
+		return false;
+	}
+
+	private static bool _g3589(string expression, _g215 convertTo, out string typeName, out string typeModifier, out string arrayIndices)
+	{
+		typeName = "";
+		typeModifier = "";
+		arrayIndices = "";
+		// The second form is an array creation with a '[' followed by a brace initializer. Its
+		// bracket must close, and '{' must come right after it.
+		if (expression[0] == '{' || (App._g43 && expression.IndexOf('[') > -1 && _g2979._g2985(_g2979._g2980(expression), Copyright_LorriVik_g2461._g2497 + "[")))
+		{
+			string argsMaybe;
+			bool foundArraySearch = false;
+			if (App._g43)
+			{
+				int indexOfOpenBracket = expression.IndexOf('[');
+				if (indexOfOpenBracket > -1)
+				{
+					int indexOfCloseBracket = _g165._g173(expression, indexOfOpenBracket);
+					if (indexOfCloseBracket == -1)
+						return false;
+					argsMaybe = expression.Substring(indexOfCloseBracket + 1).TrimStart();
+					if (!_g2979._g2983(argsMaybe, '{'))
+						return false;
+					// When the text after the bracketed part ends in ']', the initializer is being
+					// indexed, so no array suffix is added to the element type.
+					foundArraySearch = _g2979._g2984(argsMaybe, ']');
+				}
+				else
+					argsMaybe = expression;
+			}
+			else
+				argsMaybe = expression;
+			int openCurlyBracketIndex = 0, totalBracketsFound = 1;
+			// Counts consecutive leading '{' characters, skipping whitespace, and stops at the
+			// first other character. openCurlyBracketIndex ends on the innermost leading brace.
+			for (int i = 1; i < argsMaybe.Length; i++)
+			{
+				if (!char.IsWhiteSpace(argsMaybe[i]))
+				{
+					if (argsMaybe[i] != '{')
+						break;
+					openCurlyBracketIndex = i;
+					totalBracketsFound++;
+				}
+			}
+			// Only the first innermost group is read, so its first element gives the element type.
+			// For "{{1,2},{3,4}}", totalBracketsFound is 2 and the element type comes from "1".
+			string fullArg = _g165.Copyright_LorriVik_g171(argsMaybe, openCurlyBracketIndex);
+			if (fullArg.Length > 0)
+			{
+				string firstPart = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(fullArg, ',', false)[0].Trim();
+				if (!App._g40 || !_g2979._g2985(firstPart, "new With"))
+				{
+					if (App._g73)
+						return false;
+					string valueType, valueModifier, array_indices;
+					// Element type is looked up recursively. This uses the default (first)
+					// dictionary whatever _p5 was, and falls back to Object when nothing matches.
+					if (_g3120(firstPart, out valueType, out valueModifier, out array_indices))
+					{
+						typeName = valueType;
+						typeModifier = valueModifier;
+						if (!foundArraySearch)
+							arrayIndices = array_indices;
+					}
+					else
+					{
+						typeName = _g3570(_g212.Object, convertTo);
+					}
+					if (!foundArraySearch)
+					{
+						// The rank comes from the count of leading braces: two braces add one
+						// comma, giving "[,]" (or "(,)"). A single brace adds "[]".
+						if (App._g40)
+							arrayIndices = arrayIndices + "(" + Copyright_LorriVik_g3001._g3078(totalBracketsFound - 1, ",") + ")";
+						else
+							arrayIndices = arrayIndices + "[" + Copyright_LorriVik_g3001._g3078(totalBracketsFound - 1, ",") + "]";
+					}
+					return true;
+				}
+			}
+		}
+		return false;
+	}
+}

@@ -1,0 +1,1042 @@
+internal static partial class _g3489
+{
+    /// <summary>
+    /// Types a call that begins with "If(", or under App._g40 with "IIf(" or the fully qualified
+    /// IIf, from its second and third arguments. Returns false when the text is not such a call.
+    /// </summary>
+    private static bool _g3590(string expression, _g215 target, out string resultType, out string resultSubtypes, out string resultNullable)
+    {
+        resultType = "";
+        resultSubtypes = "";
+        resultNullable = "";
+
+        if (expression.IndexOf('(') > -1)
+        {
+            bool first = false;
+            if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(expression, 0, "If(", false, false, App._g44))
+                first = true;
+            else if (App._g40)
+            {
+                if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(expression, 0, "IIf(", false, false, false))
+                    first = true;
+                else if (expression.IndexOf('.') > -1 && expression.Length > "Microsoft.VisualBasic.Interaction.IIf(".Length && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(expression, 0, "Microsoft.VisualBasic.Interaction.IIf(", false, false, false))
+                    first = true;
+            }
+            if (first)
+            {
+                int openParenIdx = expression.IndexOf('(');
+                // The ')' matching the first '(' must be the last character. So "If(a, b,
+                // c).ToString()" or "If(a, b, c) + 1" is not typed here.
+                if (_g165._g173(expression, openParenIdx) == expression.Length - 1)
+                {
+                    string[] args = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(_g165.Copyright_LorriVik_g171(expression, openParenIdx, expression.Length - 1), ',', false);
+
+                    // Only the three-argument form is handled. args[0] is the condition and is
+                    // never typed; any other argument count returns false.
+                    if (args.Length == 3)
+                    {
+                        // App._g73 is checked before each further _g3120 call; when it is set, the
+                        // method gives up with false.
+                        if (App._g73)
+                            return false;
+
+                        string trueResultType, trueResultTypeSub, nullable;
+                        bool first2 = _g3120(args[1].Trim(), out trueResultType, out trueResultTypeSub, out nullable, false, false);
+
+                        _g212 trueResultTypeCode = _g3564(trueResultType);
+                        // An Object branch decides the result at once, before the other branch is
+                        // resolved, and its nullable marker is passed on.
+                        if (trueResultTypeCode == _g212.Object)
+                        {
+                            resultType = _g3570(_g212.Object, target);
+                            resultNullable = nullable;
+                            return true;
+                        }
+
+                        if (App._g73)
+                            return false;
+
+                        string falseResultType, falseResultTypeSub, outerNullable2;
+                        bool second = _g3120(args[2].Trim(), out falseResultType, out falseResultTypeSub, out outerNullable2, false, false);
+
+                        _g212 falseResultTypeCode = _g3564(falseResultType);
+                        if (falseResultTypeCode == _g212.Object)
+                        {
+                            resultType = _g3570(_g212.Object, target);
+                            resultNullable = outerNullable2;
+                            return true;
+                        }
+
+                        // The numeric merge applies only when both branches resolved to a known
+                        // code and carry the same nullable marker. Otherwise the true branch's
+                        // type is used as is, then the false branch's.
+                        if (first2 && second && trueResultTypeCode != _g212.None && falseResultTypeCode != _g212.None && nullable == outerNullable2)
+                        {
+                            bool trueResultTypeIsNumber = _g3550(trueResultTypeCode), falseResultTypeIsNumber = _g3550(falseResultTypeCode);
+                            // Double is tested before Float, so a pair that passes both tests
+                            // yields Double.
+                            if (trueResultTypeIsNumber && falseResultTypeCode == _g212.Double || falseResultTypeIsNumber && trueResultTypeCode == _g212.Double)
+                            {
+                                resultType = _g3570(_g212.Double, target);
+                                resultNullable = nullable;
+                                return true;
+                            }
+                            if (trueResultTypeIsNumber && falseResultTypeCode == _g212.Float || falseResultTypeIsNumber && trueResultTypeCode == _g212.Float)
+                            {
+                                resultType = _g3570(_g212.Float, target);
+                                resultNullable = nullable;
+                                return true;
+                            }
+                            if (trueResultTypeIsNumber && falseResultTypeIsNumber)
+                            {
+                                _g212 resultTypeCode = _g3547(trueResultTypeCode, falseResultTypeCode);
+                                resultType = _g3570(resultTypeCode, target);
+                                resultNullable = nullable;
+                                return true;
+                            }
+                            else if (trueResultTypeCode != falseResultTypeCode)
+                            {
+                                // Two different non-numeric types have no common type here, so
+                                // Object is used. Equal non-numeric types fall through and take
+                                // the true branch's type.
+                                resultType = _g3570(_g212.Object, target);
+                                resultNullable = nullable;
+                                return true;
+                            }
+                        }
+
+                        if (first2)
+                        {
+                            resultType = trueResultType;
+                            resultSubtypes = trueResultTypeSub;
+                            resultNullable = nullable;
+                            return true;
+                        }
+                        else if (second)
+                        {
+                            resultType = falseResultType;
+                            resultSubtypes = falseResultTypeSub;
+                            resultNullable = outerNullable2;
+                            return true;
+                        }
+
+                        resultType = _g3570(_g212.Object, target);
+                        return true;
+                    }
+                }
+            }
+        }
+
+        return false;
+    }
+
+    /// <summary>
+    /// Types "cond ? a : b" from its branches. Returns false when the '?' and ':' do not span the
+    /// whole expression.
+    /// </summary>
+    private static bool Copyright_LorriVik_g3591(string expression, out string resultType, out string resultSubtypes, out string resultNullable, out bool unresolved)
+    {
+        resultType = "";
+        resultSubtypes = "";
+        resultNullable = "";
+        unresolved = false;
+        int questionMarkIdx = Copyright_LorriVik_g3001._g3054(expression, '?', 0);
+        if (questionMarkIdx > -1)
+        {
+            int colonIdx = _g3179._g3207(expression, questionMarkIdx);
+            if (colonIdx > -1 && colonIdx > questionMarkIdx && colonIdx + 1 < expression.Length)
+            {
+                int numStringsBeforeQuestionMark;
+                _g3179.Copyright_LorriVik_g3206(expression, questionMarkIdx, false, out numStringsBeforeQuestionMark);
+                if (numStringsBeforeQuestionMark != 0)
+                    return false;
+
+                int numStringsBeforeColon;
+                _g3179._g3208(expression, colonIdx, out numStringsBeforeColon);
+                if (numStringsBeforeColon != expression.Length - 1)
+                    return false;
+
+                // A leading '(' that closes after the colon but before the end, as in "(a ? b :
+                // c).X", means the conditional is only part of a larger expression, so it is not
+                // handled here.
+                if (expression[0] == '(')
+                {
+                    int closingParenIdx = _g165._g173(expression, 0);
+                    if (closingParenIdx > colonIdx && closingParenIdx < expression.Length - 1)
+                        return false;
+                }
+
+                // A trailing ')' whose '(' lies before the colon but not at index 0, as in "x + (a
+                // ? b : c)", also puts the conditional inside a larger expression. An opener at
+                // index 0 wraps the whole text and is allowed.
+                if (expression[expression.Length - 1] == ')')
+                {
+                    int openParenIdx = _g165._g178(expression, expression.Length - 1);
+                    if (openParenIdx < colonIdx && openParenIdx > 0)
+                        return false;
+                }
+
+                if (App._g73)
+                    return false;
+
+                string trueResult = expression.Substring(questionMarkIdx + 1, colonIdx - questionMarkIdx - 1).Trim();
+                string falseResult = expression.Substring(colonIdx + 1).Trim();
+                string trueResultType = "", falseResultType = "", nullable = "", outerNullable2 = "", trueResultTypeSub = "", falseResultTypeSub = "";
+                bool first = _g3120(trueResult, out trueResultType, out trueResultTypeSub, out nullable, false, false);
+                if (_g3564(trueResultType) == _g212.Object)
+                {
+                    // The Object name is built for App._g100 rather than for a target passed in.
+                    resultType = _g3570(_g212.Object, App._g100);
+                    resultNullable = nullable;
+                    return true;
+                }
+
+                if (App._g73)
+                    return false;
+
+                // Trailing ')' characters with no matching '(' inside the false branch belong to a
+                // group around the whole conditional, so they are trimmed one at a time. The loop
+                // stops at the first ')' that does match. For "(a ? b : f(2))" the branch text
+                // "f(2))" becomes "f(2)".
+                while (_g2979._g2984(falseResult, ')'))
+                {
+                    if (_g165._g178(falseResult, falseResult.Length - 1) != -1)
+                        break;
+                    falseResult = falseResult.Remove(falseResult.Length - 1, 1);
+                }
+
+                bool second = _g3120(falseResult, out falseResultType, out falseResultTypeSub, out outerNullable2, false, false);
+                if (_g3564(falseResultType) == _g212.Object)
+                {
+                    resultType = _g3570(_g212.Object, App._g100);
+                    resultNullable = outerNullable2;
+                    return true;
+                }
+
+                // Unlike the If/IIf routine, the branch types are not merged here. The true
+                // branch's type wins whenever it resolves, even when the false branch has a
+                // different type.
+                if (first)
+                {
+                    resultType = trueResultType;
+                    resultSubtypes = trueResultTypeSub;
+                    resultNullable = nullable;
+                    return true;
+                }
+                else if (second)
+                {
+                    resultType = falseResultType;
+                    resultSubtypes = falseResultTypeSub;
+                    resultNullable = outerNullable2;
+                    return true;
+                }
+
+                // Setting unresolved tells the caller that the text is a conditional even though
+                // neither branch gave a type. The false return then does not mean "not a
+                // conditional".
+                unresolved = true;
+                return false;
+            }
+        }
+
+        return false;
+    }
+
+    /// <summary>
+    /// Types "a ?? b" by the right-hand operand only; the left operand's type is never examined.
+    /// The "??" must be followed by at least one character.
+    /// </summary>
+    private static bool _g3592(string expression, out string resultType, out string resultSubtypes, out string resultNullable)
+    {
+        resultType = "";
+        resultSubtypes = "";
+        resultNullable = "";
+        int doubleQuestionMarkIdx = Copyright_LorriVik_g3001._g3054(expression, "??", 0, false, true);
+        if (doubleQuestionMarkIdx > -1 && doubleQuestionMarkIdx + "??".Length < expression.Length)
+        {
+            string falseResult = expression.Substring(doubleQuestionMarkIdx + "??".Length).Trim();
+            // Same trimming as for the conditional: a trailing ')' with no '(' in the right-hand
+            // text is dropped, and a balanced one stops the loop.
+            while (_g2979._g2984(falseResult, ')'))
+            {
+                if (_g165._g178(falseResult, falseResult.Length - 1) != -1)
+                    break;
+                falseResult = falseResult.Remove(falseResult.Length - 1, 1);
+            }
+
+            if (App._g73)
+                return false;
+
+            if (_g3120(falseResult, out resultType, out resultSubtypes, out resultNullable, false, false))
+                return true;
+        }
+
+        return false;
+    }
+
+    /// <summary>
+    /// Types an expression built from binary operators. "&amp;&amp;" or "||" outside round brackets
+    /// gives Boolean. Otherwise the operators are tried in list order and the first one whose
+    /// operands yield a type decides. Returns false when none does.
+    /// </summary>
+    private static bool _g3594(string expression, _g215 target, ref bool flag, out string resultType, out string resultSubtypes, out string resultNullable, bool option)
+    {
+        resultType = "";
+        resultSubtypes = "";
+        resultNullable = "";
+
+        // A _g3593 character whose preceding character, as _g3072 reports it, is *, +, - or / is
+        // removed before splitting. The search requires index > 0, so a character at position 0
+        // stays.
+        foreach (char negator in _g3593)
+        {
+            int index = -1;
+            while ((index = expression.IndexOf(negator, index + 1)) > 0)
+            {
+                switch (Copyright_LorriVik_g3001._g3072(expression, index - 1))
+                {
+                    case '*':
+                    case '+':
+                    case '-':
+                    case '/':
+                        expression = expression.Remove(index, 1);
+                        break;
+                }
+            }
+        }
+
+        // Under App._g44 a text that starts with "&H" and has more after it is typed Int before
+        // any operator split, so its '&' is never read as an operator.
+        if (App._g44 && expression.Length > 2 && _g2979._g2985(expression, "&H"))
+        {
+            resultType = _g3570(_g212.Int, target);
+            return true;
+        }
+
+        // This runs before the single-character pass, so "&&" and "||" are never split on '&' or
+        // '|'.
+        int doubleAmpersandIdx = Copyright_LorriVik_g3001._g3054(expression, "&&", 0, false, true);
+        if (doubleAmpersandIdx > -1 && !_g165._g184(expression, doubleAmpersandIdx, _g163.Round))
+        {
+            resultType = _g3570(_g212.Boolean, target);
+            return true;
+        }
+        else
+        {
+            int doublePipeIdx = Copyright_LorriVik_g3001._g3054(expression, "||", 0, false, true);
+            if (doublePipeIdx > -1 && !_g165._g184(expression, doublePipeIdx, _g163.Round))
+            {
+                resultType = _g3570(_g212.Boolean, target);
+                return true;
+            }
+            else
+            {
+                // List order matters, because a text with several operators is split on the
+                // earliest listed one that gives a type. '\\' is included only when App._g30 is
+                // set.
+                char[] operators;
+                if (App._g34 || App._g35 || App.Copyright_LorriVik_g36)
+                    operators = new char[] { '-', '+', '/', '|', '^', '%', '*', '&' };
+                else if (App._g30)
+                    operators = new char[] { '-', '+', '/', '\\', '*', '&', '|', '^', '%' };
+                else
+                    operators = new char[] { '-', '+', '/', '*', '&', '|', '^', '%' };
+                foreach (char oper in operators)
+                {
+                    int operIdx = expression.IndexOf(oper);
+                    // When an operator's first occurrence is at index 0, that operator is skipped.
+                    // With App._g48 set, a '-' right after "if" or "else" is not taken as
+                    // subtraction.
+                    if (operIdx > 0 && (!App._g48 || oper != '-' || (!Copyright_LorriVik_g3001._g3032(expression, operIdx - 1, "if", true, false, true) && !Copyright_LorriVik_g3001._g3032(expression, operIdx - 1, "else", true, false, true))))
+                    {
+                        string[] operands = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(expression, oper, false);
+                        if (operands.Length > 1)
+                        {
+                            // After splitting on '-', an operand that begins with '>' shows the
+                            // text held "->". That is not subtraction, so this operator is passed
+                            // over.
+                            if (oper == '-')
+                            {
+                                bool shouldSkip = false;
+                                for (int k = 1; k < operands.Length; k++)
+                                {
+                                    if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(operands[k], 0, '>', true))
+                                    {
+                                        shouldSkip = true;
+                                        break;
+                                    }
+                                }
+
+                                if (shouldSkip)
+                                    continue;
+                            }
+
+                            // flag is cleared as soon as an operator splits the text into parts,
+                            // whether or not a type results.
+                            flag = false;
+                            bool emptyOperand = false;
+                            for (int operand = 0; operand < operands.Length; operand++)
+                            {
+                                if (operands[operand].Trim().Length == 0)
+                                {
+                                    emptyOperand = true;
+                                    break;
+                                }
+                            }
+
+                            // Under App._g44 a '&' that splits into exactly two parts, one of them
+                            // empty, is typed Int.
+                            if (emptyOperand && App._g44 && oper == '&' && operands.Length == 2)
+                            {
+                                resultType = _g3570(_g212.Int, target);
+                                return true;
+                            }
+
+                            // &, | and ^ are marked integral and '/' floating point. These flags
+                            // only feed the fallbacks below.
+                            bool isIntegral = false, isFloatingPoint = false;
+                            switch (oper)
+                            {
+                                case '&':
+                                case '|':
+                                    isIntegral = true;
+                                    break;
+                                case '^':
+                                    isIntegral = true;
+                                    break;
+                                case '/':
+                                    isFloatingPoint = true;
+                                    break;
+                            }
+
+                            bool unknownOperand = false;
+                            bool isFloat = false, isDouble = false, isDecimal = false, isSigned = false, isUnsignedLong = false;
+                            int numChars = 0;
+                            _g212 commonType = _g212.None;
+                            for (int operand = 0; operand < operands.Length; operand++)
+                            {
+                                if (App._g73)
+                                    return false;
+
+                                // option reaches _g3120 only when App._g43 or App._g40 is set;
+                                // otherwise false is passed.
+                                bool known = (App._g43 || App._g40) ? _g3120(operands[operand].Trim(), out resultType, out resultSubtypes, out resultNullable, option, false) : (!App._g43 && !App._g40 && _g3120(operands[operand].Trim(), out resultType, out resultSubtypes, out resultNullable, false, false));
+                                // An operand that has type arguments or a nullable marker counts
+                                // as unknown.
+                                if (known && resultSubtypes.Length == 0 && resultNullable.Length == 0)
+                                {
+                                    _g212 operandTypeCode = _g3564(resultType);
+                                    // These early returns keep the operand's own type string as
+                                    // _g3120 wrote it, without going through _g3570. A String
+                                    // operand of '+' or '&' types the whole expression, and so
+                                    // does any Boolean operand.
+                                    if (operandTypeCode == _g212.String && (oper == '+' || oper == '&'))
+                                        return true;
+                                    else if (operandTypeCode == _g212.Boolean)
+                                        return true;
+                                    else if (operandTypeCode == _g212.Double)
+                                    {
+                                        isDouble = true;
+                                        continue;
+                                    }
+                                    else if (operandTypeCode == _g212.Float)
+                                    {
+                                        isFloat = true;
+                                        continue;
+                                    }
+                                    else if (operandTypeCode == _g212.Decimal)
+                                    {
+                                        isDecimal = true;
+                                        continue;
+                                    }
+                                    else if (_g3550(operandTypeCode))
+                                    {
+                                        // Once a Double or Float operand has been seen, later
+                                        // integer operands are not merged. An integer seen before
+                                        // it is still merged but loses to the floating flags
+                                        // below.
+                                        if (isFloat || isDouble)
+                                            continue;
+
+                                        Copyright_LorriVik_g3546(operandTypeCode, ref commonType);
+                                        switch (operandTypeCode)
+                                        {
+                                            case _g212.SByte:
+                                            case _g212.Short:
+                                            case _g212.Int:
+                                            case _g212.Long:
+                                                isSigned = true;
+                                                break;
+                                            case _g212.UnsignedLong:
+                                                isUnsignedLong = true;
+                                                break;
+                                        }
+                                    }
+                                    else if (operandTypeCode == _g212.Char)
+                                    {
+                                        if (App._g40)
+                                        {
+                                            resultType = _g3570(_g212.String, target);
+                                            return true;
+                                        }
+                                        else
+                                            numChars++;
+                                    }
+                                    else if ((App._g40 && !isFloat && !isDouble && !isDecimal && commonType == _g212.None) || (!App._g40 && numChars == 0 && !isFloat && !isDouble && !isDecimal && commonType == _g212.None))
+                                        return true;
+                                    else
+                                    {
+                                        unknownOperand = true;
+                                        break;
+                                    }
+                                }
+                                else
+                                {
+                                    unknownOperand = true;
+                                    break;
+                                }
+                            }
+
+                            // When an operand stays unknown, an earlier Double still gives Double,
+                            // and &, | or ^ give Int. For any other operator the break leaves the
+                            // operator loop, so later operators are not tried and the method
+                            // returns false.
+                            if (unknownOperand)
+                            {
+                                if (isDouble)
+                                {
+                                    resultType = _g3570(_g212.Double, target);
+                                    return true;
+                                }
+                                if (!isIntegral)
+                                    break;
+                                resultType = _g3570(_g212.Int, target);
+                                return true;
+                            }
+
+                            // The merged result follows this precedence: Double, Float, Decimal,
+                            // then the App._g40 rules, then the integer common type. If nothing
+                            // matches, the next operator is tried.
+                            if (isDouble)
+                            {
+                                resultType = _g3570(_g212.Double, target);
+                                return true;
+                            }
+                            else if (isFloat)
+                            {
+                                resultType = _g3570(_g212.Float, target);
+                                return true;
+                            }
+                            else if (isDecimal)
+                            {
+                                resultType = _g3570(_g212.Decimal, target);
+                                return true;
+                            }
+                            else if (App._g40 && isFloatingPoint && commonType != _g212.None)
+                            {
+                                // Under App._g40, '/' on integer operands gives Double.
+                                resultType = _g3570(_g212.Double, target);
+                                return true;
+                            }
+                            else if (App._g40 && isUnsignedLong && isSigned)
+                            {
+                                // Under App._g40, mixing UnsignedLong with a signed integer type
+                                // gives Decimal.
+                                resultType = _g3570(_g212.Decimal, target);
+                                return true;
+                            }
+                            else if (commonType != _g212.None)
+                            {
+                                resultType = _g3570(commonType, target);
+                                return true;
+                            }
+                            else if (!App._g40 && numChars == operands.Length)
+                            {
+                                // Outside App._g40, operands that are all Char give Int.
+                                resultType = _g3570(_g212.Int, target);
+                                return true;
+                            }
+                        }
+                    }
+                }
+
+                return false;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Types a query that starts with "from", or a parenthesized query followed by a method call.
+    /// The element type comes from the source collection's type arguments.
+    /// </summary>
+    private static bool _g3595(string expression, out string resultType, out string resultSubtypes, out string resultArray)
+    {
+        resultType = "";
+        resultSubtypes = "";
+        resultArray = "";
+        int groupIdx = App._g40 ? Copyright_LorriVik_g3001._g3055(expression, "group", 0, false) : Copyright_LorriVik_g3001._g3055(expression, "group", 0, true);
+        // A trailing '}' or a "group" not followed by '.' gives a sequence of unknown element
+        // type. It is spelled "(Of unknown)" under App._g44 and "<unknown>" under App._g47, and is
+        // false otherwise.
+        if (_g2979._g2984(expression, '}') || (groupIdx > -1 && groupIdx + "group".Length < expression.Length && expression[groupIdx + "group".Length] != '.'))
+        {
+            if (App._g44)
+            {
+                resultType = "System.Collections.Generic.IEnumerable";
+                resultSubtypes = "(Of unknown)";
+                return true;
+            }
+            else if (App._g47)
+            {
+                resultType = "System.Collections.Generic.IEnumerable";
+                resultSubtypes = "<unknown>";
+                return true;
+            }
+            return false;
+        }
+
+        bool isFrom = Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(expression, 0, "from", false, false, !App._g40);
+        // The text must also end with ')' so the call applied to the query can be read.
+        bool isQuery = !isFrom && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(expression, 0, "(from", false, false, !App._g40) && _g2979._g2984(expression, ')');
+        bool isParallelQuery = false, isQueryable = false;
+        bool isFirstElement = false, isArray = false, isList = false;
+
+        if (isQuery)
+        {
+            bool isQueryToSkip = false;
+            int displayClosingIdx = _g165._g173(expression, expression.Length - 1);
+            if (displayClosingIdx > -1)
+            {
+                string method = _g2389._g2395(expression, displayClosingIdx - 1);
+                if (method.Length > 0)
+                {
+                    // The trailing method decides the shape. Count and LongCount give Int and
+                    // Long, and the predicate methods give Boolean at once. Element methods give
+                    // the element type, ToArray an array and ToList a List. The pass-through
+                    // methods keep a sequence, and any other name returns false.
+                    switch (method)
+                    {
+                        case "Count":
+                            resultType = _g3569(_g212.Int);
+                            return true;
+                        case "LongCount":
+                            resultType = _g3569(_g212.Long);
+                            return true;
+                        case "All":
+                        case "Any":
+                        case "Contains":
+                        case "Equals":
+                        case "SequenceEqual":
+                            resultType = _g3569(_g212.Boolean);
+                            return true;
+                        case "AsParallel":
+                            isParallelQuery = true;
+                            break;
+                        case "AsQueryable":
+                            isQueryable = true;
+                            break;
+                        case "Aggregate":
+                        case "ElementAt":
+                        case "Max":
+                        case "Min":
+                        case "Single":
+                        case "LastOrDefault":
+                        case "ElementAtOrDefault":
+                        case "FirstOrDefault":
+                        case "Last":
+                        case "SingleOrDefault":
+                            isFirstElement = true;
+                            break;
+                        case "ToArray":
+                            isArray = true;
+                            break;
+                        case "ToList":
+                            isList = true;
+                            break;
+                        case "Concat":
+                        case "DefaultIfEmpty":
+                        case "Distinct":
+                        case "Except":
+                        case "Intersect":
+                        case "Reverse":
+                        case "Skip":
+                        case "SkipWhile":
+                        case "Take":
+                        case "TakeWhile":
+                        case "Union":
+                        case "Where":
+                        case "AsEnumerable":
+                            break;
+                        default:
+                            return false;
+                    }
+
+                    // The text inside the leading parentheses replaces the expression, so the
+                    // "from" parsing below sees the bare query. Empty inner text clears isQuery.
+                    expression = _g165.Copyright_LorriVik_g171(expression, 0);
+                    if (expression.Length > 0)
+                        isQueryToSkip = true;
+                }
+            }
+
+            if (!isQueryToSkip)
+                isQuery = false;
+        }
+
+        if (isFrom || isQuery)
+        {
+            // "From" is used only for its length, 4, the position just after the keyword in either
+            // spelling.
+            int fromIdx = "From".Length;
+            string var = _g2389._g2399(expression, fromIdx);
+            if (var.Length > 0)
+            {
+                int inIdx = _g2979._g2990(expression, var, fromIdx) + var.Length;
+                int inKeyIdx;
+                if (App._g40)
+                    inKeyIdx = Copyright_LorriVik_g3001._g3055(expression, "In", inIdx, true);
+                else
+                    inKeyIdx = Copyright_LorriVik_g3001._g3055(expression, "in", inIdx, true);
+
+                if (inKeyIdx > -1)
+                {
+                    int collectionIdx = inKeyIdx + "In".Length;
+                    var substr = _g3179._g3243(expression, collectionIdx, _g3177.None);
+                    string type, subtypes, nullable;
+                    if (_g3120(substr, out type, out subtypes, out nullable, false, false))
+                    {
+                        // A collection type resolved with a nullable marker gives IEnumerable of
+                        // the bare type, whatever trailing method was seen.
+                        if (nullable.Length > 0)
+                        {
+                            resultType = "System.Collections.Generic.IEnumerable";
+                            if (App._g44)
+                                resultSubtypes = "(Of " + type + ")";
+                            else
+                                resultSubtypes = "<" + type + ">";
+                            return true;
+                        }
+                        else if (subtypes.Length > 0)
+                        {
+                            // With type arguments, _g2334 gives the element type for element
+                            // methods and ToArray, and the other shapes keep subtypes unchanged. A
+                            // collection with neither a nullable marker nor type arguments returns
+                            // false.
+                            if (isFirstElement)
+                                resultType = _g2319._g2334(subtypes);
+                            else if (isArray)
+                            {
+                                resultType = _g2319._g2334(subtypes);
+                                if (App._g44)
+                                    resultArray = "()";
+                                else
+                                    resultArray = "[]";
+                            }
+                            else if (isList)
+                            {
+                                resultType = "System.Collections.Generic.List";
+                                resultSubtypes = subtypes;
+                            }
+                            else if (isParallelQuery)
+                            {
+                                resultType = "System.Linq.ParallelQuery";
+                                resultSubtypes = subtypes;
+                            }
+                            else if (isQueryable)
+                            {
+                                resultType = "System.Linq.IQueryable";
+                                resultSubtypes = subtypes;
+                            }
+                            else
+                            {
+                                resultType = "System.Collections.Generic.IEnumerable";
+                                resultSubtypes = subtypes;
+                            }
+                            return true;
+                        }
+                    }
+                    else
+                    {
+                        // An unresolved collection still yields a sequence of unknown element
+                        // type. App._g47 is tested before App._g44 here.
+                        if (App._g47)
+                        {
+                            resultType = "System.Collections.Generic.IEnumerable";
+                            resultSubtypes = "<unknown>";
+                            return true;
+                        }
+                        else if (App._g44)
+                        {
+                            resultType = "System.Collections.Generic.IEnumerable";
+                            resultSubtypes = "(Of unknown)";
+                            return true;
+                        }
+                    }
+                }
+            }
+        }
+
+        return false;
+    }
+    /// <summary>
+    /// Returns false for the source and target pairs listed below, or when _g3560(sourceType) and
+    /// _g3559(targetType) both hold. Every other pair returns true, including any target not named
+    /// below. Long to Int is always false.
+    /// </summary>
+    public static bool Copyright_LorriVik_g3596(_g212 sourceType, _g212 targetType)
+    {
+        if (_g3560(sourceType) && _g3559(targetType))
+            return false;
+        if (targetType == _g212.SByte)
+        {
+            switch (sourceType)
+            {
+                case _g212.Int:
+                case _g212.Long:
+                case _g212.Short:
+                case _g212.Byte:
+                case _g212.UnsignedInt:
+                case _g212.UnsignedLong:
+                case _g212.UnsignedShort:
+                    return false;
+            }
+        }
+        else if (targetType == _g212.Byte)
+        {
+            switch (sourceType)
+            {
+                case _g212.UnsignedInt:
+                case _g212.UnsignedLong:
+                case _g212.UnsignedShort:
+                    return false;
+            }
+        }
+        else if (targetType == _g212.Short)
+        {
+            switch (sourceType)
+            {
+                case _g212.Int:
+                case _g212.Long:
+                case _g212.UnsignedInt:
+                case _g212.UnsignedLong:
+                case _g212.UnsignedShort:
+                    return false;
+            }
+        }
+        else if (targetType == _g212.UnsignedShort)
+        {
+            switch (sourceType)
+            {
+                case _g212.UnsignedInt:
+                case _g212.UnsignedLong:
+                    return false;
+            }
+        }
+        else if (targetType == _g212.Int)
+        {
+            switch (sourceType)
+            {
+                case _g212.Long:
+                case _g212.UnsignedLong:
+                case _g212.UnsignedInt:
+                    return false;
+            }
+        }
+        else if (targetType == _g212.UnsignedInt)
+        {
+            if (sourceType == _g212.UnsignedLong)
+                return false;
+        }
+        else if (targetType == _g212.Long && sourceType == _g212.UnsignedLong)
+            return false;
+        return true;
+    }
+
+    /// <summary>
+    /// Types indexing into a DataTable. Square brackets become round ones first, so "t.Rows[0]" and
+    /// "t.Rows(0)" are handled alike. The expression must not be empty.
+    /// </summary>
+    private static bool _g3597(string expression, _g215 target, out string resultType)
+    {
+        resultType = "";
+
+        expression = expression.Replace('[', '(').Replace(']', ')');
+
+        if (expression[expression.Length - 1] == ')')
+        {
+            int openParenIdx = _g165._g178(expression, expression.Length - 1);
+            if (openParenIdx == -1)
+                return false;
+            string toCheck = expression.Substring(0, openParenIdx);
+            if (toCheck.Length > 0)
+            {
+                // Two index groups, as in "t.Rows(0)(1)" or "t.Rows(0).Item(1)", read a cell typed
+                // Object. ".Rows" or ".AsEnumerable().ElementAtOrDefault" is stripped so the table
+                // itself gets typed.
+                if (_g2979._g2984(toCheck, ')') || _g2979._g2987(toCheck, ").Item"))
+                {
+                    int closeParenIdx = toCheck.LastIndexOf(')');
+                    int openParen2Idx = _g165._g178(toCheck, closeParenIdx);
+                    if (openParen2Idx == -1)
+                        return false;
+                    string toCheckPart = toCheck.Substring(0, openParen2Idx);
+                    string toCheckIgnoringRows;
+                    if (_g2979._g2987(toCheckPart, ".Rows"))
+                        toCheckIgnoringRows = toCheckPart.Substring(0, toCheckPart.Length - ".Rows".Length);
+                    else if (_g2979._g2987(toCheckPart, ".AsEnumerable().ElementAtOrDefault"))
+                        toCheckIgnoringRows = toCheckPart.Substring(0, toCheckPart.Length - ".AsEnumerable().ElementAtOrDefault".Length);
+                    else
+                        toCheckIgnoringRows = toCheckPart;
+
+                    string typePart = _g3118(toCheckIgnoringRows, true);
+                    if (typePart == "DataTable" || typePart == "System.Data.DataTable")
+                    {
+                        resultType = _g3570(_g212.Object, target);
+                        return true;
+                    }
+                }
+                else
+                {
+                    // A single index group on an expression typed DataTable gives DataRow.
+                    string typePart = _g3118(toCheck, true);
+                    if (typePart == "DataTable" || typePart == "System.Data.DataTable")
+                    {
+                        resultType = "System.Data.DataRow";
+                        return true;
+                    }
+                }
+            }
+        }
+
+        return false;
+    }
+
+    /// <summary>
+    /// Reads the type named after the first space, then optional type arguments into resultSubtypes
+    /// and subscripts into resultArray. With no space, the name is read from the start. Under
+    /// App._g43 an empty name is allowed and may come from an initializer.
+    /// </summary>
+    private static bool _g3598(string declaration, out string resultType, out string resultSubtypes, out string resultArray)
+    {
+        resultSubtypes = "";
+        resultArray = "";
+        int spaceIdx = declaration.IndexOf(' ');
+        resultType = _g2389._g2399(declaration, spaceIdx + 1);
+        if (resultType.Length == 0 && !App._g43)
+            return false;
+
+        int endIdx = _g2979._g2990(declaration, resultType, spaceIdx) + resultType.Length;
+        int subscriptIdx = endIdx;
+
+        if (endIdx < declaration.Length)
+        {
+            char nextChar = Copyright_LorriVik_g3001._g3070(declaration, endIdx);
+
+            if (nextChar == '<')
+            {
+                int openType = declaration.IndexOf('<', endIdx);
+                int closeType = _g165._g195(declaration, openType);
+                if (closeType == -1)
+                    return false;
+
+                // resultSubtypes keeps its brackets, e.g. "<int>" for "new List<int>()".
+                resultSubtypes = declaration.Substring(openType, 1 + closeType - openType);
+                if (closeType + 1 == declaration.Length)
+                    return true;
+
+                subscriptIdx = closeType + 1;
+                nextChar = Copyright_LorriVik_g3001._g3070(declaration, subscriptIdx);
+            }
+            else if (App._g49 && nextChar == '(' && (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(declaration, endIdx, "(Of ", true, true, true)))
+            {
+                // The "(Of …)" form under App._g49 is handled the same way, storing the whole
+                // parenthesized text.
+                int openType = declaration.IndexOf('(', endIdx);
+                int closeType = _g165._g173(declaration, openType);
+                if (closeType == -1)
+                    return false;
+
+                resultSubtypes = declaration.Substring(openType, 1 + closeType - openType);
+                if (closeType + 1 == declaration.Length)
+                    return true;
+
+                subscriptIdx = closeType + 1;
+                nextChar = Copyright_LorriVik_g3001._g3070(declaration, subscriptIdx);
+            }
+
+            if (nextChar == '[')
+            {
+                int openSubscript = declaration.IndexOf('[', subscriptIdx);
+                int closeSubscript = _g165._g193(declaration, openSubscript);
+                if (closeSubscript > -1)
+                {
+                    if (closeSubscript + 1 < declaration.Length && Copyright_LorriVik_g3001._g3070(declaration, closeSubscript + 1) == '{')
+                    {
+                        int openInit = declaration.IndexOf('{', closeSubscript + 1);
+                        int closeInit = _g165._g173(declaration, openInit);
+                        if (closeInit == -1)
+                            return false;
+
+                        // An initializer followed by '[' means the new array is indexed at once,
+                        // so false is returned.
+                        if (Copyright_LorriVik_g3001._g3070(declaration, closeInit + 1) == '[')
+                            return false;
+                    }
+                    string subscripts = declaration.Substring(openSubscript, 1 + closeSubscript - openSubscript);
+                    resultArray = Copyright_LorriVik_g3001._g3042(subscripts, "[],");
+                    if (App._g43)
+                    {
+                        // Under App._g43 with no type name, the type of the first initializer
+                        // element is used. Without an initializer the method returns false.
+                        if (resultType.Length == 0)
+                        {
+                            if (closeSubscript + 1 < declaration.Length && Copyright_LorriVik_g3001._g3070(declaration, closeSubscript + 1) == '{')
+                            {
+                                int openInit = declaration.IndexOf('{', closeSubscript + 1);
+                                string inside = _g165.Copyright_LorriVik_g171(declaration, openInit);
+                                if (inside.Length > 0)
+                                {
+                                    _g3120(Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(inside, ',', false)[0].Trim(), out resultType, out _, out _, false, false);
+                                    return true;
+                                }
+                                else
+                                    return false;
+                            }
+                            return false;
+                        }
+                    }
+                }
+            }
+            else if (nextChar == '(')
+            {
+                int openInit = declaration.IndexOf('(', subscriptIdx);
+                int closeInit = _g165._g193(declaration, openInit);
+                if (closeInit > -1)
+                {
+                    // A '(' group that ends the text completes the declaration. One followed by
+                    // '.' is a member access on the new object and returns false.
+                    if (closeInit == declaration.Length - 1)
+                        return true;
+                    else if (Copyright_LorriVik_g3001._g3070(declaration, closeInit + 1) == '.')
+                        return false;
+                    else if (App._g49 && _g2979._g2984(declaration, '}') && closeInit + 1 < declaration.Length && Copyright_LorriVik_g3001._g3070(declaration, closeInit + 1) == '{')
+                    {
+                        int openInitialization = declaration.IndexOf('{', closeInit + 1), closeInitialization = declaration.Length - 1;
+                        string initialization = _g165._g170(declaration, openInitialization, closeInitialization);
+                        // Under App._g49, an initializer that splitting on '=' leaves in one part
+                        // holds values, so the parenthesized part becomes resultArray. With '='
+                        // resultArray stays empty.
+                        if (initialization.Length == 0 || Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(initialization, '=', false).Length == 1)
+                        {
+                            string typeArgs = declaration.Substring(openInit, 1 + closeInit - openInit);
+                            resultArray = Copyright_LorriVik_g3001._g3042(typeArgs, "(),");
+                        }
+                    }
+                }
+            }
+        }
+
+        // Any other text after the type still returns true with the name read above.
+        return true;
+    }
+}

@@ -1,0 +1,887 @@
+using System;
+using System.Collections.Generic;
+
+public static partial class _g389
+{
+	private static readonly string[,] PointerTypedefs =
+	{
+		{ "LPBOOL", "BOOL *" },
+		{ "LPBYTE", "BYTE *" },
+		{ "LPCOLORREF", "DWORD *" },
+		{ "LPDWORD", "DWORD *" },
+		{ "LPINT", "int *" },
+		{ "LPLONG", "long *" },
+		{ "LPVOID", "void *" },
+		{ "LPWORD", "WORD *" },
+		{ "PBOOL", "BOOL *" },
+		{ "PBOOLEAN", "BOOLEAN *" },
+		{ "PBYTE", "BYTE *" },
+		{ "PCHAR", "CHAR *" },
+		{ "PDWORD", "DWORD *" },
+		{ "PDWORDLONG", "DWORDLONG *" },
+		{ "PDWORD_PTR", "DWORD_PTR *" },
+		{ "PDWORD32", "DWORD32 *" },
+		{ "PDWORD64", "DWORD64 *" },
+		{ "PFLOAT", "FLOAT *" },
+		{ "PHANDLE", "HANDLE *" },
+		{ "PHKEY", "HKEY *" },
+		{ "PINT", "int *" },
+		{ "PINT_PTR", "INT_PTR *" },
+		{ "PINT32", "INT32 *" },
+		{ "PINT64", "INT64 *" },
+		{ "PLONG", "LONG *" },
+		{ "PLONGLONG", "LONGLONG *" },
+		{ "PLONG_PTR", "LONG_PTR *" },
+		{ "PLONG32", "LONG32 *" },
+		{ "PLONG64", "LONG64 *" },
+		{ "PSHORT", "SHORT *" },
+		{ "PSIZE_T", "SIZE_T *" },
+		{ "PSSIZE_T", "SSIZE_T *" },
+		{ "PSTR", "CHAR *" },
+		{ "PTBYTE", "TBYTE *" },
+		{ "PTCHAR", "TCHAR *" },
+		{ "PUCHAR", "UCHAR *" },
+		{ "PUINT", "UINT *" },
+		{ "PUINT_PTR", "UINT_PTR *" },
+		{ "PUINT32", "UINT32 *" },
+		{ "PUINT64", "UINT64 *" },
+		{ "PULONG", "ULONG *" },
+		{ "PULONGLONG", "ULONGLONG *" },
+		{ "PULONG_PTR", "ULONG_PTR *" },
+		{ "PULONG32", "ULONG32 *" },
+		{ "PULONG64", "ULONG64 *" },
+		{ "PUSHORT", "USHORT *" },
+		{ "PVOID", "void *" },
+		{ "PWCHAR", "WCHAR *" },
+		{ "PWORD", "WORD *" }
+	};
+
+	/// <summary>
+	/// Decides where a C++ line should be split or whether it must be joined with the next one. The
+	/// outputs are reset first, so -1 means no split and no unclosed brace. The first rule that
+	/// matches returns. splitIndex is the last character that stays on this line: for "a; b" it is
+	/// the ';' at index 1.
+	/// </summary>
+	private static void ConvertLine(ref string line, string nextLine, System.Collections.Generic.List<string> lines, int lineIndex, ref int nextLineIndex, System.Collections.Generic.Stack<string> indents, bool inBraceInitializer, out bool isIncomplete, out int splitIndex, out int unclosedBraceIndex)
+	{
+		isIncomplete = false;
+		splitIndex = -1;
+		unclosedBraceIndex = -1;
+
+		string trimmed = line.TrimStart();
+		if (trimmed == "{")
+		{
+			indents.Push(Copyright_LorriVik_g3001._g3023(line));
+			return;
+		}
+		if (trimmed == "}" || trimmed == "};")
+		{
+			if (indents.Count > 0)
+			{
+				indents.Pop();
+			}
+			return;
+		}
+		if (_g2979._g2983(trimmed, '{'))
+		{
+			indents.Push(Copyright_LorriVik_g3001._g3023(line));
+			splitIndex = line.IndexOf('{');
+			return;
+		}
+		if (_g2979._g2983(trimmed, '}'))
+		{
+			if (indents.Count > 0)
+			{
+				indents.Pop();
+			}
+			int closingBrace = line.IndexOf('}');
+			if (closingBrace < line.Length - 1)
+			{
+				// Checks the character at position 1, right after the leading '}'. "};" splits
+				// after the ';'.
+				if (Copyright_LorriVik_g3001._g3070(trimmed, 1) == ';')
+				{
+					splitIndex = closingBrace + 1;
+					return;
+				}
+				// A '}' followed by "while" stays on one line. Any other trailing text is split
+				// after the brace.
+				if (!Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line.Substring(closingBrace + 1).TrimStart(), 0, "while", false, false, true))
+				{
+					splitIndex = closingBrace;
+					return;
+				}
+			}
+		}
+		if (inBraceInitializer)
+		{
+			int initializerEnd = Copyright_LorriVik_g3001._g3054(line, '}', 0);
+			if (initializerEnd > -1)
+			{
+				splitIndex = initializerEnd - 1;
+				return;
+			}
+			if (_g2979._g2984(trimmed, ','))
+			{
+				if (!_g2979._g2983(trimmed, '[') || !_g165._g184(trimmed, trimmed.Length - 1, _g163.Square))
+				{
+					if (_g2979._g2983(nextLine, '}'))
+					{
+						// Drops the trailing comma of the last element before the closing brace: "
+						// 1," before "}" becomes "  1".
+						line = line.TrimEnd(',');
+					}
+					return;
+				}
+			}
+			else
+			{
+				if (_g2979._g2983(nextLine, '}'))
+				{
+					return;
+				}
+				if (_g2979._g2983(nextLine, ','))
+				{
+					line = line + ",";
+					// Moves a leading comma from the next line up to this one. "  a" followed by "
+					// , b" becomes "  a," and "  b", keeping the next line's indent.
+					lines[nextLineIndex] = Copyright_LorriVik_g3001._g3023(lines[nextLineIndex]) + lines[nextLineIndex].TrimStart().TrimStart(',');
+					return;
+				}
+			}
+		}
+
+		int keywordLength = 0;
+		bool hasCondition = false;
+		string firstWord = _g2389._g2399(trimmed, 0);
+		if (firstWord == _g1127._g1138)
+		{
+			keywordLength = _g1127._g1138.Length;
+		}
+		else if (firstWord == _g1127._g1179)
+		{
+			keywordLength = _g1127._g1179.Length;
+		}
+		else if (firstWord == _g1127._g1139)
+		{
+			if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(trimmed, _g1127._g1139.Length, _g1127.Copyright_LorriVik_g1151, true, false, true))
+			{
+				hasCondition = true;
+			}
+			else
+			{
+				keywordLength = _g1127._g1139.Length;
+			}
+		}
+		else if (firstWord == _g1127.Copyright_LorriVik_g1151)
+		{
+			if (_g2979._g2985(trimmed, "if consteval"))
+			{
+				int constevalBrace = line.IndexOf('{');
+				if (constevalBrace > -1)
+				{
+					// Splits just before the '{' of an "if consteval" block. Without a brace,
+					// nothing is split.
+					splitIndex = constevalBrace - 1;
+				}
+				return;
+			}
+			hasCondition = true;
+		}
+		else if (firstWord == _g1127._g1147 || firstWord == _g1127._g1185 || firstWord == _g1127._g1174 || firstWord == _g1127._g1133)
+		{
+			hasCondition = true;
+		}
+		else if (_g607._g625(line))
+		{
+			int templateOpen = line.IndexOf('<');
+			int templateClose = _g165._g195(line, templateOpen);
+			if (templateClose == -1)
+			{
+				isIncomplete = true;
+				return;
+			}
+			// A header whose closing '>' ends the line has nothing to split off.
+			if (templateClose == line.Length - 1)
+			{
+				return;
+			}
+			// If a requires clause follows the header, the split goes after the clause: after its
+			// parentheses, after its constraint name, or after that name's template arguments.
+			if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, templateClose + 1, "requires ", true, true, true) || Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, templateClose + 1, "requires(", true, true, true))
+			{
+				int afterRequires = _g2979._g2990(line, "requires", templateClose + 1) + "requires".Length;
+				if (Copyright_LorriVik_g3001._g3070(line, afterRequires) == '(')
+				{
+					int requiresOpen = line.IndexOf('(', afterRequires);
+					int requiresClose = _g165._g173(line, requiresOpen);
+					if (requiresClose > -1)
+					{
+						splitIndex = requiresClose;
+						return;
+					}
+				}
+				else
+				{
+					string constraint = _g2389._g2399(line, afterRequires);
+					int constraintEnd = _g2979._g2990(line, constraint, afterRequires) + constraint.Length;
+					if (Copyright_LorriVik_g3001._g3070(line, constraintEnd) == '<')
+					{
+						int argumentsOpen = line.IndexOf('<', constraintEnd);
+						int argumentsClose = _g165._g195(line, argumentsOpen);
+						if (argumentsClose > -1)
+						{
+							splitIndex = argumentsClose;
+							return;
+						}
+					}
+					else
+					{
+						splitIndex = constraintEnd;
+						return;
+					}
+				}
+			}
+			else
+			{
+				splitIndex = templateClose;
+				return;
+			}
+		}
+		else if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(trimmed, 0, _g1127._g1132, false, false, true))
+		{
+			int labelColon = -1;
+			// The first search starts at index 1. A "::" pair is stepped over by searching again
+			// from two past its first colon. A colon that ends the line leaves the line whole.
+			while ((labelColon = Copyright_LorriVik_g3001._g3054(line, ':', labelColon + 2)) > -1)
+			{
+				if (labelColon == line.Length - 1)
+				{
+					return;
+				}
+				if (line[labelColon + 1] != ':')
+				{
+					break;
+				}
+			}
+			if (labelColon > -1)
+			{
+				keywordLength = line.Substring(0, labelColon + 1).Trim().Length;
+			}
+		}
+		else if (line.IndexOf(':') > -1)
+		{
+			int colon = Copyright_LorriVik_g3001._g3054(trimmed, ':', 0);
+			if (colon > -1)
+			{
+				int question = trimmed.IndexOf('?');
+				// A '?' before the colon means the colon belongs to a conditional expression, so
+				// the text is not a label.
+				if (question == -1 || question > colon)
+				{
+					// A colon followed by another ':' is a scope qualifier, not a label.
+					if (colon == trimmed.Length - 1 || trimmed[colon + 1] != ':')
+					{
+						string label = trimmed.Substring(0, colon).TrimEnd();
+						// The word "import" before a colon is never taken as a label.
+						if (label != "import")
+						{
+							if (_g2389._g2394(label))
+							{
+								keywordLength = colon + 1;
+							}
+							else if (_g2979._g2985(label, _g1127._g1165 + " ") || _g2979._g2985(label, _g1127._g1163 + " ") || _g2979._g2985(label, _g1127._g1164 + " "))
+							{
+								if (_g2979._g2987(label, " " + _g1127._g1165) || _g2979._g2987(label, " " + _g1127._g1163) || _g2979._g2987(label, " " + _g1127._g1164))
+								{
+									keywordLength = colon + 1;
+								}
+							}
+						}
+					}
+				}
+			}
+		}
+
+		if (hasCondition)
+		{
+			int conditionOpen = line.IndexOf('(');
+			if (conditionOpen > -1)
+			{
+				int conditionClose = _g165._g173(line, conditionOpen);
+				if (conditionClose > -1 && conditionClose < line.Length)
+				{
+					splitIndex = conditionClose;
+					return;
+				}
+				// An unmatched '(' in the condition means it continues on the next line.
+				isIncomplete = true;
+				return;
+			}
+			// A condition keyword with no '(' and no ending ';' is joined with the next line.
+			if (!_g2979._g2984(line, ';'))
+			{
+				isIncomplete = true;
+				return;
+			}
+		}
+		else if (keywordLength > 0)
+		{
+			if (trimmed.Length > keywordLength)
+			{
+				// keywordLength is measured on the trimmed text, so the indent length is added
+				// back. With a 4-character indent and a 4-character keyword, splitIndex is 7, the
+				// keyword's last character.
+				splitIndex = Copyright_LorriVik_g3001._g3023(line).Length + keywordLength - 1;
+			}
+			return;
+		}
+
+		int pos = -1;
+		// Strings, char literals and bracketed groups are skipped as units, so a ';' or brace
+		// inside them never causes a split.
+		while (pos < line.Length - 1 && (pos = line.IndexOfAny(_g444, pos + 1)) > -1)
+		{
+			if (App._g73)
+			{
+				return;
+			}
+
+			if (line[pos] == '"')
+			{
+				pos = Copyright_LorriVik_g3001.Copyright_LorriVik_g3066(line, pos);
+				if (pos == -1)
+				{
+					isIncomplete = true;
+					return;
+				}
+			}
+			else if (line[pos] == '\'')
+			{
+				int charLiteralEnd = Copyright_LorriVik_g3001._g3065(line, pos);
+				if (charLiteralEnd > -1)
+				{
+					pos = charLiteralEnd;
+				}
+			}
+			else if (line[pos] == ';')
+			{
+				if (pos < line.Length - 1)
+				{
+					splitIndex = pos;
+				}
+				return;
+			}
+			else if (line[pos] == '}')
+			{
+				// A '}' followed by _g1185 stays together. Otherwise the split goes before the
+				// brace.
+				if (pos < line.Length - 1 && !Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, pos + 1, _g1127._g1185, true, false, true))
+				{
+					splitIndex = pos - 1;
+					return;
+				}
+			}
+			else if (line[pos] == '{')
+			{
+				bool needsMarker;
+				if (IsInitializer(line, line.Substring(0, pos).TrimEnd(), lines, lineIndex, out needsMarker))
+				{
+					splitIndex = pos - 1;
+					return;
+				}
+				if (needsMarker && !Copyright_LorriVik_g3001._g3032(line, pos - 1, _g395, true, true, true))
+				{
+					line = line.Insert(pos, _g395);
+					// Advances past the inserted marker so pos points at the '{' again before
+					// matching it.
+					pos += _g395.Length;
+				}
+				int braceOpen = pos;
+				pos = _g165._g173(line, pos);
+				if (pos == -1)
+				{
+					// The unmatched brace's position is kept for the caller, and the line is left
+					// for joining.
+					unclosedBraceIndex = braceOpen;
+					isIncomplete = true;
+					return;
+				}
+			}
+			else if (line[pos] == '[')
+			{
+				// A doubled "[[" is treated as an attribute. If it closes at the end of the line,
+				// the line is left as is.
+				bool isAttribute = pos + 1 < line.Length && line[pos + 1] == '[';
+				pos = _g165._g193(line, pos);
+				if (pos == -1)
+				{
+					isIncomplete = true;
+					return;
+				}
+				if (isAttribute && pos == line.Length - 1)
+				{
+					return;
+				}
+			}
+			else if (line[pos] == '(')
+			{
+				int parenOpen = pos;
+				int parenClose = _g165._g173(line, pos);
+				pos = parenClose;
+				if (pos == -1)
+				{
+					isIncomplete = true;
+					return;
+				}
+
+				int lambdaStart = parenOpen;
+				bool lambdaFlag;
+				// Looks for lambdas that start inside this parenthesis group only. A `continue`
+				// searches again from the next character.
+				while ((lambdaStart = Copyright_LorriVik_g706._g707(line, lambdaStart + 1, lines, lineIndex, out lambdaFlag)) > -1 && lambdaStart < parenClose)
+				{
+					if (App._g73)
+					{
+						return;
+					}
+
+					int captureClose = _g165._g173(line, lambdaStart);
+					int bodyStart;
+					if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, captureClose + 1, '(', true))
+					{
+						int parametersOpen = line.IndexOf('(', captureClose + 1);
+						int parametersClose = _g165._g173(line, parametersOpen);
+						if (parametersClose <= -1)
+						{
+							break;
+						}
+						bodyStart = parametersClose + 1;
+					}
+					else
+					{
+						bodyStart = captureClose + 1;
+					}
+
+					char nextChar = Copyright_LorriVik_g3001._g3070(line, bodyStart);
+					if (nextChar == '{')
+					{
+						int callOpen;
+						if (_g165._g184(line, pos - 1, _g163.Round, out callOpen))
+						{
+							int calleeEnd = _g165._g178(line, callOpen);
+							if (calleeEnd > -1)
+							{
+								// When only an identifier lies between a single ':' and the
+								// callee, this lambda is skipped and does not split the line.
+								int labelColon = line.LastIndexOf(':', calleeEnd - 1);
+								if (labelColon > 0 && line[labelColon - 1] != ':')
+								{
+									if (_g2389._g2394(line.Substring(labelColon + 1, calleeEnd - labelColon - 1).Trim()))
+									{
+										continue;
+									}
+								}
+							}
+						}
+						splitIndex = line.IndexOf('{', bodyStart) - 1;
+						return;
+					}
+					if (nextChar == '-' && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, bodyStart, "->", true, false, true))
+					{
+						splitIndex = line.IndexOf('{', bodyStart) - 1;
+						return;
+					}
+				}
+			}
+		}
+
+		// No ';' was found. The line is complete only when the next line opens a brace that
+		// IsInitializer accepts, or closes a brace while this line has no '{'. In every other case
+		// the line is joined with the next one.
+		if (_g2979._g2983(nextLine, '{'))
+		{
+			bool markerNeeded;
+			if (!IsInitializer(line, trimmed, lines, lineIndex, out markerNeeded))
+			{
+				if (markerNeeded && !_g2979._g2987(line, _g395))
+				{
+					line = line + _g395;
+				}
+				isIncomplete = true;
+				return;
+			}
+		}
+		else if (_g2979._g2983(nextLine, '}'))
+		{
+			if (line.IndexOf('{') > -1)
+			{
+				isIncomplete = true;
+				return;
+			}
+		}
+		else
+		{
+			isIncomplete = true;
+			return;
+		}
+	}
+	/// <summary>
+	/// Despite the name, true means the line should be split before the '{', and false keeps the
+	/// brace with the text before it. The caller joins the line with the next one when this returns
+	/// false. needsMarker asks the caller to put _g395 before the brace. textBeforeBrace must not
+	/// be empty, or the next line throws.
+	/// </summary>
+	private static bool IsInitializer(string line, string textBeforeBrace, System.Collections.Generic.List<string> lines, int lineIndex, out bool needsMarker)
+	{
+		needsMarker = false;
+
+		char lastChar = textBeforeBrace[textBeforeBrace.Length - 1];
+		if (lastChar == '=')
+		{
+			return false;
+		}
+		if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(textBeforeBrace, 0, _g1127._g1168, true, true, true))
+		{
+			int keywordPos = _g2979._g2990(textBeforeBrace, _g1127._g1168);
+			if (Copyright_LorriVik_g3001._g3070(textBeforeBrace, keywordPos + _g1127._g1168.Length) != '[')
+			{
+				return false;
+			}
+		}
+		// A '>' with an '=' earlier, as in "v = vector<int>", is a braced value, not a block.
+		if (lastChar == '>' && textBeforeBrace.IndexOf('=') > -1)
+		{
+			return false;
+		}
+		if (lastChar == ']')
+		{
+			// A ']' preceded by ')' or starting a lambda opens a block. Any other bracket does
+			// not. If no opening bracket is found at index 1 or later, control falls through to
+			// true.
+			int bracketOpen = _g165._g183(textBeforeBrace, textBeforeBrace.Length - 1);
+			if (bracketOpen > 0)
+			{
+				if (Copyright_LorriVik_g3001._g3072(textBeforeBrace, bracketOpen - 1) == ')')
+				{
+					return true;
+				}
+				else
+				{
+					bool lambdaFlag;
+					if (Copyright_LorriVik_g706._g707(line, bracketOpen, lines, lineIndex, out lambdaFlag) == bracketOpen)
+					{
+						return true;
+					}
+					return false;
+				}
+			}
+		}
+		else if (_g2389._g2392(lastChar) || char.IsDigit(lastChar) || lastChar == '_')
+		{
+			int parenOpen = textBeforeBrace.IndexOf('(', 0);
+			if (parenOpen > -1)
+			{
+				int parenClose = _g165._g173(textBeforeBrace, parenOpen);
+				if (parenClose > -1)
+				{
+					// A parenthesis group followed by ':', as in "A(int a) : b", keeps the brace
+					// and asks for the marker.
+					if (Copyright_LorriVik_g3001._g3070(textBeforeBrace, parenClose + 1) == ':')
+					{
+						needsMarker = true;
+						return false;
+					}
+					return true;
+				}
+			}
+			if (parenOpen == -1)
+			{
+				string lastWord = _g2389.Copyright_LorriVik_g2396(textBeforeBrace, -1);
+				if (lastWord.Length > 0)
+				{
+					// A lone word before the brace, a trailing qualifier, or any class, struct,
+					// enum, union or namespace word counts as a block.
+					if (lastWord.Length == textBeforeBrace.Trim().Length)
+					{
+						return true;
+					}
+					else if (lastWord == "asm" || lastWord == "const" || lastWord == "volatile" || lastWord == "override" || lastWord == "final" || lastWord == "sealed")
+					{
+						return true;
+					}
+					else if (lastWord == Copyright_LorriVik_g2461._g2497)
+					{
+						return true;
+					}
+					else if (Copyright_LorriVik_g3001._g3055(textBeforeBrace, "class", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(textBeforeBrace, "struct", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(textBeforeBrace, "enum", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(textBeforeBrace, "union", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(textBeforeBrace, "namespace", 0, true) > -1) //unrecognized object before '{'
+					{
+						return true;
+					}
+
+					// Other word-ending text, such as "int x", keeps the brace as an initializer
+					// and asks for the marker.
+					needsMarker = true;
+					return false;
+				}
+			}
+		}
+		return true;
+	}
+	internal static void ApplyPendingChanges(System.Collections.Generic.List<string> lines)
+	{
+		// Applies every pending change in _g422 in list order. The list itself is not cleared
+		// here.
+		foreach (_g389._g417 change in _g422)
+		{
+			change.Copyright_LorriVik_g421(lines);
+		}
+	}
+
+	/// <summary>
+	/// Scans from startIndex and skips lines shorter than 2 characters or starting with
+	/// _g127._g130. isVariableDeclaration is set only for a match that ends in ';'. On failure
+	/// foundIndex is -1.
+	/// </summary>
+	private static bool FindStructDeclarationLine(System.Collections.Generic.List<string> lines, string structName, int startIndex, out int foundIndex, out bool isVariableDeclaration)
+	{
+		isVariableDeclaration = false;
+		for (int index = startIndex; index < lines.Count; index++)
+		{
+			string trimmedLine = lines[index].Trim();
+			if (trimmedLine.Length >= 2 && !_g2979._g2985(trimmedLine, _g127._g130))
+			{
+				if (Copyright_LorriVik_g3001._g3055(trimmedLine, structName, 0, true) > -1)
+				{
+					if (Copyright_LorriVik_g1076.Copyright_LorriVik_g1081(trimmedLine, lines, index))
+					{
+						if (_g607._g648(trimmedLine, "", true))
+						{
+							foundIndex = index;
+							return true;
+						}
+					}
+					else
+					{
+						string comment;
+						_g127.Copyright_LorriVik_g136(ref trimmedLine, out comment);
+						if (_g2979._g2984(trimmedLine, ';') && _g607._g648(trimmedLine, "", false))
+						{
+							foundIndex = index;
+							isVariableDeclaration = true;
+							return true;
+						}
+					}
+				}
+			}
+		}
+		foundIndex = -1;
+		return false;
+	}
+	/// <summary>
+	/// Same scan, but the name must also pass _g2397 at its position, and only the first kind of
+	/// match counts.
+	/// </summary>
+	private static bool FindStructTypeLine(System.Collections.Generic.List<string> lines, string structName, int startIndex, out int foundIndex)
+	{
+		for (int index = startIndex; index < lines.Count; index++)
+		{
+			string trimmedLine = lines[index].Trim();
+			if (trimmedLine.Length >= 2 && !_g2979._g2985(trimmedLine, _g127._g130))
+			{
+				int namePos = Copyright_LorriVik_g3001._g3054(trimmedLine, structName, 0, false, true);
+				if (namePos > -1 && _g2389._g2397(trimmedLine, namePos))
+				{
+					if (Copyright_LorriVik_g1076.Copyright_LorriVik_g1081(trimmedLine, lines, index))
+					{
+						if (_g607._g648(trimmedLine, "", true))
+						{
+							foundIndex = index;
+							return true;
+						}
+					}
+				}
+			}
+		}
+		foundIndex = -1;
+		return false;
+	}
+	private static void InsertSpaceBeforeOperator(ref string line, char operatorChar)
+	{
+		int pos = -1;
+		while ((pos = Copyright_LorriVik_g3001._g3054(line, operatorChar, pos + 1)) > -1)
+		{
+			if (App._g73)
+			{
+				return;
+			}
+
+			// Needs pos of at least 2, so an operator at index 1 is never spaced. "ab*c" becomes
+			// "ab *c". The next search finds the same '*' again with a space before it, so the
+			// loop ends.
+			if (pos - 1 > 0 && pos + 1 < line.Length)
+			{
+				if (_g2389._g2392(line[pos - 1]) || char.IsDigit(line[pos - 1]) || line[pos - 1] == '_')
+				{
+					if (_g2389._g2390(line[pos + 1]) || char.IsDigit(line[pos + 1]))
+					{
+						line = line.Insert(pos, " ");
+					}
+				}
+			}
+		}
+	}
+
+	private static void ConvertPointerTypedefs(ref string line)
+	{
+		// Each entry is rewritten as its pointer form: "PDWORD p" becomes "DWORD * p".
+		for (int index = 0; index < PointerTypedefs.GetLength(0); index++)
+		{
+			line = Copyright_LorriVik_g3001._g3049(line, PointerTypedefs[index, 0], PointerTypedefs[index, 1], true, true);
+		}
+	}
+
+	/// <summary>
+	/// Replaces keyword operators with their _g452 values only when they stand between operands.
+	/// Use as a call, or next to punctuation or another operator, leaves them alone. "not" and
+	/// "compl" may still follow '?', ':', '=', '|', '&amp;' or '^'.
+	/// </summary>
+	private static void ConvertKeywordOperators(ref string line)
+	{
+		foreach (string keyword in _g452.Keys)
+		{
+			int pos = -1;
+			while ((pos = Copyright_LorriVik_g3001._g3055(line, keyword, pos + 1, true)) > -1)
+			{
+				if (App._g73)
+				{
+					return;
+				}
+
+				int afterKeyword = pos + keyword.Length;
+				if (afterKeyword < line.Length)
+				{
+					char nextChar = Copyright_LorriVik_g3001._g3070(line, afterKeyword);
+					switch (nextChar)
+					{
+						case '(':
+						case '?':
+							continue;
+					}
+					if (nextChar == ':' || nextChar == ')' || nextChar == ',' || nextChar == ';' || nextChar == ']' || nextChar == '=' || nextChar == '!' || nextChar == '+' || nextChar == '-' || nextChar == '*' || nextChar == '/' || nextChar == '<' || nextChar == '>' || nextChar == '~' || nextChar == '|' || nextChar == '&' || nextChar == '^')
+					{
+						continue;
+					}
+				}
+				if (pos > 0)
+				{
+					char previousChar = Copyright_LorriVik_g3001._g3072(line, pos - 1);
+					switch (previousChar)
+					{
+						case '(':
+						case ',':
+						case '[':
+							continue;
+					}
+					switch (previousChar)
+					{
+						case '+':
+						case '-':
+							continue;
+					}
+					switch (previousChar)
+					{
+						case '*':
+						case '/':
+						case '<':
+						case '>':
+							continue;
+					}
+					switch (previousChar)
+					{
+						case '!':
+						case '~':
+							continue;
+					}
+					if (keyword != "not" && keyword != "compl" && (previousChar == '?' || previousChar == ':' || previousChar == '=' || previousChar == '|' || previousChar == '&' || previousChar == '^'))
+					{
+						continue;
+					}
+				}
+				// A keyword at the start of the line, or after whitespace only, is never replaced.
+				if (pos != 0 && line.Substring(0, pos).Trim().Length != 0)
+				{
+					line = _g2979.Copyright_LorriVik_g2981(line, pos, keyword.Length, _g452[keyword]);
+				}
+			}
+		}
+	}
+	/// <summary>
+	/// "STDMETHOD(Foo)" becomes "virtual HRESULT STDMETHODCALLTYPE Foo". "STDMETHOD_(ULONG,
+	/// AddRef)" becomes "virtual ULONG STDMETHODCALLTYPE AddRef". "STDMETHODIMP_(ULONG)" becomes
+	/// "ULONG STDMETHODCALLTYPE". Other argument counts are left unchanged.
+	/// </summary>
+	private static void ConvertStdMethodMacros(ref string line)
+	{
+		if (line.IndexOf('(') == -1)
+		{
+			return;
+		}
+
+		if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "STDMETHOD(", true, true, true))
+		{
+			int macroStart = _g2979._g2990(line, "STDMETHOD(");
+			int argumentsOpen = line.IndexOf('(');
+			int argumentsClose = _g165._g173(line, argumentsOpen);
+			if (argumentsClose > -1)
+			{
+				string methodName = _g165._g170(line, argumentsOpen, argumentsClose);
+				if (methodName.Length > 0)
+				{
+					line = _g2979.Copyright_LorriVik_g2981(line, macroStart, 1 + argumentsClose - macroStart, "virtual HRESULT STDMETHODCALLTYPE " + methodName);
+					return;
+				}
+			}
+		}
+		else if (line.IndexOf('_') > -1 && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "STDMETHOD_(", true, true, true))
+		{
+			int macroStart = _g2979._g2990(line, "STDMETHOD_(");
+			int argumentsOpen = line.IndexOf('(');
+			int argumentsClose = _g165._g173(line, argumentsOpen);
+			if (argumentsClose > -1)
+			{
+				string arguments = _g165.Copyright_LorriVik_g171(line, argumentsOpen, argumentsClose);
+				if (arguments.Length > 0)
+				{
+					string[] parts = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(arguments, ',', false);
+					if (parts.Length == 2)
+					{
+						string returnType = parts[0].Trim();
+						string methodName = parts[1].Trim();
+						line = _g2979.Copyright_LorriVik_g2981(line, macroStart, 1 + argumentsClose - macroStart, "virtual " + returnType + " STDMETHODCALLTYPE " + methodName);
+						return;
+					}
+				}
+			}
+		}
+		else if (line.IndexOf('_') > -1 && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "STDMETHODIMP_(", true, true, true))
+		{
+			int macroStart = _g2979._g2990(line, "STDMETHODIMP_(");
+			int argumentsOpen = line.IndexOf('(');
+			int argumentsClose = _g165._g173(line, argumentsOpen);
+			if (argumentsClose > -1)
+			{
+				string arguments = _g165.Copyright_LorriVik_g171(line, argumentsOpen, argumentsClose);
+				if (arguments.Length > 0)
+				{
+					string[] parts = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(arguments, ',', false);
+					if (parts.Length == 1)
+					{
+						string returnType = parts[0].Trim();
+						line = _g2979.Copyright_LorriVik_g2981(line, macroStart, 1 + argumentsClose - macroStart, returnType + " STDMETHODCALLTYPE");
+					}
+				}
+			}
+		}
+	}
+}

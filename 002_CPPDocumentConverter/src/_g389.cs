@@ -1,0 +1,594 @@
+using System;
+using System.Text;
+
+public static partial class _g389
+{
+	/// <summary>
+	/// Rewrites one line in place; returns early whenever App._g73 is set, leaving the line partly
+	/// rewritten. Passes run in a fixed order, so a later pass sees the output of earlier ones.
+	/// </summary>
+	private static void _g442(ref string line, ref string extra)
+	{
+		// Cheap character checks guard each group so lines without the operator skip the
+		// replacements.
+		if (line.IndexOf('=') > -1)
+		{
+			// Two-space variants follow the no-space ones so that "a  ==true" first becomes "a
+			// == true" is not left; order within each group matters for collapsing doubled spaces.
+			line = Copyright_LorriVik_g3001._g3048(line, "==true", " == true", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, "  == true", " == true", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, " ==true", " == true", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, "!=true", " != true", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, "  != true", " != true", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, " !=true", " != true", true, true, true);
+
+			line = Copyright_LorriVik_g3001._g3048(line, "==false", " == false", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, "  == false", " == false", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, " ==false", " == false", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, "!=false", " != false", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, "  != false", " != false", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, " !=false", " != false", true, true, true);
+
+			line = Copyright_LorriVik_g3001._g3048(line, "==nullptr", " == nullptr", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, "  == nullptr", " == nullptr", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, " ==nullptr", " == nullptr", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, "!=nullptr", " != nullptr", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, "  != nullptr", " != nullptr", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, " !=nullptr", " != nullptr", true, true, true);
+
+			line = Copyright_LorriVik_g3001._g3048(line, "size()==0", "size() == 0", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, "size() ==0", "size() == 0", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, "size()== 0", "size() == 0", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, "size()!=0", "size() != 0", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, "size() !=0", "size() != 0", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, "size()!= 0", "size() != 0", true, true, true);
+		}
+
+		if (line.IndexOf('>') > -1)
+		{
+			line = Copyright_LorriVik_g3001._g3048(line, "size()>0", "size() > 0", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, "size() >0", "size() > 0", true, true, true);
+			line = Copyright_LorriVik_g3001._g3048(line, "size()> 0", "size() > 0", true, true, true);
+		}
+
+		// The member form ".shared_from_this()" is dropped first; otherwise the bare replacement
+		// below would leave a stray dot before the substituted text.
+		line = Copyright_LorriVik_g3001._g3048(line, ".shared_from_this()", "", true, false, true);
+		line = Copyright_LorriVik_g3001._g3048(line, "shared_from_this()", _g1127._g1175, true, false, true);
+
+		// Casts in _g397 become either a plain parenthesised expression or a declaration with
+		// pointer marks, depending on what follows the closing angle bracket.
+		foreach (string castName in _g397)
+		{
+			int i = -1;
+			while ((i = Copyright_LorriVik_g3001._g3055(line, castName, i + 1, true)) > -1)
+			{
+				if (App._g73)
+				{
+					return;
+				}
+				// Only a cast name directly followed by '<' is handled; any other occurrence is
+				// left and the search resumes one character later.
+				int end = i + castName.Length;
+				if (Copyright_LorriVik_g3001._g3070(line, end) == '<')
+				{
+					int closeI = line.IndexOf('<', end);
+					int closeEnd = _g165._g195(line, closeI);
+					if (closeEnd > -1)
+					{
+						string close = _g165.Copyright_LorriVik_g171(line, closeI, closeEnd);
+						// A template argument list ending the line has nothing after it to
+						// convert, so it is left untouched.
+						if (closeEnd < line.Length - 1)
+						{
+							if (Copyright_LorriVik_g3001._g3070(line, closeEnd + 1) == '(')
+							{
+								int start = line.IndexOf('(', closeEnd + 1);
+								int endI = _g165._g173(line, start);
+								if (endI > -1)
+								{
+									string exp = _g165.Copyright_LorriVik_g171(line, start, endI);
+									// For cast<T>(expr) the whole span from the cast name to the
+									// closing parenthesis is replaced by the inner expression
+									// only; the type is discarded.
+									line = _g2979.Copyright_LorriVik_g2981(line, i, 1 + endI - i, exp);
+								}
+							}
+							else
+							{
+								// Otherwise the text after '>' is treated as a declaration: a name
+								// followed by '(' is a constructor-style initialiser, anything
+								// else is a list of declared names.
+								string word = _g2389._g2399(line, closeEnd + 1);
+								if (word.Length > 0)
+								{
+									int wordStart = Copyright_LorriVik_g3001._g3054(line, word, closeEnd + 1, false, true);
+									int wordEnd = wordStart + word.Length;
+									if (wordEnd < line.Length - 1 && Copyright_LorriVik_g3001._g3070(line, wordEnd) == '(')
+									{
+										int parenStart = line.IndexOf('(', wordEnd);
+										int parenEnd = _g165._g173(line, parenStart);
+										if (parenEnd > -1)
+										{
+											string expression = _g165.Copyright_LorriVik_g171(line, parenStart, parenEnd);
+											// Only initialisers starting with "new " are rewritten
+											// to "name = new Type(args)"; others keep their
+											// parentheses.
+											if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(expression, 0, "new ", false, false, true))
+											{
+												// "new T" without arguments gets "()" appended, and
+												// parenEnd is shifted by the same two characters so
+												// later offsets stay valid.
+												if (expression[expression.Length - 1] != ')')
+												{
+													line = line.Insert(parenEnd, "()");
+													expression += "()";
+													parenEnd += "()".Length;
+												}
+
+												int openParen = expression.IndexOf('(');
+												int closeParen = _g165._g173(expression, openParen);
+												// The rewrite runs only when the first argument list
+												// closes exactly at the end of the expression, so
+												// chained calls such as "new T()(x)" are not split.
+												if (closeParen == expression.Length - 1)
+												{
+													int newLength = "new ".Length;
+													string typeName = expression.Substring(newLength, openParen - newLength);
+													string arguments = _g165.Copyright_LorriVik_g171(expression, openParen, closeParen);
+													line = _g2979.Copyright_LorriVik_g2981(line, parenStart, parenEnd - parenStart + 1, " = new " + typeName + "(" + arguments + ")");
+												}
+											}
+										}
+
+										// The cast prefix is replaced last, because the offsets
+										// used above were measured before this span changes
+										// length.
+										line = _g2979.Copyright_LorriVik_g2981(line, i, 1 + closeEnd - i, close);
+									}
+									else
+									{
+										// Each declared name is prefixed with '*'; wordEnd is
+										// advanced by one for the inserted character.
+										line = line.Insert(wordStart, "*");
+										wordEnd++;
+										if (wordEnd < line.Length && Copyright_LorriVik_g3001._g3070(line, wordEnd) == ',')
+										{
+											// Walks a comma-separated declarator list; stops at
+											// the first name not followed by ',', ';' or '=', or
+											// at end of line.
+											while (true)
+											{
+												if (App._g73)
+												{
+													return;
+												}
+												int commaIndex = line.IndexOf(',', wordEnd);
+												string name = _g2389._g2398(line.Substring(commaIndex + 1).TrimStart(System.Array.Empty<char>()), 0);
+												if (name.Length == 0)
+												{
+													break;
+												}
+												wordStart = _g2979._g2990(line, name, commaIndex + 1);
+												wordEnd = wordStart + name.Length;
+												if (wordEnd == line.Length)
+												{
+													break;
+												}
+												char nextChar = Copyright_LorriVik_g3001._g3070(line, wordEnd);
+												if (nextChar != ',' && nextChar != ';' && nextChar != '=')
+												{
+													break;
+												}
+	
+												line = line.Insert(wordStart, "*");
+												wordEnd++;
+	
+												// Only a ',' continues the list; '=' or ';' ends it
+												// after marking that last name.
+												if (nextChar != ',')
+												{
+													break;
+												}
+											}
+										}
+	
+										line = _g2979.Copyright_LorriVik_g2981(line, i, 1 + closeEnd - i, close);
+									}
+								}
+								else
+								{
+									// No name after '>' means a bare type use, so the type gets a
+									// trailing '*'.
+									line = _g2979.Copyright_LorriVik_g2981(line, i, 1 + closeEnd - i, close + "*");
+								}
+							}
+						}
+					}
+				}
+			}
+		}
+
+		// Casts in _g398 keep only their template argument, prefixed with "new ".
+		foreach (string castName in _g398)
+		{
+			int castIndex = -1;
+			while ((castIndex = Copyright_LorriVik_g3001._g3055(line, castName, castIndex + 1, true)) > -1)
+			{
+				if (App._g73)
+				{
+					return;
+				}
+				int end = castIndex + castName.Length;
+				if (Copyright_LorriVik_g3001._g3070(line, end) == '<')
+				{
+					int closeI = line.IndexOf('<', end);
+					int closeEnd = _g165._g195(line, closeI);
+					if (closeEnd > -1)
+					{
+						string close = _g165.Copyright_LorriVik_g171(line, closeI, closeEnd);
+						line = _g2979.Copyright_LorriVik_g2981(line, castIndex, 1 + closeEnd - castIndex, "new " + close);
+					}
+				}
+			}
+		}
+
+		int index;
+		index = -1;
+		// Removes a "(string)" cast directly before a string literal; the search then continues
+		// from the index returned by _g3066, and stops when it returns -1.
+		while ((index = Copyright_LorriVik_g3001._g3054(line, "(string)\"", index + 1, false, false)) > -1)
+		{
+			if (App._g73)
+			{
+				return;
+			}
+			line = line.Remove(index, "(string)".Length);
+
+			index = Copyright_LorriVik_g3001.Copyright_LorriVik_g3066(line, index);
+			if (index == -1)
+			{
+				break;
+			}
+		}
+
+		line = Copyright_LorriVik_g3001._g3048(line, "* *", "**", true, false, true);
+
+		line = Copyright_LorriVik_g3001._g3049(line, "new struct ", "new ", true, true);
+		line = Copyright_LorriVik_g3001._g3049(line, "new class ", "new ", true, true);
+
+		// The '_' check is only a fast filter; these macros are not replaced, only reported once
+		// per line.
+		if (line.IndexOf('_') > -1)
+		{
+			if (Copyright_LorriVik_g3001._g3055(line, "__LINE__", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, "__FILE__", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, "__DATE__", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, "__TIME__", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, "__TIMESTAMP__", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, "__STDC__", 0, true) > -1)
+			{
+				_g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToTheFollowingMacro);
+			}
+			else if (Copyright_LorriVik_g3001._g3055(line, "__cplusplus", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, "__AVX__", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, "__COUNTER__", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, "__FUNCSIG__", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, "__FUNCDNAME__", 0, true) > -1)
+			{
+				_g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToTheFollowingMacro);
+			}
+
+			if (Copyright_LorriVik_g3001._g3055(line, "__FUNCTION__", 0, true) > -1)
+			{
+				// __FUNCTION__ is replaced with a reflection call only when App._g34 is set;
+				// otherwise it is reported like the other macros.
+				if (App._g34)
+				{
+					line = Copyright_LorriVik_g3001._g3049(line, "__FUNCTION__", "System.Reflection.MethodBase.GetCurrentMethod().Name", true, true);
+				}
+				else
+				{
+					_g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToTheFollowingMacro);
+				}
+			}
+		}
+
+		line = Copyright_LorriVik_g3001._g3048(line, _g1127.Copyright_LorriVik_g1156 + " far ", _g1127.Copyright_LorriVik_g1156 + " ", true, false, true);
+		line = Copyright_LorriVik_g3001._g3048(line, _g1127.Copyright_LorriVik_g1156 + " FAR ", _g1127.Copyright_LorriVik_g1156 + " ", true, false, true);
+		line = Copyright_LorriVik_g3001._g3048(line, _g1127.Copyright_LorriVik_g1156 + " near ", _g1127.Copyright_LorriVik_g1156 + " ", true, false, true);
+		line = Copyright_LorriVik_g3001._g3048(line, _g1127.Copyright_LorriVik_g1156 + " NEAR ", _g1127.Copyright_LorriVik_g1156 + " ", true, false, true);
+
+		if (_g2979._g2985(line, "typename "))
+		{
+			line = Copyright_LorriVik_g3001._g3048(line, "typename ", "", false, false, true);
+		}
+
+		if (line.IndexOf('_') > -1)
+		{
+			line = Copyright_LorriVik_g3001._g3049(line, "__super", Copyright_LorriVik_g2461._g2500, true, true);
+		}
+
+		line = Copyright_LorriVik_g3001._g3049(line, "S\"", "\"", true, true);
+
+		if (line.IndexOf('(') > -1)
+		{
+			// Casts to the _g1184 type are removed. After '=', '(' or ',' the whole cast goes;
+			// elsewhere only the type is cut, leaving "()" in place, e.g. "f(x)" style stays "()".
+			string datatype = "(" + _g1127._g1184 + ")";
+			line = Copyright_LorriVik_g3001._g3048(line, "( " + _g1127._g1184 + " )", datatype, true, false, true);
+
+			int i;
+			i = -1;
+			while ((i = Copyright_LorriVik_g3001._g3054(line, datatype, i + 1, false, true)) > -1)
+			{
+				if (App._g73)
+				{
+					return;
+				}
+				// A cast at index 0 is never changed, and i is not adjusted after removal, so the
+				// next search starts at the same shortened position.
+				if (i > 0)
+				{
+					char c = Copyright_LorriVik_g3001._g3072(line, i - 1);
+					if (c == '=' || c == '(' || c == ',')
+					{
+						line = line.Remove(i, datatype.Length);
+					}
+					else
+					{
+						line = line.Remove(i + 1, datatype.Length - 2);
+					}
+				}
+			}
+		}
+
+		// nullptr and __nullptr are rewritten after the comparison spacing above, which relied on
+		// the literal "nullptr".
+		line = Copyright_LorriVik_g3001._g3049(line, "endl", "\"\\n\"", true, true);
+		line = Copyright_LorriVik_g3001._g3049(line, "nullptr", Copyright_LorriVik_g2461._g2503, true, true);
+		line = Copyright_LorriVik_g3001._g3049(line, "__nullptr", Copyright_LorriVik_g2461._g2503, true, true);
+
+		// Moves the null literal to the right of "==": "NULL == x" becomes "x == NULL", taking the
+		// operand read after "==".
+		if (line.Contains("=="))
+		{
+			int nullIndex = -1;
+			while ((nullIndex = Copyright_LorriVik_g3001._g3055(line, Copyright_LorriVik_g2461._g2503, nullIndex + 1, true)) > -1)
+			{
+				if (App._g73)
+				{
+					return;
+				}
+				int afterNull = nullIndex + Copyright_LorriVik_g2461._g2503.Length;
+				if (afterNull < line.Length && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, afterNull, "==", true, true, true))
+				{
+					int equalsIndex = _g2979._g2990(line, "==", afterNull);
+					string operand = _g3179._g3243(line, equalsIndex + 1, _g3177.None).Trim();
+
+					// The operand is located again in the line because it was trimmed; its end
+					// marks the text removed after the literal.
+					int operandEnd = _g2979._g2990(line, operand, equalsIndex + 1) + operand.Length;
+					line = line.Remove(afterNull, operandEnd - afterNull);
+					line = line.Insert(nullIndex, operand + " == ");
+				}
+			}
+		}
+
+		// Removes the placement argument "(nothrow)" in its four spacing forms, then lets _g3057
+		// tidy the line.
+		if (line.IndexOf('(') > -1 && Copyright_LorriVik_g3001._g3055(line, "nothrow", 0, true) > -1)
+		{
+			line = Copyright_LorriVik_g3001._g3049(line, _g1127.Copyright_LorriVik_g1156 + " ( nothrow )", _g1127.Copyright_LorriVik_g1156 + " ", true, true);
+			line = Copyright_LorriVik_g3001._g3049(line, _g1127.Copyright_LorriVik_g1156 + " (nothrow)", _g1127.Copyright_LorriVik_g1156 + " ", true, true);
+			line = Copyright_LorriVik_g3001._g3049(line, _g1127.Copyright_LorriVik_g1156 + "( nothrow )", _g1127.Copyright_LorriVik_g1156 + " ", true, true);
+			line = Copyright_LorriVik_g3001._g3049(line, _g1127.Copyright_LorriVik_g1156 + "(nothrow)", _g1127.Copyright_LorriVik_g1156 + " ", true, true);
+
+			Copyright_LorriVik_g3001._g3057(ref line);
+		}
+
+		// Inside angle brackets, trailing _g1184 arguments are dropped: "<A, B, auto>" becomes
+		// "<A, B>", and a list starting with it is removed including the brackets.
+		if (line.IndexOf('<') > -1)
+		{
+			int autoIndex;
+			autoIndex = -1;
+			while ((autoIndex = Copyright_LorriVik_g3001._g3055(line, _g1127._g1184, autoIndex + 1, true)) > -1)
+			{
+				if (App._g73)
+				{
+					return;
+				}
+
+				if (_g165._g184(line, autoIndex, _g163.Angle))
+				{
+					int openAngle = _g165._g172(line, autoIndex, _g163.Angle);
+					if (openAngle > -1)
+					{
+						int closeAngle = _g165._g195(line, openAngle);
+						if (closeAngle > -1)
+						{
+							// A list closing at end of line on a line containing _g1134 or _g1172
+							// stops this pass entirely.
+							if (closeAngle == line.Length - 1 && (Copyright_LorriVik_g3001._g3055(line, _g1127._g1134, 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, _g1127._g1172, 0, true) > -1))
+							{
+								break;
+							}
+
+							string datatype = _g165.Copyright_LorriVik_g171(line, openAngle, closeAngle);
+
+							string newDatatype = "";
+							bool seenAuto = false;
+							bool toRemove = false;
+							bool seenNonAuto = false;
+							string[] parts = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(datatype, ',', false);
+							for (int partIndex = 0; partIndex < parts.Length; partIndex++)
+							{
+								string stPart = parts[partIndex].Trim();
+								if (stPart == _g1127._g1184)
+								{
+									seenAuto = true;
+									if (partIndex == 0)
+									{
+										toRemove = true;
+									}
+								}
+								else if (seenAuto)
+								{
+									seenNonAuto = true;
+									break;
+								}
+								else
+								{
+									if (newDatatype.Length > 0)
+									{
+										newDatatype += ", ";
+									}
+									newDatatype += stPart;
+								}
+							}
+
+							if (!seenNonAuto)
+							{
+								if (toRemove)
+								{
+									line = line.Remove(openAngle, 1 + closeAngle - openAngle);
+								}
+								else
+								{
+									line = _g2979.Copyright_LorriVik_g2981(line, openAngle + 1, closeAngle - openAngle - 1, newDatatype);
+								}
+							}
+						}
+					}
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Converts a __declspec(...) modifier: dllimport and deprecated become attributes, property is
+	/// recorded for accessor generation and the line replaced by "ignore"; anything else is removed
+	/// with a note.
+	/// </summary>
+	private static void _g443(ref string line, System.Text.StringBuilder output)
+	{
+		int declspecIndex = Copyright_LorriVik_g3001._g3055(line, "__declspec", 0, true);
+		if (declspecIndex > -1 && Copyright_LorriVik_g3001._g3070(line, declspecIndex + "__declspec".Length) == '(')
+		{
+			int openParen = line.IndexOf('(', declspecIndex);
+			int closeParen = _g165._g173(line, openParen);
+			if (closeParen > -1)
+			{
+				// One space after the closing parenthesis is removed so the attribute and the rest
+				// join without a doubled gap; declspecLength is measured after this.
+				if (closeParen + 1 < line.Length && line[closeParen + 1] == ' ')
+				{
+					line = line.Remove(closeParen + 1, 1);
+				}
+
+				bool handled = false;
+				int declspecLength = 1 + closeParen - declspecIndex;
+
+				string specifier = _g2389._g2399(line, openParen + 1);
+				// Import/export on explicit template instantiations needs no output; the line is
+				// passed through _g127._g138 and the method returns either way.
+				if (line.Substring(0, declspecIndex).Trim() == "template class")
+				{
+					line = _g127._g138(line);
+					if (specifier == "dllimport")
+					{
+						_g2578.Copyright_LorriVik_g2601(_g365.NoNeedToImportTemplateClasses);
+						return;
+					}
+					else if (specifier == "dllexport")
+					{
+						_g2578.Copyright_LorriVik_g2601(_g365.NoNeedToExportTemplateClasses);
+					}
+					return;
+				}
+				else if (specifier == "dllimport" && !App.Copyright_LorriVik_g36)
+				{
+					// dllimport is converted only on lines containing ';' that _g607._g648
+					// accepts; otherwise it falls to the generic removal below.
+					if (_g2979._g2984(line, ';'))
+					{
+						string withoutDeclspec = line.Remove(declspecIndex, declspecLength);
+						if (_g607._g648(withoutDeclspec, "", false))
+						{
+							_g2578.Copyright_LorriVik_g2601(_g365.EnterTheDllNameInTheAttribute);
+							if (Copyright_LorriVik_g3001._g3055(line, _g1127.Copyright_LorriVik_g1171, 0, true) > -1)
+							{
+								line = Copyright_LorriVik_g3001._g3023(line) + "[DllImport(<dll file name>)]" + withoutDeclspec.TrimStart(System.Array.Empty<char>());
+							}
+							else
+							{
+								line = Copyright_LorriVik_g3001._g3023(line) + "[DllImport(<dll file name>)]" + _g1127.Copyright_LorriVik_g1171 + " " + withoutDeclspec.TrimStart(System.Array.Empty<char>());
+							}
+							handled = true;
+						}
+					}
+				}
+				else if (specifier == "deprecated" && !App.Copyright_LorriVik_g36)
+				{
+					handled = true;
+					int messageParen = line.IndexOf('(', openParen + 1);
+					string message;
+					if (messageParen > -1 && messageParen < closeParen)
+					{
+						// A message in nested parentheses becomes the Obsolete argument; without
+						// one the attribute has empty parentheses.
+						message = _g165.Copyright_LorriVik_g171(line, messageParen);
+					}
+					else
+					{
+						message = "";
+					}
+					line = Copyright_LorriVik_g3001._g3023(line) + "[Obsolete(" + message + ")]" + line.Remove(declspecIndex, declspecLength);
+				}
+				else if (specifier == "property")
+				{
+					// The property name is the last word once trailing ';', spaces and brackets
+					// are trimmed, so array-style declarations still yield the name.
+					string propertyName = _g2389.Copyright_LorriVik_g2396(line.TrimEnd(new char[]{';', ' ', ']', '['}), -1);
+					if (propertyName.Length > 0)
+					{
+						int argumentsParen = line.IndexOf('(', openParen + 1);
+						string arguments = _g2979._g2980(_g165._g170(line, argumentsParen));
+
+						int getIndex = _g2979._g2990(arguments, "get=");
+						int putIndex = _g2979._g2990(arguments, "put=");
+						// A property with neither get= nor put= is not recorded and falls through
+						// to the generic removal.
+						if (getIndex > -1 || putIndex > -1)
+						{
+							string getter;
+							if (getIndex > -1)
+							{
+								getter = _g2389._g2399(arguments.Substring(getIndex + "get=".Length), 0);
+							}
+							else
+							{
+								getter = "";
+							}
+
+							string setter;
+							if (putIndex > -1)
+							{
+								setter = _g2389._g2399(arguments.Substring(putIndex + "put=".Length), 0);
+							}
+							else
+							{
+								setter = "";
+							}
+
+							_g422.Add(new _g389._g417(getter, setter, propertyName));
+
+							handled = true;
+							line = "ignore";
+						}
+					}
+				}
+
+				if (!handled)
+				{
+					App.Copyright_LorriVik_g16(line);
+					line = line.Remove(declspecIndex, declspecLength);
+
+					_g2578.Copyright_LorriVik_g2601(_g365.MostDeclSpecModifiersCannotBeConverted);
+				}
+			}
+		}
+	}
+}

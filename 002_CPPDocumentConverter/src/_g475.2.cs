@@ -1,0 +1,872 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+internal static partial class _g475
+{
+	/// <summary>
+	/// Rewrites expression in place so that its value fits castTypeName or targetType. Returns true
+	/// when the caller should treat it as converted; returns false and leaves the expression
+	/// untouched otherwise.
+	/// </summary>
+	public static bool _g535(ref string expression, string castTypeName, _g212 targetType, bool inExpression)
+	{
+		_g212 literalType;
+		bool literalFlag;
+		// A literal is never rewritten, so it needs no cast.
+		if (_g2653._g2657(expression, out literalType, out literalFlag))
+		{
+			return false;
+		}
+		_g212 expressionType = _g3489._g3573(expression);
+		if (expressionType == _g212.Double || expressionType == _g212.Float)
+		{
+			if (!inExpression)
+			{
+					if (App._g34 || App._g35)
+					{
+
+							// Compound expressions are parenthesised so the cast covers the whole
+							// expression and not just its first operand.
+							if (_g3179._g3254(expression))
+							{
+								expression = "(" + castTypeName + ")(" + expression + ")";
+							}
+							else
+							{
+								expression = "(" + castTypeName + ")" + expression;
+							}
+
+					}
+					else if (App.Copyright_LorriVik_g36)
+					{
+						expression = castTypeName + "(" + expression + ")";
+					}
+
+				// This returns true even when none of the syntax flags is set and the expression
+				// is left unchanged.
+				return true;
+			}
+		}
+		else if (_g3489._g3550(expressionType))
+		{
+			// With no known target type, an integral expression is left alone.
+			if (targetType == _g212.None)
+			{
+				return false;
+			}
+			bool needsCast = false;
+			if (inExpression)
+			{
+				// Only the two signed/unsigned-long mismatches force a cast inside an expression.
+				// Every other integral pair is left as written.
+				if (targetType == _g212.UnsignedLong && (expressionType == _g212.Short || expressionType == _g212.Int || expressionType == _g212.Long))
+				{
+					needsCast = true;
+				}
+				else if (expressionType == _g212.UnsignedLong && (targetType == _g212.Short || targetType == _g212.Int || targetType == _g212.Long))
+				{
+					needsCast = true;
+				}
+			}
+			else
+			{
+				// Outside an expression, a cast is needed whenever the pair fails the _g3489
+				// compatibility test.
+				needsCast = !_g3489.Copyright_LorriVik_g3596(expressionType, targetType);
+			}
+			if (needsCast)
+			{
+				if (App._g35)
+				{
+					// When App._g35 is set, a signed and unsigned type of the same width need no
+					// cast in either direction. The two switches return false before anything is
+					// emitted.
+					switch (expressionType)
+					{
+						case _g212.Byte:
+							if (targetType == _g212.SByte)
+							{
+								return false;
+							}
+							break;
+						case _g212.UnsignedShort:
+							if (targetType == _g212.Short)
+							{
+								return false;
+							}
+							break;
+						case _g212.UnsignedInt:
+							if (targetType == _g212.Int)
+							{
+								return false;
+							}
+							break;
+						case _g212.UnsignedLong:
+							if (targetType == _g212.Long)
+							{
+								return false;
+							}
+							break;
+					}
+					switch (targetType)
+					{
+						case _g212.Byte:
+							if (expressionType == _g212.SByte)
+							{
+								return false;
+							}
+							break;
+						case _g212.UnsignedShort:
+							if (expressionType == _g212.Short)
+							{
+								return false;
+							}
+							break;
+						case _g212.UnsignedInt:
+							if (expressionType == _g212.Int)
+							{
+								return false;
+							}
+							break;
+						case _g212.UnsignedLong:
+							if (expressionType == _g212.Long)
+							{
+								return false;
+							}
+							break;
+					}
+					// With App._g35, unsigned targets are cast using the signed type name of the
+					// same width. This replaces the caller's castTypeName.
+					switch (targetType)
+					{
+						case _g212.Byte:
+							castTypeName = "byte";
+							break;
+						case _g212.UnsignedShort:
+							castTypeName = "short";
+							break;
+						case _g212.UnsignedInt:
+							castTypeName = "int";
+							break;
+						case _g212.UnsignedLong:
+							castTypeName = "long";
+							break;
+					}
+				}
+					if (App._g34 || App._g35)
+					{
+
+							if (_g3179._g3254(expression))
+							{
+								expression = "(" + castTypeName + ")(" + expression + ")";
+							}
+							else
+							{
+								expression = "(" + castTypeName + ")" + expression;
+							}
+
+					}
+					else if (App.Copyright_LorriVik_g36)
+					{
+						expression = castTypeName + "(" + expression + ")";
+					}
+
+				return true;
+			}
+		}
+		else
+		{
+			if (expressionType == _g212.Boolean)
+			{
+				if (inExpression)
+				{
+					// Inside a larger expression the conditional is parenthesised to keep its
+					// lower precedence from capturing the surrounding operators.
+					expression = "(" + expression + " ? 1 : 0)";
+				}
+				else
+				{
+					expression = expression + " ? 1 : 0";
+				}
+
+					return true;
+			}
+				if (App._g34 || App._g35)
+				{
+
+						if (_g4084._g3984.Copyright_LorriVik_g3166(expression))
+						{
+							if (App._g34)
+							{
+									if (_g3179._g3254(expression))
+									{
+										expression = "(" + castTypeName + ")(" + expression + ")";
+									}
+									else
+									{
+										expression = "(" + castTypeName + ")" + expression;
+									}
+
+							}
+							else if (App._g35)
+							{
+									if (_g3179._g3254(expression))
+									{
+										expression = "(" + expression + ").getValue()";
+									}
+									else
+									{
+										expression = expression + ".getValue()";
+									}
+
+							}
+
+							return true;
+						}
+						else if (_g2979._g2983(expression, '-') && _g4084._g3984.Copyright_LorriVik_g3166(expression.Substring(1)))
+						{
+							if (App._g34)
+							{
+									if (_g3179._g3254(expression))
+									{
+										expression = "-(" + castTypeName + ")(" + expression.Substring(1) + ")";
+									}
+									else
+									{
+										expression = "-(" + castTypeName + ")" + expression.Substring(1);
+									}
+
+							}
+							else if (App._g35)
+							{
+									if (_g3179._g3254(expression))
+									{
+										expression = "(" + expression + ").getValue()";
+									}
+									else
+									{
+										expression = expression + ".getValue()";
+									}
+
+							}
+
+							return true;
+						}
+					// Tries each operator in _g479 in turn. The first operator whose split
+					// converts at least one operand wins, and later operators are not tried.
+					foreach (char operatorChar in _g479)
+					{
+						if (expression.IndexOf(operatorChar) > -1)
+						{
+							string[] operands = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(expression, operatorChar, false);
+							string rebuilt = "";
+							bool anyConverted = false;
+							for (int index = 0; index < operands.Length; index++)
+							{
+								if (index > 0)
+								{
+									// Operands are rejoined with single spaces around the
+									// operator, so the original spacing is not preserved.
+									rebuilt += " " + operatorChar + " ";
+								}
+								string operand = operands[index].Trim();
+								if (_g4084._g3984.Copyright_LorriVik_g3166(operand))
+								{
+									anyConverted = true;
+									if (App._g34)
+									{
+											if (_g3179._g3254(operand))
+											{
+												rebuilt += "(" + castTypeName + ")(" + operand + ")";
+											}
+											else
+											{
+												rebuilt += "(" + castTypeName + ")" + operand;
+											}
+
+									}
+									else if (App._g35)
+									{
+											if (_g3179._g3254(operand))
+											{
+												rebuilt += "(" + operand + ").getValue()";
+											}
+											else
+											{
+												rebuilt += operand + ".getValue()";
+											}
+
+									}
+
+								}
+								else
+								{
+									rebuilt += operand;
+								}
+							}
+							// If no operand qualified, the expression is left as it was and the
+							// next operator is tried.
+							if (anyConverted)
+							{
+								expression = rebuilt;
+								return true;
+							}
+						}
+					}
+				}
+		}
+		return false;
+	}
+	/// <summary>
+	/// Order matters: noexcept and the trailing qualifiers are removed while they are still at the
+	/// end of the line, before the linkage text is stripped.
+	/// </summary>
+	public static void Copyright_LorriVik_g536(ref string line, string functionName, bool isPrototype, bool suppressNotes, out bool isConst)
+	{
+		RemoveNoExcept(ref line);
+		RemoveTrailingQualifiers(ref line, isPrototype, suppressNotes, out isConst);
+		RemoveLinkageSpecification(ref line, functionName);
+		// consteval is removed and a note is recorded. Its compile-time meaning is not carried
+		// over.
+		int constevalIndex = Copyright_LorriVik_g3001._g3055(line, "consteval ", 0, true);
+		if (constevalIndex > -1)
+		{
+			line = line.Remove(constevalIndex, "consteval ".Length);
+			_g2578.Copyright_LorriVik_g2601(_g365.ConstEvalMethod);
+		}
+	}
+	private static void RemoveNoExcept(ref string line)
+	{
+		int noexceptIndex = _g2979._g2990(line, "noexcept");
+		bool found = false;
+		int endIndex = -1;
+		if (noexceptIndex > -1)
+		{
+			// A bare noexcept at the very end of the line: the removal runs to the last character.
+			if (noexceptIndex + "noexcept".Length == line.Length)
+			{
+				found = true;
+				endIndex = line.Length - 1;
+			}
+			else
+			{
+				char nextChar = Copyright_LorriVik_g3001._g3070(line, noexceptIndex + "noexcept".Length);
+				if (nextChar == ';')
+				{
+					found = true;
+					// endIndex is set one before the semicolon so that the removal keeps it.
+					endIndex = line.IndexOf(';', noexceptIndex) - 1;
+				}
+				else if (nextChar == '(')
+				{
+					int openIndex = line.IndexOf('(', noexceptIndex);
+					// If no closing parenthesis is found (-1), found stays false and the line is
+					// left unchanged.
+					int closeIndex = _g165._g173(line, openIndex);
+					if (closeIndex > -1)
+					{
+						if (closeIndex == line.Length - 1)
+						{
+							found = true;
+							endIndex = line.Length - 1;
+						}
+						else if (Copyright_LorriVik_g3001._g3070(line, closeIndex + 1) == ';')
+						{
+							found = true;
+							// For noexcept(expr); the whole parenthesised argument goes, but the
+							// semicolon after it stays.
+							endIndex = line.IndexOf(';', closeIndex + 1) - 1;
+						}
+					}
+				}
+			}
+			if (found)
+			{
+				// Removes from the start of noexcept through endIndex inclusive, so the
+				// terminating semicolon is kept. For example, noexceptIndex 10 and endIndex 17
+				// remove 8 characters, exactly "noexcept".
+				line = line.Remove(noexceptIndex, 1 + endIndex - noexceptIndex);
+				_g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToNoExcept);
+			}
+		}
+	}
+	private static void RemoveTrailingQualifiers(ref string line, bool isPrototype, bool suppressNotes, out bool isConst)
+	{
+		isConst = false;
+		// Normalises the order to "const volatile" first, so each suffix check below needs to
+		// handle only one spelling.
+		line = Copyright_LorriVik_g3001._g3049(line, "volatile const", "const volatile", false, true);
+		bool isConstVolatile = false;
+		if (isPrototype)
+		{
+			if (Copyright_LorriVik_g3001._g3032(line, -1, "const volatile;", false, false, true))
+			{
+				isConstVolatile = true;
+				line = line.TrimEnd(new char[]{ ';', ' ' });
+				// The semicolon is stripped so the qualifier can be cut from the true end of the
+				// line, then it is appended again.
+				line = line.Substring(0, line.Length - "const volatile".Length).TrimEnd() + ";";
+			}
+			else if (_g2979._g2987(_g2979._g2980(line), _g2979._g2980("const volatile=0;")))
+			{
+				isConstVolatile = true;
+				int qualifierIndex = Copyright_LorriVik_g3001._g3059(line, "const volatile", -1, true);
+				line = line.Remove(qualifierIndex, "const volatile".Length);
+				// Pure virtual form "= 0": the qualifier is cut out where it stands, so the "= 0;"
+				// tail is kept.
+				Copyright_LorriVik_g3001._g3057(ref line);
+			}
+		}
+		else if (Copyright_LorriVik_g3001._g3032(line, -1, "const volatile", false, false, true))
+		{
+			isConstVolatile = true;
+			line = line.Substring(0, line.Length - "const volatile".Length).TrimEnd();
+		}
+		if (isConstVolatile)
+		{
+			if (!suppressNotes)
+			{
+				_g2578.Copyright_LorriVik_g2601(_g365.ConstVolatileMethodsNotAvailable);
+			}
+			// A combined const volatile qualifier is reported with its own note only. isConst
+			// stays false, and the separate const and volatile checks are skipped.
+			return;
+		}
+		if (isPrototype)
+		{
+			if (Copyright_LorriVik_g3001._g3032(line, -1, _g1127._g1135 + ";", false, false, true))
+			{
+				isConst = true;
+				line = line.TrimEnd(new char[]{ ';', ' ' });
+				line = line.Substring(0, line.Length - _g1127._g1135.Length).TrimEnd() + ";";
+			}
+			else if (Copyright_LorriVik_g3001._g3032(line, -1, "constexpr;", false, false, true))
+			{
+				isConst = true;
+				line = line.TrimEnd(new char[]{ ';', ' ' });
+				line = line.Substring(0, line.Length - "constexpr".Length).TrimEnd() + ";";
+			}
+			else if (_g2979._g2987(_g2979._g2980(line), _g1127._g1135 + "=0;"))
+			{
+				isConst = true;
+				int qualifierIndex = Copyright_LorriVik_g3001._g3059(line, _g1127._g1135, -1, true);
+				line = line.Remove(qualifierIndex, _g1127._g1135.Length);
+				Copyright_LorriVik_g3001._g3057(ref line);
+			}
+		}
+		else if (Copyright_LorriVik_g3001._g3032(line, -1, _g1127._g1135, false, false, true))
+		{
+			isConst = true;
+			line = line.Substring(0, line.Length - _g1127._g1135.Length).TrimEnd();
+		}
+		else if (Copyright_LorriVik_g3001._g3032(line, -1, "constexpr", false, false, true))
+		{
+			isConst = true;
+			line = line.Substring(0, line.Length - "constexpr".Length).TrimEnd();
+		}
+		if (isConst && !suppressNotes)
+		{
+			_g2578.Copyright_LorriVik_g2601(_g365.ConstMethodsNotAvailable);
+		}
+		bool isVolatile = false;
+		if (isPrototype)
+		{
+			if (Copyright_LorriVik_g3001._g3032(line, -1, "volatile;", false, false, true))
+			{
+				isVolatile = true;
+				line = line.TrimEnd(new char[]{ ';', ' ' });
+				line = line.Substring(0, line.Length - "volatile".Length).TrimEnd() + ";";
+			}
+			else if (_g2979._g2987(_g2979._g2980(line), "volatile=0;"))
+			{
+				isVolatile = true;
+				int qualifierIndex = Copyright_LorriVik_g3001._g3059(line, "volatile", -1, true);
+				line = line.Remove(qualifierIndex, "volatile".Length);
+				Copyright_LorriVik_g3001._g3057(ref line);
+			}
+		}
+		else if (Copyright_LorriVik_g3001._g3032(line, -1, "volatile", false, false, true))
+		{
+			isVolatile = true;
+			line = line.Substring(0, line.Length - "volatile".Length).TrimEnd();
+		}
+		if (isVolatile && !suppressNotes)
+		{
+			_g2578.Copyright_LorriVik_g2601(_g365.VolatileMethodsNotAvailable);
+		}
+	}
+	private static void RemoveLinkageSpecification(ref string line, string functionName)
+	{
+		// Both letter cases of each linkage string are removed, together with the trailing space.
+		line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1143 + " \"C\" ", "", false, true);
+		line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1143 + " \"c\" ", "", false, true);
+		line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1143 + " \"C++\" ", "", false, true);
+		line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1143 + " \"c++\" ", "", false, true);
+		int nameIndex = Copyright_LorriVik_g3001._g3055(line, functionName, 0, true);
+		if (nameIndex > -1)
+		{
+			int externIndex = Copyright_LorriVik_g3001._g3055(line, _g1127._g1143, 0, true);
+			// A bare keyword is removed only when it comes before the function name, so a later
+			// occurrence, for instance in a parameter, is kept.
+			if (externIndex > -1 && externIndex < nameIndex)
+			{
+				// The extra 1 also removes the space that follows the keyword.
+				line = line.Remove(externIndex, _g1127._g1143.Length + 1);
+			}
+		}
+	}
+	public static void _g540(ref string line, string variableName, _g605 typeKind, bool isDeclaration, string typeName, string typeSuffix, bool convertDeclarations)
+	{
+		if (typeKind == _g605.ClassicUserDefinedType)
+		{
+			int equalsIndex = line.IndexOf('=');
+			// Declarations are left as they are unless the caller asks for them to be converted.
+			if (isDeclaration && !convertDeclarations)
+			{
+				return;
+			}
+			string rightSide = line.Substring(equalsIndex + 1).TrimStart().TrimEnd(';', ' ').TrimStart('*', ' ');
+			// A right side that already starts with the _g2497 keyword is left unchanged.
+			if (_g2979._g2985(rightSide, Copyright_LorriVik_g2461._g2497 + " "))
+			{
+				return;
+			}
+			bool isPointerExpression = false;
+			bool isArithmeticExpression = false;
+			if (_g2979._g2983(rightSide, '*') || _g2979._g2985(rightSide, "(*"))
+			{
+				isPointerExpression = true;
+			}
+			else if (rightSide.Length > variableName.Length && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(rightSide, 0, variableName, false, false, true))
+			{
+				string afterName = rightSide.Substring(variableName.Length).TrimStart();
+				if (_g2979._g2983(afterName, '*') || _g2979._g2983(afterName, '+') || _g2979._g2983(afterName, '-') || _g2979._g2983(afterName, '/') || _g2979._g2983(afterName, '&') || _g2979._g2983(afterName, '|'))
+				{
+					isArithmeticExpression = true;
+				}
+			}
+			string rightType;
+			string rightSuffix;
+			string rightRemainder;
+			// For pointer or self-referencing arithmetic right sides, the declared type is assumed
+			// rather than parsed.
+			if (isPointerExpression || isArithmeticExpression)
+			{
+				rightType = typeName;
+				rightSuffix = "";
+				rightRemainder = "";
+			}
+			else
+			{
+				_g3489._g3120(rightSide, out rightType, out rightSuffix, out rightRemainder, false, false);
+			}
+			int rightSuffixCount = rightSuffix.Length > 0 ? _g2319._g2328(rightSuffix) : 0;
+			_g4022 rightTypeInfo = _g4084._g3984._g3103(rightType, rightSuffixCount);
+			if (rightType == typeName || _g4084._g3984._g944(rightTypeInfo, typeName, _g2319._g2328(typeSuffix)))
+			{
+				if (Copyright_LorriVik_g2956.Copyright_LorriVik_g2966(typeName))
+				{
+					line = line.Substring(0, equalsIndex).TrimEnd() + " = " + Copyright_LorriVik_g2461._g2497 + " " + typeName + typeSuffix + "(" + rightSide + ")";
+					if (!App.Copyright_LorriVik_g36)
+					{
+						line = line + ";";
+					}
+				}
+				else
+				{
+					// For types accepted by _g1015 the line is left untouched.
+					if (Copyright_LorriVik_g1011._g1015(typeName))
+					{
+						return;
+					}
+					// A non-matching type is assigned through a member call instead of "=". A note
+					// is recorded unless the type info has _g2927 set.
+					line = line.Substring(0, equalsIndex).TrimEnd() + "." + _g607._g703 + "(" + rightSide + ")";
+					if (!App.Copyright_LorriVik_g36)
+					{
+						line = line + ";";
+					}
+					_g4022 typeInfo = _g4084._g3984._g3103(typeName);
+					if (typeInfo == null || !typeInfo._g2927)
+					{
+						_g2578.Copyright_LorriVik_g2601(_g365.CopyAssignment);
+					}
+				}
+			}
+		}
+	}
+	public static void _g542(ref string line)
+	{
+		if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "typename ", true, true, true))
+		{
+			line = Copyright_LorriVik_g3001._g3049(line, "typename ", "", false, true);
+		}
+		foreach (string keyword in Copyright_LorriVik_g541)
+		{
+			int keywordIndex = Copyright_LorriVik_g3001._g3055(line, keyword + " ", 0, true);
+			// A keyword inside round brackets, such as in a parameter list, is not removed.
+			if (keywordIndex > -1 && !_g165._g184(line, keywordIndex, _g163.Round))
+			{
+				line = line.Remove(keywordIndex, keyword.Length + 1);
+			}
+		}
+		// far and near are replaced only when they are surrounded by spaces, so identifiers that
+		// contain them stay intact.
+		line = Copyright_LorriVik_g3001._g3048(line, " far ", " ", false, false, true);
+		line = Copyright_LorriVik_g3001._g3048(line, " FAR ", " ", false, false, true);
+		line = Copyright_LorriVik_g3001._g3048(line, " near ", " ", false, false, true);
+		line = Copyright_LorriVik_g3001._g3048(line, " NEAR ", " ", false, false, true);
+	}
+	public static void _g544(ref string line, int startIndex)
+	{
+		foreach (string keyword in _g543)
+		{
+			// A keyword is removed only if it directly follows startIndex and is not also the last
+			// word on the line.
+			if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, startIndex + 1, keyword, true, true, true) && !Copyright_LorriVik_g3001._g3032(line, -1, keyword, true, true, true))
+			{
+				int keywordIndex = _g2979._g2990(line, keyword, startIndex + 1);
+				line = line.Remove(keywordIndex, keyword.Length);
+			}
+		}
+	}
+	/// <summary>
+	/// Searches later lines for the out-of-class definition "Class::member" and moves its
+	/// initializer into initializer. The definition is taken off that line, and the line is deleted
+	/// when only the type remains.
+	/// </summary>
+	private static void ExtractStaticMemberDefinition(List<string> lines, int lineIndex, string className, string memberName, string typeName, string typeSuffix, out string initializer)
+	{
+		initializer = "";
+		string qualifiedName = className + "::" + memberName;
+		// Only the first matching definition is processed, and the method returns after it.
+		for (int index = lineIndex + 1; index < lines.Count; index++)
+		{
+			string line = lines[index].Trim();
+			// Lines that start with _g130 are skipped.
+			if (!Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, _g127._g130, true, true, true))
+			{
+				string comment;
+				_g127.Copyright_LorriVik_g136(ref line, out comment);
+				// const, the postfix form of const, and inline are dropped before the comparison,
+				// so a definition still matches the plain type name.
+				line = Copyright_LorriVik_g3001._g3049(line, "const " + typeName, typeName, false, true);
+				line = Copyright_LorriVik_g3001._g3049(line, typeName + " const", typeName, false, true);
+				line = Copyright_LorriVik_g3001._g3049(line, "inline ", "", false, true);
+				if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, typeName, false, false, true))
+				{
+					int declaratorsStart = _g2979._g2990(line, typeName) + typeName.Length;
+					if (typeSuffix.Length > 0 && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, declaratorsStart, typeSuffix, true, true, true))
+					{
+						declaratorsStart = _g2979._g2990(line, typeSuffix, declaratorsStart) + typeSuffix.Length;
+					}
+					if (Copyright_LorriVik_g3001._g3055(line, qualifiedName, 0, true) > -1)
+					{
+						string declarators = line.Substring(declaratorsStart).TrimEnd(';', ' ');
+						string[] parts = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(declarators, ',', false);
+						for (int partIndex = 0; partIndex < parts.Length; partIndex++)
+						{
+							string part = parts[partIndex].Trim();
+							if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(part, 0, qualifiedName, false, false, true))
+							{
+								if (part.Length >= qualifiedName.Length)
+								{
+									if (part.Length > qualifiedName.Length)
+									{
+										int nameEnd = qualifiedName.Length;
+										char nextChar = Copyright_LorriVik_g3001._g3070(part, nameEnd);
+										if (nextChar == '[')
+										{
+											int bracketIndex = part.IndexOf('[', nameEnd);
+											int bracketEnd = _g165._g193(part, bracketIndex);
+											// For an array definition "X::m[n] = {...}", the
+											// initializer starts at the "=" after the closing
+											// bracket.
+											if (bracketEnd > -1 && Copyright_LorriVik_g3001._g3070(part, bracketEnd + 1) == '=')
+											{
+												initializer = part.Substring(bracketEnd + 1);
+											}
+										}
+										else if (nextChar == '=')
+										{
+											initializer = part.Substring(nameEnd);
+										}
+										else if (nextChar == '(')
+										{
+											int parenIndex = part.IndexOf('(', nameEnd);
+											string arguments = _g165.Copyright_LorriVik_g171(part, parenIndex);
+											if (arguments.Length > 0)
+											{
+												// A single argument to a type accepted by _g3561
+												// becomes plain assignment. Anything else becomes a
+												// constructor call using the _g2497 keyword.
+												if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(arguments, ',', false).Length == 1 && _g3489.Copyright_LorriVik_g3561(typeName))
+												{
+													initializer = " = " + arguments;
+												}
+												else
+												{
+													initializer = " = " + Copyright_LorriVik_g2461._g2497 + " " + typeName + "(" + arguments + ")";
+												}
+											}
+										}
+									}
+									string remaining = "";
+									bool first = true;
+									for (int otherIndex = 0; otherIndex < parts.Length; otherIndex++)
+									{
+										if (otherIndex != partIndex)
+										{
+											if (first)
+											{
+												first = false;
+											}
+											else
+											{
+												remaining += ",";
+											}
+											remaining += parts[otherIndex].Trim();
+										}
+									}
+									// The remaining declarators are rejoined with commas and no
+									// spaces, replacing the original declarator list.
+									line = _g2979.Copyright_LorriVik_g2981(line, declaratorsStart, declarators.Length, " " + remaining);
+								}
+								// After removal, a line holding only "type;" is meaningless, so it
+								// is deleted.
+								if (_g2979._g2980(line) == _g2979._g2980(typeName) + typeSuffix + ";")
+								{
+									lines.RemoveAt(index);
+									return;
+								}
+								lines[index] = line;
+								return;
+							}
+						}
+					}
+				}
+			}
+		}
+	}
+	public static bool Copyright_LorriVik_g546(ref string line, int position)
+	{
+		// Only a '>' just before position is treated as a template argument list. The "<=>"
+		// operator is excluded.
+		if (Copyright_LorriVik_g3001._g3072(line, position - 1) == '>' && !Copyright_LorriVik_g3001._g3032(line, position - 1, "<=>", true, true, true))
+		{
+			int closeIndex = line.LastIndexOf('>', position);
+			int openIndex = _g165._g178(line, closeIndex);
+			if (openIndex > -1)
+			{
+				// The whole "<...>" is removed, including both angle brackets.
+				line = line.Remove(openIndex, 1 + closeIndex - openIndex);
+				_g2578.Copyright_LorriVik_g2601(_g365.CPlusTemplateSpecializationIsRemoved);
+				return true;
+			}
+		}
+		return false;
+	}
+	public static bool _g547(ref string line)
+	{
+		// The _g1171 keyword is dropped only when _g1135 also appears on the line. Returns true
+		// when it was dropped.
+		if (Copyright_LorriVik_g3001._g3055(line, _g1127.Copyright_LorriVik_g1171, 0, true) > -1 && Copyright_LorriVik_g3001._g3055(line, _g1127._g1135, 0, true) > -1)
+		{
+			line = Copyright_LorriVik_g3001._g3049(line, _g1127.Copyright_LorriVik_g1171 + " ", "", false, true);
+			return true;
+		}
+		return false;
+	}
+	private static void InsertImplicitInt(ref string line)
+	{
+		if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, _g1127._g1135, true, false, true))
+		{
+			string name = _g2389._g2399(line.TrimStart().Substring(_g1127._g1135.Length), 0);
+			// Compares with spaces removed. It inserts "int" only when the keyword is followed
+			// directly by a name and "=".
+			if (_g2979._g2985(_g2979._g2980(line), _g1127._g1135 + name + "="))
+			{
+				int keywordIndex = _g2979._g2990(line, _g1127._g1135);
+				line = line.Insert(keywordIndex + _g1127._g1135.Length, " int");
+			}
+		}
+	}
+	public static void _g549(ref string line)
+	{
+		// Only one inline form is removed per call. forceinline is checked only when plain inline
+		// is absent.
+		if (Copyright_LorriVik_g3001._g3055(line, "inline ", 0, true) > -1)
+		{
+			line = Copyright_LorriVik_g3001._g3049(line, "inline ", "", false, true);
+		}
+		else if (Copyright_LorriVik_g3001._g3055(line, "forceinline ", 0, true) > -1)
+		{
+			line = Copyright_LorriVik_g3001._g3049(line, "forceinline ", "", false, true);
+		}
+		if (Copyright_LorriVik_g3001._g3055(line, "CALLBACK ", 0, true) > -1)
+		{
+			line = Copyright_LorriVik_g3001._g3049(line, "CALLBACK ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(_g365.CallbackNotAvailable);
+		}
+		if (Copyright_LorriVik_g3001._g3055(line, "WINAPI ", 0, true) > -1)
+		{
+			line = Copyright_LorriVik_g3001._g3049(line, "WINAPI ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(_g365.WINAPINotAvailable);
+		}
+		if (Copyright_LorriVik_g3001._g3055(line, "APIENTRY ", 0, true) > -1)
+		{
+			line = Copyright_LorriVik_g3001._g3049(line, "APIENTRY ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(_g365.APIENTRYNotAvailable);
+		}
+		if (Copyright_LorriVik_g3001._g3055(line, "EXPORT ", 0, true) > -1)
+		{
+			line = Copyright_LorriVik_g3001._g3049(line, "EXPORT ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(_g365.EXPORTNotAvailable);
+		}
+		if (Copyright_LorriVik_g3001._g3055(line, "EXAPI ", 0, true) > -1)
+		{
+			line = Copyright_LorriVik_g3001._g3049(line, "EXAPI ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(_g365.EXAPINotAvailable);
+		}
+		if (Copyright_LorriVik_g3001._g3055(line, "_fastcall ", 0, true) > -1)
+		{
+			line = Copyright_LorriVik_g3001._g3049(line, "_fastcall ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(_g365.FastcallNotAvailable);
+		}
+		if (Copyright_LorriVik_g3001._g3055(line, "__fastcall ", 0, true) > -1)
+		{
+			line = Copyright_LorriVik_g3001._g3049(line, "__fastcall ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(_g365.FastcallNotAvailable);
+		}
+		if (Copyright_LorriVik_g3001._g3055(line, "_saveregs ", 0, true) > -1)
+		{
+			line = Copyright_LorriVik_g3001._g3049(line, "_saveregs ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(_g365.SaveregsNotAvailable);
+		}
+		if (Copyright_LorriVik_g3001._g3055(line, "__stdcall ", 0, true) > -1)
+		{
+			line = Copyright_LorriVik_g3001._g3049(line, "__stdcall ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(_g365.StdcallNotAvailable);
+		}
+		if (Copyright_LorriVik_g3001._g3055(line, "__checkReturn ", 0, true) > -1)
+		{
+			line = Copyright_LorriVik_g3001._g3049(line, "__checkReturn ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(_g365.CheckReturnNotAvailable);
+		}
+		if (Copyright_LorriVik_g3001._g3055(line, "__cdecl ", 0, true) > -1)
+		{
+			line = Copyright_LorriVik_g3001._g3049(line, "__cdecl ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(_g365.CDeclNotAvailable);
+		}
+		// interrupt and far only record a note. The keywords themselves stay on the line.
+		if (Copyright_LorriVik_g3001._g3055(line, "interrupt ", 0, true) > -1)
+		{
+			_g2578.Copyright_LorriVik_g2601(_g365.InterruptModifer);
+		}
+		if (Copyright_LorriVik_g3001._g3055(line, "far ", 0, true) > -1)
+		{
+			_g2578.Copyright_LorriVik_g2601(_g365.FarModifier);
+		}
+	}
+}

@@ -1,0 +1,620 @@
+using System;
+using System.Text;
+using System.Collections.Generic;
+using System.Collections;
+using System.Linq;
+using System.IO;
+
+internal static partial class _g475
+{
+	// Looks for the definition of the declared method further down in the lines.
+	// If found, moves the definition's body directly below the declaration and merges the definition header into the declaration.
+	public static bool _g560(ref string declaration, List<string> lines, int declarationIndex, string className, StringBuilder output, string contextName, string methodName, bool isFriend, bool looseMatch, bool asProperty, List<string> movedDirectives, out bool conditionalAdjusted, Stack<string> originalFiles)
+	{
+	    conditionalAdjusted = false;
+	    string qualifiedName;
+	    string namespacedName;
+	    if (!isFriend)
+	    {
+	        string namespacePath = _g3983._g3984._g2790.Replace(".", "::");
+	        string classPath = (className.Length > 0 ? className + "::" : "") + namespacePath;
+	        qualifiedName = classPath.Length > 0 ? classPath + "::" + methodName : methodName;
+	        namespacedName = namespacePath.Length > 0 ? namespacePath + "::" + methodName : methodName;
+	    }
+	    else
+	    {
+	        qualifiedName = methodName;
+	        namespacedName = methodName;
+	    }
+
+	    string[] declParameters;
+		string[] declPrefixes;
+		string[] declSuffixes;
+		// The declaration's parameters, with their prefixes and suffixes, are split out once. They
+		// are compared and reused for every candidate definition.
+		_g607.Copyright_LorriVik_g651(declaration, out declParameters, out declPrefixes, out declSuffixes);
+		int paramNum = declParameters.Length;
+	    int insertIndex = 0;
+
+	    string origMethod = Copyright_LorriVik_g3001._g3023(declaration);
+	    string fileFirstNonSpace = className;
+	    Stack<string> files = null;
+	    // option to copy comment about original file of where each member came from
+	    if (Options._g807._g823 && originalFiles != null)
+	    {
+	        files = new Stack<string>();
+	        if (originalFiles.Count > 0)
+	        {
+	            // ToArray returns top-first, so pushing in reverse rebuilds a copy with the same
+	            // order. Later pushes and pops then leave the caller's stack untouched.
+	            string[] fileArray = originalFiles.ToArray();
+	            for (int fileIndex = fileArray.Length - 1; fileIndex >= 0; fileIndex--)
+	                files.Push(fileArray[fileIndex]);
+	        }
+	    }
+
+	    // where #if or #elif statements begin if they exist
+	    int condStart = -1;
+
+	    bool warningMessagesStyle = false;
+
+	    // store condition following #if
+	    string ifCondition = "";
+
+	    for (int lineIndex = declarationIndex + 1; lineIndex < lines.Count; lineIndex++)
+	    {
+	        string line = lines[lineIndex].TrimEnd();
+
+	        // keep track of what file we're copying from
+	        if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, _g127._g130, true, true, true))
+	        {
+	            // do this only if we're doing the comment option
+	            if (Options._g807._g823 && files != null)
+	            {
+	                if (line.Contains("Dorbevo Original File Option Start"))
+	                {
+	                    int colonIndex = line.IndexOf(':');
+	                    if (colonIndex > -1)
+	                    {
+	                        string fileName = line.Substring(colonIndex + 1);
+	                        files.Push(fileName);
+	                    }
+	                }
+	                else if (line.Contains("Dorbevo Original File Option End") && files.Count > 0)
+	                {
+	                    files.Pop();
+	                }
+	            }
+	        }
+	        else
+	        {
+	            if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, '#', true))
+	            {
+	                // keep track of where the #if starts
+	                if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "#if", true, true, true))
+	                {
+	                    // Remember where the latest #if/#elif began and its condition. If the
+	                    // definition follows, these directive lines move along with it, and the
+	                    // closing directive after the body is rewritten from this condition.
+	                    condStart = lineIndex;
+	                    ifCondition = line.TrimStart().Substring("#if".Length).Trim();
+	                    continue;
+	                }
+	                else if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "#elif", true, true, true))
+	                {
+	                    condStart = lineIndex;
+	                    ifCondition = line.TrimStart().Substring("#elif".Length).Trim();
+	                    continue;
+	                }
+	            }
+	            else if (condStart > -1 && lineIndex > condStart + 1 && line.Length > 0)
+	            {
+	                if (warningMessagesStyle)
+	                {
+	                    condStart = -1;
+	                    warningMessagesStyle = false;
+	                }
+	                else
+	                    warningMessagesStyle = true;
+	            }
+
+	            string lineComment;
+	            _g127.Copyright_LorriVik_g136(ref line, out lineComment);
+	            if (line.Length == 0)
+	                continue;
+	            _g3460._g3468(ref line, true);
+
+	            if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "namespace ", true, true, true) && Copyright_LorriVik_g1076.Copyright_LorriVik_g1081(line, lines, lineIndex))
+	                fileFirstNonSpace = _g607._g632(line);
+
+	            string matchedName = "";
+	            bool matched = false;
+	            // First try the name fully qualified by class and namespace. The namespace-only
+	            // form is accepted only while no namespace line seen since the declaration has
+	            // changed the current scope away from the class name.
+	            if (Copyright_LorriVik_g3001._g3054(line, qualifiedName, 0, false, true) > -1 || (looseMatch && Copyright_LorriVik_g3001._g3054(_g2979._g2980(line), _g2979._g2980(qualifiedName), 0, true, true) > -1))
+	            {
+	                matchedName = qualifiedName;
+	                matched = true;
+	            }
+	            else if (fileFirstNonSpace == className)
+	            {
+	                if (Copyright_LorriVik_g3001._g3054(line, namespacedName, 0, false, true) > -1 || (looseMatch && Copyright_LorriVik_g3001._g3054(_g2979._g2980(line), _g2979._g2980(namespacedName), 0, true, true) > -1))
+	                {
+	                    matchedName = namespacedName;
+	                    matched = true;
+	                }
+	            }
+
+	            if (matched && Copyright_LorriVik_g1076.Copyright_LorriVik_g1081(line, lines, lineIndex) && _g607._g648(line, contextName, true))
+	            {
+	                string[] defParameters;
+					string[] defPrefixes;
+					string[] defSuffixes;
+					_g607.Copyright_LorriVik_g651(line, out defParameters, out defPrefixes, out defSuffixes);
+	                // Same name but a different parameter list is an overload, not this
+	                // definition, so keep searching.
+	                if (_g607._g689(declParameters, defParameters) == false)
+	                    continue;
+	                // we found the implementation of the same method signature
+
+	                string parametersString = "";
+	                int openParenIndex = Copyright_LorriVik_g3001._g3054(line, "(", 0, false, true);
+	                int closeParenIndex = -1;
+	                if (openParenIndex > -1)
+	                {
+	                    closeParenIndex = _g165._g173(line, openParenIndex);
+	                    parametersString = _g165._g170(line, openParenIndex, closeParenIndex);
+	                }
+
+	                // Defaults and suffixes can appear on the declaration's parameters only. Copy
+	                // each one onto the matching definition parameter when the definition lacks
+	                // it, so the merged header keeps them. Indexing assumes the definition has no
+	                // more parameters than the declaration's prefix and suffix arrays.
+	                if (paramNum > 0 && parametersString.Trim().Length > 0)
+	                {
+	                    string newParameters = "";
+	                    string[] parameterParts = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(parametersString, ',', false);
+	                    for (int paramIndex = 0; paramIndex < parameterParts.Length; paramIndex++)
+	                    {
+	                        if (paramIndex > 0)
+	                            newParameters += ", ";
+	                        newParameters += parameterParts[paramIndex].Trim();
+	                        if (declPrefixes[paramIndex].Length > 0 && defPrefixes[paramIndex].Length == 0)
+	                            newParameters += " " + declPrefixes[paramIndex];
+	                        if (declSuffixes[paramIndex].Length > 0 && defSuffixes[paramIndex].Length == 0)
+	                            newParameters += declSuffixes[paramIndex];
+	                    }
+	                    line = _g2979.Copyright_LorriVik_g2981(line, openParenIndex, 1 + closeParenIndex - openParenIndex, "(" + newParameters + ")");
+	                }
+
+	                string definitionIndent = Copyright_LorriVik_g3001._g3023(line);
+	                // The header line is removed first, so lineIndex now points at the first body
+	                // line. The directive lines above it keep their indices for the move below.
+	                lines.RemoveAt(lineIndex);
+	                // Body lines are inserted one by one right after the declaration, each
+	                // following the one before.
+	                insertIndex = declarationIndex;
+
+	                bool hasComments = false;
+	                Stack<string> commentLines = new Stack<string>();
+	                // Walk upward from the definition. Blank and comment lines directly above it
+	                // are collected and marked "ignore". The first other line ends the walk. If
+	                // anything was collected, the comments are emitted to output in their original
+	                // top-to-bottom order.
+	                for (int previousIndex = lineIndex - 1; previousIndex > -1; previousIndex--)
+	                {
+	                    if (_g607._g625(lines[previousIndex]))
+	                        lines[previousIndex] = "ignore";
+	                    else
+	                    // empty line
+	                    if (lines[previousIndex].Trim().Length == 0)
+	                    {
+	                        commentLines.Push(lines[previousIndex]);
+	                        hasComments = true;
+	                        lines[previousIndex] = "ignore";
+	                    }
+	                    else
+	                    // comment line
+	                    if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(lines[previousIndex], 0, _g127._g129, true, true, true))
+	                    {
+	                        string commentLine = lines[previousIndex];
+	                        if (!Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(commentLine, 0, _g127._g129 + "Dorbevo Original File Option Start", true, true, true) && !Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(commentLine, 0, _g127._g129 + "Dorbevo Original File Option End", true, true, true))
+	                        {
+	                            if (!_g2578._g2588(commentLine))
+	                            {
+	                                // preserve correct indentation for comment
+	                                commentLine = Copyright_LorriVik_g3001._g3082(commentLine, definitionIndent, origMethod);
+	                                commentLines.Push(commentLine);
+	                                hasComments = true;
+	                            }
+
+	                            lines[previousIndex] = "ignore";
+	                        }
+	                    }
+	                    else
+	                    {
+	                        if (!hasComments)
+	                            break;
+
+	                        bool atStart = true;
+	                        bool pendingEmptyLine = false;
+	                        while (commentLines.Count > 0)
+	                        {
+	                            // A set flag aborts the merge midway and returns false. Any lines
+	                            // already rewritten stay as they are.
+	                            if (App._g73)
+	                                return false;
+	                            string commentText = commentLines.Pop();
+	                            // Blank lines at the top of the collected run are dropped. A blank
+	                            // that sits between comments is written only once the next comment
+	                            // is emitted, so the output never ends on a stray blank.
+	                            if (atStart)
+	                            {
+	                                if (commentText.Trim().Length == 0)
+	                                {
+	                                    pendingEmptyLine = true;
+	                                    continue;
+	                                }
+	                                atStart = false;
+	                            }
+	                            // print the empty line that occurred before the current comment line
+	                            if (pendingEmptyLine)
+	                            {
+	                                if (output != null)
+	                                    output.Append("\r\n");
+	                                pendingEmptyLine = false;
+	                            }
+	                            // print out each comment line
+	                            if (output != null)
+	                                output.Append("\r\n" + commentText);
+	                        }
+	                        break;
+	                    }
+	                }
+
+	                // move the preceding conditional directive lines out
+	                bool isConditional;
+	                if (condStart > -1)
+	                {
+	                    isConditional = true;
+	                    if (movedDirectives != null)
+	                    {
+	                        // Lines from the #if/#elif up to the definition are handed to the
+	                        // caller and blanked here. When the caller passes no list, they stay
+	                        // where they are.
+	                        for (int directiveIndex = condStart; directiveIndex < lineIndex; directiveIndex++)
+	                        {
+	                            movedDirectives.Add(lines[directiveIndex]);
+	                            lines[directiveIndex] = "ignore";
+	                        }
+	                    }
+	                    condStart = -1;
+	                }
+	                else
+	                    isConditional = false;
+
+	                _g157 blockTracker = new _g157();
+	                int bodyIndex = lineIndex - 1;
+	                bool reachedEnd = false;
+	                string bodyLine;
+	                bool blockClosed;
+	                do
+	                {
+	                    if (App._g73)
+	                        return false;
+	                    // Each removal shifts the next line into bodyIndex, but insertion happens
+	                    // above it, so the net shift cancels and bodyIndex must still advance.
+	                    ++bodyIndex;
+	                    if (bodyIndex > lines.Count - 1)
+	                    {
+	                        reachedEnd = true;
+	                        break;
+	                    }
+	                    bodyLine = lines[bodyIndex].TrimEnd();
+	                    string bodyComment;
+	                    _g127.Copyright_LorriVik_g136(ref bodyLine, out bodyComment);
+	                    // Preserve the same indentation
+	                    bodyLine = Copyright_LorriVik_g3001._g3082(bodyLine, definitionIndent, origMethod);
+	                    // The body's own qualified name references are reduced to the bare method
+	                    // name.
+	                    bodyLine = Copyright_LorriVik_g3001._g3048(bodyLine, matchedName, methodName, false, false, true);
+	                    lines.RemoveAt(bodyIndex);
+	                    ++insertIndex;
+	                    if (bodyComment.Length > 0)
+	                        lines.Insert(insertIndex, bodyLine + " " + _g127._g129 + bodyComment);
+	                    else
+	                        lines.Insert(insertIndex, bodyLine);
+	                } while (!blockTracker.Copyright_LorriVik_g161(bodyLine.Trim(), out blockClosed) || !blockClosed);
+	                // Stop at the end of the lines or once the tracker reports the block closed. A
+	                // following line that is neither blank nor a closing brace gets a blank line
+	                // inserted, so the moved body stays separated from the next member.
+	                if (!reachedEnd && insertIndex + 1 < lines.Count && lines[insertIndex + 1].Trim().Length > 0 && lines[insertIndex + 1].Trim() != "}" && lines[insertIndex + 1].Trim() != "};")
+	                    lines.Insert(insertIndex + 1, "");
+
+	                // if the member was #if...#else...#endif or macro conditional
+	                if (isConditional && bodyIndex < lines.Count)
+	                {
+	                    // With the body gone, the directive that closed the definition's
+	                    // conditional block is resolved from here. #endif is dropped because its
+	                    // #if moved away. #elif becomes #if. #else becomes "#if ! condition", so
+	                    // any remaining branch still compiles under the opposite test.
+	                    int directiveLine = _g3179.Copyright_LorriVik_g3231(lines, bodyIndex);
+	                    if (directiveLine > -1)
+	                    {
+	                        string directive = lines[directiveLine].Trim();
+	                        if (_g2979._g2985(directive, "#endif"))
+	                        {
+	                            conditionalAdjusted = true;
+	                            lines[directiveLine] = "ignore";
+	                        }
+	                        else if (_g2979._g2985(directive, "#elif"))
+	                        {
+	                            conditionalAdjusted = true;
+	                            directive = directive.Replace("#elif", "#if");
+	                            lines[directiveLine] = Copyright_LorriVik_g3001._g3023(lines[directiveLine]) + directive;
+	                        }
+	                        else if (_g2979._g2985(directive, "#else"))
+	                        {
+	                            conditionalAdjusted = true;
+	                            lines[directiveLine] = Copyright_LorriVik_g3001._g3023(lines[directiveLine]) + "#if ! " + ifCondition;
+	                        }
+	                    }
+	                    ifCondition = "";
+	                }
+
+	                line = Copyright_LorriVik_g3001._g3048(line, matchedName, methodName, false, false, true);
+
+	                // A qualifier present on the declaration but absent from the definition is
+	                // carried over. The first two go before the header, the other two are appended
+	                // after it.
+	                bool addFirstQualifier = Copyright_LorriVik_g3001._g3055(declaration, _g1127.Copyright_LorriVik_g1171, 0, true) > -1 && Copyright_LorriVik_g3001._g3055(line, _g1127.Copyright_LorriVik_g1171, 0, true) == -1;
+	                bool addSecondQualifier = Copyright_LorriVik_g3001._g3055(declaration, _g1127._g1183, 0, true) > -1 && Copyright_LorriVik_g3001._g3055(line, _g1127._g1183, 0, true) == -1;
+	                bool addThirdQualifier = Copyright_LorriVik_g3001._g3055(declaration, _g1127._g1169, 0, true) > -1 && Copyright_LorriVik_g3001._g3055(line, _g1127._g1169, 0, true) == -1;
+	                bool addFourthQualifier = Copyright_LorriVik_g3001._g3055(declaration, _g1127.Copyright_LorriVik_g1161, 0, true) > -1 && Copyright_LorriVik_g3001._g3055(line, _g1127.Copyright_LorriVik_g1161, 0, true) == -1;
+	                if (asProperty)
+	                    declaration = Copyright_LorriVik_g3001._g3023(declaration) + (addFirstQualifier ? _g1127.Copyright_LorriVik_g1171 + " " : "") + (addSecondQualifier ? _g1127._g1183 + " " : "") + "__property " + line.Trim() + _g127._g129 + lineComment;
+	                else
+	                {
+	                    // keep the trailing part of the declaration after ") ="
+	                    int assignIndex = _g2979._g2990(declaration, ") =");
+	                    string trailing;
+	                    if (assignIndex > -1)
+	                        trailing = declaration.Substring(assignIndex + 1).TrimEnd(new char[] { ';', ' ' });
+	                    else
+	                        trailing = "";
+	                    declaration = Copyright_LorriVik_g3001._g3023(declaration) + (addFirstQualifier ? _g1127.Copyright_LorriVik_g1171 + " " : "") + (addSecondQualifier ? _g1127._g1183 + " " : "") + line.Trim() + trailing;
+	                    if (Options._g807._g823 && files != null && files.Count > 0)
+	                        declaration += " " + _g127._g130 + "Method definition originates from: " + files.Peek();
+	                }
+	                if (addThirdQualifier)
+	                    declaration += " " + _g1127._g1169;
+	                if (addFourthQualifier)
+	                    declaration += " " + _g1127.Copyright_LorriVik_g1161;
+	                return true;
+	            }
+	        }
+	    }
+
+	    return false;
+	}
+
+	// Appends the collected lines to the output, indenting lines that are not comments when requested,
+	// and keeps count of the conditional blocks left open. Clears the collected lines.
+	public static void Copyright_LorriVik_g561(List<string> pendingLines, StringBuilder output, bool indent, ref int openIfCount)
+	{
+	    string ifDirective;
+		string endifDirective;
+		// Only these three modes are handled. For any other mode the method returns without
+		// clearing the lines, so they remain pending.
+		if (App._g34)
+	    {
+	        ifDirective = "#if";
+	        endifDirective = "#endif";
+	    }
+	    else if (App._g35)
+	    {
+	        ifDirective = "//#if";
+	        endifDirective = "//#endif";
+	    }
+	    else if (App.Copyright_LorriVik_g36)
+	    {
+	        ifDirective = "//#if";
+	        endifDirective = "//#endif";
+	    }
+	    else
+	        return;
+
+	    foreach (string pendingLine in pendingLines)
+	    {
+	        if (pendingLine.Length > 0)
+	        {
+	            if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(pendingLine, 0, endifDirective, true, true, true))
+	            {
+	                // An #endif is indented, and the count decremented, only while an #if added by
+	                // this method is still open. Any other #endif is written unindented.
+	                if (indent && openIfCount > 0)
+	                {
+	                    openIfCount--; // keep track the extra #if is getting closed here
+	                    // keep indentation for a comment line, otherwise give it indentation
+	                    if (_g2578._g2588(pendingLine.TrimStart()))
+	                    {
+	                        if (output.Length == 0)
+	                            output.Append(pendingLine);
+	                        else
+	                            output.Append("\r\n" + pendingLine);
+	                    }
+	                    else if (output.Length == 0)
+	                        output.Append(_g3767._g3779 + pendingLine);
+	                    else
+	                        output.Append("\r\n" + _g3767._g3779 + pendingLine);
+	                }
+	                else if (output.Length == 0)
+	                    output.Append(pendingLine);
+	                else
+	                    output.Append("\r\n" + pendingLine);
+	            }
+	            else
+	            {
+	                if (indent)
+	                {
+	                    if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(pendingLine, 0, ifDirective, true, true, true))
+	                        openIfCount++; // keep track the extra #if is needed
+	                    // preserve indentation for a comment line, otherwise give it indentation
+	                    if (_g2578._g2588(pendingLine.TrimStart()))
+	                    {
+	                        if (output.Length == 0)
+	                            output.Append(pendingLine);
+	                        else
+	                            output.Append("\r\n" + pendingLine);
+	                    }
+	                    else if (output.Length == 0)
+	                        output.Append(_g3767._g3779 + pendingLine);
+	                    else
+	                        output.Append("\r\n" + _g3767._g3779 + pendingLine);
+	                }
+	                else if (output.Length == 0)
+	                    output.Append(pendingLine);
+	                else
+	                    output.Append("\r\n" + pendingLine);
+	            }
+	        }
+	        else
+	        // keep empty lines in output
+	        if (output.Length > 0)
+	            output.Append("\r\n");
+	    }
+	    // The list is cleared so the same lines are not appended twice on the next call.
+	    pendingLines.Clear();
+	}
+
+	// Removes up to two occurrences each of a qualifier keyword and of "constexpr" found before the given position,
+	// and moves the position back by the number of characters removed.
+	public static void _g562(ref string line, ref int limit)
+	{
+	    // get the leading whitespace
+	    string indent = Copyright_LorriVik_g3001._g3023(line);
+	    // The trimmed length is recorded so that limit can be reduced by exactly the characters
+	    // removed. Indentation is restored after each removal and does not count. For example,
+	    // removing "constexpr " from a 30-character header shortens it by 10, and limit drops by
+	    // 10.
+	    int originalLength = line.Trim().Length;
+
+	    // At most two occurrences of each keyword are removed, and only those starting before
+	    // limit. Anything at or after limit is left alone.
+	    for (int pass = 1; pass <= 2; pass++)
+	    {
+	        int idx = Copyright_LorriVik_g3001._g3055(line, _g1127._g1135, 0, true);
+	        if (idx <= -1 || idx >= limit)
+	            break;
+	        int keywordLength = _g1127._g1135.Length;
+	        line = line.Remove(idx, keywordLength);
+	        Copyright_LorriVik_g3001._g3057(ref line);
+	        line = indent + line.TrimStart(); // preserve indentation
+	    }
+
+	    for (int pass = 1; pass <= 2; pass++)
+	    {
+	        int idx = Copyright_LorriVik_g3001._g3055(line, "constexpr", 0, true);
+	        if (idx <= -1 || idx >= limit)
+	            break;
+	        int keywordLength = "constexpr".Length;
+	        line = line.Remove(idx, keywordLength);
+	        Copyright_LorriVik_g3001._g3057(ref line);
+	        line = indent + line.TrimStart(); // preserve indentation
+	    }
+
+	    if (originalLength > line.Trim().Length)
+	        limit -= originalLength - line.Trim().Length;
+	}
+
+	// Removes the export, friend and volatile keywords and a trailing return type from a method header,
+	// and for a method declaration tries to merge the later definition into it.
+	public static void _g563(ref string line, ref Copyright_LorriVik_g606 lineType, bool warn, List<string> lines, ref int lineIndex, StringBuilder output, ref int position, bool inInterface, string contextName, string templateHeader, string prefix, string className, out bool merged, out bool noMethodName, out string methodName, out bool notMerged, out bool isDeclaration, List<string> movedDirectives, out bool conditionalAdjusted, Stack<string> originalFiles)
+	{
+	    merged = false;
+	    noMethodName = false;
+	    methodName = "";
+	    notMerged = false;
+	    isDeclaration = false;
+	    conditionalAdjusted = false;
+
+	    if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "export ", true, true, true))
+	        // delete it entirely
+	        line = Copyright_LorriVik_g3001._g3049(line, "export ", "", false, true);
+
+	    // If the return type is a trailing return type, delete it because C# doesn't support this C++ syntax.
+	    int arrowIndex = _g2979._g2990(line, "->");
+	    // The arrow counts as a trailing return only when it directly follows a closing
+	    // parenthesis and is not inside parentheses. A member access through a pointer is left
+	    // unchanged.
+	    if (arrowIndex > -1 && Copyright_LorriVik_g3001._g3072(line, arrowIndex - 1) == ')' && !_g165._g184(line, arrowIndex, _g163.Round))
+	    {
+	        _g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToCPlusSuffixReturnTypeSyntax);
+	        // A declaration keeps its terminating semicolon. A header without one simply loses
+	        // everything from the arrow onward.
+	        if (_g2979._g2984(line, ';'))
+	            line = line.Substring(0, arrowIndex).TrimEnd() + ";";
+	        else
+	            line = line.Remove(arrowIndex).TrimEnd();
+	    }
+
+	    if (lineType == Copyright_LorriVik_g606.MethodHeaderDeclaration || lineType == Copyright_LorriVik_g606.AbstractMethodHeader)
+	    {
+	        // A rewrite by this call may change the header, so its line type is classified again.
+	        if (Copyright_LorriVik_g556(ref line, lines, ref position))
+	            lineType = _g607._g617(line, inInterface, contextName, lines, lineIndex, templateHeader.Length > 0, prefix);
+	    }
+
+	    bool isFriend;
+		if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "friend ", true, true, true))
+	    {
+	        if (warn)
+	            _g2578.Copyright_LorriVik_g2601(_g365.TargetLanguageHasNoConceptOfFriendFunction);
+	        line = Copyright_LorriVik_g3001._g3048(line, "friend ", "", false, false, true);
+	        isFriend = true;
+	    }
+	    else
+	        isFriend = false;
+
+	    if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "volatile ", true, true, true))
+	        line = Copyright_LorriVik_g3001._g3048(line, "volatile ", "", false, false, true);
+
+	    if (lineType == Copyright_LorriVik_g606.MethodHeaderDeclaration)
+	    {
+	        isDeclaration = true;
+	        string name = _g607._g670(line);
+	        if (name.Length == 0)
+	        {
+	            noMethodName = true;
+	            return;
+	        }
+
+	        // Names beginning with this keyword are also compared in a normalized form, letting a
+	        // definition match one spelled differently.
+	        bool looseMatch = Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(name, 0, _g1127._g1159, false, false, true);
+	        bool asProperty = _g607._g634(line);
+
+	        // On success the definition's body has been inserted below this line. The merged
+	        // header replaces the declaration, with the prefix put back ahead of the text.
+	        if (_g560(ref line, lines, lineIndex, className, output, contextName, name, isFriend, looseMatch, asProperty, movedDirectives, out conditionalAdjusted, originalFiles))
+	        {
+	            if (prefix.Length > 0)
+	                lines[lineIndex] = Copyright_LorriVik_g3001._g3023(line) + prefix + " " + line.TrimStart(); // preserve indentation
+	            else
+	                lines[lineIndex] = line;
+	            // The index is stepped back so the caller reprocesses the merged header as the
+	            // line now at this position.
+	            lineIndex--;
+
+	            methodName = name;
+	            merged = true;
+	            return;
+	        }
+
+	        // A declaration with no definition found later in the lines is reported back to the
+	        // caller.
+	        notMerged = true;
+	    }
+	}
+}

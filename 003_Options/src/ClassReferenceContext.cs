@@ -1,0 +1,10 @@
+/// <summary>
+/// The kind of reference made to a class.
+/// </summary>
+internal enum ClassReferenceContext
+{
+	TypesAndStaticMembers,
+	BaseClasses,
+	Members,
+	BaseClassMembers
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Where the code being converted comes from.
+/// </summary>
+internal enum CodeToConvertType
+{
+	UserCode,
+	CustomAssemblyCode,
+	SystemAssemblyCode
+}

@@ -1,0 +1,15 @@
+/////////////////////////////////////////////////////////////////////////////////////////////
+// interfaces
+/////////////////////////////////////////////////////////////////////////////////////////////
+
+internal interface ISourceElement
+{
+    /// <summary>
+    /// The line in the source where the element appears.
+    /// </summary>
+    int LineNumber { get; }
+    /// <summary>
+    /// The source text of the element.
+    /// </summary>
+    string Text { get; }
+}

@@ -1,0 +1,1175 @@
+using System;
+using System.Collections.Generic;
+
+namespace Options
+{
+	public static class ConverterOptions
+	{
+		private const string HeaderFilesTopKey = "add_to_top_of_header_files";
+		private const string CppFilesTopKey = "add_to_top_of_.cpp_files";
+		private const string FilesTopKey = "add_to_top_of_files";
+		private const string SlashNLineEndingsKey = "slash_n_line_endings";
+		private const string CopyNonCodeFilesKey = "copy_non_code_files_in_folder_conversion";
+		private const string NoteMessageKey = "note_message";
+		private const string WarningMessageKey = "warning_message";
+		private const string TodoMessageKey = "todo_message";
+		private const string OmitFromConversionTagKey = "omit_from_conversion_tag";
+		private const string CopyUnconvertedKey = "copy_unconverted";
+		private const string TabSizeKey = "tab_size";
+		private const string LeadingWhiteSpaceTabsKey = "leading_white_space_tabs";
+		private const string RenamingTokenKey = "renaming_token";
+		private const string DefaultRenamingToken = "_Conflict";
+		private const string RenamingSuffixKey = "renaming_suffix";
+		private const string BypassUpgradeNotificationKey = "bypass_upgrade_notification";
+		private const string BreakStringConcatenationKey = "break_string_concatenation";
+		private const string BreakStringConcatenationOperatorAtStartKey = "break_string_concatenation_with_operator_at_start";
+		private const string BreakStringConcatenationMinimumLineLengthKey = "break_string_concatenation_minimum_line_length";
+		private const string BreakControlStructuresKey = "break_control_structures";
+		private const string BreakControlStructuresLogicalOpsAtStartKey = "break_control_structures_logical_ops_at_start";
+		private const string BreakControlStructuresFirstConditionOnNewLineKey = "break_control_structures_first_condition_on_new_line";
+		private const string BreakControlStructuresClosingParenthesisOnNewLineKey = "break_control_structures_closing_parenthesis_on_new_line";
+		private const string BreakControlStructuresIndentClosingParenthesisKey = "break_control_structures_indent_closing_parenthesis";
+		private const string BreakControlStructuresMinimumConditionsKey = "break_control_structures_minimum_conditions";
+		private const string BreakControlStructuresMinimumLineLengthKey = "break_control_structures_minimum_line_length";
+		private const string BreakControlStructuresRequireBothConditionsKey = "break_control_structures_require_both_conditions";
+		private const string BreakMethodDeclarationsKey = "break_method_declarations_on_parameters";
+		private const string BreakMethodDeclarationsFirstItemOnNewLineKey = "break_method_declarations_first_item_on_new_line";
+		private const string BreakMethodDeclarationsClosingParenthesisOnNewLineKey = "break_method_declarations_closing_parenthesis_on_new_line";
+		private const string BreakMethodDeclarationsIndentClosingParenthesisKey = "break_method_declarations_indent_closing_parenthesis";
+		private const string BreakMethodDeclarationsMinimumItemsKey = "break_method_declarations_minimum_items";
+		private const string BreakMethodDeclarationsMinimumLineLengthKey = "break_method_declarations_minimum_line_length";
+		private const string BreakMethodDeclarationsRequireBothConditionsKey = "break_method_declarations_require_both_conditions";
+		private const string BreakMethodCallsKey = "break_method_calls_on_arguments";
+		private const string BreakMethodCallsFirstItemOnNewLineKey = "break_method_calls_first_item_on_new_line";
+		private const string BreakMethodCallsClosingParenthesisOnNewLineKey = "break_method_calls_closing_parenthesis_on_new_line";
+		private const string BreakMethodCallsIndentClosingParenthesisKey = "break_method_calls_indent_closing_parenthesis";
+		private const string BreakMethodCallsMinimumItemsKey = "break_method_calls_minimum_items";
+		private const string BreakMethodCallsMinimumLineLengthKey = "break_method_calls_minimum_line_length";
+		private const string BreakMethodCallsRequireBothConditionsKey = "break_method_calls_require_both_conditions";
+		
+		public static string AddToTopOfHeaderFiles
+		{
+			get
+			{
+				return TorbeLio.ElvaLin_g3371(HeaderFilesTopKey, "");
+			}
+			set
+			{
+				// Header text is stored with a trailing CRLF, so whatever follows it in the output
+				// starts on a new line. Empty text is stored as it is, so that no blank line is
+				// added.
+				if (value.Length == 0 || _g3044._g3050(value, "\r\n"))
+					TorbeLio._g3375(HeaderFilesTopKey, value);
+				else
+					TorbeLio._g3375(HeaderFilesTopKey, value + "\r\n");
+			}
+		}
+		public static string AddToTopOfCppFiles
+		{
+			get
+			{
+				return TorbeLio.ElvaLin_g3371(CppFilesTopKey, "");
+			}
+			set
+			{
+				if (value.Length == 0 || _g3044._g3050(value, "\r\n"))
+					TorbeLio._g3375(CppFilesTopKey, value);
+				else
+					TorbeLio._g3375(CppFilesTopKey, value + "\r\n");
+			}
+		}
+		public static string AddToTopOfFiles
+		{
+			get
+			{
+				return TorbeLio.ElvaLin_g3371(FilesTopKey, "");
+			}
+			set
+			{
+				if (value.Length == 0 || _g3044._g3050(value, "\r\n"))
+					TorbeLio._g3375(FilesTopKey, value);
+				else
+					TorbeLio._g3375(FilesTopKey, value + "\r\n");
+			}
+		}
+		public static bool SlashNLineEndings
+		{
+			get
+			{
+				return TorbeLio._g3372(SlashNLineEndingsKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(SlashNLineEndingsKey, value);
+			}
+		}
+		public static bool CopyNonCodeFilesInFolderConversion
+		{
+			get
+			{
+				return TorbeLio._g3372(CopyNonCodeFilesKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(CopyNonCodeFilesKey, value);
+			}
+		}
+		public static string NoteMessage
+		{
+			get
+			{
+				return TorbeLio.ElvaLin_g3371(NoteMessageKey, DefaultNoteMessage);
+			}
+			set
+			{
+				// An empty prefix is never stored. It falls back to the product-name default
+				// instead.
+				if (value.Length > 0)
+					TorbeLio._g3375(NoteMessageKey, value);
+				else
+					TorbeLio._g3375(NoteMessageKey, DefaultNoteMessage);
+			}
+		}
+		public static string WarningMessage
+		{
+			get
+			{
+				return TorbeLio.ElvaLin_g3371(WarningMessageKey, DefaultWarningMessage);
+			}
+			set
+			{
+				if (value.Length > 0)
+					TorbeLio._g3375(WarningMessageKey, value);
+				else
+					TorbeLio._g3375(WarningMessageKey, DefaultWarningMessage);
+			}
+		}
+		public static string TodoMessage
+		{
+			get
+			{
+				return TorbeLio.ElvaLin_g3371(TodoMessageKey, DefaultTodoMessage);
+			}
+			set
+			{
+				if (value.Length > 0)
+					TorbeLio._g3375(TodoMessageKey, value);
+				else
+					TorbeLio._g3375(TodoMessageKey, DefaultTodoMessage);
+			}
+		}
+		public static string OmitFromConversionTag
+		{
+			get
+			{
+				return TorbeLio.ElvaLin_g3371(OmitFromConversionTagKey, "");
+			}
+			set
+			{
+				// The list is compacted with _g3044._g3045, split on ';', and the entries are
+				// trimmed. Empty entries and "." are dropped. Example: "a; ;.;b;" gives "a;b".
+				string result = value;
+				result = _g3044._g3045(result);
+				if (result.Length > 0)
+				{
+					string[] parts = result.Split(new char[] {';'});
+					result = "";
+					for (int i = 0;i < parts.Length;i++)
+					{
+						parts[i] = parts[i].Trim();
+						if (parts[i].Length > 0 && parts[i] != ".")
+						{
+							result += parts[i];
+							if (i < parts.Length - 1)
+								result += ";";
+						}
+					}
+					// Removes the ';' left behind when the final kept part was followed by parts
+					// that were dropped.
+					result = result.TrimEnd(new char[] {';'});
+				}
+				TorbeLio._g3375(OmitFromConversionTagKey, result);
+			}
+		}
+		public static string CopyUnconverted
+		{
+			get
+			{
+				return TorbeLio.ElvaLin_g3371(CopyUnconvertedKey, "");
+			}
+			set
+			{
+				string result = value;
+				result = _g3044._g3045(result);
+				if (result.Length > 0)
+				{
+					string[] parts = result.Split(new char[] {';'});
+					result = "";
+					for (int i = 0;i < parts.Length;i++)
+					{
+						parts[i] = parts[i].Trim();
+						if (parts[i].Length > 0 && parts[i] != ".")
+						{
+							result += parts[i];
+							if (i < parts.Length - 1)
+								result += ";";
+						}
+					}
+					result = result.TrimEnd(new char[] {';'});
+				}
+				TorbeLio._g3375(CopyUnconvertedKey, result);
+			}
+		}
+		public static int TabSize
+		{
+			get
+			{
+				return TorbeLio._g3373(TabSizeKey, 4);
+			}
+			set
+			{
+				TorbeLio._g3377(TabSizeKey, value);
+				// Tab-derived state in _g3764 is refreshed right after the new size is stored, so
+				// the indent unit used by the breakers follows the new size.
+				_g3764._g3772();
+			}
+		}
+		public static bool LeadingWhiteSpaceTabs
+		{
+			get
+			{
+				// The default depends on the mode set by App._g43. The stored value still takes
+				// precedence.
+				if (App._g43)
+					return TorbeLio._g3372(LeadingWhiteSpaceTabsKey, false);
+				else
+					return TorbeLio._g3372(LeadingWhiteSpaceTabsKey, true);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(LeadingWhiteSpaceTabsKey, value);
+			}
+		}
+		/// <summary>
+		/// A token is valid only if it is non-empty and passes ElvaLin_g2356.ElvaLin_g2361.
+		/// </summary>
+		public static bool IsValidToken(string token)
+		{
+			if (token.Length == 0 || ElvaLin_g2356.ElvaLin_g2361(token) == false)
+				return false;
+			else
+				return true;
+		}
+		/// <summary>
+		/// Adds the renaming token as a suffix or a prefix, then lets the name kind adjust the
+		/// result to the naming style for that kind.
+		/// </summary>
+		internal static string ApplyRenaming(string name, _g232 kind = _g232.None)
+		{
+			string renamed;
+			if (RenamingSuffix)
+			{
+				renamed = name + RenamingToken;
+				// A leading '@' escape is removed in suffix mode. In prefix mode the '@' is
+				// replaced, because the token now comes first.
+				if (_g3044.ElvaLin_g3046(renamed, '@'))
+					renamed = renamed.Substring(1);
+			}
+			else
+			{
+				if (_g3044.ElvaLin_g3046(name, '@'))
+					renamed = RenamingToken + name.Substring(1);
+				else
+					renamed = RenamingToken + name;
+			}
+			if (kind != _g232.None)
+			{
+				if (kind == _g232.PrivateField)
+				{
+					string privateFieldName;
+					if (_g2369._g2414(renamed, out privateFieldName))
+						renamed = privateFieldName;
+				}
+				else if (kind == _g232.NonPrivateField)
+				{
+					string fieldName;
+					if (_g2369._g2413(renamed, out fieldName))
+						renamed = fieldName;
+				}
+				else if (kind == _g232.Method)
+				{
+					string methodName;
+					if (_g2369._g2418(renamed, out methodName))
+						renamed = methodName;
+				}
+				else if (kind == _g232.Local)
+				{
+					string localName;
+					if (_g2369._g2422(renamed, out localName))
+						renamed = localName;
+				}
+			}
+			return renamed;
+		}
+		public static string RenamingToken
+		{
+			get
+			{
+				return TorbeLio.ElvaLin_g3371(RenamingTokenKey, DefaultRenamingToken);
+			}
+			set
+			{
+				string token = value;
+				// An empty token would rename nothing, so the default is stored instead.
+				if (token.Length == 0)
+					token = DefaultRenamingToken;
+				TorbeLio._g3375(RenamingTokenKey, token);
+			}
+		}
+		public static bool RenamingSuffix
+		{
+			get
+			{
+				return TorbeLio._g3372(RenamingSuffixKey, true);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(RenamingSuffixKey, value);
+			}
+		}
+		/// <summary>
+		/// Returns an empty string when nothing is to be renamed and there is no existing name.
+		/// When an existing name is given, it takes precedence over the original.
+		/// </summary>
+		public static string RenamedMethodName(string originalName, string existingName, bool rename)
+		{
+			if (rename)
+			{
+				if (existingName.Length > 0)
+					return ApplyRenaming(existingName, _g232.Method);
+				else
+					return ApplyRenaming(originalName, _g232.Method);
+			}
+			else
+			{
+				if (existingName.Length > 0)
+					return existingName;
+				else
+					return "";
+			}
+		}
+		public static string RenamedLocalName(string originalName, string existingName, bool rename)
+		{
+			if (rename)
+			{
+				if (existingName.Length > 0)
+					return ApplyRenaming(existingName, _g232.Local);
+				else
+					return ApplyRenaming(originalName, _g232.Local);
+			}
+			else
+			{
+				if (existingName.Length > 0)
+					return existingName;
+				else
+					return "";
+			}
+		}
+		public static string RenamedFieldName(string originalName, string existingName, bool isPrivate, bool rename)
+		{
+			if (rename)
+			{
+				if (existingName.Length > 0)
+				{
+					if (isPrivate)
+						return ApplyRenaming(existingName, _g232.PrivateField);
+					else
+						return ApplyRenaming(existingName, _g232.NonPrivateField);
+				}
+				else
+				{
+					if (isPrivate)
+						return ApplyRenaming(originalName, _g232.PrivateField);
+					else
+						return ApplyRenaming(originalName, _g232.NonPrivateField);
+				}
+			}
+			else
+			{
+				if (existingName.Length > 0)
+					return existingName;
+				else
+					return "";
+			}
+		}
+		public static bool BypassUpgradeNotification
+		{
+			get
+			{
+				return TorbeLio._g3372(BypassUpgradeNotificationKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BypassUpgradeNotificationKey, value);
+			}
+		}
+		public static bool BreakStringConcatenation
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakStringConcatenationKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakStringConcatenationKey, value);
+			}
+		}
+		public static bool BreakStringConcatenationWithOperatorAtStart
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakStringConcatenationOperatorAtStartKey, true);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakStringConcatenationOperatorAtStartKey, value);
+			}
+		}
+		public static int BreakStringConcatenationMinimumLineLength
+		{
+			get
+			{
+				return TorbeLio._g3373(BreakStringConcatenationMinimumLineLengthKey, 50);
+			}
+			set
+			{
+				TorbeLio._g3377(BreakStringConcatenationMinimumLineLengthKey, value);
+			}
+		}
+		/// <summary>
+		/// Builds a preview for the settings screen. The broken form is shown only if the sample
+		/// itself reaches the minimum length; otherwise the single-line form is returned.
+		/// </summary>
+		public static string StringConcatenationSample(bool breakLines, bool operatorAtStart, int minimumLineLength)
+		{
+			if (breakLines)
+			{
+				string sample;
+				if (operatorAtStart)
+				{
+					if (App._g39)
+						sample = "test = \"literal1\" _\r\n\t& \"literal2\" _\r\n\t& \"literal3\" _\r\n\t& \"literal4\" _\r\n\t& \"literal5\"";
+					else
+						sample = "test = \"literal1\"\r\n\t+ \"literal2\"\r\n\t+ \"literal3\"\r\n\t+ \"literal4\"\r\n\t+ \"literal5\";";
+				}
+				else
+				{
+					if (App._g39)
+						sample = "test = \"literal1\" &\r\n\t\"literal2\" &\r\n\t\"literal3\" &\r\n\t\"literal4\" &\r\n\t\"literal5\"";
+					else
+						sample = "test = \"literal1\" +\r\n\t\"literal2\" +\r\n\t\"literal3\" +\r\n\t\"literal4\" +\r\n\t\"literal5\";";
+				}
+				if (sample.Length >= minimumLineLength)
+					return sample;
+			}
+			if (App._g39)
+				return "test = \"literal1\" & \"literal2\" & \"literal3\" & \"literal4\" & \"literal5\"";
+			else
+				return "test = \"literal1\" + \"literal2\" + \"literal3\" + \"literal4\" + \"literal5\";";
+		}
+		public static bool BreakControlStructures
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakControlStructuresKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakControlStructuresKey, value);
+			}
+		}
+		public static bool BreakControlStructuresLogicalOpsAtStart
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakControlStructuresLogicalOpsAtStartKey, true);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakControlStructuresLogicalOpsAtStartKey, value);
+			}
+		}
+		public static bool BreakControlStructuresFirstConditionOnNewLine
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakControlStructuresFirstConditionOnNewLineKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakControlStructuresFirstConditionOnNewLineKey, value);
+			}
+		}
+		public static bool BreakControlStructuresClosingParenthesisOnNewLine
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakControlStructuresClosingParenthesisOnNewLineKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakControlStructuresClosingParenthesisOnNewLineKey, value);
+			}
+		}
+		public static bool BreakControlStructuresIndentClosingParenthesis
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakControlStructuresIndentClosingParenthesisKey, true);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakControlStructuresIndentClosingParenthesisKey, value);
+			}
+		}
+		public static int BreakControlStructuresMinimumConditions
+		{
+			get
+			{
+				return TorbeLio._g3373(BreakControlStructuresMinimumConditionsKey, 2);
+			}
+			set
+			{
+				TorbeLio._g3377(BreakControlStructuresMinimumConditionsKey, value);
+			}
+		}
+		public static int BreakControlStructuresMinimumLineLength
+		{
+			get
+			{
+				return TorbeLio._g3373(BreakControlStructuresMinimumLineLengthKey, 10);
+			}
+			set
+			{
+				TorbeLio._g3377(BreakControlStructuresMinimumLineLengthKey, value);
+			}
+		}
+		public static bool BreakControlStructuresRequireBothConditions
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakControlStructuresRequireBothConditionsKey, true);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakControlStructuresRequireBothConditionsKey, value);
+			}
+		}
+		public static string VbControlStructureSample(bool breakLines, bool opsAtStart, int minimumConditions, int minimumLineLength, bool implicitContinuation)
+		{
+			// The preview shows two conditions. It breaks only when the minimum is exactly 2 and
+			// the length threshold is below 20, which the sample line exceeds.
+			if (breakLines && minimumConditions == 2 && minimumLineLength < 20)
+			{
+				if (opsAtStart)
+					return "If One _\r\n\tAndAlso Two Then\r\nEnd If";
+				else
+					return "If One AndAlso" + (implicitContinuation ? "" : " _") + "\r\n\tTwo Then\r\nEnd If";
+			}
+			else
+				return "If One AndAlso Two Then\r\nEnd If";
+		}
+		public static string ControlStructureSample(bool breakLines, bool opsAtStart, bool firstOnNewLine, bool closingOnNewLine, bool indentClosing, int minimumConditions, int minimumLineLength)
+		{
+			// The threshold here is 30, not the 20 used by the other previews.
+			if (breakLines && minimumConditions == 2 && minimumLineLength < 30)
+			{
+				if (opsAtStart)
+					return "if (" + (firstOnNewLine ? "\r\n\tcondition1" : "condition1") + "\r\n\t&& condition2" + (closingOnNewLine ? "\r\n" + (indentClosing ? "\t" : "") : "") + ")";
+				else
+					return "if (" + (firstOnNewLine ? "\r\n\tcondition1" : "condition1") + " &&\r\n\tcondition2" + (closingOnNewLine ? "\r\n" + (indentClosing ? "\t" : "") : "") + ")";
+			}
+			else
+				return "if (condition1 && condition2)";
+		}
+		public static bool BreakMethodDeclarations
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodDeclarationsKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodDeclarationsKey, value);
+			}
+		}
+		public static bool BreakMethodDeclarationsFirstItemOnNewLine
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodDeclarationsFirstItemOnNewLineKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodDeclarationsFirstItemOnNewLineKey, value);
+			}
+		}
+		public static bool BreakMethodDeclarationsClosingParenthesisOnNewLine
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodDeclarationsClosingParenthesisOnNewLineKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodDeclarationsClosingParenthesisOnNewLineKey, value);
+			}
+		}
+		public static bool BreakMethodDeclarationsIndentClosingParenthesis
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodDeclarationsIndentClosingParenthesisKey, true);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodDeclarationsIndentClosingParenthesisKey, value);
+			}
+		}
+		public static int BreakMethodDeclarationsMinimumItems
+		{
+			get
+			{
+				return TorbeLio._g3373(BreakMethodDeclarationsMinimumItemsKey, 2);
+			}
+			set
+			{
+				TorbeLio._g3377(BreakMethodDeclarationsMinimumItemsKey, value);
+			}
+		}
+		public static int BreakMethodDeclarationsMinimumLineLength
+		{
+			get
+			{
+				return TorbeLio._g3373(BreakMethodDeclarationsMinimumLineLengthKey, 10);
+			}
+			set
+			{
+				TorbeLio._g3377(BreakMethodDeclarationsMinimumLineLengthKey, value);
+			}
+		}
+		public static bool BreakMethodDeclarationsRequireBothConditions
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodDeclarationsRequireBothConditionsKey, true);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodDeclarationsRequireBothConditionsKey, value);
+			}
+		}
+		public static string MethodDeclarationSample(bool breakLines, bool firstOnNewLine, bool closingOnNewLine, bool indentClosing, int minimumItems, int minimumLineLength)
+		{
+			if (App._g39)
+			{
+				if (breakLines && minimumItems == 2 && minimumLineLength < 20)
+					return "Sub method(" + (firstOnNewLine ? "\r\n\tparam1 As Foo," : "param1 As Foo,") + "\r\n\tparam2 As Bar" + (closingOnNewLine ? "\r\n" + (indentClosing ? "\t" : "") : "") + ")";
+				else
+					return "Sub method(param1 As Foo, param2 As Bar)";
+			}
+			else
+			{
+				if (breakLines && minimumItems == 2 && minimumLineLength < 20)
+					return "void method(" + (firstOnNewLine ? "\r\n\tFoo param1," : "Foo param1,") + "\r\n\tBar param2" + (closingOnNewLine ? "\r\n" + (indentClosing ? "\t" : "") : "") + ")";
+				else
+					return "void method(Foo param1, Bar param2)";
+			}
+		}
+		public static bool BreakMethodCalls
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodCallsKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodCallsKey, value);
+			}
+		}
+		public static bool BreakMethodCallsFirstItemOnNewLine
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodCallsFirstItemOnNewLineKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodCallsFirstItemOnNewLineKey, value);
+			}
+		}
+		public static bool BreakMethodCallsClosingParenthesisOnNewLine
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodCallsClosingParenthesisOnNewLineKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodCallsClosingParenthesisOnNewLineKey, value);
+			}
+		}
+		public static bool BreakMethodCallsIndentClosingParenthesis
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodCallsIndentClosingParenthesisKey, true);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodCallsIndentClosingParenthesisKey, value);
+			}
+		}
+		public static int BreakMethodCallsMinimumItems
+		{
+			get
+			{
+				return TorbeLio._g3373(BreakMethodCallsMinimumItemsKey, 2);
+			}
+			set
+			{
+				TorbeLio._g3377(BreakMethodCallsMinimumItemsKey, value);
+			}
+		}
+		public static int BreakMethodCallsMinimumLineLength
+		{
+			get
+			{
+				return TorbeLio._g3373(BreakMethodCallsMinimumLineLengthKey, 10);
+			}
+			set
+			{
+				TorbeLio._g3377(BreakMethodCallsMinimumLineLengthKey, value);
+			}
+		}
+		public static bool BreakMethodCallsRequireBothConditions
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodCallsRequireBothConditionsKey, true);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodCallsRequireBothConditionsKey, value);
+			}
+		}
+		public static string MethodCallSample(bool breakLines, bool firstOnNewLine, bool closingOnNewLine, bool indentClosing, int minimumItems, int minimumLineLength)
+		{
+			// The semicolon is added only outside the mode set by App._g39.
+			if (breakLines && minimumItems == 2 && minimumLineLength < 20)
+				return "method(" + (firstOnNewLine ? "\r\n\targ1," : "arg1,") + "\r\n\targ2" + (closingOnNewLine ? "\r\n" + (indentClosing ? "\t" : "") : "") + ")" + (App._g39 ? "" : ";");
+			else
+				return "method(arg1, arg2)" + (App._g39 ? "" : ";");
+		}
+		internal static void BreakLongLine(ref string line, List<string> lines, int lineIndex)
+		{
+			int insertIndex = lineIndex;
+			
+			if (BreakControlStructures)
+			{
+				bool isLongEnough = line.Length >= BreakControlStructuresMinimumLineLength;
+				if (BreakControlStructuresRequireBothConditions == false || isLongEnough)
+				{
+					if (line.Contains("&&") || line.Contains("||"))
+					{
+						string compact = _g3044._g3045(line);
+						if (_g3044._g3048(compact, "if(") || _g3044._g3048(compact, "elseif(") || _g3044._g3048(compact, "while(") || _g3044._g3048(compact, "}while("))
+						{
+							int openIndex = line.IndexOf('(');
+							// A line whose opening parenthesis has no match is left untouched, and
+							// the method returns without trying the other breakers.
+							if (ElvaLin_g181._g189(line, openIndex) != -1)
+							{
+								bool isDoWhile = _g3044._g3048(compact, "}while(");
+								List<string> conditionLines = new List<string>();
+								int previousOperatorIndex = 0;
+								int conditionCount = 1;
+								string firstLine = "";
+								string indent = ElvaLin_g3076._g3094(line);
+								int operatorIndex = 0;
+								// The search starts two characters after the previous hit. This
+								// steps over the second character of a "&&" or "||" pair so it is
+								// not read as a new operator.
+								while ((operatorIndex = line.IndexOfAny(new char[] {'&', '|'}, operatorIndex + 2)) > -1)
+								{
+									if (App._g83)
+										return;
+									// A '&' or '|' in the last position has no partner character
+									// to pair with, so the scan stops there.
+									if (operatorIndex + 1 >= line.Length)
+										break;
+									char operatorChar = line[operatorIndex];
+									if (operatorChar == '&' && line[operatorIndex + 1] == '&' || operatorChar == '|' && line[operatorIndex + 1] == '|')
+									{
+										// Only operators at nesting depth 1, inside the outer
+										// parentheses, count as conditions. For a do-while the
+										// leading '}' is stripped before the depth check so it is
+										// not counted as a bracket.
+										if ((isDoWhile == false && ElvaLin_g181._g204(line, operatorIndex) == 1) || (isDoWhile && ElvaLin_g181._g204(line.Trim().Substring(1), operatorIndex) == 1))
+										{
+											conditionCount++;
+											// The text before the first operator is handled
+											// differently: it either stays on the opening line or
+											// becomes the first indented condition line.
+											if (conditionCount == 2)
+											{
+												if (BreakControlStructuresFirstConditionOnNewLine)
+												{
+													firstLine = line.Substring(0, openIndex + 1);
+													if (BreakControlStructuresLogicalOpsAtStart)
+														conditionLines.Add(indent + _g3764._g3773 + line.Substring(openIndex + 1, operatorIndex - openIndex - 1).TrimEnd(new char[] {}));
+													else
+														conditionLines.Add(indent + _g3764._g3773 + line.Substring(openIndex + 1, operatorIndex + 2 - openIndex - 1).TrimStart(new char[] {}).TrimEnd(new char[] {}));
+												}
+												else if (BreakControlStructuresLogicalOpsAtStart)
+													firstLine = line.Substring(0, operatorIndex).TrimEnd(new char[] {});
+												else
+													firstLine = line.Substring(0, operatorIndex + 2);
+											}
+											else
+											{
+												if (BreakControlStructuresLogicalOpsAtStart)
+													conditionLines.Add(indent + _g3764._g3773 + line.Substring(previousOperatorIndex, operatorIndex - previousOperatorIndex - 1).TrimEnd(new char[] {}));
+												else
+													conditionLines.Add(indent + _g3764._g3773 + line.Substring(previousOperatorIndex + 2, (1 + operatorIndex + 2) - (previousOperatorIndex + 2)).TrimStart(new char[] {}).TrimEnd(new char[] {}));
+											}
+											previousOperatorIndex = operatorIndex;
+										}
+									}
+								}
+								// When both conditions are required, the line must be long enough
+								// and have at least the minimum number of conditions. Otherwise
+								// either test is enough. A long line still needs at least two
+								// conditions, since there is nothing to split with only one.
+								if ((BreakControlStructuresRequireBothConditions && isLongEnough && conditionCount >= BreakControlStructuresMinimumConditions) || (BreakControlStructuresRequireBothConditions == false && ((isLongEnough && conditionCount > 1) || conditionCount >= BreakControlStructuresMinimumConditions)))
+								{
+									foreach (string conditionLine in conditionLines)
+									{
+										insertIndex++;
+										lines.Insert(insertIndex, conditionLine);
+									}
+									string lastCondition;
+									if (BreakControlStructuresLogicalOpsAtStart)
+										lastCondition = indent + _g3764._g3773 + line.Substring(previousOperatorIndex);
+									else
+										lastCondition = indent + _g3764._g3773 + line.Substring(previousOperatorIndex + 2).TrimStart(new char[] {}).TrimEnd(new char[] {});
+									bool hadOpeningBrace = false;
+									bool hadSemicolon = false;
+									// The trailing ')' (or "){" or ");" for a do-while) is removed
+									// from the last condition so it can be put back, either on its
+									// own line or at the end of the last condition, with the brace
+									// or semicolon it had.
+									if (_g3044._g3047(lastCondition, ')'))
+										lastCondition = lastCondition.Substring(0, lastCondition.Length - 1);
+									else if (_g3044._g3047(lastCondition, '{') && _g3044._g3050(_g3044._g3045(lastCondition), "){"))
+									{
+										int braceCloseIndex = lastCondition.LastIndexOf(')');
+										lastCondition = lastCondition.Substring(0, braceCloseIndex);
+										hadOpeningBrace = true;
+									}
+									else if (isDoWhile && _g3044._g3047(lastCondition, ';'))
+									{
+										int semicolonCloseIndex = lastCondition.LastIndexOf(')');
+										lastCondition = lastCondition.Substring(0, semicolonCloseIndex);
+										hadSemicolon = true;
+									}
+									// Only the head of the statement stays in the caller's line.
+									// The conditions and the closing part are inserted into the
+									// list right after it, in order, through insertIndex.
+									line = firstLine;
+									if (BreakControlStructuresClosingParenthesisOnNewLine)
+									{
+										insertIndex++;
+										lines.Insert(insertIndex, lastCondition);
+										insertIndex++;
+										lines.Insert(insertIndex, indent + (BreakControlStructuresIndentClosingParenthesis ? _g3764._g3773 : "") + ")" + (hadSemicolon ? ";" : "") + (hadOpeningBrace ? " {" : ""));
+									}
+									else
+									{
+										insertIndex++;
+										lines.Insert(insertIndex, lastCondition + ")" + (hadSemicolon ? ";" : "") + (hadOpeningBrace ? " {" : ""));
+									}
+								}
+							}
+							else
+								return;
+						}
+					}
+				}
+			}
+			if (BreakMethodDeclarations)
+			{
+				bool declarationLongEnough = line.Length >= BreakMethodDeclarationsMinimumLineLength;
+				if (BreakMethodDeclarationsRequireBothConditions == false || declarationLongEnough)
+				{
+					int parenIndex = -1;
+					while ((parenIndex = ElvaLin_g3076._g3122(line, '(', parenIndex + 1)) > -1)
+					{
+						if (App._g83)
+							return;
+						// Every parenthesis pair inserts its lines directly after the original
+						// line, starting again at lineIndex each time.
+						insertIndex = lineIndex;
+						int closeParenIndex = ElvaLin_g181._g189(line, parenIndex);
+						if (closeParenIndex > -1)
+						{
+							string parameterText = ElvaLin_g181._g187(line, parenIndex, closeParenIndex);
+							if (parameterText.Length > 0)
+							{
+								string[] parameters = ElvaLin_g3076.ElvaLin_g3121(parameterText, ',', false);
+								// A group is treated as a declaration only if its first item looks
+								// like "type name" (or "name As type"). The same test with the
+								// opposite result picks out calls at 951, so each group is handled
+								// by only one of the two breakers.
+								if (IsParameterDeclaration(parameters[0]))
+								{
+									// This condition has the same structure as the
+									// control-structure rule at 805, with parameters standing in
+									// for conditions.
+									if ((BreakMethodDeclarationsRequireBothConditions && declarationLongEnough && parameters.Length >= BreakMethodDeclarationsMinimumItems) || (BreakMethodDeclarationsRequireBothConditions == false && parameters.Length > 1 && (declarationLongEnough || parameters.Length >= BreakMethodDeclarationsMinimumItems)))
+									{
+										string parameterIndent = ElvaLin_g3076._g3094(line);
+										string declarationTrailing = line.Substring(closeParenIndex + 1);
+										if (BreakMethodDeclarationsFirstItemOnNewLine)
+										{
+											line = line.Substring(0, parenIndex + 1);
+											for (int i = 0;i < parameters.Length;i++)
+											{
+												insertIndex++;
+												if (i == parameters.Length - 1)
+												{
+													if (BreakMethodDeclarationsClosingParenthesisOnNewLine)
+													{
+														lines.Insert(insertIndex, parameterIndent + _g3764._g3773 + parameters[i].Trim());
+														insertIndex++;
+														if (BreakMethodDeclarationsIndentClosingParenthesis)
+															lines.Insert(insertIndex, parameterIndent + _g3764._g3773 + ")" + declarationTrailing);
+														else
+															lines.Insert(insertIndex, parameterIndent + ")" + declarationTrailing);
+													}
+													else
+														lines.Insert(insertIndex, parameterIndent + _g3764._g3773 + parameters[i].Trim() + ")" + declarationTrailing);
+												}
+												else
+													lines.Insert(insertIndex, parameterIndent + _g3764._g3773 + parameters[i].Trim() + ",");
+											}
+										}
+										else
+										{
+											// With the first item kept on the opening line, the
+											// loop below starts at index 1.
+											line = line.Substring(0, parenIndex + 1) + parameters[0].Trim() + ",";
+											for (int i = 1;i < parameters.Length;i++)
+											{
+												insertIndex++;
+												if (i == parameters.Length - 1)
+												{
+													if (BreakMethodDeclarationsClosingParenthesisOnNewLine)
+													{
+														lines.Insert(insertIndex, parameterIndent + _g3764._g3773 + parameters[i].Trim());
+														insertIndex++;
+														if (BreakMethodDeclarationsIndentClosingParenthesis)
+															lines.Insert(insertIndex, parameterIndent + _g3764._g3773 + ")" + declarationTrailing);
+														else
+															lines.Insert(insertIndex, parameterIndent + ")" + declarationTrailing);
+													}
+													else
+														lines.Insert(insertIndex, parameterIndent + _g3764._g3773 + parameters[i].Trim() + ")" + declarationTrailing);
+												}
+												else
+													lines.Insert(insertIndex, parameterIndent + _g3764._g3773 + parameters[i].Trim() + ",");
+											}
+										}
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+			if (BreakMethodCalls)
+			{
+				bool callLongEnough = line.Length >= BreakMethodCallsMinimumLineLength;
+				if (BreakMethodCallsRequireBothConditions == false || callLongEnough)
+				{
+					int callParenIndex = -1;
+					while ((callParenIndex = ElvaLin_g3076._g3122(line, '(', callParenIndex + 1)) > -1)
+					{
+						if (App._g83)
+							return;
+						insertIndex = lineIndex;
+						int callCloseIndex = ElvaLin_g181._g189(line, callParenIndex);
+						if (callCloseIndex > -1)
+						{
+							string argumentText = ElvaLin_g181._g187(line, callParenIndex, callCloseIndex);
+							if (argumentText.Length > 0)
+							{
+								string[] arguments = ElvaLin_g3076.ElvaLin_g3121(argumentText, ',', false);
+								if (IsParameterDeclaration(arguments[0]) == false)
+								{
+									if ((BreakMethodCallsRequireBothConditions && callLongEnough && arguments.Length >= BreakMethodCallsMinimumItems) || (BreakMethodCallsRequireBothConditions == false && arguments.Length > 1 && (callLongEnough || arguments.Length >= BreakMethodCallsMinimumItems)))
+									{
+										string argumentIndent = ElvaLin_g3076._g3094(line);
+										string callTrailing = line.Substring(callCloseIndex + 1);
+										if (BreakMethodCallsFirstItemOnNewLine)
+										{
+											line = line.Substring(0, callParenIndex + 1);
+											for (int i = 0;i < arguments.Length;i++)
+											{
+												insertIndex++;
+												if (i == arguments.Length - 1)
+												{
+													if (BreakMethodCallsClosingParenthesisOnNewLine)
+													{
+														lines.Insert(insertIndex, argumentIndent + _g3764._g3773 + arguments[i].Trim());
+														insertIndex++;
+														if (BreakMethodCallsIndentClosingParenthesis)
+															lines.Insert(insertIndex, argumentIndent + _g3764._g3773 + ")" + callTrailing);
+														else
+															lines.Insert(insertIndex, argumentIndent + ")" + callTrailing);
+													}
+													else
+														lines.Insert(insertIndex, argumentIndent + _g3764._g3773 + arguments[i].Trim() + ")" + callTrailing);
+												}
+												else
+													lines.Insert(insertIndex, argumentIndent + _g3764._g3773 + arguments[i].Trim() + ",");
+											}
+										}
+										else
+										{
+											line = line.Substring(0, callParenIndex + 1) + arguments[0].Trim() + ",";
+											for (int i = 1;i < arguments.Length;i++)
+											{
+												insertIndex++;
+												if (i == arguments.Length - 1)
+												{
+													if (BreakMethodCallsClosingParenthesisOnNewLine)
+													{
+														lines.Insert(insertIndex, argumentIndent + _g3764._g3773 + arguments[i].Trim());
+														insertIndex++;
+														if (BreakMethodCallsIndentClosingParenthesis)
+															lines.Insert(insertIndex, argumentIndent + _g3764._g3773 + ")" + callTrailing);
+														else
+															lines.Insert(insertIndex, argumentIndent + ")" + callTrailing);
+													}
+													else
+														lines.Insert(insertIndex, argumentIndent + _g3764._g3773 + arguments[i].Trim() + ")" + callTrailing);
+												}
+												else
+													lines.Insert(insertIndex, argumentIndent + _g3764._g3773 + arguments[i].Trim() + ",");
+											}
+										}
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+			
+			// String joins are split last, after condition, declaration and call breaking have
+			// already shortened the line, so the length test sees only what is left on the current
+			// line.
+			if (BreakStringConcatenation && line.Length >= BreakStringConcatenationMinimumLineLength)
+			{
+				char concatOperator;
+				if (App._g39)
+					concatOperator = '&';
+				else
+					concatOperator = '+';
+				int concatIndex = 0;
+				// The test is greater than zero, not greater than -1, so an operator at position 0
+				// is never treated as a join.
+				while ((concatIndex = ElvaLin_g3076._g3122(line, concatOperator, concatIndex + 1)) > 0)
+				{
+					if (App._g83)
+						return;
+					if (concatIndex + 1 >= line.Length)
+						break;
+					// A break is only made where the operator is followed by a string literal.
+					// Numeric additions and joins with a variable stay on one line.
+					if (ElvaLin_g3076._g3138(line, concatIndex + 1) == '\"')
+					{
+						string remainder;
+						if (BreakStringConcatenationWithOperatorAtStart)
+						{
+							remainder = line.Substring(concatIndex);
+							line = line.Substring(0, concatIndex).TrimEnd(new char[] {});
+							if (App._g39)
+								line = line + " _";
+						}
+						else
+						{
+							remainder = line.Substring(concatIndex + 1).TrimStart(new char[] {});
+							line = line.Substring(0, concatIndex + 1);
+						}
+						string concatIndent = ElvaLin_g3076._g3094(line);
+						// The line and its continuation are glued with a CRLF into one string,
+						// unlike the other breakers, which insert new entries into the list.
+						line = line + "\r\n" + ElvaLin_g3076._g3149(concatIndent + _g3764._g3773 + remainder);
+						// Searching resumes from the old operator position inside the rebuilt
+						// text. The inserted CRLF and indent push the next operator further right,
+						// so the search cannot land on the operator just handled.
+						concatIndex = line.IndexOf(concatOperator, concatIndex);
+					}
+				}
+			}
+		}
+		/// <summary>
+		/// Decides whether a comma-separated item is a parameter declaration rather than a call
+		/// argument.
+		/// </summary>
+		private static bool IsParameterDeclaration(string item)
+		{
+			// In the mode set by App._g39, a declaration is recognised by the " As " keyword.
+			if (App._g39)
+				return _g3044._g3053(item, " As ") > -1;
+			else
+			{
+				string name = ElvaLin_g2356._g2363(item, -1);
+				// The last token must be a plain name, shorter than the whole item, so there is a
+				// type text before it. For example "Foo param1" gives the name "param1" and the
+				// type text "Foo".
+				if (name.Length > 0 && name.Length < item.Length && name == ElvaLin_g2356._g2362(item, -1))
+				{
+					int nameIndex = _g3044._g3055(item, name);
+					string typePart = item.Substring(0, nameIndex).TrimEnd(new char[] {});
+					// In the mode set by App._g40, pointer and reference markers are trimmed off
+					// so that "Foo *p" still leaves "Foo" as the type.
+					if (App._g40)
+						typePart = typePart.TrimEnd(new char[] {'*', '&', ' '});
+					// Array brackets and generic arguments are stripped from the end, so
+					// "List<int>" or "int[]" reduce to the plain type name that is checked.
+					if (_g3044._g3047(typePart, ']'))
+					{
+						int bracketStart = ElvaLin_g181._g199(typePart, typePart.Length - 1);
+						if (bracketStart > 0)
+							typePart = typePart.Substring(0, bracketStart).TrimEnd(new char[] {});
+					}
+					if (_g3044._g3047(typePart, '>'))
+					{
+						int genericStart = ElvaLin_g181._g212(typePart, typePart.Length - 1);
+						if (genericStart > 0)
+							typePart = typePart.Substring(0, genericStart).TrimEnd(new char[] {});
+					}
+					return ElvaLin_g2356.ElvaLin_g2361(typePart);
+				}
+				else
+					return false;
+			}
+		}
+		private static readonly string DefaultNoteMessage = App.ProductName.ToUpper() + " NOTE: ";
+		private static readonly string DefaultWarningMessage = App.ProductName.ToUpper() + " WARNING: ";
+		private static readonly string DefaultTodoMessage = App.ProductName.ToUpper() + " TODO TASK: ";
+	}
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Selects where a sample is taken from.
+/// </summary>
+internal enum SampleOption
+{
+	SampleLocation,
+	FileLocation
+}

@@ -1,0 +1,10 @@
+public static partial class ToolUtilities
+{
+    /// <summary>
+    /// Placeholder; it has no effect.
+    /// </summary>
+    internal static void InitializeConvertedText()
+    {
+        Indications.Ignore();
+    }
+}

@@ -1,0 +1,1 @@
+internal enum APIFormat { LowerCamelCase, UpperCamelCase, SnakeCase, AllCaps, None }
