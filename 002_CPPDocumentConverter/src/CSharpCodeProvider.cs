@@ -339,7 +339,7 @@ internal enum StringLiteralKind
 /// Members take implicit values from their order, so CSharpCode is 3; inserting or reordering any
 /// earlier member changes that value.
 /// </summary>
-internal enum CodeLanguage
+public enum CodeLanguage
 {
 	VBCode,
 	CPlusCode,

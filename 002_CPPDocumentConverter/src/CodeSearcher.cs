@@ -5,7 +5,7 @@ using System.Windows.Forms;
 /// The term and the two options are static, so every searcher, for either pane, shares the last
 /// search. A Find in one pane lets FindNext repeat it in the other.
 /// </summary>
-internal sealed class CodeSearcher
+internal sealed partial class CodeSearcher
 {
     private static string searchTerm = "";
     private static bool matchCase;

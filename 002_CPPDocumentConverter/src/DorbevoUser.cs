@@ -5,7 +5,7 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
 using System.Text;
 
-public static class DorbevoUser
+public static partial class DorbevoUser
 {
     private const string DorbevoUserFileExtension = ".usr";
     private static readonly DorbevoUserData DorbevoUserInstance = new DorbevoUserData();

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 /// Reads and writes the fonts of the snippet panes and the original and converted code panes
 /// through UserSettings, three keys per font: family name, style and size.
 /// </summary>
-internal static class FontSettings
+internal static partial class FontSettings
 {
     private const string DefaultFontFamilyName = "Consolas";
     private const FontStyle DefaultFontStyle = FontStyle.Regular;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 /// Remembers recent folders and history sort preferences in the app's registry key; each getter
 /// falls back to an empty string, 0 or false when nothing is stored.
 /// </summary>
-public static class RecentItemSearch
+public static partial class RecentItemSearch
 {
 	private const string LAST_SAVE_SNIPPET_DIR = "last_save_snippet_dir";
 	public static string LastSaveSnippetDir

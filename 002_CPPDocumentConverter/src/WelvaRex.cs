@@ -5,8 +5,9 @@ using System.IO;
 using System.Text;
 using System.Linq;
 using System.Drawing;
+using Application = Tracer;
 
-public static class WelvaRex
+public static partial class WelvaRex
 {
     public const string OPTIONS_EXTENSION = ".opt";
 

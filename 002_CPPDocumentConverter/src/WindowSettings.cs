@@ -4,7 +4,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
 
-internal static class WindowSettings
+internal static partial class WindowSettings
 {
     private const string MainWindowStateKey = "main_window_state";
     private const string MaximizedBeforeMinimizedKey = "maximized_before_minimized";

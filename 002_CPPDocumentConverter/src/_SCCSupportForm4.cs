@@ -71,7 +71,7 @@ internal sealed class ListViewColumnResizer
 /// IComparer for ListView.ListViewItemSorter. The listed numeric and date columns compare by value;
 /// all other columns compare as case-insensitive text.
 /// </summary>
-internal sealed class ListViewColumnSorter : IComparer
+internal sealed partial class ListViewColumnSorter : IComparer
 {
     private readonly System.Collections.CaseInsensitiveComparer comparer;
     private readonly ListView listView;

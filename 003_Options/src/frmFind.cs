@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-internal class frmFind : FormWithInheritableTextBases
+internal class FindDialog : FormWithInheritableTextBases
 {
 	private readonly IFindMethods parentForm;
 
@@ -16,7 +16,7 @@ internal class frmFind : FormWithInheritableTextBases
 	private TextBox txtFind;
 	private Label label1;
 
-	public frmFind(string title, string text, bool matchCase, bool matchWholeWord, IFindMethods parentForm) : base()
+	public FindDialog(string title, string text, bool matchCase, bool matchWholeWord, IFindMethods parentForm) : base()
 	{
 
 		// This call is required by the Windows Form Designer.

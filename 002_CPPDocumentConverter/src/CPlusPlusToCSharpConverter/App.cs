@@ -5,7 +5,7 @@ using System.Text;
 
 namespace CPlusPlusToCSharpConverter
 {
-    public static class App
+    public static partial class App
     {
         #region Constants
 

@@ -1,0 +1,18 @@
+namespace Options
+{
+    /// <summary>
+    /// What the converter reads: the extensions of the C++ source and header files.
+    /// </summary>
+    public static class Input
+    {
+        public static string[] SourceFileExtensions => new[] { ".cpp", ".h", ".hpp", ".c", ".cc", ".cxx", ".hh", ".hxx", ".inl" };
+    }
+
+    /// <summary>
+    /// How the converted code is written.
+    /// </summary>
+    public static class Output
+    {
+        public static bool LineFeedsOnly => WelvaRex.GetBool("slash_n_line_endings", false);
+    }
+}

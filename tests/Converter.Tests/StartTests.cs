@@ -1,0 +1,26 @@
+using System.Windows.Forms;
+using Xunit;
+
+namespace Converter.Tests
+{
+    [Collection("Program")]
+    public class StartTests
+    {
+        [Fact]
+        public void MainWindowOpensUnlicensedAsAnEvaluation()
+        {
+            DorbevoUser.TermsAccepted = true;
+            Utils.TranslationRequested = true;
+            using (frmMain form = ProgramRun.StartMainWindow())
+            {
+                Assert.True(CPlusPlusToCSharpConverter.App.IsEvaluation);
+                Assert.False(CPlusPlusToCSharpConverter.App.IsLicenced);
+                Assert.Equal("C++ to C# Converter", form.Text);
+                Assert.Equal("Projects && Folders", ProgramRun.Part<Button>(form, "cmdFolderConversion").Text);
+                Assert.False(ProgramRun.Part<ToolStripMenuItem>(form, "mnuPurchase").Available);
+                Assert.NotEmpty(ProgramRun.Part<MenuStrip>(form, "menuStrip1").Items);
+                form.Close();
+            }
+        }
+    }
+}
