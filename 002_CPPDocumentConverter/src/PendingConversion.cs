@@ -1,16 +1,7 @@
-// INTERIM: names that frmMain calls and whose workers the conversion and dialog work joins next.
+// INTERIM: the conversion workers that frmMain calls; the conversion work joins them to the engine next.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-
-internal static class OptionDialogs
-{
-    public static string[] Names => new string[0];
-
-    public static Form Create(string name, int tabIndex) => throw new NotImplementedException(name);
-
-    public static bool AffectsSnippets(string name) => false;
-}
 
 internal static class SnippetConversion
 {
@@ -33,19 +24,4 @@ internal static class ConversionResults
     public static void Compare(string source, string target) => throw new NotImplementedException();
 
     public static void ShowMessages(string path) => throw new NotImplementedException();
-}
-
-internal class frmFind : Form
-{
-    public HashSet<string> ChangedDialogs => new HashSet<string>();
-}
-
-internal class frmTranslate : Form
-{
-    public frmTranslate(bool firstRun) { }
-}
-
-internal class frmLicense : Form
-{
-    public frmLicense(bool offerFreeEdition) { }
 }

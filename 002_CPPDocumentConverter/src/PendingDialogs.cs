@@ -1,0 +1,28 @@
+// INTERIM: the dialogs that frmMain opens; the dialog work joins them to the forms next.
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+internal static class OptionDialogs
+{
+    public static string[] Names => new string[0];
+
+    public static Form Create(string name, int tabIndex) => throw new NotImplementedException(name);
+
+    public static bool AffectsSnippets(string name) => false;
+}
+
+internal class frmFind : Form
+{
+    public HashSet<string> ChangedDialogs => new HashSet<string>();
+}
+
+internal class frmTranslate : Form
+{
+    public frmTranslate(bool firstRun) { }
+}
+
+internal class frmLicense : Form
+{
+    public frmLicense(bool offerFreeEdition) { }
+}
