@@ -4,7 +4,7 @@ using System;
 
 namespace CPlusPlusToCSharpConverter
 {
-    internal static class StringUtility
+    internal static partial class StringUtility
     {
         public static string Decrypt(string text) => throw new NotSupportedException("Hidden text is not decoded in this build.");
 

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Collections;
 using System.Collections.Generic;
 
-internal static class ConversionProcess
+internal static partial class ConversionProcess
 {
 	public static void ConvertFromCommandLine(string[] args, bool hasExtraArgument)
 	{

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 /// Splits files between two trees; a source file moved alone takes its matching header from the
 /// same folder with it.
 /// </summary>
-internal class frmCPPFileSelection : BaseForm
+internal partial class frmCPPFileSelection : BaseForm
 {
 	public frmCPPFileSelection(string title, List<string> filesIncluded, IReadOnlyList<string> filesOmitted)
 	{

@@ -14,7 +14,7 @@ using System.Windows.Forms;
 /// tab with side-by-side code panes. Main also runs the same form minimized for command-line
 /// conversion.
 /// </summary>
-internal class frmMain : BaseForm
+internal partial class frmMain : BaseForm
 {
     private const string WIDTH_KEY = "source_pane_width";
     private const string TAB_KEY = "last_main_tab";

@@ -56,7 +56,7 @@ namespace CPlusPlusToCSharpConverter
         public static string EndOfConversion() => "End of the evaluation conversion";
     }
 
-    internal static class CommentSymbols
+    internal static partial class CommentSymbols
     {
         public const string DoubleSlash = "//";
     }

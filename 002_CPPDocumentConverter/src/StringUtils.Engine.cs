@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// The string functions under the names that the preprocessor pass calls.
+/// </summary>
+internal static partial class StringUtils
+{
+    /// <summary>
+    /// True when find stands at start, after any white space when skipWhiteSpace is set.
+    /// </summary>
+    public static bool Copyright_LorriVik_g3031(string text, int start, string find, bool skipWhiteSpace, bool matchCase, bool ordinal)
+    {
+        while (skipWhiteSpace && start < text.Length && char.IsWhiteSpace(text[start]))
+        {
+            start++;
+        }
+        return MatchesAt(text, start, find, matchCase, false, ordinal);
+    }
+
+    public static bool Copyright_LorriVik_g3031(string text, int start, char find, bool skipWhiteSpace) =>
+        Copyright_LorriVik_g3031(text, start, find.ToString(), skipWhiteSpace, true, true);
+
+    /// <summary>
+    /// The white space that the line starts with.
+    /// </summary>
+    public static string _g3023(string line) => line.Substring(0, line.Length - line.TrimStart().Length);
+
+    public static string[] _g3027(string text) => text.Replace("\r\n", "\n").Split('\n');
+
+    public static bool _g3030(string first, string second) => string.Equals(first, second, StringComparison.OrdinalIgnoreCase);
+
+    public static string _g3048(string text, string find, string replacement, bool matchCase, bool wholeWord, bool ordinal) =>
+        Replace(text, find, replacement, matchCase, wholeWord, ordinal);
+
+    public static string _g3049(string text, string find, string replacement, bool matchCase, bool wholeWord) =>
+        Replace(text, find, replacement, matchCase, wholeWord, true);
+
+    public static int _g3055(string text, string find, int start, bool matchCase) =>
+        text.IndexOf(find, start, matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
+
+    /// <summary>
+    /// The last occurrence before start; a start of -1 searches the whole text.
+    /// </summary>
+    public static int _g3058(string text, string find, int start, bool matchCase)
+    {
+        if (start == -1)
+        {
+            start = text.Length - 1;
+        }
+        return start < 0 ? -1 : text.LastIndexOf(find, start, matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
+    }
+
+    /// <summary>
+    /// A directive line with its trailing white space and line continuation removed.
+    /// </summary>
+    public static void _g3057(ref string line) => line = line.TrimEnd().TrimEnd('\\').TrimEnd();
+
+    /// <summary>
+    /// The first character at or after start that is not white space, or '\0'.
+    /// </summary>
+    public static char _g3070(string text, int start)
+    {
+        for (int i = start; i < text.Length; i++)
+        {
+            if (!char.IsWhiteSpace(text[i]))
+            {
+                return text[i];
+            }
+        }
+        return '\0';
+    }
+
+    public static bool _g2985(string text, string start) => text.StartsWith(start, StringComparison.Ordinal);
+
+    /// <summary>
+    /// True when the line ends with the marker text.
+    /// </summary>
+    public static bool _g2987(string line, string marker) => line.TrimEnd().EndsWith(marker, StringComparison.Ordinal);
+
+    public static int _g2990(string text, string find) => text.IndexOf(find, StringComparison.Ordinal);
+
+    /// <summary>
+    /// The identifier that starts at start, or "".
+    /// </summary>
+    public static string _g2399(string text, int start)
+    {
+        int end = start;
+        while (end < text.Length && (char.IsLetterOrDigit(text[end]) || text[end] == '_'))
+        {
+            end++;
+        }
+        return text.Substring(start, end - start);
+    }
+}
+
+internal static partial class StringUtils
+{
+    public static int LastIndexOf(string text, string find, int startIndex) => text.LastIndexOf(find, startIndex, StringComparison.Ordinal);
+
+    public static bool Contains(string text, char find) => text.IndexOf(find) > -1;
+
+    /// <summary>
+    /// The text without white space.
+    /// </summary>
+    public static string Clean(string text) => new string(Array.FindAll(text.ToCharArray(), c => !char.IsWhiteSpace(c)));
+
+    public static bool StartsWithChar(string text, char start) => text.Length > 0 && text[0] == start;
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+/// <summary>
+/// The file functions under the names that the folder conversion calls.
+/// </summary>
+internal static partial class Utils
+{
+    private static DateTime conversionStart;
+
+    public static void _g1235(string path, out string text) => ReadAllText(path, out text);
+
+    public static void _g1235(string path, out string text, out Encoding encoding) => encoding = ReadAllText(path, out text);
+
+    /// <summary>
+    /// Adds the files of the folder and its subfolders that match the pattern, each once.
+    /// </summary>
+    public static void _g1240(string folder, string pattern, List<string> files)
+    {
+        foreach (string file in Directory.GetFiles(folder, pattern, SearchOption.AllDirectories))
+        {
+            if (!Copyright_LorriVik_g1251(files, file))
+            {
+                files.Add(file);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Lists the files that an earlier conversion left in the target folder (none when the target
+    /// is the source folder), relative to the target folder.
+    /// </summary>
+    public static void _g1243(string sourceFolder, string targetFolder, string sourceRoot, string targetRoot, List<string> outputFiles)
+    {
+        conversionStart = DateTime.Now;
+        if (!Directory.Exists(targetFolder) || _g3030(sourceFolder, targetFolder))
+        {
+            return;
+        }
+        foreach (string file in Directory.GetFiles(targetFolder, "*" + App.CodeFileExtension, SearchOption.AllDirectories))
+        {
+            outputFiles.Add(file.Substring(targetRoot.Length).TrimStart('\\', '/'));
+        }
+    }
+
+    /// <summary>
+    /// Deletes the files of the earlier conversion that this conversion did not write again.
+    /// </summary>
+    public static void _g1244(string targetFolder, List<string> outputFiles)
+    {
+        foreach (string relativePath in outputFiles)
+        {
+            string path = Path.Combine(targetFolder, relativePath);
+            if (File.Exists(path) && File.GetLastWriteTime(path) < conversionStart)
+            {
+                File.Delete(path);
+            }
+        }
+    }
+
+    public static bool Copyright_LorriVik_g1251(List<string> files, string path) => files.Exists(file => _g3030(file, path));
+
+    public static void _g1238(string source, string target) => File.Copy(source, target, true);
+
+    private static bool _g3030(string first, string second) => StringUtils._g3030(first, second);
+}
