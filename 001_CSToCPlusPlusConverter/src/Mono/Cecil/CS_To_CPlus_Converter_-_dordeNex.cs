@@ -330,101 +330,6 @@ namespace Mono.Cecil.Cil
         ISymbolReader GetSymbolReader(ModuleDefinition module, Stream symbolStream);
     }
 }
-namespace Options
-{
-    /// <summary>
-    /// Each property goes to OptionsStore on every get and set; this class caches nothing.
-    /// </summary>
-    public static class GeneralOptions
-    {
-        /// <summary>
-        /// These key strings name the stored settings. Changing one leaves values saved under the
-        /// old key unread, so the setting falls back to its default.
-        /// </summary>
-        const string BypassAssemblyResolutionDialogsKey = "bypass_assembly_resolution_dialogs";
-
-        public static bool BypassAssemblyResolutionDialogs
-        {
-            // An absent setting reads as false.
-            get => OptionsStore.GetBool(BypassAssemblyResolutionDialogsKey, false);
-            set => OptionsStore.SetBool(BypassAssemblyResolutionDialogsKey, value);
-        }
-
-        const string AssemblySourceKey = "assembly_source_for_snippet_and_folder_conversion";
-
-        public static AssemblySource AssemblySourceForSnippetAndFolderConversion
-        {
-            // When nothing is stored, the default is passed as the name text of DotNetFramework
-            // rather than as the enum value. The lookup below maps stored names back to members.
-            get => OptionsStore.GetEnum(AssemblySourceKey, nameof(AssemblySource.DotNetFramework), AssemblySourceLookup);
-            set => OptionsStore.SetEnum(AssemblySourceKey, value);
-        }
-		
-        /// <summary>
-        /// Keys come from nameof, so each one equals its member name. Renaming a member changes its
-        /// key, and text saved under the old name then matches no entry. A new AssemblySource
-        /// member needs its own entry to be found here. Static field initializers run before the
-        /// getter can touch this field, so the getter never sees it null.
-        /// </summary>
-        static readonly Dictionary<string, AssemblySource> AssemblySourceLookup = new Dictionary<string, AssemblySource>
-        {
-            { nameof(AssemblySource.DotNetFramework), AssemblySource.DotNetFramework },
-            { nameof(AssemblySource.DotNetCore), AssemblySource.DotNetCore }
-        };
-    }
-}
-namespace Options
-{
-    public static class ConverterOptions
-    {
-        const string ConvertEventsKey = "convert_events";
-
-        public static bool ConvertEvents
-        {
-            // An absent setting reads as true, unlike the boolean in GeneralOptions.
-            get => OptionsStore.GetBool(ConvertEventsKey, true);
-            set => OptionsStore.SetBool(ConvertEventsKey, value);
-        }
-    }
-}
-public enum Sample
-{
-    Arrays,
-    Casting,
-    Collections,
-    ConditionalCompilation,
-    Enums,
-    EventsAndDelegates,
-    GenericClasses,
-    GenericMethods,
-    Inheritance,
-    Interfaces,
-    Locking,
-    OperatorOverloading,
-    Properties,
-    TryCatchFinally,
-
-    /// <summary>
-    /// EOF comes after the last sample, so its value is 14, the count of samples above it (Arrays
-    /// is 0, TryCatchFinally is 13). New samples go above EOF to keep that count right.
-    /// </summary>
-    EOF
-}
-enum Scope
-{
-    Local,
-    ClassLevel,
-    Global
-}
-public enum SnippetColorItem
-{
-    KeywordItems,
-    TypeItems,
-    CommentItems,
-    PreprocessorTermItems,
-    StringLiteralItems,
-    IncludeFilesOrModuleNames
-}
 
 enum CollectionKind
 {
@@ -433,14 +338,6 @@ enum CollectionKind
     DictionaryKeyCollectionType,
     DictionaryValueCollectionType,
     OtherType
-}
-public enum StdStringType
-{
-    StdString,
-    StdWString,
-    StdU8String,
-    StdU16String,
-    StdU32String
 }
 /// <summary>
 /// None is declared last, so default(NamingConvention) is LowerCamelCase, not None.
@@ -452,12 +349,6 @@ public enum NamingConvention
     SnakeCase,
     AllCaps,
     None
-}
-public enum CommentKind
-{
-    Note,
-    Warning,
-    Task
 }
 /// <summary>
 /// Values run from 0 to 9 in declaration order, with None last at 9. default(OperatorPrecedence) is
@@ -487,13 +378,6 @@ enum ControlBlockKind
     SwitchBlock,
     OtherBlock
 }
-enum IndexerTargetKind
-{
-    ArrayObjectType,
-    GenericTypeWithIndexer,
-    NonGenericTypeWithIndexer,
-    None
-}
 enum BracketKind
 {
     Round,
@@ -508,17 +392,6 @@ enum ScopeRelation
     SecondIsOutsideOfFirst,
     SecondIsNestedWithinFirst
 }
-enum CodeDisplay
-{
-    OriginalCode,
-    ConvertedCode
-}
-enum ContainerKind
-{
-    ListType,
-    DictionaryType,
-    ArrayType
-}
 enum CodeOrigin
 {
     UserCode,
@@ -532,114 +405,10 @@ enum MemberCategory
     Methods,
     Properties
 }
-/// <summary>
-/// None is declared last, so default(TypeKind) is ClassType rather than None, and an unset field
-/// reads as a class.
-/// </summary>
-public enum TypeKind
-{
-    ClassType,
-    DotNetStructType,
-    InterfaceType,
-    EnumType,
-    DelegateType,
-    RecordType,
-    None
-}
-enum SymbolKind
-{
-    Field,
-    Method,
-    Local,
-    None
-}
-public enum CodeLanguage
-{
-    VBCode,
-    CPlusCode,
-    JavaCode,
-    CSharpCode,
-    PythonCode,
-    FooCode
-}
-enum HelperClass
-{
-    None,
-    EventSimulation,
-    StringHelper,
-    StringBuilderHelper,
-    FileSystem,
-    ExceptionHelper,
-    FloatingPointToIntegerHelper,
-    BankersRounding,
-    VectorHelper,
-    MainFunction,
-    DisposableInterface,
-    MiscellaneousHelper
-}
-
-/// <summary>
-/// None is first with value 0, so an unset PrimitiveType reads as None.
-/// </summary>
-public enum PrimitiveType
-{
-    None,
-    Int,
-    Long,
-    Short,
-    Byte,
-    SByte,
-    Double,
-    Float,
-    Decimal,
-    Char,
-    String,
-    Boolean,
-    UnsignedInt,
-    UnsignedLong,
-    UnsignedShort,
-    IntPtr,
-    UIntPtr,
-    Date,
-    Object
-}
-public enum InstanceFieldInitialization
-{
-    ReadOnlyInstanceFields,
-    AllInstanceFields,
-    None
-}
 enum HandlerStatementKind
 {
     AddHandlerStatement,
     RemoveHandlerStatement
-}
-enum LineKind
-{
-    Other,
-    AbstractMethodHeader,
-    PartialMethodDefinition,
-    AutomaticProperty,
-    APIDeclaration,
-    DelegateDeclaration,
-    MethodHeader,
-    ClassHeader,
-    StructureHeader,
-    InterfaceHeader,
-    EnumHeader,
-    RecordHeader,
-    EventDeclaration,
-    ExplicitEventHeader,
-    FieldDeclaration,
-    UsingDirective,
-    NamespaceStatement
-}
-enum ResolutionPass
-{
-    TypesIndexersStaticsAndAssemblyBaseClassMembers,
-    BaseClasses,
-    Members,
-    UserBaseClassMembers
 }
 enum ParseState
 {
@@ -797,34 +566,4 @@ public enum ConversionNote
     StackAllocKeyword,
     YieldKeyword,
     UsingStaticCannotBeConverted
-}
-enum NameConflict
-{
-    None,
-    MemberSameNameAsEnclosingType,
-    FieldSameNameAsClassMethod,
-    MethodSameNameAsChangedMethodName
-}
-public enum RegionConversion
-{
-    CommentRegion,
-    RemoveRegion,
-    ConvertToVisualCPlusFormat,
-    ConvertToIfNDefBlock
-}
-public enum AssemblySource
-{
-    DotNetFramework,
-    DotNetCore
-}
-enum SourceLocation
-{
-    SampleLocation,
-    TestLocation,
-    FileLocation
-}
-interface ILineMessage
-{
-    int LineNumber { get; }
-    string Text { get; }
 }

@@ -1,0 +1,205 @@
+public enum Sample
+{
+    Arrays,
+    Casting,
+    Collections,
+    ConditionalCompilation,
+    Enums,
+    EventsAndDelegates,
+    GenericClasses,
+    GenericMethods,
+    Inheritance,
+    Interfaces,
+    Locking,
+    OperatorOverloading,
+    Properties,
+    TryCatchFinally,
+
+    /// <summary>
+    /// EOF comes after the last sample, so its value is 14, the count of samples above it (Arrays
+    /// is 0, TryCatchFinally is 13). New samples go above EOF to keep that count right.
+    /// </summary>
+    EOF
+}
+enum Scope
+{
+    Local,
+    ClassLevel,
+    Global
+}
+public enum SnippetColorItem
+{
+    KeywordItems,
+    TypeItems,
+    CommentItems,
+    PreprocessorTermItems,
+    StringLiteralItems,
+    IncludeFilesOrModuleNames
+}
+public enum StdStringType
+{
+    StdString,
+    StdWString,
+    StdU8String,
+    StdU16String,
+    StdU32String
+}
+public enum CommentKind
+{
+    Note,
+    Warning,
+    Task
+}
+enum IndexerTargetKind
+{
+    ArrayObjectType,
+    GenericTypeWithIndexer,
+    NonGenericTypeWithIndexer,
+    None
+}
+enum CodeDisplay
+{
+    OriginalCode,
+    ConvertedCode
+}
+enum ContainerKind
+{
+    ListType,
+    DictionaryType,
+    ArrayType
+}
+/// <summary>
+/// None is declared last, so default(TypeKind) is ClassType rather than None, and an unset field
+/// reads as a class.
+/// </summary>
+public enum TypeKind
+{
+    ClassType,
+    DotNetStructType,
+    InterfaceType,
+    EnumType,
+    DelegateType,
+    RecordType,
+    None
+}
+enum SymbolKind
+{
+    Field,
+    Method,
+    Local,
+    None
+}
+public enum CodeLanguage
+{
+    VBCode,
+    CPlusCode,
+    JavaCode,
+    CSharpCode,
+    PythonCode,
+    FooCode
+}
+enum HelperClass
+{
+    None,
+    EventSimulation,
+    StringHelper,
+    StringBuilderHelper,
+    FileSystem,
+    ExceptionHelper,
+    FloatingPointToIntegerHelper,
+    BankersRounding,
+    VectorHelper,
+    MainFunction,
+    DisposableInterface,
+    MiscellaneousHelper
+}
+
+/// <summary>
+/// None is first with value 0, so an unset PrimitiveType reads as None.
+/// </summary>
+public enum PrimitiveType
+{
+    None,
+    Int,
+    Long,
+    Short,
+    Byte,
+    SByte,
+    Double,
+    Float,
+    Decimal,
+    Char,
+    String,
+    Boolean,
+    UnsignedInt,
+    UnsignedLong,
+    UnsignedShort,
+    IntPtr,
+    UIntPtr,
+    Date,
+    Object
+}
+public enum InstanceFieldInitialization
+{
+    ReadOnlyInstanceFields,
+    AllInstanceFields,
+    None
+}
+enum LineKind
+{
+    Other,
+    AbstractMethodHeader,
+    PartialMethodDefinition,
+    AutomaticProperty,
+    APIDeclaration,
+    DelegateDeclaration,
+    MethodHeader,
+    ClassHeader,
+    StructureHeader,
+    InterfaceHeader,
+    EnumHeader,
+    RecordHeader,
+    EventDeclaration,
+    ExplicitEventHeader,
+    FieldDeclaration,
+    UsingDirective,
+    NamespaceStatement
+}
+enum ResolutionPass
+{
+    TypesIndexersStaticsAndAssemblyBaseClassMembers,
+    BaseClasses,
+    Members,
+    UserBaseClassMembers
+}
+enum NameConflict
+{
+    None,
+    MemberSameNameAsEnclosingType,
+    FieldSameNameAsClassMethod,
+    MethodSameNameAsChangedMethodName
+}
+public enum RegionConversion
+{
+    CommentRegion,
+    RemoveRegion,
+    ConvertToVisualCPlusFormat,
+    ConvertToIfNDefBlock
+}
+public enum AssemblySource
+{
+    DotNetFramework,
+    DotNetCore
+}
+enum SourceLocation
+{
+    SampleLocation,
+    TestLocation,
+    FileLocation
+}
+interface ILineMessage
+{
+    int LineNumber { get; }
+    string Text { get; }
+}
+
