@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Resources;
 using System.Threading;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Tracks which .NET Framework or .NET Core assemblies the conversion needs, and searches for the

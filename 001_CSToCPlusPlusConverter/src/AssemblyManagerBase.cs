@@ -1,6 +1,7 @@
 using Mono.Cecil;
 using System;
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 
 /// <summary>

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Mono.Cecil;
+namespace CSharpToCPlusPlus;
 
 
 /// <summary>

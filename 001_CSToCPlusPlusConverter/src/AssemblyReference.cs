@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Mono.Cecil;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Base for one referenced assembly. It holds lookup tables for types, indexers, members, module

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Tracks brace depth line by line, counting braces only inside active conditional compilation

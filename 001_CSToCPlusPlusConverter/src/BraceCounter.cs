@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Stack of brace levels, one per nested scope; each level keeps its own count of braces opened

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Describes one C# type as it is used in source and rewrites each use of a value of that type into

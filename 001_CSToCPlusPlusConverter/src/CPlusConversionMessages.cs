@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Fills the caller's table with the message text, category and flag for each C++ conversion note.

@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 /// <summary>
 /// Entry points for running a conversion, loading a sample and saving results. Each one runs on the
 /// UI thread and shares the busy flag _g4063._g4078.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Registry of delegates, events, interfaces, methods, fields, properties and locals met while

@@ -1,4 +1,5 @@
 using System;
+namespace CSharpToCPlusPlus;
 
 internal static class CSharpSyntaxConversions
 {

@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 internal enum CodeLocation { SampleLocation, FileLocation }
 
 internal enum ScopeRelation { SameScope, SecondIsOutsideOfFirst, SecondIsNestedWithinFirst }

@@ -1,4 +1,5 @@
 using System;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Records one type occurrence by its line and column. When registering, it picks the type argument

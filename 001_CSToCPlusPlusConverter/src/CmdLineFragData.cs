@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Gathers the partial fragments of one type and rebuilds a single declaration. The lists are

@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 /// <summary>
 /// Decides which designer and web code-behind files need translating and whether a type lookup
 /// should be translated, and rewrites nested enumerator and key/value collection types into generic

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Prefixes known collection members with the helper class name so the generated C++ calls helper

@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 /// <summary>
 /// Rewrites collection member names in translated code so they call the helper class. Each table
 /// lists the member names for one group of .NET collection types. A name can appear in more than

@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 internal abstract class CommonOutputTypeConversions : TypeConversionsBase
 {
     /// <summary>

@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 /// <summary>
 /// A pattern for the names of types, with the way parameters of
 /// matching types are converted.

@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 public static class ConstParameters
 {
 	/// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// This class is used to define the messages for constructs that are not supported by the conversion.

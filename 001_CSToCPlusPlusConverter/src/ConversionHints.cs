@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 internal static class ConversionHints
 {
     /// <summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Holds the texts that converted code receives as notes, to-do items and warnings, keyed by

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 public static class ConversionProcessRecorder
 {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Holds the two rule set lists, primary and secondary, and queries them in a fixed order. Every

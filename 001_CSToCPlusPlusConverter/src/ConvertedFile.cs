@@ -1,5 +1,6 @@
 using System.Text;
 using System.IO;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Holds one converted file's paths, encoding and output texts; only the two texts can change after

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 internal class ConvertedType : ConvertedTypeBase {
     private readonly TypeExpressionAdjuster expressionAdjuster;
     private readonly List<MemberReplacement> memberReplacements;

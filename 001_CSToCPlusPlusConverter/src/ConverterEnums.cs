@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 public enum Sample
 {
     Arrays,

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using LorriVik_Core;
 using LorriVik.Settings;
+namespace CSharpToCPlusPlus;
 
 abstract class Copyright_LorriVik_g1066 : _g1058
 {

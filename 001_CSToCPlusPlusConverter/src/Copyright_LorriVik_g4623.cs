@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Describes one enum type found in the source: whether its type and value names get qualified

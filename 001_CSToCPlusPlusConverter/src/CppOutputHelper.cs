@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Builds C++ module text and the text of a generated main function.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Tracks one open block while converting: its kind, whether its closing brace is still awaited,

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Text;
 using static CsToCppHelper;
+namespace CSharpToCPlusPlus;
 
 internal static class CsLocalStateTracker {
 	private static BlockStateHelper blockStateHelper;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using System.Linq;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Keeps enum type mappings from C# to C++ and the method placement data that Check reads.

@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 internal static class DeclarationConverter
 {
 	public static TypeEntry FindTypeEntry(string typeName, int genericParameterCount, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<TypeEntry>> types)

@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Json;
+namespace CSharpToCPlusPlus;
 
 public static class DorbevoUser
 {

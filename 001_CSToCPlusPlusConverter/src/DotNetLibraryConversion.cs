@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Text;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Rewrites single lines, mapping .NET library types and members to C++ standard-library forms.

@@ -5,6 +5,7 @@ using System.Linq;
 
 using Mono.Cecil;
 using Mono.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 public static class DotNetReflection
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Mono.Cecil;
 using Mono.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 public static class DotNetReflection
 {

@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 /// <summary>
 /// Holds the licence agreement shown to users, built as one string with Windows line endings.
 /// </summary>

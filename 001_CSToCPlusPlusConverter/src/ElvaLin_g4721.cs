@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 internal static class ElvaLin_g4721 {
   public static string _g4723(string code) {
     foreach (var typeMapping in TypeMappings) {

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Text;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Input and output file details for one converted file. Only the two output names can change after

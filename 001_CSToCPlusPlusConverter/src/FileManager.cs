@@ -4,6 +4,7 @@ using System.Threading;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+namespace CSharpToCPlusPlus;
 
 public sealed class FileManager
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Converts a whole set of files pass by pass, and each pass covers every file before the next one

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// The order of these members does not control output order; both output methods follow the

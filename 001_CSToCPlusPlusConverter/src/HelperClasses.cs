@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Supplies the name, file name and source text of the C++ helper emitted when events are converted

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Collects the include or import lines, forward declarations and dependent SDK headers for the

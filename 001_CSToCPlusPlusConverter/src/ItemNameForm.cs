@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Asks for a new item name. ItemName holds the accepted trimmed name, or "" after Cancel.

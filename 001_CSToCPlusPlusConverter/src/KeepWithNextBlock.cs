@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Text;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Collects the pieces of one type declaration across repeated Update calls and writes them out

@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 /// <summary>
 /// Keyword spellings shared by the translator. Some are not C# keywords; they are kept so such
 /// words can be recognized as well. "else if" is two words and holds a space, so it is not a single

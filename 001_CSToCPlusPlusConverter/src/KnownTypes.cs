@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Names is shared process-wide and is read by the highlighter, so the types added here affect

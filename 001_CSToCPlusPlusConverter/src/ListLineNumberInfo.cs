@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 /// <summary>
 /// Holds a source line number and the index of a type parameter.
 /// </summary>

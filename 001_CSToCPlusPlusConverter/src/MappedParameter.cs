@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 /// <summary>
 /// Parameter of a mapped member that carries a ready-built converter for the argument type.
 /// </summary>

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Text;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Mapping for a user-mapped type: rewrites typed, untyped and constructor declarations of the

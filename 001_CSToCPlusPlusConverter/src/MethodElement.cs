@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 internal sealed class MethodElement : _g1079
 {
 	private readonly _g4579 _invokableElement;

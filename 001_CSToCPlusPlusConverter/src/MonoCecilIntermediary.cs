@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Read-only pass-through to the assembly reference settings held by the bridge; each read goes to

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+namespace CSharpToCPlusPlus;
 
 public sealed class StepTwoFuncDataForScope
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+namespace CSharpToCPlusPlus;
 
 internal static partial class ObjectAndTupleConverter
 {

@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 public static class OutputFileOptions
 {
 	public const string HeaderFilesOnlySetting = "output_header_files_only";

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Linq;
 using Mono.Cecil;
+namespace CSharpToCPlusPlus;
 
 internal static class ParameterHelper
 {

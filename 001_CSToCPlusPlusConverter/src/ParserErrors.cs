@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 public sealed class ParserErrors
 {

@@ -5,6 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Linq;
 using Mono.Cecil;
+namespace CSharpToCPlusPlus;
 
 public static class PartialTypeExtractor
 {

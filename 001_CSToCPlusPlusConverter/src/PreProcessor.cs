@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+namespace CSharpToCPlusPlus;
 
 internal static partial class PreProcessor
 {

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Drives a whole-project conversion: loads every source file, runs the passes over the full set,

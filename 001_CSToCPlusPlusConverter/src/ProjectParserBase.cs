@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 public abstract class ProjectParserBase
 {
 	protected bool _isSdkProject;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Mono.Cecil;
+namespace CSharpToCPlusPlus;
 
 internal static class PropertyConversionHelper
 {

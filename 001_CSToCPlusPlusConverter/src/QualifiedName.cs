@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 /// <summary>
 /// Splits a name into its name, qualifier and suffix and works out whether the name is a built-in
 /// type.

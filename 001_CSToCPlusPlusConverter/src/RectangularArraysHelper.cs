@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 /*
 This class provides the logic to replicate C# multidimensional arrays,

@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 /// <summary>
 /// Built-in C# samples and their expected C++ output for the sample menu. Every sample has a source
 /// string plus a headers-only target and a split header/implementation target.

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Fills the message catalogue that conversion notes are looked up from. The groups are added first

@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+namespace CSharpToCPlusPlus;
 
 public sealed class TextConverter
 {

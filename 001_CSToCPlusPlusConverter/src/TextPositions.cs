@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 /// <summary>
 /// Two start/end position pairs in a text, where -1 means unset; a pair counts as present if either
 /// end is set.

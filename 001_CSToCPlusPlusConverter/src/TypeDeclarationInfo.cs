@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 internal sealed class TypeDeclarationInfo : ParsedCodeElement
 {

@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 internal sealed class TypeElement : _g1074
 {
 	private readonly bool _typeFlag;

@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 /// <summary>
 /// Adds method, owner, member and attribute lookups over the same two sets. None of these results
 /// are cached.

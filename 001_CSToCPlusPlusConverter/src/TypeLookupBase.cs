@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Answers type, enum, struct, namespace and member lookups by searching the project's source files

@@ -1,4 +1,5 @@
 using System;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Swaps one type's full, C++-qualified and simple names for a single replacement text within

@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 internal sealed class TypeParameter : UserTypeParameter
 {
     public Type Type { get; private set; }

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using Mono.Cecil;
 using Mono.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 internal sealed class TypeScanningCpForCS : TypeScanning
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Registry of the types, fields and methods found in the code being converted. Lookups are by

@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 /// <summary>
 /// Each property reads and writes one stored setting under a fixed key, so renaming a key constant
 /// makes earlier saved values unreachable.

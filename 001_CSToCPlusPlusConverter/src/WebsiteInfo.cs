@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Threading;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Static state for the vendor web checks: the latest build date scraped from the support page and

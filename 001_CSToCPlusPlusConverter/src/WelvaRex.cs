@@ -6,6 +6,7 @@ using System.IO;
 using System.Text;
 using System.Drawing;
 using System.Diagnostics;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Reads and writes the program options: simple string options, snippet color codings, string replacements, stack allocation types,

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Collections.Generic;
 using LorriVik_Core;
 using LorriVik.Settings;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Base for handlers that resolve a type or member name; the resolved name, generic text and suffix

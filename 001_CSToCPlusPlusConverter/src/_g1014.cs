@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using LorriVik_Core;
 using LorriVik.Settings;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Holds a name with its generic text and qualifier. The name is replaced by the library's full

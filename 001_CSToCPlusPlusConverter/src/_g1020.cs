@@ -1,5 +1,6 @@
 using LorriVik_Core;
 using LorriVik.Settings;
+namespace CSharpToCPlusPlus;
 
 abstract class _g1020 : _g1014
 {

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Collections.Generic;
 using LorriVik_Core;
 using LorriVik.Settings;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// A scope stack of types being processed. Its properties read the top entry and fall back to "" or

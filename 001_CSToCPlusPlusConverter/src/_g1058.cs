@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using LorriVik.Settings;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Member naming state. _g165 records _g3408 at construction, and the update methods overwrite the

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using LorriVik.Settings;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Describes a type. The generic count comes from the type parameter list, and a null list means 0.

@@ -7,6 +7,7 @@ using System.ComponentModel.Design.Serialization;
 using System.Text;
 using System.Windows.Forms;
 using System.Linq;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Static helper set for C++ output: member access operator choice, lambda-to-block rewriting,

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// This pass normalises C# source before translation. Multi-line strings are folded onto one line,

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 internal static class _g1582
 {

@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 static partial class _g1702
 {
 	public static void _g1755(ref string line, System.Collections.Generic.List<string> lines, int lineIndex)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+namespace CSharpToCPlusPlus;
 
 internal static partial class _g1702
 {

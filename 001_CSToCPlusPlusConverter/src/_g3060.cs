@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 /// <summary>
 /// Adds or removes the qualifier of one type on references to its members and nested types in
 /// converted code. Members get "namespace.TypeSuffix.member", or "::" separators when the target is

@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 static partial class _g3755
 {
 	/// <summary>

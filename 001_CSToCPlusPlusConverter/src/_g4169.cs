@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using Mono.Cecil;
 using Mono.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 internal class _g4169 : _g202
 {

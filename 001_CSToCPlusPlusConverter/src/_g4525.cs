@@ -1,4 +1,5 @@
 using Copyright_DorbevoBrideNex;
+namespace CSharpToCPlusPlus;
 
 internal class _g4525 : _g332
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 internal sealed class ConversionItem {
     public readonly string Name;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Dialog that edits one type-replacement entry. OriginalType and ReplacementType hold values only

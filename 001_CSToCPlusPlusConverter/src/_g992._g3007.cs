@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Notice shown when the subscription license has expired, with a link to renew.

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Threading;
+namespace CSharpToCPlusPlus;
 
 internal class frmWait : BaseForm
 {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using LorriVik;
 
 using CSharpToCPlusPlusConverter.Controller;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Dialog that collects an original project file and an output folder; the caller reads

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+namespace CSharpToCPlusPlus;
 
 
 partial class frmAdditionalStackAllocationType : BaseForm {

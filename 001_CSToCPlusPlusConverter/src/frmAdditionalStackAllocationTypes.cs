@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
+namespace CSharpToCPlusPlus;
 
 internal partial class frmAdditionalStackAllocationTypes : BaseForm
 {

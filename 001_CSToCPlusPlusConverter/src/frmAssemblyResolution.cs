@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using LorriVik;
 
 using CSharpToCPlusPlusConverter.Controller;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Dialog listing references that could not be resolved; each list item holds the name in Text and

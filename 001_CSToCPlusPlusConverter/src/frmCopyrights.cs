@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+namespace CSharpToCPlusPlus;
 
 internal class frmCopyrights : _g1149
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+namespace CSharpToCPlusPlus;
 
 
 partial class frmCustomStringReplacementItem : BaseForm {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Asks for a new item name, rejecting blanks, duplicates and, by default, non-identifiers.

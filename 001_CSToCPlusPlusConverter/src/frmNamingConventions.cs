@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 internal class frmNamingConventions : BaseForm
 {
 	private System.ComponentModel.IContainer components;

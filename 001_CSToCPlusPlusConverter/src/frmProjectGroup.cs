@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using System.Collections.Generic;
+namespace CSharpToCPlusPlus;
 
 
 /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Lists the stored project groups and opens frmProjectGroup to add or edit one. The dialog result

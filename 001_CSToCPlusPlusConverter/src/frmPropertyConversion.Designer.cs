@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
+namespace CSharpToCPlusPlus;
 
 internal partial class frmPropertyConversion
 {

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+namespace CSharpToCPlusPlus;
 
 
 partial class frmRegionOptions : BaseForm {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Lists task-comment lines found in converted files; each row holds file path, 1-based line number

@@ -1,4 +1,5 @@
 using System;
+namespace CSharpToCPlusPlus;
 
 /// <summary>
 /// Dialog that copies the standard library settings from Options.Instance into its controls on open

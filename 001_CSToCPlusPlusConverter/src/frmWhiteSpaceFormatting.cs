@@ -1,3 +1,4 @@
+namespace CSharpToCPlusPlus;
 internal class frmWhiteSpaceFormatting : BaseForm
 {
 	/// <summary>
