@@ -1,0 +1,4 @@
+// Other names under which part 001's forms derive from the program's one base form.
+global using frmBase = DorbevoCopyrightForm;
+global using FormWithWindowState = DorbevoCopyrightForm;
+global using _g1149 = DorbevoCopyrightForm;
