@@ -2,3 +2,5 @@
 global using frmBase = DorbevoCopyrightForm;
 global using FormWithWindowState = DorbevoCopyrightForm;
 global using _g1149 = DorbevoCopyrightForm;
+// The options store that part 001's option classes read and write: the program's options file.
+global using OptionsStore = WelvaRex;

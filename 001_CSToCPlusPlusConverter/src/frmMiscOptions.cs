@@ -3,6 +3,7 @@
 using System;
 using System.Windows.Forms;
 namespace CSharpToCPlusPlus;
+using FieldInitializationOption = InstanceFieldOption;
 
 #endregion
 

@@ -1,5 +1,6 @@
 using System;
 namespace CSharpToCPlusPlus;
+using StringType = StdStringType;
 
 /// <summary>
 /// Dialog that copies the standard library settings from Options.Instance into its controls on open

@@ -1,4 +1,4 @@
-namespace Options
+namespace CSharpToCPlusPlus.Options
 {
 	public static class AssemblyOptions
 	{

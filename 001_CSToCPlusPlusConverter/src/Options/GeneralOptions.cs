@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-namespace Options
+namespace CSharpToCPlusPlus.Options
 {
     /// <summary>
     /// Each property goes to OptionsStore on every get and set; this class caches nothing.
@@ -42,7 +42,7 @@ namespace Options
         };
     }
 }
-namespace Options
+namespace CSharpToCPlusPlus.Options
 {
     public static class ConverterOptions
     {

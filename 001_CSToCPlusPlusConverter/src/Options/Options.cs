@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO.IsolatedStorage;
 
-namespace Options
+namespace CSharpToCPlusPlus.Options
 {
     internal static class AssemblyOptions
     {

@@ -1,8 +1,9 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-namespace Options
+namespace CSharpToCPlusPlus.Options
 {
+    using RegionAction = CSharpToCPlusPlus.RegionConversionOption;
     /// <summary>
     /// The key strings are the names under which preferences are persisted. Renaming one orphans
     /// the values users already saved. Some keys deliberately differ from the property names, e.g.

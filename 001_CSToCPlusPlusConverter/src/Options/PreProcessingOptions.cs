@@ -3,7 +3,7 @@ using System.Text;
 using DorbevoTokenizer_and_Parser;
 using System.Windows.Forms;
 
-namespace Options
+namespace CSharpToCPlusPlus.Options
 {
     public static class PreProcessingOptions
     {
