@@ -2,6 +2,8 @@
 
 using System;
 using System.Windows.Forms;
+namespace CSharpToCPlusPlus;
+using FieldInitializationOption = InstanceFieldOption;
 
 #endregion
 
