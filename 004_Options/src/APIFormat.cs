@@ -1,1 +1,2 @@
+namespace CSharpToPython;
 internal enum APIFormat { LowerCamelCase, UpperCamelCase, SnakeCase, AllCaps, None }

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Text;
+namespace CSharpToPython;
 
 /// <summary>
 /// Holds one source file's text together with the encoding it was read in, so output can keep that

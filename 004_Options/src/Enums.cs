@@ -1,3 +1,4 @@
+namespace CSharpToPython;
 internal enum LookupStage
 {
     TypesIndexersStaticsAndAssemblyBaseClassMembers = 0,

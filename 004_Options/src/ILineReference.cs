@@ -1,3 +1,4 @@
+namespace CSharpToPython;
 /// <summary>
 /// Ties an item to one source line, by index and by its text.
 /// </summary>

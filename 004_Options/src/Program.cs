@@ -1,3 +1,4 @@
+namespace CSharpToPython;
 /// <summary>
 /// Paired C# and Python snippets that show what the converter produces for each Sample.
 /// </summary>
