@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+namespace CSharpToPython;
 
 internal class frmNetCoreSDK : BaseForm
 {

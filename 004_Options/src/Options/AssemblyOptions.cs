@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Options
+namespace CSharpToPython.Options
 {
     /// <summary>
     /// Resolution settings; both boolean flags default to false.

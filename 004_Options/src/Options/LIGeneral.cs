@@ -1,4 +1,4 @@
-namespace Options
+namespace CSharpToPython.Options
 {
     public static class LIGeneral
     {

@@ -1,6 +1,6 @@
 using System;
 
-namespace Options
+namespace CSharpToPython.Options
 {
     public static class PythonSpecificCode
     {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace Options
+namespace CSharpToPython.Options
 {
     public static class RegionConversionOption
     {

@@ -4,7 +4,8 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 
-namespace PythonConverter;
+namespace CSharpToPython.PythonConverter;
+using RegionHandling = CSharpToPython.Region;
 
 /// <summary>
 /// Dialog for editing the global conversion options; they are changed only when OK is pressed, and
