@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+namespace CSharpToPython;
 
 /// <summary>
 /// This class is used to capture the conversion process to a text file for debugging purposes.

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
+namespace CSharpToPython;
 
 internal static class ConversionRunner
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Windows.Forms;
+namespace CSharpToPython;
 
 public sealed class ConverterDotNetJ
 {

@@ -1,3 +1,4 @@
+namespace CSharpToPython;
 /// <summary>
 /// Fixed names and Python source for the helper classes the translator can emit into its output.
 /// </summary>

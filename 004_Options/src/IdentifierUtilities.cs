@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
+namespace CSharpToPython;
 
 public static class IdentifierUtilities
 {

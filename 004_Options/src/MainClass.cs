@@ -1,4 +1,5 @@
 using System;
+namespace CSharpToPython;
 
 /// <summary>
 /// Resolves identifiers by consulting InfoClassInfo first and LanguageInstance second, so a

@@ -1,3 +1,4 @@
+namespace CSharpToPython;
 /// <summary>
 /// Parameter record whose lines reference is rebuilt whenever its lines data changes.
 /// </summary>

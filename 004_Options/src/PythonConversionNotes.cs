@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+namespace CSharpToPython;
 
 internal static class PythonConversionNotes
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+namespace CSharpToPython;
 
 internal static class PythonTypeMap
 {

@@ -1,4 +1,5 @@
 using System;
+namespace CSharpToPython;
 
 /// <summary>
 /// Shared state for one snippet translation; subclasses set the output and context properties and

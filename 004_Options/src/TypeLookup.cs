@@ -1,3 +1,4 @@
+namespace CSharpToPython;
 internal abstract class TypeLookup : TypeLookupBase {
     /// <summary>
     /// Source contexts only. No caching is done, so every call walks the contexts.

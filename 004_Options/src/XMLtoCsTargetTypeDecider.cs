@@ -1,4 +1,5 @@
 using System;
+namespace CSharpToPython;
 
 /// <summary>
 /// Answers type questions by asking eTypeCategory first and eDoubleTypeCategory second; a positive

@@ -1,3 +1,4 @@
+namespace CSharpToPython;
     /// <summary>
     /// An open code block on the block stack: its kind, its parsing state, its header text and the
     /// text to write when it closes.

@@ -1,3 +1,4 @@
+namespace CSharpToPython;
 /// <summary>
 /// A parameter or variable whose by-value reference is built once from its type when it is
 /// constructed.
