@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-namespace CSharpToPython;
 
 /// <summary>
 /// Runs a conversion either in the console or on a background worker that feeds the progress

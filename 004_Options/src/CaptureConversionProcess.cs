@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-namespace CSharpToPython;
 
 /// <summary>
 /// This class is used to capture the conversion process to a text file for debugging purposes.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Windows.Forms;
-namespace CSharpToPython;
 
 /// <summary>
 /// Base for items that carry the text placed around a name and ask the lookup tables whether that

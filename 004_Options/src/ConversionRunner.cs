@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-namespace CSharpToPython;
 
 internal static class ConversionRunner
 {

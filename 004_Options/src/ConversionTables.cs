@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-namespace CSharpToPython;
 
 internal static partial class ConversionTables
 {

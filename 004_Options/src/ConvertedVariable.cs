@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-namespace CSharpToPython;
 
 /// <summary>
 /// A variable seen during translation, with its usage count and any overloaded operators declared

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-namespace CSharpToPython;
 /// <summary>
 /// Collects instance field declarations per class name so they can be listed at the top of the
 /// class in the output. State is static and shared, so Reset must run between conversions or fields

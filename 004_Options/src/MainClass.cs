@@ -1,5 +1,4 @@
 using System;
-namespace CSharpToPython;
 
 /// <summary>
 /// Resolves identifiers by consulting InfoClassInfo first and LanguageInstance second, so a

@@ -1,4 +1,3 @@
-namespace CSharpToPython;
 /// <summary>
 /// Parameter record whose lines reference is rebuilt whenever its lines data changes.
 /// </summary>

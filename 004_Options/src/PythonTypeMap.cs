@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-namespace CSharpToPython;
 
 internal static class PythonTypeMap
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-namespace CSharpToPython;
 
 /// <summary>
 /// Per-scope record kept while parsing. Lines data is stored as strings and the ScopeLines object

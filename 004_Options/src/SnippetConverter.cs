@@ -1,5 +1,4 @@
 using System;
-namespace CSharpToPython;
 
 /// <summary>
 /// Shared state for one snippet translation; subclasses set the output and context properties and

@@ -1,4 +1,3 @@
-namespace CSharpToPython;
 internal abstract class TypeLookup : TypeLookupBase {
     /// <summary>
     /// Source contexts only. No caching is done, so every call walks the contexts.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-namespace CSharpToPython;
 
 /// <summary>
 /// Stores C# statements that could not be parsed, keyed by the file being converted, so they can be

@@ -1,5 +1,4 @@
 using System;
-namespace CSharpToPython;
 
 /// <summary>
 /// Answers type questions by asking eTypeCategory first and eDoubleTypeCategory second; a positive

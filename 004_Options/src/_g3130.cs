@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Collections.Generic;
-namespace CSharpToPython;
 
 internal static partial class _g3130
 {

@@ -1,4 +1,3 @@
-namespace CSharpToPython;
     /// <summary>
     /// An open code block on the block stack: its kind, its parsing state, its header text and the
     /// text to write when it closes.

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-namespace CSharpToPython;
 
     /// <summary>
     /// Pops closed blocks and writes their closing text, reporting which kind of construct just

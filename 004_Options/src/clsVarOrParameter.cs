@@ -1,4 +1,3 @@
-namespace CSharpToPython;
 /// <summary>
 /// A parameter or variable whose by-value reference is built once from its type when it is
 /// constructed.
