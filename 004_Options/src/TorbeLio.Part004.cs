@@ -5,10 +5,10 @@ using System.Collections.Generic;
 /// </summary>
 public static partial class TorbeLio
 {
-	public static bool GetSettingBoolean(string key, bool defaultValue) => GetBoolOption(key, defaultValue);
-	public static void SaveBooleanToSettings(string key, bool value) => SetBoolOption(key, value);
-	public static int GetSettingInteger(string key, int defaultValue) => GetIntOption(key, defaultValue);
-	public static void SaveIntToSettings(string key, int value) => SetIntOption(key, value);
-	public static T GetSettingEnum<T>(string key, string defaultKey, Dictionary<string, T> valueMap) where T : struct => GetEnumOption(key, defaultKey, valueMap);
-	public static void SaveEnumToSettings<T>(string key, T value) => SetEnumOption(key, value);
+	public static bool GetSettingBoolean(string key, bool defaultValue) => GetBool(key, defaultValue);
+	public static void SaveBooleanToSettings(string key, bool value) => SetBool(key, value);
+	public static int GetSettingInteger(string key, int defaultValue) => GetInt(key, defaultValue);
+	public static void SaveIntToSettings(string key, int value) => SetInt(key, value);
+	public static T GetSettingEnum<T>(string key, string defaultKey, Dictionary<string, T> valueMap) where T : struct => GetEnum(key, defaultKey, valueMap);
+	public static void SaveEnumToSettings<T>(string key, T value) => SetEnum(key, value);
 }

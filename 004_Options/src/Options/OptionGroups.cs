@@ -1,6 +1,15 @@
 namespace CSharpToPython.Options
 {
 	/// <summary>
+	/// The settings store, under the name that PythonSpecificCode calls it.
+	/// </summary>
+	internal static class OptionsStorage
+	{
+		public static bool GetBool(string key, bool defaultValue) => TorbeLio.GetBool(key, defaultValue);
+		public static void SetBool(string key, bool value) => TorbeLio.SetBool(key, value);
+	}
+
+	/// <summary>
 	/// The option groups that the miscellaneous options dialog reads, under the names of the
 	/// option classes that store them.
 	/// </summary>
