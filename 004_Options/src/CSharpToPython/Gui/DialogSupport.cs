@@ -17,12 +17,12 @@ namespace CSharpToPython
 	/// </summary>
 	internal static class HelpLauncher
 	{
-		public static void ShowTopic(string topic) => SubMain.ShowHelp(topic);
+		public static void ShowTopic(string topic) => Common.ShowHelp(topic);
 	}
 
 	internal static class Help
 	{
-		public static void ShowDialog(string topic) => SubMain.ShowHelp(topic);
+		public static void ShowDialog(string topic) => Common.ShowHelp(topic);
 	}
 
 	internal static class ProjectSettings
