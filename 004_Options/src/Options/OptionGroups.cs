@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+
+namespace CSharpToPython
+{
+	/// <summary>
+	/// The naming of converted properties, chosen in the property conversion dialog.
+	/// </summary>
+	internal static class ConverterSettings
+	{
+		private const string PropertyNameConversionKey = "property_name_conversion";
+		private const string PropertyNameUnderscoreKey = "property_name_underscore";
+		private static readonly Dictionary<string, NameConversion> nameConversions = new Dictionary<string, NameConversion>
+			{ { "LowerCamelCase", NameConversion.LowerCamelCase }, { "UpperCamelCase", NameConversion.UpperCamelCase }, { "SnakeCase", NameConversion.SnakeCase } };
+
+		public static NameConversion PropertyNameConversion
+		{
+			get { return TorbeLio.GetSettingEnum(PropertyNameConversionKey, "LowerCamelCase", nameConversions); }
+			set { TorbeLio.SaveEnumToSettings(PropertyNameConversionKey, value); }
+		}
+
+		public static bool PropertyNameUnderscore
+		{
+			get { return TorbeLio.GetSettingBoolean(PropertyNameUnderscoreKey, false); }
+			set { TorbeLio.SaveBooleanToSettings(PropertyNameUnderscoreKey, value); }
+		}
+	}
+}
+
+namespace CSharpToPython.Options
+{
+	/// <summary>
+	/// The settings store, under the name that PythonSpecificCode calls it.
+	/// </summary>
+	internal static class OptionsStorage
+	{
+		public static bool GetBool(string key, bool defaultValue) => TorbeLio.GetBool(key, defaultValue);
+		public static void SetBool(string key, bool value) => TorbeLio.SetBool(key, value);
+	}
+
+	/// <summary>
+	/// The option groups that the miscellaneous options dialog reads, under the names of the
+	/// option classes that store them.
+	/// </summary>
+	internal static class General
+	{
+		public static bool UseSlashN { get => global::Options.OptionsHandling.SlashNLineEndings; set => global::Options.OptionsHandling.SlashNLineEndings = value; }
+		public static int NumberOfSpaces { get => global::Options.OptionsHandling.TabSize; set => global::Options.OptionsHandling.TabSize = value; }
+		public static bool UseTabs { get => global::Options.OptionsHandling.LeadingWhiteSpaceAsTabs; set => global::Options.OptionsHandling.LeadingWhiteSpaceAsTabs = value; }
+		public static bool CopyNonCodeFiles { get => global::Options.OptionsHandling.CopyNonCodeFilesInFolderConversion; set => global::Options.OptionsHandling.CopyNonCodeFilesInFolderConversion = value; }
+	}
+
+	internal static class Output
+	{
+		public static Region Regions { get => RegionConversionOption.ConvertRegionTo; set => RegionConversionOption.ConvertRegionTo = value; }
+		public static bool GenerateMainFunction { get => RegionConversionOption.GenerateMainFunctionCallingOriginalMainMethod; set => RegionConversionOption.GenerateMainFunctionCallingOriginalMainMethod = value; }
+	}
+
+	internal static class Python
+	{
+		public static bool IncludeTypeHints { get => PythonSpecificCode.IncludeTypeHints_; set => PythonSpecificCode.IncludeTypeHints_ = value; }
+		public static bool LimitToOuter { get => PythonSpecificCode.LimitOptionalTypeHintsToOuterLevel_; set => PythonSpecificCode.LimitOptionalTypeHintsToOuterLevel_ = value; }
+		public static bool UseWalrusOperator { get => PythonSpecificCode.UseWalrusOperator_; set => PythonSpecificCode.UseWalrusOperator_ = value; }
+		public static bool UseMatchCase { get => PythonSpecificCode.UseMatchCase_; set => PythonSpecificCode.UseMatchCase_ = value; }
+	}
+
+	internal static class Projects
+	{
+		public static bool BypassAssemblyResolutionDialogs { get => AssemblyOptions.BypassAssemblyResolutionDialogs; set => AssemblyOptions.BypassAssemblyResolutionDialogs = value; }
+	}
+}
