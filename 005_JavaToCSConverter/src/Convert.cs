@@ -7,7 +7,7 @@ using ObriVan;
 
 using static CSharpVBAndCppHelpers.CSharpVBAndCppHelperFunctions;
 
-internal static class Convert
+internal static class JavaDataTypeConverter
 {
 	private static readonly Dictionary<string, string> Primitive_Data_Types = new Dictionary<string, string>() {{"boolean", "bool"}, {"char", "wchar_t"}, {"byte", "DorbevoCoreTempSignedChar"}, {"short", "short"}, {"int", "int"}, {"long", "DorbevoCoreTempLong"}};
 

@@ -175,7 +175,7 @@ enum ContainerType
     ArrayType
 }
 
-enum Brackets
+enum BracketTypes
 {
     Round,
     Square,
