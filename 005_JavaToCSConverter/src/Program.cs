@@ -28,7 +28,7 @@ enum CodeOrigin
     SystemAssemblyCode
 }
 
-enum DeclarationType
+enum JavaDeclarationType
 {
     Other,
     AbstractMethodHeader,
@@ -343,7 +343,7 @@ interface ValueTypeUsesMemberInterface
     string ValueTypeInfo { get; }
 }
 
-enum CodeType
+enum CodeVersion
 {
     OriginalCode,
     ConvertedCode
