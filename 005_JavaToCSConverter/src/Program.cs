@@ -8,6 +8,7 @@ public enum TranspilerType
     FooCode
 }
 
+#if ENUM_COPIES // ParseState, ScopeRelation, CodeOrigin and CodeType are built once, from part 002/003 (CodeType as CodeVersion)
 enum ParseState
 {
     HeaderState,
@@ -27,6 +28,7 @@ enum CodeOrigin
     CustomAssemblyCode,
     SystemAssemblyCode
 }
+#endif
 
 enum JavaDeclarationType
 {
@@ -343,11 +345,13 @@ interface ValueTypeUsesMemberInterface
     string ValueTypeInfo { get; }
 }
 
-enum CodeVersion
+#if ENUM_COPIES
+enum CodeType
 {
     OriginalCode,
     ConvertedCode
 }
+#endif
 
 /// <summary>
 /// Kinds of statement blocks tracked during conversion; UnknownBlock covers any construct not
