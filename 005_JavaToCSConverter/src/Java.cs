@@ -24,6 +24,7 @@ enum JavaSnippetConversionType
     Regex,
 }
 
+#if ENUM_COPIES // twin of NamingCase (002)
 public enum NameCasing
 {
     LowerCamelCase,
@@ -32,6 +33,7 @@ public enum NameCasing
     AllCaps,
     None
 }
+#endif
 
 enum Comment_Preference
 {

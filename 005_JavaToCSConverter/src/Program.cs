@@ -1,3 +1,4 @@
+#if ENUM_COPIES // twin of CodeLanguage (002/003), which is built
 public enum TranspilerType
 {
     VBCode,
@@ -7,6 +8,7 @@ public enum TranspilerType
     PythonCode,
     FooCode
 }
+#endif
 
 #if ENUM_COPIES // ParseState, ScopeRelation, CodeOrigin and CodeType are built once, from part 002/003 (CodeType as CodeVersion)
 enum ParseState
@@ -46,11 +48,13 @@ enum JavaDeclarationType
     PackageStatement
 }
 
+#if ENUM_COPIES // twin of SourceLocation (002)
 enum InputLocation
 {
     SampleLocation,
     FileLocation
 }
+#endif
 
 enum MemberSearchScope
 {
@@ -113,6 +117,7 @@ enum FunctionalInterfaceType
     ToLongFunction
 }
 
+#if ENUM_COPIES // Tabs, Visibility, PrimitiveTypes: twins of MemberCategory, VariableScope, PrimitiveType (002)
 enum Tabs
 {
     None,
@@ -150,6 +155,7 @@ public enum PrimitiveTypes
     Date,
     Object
 }
+#endif
 
 public enum UserTypes
 {
@@ -161,6 +167,7 @@ public enum UserTypes
     None
 }
 
+#if ENUM_COPIES // Modifiers, ContainerType, BracketTypes: twins of IdentifierKind, CollectionKind, BracketType (002)
 enum Modifiers
 {
     PrivateField,
@@ -185,6 +192,7 @@ enum BracketTypes
     Angle,
     None
 }
+#endif
 
 /// <summary>
 /// Each member names one kind of conversion note attached to output, such as a pattern with no
@@ -274,6 +282,7 @@ public enum HighlightingType
     NoBaseClassCanBeDetermined
 }
 
+#if ENUM_COPIES // CommentAnnotationType, LambdaBracketHandling, OperatorChainType: twins of CommentKind, Block, OverloadedOperatorType (002)
 /// <summary>
 /// Severity used when a highlighting note is written into the converted code as a comment.
 /// </summary>
@@ -318,6 +327,7 @@ enum OperatorChainType
     LogicalOrHigher,
     None
 }
+#endif
 
 enum UsesMemberType
 {
