@@ -46,6 +46,8 @@ internal class frmFindInOptionDialogs : BaseForm
 		}
 	}
 
+	public HashSet<string> ChangedDialogs => OpenedDialogs;
+
 	private void cmdFind_Click(object sender, EventArgs e)
 	{
 		lsvOptionDialogs.Items.Clear();
