@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-// The search that frmFindInOptionDialogs runs over the option dialogs.
-internal static partial class OptionDialogs
+/// <summary>
+/// The search that frmFindInOptionDialogs runs over the program's option dialogs.
+/// </summary>
+internal static class OptionDialogSearch
 {
-	public static Form CreateDialog(string dialogName, int tabIndex) => Create(dialogName, tabIndex);
+	public static Form CreateDialog(string dialogName, int tabIndex) => OptionDialogs.Create(dialogName, tabIndex);
 
 	/// <summary>
 	/// Each option dialog whose control texts hold the search term, ignoring case, with the index of
@@ -14,9 +16,9 @@ internal static partial class OptionDialogs
 	public static List<OptionDialogMatch> FindDialogs(string searchTerm)
 	{
 		List<OptionDialogMatch> matches = new List<OptionDialogMatch>();
-		foreach (string dialogName in Names)
+		foreach (string dialogName in OptionDialogs.Names)
 		{
-			using (Form dialog = Create(dialogName, -1))
+			using (Form dialog = OptionDialogs.Create(dialogName, -1))
 			{
 				int tabIndex;
 				if (dialog != null && FindText(dialog, searchTerm.Trim(), -1, out tabIndex))
