@@ -12,11 +12,6 @@ internal static class OptionDialogs
     public static bool AffectsSnippets(string name) => false;
 }
 
-internal class frmFind : Form
-{
-    public HashSet<string> ChangedDialogs => new HashSet<string>();
-}
-
 internal class frmTranslate : Form
 {
     public frmTranslate(bool firstRun) { }

@@ -1,2 +1,3 @@
 // Names that part 005 uses for classes that stand under another name.
 global using FormManager = Common;
+global using frmFind = frmFindInOptionDialogs;
