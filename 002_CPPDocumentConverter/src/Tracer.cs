@@ -5,7 +5,7 @@ using System.Text;
 /// The trace of the current run: each step, timed, kept in memory so that the exception handler
 /// can write it to trace.txt in the data folder.
 /// </summary>
-internal static class Tracer
+internal static partial class Tracer
 {
     private static readonly StringBuilder trace = new StringBuilder();
 
