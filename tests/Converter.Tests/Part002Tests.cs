@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Xunit;
+
+namespace Converter.Tests
+{
+    /// <summary>
+    /// The conversion jobs of the main window and the command line. The window's messages are
+    /// read on the console, where command-line mode sends them.
+    /// </summary>
+    [Collection("Program")]
+    public class Part002Tests
+    {
+        private static frmMain Start(params string[] args)
+        {
+            DorbevoUser.TermsAccepted = true;
+            Utils.TranslationRequested = true;
+            frmMain form = ProgramRun.StartMainWindow(args);
+            Common.CommandLineMode = true;
+            return form;
+        }
+
+        private static string Output(Action action)
+        {
+            TextWriter console = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            return output.ToString();
+        }
+
+        private static void Click(frmMain form, string handler) =>
+            typeof(frmMain).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+
+        private static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "part002-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        [Fact]
+        public void SnippetConversionAsksForCodeAndRefusesCppCli()
+        {
+            using (frmMain form = Start())
+            {
+                form.OriginalCode = " ";
+                Assert.Contains("Enter some C++ code to convert.", Output(() => Click(form, "cmdConvertSnippet_Click")));
+
+                form.OriginalCode = "ref class Widget\n{\n};";
+                form.ConvertedCode = "old";
+                Assert.Contains("C++/CLI is indicated by the line: \r\n\tref class Widget", Output(() => Click(form, "cmdConvertSnippet_Click")));
+                Assert.Equal("", form.ConvertedCode);
+                Assert.False(Common.IsBusy);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void SampleGoesIntoTheSourcePane()
+        {
+            using (frmMain form = Start())
+            {
+                Samples.GetSourceAndTarget((Sample)1, out string source, out _);
+                SnippetConversion.LoadSample(false, (Sample)1);
+                Assert.Equal(source.Replace("\r\n", "\r"), form.OriginalCode.Replace("\n", "\r"));
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void SaveKeepsEarlierFilesAsBakAndRefusesEmptyOutput()
+        {
+            using (frmMain form = Start())
+            {
+                string file = Path.Combine(NewFolder(), "out.cs");
+                Assert.Contains("no conversion results to save", Output(() => SnippetConversion.Save(file, " \r\n")));
+                Assert.False(File.Exists(file));
+
+                SnippetConversion.Save(file, "int a;\n");
+                SnippetConversion.Save(file, "int b;\n");
+                SnippetConversion.Save(file, "int c;\n");
+                Assert.Equal("int c;", File.ReadAllText(file));
+                Assert.Equal("int b;", File.ReadAllText(file + ".bak1"));
+                Assert.Equal("int a;", File.ReadAllText(file + ".bak"));
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void FolderConversionChecksItsFolders()
+        {
+            using (frmMain form = Start())
+            {
+                form.FolderSource = "";
+                Assert.Contains("A folder was not specified", Output(() => ConversionProcess.Convert(false)));
+
+                string missing = Path.Combine(NewFolder(), "missing");
+                form.FolderSource = missing;
+                Assert.Contains("could not be found.  The source specified was " + missing, Output(() => ConversionProcess.Convert(false)));
+
+                string source = NewFolder();
+                File.WriteAllText(Path.Combine(source, "notes.txt"), "no code");
+                form.FolderSource = source;
+                form.TargetFolder = source;
+                Assert.Contains("must differ from the source folder", Output(() => ConversionProcess.Convert(false)));
+                form.TargetFolder = NewFolder();
+                Assert.Contains("No C++ source files were found", Output(() => ConversionProcess.Convert(false)));
+                Assert.False(Common.IsBusy);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void CommandLineWithAFolderConvertsItWithoutAsking()
+        {
+            string source = NewFolder();
+            string target = NewFolder();
+            string output = Output(() => Start(source, target).Close());
+            Assert.Contains("No C++ source files were found in the folder specified.  The source specified was " + source, output);
+        }
+
+        [Fact]
+        public void PreprocessorPassEmbedsHeadersAndDropsWhatCSharpCannotUse()
+        {
+            string folder = NewFolder();
+            File.WriteAllText(Path.Combine(folder, "widget.h"), "#define SIZE 4\nint fromHeader[SIZE];\n");
+            CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
+            _g198._g80();
+            _g855._g859 = folder;
+            var lines = new List<string> { "#include \"widget.h\"", "#pragma once", "#pragma pack(1)", "#if 0", "int dead;", "#endif", "#define MORE \\", "  5", "int x; // kept" };
+            string result = ConversionProcess.PreprocessorPass(lines, out int lineCount, "widget.cpp", folder, null);
+            Assert.Contains("int fromHeader[SIZE];", result);
+            Assert.Contains("//int dead;", result);
+            Assert.Contains("#define MORE 5", result);
+            Assert.Contains("int x; // kept", result);
+            Assert.DoesNotContain("#pragma", result);
+            Assert.DoesNotContain("#include", result);
+        }
+    }
+}
