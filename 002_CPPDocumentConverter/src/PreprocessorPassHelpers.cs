@@ -244,7 +244,7 @@ internal static class _g2578
         {
             sb.Append("\r\n");
         }
-        sb.Append(_g127._g128 + App.TargetLanguage.ToUpper() + " " + category.ToString().ToUpper() + ": " + text);
+        sb.Append(_g127._g128 + " " + Options.Instance.MessageTag(category) + text);
     }
 
     public static void _g2589(out int notes, out int warnings, out int tasks)

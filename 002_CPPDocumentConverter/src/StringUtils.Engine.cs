@@ -107,3 +107,8 @@ internal static partial class StringUtils
 
     public static bool StartsWithChar(string text, char start) => text.Length > 0 && text[0] == start;
 }
+
+internal static partial class StringUtils
+{
+    public static int IndexOfIgnoreCase(string text, string find) => text.IndexOf(find, StringComparison.OrdinalIgnoreCase);
+}

@@ -21,7 +21,7 @@ internal class frmRemainingMessages : BaseForm {
             for (int lineIndex = 0; lineIndex < lines.Length; lineIndex++) {
                 // Only comment lines in the target language are scanned, so a tag inside ordinary
                 // code is not reported.
-                if (CodeLineParser.IsCommentLine(lines[lineIndex], 0, CodeLanguage.Target, true, true, true)) {
+                if (CodeLineParser.IsCommentLine(lines[lineIndex], 0, App.TargetSyntax, true, true, true)) {
                     // A line is listed if it contains any of the three configured tags, matched
                     // case-insensitively.
                     if (StringHelper.IndexOfIgnoreCase(lines[lineIndex], Options.Instance.FirstMessageTag) > -1 || StringHelper.IndexOfIgnoreCase(lines[lineIndex], Options.Instance.SecondMessageTag) > -1 || StringHelper.IndexOfIgnoreCase(lines[lineIndex], Options.Instance.ThirdMessageTag) > -1) {

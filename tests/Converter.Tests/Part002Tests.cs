@@ -130,6 +130,39 @@ namespace Converter.Tests
         }
 
         [Fact]
+        public void RemainingMessagesListsTheTaggedCommentsOfTheConvertedFiles()
+        {
+            using (frmMain form = Start())
+            {
+                string target = NewFolder();
+                File.WriteAllText(Path.Combine(target, "clean.cs"), "int a;\r\n");
+                Assert.Contains("no conversion messages remaining", Output(() => ConversionResults.ShowMessages(target)));
+
+                File.WriteAllText(Path.Combine(target, "widget.cs"), "int a;\r\n// C++ TO C# CONVERTER TASK: check this:\r\nint b;\r\n");
+                string[] row = null;
+                var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    foreach (System.Windows.Forms.Form open in System.Windows.Forms.Application.OpenForms)
+                    {
+                        if (open is frmRemainingMessages messages)
+                        {
+                            timer.Stop();
+                            var item = ProgramRun.Part<System.Windows.Forms.ListView>(messages, "lsvMessages").Items[0];
+                            row = new[] { item.SubItems[0].Text, item.SubItems[1].Text, item.SubItems[2].Text };
+                            messages.Close();
+                            return;
+                        }
+                    }
+                };
+                timer.Start();
+                ConversionResults.ShowMessages(target);
+                Assert.Equal(new[] { Path.Combine(target, "widget.cs"), "2", "// C++ TO C# CONVERTER TASK: check this:" }, row);
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void PreprocessorPassEmbedsHeadersAndDropsWhatCSharpCannotUse()
         {
             string folder = NewFolder();
