@@ -5,7 +5,7 @@ using System.Windows.Forms;
 /// A modal dialog that copies the miscellaneous conversion settings from Options into controls when
 /// it is built and writes them back only when OK passes validation.
 /// </summary>
-internal class frmMiscOptions : BaseForm
+internal class frmJavaToCppMiscOptions : BaseForm
 {
 	private System.ComponentModel.IContainer components;
 	private System.Windows.Forms.Button cmdCancel;
@@ -48,7 +48,7 @@ internal class frmMiscOptions : BaseForm
 	private System.Windows.Forms.CheckBox chkCreateRealStringLiterals;
 	private System.Windows.Forms.CheckBox chkAllowNestedNamespacesInSingleNamespaceStatement;
 
-	public frmMiscOptions()
+	public frmJavaToCppMiscOptions()
 	{
 		InitializeComponent();
 

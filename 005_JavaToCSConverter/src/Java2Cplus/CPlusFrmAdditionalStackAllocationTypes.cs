@@ -5,6 +5,7 @@ namespace Java2Cplus
 {
 using System;
 using System.Windows.Forms;
+using ListViewColumnSorter = global::ListViewColumnResizer;
 
 	internal class CPlusFrmAdditionalStackAllocationTypes : Form
 	{
