@@ -6,11 +6,6 @@ internal static class HelpUtility
 	public static void ShowHelpTopic(string topic) => Common.ShowHelp(topic);
 }
 
-internal static partial class MsgBox
-{
-	public static void ShowMessage(Form owner, string message) => Exclamation(owner, message);
-}
-
 internal static partial class WindowSettings
 {
 	public static void loadSizing(Form form) => RestoreSize(form);
