@@ -5,7 +5,7 @@ using System.Windows.Forms;
 /// The program's message boxes, titled with the product name and owned by the main window when
 /// it is shown. In command-line mode messages go to the console.
 /// </summary>
-internal static class MsgBox
+internal static partial class MsgBox
 {
     private static DialogResult Show(IWin32Window owner, string message, MessageBoxButtons buttons, MessageBoxIcon icon, string title = null)
     {

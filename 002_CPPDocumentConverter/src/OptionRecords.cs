@@ -1,7 +1,7 @@
 /// <summary>
 /// A library free function and the member or static method that replaces it.
 /// </summary>
-public sealed class FunctionReplacement
+public sealed partial class FunctionReplacement
 {
     public string FunctionName;
     public string Namespace;
@@ -33,7 +33,7 @@ public sealed class FunctionReplacement
 /// <summary>
 /// A custom find-and-replace applied to the code before or after the conversion.
 /// </summary>
-public sealed class StringReplacement
+public sealed partial class StringReplacement
 {
     public string Find;
     public string Replace;
@@ -63,7 +63,7 @@ public sealed class StringReplacement
 /// <summary>
 /// A member of a replaced type and what it becomes.
 /// </summary>
-public sealed class MemberReplacement
+public sealed partial class MemberReplacement
 {
     public string OriginalName;
     public bool OriginalInstance;

@@ -16,8 +16,3 @@ internal class frmTranslate : Form
 {
     public frmTranslate(bool firstRun) { }
 }
-
-internal class frmLicense : Form
-{
-    public frmLicense(bool offerFreeEdition) { }
-}

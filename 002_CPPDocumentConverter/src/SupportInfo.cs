@@ -6,7 +6,7 @@ using System.Threading;
 /// <summary>
 /// Reads the support page for the latest build, and reads license data to check license keys.
 /// </summary>
-public static class SupportInfo
+public static partial class SupportInfo
 {
 	public const int ProductIdLength = 7;
 

@@ -4,7 +4,7 @@ using System.Text;
 /// <summary>
 /// Reading and writing whole text files, and the flags kept with the user's settings.
 /// </summary>
-internal static class Utils
+internal static partial class Utils
 {
     private const string TranslationRequestedKey = "translation_requested";
 

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// Keeps each column's share of the starting total width. For columns of 100, 300 and 100, the
 /// shares are 0.2, 0.6 and 0.2; at a client width of 1000 they become 200, 600 and 200.
 /// </summary>
-internal sealed class ListViewColumnResizer
+internal sealed partial class ListViewColumnResizer
 {
     private readonly ListView listView;
     private readonly Form form;

@@ -6,7 +6,7 @@ using System.Diagnostics;
 /// Static helpers shared by the conversion passes; all state here is process-wide, so concurrent
 /// conversions would share the temp-name counter.
 /// </summary>
-public static class Globals // contains global functions
+public static partial class Globals // contains global functions
 {
 	public const int DateOffsetLength = 15;
 	public const string IgnoreComment = "ignore";

@@ -2,7 +2,7 @@
 /// Keyword strings shared by the converter, covering both the C++ input and the Java output. ElseIf
 /// contains a space, so it can only match text that has a single space between the two words.
 /// </summary>
-internal static class Keywords
+internal static partial class Keywords
 {
     public static readonly string Abstract = "abstract";
 

@@ -62,7 +62,7 @@ class frmCustomStringReplacements : frmDorbevoStandardForm
 
 		// Rows are filled in stored order, which is the order saved on OK, so multiline rules
 		// appear first.
-		foreach (StringReplacements.CustomStringReplacement customStringReplacement in StringReplacements.CustomReplacements)
+		foreach (CustomStringReplacementItem customStringReplacement in StringReplacements.CustomReplacements)
 			addCustomStringReplacement(customStringReplacement);
 
 		// No row is selected yet, so this disables Edit, Delete, Up and Down.
@@ -70,7 +70,7 @@ class frmCustomStringReplacements : frmDorbevoStandardForm
 		setMoveCustomReplacementButtonsEnabledState();
 	} //constructor
 
-	private void addCustomStringReplacement(StringReplacements.CustomStringReplacement customStringReplacement)
+	private void addCustomStringReplacement(CustomStringReplacementItem customStringReplacement)
 	{
 		System.Windows.Forms.ListViewItem listViewItem = new System.Windows.Forms.ListViewItem();
 		listViewItem.Text = (customStringReplacement.Active ? "Yes" : "No");
@@ -148,11 +148,11 @@ class frmCustomStringReplacements : frmDorbevoStandardForm
 	{
 		// A new rule starts as an active, post-conversion, plain-text rule with every match option
 		// off, going by the argument order used when reading rows back.
-		using (frmEditCustomStringReplacement frmEditCustomStringReplacement = new frmEditCustomStringReplacement(new StringReplacements.CustomStringReplacement("", "", true, true, false, false, false, false, false)))
+		using (frmEditCustomStringReplacement frmEditCustomStringReplacement = new frmEditCustomStringReplacement(new CustomStringReplacementItem("", "", true, true, false, false, false, false, false)))
 		{
 			if (frmEditCustomStringReplacement.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
 			{
-				addCustomStringReplacement(frmEditCustomStringReplacement.customStringReplacement);
+				addCustomStringReplacement(frmEditCustomStringReplacement.CurrentStringItem);
 				// The list does not raise a selection change for the new row, so the button states
 				// are refreshed here.
 				setEditDeleteCustomReplacementButtonsEnabledState();
@@ -191,7 +191,7 @@ class frmCustomStringReplacements : frmDorbevoStandardForm
 			bool matchInComments = (selectedListViewItem.SubItems[(int)ReplacementsColumnsIndices.MatchInCommentsColumn].Text == "Yes");
 			bool matchInStringLiterals = (selectedListViewItem.SubItems[(int)ReplacementsColumnsIndices.MatchInStringLiteralsColumn].Text == "Yes");
 
-			StringReplacements.CustomStringReplacement customStringReplacement = new StringReplacements.CustomStringReplacement(findText, replacementText, active, postConversion, matchCase, matchWholeWord, matchInComments, matchInStringLiterals, isRegex);
+			CustomStringReplacementItem customStringReplacement = new CustomStringReplacementItem(findText, replacementText, active, postConversion, matchCase, matchWholeWord, matchInComments, matchInStringLiterals, isRegex);
 
 			using (frmEditCustomStringReplacement frmEditCustomStringReplacement = new frmEditCustomStringReplacement(customStringReplacement))
 			{
@@ -200,7 +200,7 @@ class frmCustomStringReplacements : frmDorbevoStandardForm
 					// Rewrites the same row in place so its position in the list is kept; the
 					// numeric indices here follow the same column order as
 					// ReplacementsColumnsIndices.
-					customStringReplacement = frmEditCustomStringReplacement.customStringReplacement;
+					customStringReplacement = frmEditCustomStringReplacement.CurrentStringItem;
 					selectedListViewItem.Text = (customStringReplacement.Active ? "Yes" : "No");
 					selectedListViewItem.SubItems[1].Text = (customStringReplacement.IsRegex ? "Yes" : "No");
 					selectedListViewItem.SubItems[2].Text = customStringReplacement.FindText;
@@ -264,7 +264,7 @@ class frmCustomStringReplacements : frmDorbevoStandardForm
 				bool matchInComments = (currentListViewItem.SubItems[(int)ReplacementsColumnsIndices.MatchInCommentsColumn].Text == "Yes");
 				bool matchInStringLiterals = (currentListViewItem.SubItems[(int)ReplacementsColumnsIndices.MatchInStringLiteralsColumn].Text == "Yes");
 
-				StringReplacements.addCustomReplacementsList(new StringReplacements.CustomStringReplacement(findText, replacementText, active, postConversion, matchCase, matchWholeWord, matchInComments, matchInStringLiterals, isRegex));
+				StringReplacements.addCustomReplacementsList(new CustomStringReplacementItem(findText, replacementText, active, postConversion, matchCase, matchWholeWord, matchInComments, matchInStringLiterals, isRegex));
 			}
 		}
 

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 
-internal class frmEUA : FormWithInheritableTextBases
+internal partial class frmEUA : FormWithInheritableTextBases
 {
 	private readonly bool readOnly; // read-only => inability to accept agreement
 	private bool acceptedAgreement = false;

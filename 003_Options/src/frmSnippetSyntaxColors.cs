@@ -3,7 +3,7 @@
 /// none, other) plus a combo of named colours. A preview label on each tab shows the current
 /// choice, and OK writes all of them to TorbeLio.
 /// </summary>
-internal class frmSnippetSyntaxColors : global::BaseForm
+internal class frmSnippetSyntaxColors : BaseForm
 {
 	private System.ComponentModel.Container components = null;
 	private System.Windows.Forms.Button cmdCancel;

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
-using StringReplacements;
 
 namespace ElvaLin
 {

@@ -7,7 +7,7 @@ namespace Options
     /// Decides whether a name clashes with a keyword and builds the replacement name from the saved
     /// token and position.
     /// </summary>
-    internal static class KeywordRenaming
+    internal static partial class KeywordRenaming
     {
         private const string RenamingTokenKey = "keyword_renaming_token";
         private const string DefaultRenamingToken = "_Keyword";

@@ -1,0 +1,222 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+/// <summary>
+/// Case-insensitive search of option dialog texts.
+/// </summary>
+internal static class DorbevoStringHelper
+{
+    public static int IndexOf(string text, string find) => text.IndexOf(find, StringComparison.OrdinalIgnoreCase);
+}
+
+internal static partial class MsgBox
+{
+    public static void Show(Form owner, string message) => Show(owner, message, MessageBoxButtons.OK, MessageBoxIcon.Information);
+    public static void Show(string message) => Information(message);
+    public static void ShowMessage(Form owner, string message) => Show(owner, message, MessageBoxButtons.OK, MessageBoxIcon.Information);
+    public static void ShowInfo(Form owner, string message) => ShowInformation(owner, message);
+    public static void ShowInfo(string message) => Information(message);
+    public static void ShowError(Form owner, string message) => Show(owner, message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+    public static void WarningBox(string message) => Warning(message);
+    public static void _g3645(Form owner, string message) => Exclamation(owner, message);
+    public static bool Confirm(Form owner, string question) => Confirm(owner, question, true);
+}
+
+internal static partial class Common
+{
+    public static void ShowHelpTopic(string anchor) => ShowHelp(anchor);
+    public static void HelpButtonProcess(string anchor) => ShowHelp(anchor);
+    public static void GetHelpTopic(string anchor) => ShowHelp(anchor);
+    public static void ShowTopic(string anchor) => ShowHelp(anchor);
+    public static void Show(string anchor) => ShowHelp(anchor);
+    public static void openHelp(string anchor) => ShowHelp(anchor);
+    public static void _g3632(string anchor) => ShowHelp(anchor);
+    public static string SelectFolder(string description, string initialDirectory, bool bAllowMakeNewFolder, Form owner) =>
+        ShowFolderDialog(description, initialDirectory, bAllowMakeNewFolder, owner);
+}
+
+
+internal static partial class Utils
+{
+    public static void Read(string path, out string text) => ReadAllText(path, out text);
+}
+
+internal static partial class FontSettings
+{
+    public static Font _g3669 => DefaultCodeFont;
+    public static Font _g3670 => SnippetSourceFont;
+    public static Font ElvaLin_g3671 => SnippetTargetFont;
+    public static void _g3674(Font font) => SaveSnippetSourceFont(font);
+    public static void _g3675(Font font) => SaveSnippetTargetFont(font);
+    public static Font _g3678(Font currentFont, Form owner) => ChooseFont(currentFont, owner);
+}
+
+internal static partial class WindowSettings
+{
+    public static void Apply(Form form) => RestoreSize(form);
+    public static void Remember(Form form) => SaveSize(form);
+    public static void LoadSettings(Form form) => RestoreSize(form);
+    public static void SaveSettings(Form form) => SaveSize(form);
+    public static void restoreFormSizeAndPosition(Form form) => RestoreSize(form);
+    public static void saveFormSizeAndPosition(Form form) => SaveSize(form);
+    public static void _g3758(Form form) => RestoreSize(form);
+    public static void _g3759(Form form) => SaveSize(form);
+}
+
+public static partial class WelvaRex
+{
+    public static bool GetBoolean(string key, bool defaultValue) => GetBool(key, defaultValue);
+    public static void SetBoolean(string key, bool value) => SetBool(key, value);
+    public static void SetValue(string key, bool value) => SetBool(key, value);
+    public static bool _g3372(string key, bool defaultValue) => GetBool(key, defaultValue);
+    public static void ElvaLin_g3376(string key, bool value) => SetBool(key, value);
+    public static int _g3373(string key, int defaultValue) => GetInt(key, defaultValue);
+    public static void _g3377(string key, int value) => SetInt(key, value);
+    public static void RemoveSetting(string key) => DeleteFromSimpleOptions(key);
+    public static Color GetColor(SnippetColorItem item) => GetSnippetColor(item);
+    public static Color GetDefaultColor(SnippetColorItem item) => GetDefaultSnippetColor(item);
+    public static void SetColor(SnippetColorItem item, Color color) => SetSnippetColor(item, color);
+    public static void ResetColor(SnippetColorItem item) => SetSnippetColorDefault(item);
+    public static List<string> IncludeFolders { get => IncludeSearchPaths.ToList(); set => SetIncludeFolders(value); }
+}
+
+/// <summary>
+/// The naming conventions applied to converted identifiers.
+/// </summary>
+internal static class NamingConventionSettings
+{
+    private static NamingConvention Get(string key) =>
+        (NamingConvention)Enum.Parse(typeof(NamingConvention), WelvaRex.GetString(key, NamingConvention.None.ToString()));
+    private static void Set(string key, NamingConvention value) => WelvaRex.SetString(key, value.ToString());
+
+    public static NamingConvention LocalsAndParameters { get => Get("locals_and_parameters_naming"); set => Set("locals_and_parameters_naming", value); }
+    public static NamingConvention Methods { get => Get("methods_naming"); set => Set("methods_naming", value); }
+    public static NamingConvention NonPrivateFields { get => Get("non_private_fields_naming"); set => Set("non_private_fields_naming", value); }
+    public static NamingConvention PrivateFields { get => Get("private_fields_naming"); set => Set("private_fields_naming", value); }
+    public static NamingConvention ClassConstants { get => Get("class_constants_naming"); set => Set("class_constants_naming", value); }
+    public static NamingConvention LocalConstants { get => Get("local_constants_naming"); set => Set("local_constants_naming", value); }
+    public static NamingConvention EnumValues { get => Get("enum_values_naming"); set => Set("enum_values_naming", value); }
+    public static NamingConvention Types { get => Get("types_naming"); set => Set("types_naming", value); }
+    public static bool UnderscoreForNonPrivateFields { get => WelvaRex.GetBool("underscore_for_non_private_fields", false); set => WelvaRex.SetBool("underscore_for_non_private_fields", value); }
+    public static bool UnderscoreForPrivateFields { get => WelvaRex.GetBool("underscore_for_private_fields", false); set => WelvaRex.SetBool("underscore_for_private_fields", value); }
+}
+
+/// <summary>
+/// What the diagnostics record during a conversion, and where.
+/// </summary>
+internal static class DiagnosticOptions
+{
+    public static bool RecordProcessByFile { get => WelvaRex.GetBool("record_process_by_file", false); set => WelvaRex.SetBool("record_process_by_file", value); }
+    public static bool RecordLastLinesParsed { get => WelvaRex.GetBool("record_last_lines_parsed", false); set => WelvaRex.SetBool("record_last_lines_parsed", value); }
+    public static string ProcessByFileLog => System.IO.Path.Combine(App.DataFolder, "process_by_file.txt");
+    public static string LastLinesParsedFile => System.IO.Path.Combine(App.DataFolder, "last_lines_parsed.txt");
+}
+
+/// <summary>
+/// The encoding that converted files are written in.
+/// </summary>
+internal static class Settings
+{
+    public static int FileEncodingCodePage { get => WelvaRex.GetInt("file_encoding_code_page", 65001); set => WelvaRex.SetInt("file_encoding_code_page", value); }
+    public static bool IncludeByteOrderMark { get => WelvaRex.GetBool("include_byte_order_mark", true); set => WelvaRex.SetBool("include_byte_order_mark", value); }
+}
+
+/// <summary>
+/// The custom string replacements of the options store.
+/// </summary>
+public static partial class StringReplacements
+{
+    public static IReadOnlyList<StringReplacement> CustomReplacements => WelvaRex.StringReplacements;
+    public static void clearCustomReplacementsList() => WelvaRex.ClearStringReplacements();
+    public static void addCustomReplacementsList(StringReplacement replacement) => WelvaRex.Add(replacement);
+}
+
+public sealed partial class StringReplacement
+{
+    public bool IsActive => Active;
+    public bool IsRegex => UseRegEx;
+    public bool IsAppliedAfterConversion => PostConversion;
+    public bool IsPostConversionRegex => PostConversion;
+    public bool MatchComments => MatchInComments;
+    public bool MatchStringLiterals => MatchInStringLiterals;
+    public string FindText => Find;
+    public string ReplacementText => Replace;
+}
+
+internal sealed partial class ListViewColumnResizer
+{
+    public void autoSizeColumns() => ResizeColumns();
+    public void AdjustColumns() => ResizeColumns();
+}
+
+public static partial class SupportInfo
+{
+    public static string UpdateUrl => DownloadUrl;
+    public static string RenewalUrl => OrderUrl;
+}
+
+/// <summary>
+/// The messages of the registration dialog.
+/// </summary>
+internal static class LicenseText
+{
+    public static string InvalidRegCode() => "The registration code is not valid";
+    public static string CheckRegCode() => "Check the registration code and order number you received after purchasing";
+}
+
+namespace ConverterHelpers
+{
+    internal static class IdentifierHelper
+    {
+        /// <summary>
+        /// Letters, digits and underscores, not starting with a digit.
+        /// </summary>
+        public static bool IsValidIdentifier(string text) =>
+            text.Length > 0 && !char.IsDigit(text[0]) && text.All(c => char.IsLetterOrDigit(c) || c == '_');
+
+        public static bool ElvaLin_g2361(string text) => IsValidIdentifier(text);
+    }
+}
+
+internal static partial class Keywords
+{
+    private static readonly HashSet<string> all = new HashSet<string>(
+        typeof(Keywords).GetFields().Where(field => field.FieldType == typeof(string)).Select(field => (string)field.GetValue(null)));
+
+    public static bool IsKeyword(string name) => all.Contains(name);
+}
+
+internal partial class frmEUA
+{
+    public bool Accepted => AcceptedAgreement;
+}
+
+namespace Options
+{
+    internal static partial class KeywordRenaming
+    {
+        public static string Tag { get => RenamingToken; set => RenamingToken = value; }
+
+        /// <summary>
+        /// A tag is an identifier, and differs from the conflict renaming tag.
+        /// </summary>
+        public static bool IsValidTag(string tag, string conflictTag, out bool duplicateTag)
+        {
+            duplicateTag = tag == conflictTag;
+            return !duplicateTag && ConverterHelpers.IdentifierHelper.IsValidIdentifier(tag);
+        }
+    }
+
+    internal static partial class General
+    {
+        public static bool IsValidConflictRenamingTag(string tag) => ConverterHelpers.IdentifierHelper.IsValidIdentifier(tag);
+    }
+}
+
+public static partial class Globals
+{
+    public static string sLastFolderSelected = "";
+}

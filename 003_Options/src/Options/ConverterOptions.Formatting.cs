@@ -1,0 +1,390 @@
+namespace Options
+{
+	// The line-breaking options of ConverterOptions and their previews.
+	public static partial class ConverterOptions
+	{
+		private const string BreakStringConcatenationKey = "break_string_concatenation";
+		private const string BreakStringConcatenationOperatorAtStartKey = "break_string_concatenation_with_operator_at_start";
+		private const string BreakStringConcatenationMinimumLineLengthKey = "break_string_concatenation_minimum_line_length";
+		private const string BreakControlStructuresKey = "break_control_structures";
+		private const string BreakControlStructuresLogicalOpsAtStartKey = "break_control_structures_logical_ops_at_start";
+		private const string BreakControlStructuresFirstConditionOnNewLineKey = "break_control_structures_first_condition_on_new_line";
+		private const string BreakControlStructuresClosingParenthesisOnNewLineKey = "break_control_structures_closing_parenthesis_on_new_line";
+		private const string BreakControlStructuresIndentClosingParenthesisKey = "break_control_structures_indent_closing_parenthesis";
+		private const string BreakControlStructuresMinimumConditionsKey = "break_control_structures_minimum_conditions";
+		private const string BreakControlStructuresMinimumLineLengthKey = "break_control_structures_minimum_line_length";
+		private const string BreakControlStructuresRequireBothConditionsKey = "break_control_structures_require_both_conditions";
+		private const string BreakMethodDeclarationsKey = "break_method_declarations_on_parameters";
+		private const string BreakMethodDeclarationsFirstItemOnNewLineKey = "break_method_declarations_first_item_on_new_line";
+		private const string BreakMethodDeclarationsClosingParenthesisOnNewLineKey = "break_method_declarations_closing_parenthesis_on_new_line";
+		private const string BreakMethodDeclarationsIndentClosingParenthesisKey = "break_method_declarations_indent_closing_parenthesis";
+		private const string BreakMethodDeclarationsMinimumItemsKey = "break_method_declarations_minimum_items";
+		private const string BreakMethodDeclarationsMinimumLineLengthKey = "break_method_declarations_minimum_line_length";
+		private const string BreakMethodDeclarationsRequireBothConditionsKey = "break_method_declarations_require_both_conditions";
+		private const string BreakMethodCallsKey = "break_method_calls_on_arguments";
+		private const string BreakMethodCallsFirstItemOnNewLineKey = "break_method_calls_first_item_on_new_line";
+		private const string BreakMethodCallsClosingParenthesisOnNewLineKey = "break_method_calls_closing_parenthesis_on_new_line";
+		private const string BreakMethodCallsIndentClosingParenthesisKey = "break_method_calls_indent_closing_parenthesis";
+		private const string BreakMethodCallsMinimumItemsKey = "break_method_calls_minimum_items";
+		private const string BreakMethodCallsMinimumLineLengthKey = "break_method_calls_minimum_line_length";
+		private const string BreakMethodCallsRequireBothConditionsKey = "break_method_calls_require_both_conditions";
+		public static bool BreakStringConcatenation
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakStringConcatenationKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakStringConcatenationKey, value);
+			}
+		}
+		public static bool BreakStringConcatenationWithOperatorAtStart
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakStringConcatenationOperatorAtStartKey, true);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakStringConcatenationOperatorAtStartKey, value);
+			}
+		}
+		public static int BreakStringConcatenationMinimumLineLength
+		{
+			get
+			{
+				return TorbeLio._g3373(BreakStringConcatenationMinimumLineLengthKey, 50);
+			}
+			set
+			{
+				TorbeLio._g3377(BreakStringConcatenationMinimumLineLengthKey, value);
+			}
+		}
+		/// <summary>
+		/// Builds a preview for the settings screen. The broken form is shown only if the sample
+		/// itself reaches the minimum length; otherwise the single-line form is returned.
+		/// </summary>
+		public static string StringConcatenationSample(bool breakLines, bool operatorAtStart, int minimumLineLength)
+		{
+			if (breakLines)
+			{
+				string sample;
+				if (operatorAtStart)
+				{
+					if (App._g39)
+						sample = "test = \"literal1\" _\r\n\t& \"literal2\" _\r\n\t& \"literal3\" _\r\n\t& \"literal4\" _\r\n\t& \"literal5\"";
+					else
+						sample = "test = \"literal1\"\r\n\t+ \"literal2\"\r\n\t+ \"literal3\"\r\n\t+ \"literal4\"\r\n\t+ \"literal5\";";
+				}
+				else
+				{
+					if (App._g39)
+						sample = "test = \"literal1\" &\r\n\t\"literal2\" &\r\n\t\"literal3\" &\r\n\t\"literal4\" &\r\n\t\"literal5\"";
+					else
+						sample = "test = \"literal1\" +\r\n\t\"literal2\" +\r\n\t\"literal3\" +\r\n\t\"literal4\" +\r\n\t\"literal5\";";
+				}
+				if (sample.Length >= minimumLineLength)
+					return sample;
+			}
+			if (App._g39)
+				return "test = \"literal1\" & \"literal2\" & \"literal3\" & \"literal4\" & \"literal5\"";
+			else
+				return "test = \"literal1\" + \"literal2\" + \"literal3\" + \"literal4\" + \"literal5\";";
+		}
+		public static bool BreakControlStructures
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakControlStructuresKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakControlStructuresKey, value);
+			}
+		}
+		public static bool BreakControlStructuresLogicalOpsAtStart
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakControlStructuresLogicalOpsAtStartKey, true);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakControlStructuresLogicalOpsAtStartKey, value);
+			}
+		}
+		public static bool BreakControlStructuresFirstConditionOnNewLine
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakControlStructuresFirstConditionOnNewLineKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakControlStructuresFirstConditionOnNewLineKey, value);
+			}
+		}
+		public static bool BreakControlStructuresClosingParenthesisOnNewLine
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakControlStructuresClosingParenthesisOnNewLineKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakControlStructuresClosingParenthesisOnNewLineKey, value);
+			}
+		}
+		public static bool BreakControlStructuresIndentClosingParenthesis
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakControlStructuresIndentClosingParenthesisKey, true);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakControlStructuresIndentClosingParenthesisKey, value);
+			}
+		}
+		public static int BreakControlStructuresMinimumConditions
+		{
+			get
+			{
+				return TorbeLio._g3373(BreakControlStructuresMinimumConditionsKey, 2);
+			}
+			set
+			{
+				TorbeLio._g3377(BreakControlStructuresMinimumConditionsKey, value);
+			}
+		}
+		public static int BreakControlStructuresMinimumLineLength
+		{
+			get
+			{
+				return TorbeLio._g3373(BreakControlStructuresMinimumLineLengthKey, 10);
+			}
+			set
+			{
+				TorbeLio._g3377(BreakControlStructuresMinimumLineLengthKey, value);
+			}
+		}
+		public static bool BreakControlStructuresRequireBothConditions
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakControlStructuresRequireBothConditionsKey, true);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakControlStructuresRequireBothConditionsKey, value);
+			}
+		}
+		public static string VbControlStructureSample(bool breakLines, bool opsAtStart, int minimumConditions, int minimumLineLength, bool implicitContinuation)
+		{
+			// The preview shows two conditions. It breaks only when the minimum is exactly 2 and
+			// the length threshold is below 20, which the sample line exceeds.
+			if (breakLines && minimumConditions == 2 && minimumLineLength < 20)
+			{
+				if (opsAtStart)
+					return "If One _\r\n\tAndAlso Two Then\r\nEnd If";
+				else
+					return "If One AndAlso" + (implicitContinuation ? "" : " _") + "\r\n\tTwo Then\r\nEnd If";
+			}
+			else
+				return "If One AndAlso Two Then\r\nEnd If";
+		}
+		public static string ControlStructureSample(bool breakLines, bool opsAtStart, bool firstOnNewLine, bool closingOnNewLine, bool indentClosing, int minimumConditions, int minimumLineLength)
+		{
+			// The threshold here is 30, not the 20 used by the other previews.
+			if (breakLines && minimumConditions == 2 && minimumLineLength < 30)
+			{
+				if (opsAtStart)
+					return "if (" + (firstOnNewLine ? "\r\n\tcondition1" : "condition1") + "\r\n\t&& condition2" + (closingOnNewLine ? "\r\n" + (indentClosing ? "\t" : "") : "") + ")";
+				else
+					return "if (" + (firstOnNewLine ? "\r\n\tcondition1" : "condition1") + " &&\r\n\tcondition2" + (closingOnNewLine ? "\r\n" + (indentClosing ? "\t" : "") : "") + ")";
+			}
+			else
+				return "if (condition1 && condition2)";
+		}
+		public static bool BreakMethodDeclarations
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodDeclarationsKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodDeclarationsKey, value);
+			}
+		}
+		public static bool BreakMethodDeclarationsFirstItemOnNewLine
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodDeclarationsFirstItemOnNewLineKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodDeclarationsFirstItemOnNewLineKey, value);
+			}
+		}
+		public static bool BreakMethodDeclarationsClosingParenthesisOnNewLine
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodDeclarationsClosingParenthesisOnNewLineKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodDeclarationsClosingParenthesisOnNewLineKey, value);
+			}
+		}
+		public static bool BreakMethodDeclarationsIndentClosingParenthesis
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodDeclarationsIndentClosingParenthesisKey, true);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodDeclarationsIndentClosingParenthesisKey, value);
+			}
+		}
+		public static int BreakMethodDeclarationsMinimumItems
+		{
+			get
+			{
+				return TorbeLio._g3373(BreakMethodDeclarationsMinimumItemsKey, 2);
+			}
+			set
+			{
+				TorbeLio._g3377(BreakMethodDeclarationsMinimumItemsKey, value);
+			}
+		}
+		public static int BreakMethodDeclarationsMinimumLineLength
+		{
+			get
+			{
+				return TorbeLio._g3373(BreakMethodDeclarationsMinimumLineLengthKey, 10);
+			}
+			set
+			{
+				TorbeLio._g3377(BreakMethodDeclarationsMinimumLineLengthKey, value);
+			}
+		}
+		public static bool BreakMethodDeclarationsRequireBothConditions
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodDeclarationsRequireBothConditionsKey, true);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodDeclarationsRequireBothConditionsKey, value);
+			}
+		}
+		public static string MethodDeclarationSample(bool breakLines, bool firstOnNewLine, bool closingOnNewLine, bool indentClosing, int minimumItems, int minimumLineLength)
+		{
+			if (App._g39)
+			{
+				if (breakLines && minimumItems == 2 && minimumLineLength < 20)
+					return "Sub method(" + (firstOnNewLine ? "\r\n\tparam1 As Foo," : "param1 As Foo,") + "\r\n\tparam2 As Bar" + (closingOnNewLine ? "\r\n" + (indentClosing ? "\t" : "") : "") + ")";
+				else
+					return "Sub method(param1 As Foo, param2 As Bar)";
+			}
+			else
+			{
+				if (breakLines && minimumItems == 2 && minimumLineLength < 20)
+					return "void method(" + (firstOnNewLine ? "\r\n\tFoo param1," : "Foo param1,") + "\r\n\tBar param2" + (closingOnNewLine ? "\r\n" + (indentClosing ? "\t" : "") : "") + ")";
+				else
+					return "void method(Foo param1, Bar param2)";
+			}
+		}
+		public static bool BreakMethodCalls
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodCallsKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodCallsKey, value);
+			}
+		}
+		public static bool BreakMethodCallsFirstItemOnNewLine
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodCallsFirstItemOnNewLineKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodCallsFirstItemOnNewLineKey, value);
+			}
+		}
+		public static bool BreakMethodCallsClosingParenthesisOnNewLine
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodCallsClosingParenthesisOnNewLineKey, false);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodCallsClosingParenthesisOnNewLineKey, value);
+			}
+		}
+		public static bool BreakMethodCallsIndentClosingParenthesis
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodCallsIndentClosingParenthesisKey, true);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodCallsIndentClosingParenthesisKey, value);
+			}
+		}
+		public static int BreakMethodCallsMinimumItems
+		{
+			get
+			{
+				return TorbeLio._g3373(BreakMethodCallsMinimumItemsKey, 2);
+			}
+			set
+			{
+				TorbeLio._g3377(BreakMethodCallsMinimumItemsKey, value);
+			}
+		}
+		public static int BreakMethodCallsMinimumLineLength
+		{
+			get
+			{
+				return TorbeLio._g3373(BreakMethodCallsMinimumLineLengthKey, 10);
+			}
+			set
+			{
+				TorbeLio._g3377(BreakMethodCallsMinimumLineLengthKey, value);
+			}
+		}
+		public static bool BreakMethodCallsRequireBothConditions
+		{
+			get
+			{
+				return TorbeLio._g3372(BreakMethodCallsRequireBothConditionsKey, true);
+			}
+			set
+			{
+				TorbeLio.ElvaLin_g3376(BreakMethodCallsRequireBothConditionsKey, value);
+			}
+		}
+		public static string MethodCallSample(bool breakLines, bool firstOnNewLine, bool closingOnNewLine, bool indentClosing, int minimumItems, int minimumLineLength)
+		{
+			// The semicolon is added only outside the mode set by App._g39.
+			if (breakLines && minimumItems == 2 && minimumLineLength < 20)
+				return "method(" + (firstOnNewLine ? "\r\n\targ1," : "arg1,") + "\r\n\targ2" + (closingOnNewLine ? "\r\n" + (indentClosing ? "\t" : "") : "") + ")" + (App._g39 ? "" : ";");
+			else
+				return "method(arg1, arg2)" + (App._g39 ? "" : ";");
+		}
+	}
+}

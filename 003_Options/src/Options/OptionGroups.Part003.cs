@@ -1,0 +1,119 @@
+// The option groups that the option dialogs read and write, over the options store.
+namespace Options
+{
+    internal static partial class CodeStyle
+    {
+        public static bool ElseOnClosingBraceLine { get => FormattingOptions.PlaceElseAndCatchOnSameLineAsClosingBrace; set => FormattingOptions.PlaceElseAndCatchOnSameLineAsClosingBrace = value; }
+        public static bool IndentBraces { get => FormattingOptions.IndentBraces; set => FormattingOptions.IndentBraces = value; }
+        public static bool OpenBraceOnSameLine { get => FormattingOptions.OpeningBracesOnStatementLine; set => FormattingOptions.OpeningBracesOnStatementLine = value; }
+        public static bool PadBraceInitializers { get => FormattingOptions.PadBraceInitializers; set => FormattingOptions.PadBraceInitializers = value; }
+        public static bool PadBracketContents { get => FormattingOptions.PadBracketContents; set => FormattingOptions.PadBracketContents = value; }
+        public static bool PadParenthesisContents { get => FormattingOptions.PadParenthesisContents; set => FormattingOptions.PadParenthesisContents = value; }
+        public static bool RegardCommentsAsStatements { get => FormattingOptions.RegardCommentsAsStatements; set => FormattingOptions.RegardCommentsAsStatements = value; }
+        public static bool RemoveBracesForSingleStatements { get => FormattingOptions.RemoveBracesForSingleStatementBlocks; set => FormattingOptions.RemoveBracesForSingleStatementBlocks = value; }
+        public static bool SpaceAfterCommentToken { get => FormattingOptions.UseSpaceAfterCommentToken; set => FormattingOptions.UseSpaceAfterCommentToken = value; }
+        public static bool SpaceAfterControlFlowKeywords { get => FormattingOptions.UseSpacesAfterControlFlowKeywords; set => FormattingOptions.UseSpacesAfterControlFlowKeywords = value; }
+        public static bool SpacesAroundBinaryOperators { get => FormattingOptions.UseSpacesAroundBinaryOperators; set => FormattingOptions.UseSpacesAroundBinaryOperators = value; }
+        public static bool SpacesAroundUnaryOperators { get => FormattingOptions.UseSpacesAroundUnaryOperators; set => FormattingOptions.UseSpacesAroundUnaryOperators = value; }
+        public static bool WhileOnClosingBraceLine { get => FormattingOptions.PlaceWhileOnSameLineAsClosingBrace; set => FormattingOptions.PlaceWhileOnSameLineAsClosingBrace = value; }
+        public static string BracesScheme(bool indentBraces, bool openBraceOnSameLine, bool elseOnClosingBraceLine, bool removeBraces, bool commentsAsStatements) =>
+            FormattingOptions.GetBraceSample(openBraceOnSameLine, indentBraces, elseOnClosingBraceLine, removeBraces, commentsAsStatements);
+        public static string SpacingScheme(bool padParenthesis, bool padBraceInitializers, bool padBrackets, bool unaryOperators, bool binaryOperators, bool controlFlowKeywords, bool commentToken) =>
+            FormattingOptions.GetSpacingSample(padParenthesis, padBraceInitializers, padBrackets, unaryOperators, binaryOperators, controlFlowKeywords, commentToken);
+    }
+    internal static partial class Comments
+    {
+        public static bool ShowOriginalFileNameForTypesAndMethodDefinitions { get => global::WelvaRex.GetBool("show_original_file_name_for_types_and_method_definitions", false); set => global::WelvaRex.SetBool("show_original_file_name_for_types_and_method_definitions", value); }
+    }
+    internal static partial class Cpp
+    {
+        public static bool AlwaysConvertTrueFalseMacrosToBoolLiterals { get => global::WelvaRex.GetBool("convert_true_false_macros_to_bool_literals", true); set => global::WelvaRex.SetBool("convert_true_false_macros_to_bool_literals", value); }
+        public static bool AssumeUsingNamespaceStdForSingleStatementConversions { get => global::WelvaRex.GetBool("assume_using_namespace_std_for_snippets", true); set => global::WelvaRex.SetBool("assume_using_namespace_std_for_snippets", value); }
+        public static string CPPFileExtensions { get => global::WelvaRex.GetString("cpp_file_extensions", ".cpp;.h;.hpp;.c;.cc;.cxx;.hh;.hxx;.inl"); set => global::WelvaRex.SetString("cpp_file_extensions", value); }
+        public static bool ConvertBOOLTypedefToBool { get => global::WelvaRex.GetBool("convert_bool_typedef_to_boolean", true); set => global::WelvaRex.SetBool("convert_bool_typedef_to_boolean", value); }
+        public static bool ConvertCharAndWcharArraysToStrings { get => global::WelvaRex.GetBool("convert_char_and_wchar_arrays_to_strings", true); set => global::WelvaRex.SetBool("convert_char_and_wchar_arrays_to_strings", value); }
+        public static bool ConvertCharAndWcharPointersToStrings { get => global::WelvaRex.GetBool("convert_char_and_wchar_pointers_to_strings", true); set => global::WelvaRex.SetBool("convert_char_and_wchar_pointers_to_strings", value); }
+        public static bool DetectCopyAssignmentOrConstruction { get => global::WelvaRex.GetBool("detect_copy_assignment_or_construction", true); set => global::WelvaRex.SetBool("detect_copy_assignment_or_construction", value); }
+        public static bool ExpandMacrosInline { get => global::WelvaRex.GetBool("expand_macros_inline", false); set => global::WelvaRex.SetBool("expand_macros_inline", value); }
+        public static bool IncludeCommentedDefineMacro { get => global::WelvaRex.GetBool("include_commented_define_macro", true); set => global::WelvaRex.SetBool("include_commented_define_macro", value); }
+    }
+    internal static partial class Current
+    {
+        public static string AddToTopOfDeclarationFiles { get => global::WelvaRex.GetString("add_to_top_of_header_files", ""); set => global::WelvaRex.SetString("add_to_top_of_header_files", value); }
+        public static string AddToTopOfFiles { get => global::WelvaRex.GetString("add_to_top_of_files", ""); set => global::WelvaRex.SetString("add_to_top_of_files", value); }
+        public static string AddToTopOfImplementationFiles { get => global::WelvaRex.GetString("add_to_top_of_.cpp_files", ""); set => global::WelvaRex.SetString("add_to_top_of_.cpp_files", value); }
+        public static bool BypassRenewalNotification { get => global::WelvaRex.GetBool("bypass_upgrade_notification", false); set => global::WelvaRex.SetBool("bypass_upgrade_notification", value); }
+        public static string CopyUnconvertedTokens { get => global::WelvaRex.GetString("copy_unconverted", ""); set => global::WelvaRex.SetString("copy_unconverted", value); }
+        public static string OmitFromConversionTokens { get => global::WelvaRex.GetString("omit_from_conversion_tag", ""); set => global::WelvaRex.SetString("omit_from_conversion_tag", value); }
+        public static bool bEmbedAllNonSystemHeaderFiles { get => global::WelvaRex.GetBool("embed_all_non_system_header_files", false); set => global::WelvaRex.SetBool("embed_all_non_system_header_files", value); }
+        public static bool bEmbedAllNonSystemHeaderFilesInQuotes { get => global::WelvaRex.GetBool("embed_all_non_system_header_files_in_quotes", false); set => global::WelvaRex.SetBool("embed_all_non_system_header_files_in_quotes", value); }
+        public static bool bMissingHeaderPromtForLocation { get => global::WelvaRex.GetBool("missing_header_prompt_for_location", false); set => global::WelvaRex.SetBool("missing_header_prompt_for_location", value); }
+    }
+    internal static partial class Formatting
+    {
+        public static bool BreakControlStatements { get => ConverterOptions.BreakControlStructures; set => ConverterOptions.BreakControlStructures = value; }
+        public static bool BreakMethodCalls { get => ConverterOptions.BreakMethodCalls; set => ConverterOptions.BreakMethodCalls = value; }
+        public static bool BreakMethodDeclarations { get => ConverterOptions.BreakMethodDeclarations; set => ConverterOptions.BreakMethodDeclarations = value; }
+        public static bool BreakStringConcatenation { get => ConverterOptions.BreakStringConcatenation; set => ConverterOptions.BreakStringConcatenation = value; }
+        public static bool ConcatenationLinesStartWithOperator { get => ConverterOptions.BreakStringConcatenationWithOperatorAtStart; set => ConverterOptions.BreakStringConcatenationWithOperatorAtStart = value; }
+        public static int StringConcatenationMinimumLineLength { get => ConverterOptions.BreakStringConcatenationMinimumLineLength; set => ConverterOptions.BreakStringConcatenationMinimumLineLength = value; }
+        public static bool ControlClosingParenthesisOnNewLine { get => ConverterOptions.BreakControlStructuresClosingParenthesisOnNewLine; set => ConverterOptions.BreakControlStructuresClosingParenthesisOnNewLine = value; }
+        public static bool ControlFirstConditionOnNewLine { get => ConverterOptions.BreakControlStructuresFirstConditionOnNewLine; set => ConverterOptions.BreakControlStructuresFirstConditionOnNewLine = value; }
+        public static bool ControlIndentClosingParenthesis { get => ConverterOptions.BreakControlStructuresIndentClosingParenthesis; set => ConverterOptions.BreakControlStructuresIndentClosingParenthesis = value; }
+        public static bool ControlLinesStartWithLogicalOps { get => ConverterOptions.BreakControlStructuresLogicalOpsAtStart; set => ConverterOptions.BreakControlStructuresLogicalOpsAtStart = value; }
+        public static int ControlMinimumConditions { get => ConverterOptions.BreakControlStructuresMinimumConditions; set => ConverterOptions.BreakControlStructuresMinimumConditions = value; }
+        public static int ControlMinimumLineLength { get => ConverterOptions.BreakControlStructuresMinimumLineLength; set => ConverterOptions.BreakControlStructuresMinimumLineLength = value; }
+        public static bool ControlRequireBothConditions { get => ConverterOptions.BreakControlStructuresRequireBothConditions; set => ConverterOptions.BreakControlStructuresRequireBothConditions = value; }
+        public static bool MethodCallsClosingParenthesisOnNewLine { get => ConverterOptions.BreakMethodCallsClosingParenthesisOnNewLine; set => ConverterOptions.BreakMethodCallsClosingParenthesisOnNewLine = value; }
+        public static bool MethodCallsFirstItemOnNewLine { get => ConverterOptions.BreakMethodCallsFirstItemOnNewLine; set => ConverterOptions.BreakMethodCallsFirstItemOnNewLine = value; }
+        public static bool MethodCallsIndentClosingParenthesis { get => ConverterOptions.BreakMethodCallsIndentClosingParenthesis; set => ConverterOptions.BreakMethodCallsIndentClosingParenthesis = value; }
+        public static int MethodCallsMinimumItems { get => ConverterOptions.BreakMethodCallsMinimumItems; set => ConverterOptions.BreakMethodCallsMinimumItems = value; }
+        public static int MethodCallsMinimumLineLength { get => ConverterOptions.BreakMethodCallsMinimumLineLength; set => ConverterOptions.BreakMethodCallsMinimumLineLength = value; }
+        public static bool MethodCallsRequireBothConditions { get => ConverterOptions.BreakMethodCallsRequireBothConditions; set => ConverterOptions.BreakMethodCallsRequireBothConditions = value; }
+        public static bool MethodDeclarationsClosingParenthesisOnNewLine { get => ConverterOptions.BreakMethodDeclarationsClosingParenthesisOnNewLine; set => ConverterOptions.BreakMethodDeclarationsClosingParenthesisOnNewLine = value; }
+        public static bool MethodDeclarationsFirstItemOnNewLine { get => ConverterOptions.BreakMethodDeclarationsFirstItemOnNewLine; set => ConverterOptions.BreakMethodDeclarationsFirstItemOnNewLine = value; }
+        public static bool MethodDeclarationsIndentClosingParenthesis { get => ConverterOptions.BreakMethodDeclarationsIndentClosingParenthesis; set => ConverterOptions.BreakMethodDeclarationsIndentClosingParenthesis = value; }
+        public static int MethodDeclarationsMinimumItems { get => ConverterOptions.BreakMethodDeclarationsMinimumItems; set => ConverterOptions.BreakMethodDeclarationsMinimumItems = value; }
+        public static int MethodDeclarationsMinimumLineLength { get => ConverterOptions.BreakMethodDeclarationsMinimumLineLength; set => ConverterOptions.BreakMethodDeclarationsMinimumLineLength = value; }
+        public static bool MethodDeclarationsRequireBothConditions { get => ConverterOptions.BreakMethodDeclarationsRequireBothConditions; set => ConverterOptions.BreakMethodDeclarationsRequireBothConditions = value; }
+        public static string ControlStatementsScheme(bool breakLines, bool opsAtStart, bool firstOnNewLine, bool closingOnNewLine, bool indentClosing, int minimumConditions, int minimumLineLength) =>
+            ConverterOptions.ControlStructureSample(breakLines, opsAtStart, firstOnNewLine, closingOnNewLine, indentClosing, minimumConditions, minimumLineLength);
+        public static string MethodDeclarationsScheme(bool breakLines, bool firstOnNewLine, bool closingOnNewLine, bool indentClosing, int minimumItems, int minimumLineLength) =>
+            ConverterOptions.MethodDeclarationSample(breakLines, firstOnNewLine, closingOnNewLine, indentClosing, minimumItems, minimumLineLength);
+        public static string MethodCallsScheme(bool breakLines, bool firstOnNewLine, bool closingOnNewLine, bool indentClosing, int minimumItems, int minimumLineLength) =>
+            ConverterOptions.MethodCallSample(breakLines, firstOnNewLine, closingOnNewLine, indentClosing, minimumItems, minimumLineLength);
+        public static string StringConcatenationScheme(bool breakLines, bool operatorAtStart, int minimumLineLength) =>
+            ConverterOptions.StringConcatenationSample(breakLines, operatorAtStart, minimumLineLength);
+        public static int IndentLength { get => global::WelvaRex.GetInt("tab_size", 4); set => global::WelvaRex.SetInt("tab_size", value); }
+        public static bool UnixLineEndings { get => global::WelvaRex.GetBool("slash_n_line_endings", false); set => global::WelvaRex.SetBool("slash_n_line_endings", value); }
+        public static bool UseTabs { get => global::WelvaRex.GetBool("leading_white_space_tabs", false); set => global::WelvaRex.SetBool("leading_white_space_tabs", value); }
+    }
+    internal static partial class General
+    {
+        public static string ConflictRenamingTag { get => global::WelvaRex.GetString("renaming_token", "_Conflict"); set => global::WelvaRex.SetString("renaming_token", value); }
+        public static bool ConflictRenamingUseSuffix { get => global::WelvaRex.GetBool("renaming_suffix", true); set => global::WelvaRex.SetBool("renaming_suffix", value); }
+        public static bool CopyNonCodeFilesInFolderConversions { get => global::WelvaRex.GetBool("copy_non_code_files_in_folder_conversion", false); set => global::WelvaRex.SetBool("copy_non_code_files_in_folder_conversion", value); }
+    }
+    internal static partial class JavaOutput
+    {
+        public static bool ConvertRawStringLiteralsToTextBlocks { get => global::WelvaRex.GetBool("use_text_blocks", true); set => global::WelvaRex.SetBool("use_text_blocks", value); }
+        public static bool GenerateMethodOverloadsForOptionalParameters { get => global::WelvaRex.GetBool("generate_overloads_for_optional_parameters", true); set => global::WelvaRex.SetBool("generate_overloads_for_optional_parameters", value); }
+        public static bool UseGenericTypeInference { get => global::WelvaRex.GetBool("generic_type_inference", true); set => global::WelvaRex.SetBool("generic_type_inference", value); }
+        public static bool UseInferredTyping { get => global::WelvaRex.GetBool("use_inferred_local_variable_typing", false); set => global::WelvaRex.SetBool("use_inferred_local_variable_typing", value); }
+        public static bool UseUnsignedToCorrespondingSignedBitmasking { get => global::WelvaRex.GetBool("bit_mask_unsigned_references", true); set => global::WelvaRex.SetBool("bit_mask_unsigned_references", value); }
+        public static bool UseUnsignedToNextLargerSignedType { get => global::WelvaRex.GetBool("unsigned_types_to_next_larger_signed_type", false); set => global::WelvaRex.SetBool("unsigned_types_to_next_larger_signed_type", value); }
+    }
+    internal static partial class PackageAndFile
+    {
+        public static bool BaseOutputFolderStructureOnPackageStructure { get => global::WelvaRex.GetBool("base_output_folder_structure_on_package_structure", true); set => global::WelvaRex.SetBool("base_output_folder_structure_on_package_structure", value); }
+        public static bool FilePerType { get => global::WelvaRex.GetBool("file_per_type", true); set => global::WelvaRex.SetBool("file_per_type", value); }
+        public static bool LowerCasePackageNames { get => global::WelvaRex.GetBool("lowercase_package_names", true); set => global::WelvaRex.SetBool("lowercase_package_names", value); }
+        public static string PackageNameIfNoNamespaces { get => global::WelvaRex.GetString("package_name_if_no_namespace", ""); set => global::WelvaRex.SetString("package_name_if_no_namespace", value); }
+    }
+    internal static partial class Types
+    {
+        public static bool AssignArrayDefaults { get => global::WelvaRex.GetBool("assign_array_defaults", true); set => global::WelvaRex.SetBool("assign_array_defaults", value); }
+        public static bool ConvertOptionalArgsToWrapperTypes { get => global::WelvaRex.GetBool("convert_optional_args_to_wrapper_types", false); set => global::WelvaRex.SetBool("convert_optional_args_to_wrapper_types", value); }
+        public static bool ConvertOptionalToJavaOptional { get => global::WelvaRex.GetBool("convert_optional_to_java_optional", false); set => global::WelvaRex.SetBool("convert_optional_to_java_optional", value); }
+    }
+}
