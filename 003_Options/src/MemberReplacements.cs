@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-public static class MemberReplacements
+public static partial class MemberReplacements
 {
 	public const string InstanceKeyword = "instance";
 

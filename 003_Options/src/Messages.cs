@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
-public static class Messages
+public static partial class Messages
 {
 	internal const string ORIGINAL_LINE_IS = "ORIGINAL LINE: ";
 

@@ -220,3 +220,133 @@ public static partial class Globals
 {
     public static string sLastFolderSelected = "";
 }
+
+public sealed partial class FunctionReplacement
+{
+    public string sFreeFunctionName => FunctionName;
+    public string sFunctionNamespace => Namespace;
+    public string FunctionNamespace => Namespace;
+    public int iFreeFunctionMinArguments => MinArgs;
+    public int MinNumberArgs => MinArgs;
+    public int iFreeFunctionMaxArguments => MaxArgs;
+    public int MaxNumberArgs => MaxArgs;
+    public bool bIsInstanceMember => ConvertToInstance;
+    public bool IsInstance => ConvertToInstance;
+    public bool bIsMethod => ConvertToMethod;
+    public bool IsMethod => ConvertToMethod;
+    public string sFunctionReplacement => ReplacementMember;
+    public string ReplacementName => ReplacementMember;
+    public string sStaticMemberClass => StaticMemberClass;
+    public int iVarBecomingInstanceArg => PositionOfArgBecomingInstance;
+    public int ArgBecomingInstance => PositionOfArgBecomingInstance;
+}
+
+public static partial class WelvaRex
+{
+    public static List<FunctionReplacement> oFreeFunctionReplacements => FunctionReplacementsClone;
+    public static void SetFreeFunctionReplacements(List<FunctionReplacement> value) => SetFunctionReplacements(value);
+}
+
+public sealed partial class MemberReplacement
+{
+    public string OriginalMemberName => OriginalName;
+    public string MemberName => OriginalName;
+    public int ArgumentCount => OriginalArgumentCount;
+
+    /// <summary>
+    /// The kind of the original member, in the words of the member replacement dialog.
+    /// </summary>
+    public string MemberTypeName => OriginalConstructor ? "Constructor" : (OriginalInstance ? "Instance " : "Static ") + (OriginalMethod ? "method" : "field/property");
+    public bool OriginalIsInstance => OriginalInstance;
+    public bool OriginalIsMethod => OriginalMethod;
+    public bool OriginalIsConstructor => OriginalConstructor;
+    public int NumberOfArguments => OriginalArgumentCount;
+    public string ReplacementMemberName => ReplacementMember;
+    public bool ReplacementIsInstance => IsInstance;
+    public bool ReplacementIsMethod => IsMethod;
+    public bool ReplacementIsConstructor => IsConstructor;
+    public string NewStaticMemberClass => StaticClass;
+    public int ArgumentBecomingInstance => PositionOfArgBecomingInstance;
+    public bool IncludeCommentedOutMemberCall => IncludeCommentedOriginalStatement;
+    public string NewArgumentOrdering => Arguments;
+}
+
+/// <summary>
+/// The type replacements of the options store (original type to replacement type).
+/// </summary>
+public static partial class TypeReplacements
+{
+    public static Dictionary<string, string> Replacements => WelvaRex.TypeMemberReplacementsClone;
+    public static void Save(Dictionary<string, string> replacements) => WelvaRex.SetTypeMemberReplacements(replacements);
+    public static void NormalizeTypeNames(ref string originalType, ref string replacementType) => TypeListConversions.GetNativeTypes(ref originalType, ref replacementType);
+
+    /// <summary>
+    /// A '?' stands only for a whole type argument: between '&lt;' or ',' (or "(Of ") and ',' or '&gt;' (or ')').
+    /// </summary>
+    public static bool IsInvalidWildcard(string typeName, int wildcardIndex)
+    {
+        for (int i = wildcardIndex; i > -1; i = typeName.IndexOf('?', i + 1))
+        {
+            string before = typeName.Substring(0, i).TrimEnd();
+            string after = typeName.Substring(i + 1).TrimStart();
+            if (!(before.EndsWith("<") || before.EndsWith(",") || before.EndsWith("(Of")) || !(after.StartsWith(">") || after.StartsWith(",") || after.StartsWith(")")))
+                return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Splits "Prefix&lt;A, B&lt;C&gt;&gt;Suffix" (or "Prefix(Of A, B)Suffix") into its parts; the arguments are null for a type that is not generic.
+    /// </summary>
+    public static void ParseGenericType(string typeName, out string prefix, out string suffix, out string[] typeArguments)
+    {
+        bool vb = typeName.Contains("(Of ");
+        int open = vb ? typeName.IndexOf("(Of ") : typeName.IndexOf('<');
+        prefix = typeName;
+        suffix = "";
+        typeArguments = null;
+        if (open < 0)
+            return;
+        var arguments = new List<string>();
+        int depth = 0, start = open + (vb ? 4 : 1);
+        for (int i = start; i < typeName.Length; i++)
+        {
+            char c = typeName[i];
+            if (c == '<' || c == '(')
+                depth++;
+            else if ((c == '>' || c == ')') && depth > 0)
+                depth--;
+            else if (c == ',' && depth == 0)
+            {
+                arguments.Add(typeName.Substring(start, i - start).Trim());
+                start = i + 1;
+            }
+            else if (c == '>' || c == ')')
+            {
+                arguments.Add(typeName.Substring(start, i - start).Trim());
+                prefix = typeName.Substring(0, open);
+                suffix = typeName.Substring(i + 1);
+                typeArguments = arguments.ToArray();
+                return;
+            }
+        }
+    }
+}
+
+/// <summary>
+/// The member replacements of each replaced type in the options store.
+/// </summary>
+public static partial class MemberReplacements
+{
+    public static Dictionary<string, List<MemberReplacement>> Replacements => WelvaRex.TypeReplacementsClone;
+    public static void Save(Dictionary<string, List<MemberReplacement>> replacements) => WelvaRex.SetTypeReplacements(replacements);
+
+    public static bool ReplacementExists(Dictionary<string, List<MemberReplacement>> replacements, string typeName, string memberName, bool isInstance, bool isMethod, bool isConstructor, int numberOfArguments) =>
+        replacements.TryGetValue(typeName, out List<MemberReplacement> members) && members.Any(member => member.OriginalName == memberName &&
+            member.OriginalInstance == isInstance && member.OriginalMethod == isMethod && member.OriginalConstructor == isConstructor && member.OriginalArgumentCount == numberOfArguments);
+}
+
+public static partial class Messages
+{
+    public static void Show(Form owner, string message) => MsgBox.Show(owner, message);
+}

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// keys and iteration follows dictionary order, so the order in which patterns are tried is not
 /// guaranteed.
 /// </summary>
-public static class TypeReplacements
+public static partial class TypeReplacements
 {
 	private static Dictionary<string, string> _typeReplacements = new Dictionary<string, string>();
 

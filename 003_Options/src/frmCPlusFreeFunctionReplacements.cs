@@ -65,7 +65,7 @@ internal class frmCPlusFreeFunctionReplacements : frmFormBase
 		{
 			if (objFSR.ShowDialog(this) == DialogResult.OK)
 			{
-				FreeFunctionReplacement obj = objFSR.oFreeFunctionReplacement;
+				FreeFunctionReplacement obj = objFSR.Replacement;
 				AddFunctionReplacementToUI(obj);
 				moFreeFunctionReplacements.Add(obj);
 				EnableFunctionReplacementEditingControls();
@@ -178,7 +178,7 @@ internal class frmCPlusFreeFunctionReplacements : frmFormBase
 				// place, so both the list and the sorted view show the new key.
 				moFreeFunctionReplacements.Remove(freeFunctionReplacement);
 				lsvFunctionReplacements.SelectedItems[0].Remove();
-				FreeFunctionReplacement oFreeFunctionReplacement = objFSR.oFreeFunctionReplacement;
+				FreeFunctionReplacement oFreeFunctionReplacement = objFSR.Replacement;
 				moFreeFunctionReplacements.Add(oFreeFunctionReplacement);
 				AddFunctionReplacementToUI(oFreeFunctionReplacement);
 			}
