@@ -74,6 +74,8 @@ public static partial class WelvaRex
     public static bool _g3372(string key, bool defaultValue) => GetBool(key, defaultValue);
     public static void ElvaLin_g3376(string key, bool value) => SetBool(key, value);
     public static int _g3373(string key, int defaultValue) => GetInt(key, defaultValue);
+    public static string ElvaLin_g3371(string key, string defaultValue) => GetString(key, defaultValue);
+    public static void _g3375(string key, string value) => SetString(key, value);
     public static void _g3377(string key, int value) => SetInt(key, value);
     public static void RemoveSetting(string key) => DeleteFromSimpleOptions(key);
     public static Color GetColor(SnippetColorItem item) => GetSnippetColor(item);
@@ -212,7 +214,7 @@ namespace Options
 
     internal static partial class General
     {
-        public static bool IsValidConflictRenamingTag(string tag) => ConverterHelpers.IdentifierHelper.IsValidIdentifier(tag);
+        public static bool IsValidConflictRenamingTag(string tag) => ConverterOptions.IsValidToken(tag);
     }
 }
 
@@ -349,4 +351,12 @@ public static partial class MemberReplacements
 public static partial class Messages
 {
     public static void Show(Form owner, string message) => MsgBox.Show(owner, message);
+}
+
+namespace ConverterForms
+{
+    internal partial class frmItemName
+    {
+        public string _g1662 => ItemName;
+    }
 }

@@ -5,7 +5,7 @@ namespace ConverterForms;
 /// <summary>
 /// Modal prompt for a new item name; read ItemName after the dialog closes with OK.
 /// </summary>
-internal class frmItemName : DialogFormBase
+internal partial class frmItemName : DialogFormBase
 {
     #region Fields (9)
 

@@ -39,10 +39,10 @@ namespace Options
     }
     internal static partial class Current
     {
-        public static string AddToTopOfDeclarationFiles { get => global::WelvaRex.GetString("add_to_top_of_header_files", ""); set => global::WelvaRex.SetString("add_to_top_of_header_files", value); }
-        public static string AddToTopOfFiles { get => global::WelvaRex.GetString("add_to_top_of_files", ""); set => global::WelvaRex.SetString("add_to_top_of_files", value); }
-        public static string AddToTopOfImplementationFiles { get => global::WelvaRex.GetString("add_to_top_of_.cpp_files", ""); set => global::WelvaRex.SetString("add_to_top_of_.cpp_files", value); }
-        public static bool BypassRenewalNotification { get => global::WelvaRex.GetBool("bypass_upgrade_notification", false); set => global::WelvaRex.SetBool("bypass_upgrade_notification", value); }
+        public static string AddToTopOfDeclarationFiles { get => ConverterOptions.AddToTopOfHeaderFiles; set => ConverterOptions.AddToTopOfHeaderFiles = value; }
+        public static string AddToTopOfFiles { get => ConverterOptions.AddToTopOfFiles; set => ConverterOptions.AddToTopOfFiles = value; }
+        public static string AddToTopOfImplementationFiles { get => ConverterOptions.AddToTopOfCppFiles; set => ConverterOptions.AddToTopOfCppFiles = value; }
+        public static bool BypassRenewalNotification { get => ConverterOptions.BypassUpgradeNotification; set => ConverterOptions.BypassUpgradeNotification = value; }
         public static string CopyUnconvertedTokens { get => global::WelvaRex.GetString("copy_unconverted", ""); set => global::WelvaRex.SetString("copy_unconverted", value); }
         public static string OmitFromConversionTokens { get => global::WelvaRex.GetString("omit_from_conversion_tag", ""); set => global::WelvaRex.SetString("omit_from_conversion_tag", value); }
         public static bool bEmbedAllNonSystemHeaderFiles { get => global::WelvaRex.GetBool("embed_all_non_system_header_files", false); set => global::WelvaRex.SetBool("embed_all_non_system_header_files", value); }
@@ -85,14 +85,14 @@ namespace Options
         public static string StringConcatenationScheme(bool breakLines, bool operatorAtStart, int minimumLineLength) =>
             ConverterOptions.StringConcatenationSample(breakLines, operatorAtStart, minimumLineLength);
         public static int IndentLength { get => global::WelvaRex.GetInt("tab_size", 4); set => global::WelvaRex.SetInt("tab_size", value); }
-        public static bool UnixLineEndings { get => global::WelvaRex.GetBool("slash_n_line_endings", false); set => global::WelvaRex.SetBool("slash_n_line_endings", value); }
+        public static bool UnixLineEndings { get => ConverterOptions.SlashNLineEndings; set => ConverterOptions.SlashNLineEndings = value; }
         public static bool UseTabs { get => global::WelvaRex.GetBool("leading_white_space_tabs", false); set => global::WelvaRex.SetBool("leading_white_space_tabs", value); }
     }
     internal static partial class General
     {
-        public static string ConflictRenamingTag { get => global::WelvaRex.GetString("renaming_token", "_Conflict"); set => global::WelvaRex.SetString("renaming_token", value); }
-        public static bool ConflictRenamingUseSuffix { get => global::WelvaRex.GetBool("renaming_suffix", true); set => global::WelvaRex.SetBool("renaming_suffix", value); }
-        public static bool CopyNonCodeFilesInFolderConversions { get => global::WelvaRex.GetBool("copy_non_code_files_in_folder_conversion", false); set => global::WelvaRex.SetBool("copy_non_code_files_in_folder_conversion", value); }
+        public static string ConflictRenamingTag { get => ConverterOptions.RenamingToken; set => ConverterOptions.RenamingToken = value; }
+        public static bool ConflictRenamingUseSuffix { get => ConverterOptions.RenamingSuffix; set => ConverterOptions.RenamingSuffix = value; }
+        public static bool CopyNonCodeFilesInFolderConversions { get => ConverterOptions.CopyNonCodeFilesInFolderConversion; set => ConverterOptions.CopyNonCodeFilesInFolderConversion = value; }
     }
     internal static partial class JavaOutput
     {
@@ -115,5 +115,11 @@ namespace Options
         public static bool AssignArrayDefaults { get => global::WelvaRex.GetBool("assign_array_defaults", true); set => global::WelvaRex.SetBool("assign_array_defaults", value); }
         public static bool ConvertOptionalArgsToWrapperTypes { get => global::WelvaRex.GetBool("convert_optional_args_to_wrapper_types", false); set => global::WelvaRex.SetBool("convert_optional_args_to_wrapper_types", value); }
         public static bool ConvertOptionalToJavaOptional { get => global::WelvaRex.GetBool("convert_optional_to_java_optional", false); set => global::WelvaRex.SetBool("convert_optional_to_java_optional", value); }
+    }
+    internal static class Copyright_LorriVik_g251
+    {
+        public static string Copyright_LorriVik_g266 { get => ConverterOptions.NoteMessage; set => ConverterOptions.NoteMessage = value; }
+        public static string _g268 { get => ConverterOptions.WarningMessage; set => ConverterOptions.WarningMessage = value; }
+        public static string _g270 { get => ConverterOptions.TodoMessage; set => ConverterOptions.TodoMessage = value; }
     }
 }
