@@ -124,5 +124,36 @@ namespace Converter.Tests
             Assert.False(WelvaRex.StringReplacements[0].PostConversion);
             Assert.True(WelvaRex.StringReplacements[0].MatchCase);
         }
+    
+        [Theory]
+        [InlineData("mnuAbout_Click", "frmSharedSplash", "About C++ to C# Converter")]
+        [InlineData("mnuLicenseAgreement_Click", "frmEUA", "End User License Agreement")]
+        [InlineData("mnuUpdates_Click", "frmTermsAndConditions", "Install the Newest Version")]
+        [InlineData("mnuHelpContents_Click", "MessageBoxForm", "C++ to C# Converter")]
+        [InlineData("OptionsFind_Click", "frmFindInOptionDialogs", "Find in Option Dialogs")]
+        public void MenuItemOpensItsDialog(string handler, string dialogType, string title)
+        {
+            DorbevoUser.TermsAccepted = true;
+            Utils.TranslationRequested = true;
+            Form shown = null;
+            using (frmMain form = ProgramRun.StartMainWindow())
+            {
+                var timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    shown = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form);
+                    if (shown != null)
+                    {
+                        timer.Stop();
+                        shown.Close();
+                    }
+                };
+                timer.Start();
+                typeof(frmMain).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                form.Close();
+            }
+            Assert.Equal(dialogType, shown.GetType().Name);
+            Assert.Equal(title, shown.Text);
+        }
     }
 }
