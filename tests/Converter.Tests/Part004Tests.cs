@@ -1,0 +1,29 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+public class Part004Tests
+{
+    static Form Open(string name) => (Form)Activator.CreateInstance(typeof(CSharpToPython.Samples).Assembly.GetType(name), true);
+
+    static T Field<T>(Form form, string name) => (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+    static void ClickOK(Form form) => form.GetType().GetMethod("cmdOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+
+    [Fact]
+    public void PropertyConversionDialogSavesTheNamingOnOkAndReloadsIt()
+    {
+        using (Form form = Open("CSharpToPython.PropertyConversionDialog"))
+        {
+            Field<RadioButton>(form, "optMethodsSnakeCase").Checked = true;
+            Field<CheckBox>(form, "chkAddUnderscore").Checked = true;
+            ClickOK(form);
+        }
+        using (Form form = Open("CSharpToPython.PropertyConversionDialog"))
+        {
+            Assert.True(Field<RadioButton>(form, "optMethodsSnakeCase").Checked);
+            Assert.True(Field<CheckBox>(form, "chkAddUnderscore").Checked);
+        }
+    }
+}
