@@ -1,3 +1,16 @@
+// The base form and help that the miscellaneous options dialog uses, under the names it calls them.
+global using VSForm = DorbevoCopyrightForm;
+
+namespace ConversionGUI.Design { }
+
+namespace CSharpToPython
+{
+	internal static class Help
+	{
+		public static void ShowDialog(string topic) => Common.ShowHelp(topic);
+	}
+}
+
 namespace CSharpToPython.Options
 {
 	/// <summary>

@@ -19,11 +19,6 @@ namespace CSharpToPython
 		public static void ShowTopic(string topic) => Common.ShowHelp(topic);
 	}
 
-	internal static class Help
-	{
-		public static void ShowDialog(string topic) => Common.ShowHelp(topic);
-	}
-
 	internal static class ProjectSettings
 	{
 		public static string NetCoreSDKFolder => Environment.GetEnvironmentVariable("ProgramFiles") + "\\dotnet\\shared";
