@@ -124,7 +124,7 @@ namespace Options
     /// <summary>
     /// The tags that start the note, warning and task comments of converted code.
     /// </summary>
-    internal static class Instance
+    internal static partial class Instance
     {
         public static string FirstMessageTag => WelvaRex.GetString("note_message", App.ProductName.ToUpper() + " NOTE: ");
 

@@ -17,8 +17,6 @@ namespace CPlusPlusToCSharpConverter
         public static bool _g39 => DestinationIsVB;
         public static bool VBToCSharp => ConvertVBtoCSharp;
         public static bool CSharpToVB => ConvertCSharpToVB;
-        public static string SourceLanguageName => SourceAbbreviation;
-        public static string TargetLanguageName => DestinationAbbreviation;
 
         public static bool IsPremium => IsLicenced;
         public static string LatestBuildDate => SupportInfo.LatestBuildDateText;

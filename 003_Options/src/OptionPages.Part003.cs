@@ -19,7 +19,6 @@ internal static partial class MsgBox
     public static void ShowMessage(Form owner, string message) => Show(owner, message, MessageBoxButtons.OK, MessageBoxIcon.Information);
     public static void ShowInfo(Form owner, string message) => ShowInformation(owner, message);
     public static void ShowInfo(string message) => Information(message);
-    public static void ShowError(Form owner, string message) => Show(owner, message, MessageBoxButtons.OK, MessageBoxIcon.Error);
     public static void WarningBox(string message) => Warning(message);
     public static void _g3645(Form owner, string message) => Exclamation(owner, message);
     public static bool Confirm(Form owner, string question) => Confirm(owner, question, true);
