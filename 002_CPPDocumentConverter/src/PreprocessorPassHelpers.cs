@@ -268,8 +268,8 @@ internal static class _g855
 
     public static string Copyright_LorriVik_g861
     {
-        get => UserSettings.GetValue("last_header_file_dir", "");
-        set => UserSettings.SetValue("last_header_file_dir", value);
+        get => CommandLineOptions.LastHeaderFileDir;
+        set => CommandLineOptions.LastHeaderFileDir = value;
     }
 }
 
