@@ -23,3 +23,4 @@ global using FindTarget = CodeVersion;
 global using UIHelper = Common;
 global using UiHelper = Common;
 global using FileHelper = Utils;
+global using TextUtility = StringUtils;

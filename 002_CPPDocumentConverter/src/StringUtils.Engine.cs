@@ -112,3 +112,18 @@ internal static partial class StringUtils
 {
     public static int IndexOfIgnoreCase(string text, string find) => text.IndexOf(find, StringComparison.OrdinalIgnoreCase);
 }
+
+internal static partial class StringUtils
+{
+    public static int ToInt(string text) => int.Parse(text.Trim());
+
+    public static bool EndsWithOrdinal(string text, string end) => EndsWith(text, end);
+}
+
+/// <summary>
+/// Names and member expressions compared without regard to case.
+/// </summary>
+internal static partial class ExpressionUtil
+{
+    public static int GetHashCodeIgnoreCase(string name) => StringComparer.OrdinalIgnoreCase.GetHashCode(name);
+}
