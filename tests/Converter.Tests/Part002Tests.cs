@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Xunit;
 
@@ -127,6 +128,31 @@ namespace Converter.Tests
             string target = NewFolder();
             string output = Output(() => Start(source, target).Close());
             Assert.Contains("No C++ source files were found in the folder specified.  The source specified was " + source, output);
+        }
+
+        [Fact]
+        public void HistoryRowsAreDeletedAndCleared()
+        {
+            using (frmMain form = Start())
+            {
+                DorbevoUser.ClearHistoryList();
+                DorbevoUser.Copyright_LorriVik_g3316("/src/a", "/out/a", 1, 0, 2);
+                DorbevoUser.Copyright_LorriVik_g3316("/src/b", "/out/b", 0, 0, 0);
+                form.LoadHistory();
+                var history = ProgramRun.Part<System.Windows.Forms.ListView>(form, "lsvHistory");
+                Assert.Equal(2, history.Items.Count);
+
+                foreach (System.Windows.Forms.ListViewItem item in history.Items)
+                {
+                    item.Selected = item.Text == "/src/a";
+                }
+                Click(form, "mnuDeleteFromList_Click");
+                Assert.Equal("/src/b", Assert.Single(history.Items.Cast<System.Windows.Forms.ListViewItem>()).Text);
+
+                Click(form, "mnuClearEntireList_Click");
+                Assert.Empty(history.Items);
+                form.Close();
+            }
         }
 
         [Fact]
