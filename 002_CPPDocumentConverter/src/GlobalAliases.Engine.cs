@@ -24,3 +24,4 @@ global using UIHelper = Common;
 global using UiHelper = Common;
 global using FileHelper = Utils;
 global using TextUtility = StringUtils;
+global using IncludedNamespaceTypeNameList = Copyright_LorriVik_g2846;

@@ -21,10 +21,6 @@ namespace CPlusPlusToCSharpConverter
     {
     }
 
-    internal sealed class IncludedNamespaceTypeNameList : List<string>
-    {
-    }
-
     internal static class PendingEngine
     {
         public static NotImplementedException NotBuilt(string pass) =>
