@@ -9,6 +9,13 @@ namespace CPlusPlusToCSharpConverter
 
         public static bool _g19 => IsEvaluationMode;
 
-        public static void _g79(out bool isHung) => CancelConversion(out isHung);
+        /// <summary>
+        /// Stops the running conversion from inside it, so it cannot be hung.
+        /// </summary>
+        public static void _g79(out bool isHung)
+        {
+            SetWantsToStop();
+            isHung = false;
+        }
     }
 }
