@@ -125,7 +125,7 @@ internal static class Copyright_LorriVik_g2356
 /// <summary>
 /// Comments in C++ lines.
 /// </summary>
-internal static class _g127
+internal static partial class _g127
 {
     public const string _g128 = CPlusPlusToCSharpConverter.CommentSymbols.DoubleSlash;
 
@@ -202,7 +202,7 @@ internal enum NoteCategory
 /// The conversion notes: added for the line being converted, written into the output as comments,
 /// and counted for the history and the command-line summary.
 /// </summary>
-internal static class _g2578
+internal static partial class _g2578
 {
     private static readonly List<ConversionNote> pending = new List<ConversionNote>();
     private static readonly int[] counts = new int[3];

@@ -62,33 +62,11 @@ internal enum ConditionalBlockPhase
     WaitingForClosingBrace
 }
 
-internal enum SourceLocation
-{
-    SampleLocation,
-    FileLocation
-}
-
-internal enum BracketType
-{
-    Round,
-    Square,
-    Curly,
-    Angle,
-    None
-}
-
 internal enum CollectionKind
 {
     ListType,
     DictionaryType,
     ArrayType
-}
-
-internal enum CodeOrigin
-{
-    UserCode,
-    CustomAssemblyCode,
-    SystemAssemblyCode
 }
 
 internal enum MemberCategory
@@ -99,28 +77,12 @@ internal enum MemberCategory
     Properties
 }
 
-internal enum VariableScope
-{
-    Local,
-    ClassLevel,
-    Global
-}
-
-public enum TypeCategory
+public enum DeclaredTypeCategory
 {
     ClassType,
     InterfaceType,
     EnumType,
     DelegateType,
-    None
-}
-
-internal enum IdentifierKind
-{
-    PrivateField,
-    NonPrivateField,
-    Method,
-    Local,
     None
 }
 
