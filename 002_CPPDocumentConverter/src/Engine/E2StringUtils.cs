@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// The string functions under the names that the declaration, line and type passes call.
+/// </summary>
+internal static partial class StringUtils
+{
+    public static string Copyright_LorriVik_g2981(string text, int start, int length, string replacement) =>
+        text.Remove(start, length).Insert(start, replacement);
+
+    public static string _g2980(string text) => Clean(text);
+
+    public static bool _g2983(string text, char start) => StartsWithChar(text.TrimStart(), start);
+
+    public static bool _g2984(string text, char end)
+    {
+        text = text.TrimEnd();
+        return text.Length > 0 && text[text.Length - 1] == end;
+    }
+
+    public static int _g2990(string text, string find, int start) => text.IndexOf(find, start, StringComparison.Ordinal);
+
+    /// <summary>
+    /// True when find ends at position end (-1: the end of text), after any white space when skipWhiteSpace is set.
+    /// </summary>
+    public static bool _g3032(string text, int end, string find, bool skipWhiteSpace, bool matchCase, bool ordinal)
+    {
+        if (end == -1 || end >= text.Length)
+        {
+            end = text.Length - 1;
+        }
+        while (skipWhiteSpace && end >= 0 && char.IsWhiteSpace(text[end]))
+        {
+            end--;
+        }
+        return MatchesAt(text, end + 1 - find.Length, find, matchCase, false, ordinal);
+    }
+
+    /// <summary>
+    /// A string literal: quoted, with an optional L or @ prefix.
+    /// </summary>
+    public static bool _g3037(string text)
+    {
+        text = text.Trim().TrimStart('L', '@');
+        return text.Length > 1 && text[0] == '"' && text[text.Length - 1] == '"';
+    }
+
+    /// <summary>
+    /// Splits at each separator that is outside brackets, template angles and literals.
+    /// </summary>
+    public static string[] Copyright_LorriVik_g3051(string text, char separator, bool trim)
+    {
+        var parts = new List<string>();
+        int depth = 0, start = 0;
+        char quote = '\0';
+        for (int i = 0; i < text.Length; i++)
+        {
+            char c = text[i];
+            if (quote != '\0')
+            {
+                if (c == '\\')
+                {
+                    i++;
+                }
+                else if (c == quote)
+                {
+                    quote = '\0';
+                }
+            }
+            else if (c == '"' || c == '\'')
+            {
+                quote = c;
+            }
+            else if (c == '(' || c == '[' || c == '{' || (c == '<' && separator == ','))
+            {
+                depth++;
+            }
+            else if ((c == ')' || c == ']' || c == '}' || (c == '>' && separator == ',')) && depth > 0)
+            {
+                depth--;
+            }
+            else if (c == separator && depth == 0)
+            {
+                parts.Add(text.Substring(start, i - start));
+                start = i + 1;
+            }
+        }
+        parts.Add(text.Substring(start));
+        return trim ? parts.ConvertAll(part => part.Trim()).ToArray() : parts.ToArray();
+    }
+
+    public static int _g3054(string text, string find, int start, bool matchCase, bool ordinal) =>
+        start > text.Length ? -1 : text.IndexOf(find, start, matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
+
+    /// <summary>
+    /// The last whole-word occurrence at or before start (-1: the whole text).
+    /// </summary>
+    public static int _g3059(string text, string find, int start, bool matchCase)
+    {
+        for (int index = _g3058(text, find, start, matchCase); index > -1; index = index == 0 ? -1 : _g3058(text, find, index - 1, matchCase))
+        {
+            if ((index == 0 || !IsWordChar(text[index - 1])) && (index + find.Length == text.Length || !IsWordChar(text[index + find.Length])))
+            {
+                return index;
+            }
+        }
+        return -1;
+    }
+
+    public static char _g3072(string text, int index) => index >= 0 && index < text.Length ? text[index] : '\0';
+
+    /// <summary>
+    /// The line moved from the original's indentation to indent.
+    /// </summary>
+    public static string _g3082(string line, string indent, string original)
+    {
+        string originalIndent = _g3023(original);
+        return indent + (line.StartsWith(originalIndent, StringComparison.Ordinal) ? line.Substring(originalIndent.Length) : line.TrimStart());
+    }
+
+    /// <summary>
+    /// The identifier that ends at end (-1: the end of text), after any white space.
+    /// </summary>
+    public static string _g2395(string text, int end)
+    {
+        if (end == -1 || end >= text.Length)
+        {
+            end = text.Length - 1;
+        }
+        while (end >= 0 && char.IsWhiteSpace(text[end]))
+        {
+            end--;
+        }
+        int start = end;
+        while (start >= 0 && IsWordChar(text[start]))
+        {
+            start--;
+        }
+        return text.Substring(start + 1, end - start);
+    }
+
+    /// <summary>
+    /// The identifier that starts at start, after any white space.
+    /// </summary>
+    public static string _g2398(string text, int start = 0)
+    {
+        while (start < text.Length && char.IsWhiteSpace(text[start]))
+        {
+            start++;
+        }
+        return _g2399(text, start);
+    }
+}
+
+internal static partial class _g127
+{
+    public const string _g129 = CPlusPlusToCSharpConverter.CommentSymbols.DoubleSlash;
+
+    public const string _g130 = CPlusPlusToCSharpConverter.CommentSymbols.DoubleSlash;
+}
+
+internal static partial class _g2578
+{
+    /// <summary>
+    /// True when the line is a conversion note that _g2602 wrote.
+    /// </summary>
+    public static bool _g2588(string line)
+    {
+        foreach (NoteCategory category in Enum.GetValues(typeof(NoteCategory)))
+        {
+            if (line.TrimStart().StartsWith(_g127._g128 + " " + Options.Instance.MessageTag(category), StringComparison.Ordinal))
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+}
