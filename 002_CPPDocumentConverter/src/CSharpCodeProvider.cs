@@ -326,7 +326,8 @@ internal enum ConversionNote
 	SettingOrComparingDefineConstants,
 	FallThroughFromNonEmptyCase,
 	OperatorCannotBeOverloaded,
-	CannotAssignLambdaToVar
+	CannotAssignLambdaToVar,
+	_g3173 = TargetLanguageDoesNotAllowEmbeddedAssemblyInstructions
 }
 
 internal enum StringLiteralKind

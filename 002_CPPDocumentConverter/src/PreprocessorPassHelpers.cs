@@ -276,7 +276,7 @@ internal static class _g855
 /// <summary>
 /// Clears what one folder conversion learned before the next.
 /// </summary>
-internal static class _g198
+internal static partial class _g198
 {
     public static void _g80()
     {
@@ -289,7 +289,7 @@ internal static class _g198
 /// The #define values met so far in a file, by the #if depth they stand at, and their use in
 /// #include lines.
 /// </summary>
-public sealed class Copyright_LorriVik_g2846
+public sealed partial class Copyright_LorriVik_g2846
 {
     private readonly List<(string Name, string Value, int Depth)> defines = new List<(string, string, int)>();
 
@@ -340,7 +340,7 @@ public sealed class Copyright_LorriVik_g2846
 /// <summary>
 /// Directive lines that have no C# counterpart.
 /// </summary>
-internal static class _g2814
+internal static partial class _g2814
 {
     public static void Copyright_LorriVik_g2816(string line, List<string> lines, int index, out bool handled) =>
         handled = StringUtils.Copyright_LorriVik_g3031(line, 0, "#pragma", true, true, true);
@@ -352,7 +352,7 @@ internal static class _g2814
 /// <summary>
 /// The custom string replacements of the options that apply before the conversion.
 /// </summary>
-internal static class _g2993
+internal static partial class _g2993
 {
     public static void Copyright_LorriVik_g2996(ref string text)
     {
@@ -445,7 +445,7 @@ namespace Options
     /// <summary>
     /// The C++ input options under the names that the folder conversion calls.
     /// </summary>
-    internal static class _g807
+    internal static partial class _g807
     {
         public static string[] _g839 => CppConversionOptions.FileExtensionArray;
 
@@ -458,7 +458,7 @@ namespace Options
         public static bool _g835 => CppConversionOptions.EmbedAllNonAngleBracketHeaderFiles;
     }
 
-    internal static class _g233
+    internal static partial class _g233
     {
         public static bool Copyright_LorriVik_g246 => WelvaRex.GetBool("copy_non_code_files_in_folder_conversion", false);
     }

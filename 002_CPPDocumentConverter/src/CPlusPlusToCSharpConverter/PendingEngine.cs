@@ -19,6 +19,11 @@ namespace CPlusPlusToCSharpConverter
 
     internal sealed class NamespaceNeededTypes : HashSet<string>
     {
+        public bool _g2888(ref string line, List<string> pendingLines, bool insideCondition, out bool keep)
+        {
+            keep = true;
+            return false;
+        }
     }
 
     internal static class PendingEngine

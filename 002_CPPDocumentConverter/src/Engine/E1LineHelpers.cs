@@ -1,0 +1,745 @@
+// The line tests and rewrites that the line pass (_g3930) calls: what a line is, its blocks,
+// its declarations and the C++ forms that C# writes otherwise.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+
+/// <summary>
+/// What kind of line this is.
+/// </summary>
+internal static class _g607
+{
+    private static readonly Regex TypeHeader = new Regex(@"^\s*(?:(?:template\s*<.*>\s*)?(?:export\s+)?)(?:(ref|value|interface)\s+)?(class|struct|union)\s+(?:__declspec\([^)]*\)\s*)?(\w*)");
+    private static readonly Regex FunctionPointer = new Regex(@"\(\s*\w*\s*(::\s*)?\*\s*\w+\s*\)\s*\(");
+
+    /// <summary>
+    /// Inline assembly, which C# cannot hold.
+    /// </summary>
+    public static bool _g663(string line) => Regex.IsMatch(line, @"^\s*(__asm|_asm|asm)\b");
+
+    public static bool _g625(string line) => Regex.IsMatch(line, @"^\s*template\s*<");
+
+    /// <summary>
+    /// "template &lt;typename T, class U&gt;": the type parameters, and the "&lt;T, U&gt;" that the
+    /// type or method header that follows takes.
+    /// </summary>
+    public static void _g704(string line, out string constraints, out List<string> typeParameters, out string templateText)
+    {
+        constraints = "";
+        typeParameters = new List<string>();
+        int open = line.IndexOf('<');
+        int close = line.LastIndexOf('>');
+        if (open > -1 && close > open)
+        {
+            foreach (string parameter in StringUtils.Copyright_LorriVik_g3051(line.Substring(open + 1, close - open - 1), ',', true))
+            {
+                string name = parameter.Split('=')[0].Trim();
+                name = name.Substring(name.LastIndexOf(' ') + 1).Trim('.');
+                if (name.Length > 0)
+                {
+                    typeParameters.Add(name);
+                }
+            }
+        }
+        templateText = typeParameters.Count == 0 ? "" : "<" + string.Join(", ", typeParameters) + ">";
+    }
+
+    public static bool Copyright_LorriVik_g646(string line) => Regex.IsMatch(line, @"^\s*using\s+namespace\b");
+
+    /// <summary>
+    /// Forward declarations and "#pragma once", which C# does not need.
+    /// </summary>
+    public static bool _g699(string line) => Regex.IsMatch(line, @"^\s*((class|struct|union)\s+\w+\s*;|friend\s+class\s+\w+\s*;)\s*$");
+
+    public static bool Copyright_LorriVik_g681(string line, out string access)
+    {
+        Match match = Regex.Match(line, @"^\s*(public|private|protected)\s*:\s*$");
+        access = match.Success ? match.Groups[1].Value : "";
+        return match.Success;
+    }
+
+    public static bool _g623(string line) => FunctionPointer.IsMatch(line);
+
+    /// <summary>
+    /// Classifies a line at type or namespace level.
+    /// </summary>
+    public static Copyright_LorriVik_g606 _g617(string line, bool isMethodBody, string className, List<string> lines, int index, bool pendingTypeName, string attributes)
+    {
+        string trimmed = line.Trim();
+        if (Regex.IsMatch(trimmed, @"^namespace\s+\w+\s*=")) return Copyright_LorriVik_g606.NamespaceAlias;
+        if (Regex.IsMatch(trimmed, @"^(inline\s+)?namespace\b")) return Copyright_LorriVik_g606.NamespaceStatement;
+        if (Regex.IsMatch(trimmed, @"^(typedef\s+)?enum\b")) return Copyright_LorriVik_g606.EnumHeader;
+        Match type = TypeHeader.Match(trimmed);
+        if (type.Success && !trimmed.EndsWith(";") && trimmed.IndexOf('(') == -1)
+        {
+            return type.Groups[2].Value == "union" ? Copyright_LorriVik_g606.UnionHeader
+                : type.Groups[2].Value == "struct" ? Copyright_LorriVik_g606.StructureHeader : Copyright_LorriVik_g606.ClassHeader;
+        }
+        if (Regex.IsMatch(trimmed, @"^\w+(::\w+)+\s*;$")) return Copyright_LorriVik_g606.AccessRedeclaration;
+        if (Regex.IsMatch(trimmed, @"^__declspec\s*\(\s*property")) return Copyright_LorriVik_g606.DeclspecProperty;
+        if (trimmed.IndexOf('(') > -1 && !trimmed.StartsWith("return") && Regex.IsMatch(trimmed, @"^[\w:<>,\s\*&~\[\]]*[\w\]>~=!+\-*/%^&|<>()]\s*\("))
+        {
+            if (isMethodBody) return Copyright_LorriVik_g606.MethodHeader;
+            if (Regex.IsMatch(trimmed, @"=\s*0\s*;$")) return Copyright_LorriVik_g606.AbstractMethodHeader;
+            if (trimmed.EndsWith(";") && trimmed.IndexOf('=') == -1) return Copyright_LorriVik_g606.MethodHeaderDeclaration;
+        }
+        if (trimmed.EndsWith(";") || trimmed.EndsWith(",")) return Copyright_LorriVik_g606.FieldDeclaration;
+        return Copyright_LorriVik_g606.Other;
+    }
+
+    public static string _g633(string line)
+    {
+        Match match = Regex.Match(line, @"\benum\s+(?:class\s+|struct\s+)?(\w+)");
+        return match.Success ? match.Groups[1].Value : "";
+    }
+
+    public static string _g632(string line)
+    {
+        Match match = Regex.Match(line, @"\bnamespace\s+([\w:]+)");
+        return match.Success ? match.Groups[1].Value : "";
+    }
+
+    /// <summary>
+    /// "if (x) y;" on one line is taken apart into "if (x)" and its statement on the next line.
+    /// </summary>
+    public static void _g683(string line, List<string> lines, int index, _g3178 blockType, out bool expanded)
+    {
+        expanded = false;
+        int open = line.IndexOf('(');
+        if (open == -1 || blockType == _g3178.SwitchBlock && line.TrimEnd().EndsWith("{"))
+        {
+            return;
+        }
+        int close = _g165._g173(line, open);
+        if (close == -1)
+        {
+            return;
+        }
+        string rest = line.Substring(close + 1).Trim();
+        if (rest.Length == 0 || rest == "{" || rest.StartsWith("//") || rest == ";")
+        {
+            return;
+        }
+        string indent = StringUtils._g3023(line);
+        lines[index] = line.Substring(0, close + 1);
+        lines.Insert(index + 1, indent + _g3767._g3779 + rest);
+        expanded = true;
+    }
+
+    /// <summary>
+    /// "goto" labels, which the pass writes as they are.
+    /// </summary>
+    public static bool _g673(string line) => Regex.IsMatch(line, @"^\s*\w+\s*:\s*$") && !line.Contains("default");
+
+    /// <summary>
+    /// Notes for C++ forms in the line that C# has no equivalent for.
+    /// </summary>
+    public static void _g665(string line)
+    {
+        if (line.Contains("reinterpret_cast<")) _g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToReinterpretCast);
+        if (line.Contains("const_cast<")) _g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToConstCast);
+        if (Regex.IsMatch(line, @"\bdecltype\s*\(")) _g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToDecltype);
+        if (Regex.IsMatch(line, @"\bnoexcept\b")) _g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToNoExcept);
+    }
+
+    /// <summary>
+    /// Lines whose macros are not replaced: namespace lines and access redeclarations.
+    /// </summary>
+    public static bool _g639(Copyright_LorriVik_g606 statementType) =>
+        statementType == Copyright_LorriVik_g606.NamespaceStatement || statementType == Copyright_LorriVik_g606.NamespaceAlias || statementType == Copyright_LorriVik_g606.AccessRedeclaration;
+
+    /// <summary>
+    /// "= delete" and "= default" members, which C# leaves out.
+    /// </summary>
+    public static bool _g658(string line)
+    {
+        if (Regex.IsMatch(line, @"=\s*delete\s*;")) { _g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToEqualsDelete); return true; }
+        if (Regex.IsMatch(line, @"=\s*default\s*;")) { _g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToEqualsDefault); return true; }
+        return false;
+    }
+
+    public static bool _g672(string line, List<string> lines, int index) => false;
+
+    public static bool _g678(string line, out string parameter)
+    {
+        parameter = "";
+        return false;
+    }
+
+    /// <summary>
+    /// The line of the method's last statement; -1 when not known.
+    /// </summary>
+    public static int _g649(string line) => -1;
+
+    /// <summary>
+    /// A copy assignment operator, which becomes a method.
+    /// </summary>
+    public static bool _g630(string line) => Regex.IsMatch(line, @"\boperator\s*=\s*\(");
+
+    /// <summary>
+    /// A member operator that C# writes as a static one, with the object as an added parameter.
+    /// </summary>
+    public static bool _g688(string operatorSymbol, int parameterCount)
+    {
+        string[] binary = { "+", "-", "*", "/", "%", "==", "!=", "<", ">", "<=", ">=", "&", "|", "^", "<<", ">>" };
+        string[] unary = { "-", "+", "!", "~", "++", "--", "->", "*" };
+        return parameterCount == 1 ? binary.Contains(operatorSymbol) : parameterCount == 0 && unary.Contains(operatorSymbol);
+    }
+
+    public static void _g659(string line, Copyright_LorriVik_g606 statementType, out bool isRefClass, out bool isValueClass, out string typeKeyword, out string typeName)
+    {
+        Match match = TypeHeader.Match(line);
+        isRefClass = match.Groups[1].Value == "ref";
+        isValueClass = match.Groups[1].Value == "value";
+        typeKeyword = match.Success ? match.Groups[2].Value : "class";
+        typeName = match.Success ? match.Groups[3].Value : "";
+    }
+
+    /// <summary>
+    /// A base that is a template parameter is no type of the converted code.
+    /// </summary>
+    public static void _g682(List<_g357> baseTypes, List<string> typeParameters)
+    {
+        foreach (_g357 baseType in baseTypes)
+        {
+            baseType._g363 = typeParameters == null || !typeParameters.Contains(baseType._g360);
+        }
+    }
+
+    /// <summary>
+    /// A pure abstract class, which C# writes as an interface.
+    /// </summary>
+    public static bool Copyright_LorriVik_g671(string typeName, int templateCount)
+    {
+        _g4022 info = _g4084._g3984._g3103(typeName, templateCount);
+        return info != null && info._g2930;
+    }
+
+    public static void Copyright_LorriVik_g616(string line, bool insideEnum, out bool isBlockDelimiter, out bool isTry, out bool isElse, out bool isDo,
+        out bool unusedFirst, out bool unusedSecond, out bool isOpening, out bool isClosing)
+    {
+        string trimmed = line.Trim();
+        isOpening = trimmed == "{";
+        isClosing = trimmed == "}" || trimmed == "};" || Regex.IsMatch(trimmed, @"^}\s*\w*\s*;$");
+        isTry = trimmed == "try";
+        isElse = trimmed == "else";
+        isDo = trimmed == "do";
+        unusedFirst = false;
+        unusedSecond = false;
+        isBlockDelimiter = isOpening || isClosing || isTry || isElse || isDo;
+    }
+}
+
+/// <summary>
+/// The C++ types and their C# names.
+/// </summary>
+internal static class _g3850
+{
+    private static readonly string[,] TypeNames =
+    {
+        { @"\bunsigned\s+long\s+long\b", "ulong" }, { @"\blong\s+long\b", "long" }, { @"\bunsigned\s+int\b", "uint" }, { @"\bunsigned\s+short\b", "ushort" },
+        { @"\bunsigned\s+char\b", "byte" }, { @"\bunsigned\s+long\b", "uint" }, { @"\bunsigned\b", "uint" }, { @"\blong\s+double\b", "double" },
+        { @"\bstd::string\b", "string" }, { @"\bstd::wstring\b", "string" }, { @"\bwchar_t\b", "char" }, { @"\bsize_t\b", "ulong" },
+        { @"\bstd::vector\b", "List" }, { @"\bstd::list\b", "LinkedList" }, { @"\bstd::map\b", "SortedDictionary" }, { @"\bstd::unordered_map\b", "Dictionary" },
+        { @"\bstd::set\b", "SortedSet" }, { @"\bstd::unordered_set\b", "HashSet" }, { @"\bstd::stack\b", "Stack" }, { @"\bstd::queue\b", "Queue" },
+        { @"\bstd::shared_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\bstd::unique_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\bconst\s+char\s*\*", "string" }
+    };
+
+    /// <summary>
+    /// The C++ types of a line written with their C# names.
+    /// </summary>
+    public static string ConvertTypes(string line)
+    {
+        for (int i = 0; i < TypeNames.GetLength(0); i++)
+        {
+            line = Regex.Replace(line, TypeNames[i, 0], TypeNames[i, 1]);
+        }
+        return line.Replace("std::", "");
+    }
+
+    /// <summary>
+    /// The leading "[[...]]" or "[...]" attributes, taken off the line.
+    /// </summary>
+    public static void _g3865(ref string line, out string attributes)
+    {
+        Match match = Regex.Match(line, @"^\s*((\[\[?[^\]]*\]\]?\s*)+)");
+        attributes = match.Success ? match.Groups[1].Value.Trim() : "";
+        if (match.Success)
+        {
+            line = StringUtils._g3023(line) + line.Substring(match.Length);
+        }
+    }
+
+    /// <summary>
+    /// A line of an enum body is written as it is.
+    /// </summary>
+    public static void _g3864(string line, _g3930._g3932 state, StringBuilder target, bool hasAttributes, string attributes, ref string comment, out bool handled)
+    {
+        target.Append((target.Length > 0 ? "\r\n" : "") + line);
+        if (comment.Length > 0)
+        {
+            target.Append(" " + _g127._g129 + comment);
+            comment = "";
+        }
+        handled = true;
+    }
+
+    /// <summary>
+    /// A statement that goes on over the next lines (open parentheses) is joined into one line.
+    /// </summary>
+    public static void _g3867(ref string line, List<string> lines, int index, _g3930._g3932 state, StringBuilder output, ref int currentIndex)
+    {
+        while (line.Count(c => c == '(') > line.Count(c => c == ')') && currentIndex + 1 < lines.Count && !line.TrimStart().StartsWith("#"))
+        {
+            currentIndex++;
+            line = line.TrimEnd() + " " + lines[currentIndex].Trim();
+            lines[currentIndex] = "ignore";
+        }
+    }
+
+    /// <summary>
+    /// A field declaration: its types written with their C# names.
+    /// </summary>
+    public static void _g3852(ref string line, List<string> lines, int index, ref int currentIndex, string className, string pendingTypeName,
+        out string declaredVariable, string access, _g604 kind, out string typeName)
+    {
+        line = ConvertTypes(line);
+        Match match = Regex.Match(line, @"^\s*(?:static\s+|const\s+)*([\w<>,\s\.]+?)[\s\*&]+(\w+)\s*(=|;|\[|\{)");
+        typeName = match.Success ? match.Groups[1].Value : "";
+        declaredVariable = match.Success ? match.Groups[2].Value : "";
+        line = Regex.Replace(line, @"(\w)\s*\*\s+(\w)", "$1 $2");
+        line = Regex.Replace(line, @"\bNULL\b|\bnullptr\b", "null");
+    }
+
+    /// <summary>
+    /// A local declaration: its types written with their C# names.
+    /// </summary>
+    public static void _g3854(ref string line, List<string> lines, int index, ref int currentIndex, bool isStatement, int blockDepth, out string declaredVariable) =>
+        _g3852(ref line, lines, index, ref currentIndex, "", "", out declaredVariable, "", _g604.Local, out _);
+
+    /// <summary>
+    /// The declaration in a for header, written with C# types.
+    /// </summary>
+    public static void _g3863(ref string line, List<string> lines, int index, ref int currentIndex, StringBuilder output, _g3930._g3932 state,
+        out string declaredVariable, out bool replaceFor, out string forLine)
+    {
+        line = ConvertTypes(line);
+        Match match = Regex.Match(line, @"for\s*\(\s*(?:const\s+)?auto\s*&?\s*(\w+)\s*:\s*(.+)\)\s*$");
+        replaceFor = match.Success;
+        forLine = match.Success ? StringUtils._g3023(line) + "foreach (var " + match.Groups[1].Value + " in " + match.Groups[2].Value.Trim() + ")" : "";
+        declaredVariable = match.Success ? match.Groups[1].Value : "";
+    }
+
+    public static void Copyright_LorriVik_g3851(ref string line) => line = Regex.Replace(line, @"\.push_back\s*\(", ".Add(");
+
+    public static void _g3862(ref string line)
+    {
+        line = Regex.Replace(line, @"\.size\s*\(\s*\)", ".Count");
+        line = Regex.Replace(line, @"\.empty\s*\(\s*\)", ".Count == 0");
+        line = Regex.Replace(line, @"\.clear\s*\(\s*\)", ".Clear()");
+    }
+
+    public static void Copyright_LorriVik_g3861(ref string line)
+    {
+        line = Regex.Replace(line, @"\bstd::make_shared\s*<\s*([\w:]+)\s*>\s*\(", "new $1(");
+        line = Regex.Replace(line, @"\bstd::make_unique\s*<\s*([\w:]+)\s*>\s*\(", "new $1(");
+    }
+
+    /// <summary>
+    /// Final pass: "&gt; &gt;" of nested template arguments is "&gt;&gt;" in C#.
+    /// </summary>
+    public static void _g3870(ref string line) => line = Regex.Replace(line, @"(?<=<[^<>]*)>\s+>", ">>");
+
+    public static void Copyright_LorriVik_g3866(ref string line, ref string parameter, _g3930._g3932 state, List<string> lines, int lineIndex, ref int currentIndex, StringBuilder target, string access)
+    {
+    }
+
+    /// <summary>
+    /// A method header: parameter and return types with their C# names, "const" after the
+    /// parameters dropped, and the class qualifier of an implementation outside its class.
+    /// </summary>
+    public static void _g3855(ref string line, List<string> lines, ref int lineIndex, ref int currentIndex, StringBuilder target, string methodName,
+        out bool isProperty, List<string> extraLines, string className, List<_g357> baseTypes, bool isVirtual, bool isField, string constraints,
+        out bool isStatic, bool isImplementingClass, Dictionary<string, _g1008> referenceLocals, string access, bool isDelegate,
+        Copyright_LorriVik_g606 statementType, _g3930._g3932 state, out _g355 methodInfo, out bool hasExtraLines, string prefix)
+    {
+        isProperty = false;
+        hasExtraLines = false;
+        line = ConvertTypes(line);
+        line = Regex.Replace(line, @"\)\s*const\s*(?=[{;]|$)", ")");
+        line = Regex.Replace(line, @"(\w)\s*&\s+(\w)", "$1 $2");
+        line = Regex.Replace(line, @"\bvoid\s*\)", ")");
+        isStatic = Regex.IsMatch(line, @"^\s*static\b");
+        methodInfo = null;
+        Match match = Regex.Match(line, @"^\s*(?:\w+\s+)*?([\w<>\.]+)[\s\*&]+(\w+)\s*\((.*)\)");
+        if (match.Success)
+        {
+            methodInfo = new _g355 { Copyright_LorriVik_g146 = match.Groups[2].Value, Copyright_LorriVik_g356 = match.Groups[1].Value };
+            methodInfo._g147.AddRange(StringUtils.Copyright_LorriVik_g3051(match.Groups[3].Value, ',', true).Where(parameter => parameter.Length > 0));
+        }
+    }
+
+    public static void _g3858(ref string line, _g3930._g3932 state, string propertyName, List<string> lines, int lineIndex, string className, StringBuilder target)
+    {
+    }
+
+    /// <summary>
+    /// A copy assignment operator becomes a CopyFrom method.
+    /// </summary>
+    public static void _g3857(ref string line, List<string> lines, int lineIndex, bool isVirtual, bool returnsReference)
+    {
+        line = Regex.Replace(line, @"\boperator\s*=\s*\(", "CopyFrom(");
+        _g2578.Copyright_LorriVik_g2601(_g365.CopyFromMethodConvertedFromCopyAssignmentOperator);
+    }
+
+    public static void _g3868(string methodName, string line, List<string> extraLines, StringBuilder target, bool isImplementingClass, bool notAbstract)
+    {
+        foreach (string extraLine in extraLines)
+        {
+            target.Append("\r\n" + extraLine);
+        }
+    }
+}
+
+/// <summary>
+/// Statements: which control statement a line begins, and braces around a lone statement.
+/// </summary>
+internal static class _g1040
+{
+    /// <summary>
+    /// A "label:" line; C# keeps it as it is.
+    /// </summary>
+    public static void _g1063(ref string line, out bool labelFound) => labelFound = Regex.IsMatch(line, @"^\s*\w+\s*:\s*$") && !Regex.IsMatch(line, @"^\s*(default|public|private|protected)\s*:");
+
+    public static bool _g1058(string line) => Regex.IsMatch(line, @"^\s*if\s*\(");
+
+    public static bool _g1059(string line) => Regex.IsMatch(line, @"^\s*else\s+if\s*\(");
+
+    public static bool Copyright_LorriVik_g1061(string line) => Regex.IsMatch(line, @"^\s*for\s*\(");
+
+    public static bool _g1060(string line, out bool isWhile, out bool isDoWhileEnd)
+    {
+        isDoWhileEnd = Regex.IsMatch(line, @"^\s*}\s*while\s*\(");
+        isWhile = !isDoWhileEnd && Regex.IsMatch(line, @"^\s*while\s*\(");
+        return isWhile || isDoWhileEnd;
+    }
+
+    /// <summary>
+    /// A case with statements that is not closed by break, return, throw or continue falls
+    /// through, which C# does not allow.
+    /// </summary>
+    public static bool _g1049(string line, List<string> lines, int index)
+    {
+        for (int i = index - 1; i >= 0; i--)
+        {
+            string previous = lines[i].Trim();
+            if (previous.Length == 0 || previous == "ignore" || previous.StartsWith("//")) continue;
+            if (previous.EndsWith("{") || Regex.IsMatch(previous, @"^(case\b.*|default\s*):$")) return false;
+            return !Regex.IsMatch(previous, @"^(break|return|throw|continue|goto)\b") && previous != "}";
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// A statement on its own after a control line gets braces.
+    /// </summary>
+    public static void _g1072(List<string> lines, int index)
+    {
+        int next = _g3179.Copyright_LorriVik_g3231(lines, index + 1);
+        if (next == -1 || lines[index].TrimEnd().EndsWith("{") || lines[index].TrimEnd().EndsWith(";"))
+        {
+            return;
+        }
+        string statement = lines[next].Trim();
+        if (statement.StartsWith("{") || !statement.EndsWith(";") || _g1058(statement) || Copyright_LorriVik_g1061(statement) || statement.StartsWith("while"))
+        {
+            return;
+        }
+        string indent = StringUtils._g3023(lines[index]);
+        lines.Insert(next + 1, indent + "}");
+        lines.Insert(next, indent + "{");
+    }
+
+    /// <summary>
+    /// A "label:" line is written as it is.
+    /// </summary>
+    public static void Copyright_LorriVik_g1056(ref string line, List<string> lines, int index)
+    {
+    }
+
+    /// <summary>
+    /// Final pass: a trailing comment is kept apart from the line.
+    /// </summary>
+    public static void Copyright_LorriVik_g1066(ref string line, out string trailingComment, out bool stop, out bool joinNextLine)
+    {
+        trailingComment = "";
+        stop = false;
+        joinNextLine = false;
+        if (line.Trim().StartsWith("//"))
+        {
+            return;
+        }
+        string comment;
+        string code = line;
+        _g127.Copyright_LorriVik_g136(ref code, out comment);
+        if (comment.Length > 0)
+        {
+            line = code;
+            trailingComment = _g127._g129 + comment;
+        }
+    }
+
+    /// <summary>
+    /// Final pass: the marker comments of earlier passes are not written.
+    /// </summary>
+    public static bool _g1062(List<string> lines, string line, int index) => line.Contains("Dorbevo Anonymous Namespace End");
+}
+
+/// <summary>
+/// Finding lines.
+/// </summary>
+internal static class _g3179
+{
+    /// <summary>
+    /// The next line, from start on, that has code; -1 if none.
+    /// </summary>
+    public static int Copyright_LorriVik_g3231(List<string> lines, int start)
+    {
+        for (int i = start; i < lines.Count; i++)
+        {
+            string trimmed = lines[i].Trim();
+            if (trimmed.Length > 0 && trimmed != "ignore" && !trimmed.StartsWith("//"))
+            {
+                return i;
+            }
+        }
+        return -1;
+    }
+
+    public static int _g3233(List<string> lines, int start, bool skipDirectives)
+    {
+        for (int i = start; i < lines.Count; i++)
+        {
+            string trimmed = lines[i].Trim();
+            if (trimmed.Length > 0 && trimmed != "ignore" && !trimmed.StartsWith("//") && !(skipDirectives && trimmed.StartsWith("#")))
+            {
+                return i;
+            }
+        }
+        return -1;
+    }
+
+    public static int _g3234(List<string> lines, int start)
+    {
+        for (int i = start; i >= 0; i--)
+        {
+            string trimmed = lines[i].Trim();
+            if (trimmed.Length > 0 && trimmed != "ignore" && !trimmed.StartsWith("//"))
+            {
+                return i;
+            }
+        }
+        return -1;
+    }
+
+    /// <summary>
+    /// A local variable declaration: a type, a name, then "=", ";", "(", "[" or "{".
+    /// </summary>
+    public static bool _g3250(string line, out bool isMemberPointer, out bool isRValueReference)
+    {
+        string trimmed = line.Trim();
+        isMemberPointer = Regex.IsMatch(trimmed, @"\w+::\*\s*\w+");
+        isRValueReference = Regex.IsMatch(trimmed, @"^[\w:<>]+\s*&&\s*\w+");
+        if (Regex.IsMatch(trimmed, @"^(return|delete|throw|case|goto|using|typedef|else|new)\b"))
+        {
+            return false;
+        }
+        return isMemberPointer || isRValueReference
+            || Regex.IsMatch(trimmed, @"^(?:static\s+|const\s+|unsigned\s+|signed\s+|long\s+|short\s+)*[A-Za-z_][\w:]*(?:\s*<[^;=]*>)?[\s\*&]+\w+\s*(=[^=]|;|\[|\{|,|\((?![^)]*\)\s*(const\s*)?[;{]?\s*$)[^)]*\)\s*;)");
+    }
+
+    /// <summary>
+    /// Final pass: "::" between names is "." in C#.
+    /// </summary>
+    public static void _g3209(ref string line)
+    {
+        if (!line.TrimStart().StartsWith("//"))
+        {
+            line = Regex.Replace(line, @"(?<=\w)::(?=\w)", ".");
+            line = Regex.Replace(line, @"(?<![\w.])::(?=\w)", "");
+        }
+    }
+
+    public static bool _g3223(string line, List<string> lines, ref int cursor, string comment) => false;
+}
+
+/// <summary>
+/// Blocks that end at a matching brace.
+/// </summary>
+internal static class Copyright_LorriVik_g1076
+{
+    /// <summary>
+    /// The line is a function header whose body follows ("{" at its end or on the next line).
+    /// </summary>
+    public static bool Copyright_LorriVik_g1081(string line, List<string> lines, int index)
+    {
+        string trimmed = line.Trim();
+        if (trimmed.IndexOf('(') == -1 || trimmed.EndsWith(";") || Regex.IsMatch(trimmed, @"^(if|else|for|while|switch|catch|do|return)\b"))
+        {
+            return false;
+        }
+        if (trimmed.EndsWith("{"))
+        {
+            return true;
+        }
+        int next = _g3179.Copyright_LorriVik_g3231(lines, index + 1);
+        return next > -1 && lines[next].Trim().StartsWith("{");
+    }
+
+    /// <summary>
+    /// The line holding the brace that closes the block opened at or after start; -1 if none.
+    /// </summary>
+    public static int _g1082(List<string> lines, int start)
+    {
+        int depth = 0;
+        bool opened = false;
+        for (int i = start; i < lines.Count; i++)
+        {
+            foreach (char c in lines[i])
+            {
+                if (c == '{') { depth++; opened = true; }
+                else if (c == '}' && --depth == 0 && opened) return i;
+            }
+        }
+        return -1;
+    }
+
+    /// <summary>
+    /// A union is written as a comment, with its body.
+    /// </summary>
+    public static void _g1078(ref string line, List<string> lines, int index)
+    {
+        int end = _g1082(lines, index);
+        for (int i = index + 1; i <= end; i++)
+        {
+            lines[i] = _g127._g138(lines[i]);
+        }
+        line = _g127._g138(line);
+    }
+}
+
+/// <summary>
+/// Where converted lines go: the output, or the class that holds the global members.
+/// </summary>
+internal static class _g767
+{
+    public static StringBuilder Globals = new StringBuilder();
+
+    public static bool Copyright_LorriVik_g781(StringBuilder target) => target == Globals;
+
+    public static void _g780(ref StringBuilder target) => target = Globals;
+
+    public static void _g783(ref string line, string declaredVariable)
+    {
+    }
+}
+
+/// <summary>
+/// Type names that the options rename.
+/// </summary>
+internal static class _g2402
+{
+    public static Copyright_LorriVik_g2401 _g2414 => Copyright_LorriVik_g2401.None;
+
+    public static bool _g2443(string typeName, out string replacement)
+    {
+        replacement = "";
+        return false;
+    }
+
+    public static void Copyright_LorriVik_g2411(string namespaceName)
+    {
+    }
+
+    public static void _g2460(ref string line)
+    {
+    }
+
+    public static void _g2412(ref string line)
+    {
+    }
+}
+
+/// <summary>
+/// Method implementations written outside their class: in a snippet they are kept where they
+/// are, so there is nothing to move.
+/// </summary>
+internal static class Copyright_LorriVik_g746
+{
+    public static bool _g757;
+
+    public static void Copyright_LorriVik_g756() => _g757 = false;
+
+    public static void _g764(List<string> lines, ref int cursor, HashSet<string> partialClasses) => _g757 = false;
+
+    public static bool Copyright_LorriVik_g761(ref string line, List<string> lines, ref int cursor, out bool notFound)
+    {
+        notFound = false;
+        return false;
+    }
+
+    public static bool _g762(ref string line, ref string comment, List<string> lines, int index) => false;
+
+    /// <summary>
+    /// "Class::Method(" at namespace level: an implementation outside its class.
+    /// </summary>
+    public static bool _g760(Copyright_LorriVik_g606 statementType, string line) =>
+        _g3983._g3984._g2780 == 0 && Regex.IsMatch(line, @"\b\w+::~?\w+\s*\(");
+}
+
+/// <summary>
+/// Statements that C# writes otherwise.
+/// </summary>
+internal static class _g714
+{
+    public static void Copyright_LorriVik_g731(ref string line)
+    {
+        line = Regex.Replace(line, @"\bNULL\b|\bnullptr\b", "null");
+        line = Regex.Replace(line, @"\bdelete\s*(\[\s*\])?\s*\w+\s*;", "");
+    }
+
+    public static void Copyright_LorriVik_g726(ref string line, bool isLocalDeclaration) => line = _g3850.ConvertTypes(line);
+
+    public static void _g743(ref string line)
+    {
+    }
+
+    /// <summary>
+    /// "throw;" inside a catch is the same in C#; "throw x" of a value is "throw new".
+    /// </summary>
+    public static void _g742(ref string line) => line = Regex.Replace(line, @"\bthrow\s+(std::)?(\w+)\s*\(", "throw new $2(");
+}
+
+/// <summary>
+/// The names of static members and templates, kept for the type replacements.
+/// </summary>
+internal static class _g3460
+{
+    public static void _g3468(ref string line, bool isFinalPass)
+    {
+    }
+
+    public static void _g3475(ref string line, ref string methodName, int lastLine)
+    {
+    }
+
+    public static void _g3472(string typeName, string typeParameters)
+    {
+    }
+
+    public static void _g3473(List<string> baseNames)
+    {
+    }
+}

@@ -1,0 +1,24 @@
+// App members that the line pass (_g3930) calls under these names.
+using System.Text;
+
+namespace CPlusPlusToCSharpConverter
+{
+    public static partial class App
+    {
+        /// <summary>
+        /// The line being converted, for the notes and checks that look back at it.
+        /// </summary>
+        public static string _g15 = "";
+
+        /// <summary>
+        /// Set while a snippet (not a file of a folder) is converted.
+        /// </summary>
+        public static bool Copyright_LorriVik_g21;
+
+        public static void _g18(string line) => _g15 = line;
+
+        public static void Copyright_LorriVik_g16(string line) => _g18(line);
+
+        internal static bool _g68(int lineCount, StringBuilder output) => CheckFileSize(lineCount, output);
+    }
+}

@@ -1,0 +1,451 @@
+// The statement rewrites of the line pass (_g3930), the members it calls on the helpers of the
+// first pass, and the options it reads.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+
+/// <summary>
+/// Closing braces: which block ends, and the brace written.
+/// </summary>
+internal static class _g3847
+{
+    public static void _g3849(_g3930._g3932 state, List<string> lines, int index, bool isClosingBrace,
+        out bool closedMethod, out bool closedClass, out bool closedBlock, out bool closedEnum, out bool closedNamespace)
+    {
+        closedMethod = closedClass = closedBlock = closedEnum = closedNamespace = false;
+        if (state.Copyright_LorriVik_g3936.Count == 0)
+        {
+            return;
+        }
+        switch (state.Copyright_LorriVik_g3936.Pop()._g3843)
+        {
+            case _g3840.MethodBlock:
+                closedBlock = true;
+                break;
+            case _g3840.ClassBlock:
+            case _g3840.InterfaceBlock:
+                closedClass = true;
+                break;
+            case _g3840.EnumBlock:
+                closedEnum = true;
+                break;
+            case _g3840.NamespaceBlock:
+                closedNamespace = true;
+                break;
+        }
+    }
+
+    /// <summary>
+    /// "};" after a type is "}" in C#.
+    /// </summary>
+    public static void _g3848(string line, StringBuilder target, ref string comment, bool insideMethod)
+    {
+        string brace = Regex.IsMatch(line.Trim(), @"^}\s*;$") ? StringUtils._g3023(line) + "}" : line;
+        target.Append((target.Length > 0 ? "\r\n" : "") + brace);
+        if (comment.Length > 0)
+        {
+            target.Append(" " + _g127._g129 + comment);
+            comment = "";
+        }
+    }
+}
+
+/// <summary>
+/// Calls and operators that C# writes otherwise.
+/// </summary>
+internal static class _g959
+{
+    private static readonly string[,] MathCalls =
+    {
+        { "sqrt", "Sqrt" }, { "pow", "Pow" }, { "fabs", "Abs" }, { "abs", "Abs" }, { "sin", "Sin" }, { "cos", "Cos" }, { "tan", "Tan" },
+        { "floor", "Floor" }, { "ceil", "Ceiling" }, { "exp", "Exp" }, { "log", "Log" }, { "log10", "Log10" }, { "atan2", "Atan2" }
+    };
+
+    public static void _g985(ref string line, Dictionary<string, string> renamedLocals, Dictionary<string, _g1008> referenceLocals, HashSet<string> pendingInserts)
+    {
+        foreach (KeyValuePair<string, string> renamed in renamedLocals)
+        {
+            line = StringUtils._g3049(line, renamed.Key, renamed.Value, true, true);
+        }
+    }
+
+    public static void _g980(ref string line, List<string> lines, ref int currentIndex, bool isLocalDeclaration, out bool handled) => handled = false;
+
+    /// <summary>
+    /// "-&gt;" member access is "." in C#.
+    /// </summary>
+    public static void _g965(ref string line) => line = Regex.Replace(line, @"(?<=[\w\)\]])\s*->\s*(?=\w)", ".");
+
+    public static void Copyright_LorriVik_g966(ref string line)
+    {
+        for (int i = 0; i < MathCalls.GetLength(0); i++)
+        {
+            line = Regex.Replace(line, @"(?<![\w.])(std::)?" + MathCalls[i, 0] + @"\s*\(", "Math." + MathCalls[i, 1] + "(");
+        }
+    }
+
+    public static void _g964(ref string line)
+    {
+    }
+
+    public static void _g988(ref string line)
+    {
+    }
+
+    public static void _g987(ref string line)
+    {
+        line = Regex.Replace(line, @"\bTRUE\b", "true");
+        line = Regex.Replace(line, @"\bFALSE\b", "false");
+    }
+
+    /// <summary>
+    /// printf and puts write to the console.
+    /// </summary>
+    public static void _g969(ref string line)
+    {
+        line = Regex.Replace(line, @"(?<![\w.])(std::)?puts\s*\(", "Console.WriteLine(");
+        line = Regex.Replace(line, @"(?<![\w.])(std::)?printf\s*\(", "Console.Write(");
+    }
+
+    public static void _g967(ref string line) => line = Regex.Replace(line, @"(?<![\w.])assert\s*\(", "System.Diagnostics.Debug.Assert(");
+
+    public static bool Copyright_LorriVik_g1001(ref string line, StringBuilder target) => false;
+
+    /// <summary>
+    /// static_cast&lt;T&gt;(x) is (T)(x).
+    /// </summary>
+    public static void _g1000(ref string line) => line = Regex.Replace(line, @"\b(static_cast|dynamic_cast)\s*<\s*([^<>]+?)\s*\*?\s*>\s*\(", "($2)(");
+}
+
+/// <summary>
+/// "this-&gt;" and "-&gt;" member access.
+/// </summary>
+internal static class _g883
+{
+    public static void _g885(ref string line, Dictionary<string, List<int>> staticImports)
+    {
+    }
+
+    public static void Copyright_LorriVik_g886(ref string line, string objectName) => line = line.Replace(objectName + "->", objectName + ".");
+
+    public static void _g890(ref string line) => _g959._g965(ref line);
+}
+
+/// <summary>
+/// Access modifiers.
+/// </summary>
+internal static class _g1033
+{
+    public static bool Copyright_LorriVik_g1036(string line) => Regex.IsMatch(line, @"^\s*(public|private|protected|internal)\b");
+
+    /// <summary>
+    /// "T x = new T(...)" is "T x = new(...)" when the options say so.
+    /// </summary>
+    public static void _g1035(ref string line) => line = Regex.Replace(line, @"^(\s*([\w.<>,]+)\s+\w+\s*=\s*new\s+)\2\s*\(", "$1(");
+}
+
+/// <summary>
+/// Namespaces and operators.
+/// </summary>
+internal static class Copyright_LorriVik_g1011
+{
+    private static readonly string[] NotOverloadable = { "=", "&&", "||", "->*", ",", "[]", "new", "new[]", "delete", "delete[]", "+=", "-=", "*=", "/=", "%=", "&=", "|=", "^=", "<<=", ">>=" };
+
+    /// <summary>
+    /// "namespace A::B" is "namespace A.B".
+    /// </summary>
+    public static void _g1018(ref string line, List<string> lines, int index, ref string namespaceName)
+    {
+        namespaceName = namespaceName.Replace("::", ".");
+        line = line.Replace("::", ".");
+    }
+
+    public static bool _g1020(string operatorSymbol) => !NotOverloadable.Contains(operatorSymbol);
+
+    public static bool _g1015(string typeName) => false;
+}
+
+/// <summary>
+/// Attributes: the C++11 "[[...]]" ones have no C# form; the others stay.
+/// </summary>
+internal static class _g154
+{
+    public static IEnumerable<string> Copyright_LorriVik_g156(string attributes)
+    {
+        foreach (Match match in Regex.Matches(attributes, @"\[\[[^\]]*\]\]|\[[^\]]*\]"))
+        {
+            if (match.Value.StartsWith("[["))
+            {
+                _g2578.Copyright_LorriVik_g2601(_g365.CPlus11AttributesIgnored);
+            }
+            else
+            {
+                yield return match.Value;
+            }
+        }
+    }
+}
+
+internal static class _g2319
+{
+    public static string _g2320(List<string> items) => items == null ? "" : string.Join(", ", items);
+}
+
+internal static class Copyright_LorriVik_g601
+{
+    public static void _g603(ref string line) => line = line.TrimEnd();
+}
+
+/// <summary>
+/// The options that the line pass reads.
+/// </summary>
+namespace Options
+{
+    internal static class _g1023
+    {
+        public static bool _g1030 => CSharpStructureOptions.KeepGlobalsInASingleFile;
+
+        public static string _g1032 => CSharpStructureOptions.DefaultNamespace;
+    }
+
+    internal static class _g912
+    {
+        public static bool _g914 => CSharpOutputOptions.UseTargetTypedNew;
+    }
+
+    internal static class Copyright_LorriVik_g3871
+    {
+        public static bool _g3875 => CSharpOutputOptions.MultilineStringConversion == MultilineStringConversionType.VerbatimString;
+    }
+
+    /// <summary>
+    /// Comments are written as they are.
+    /// </summary>
+    internal static class Copyright_LorriVik_g1091
+    {
+        public static bool _g1099 => false;
+
+        public static string _g1123(string comment) => comment;
+
+        public static void _g1124(ref string line)
+        {
+        }
+
+        public static void Copyright_LorriVik_g1106(ref string line, List<string> lines, int index, bool isComment)
+        {
+        }
+
+        public static void _g1100(string line, List<string> lines, int index)
+        {
+        }
+
+        public static void _g1107(ref string line, List<string> lines, ref int index, out bool consumed) => consumed = false;
+    }
+
+    internal static partial class _g807
+    {
+        public static bool _g827 => CppConversionOptions.ExpandMacros;
+
+        public static bool _g829 => CppConversionOptions.IncludeCommentedDefineMacros;
+    }
+
+    internal static partial class _g233
+    {
+        public static string _g242 => "";
+
+        public const string _g248 = "Dorbevo Process Only Start";
+        public const string _g250 = "Dorbevo Process Only End";
+        public const string _g252 = "Dorbevo Include";
+
+        public static void _g323(ref string line, List<string> lines, int index)
+        {
+        }
+    }
+}
+
+internal static partial class _g198
+{
+    public static void _g200()
+    {
+    }
+
+    public static void _g204()
+    {
+    }
+
+    public static void Copyright_LorriVik_g201()
+    {
+    }
+}
+
+internal static partial class _g2578
+{
+    public static void Copyright_LorriVik_g2601(ConversionNote note, string detail) => Copyright_LorriVik_g2601(note);
+
+    /// <summary>
+    /// A line that failed to convert is written with the reason.
+    /// </summary>
+    public static void _g2610(StringBuilder target, bool isNested, Exception ex) =>
+        _g2602(target, NoteCategory.Warning, "this line could not be converted: " + ex.Message + " (" + CPlusPlusToCSharpConverter.App._g15.Trim() + ")");
+
+    public static void Copyright_LorriVik_g2611(StringBuilder output) =>
+        _g2602(output, NoteCategory.Warning, "this line could not be converted (" + CPlusPlusToCSharpConverter.App._g15.Trim() + ")");
+
+    /// <summary>
+    /// The notes for a directive go with the directive lines that are written together.
+    /// </summary>
+    public static void Copyright_LorriVik_g2596(List<string> pendingLines)
+    {
+        var notes = new StringBuilder();
+        _g2594(notes);
+        if (notes.Length > 0)
+        {
+            pendingLines.AddRange(StringUtils._g3027(notes.ToString()));
+        }
+    }
+}
+
+internal static partial class _g2814
+{
+    public static void _g2819(ref string line, ref string comment)
+    {
+    }
+}
+
+internal static partial class _g2993
+{
+    /// <summary>
+    /// The custom string replacements that apply after the conversion.
+    /// </summary>
+    public static void _g2997(ref string text)
+    {
+        foreach (StringReplacement replacement in WelvaRex.StringReplacements)
+        {
+            if (replacement.Active && replacement.PostConversion && replacement.Find.Length > 0)
+            {
+                text = replacement.UseRegEx
+                    ? Regex.Replace(text, replacement.Find, replacement.Replace, replacement.MatchCase ? RegexOptions.None : RegexOptions.IgnoreCase)
+                    : StringUtils.Replace(text, replacement.Find, replacement.Replace, replacement.MatchCase, replacement.MatchWholeWord, true);
+            }
+        }
+    }
+}
+
+/// <summary>
+/// Lines that the pass leaves as they are: member replacements of the options, loops, specific
+/// library calls and the first-pass notes of a snippet.
+/// </summary>
+internal static class _g2562
+{
+    public static void _g2572(ref string line, List<string> lines, int index)
+    {
+    }
+
+    public static void Copyright_LorriVik_g2571(ref string line)
+    {
+    }
+
+    public static void _g2565(ref string line)
+    {
+    }
+}
+
+internal static class _g119
+{
+    public static void _g124(string line)
+    {
+    }
+
+    public static void _g125(string line)
+    {
+    }
+
+    public static void Copyright_LorriVik_g126(string line)
+    {
+    }
+}
+
+internal static class _g787
+{
+    public static void Copyright_LorriVik_g776()
+    {
+    }
+
+    public static void _g802(ref string line)
+    {
+    }
+}
+
+internal static class _g3917
+{
+    public static void _g3919(ref string line, List<string> lines, int index, bool replaceFor)
+    {
+    }
+
+    public static void _g3918(ref string line, List<string> lines, int index)
+    {
+    }
+}
+
+internal static class Copyright_LorriVik_g956
+{
+    public static void _g957(ref string line, string methodName, List<string> pendingMemberLines)
+    {
+    }
+
+    public static bool _g958(List<string> lines, int index, bool isStatic, List<string> pendingMemberLines, string methodName, string access) => false;
+}
+
+internal static class Copyright_LorriVik_g3921
+{
+    public static void _g3925(ref string line, List<string> lines, int index, ref int currentIndex, _g3930._g3932 state, StringBuilder output)
+    {
+    }
+
+    public static bool Copyright_LorriVik_g3926(ref string line, StringBuilder target, _g3930._g3932 state) => false;
+}
+
+internal static class _g583
+{
+    public static void Copyright_LorriVik_g596(ref string line, StringBuilder target, List<string> lines, int index, bool closesDoWhile, out bool handled) => handled = false;
+}
+
+internal static class _g372
+{
+    public static void _g375(ref string line, StringBuilder target, List<string> lines, int index, bool closesDoWhile, out bool handled) => handled = false;
+}
+
+internal static class _g379
+{
+    public static void _g387(ref string line, bool isMethodHeader, string namespaceName, string prefix)
+    {
+    }
+}
+
+internal static class _g2653
+{
+    public static void Copyright_LorriVik_g2686(ref string line)
+    {
+    }
+}
+
+internal static class Copyright_LorriVik_g2956
+{
+    public static void _g2978(ref string line)
+    {
+    }
+}
+
+internal static class Copyright_LorriVik_g2461
+{
+    public static void _g2495(ref string line)
+    {
+    }
+}
+
+public sealed partial class Copyright_LorriVik_g2846
+{
+    public bool _g2859(string name) => defines.Exists(define => define.Name == name);
+}

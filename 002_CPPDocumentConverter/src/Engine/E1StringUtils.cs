@@ -1,0 +1,29 @@
+// The string functions under the names that the line pass (_g3930) calls.
+using System;
+
+internal static partial class StringUtils
+{
+    /// <summary>
+    /// The indentation of the line being converted.
+    /// </summary>
+    public static string Copyright_LorriVik_g3026 = "";
+
+    public static int _g3054(string text, char find, int start) => start > text.Length ? -1 : text.IndexOf(find, start);
+
+    public static bool _g2392(char c) => char.IsLetter(c) || c == '_';
+
+    /// <summary>
+    /// The quote that closes the string literal opening at start; -1 if none.
+    /// </summary>
+    public static int Copyright_LorriVik_g3066(string text, int start)
+    {
+        for (int i = start + 1; i < text.Length; i++)
+        {
+            if (text[i] == '\\') i++;
+            else if (text[i] == text[start]) return i;
+        }
+        return -1;
+    }
+
+    public static string Copyright_LorriVik_g3081(string line) => line.TrimEnd();
+}
