@@ -9,7 +9,7 @@ using System.Text.RegularExpressions;
 /// <summary>
 /// What kind of line this is.
 /// </summary>
-internal static class _g607
+internal static partial class _g607
 {
     private static readonly Regex TypeHeader = new Regex(@"^\s*(?:(?:template\s*<.*>\s*)?(?:export\s+)?)(?:(ref|value|interface)\s+)?(class|struct|union)\s+(?:__declspec\([^)]*\)\s*)?(\w*)");
     private static readonly Regex FunctionPointer = new Regex(@"\(\s*\w*\s*(::\s*)?\*\s*\w+\s*\)\s*\(");
@@ -406,7 +406,7 @@ internal static class _g3850
 /// <summary>
 /// Statements: which control statement a line begins, and braces around a lone statement.
 /// </summary>
-internal static class _g1040
+internal static partial class _g1040
 {
     /// <summary>
     /// A "label:" line; C# keeps it as it is.
@@ -500,7 +500,7 @@ internal static class _g1040
 /// <summary>
 /// Finding lines.
 /// </summary>
-internal static class _g3179
+internal static partial class _g3179
 {
     /// <summary>
     /// The next line, from start on, that has code; -1 if none.
@@ -578,7 +578,7 @@ internal static class _g3179
 /// <summary>
 /// Blocks that end at a matching brace.
 /// </summary>
-internal static class Copyright_LorriVik_g1076
+internal static partial class Copyright_LorriVik_g1076
 {
     /// <summary>
     /// The line is a function header whose body follows ("{" at its end or on the next line).
@@ -702,7 +702,7 @@ internal static class Copyright_LorriVik_g746
 /// <summary>
 /// Statements that C# writes otherwise.
 /// </summary>
-internal static class _g714
+internal static partial class _g714
 {
     public static void Copyright_LorriVik_g731(ref string line)
     {
@@ -725,7 +725,7 @@ internal static class _g714
 /// <summary>
 /// The names of static members and templates, kept for the type replacements.
 /// </summary>
-internal static class _g3460
+internal static partial class _g3460
 {
     public static void _g3468(ref string line, bool isFinalPass)
     {

@@ -10,7 +10,7 @@ using System.Text.RegularExpressions;
 /// One level of indentation, and the #if groups: at #if the pass state is saved, at #else and
 /// #elif the saved state is taken up again, at #endif it is dropped.
 /// </summary>
-internal static class _g3767
+internal static partial class _g3767
 {
     public const string _g3779 = "    ";
     public const string _g3784 = "InitializeInstanceFields";
@@ -218,7 +218,7 @@ internal enum Copyright_LorriVik_g2401
 /// <summary>
 /// The namespaces and classes that enclose the line being converted.
 /// </summary>
-internal sealed class _g3983
+internal sealed partial class _g3983
 {
     public static _g3983 _g3984 = new _g3983();
 
@@ -330,7 +330,7 @@ internal sealed class _g3983
 /// <summary>
 /// What is known of a type of the converted code.
 /// </summary>
-internal sealed class _g4022
+internal sealed partial class _g4022
 {
     public string Name = "";
     public int TemplateCount;
@@ -358,7 +358,7 @@ internal sealed class _g4022
 /// The types of the converted code: names made unique, classes with instance field
 /// initializers, renamed methods.
 /// </summary>
-internal sealed class _g4084
+internal sealed partial class _g4084
 {
     public static _g4084 _g3984 = new _g4084();
 

@@ -149,7 +149,7 @@ internal static class _g1033
 /// <summary>
 /// Namespaces and operators.
 /// </summary>
-internal static class Copyright_LorriVik_g1011
+internal static partial class Copyright_LorriVik_g1011
 {
     private static readonly string[] NotOverloadable = { "=", "&&", "||", "->*", ",", "[]", "new", "new[]", "delete", "delete[]", "+=", "-=", "*=", "/=", "%=", "&=", "|=", "^=", "<<=", ">>=" };
 
@@ -188,7 +188,7 @@ internal static class _g154
     }
 }
 
-internal static class _g2319
+internal static partial class _g2319
 {
     public static string _g2320(List<string> items) => items == null ? "" : string.Join(", ", items);
 }
@@ -424,21 +424,21 @@ internal static class _g379
     }
 }
 
-internal static class _g2653
+internal static partial class _g2653
 {
     public static void Copyright_LorriVik_g2686(ref string line)
     {
     }
 }
 
-internal static class Copyright_LorriVik_g2956
+internal static partial class Copyright_LorriVik_g2956
 {
     public static void _g2978(ref string line)
     {
     }
 }
 
-internal static class Copyright_LorriVik_g2461
+internal static partial class Copyright_LorriVik_g2461
 {
     public static void _g2495(ref string line)
     {

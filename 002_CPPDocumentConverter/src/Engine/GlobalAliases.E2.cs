@@ -5,3 +5,5 @@ global using Copyright_LorriVik_g606 = DeclarationKind;
 global using _g610 = DeclarationKind;
 global using _g163 = BracketType;
 global using ElvaLin_g3001 = StringUtils;
+global using _g605 = TypeCategory;
+global using _g3177 = CSharpToPython.OperatorPrecedence;

@@ -1,0 +1,306 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+
+/// <summary>
+/// A field of a registered type: its name, type and array length (0 when not an array).
+/// </summary>
+internal sealed class _g868
+{
+    public string _g402 = "";
+    public string Copyright_LorriVik_g146 = "";
+    public int _g869;
+}
+
+/// <summary>
+/// Follows the braces of a block over its lines.
+/// </summary>
+internal sealed class _g157
+{
+    private int depth;
+    private bool opened;
+
+    /// <summary>
+    /// True once the block has opened; closed is set when its braces balance again.
+    /// </summary>
+    public bool Copyright_LorriVik_g161(string line, out bool closed)
+    {
+        foreach (char c in line)
+        {
+            if (c == '{')
+            {
+                depth++;
+                opened = true;
+            }
+            else if (c == '}')
+            {
+                depth--;
+            }
+        }
+        closed = opened && depth <= 0;
+        return opened;
+    }
+}
+
+internal static partial class Copyright_LorriVik_g2461
+{
+    public static string _g2497 => Keywords.New;
+}
+
+internal static partial class Copyright_LorriVik_g2956
+{
+    private static readonly HashSet<string> collections = new HashSet<string> { "vector", "list", "deque", "set", "multiset", "unordered_set", "map", "multimap", "unordered_map", "queue", "stack", "array", "string", "wstring", "List", "LinkedList", "HashSet", "SortedSet", "Dictionary", "SortedDictionary", "Queue", "Stack" };
+
+    /// <summary>
+    /// A library collection or string type, which is copied through its own constructor.
+    /// </summary>
+    public static bool Copyright_LorriVik_g2966(string typeName)
+    {
+        string name = typeName.Split('<')[0].Trim();
+        return collections.Contains(name.Substring(name.LastIndexOfAny(new[] { ':', '.' }) + 1));
+    }
+}
+
+internal static partial class _g2319
+{
+    /// <summary>
+    /// The number of template arguments in a suffix such as "&lt;int, T&gt;".
+    /// </summary>
+    public static int _g2328(string suffix)
+    {
+        int open = suffix.IndexOf('<');
+        string arguments = open == -1 ? "" : _g165._g170(suffix, open);
+        return arguments.Length == 0 ? 0 : StringUtils.Copyright_LorriVik_g3051(arguments, ',', false).Length;
+    }
+}
+
+internal static partial class _g2653
+{
+    /// <summary>
+    /// True for a literal; its type, and whether it is negative.
+    /// </summary>
+    public static bool _g2657(string expression, out PrimitiveType literalType, out bool isNegative)
+    {
+        string text = expression.Trim();
+        isNegative = text.StartsWith("-");
+        text = text.TrimStart('-', '+').Trim();
+        literalType = PrimitiveType.None;
+        if (StringUtils._g3037(text))
+            literalType = PrimitiveType.String;
+        else if (Regex.IsMatch(text, @"^L?'(\\.|[^'\\])+'$"))
+            literalType = PrimitiveType.Char;
+        else if (text == "true" || text == "false")
+            literalType = PrimitiveType.Boolean;
+        else if (Regex.IsMatch(text, @"^(\d+\.\d*|\.\d+|\d+)([eE][+-]?\d+)?[fF]$"))
+            literalType = PrimitiveType.Float;
+        else if (Regex.IsMatch(text, @"^(\d+\.\d*|\.\d+|\d+[eE][+-]?\d+)([eE][+-]?\d+)?[lL]?$"))
+            literalType = PrimitiveType.Double;
+        else if (Regex.IsMatch(text, @"^(0[xX][0-9a-fA-F]+|\d+)([uU]?[lL]{1,2}|[lL]{1,2}[uU])$"))
+            literalType = PrimitiveType.Long;
+        else if (Regex.IsMatch(text, @"^(0[xX][0-9a-fA-F]+|\d+)[uU]?$"))
+            literalType = PrimitiveType.Int;
+        return literalType != PrimitiveType.None;
+    }
+}
+
+internal static partial class _g3179
+{
+    private const string OperatorChars = "+-*/%<>=!&|^?:,";
+
+    /// <summary>
+    /// True when the expression has an operator outside brackets and literals, so a cast in front
+    /// of it needs parentheses.
+    /// </summary>
+    public static bool _g3254(string expression)
+    {
+        string text = expression.Trim();
+        char quote = '\0';
+        int depth = 0;
+        for (int i = 0; i < text.Length; i++)
+        {
+            char c = text[i];
+            if (quote != '\0')
+            {
+                if (c == '\\')
+                    i++;
+                else if (c == quote)
+                    quote = '\0';
+            }
+            else if (c == '"' || c == '\'')
+                quote = c;
+            else if (c == '(' || c == '[')
+                depth++;
+            else if (c == ')' || c == ']')
+                depth--;
+            else if (depth == 0 && (char.IsWhiteSpace(c) || OperatorChars.IndexOf(c) > -1) && !(c == '-' && i + 1 < text.Length && text[i + 1] == '>') && !(c == '>' && i > 0 && text[i - 1] == '-'))
+                return i > 0 || (c != '-' && c != '!' && c != '*' && c != '&');
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The operand that starts at start: names, member access and the brackets that follow them.
+    /// </summary>
+    public static string _g3243(string text, int start, _g3177 precedence)
+    {
+        while (start < text.Length && char.IsWhiteSpace(text[start]))
+            start++;
+        int end = start;
+        while (end < text.Length)
+        {
+            char c = text[end];
+            if (char.IsLetterOrDigit(c) || c == '_' || c == '.')
+                end++;
+            else if ((c == '-' && end + 1 < text.Length && text[end + 1] == '>') || (c == ':' && end + 1 < text.Length && text[end + 1] == ':'))
+                end += 2;
+            else if ((c == '(' || c == '[') && _g165._g173(text, end) > -1)
+                end = _g165._g173(text, end) + 1;
+            else
+                break;
+        }
+        return text.Substring(start, end - start);
+    }
+}
+
+internal static partial class _g714
+{
+    private static readonly Regex cStyleCast = new Regex(@"(?<![\w)\]])\(\s*(?:const\s+|struct\s+|class\s+|enum\s+)?((?:unsigned\s+|signed\s+|long\s+)*[A-Za-z_][\w:]*(?:\s*<[^()<>]*>)?)\s*([*&]+)?\s*\)(?=\s*[\w(&*""'])");
+
+    /// <summary>
+    /// C-style casts lose their pointer and reference markers: "(Foo *)p" becomes "(Foo)p", and a
+    /// char pointer cast becomes a string cast.
+    /// </summary>
+    public static void _g732(ref string line)
+    {
+        line = cStyleCast.Replace(line, match =>
+        {
+            string type = match.Groups[1].Value.Trim();
+            bool isPointer = match.Groups[2].Value.Contains("*");
+            if (!isPointer && match.Value.IndexOf(' ') == -1 && !Regex.IsMatch(type, @"^(int|long|short|char|float|double|bool|unsigned|signed|byte|size_t|wchar_t)$"))
+                return match.Value;
+            return "(" + (isPointer && (type == "char" || type == "wchar_t" || type == "const char") ? "string" : type) + ")";
+        });
+    }
+}
+
+internal sealed partial class _g4084
+{
+    private static readonly Regex namedCast = new Regex(@"\b(?:static_cast|dynamic_cast|reinterpret_cast|const_cast|safe_cast)\s*<");
+
+    /// <summary>
+    /// Named casts ("static_cast&lt;T&gt;(value)") become plain casts; the parentheses stay only
+    /// around a compound value.
+    /// </summary>
+    public void _g953(ref string line, bool isDeclaration)
+    {
+        Match match;
+        while ((match = namedCast.Match(line)).Success)
+        {
+            int lessThan = match.Index + match.Length - 1;
+            int greaterThan = _g165._g195(line, lessThan);
+            int open = greaterThan == -1 ? -1 : line.IndexOf('(', greaterThan);
+            int close = open == -1 ? -1 : _g165._g173(line, open);
+            if (close == -1)
+                return;
+            string type = line.Substring(lessThan + 1, greaterThan - lessThan - 1).Trim().TrimEnd('*', '&', ' ');
+            string value = line.Substring(open + 1, close - open - 1).Trim();
+            if (value.StartsWith("&") && line[greaterThan - 1] == '*')
+                value = value.Substring(1).Trim();
+            line = line.Substring(0, match.Index) + "(" + type + ")" + (_g3179._g3254(value) ? "(" + value + ")" : value) + line.Substring(close + 1);
+        }
+    }
+
+    public _g4022 _g3103(string typeName) => _g3103(typeName, 0);
+
+    public bool _g3105(string typeName) => types.Keys.Any(key => key.StartsWith(typeName + "-", StringComparison.Ordinal));
+
+    public TypeCategory Copyright_LorriVik_g946(string typeName) => _g3105(typeName) ? TypeCategory.ClassicUserDefinedType : TypeCategory.FundamentalType;
+
+    public bool _g947(string typeName) => Copyright_LorriVik_g2956.Copyright_LorriVik_g2966(typeName);
+
+    public bool _g3117(string typeName) => _g3105(typeName);
+
+    /// <summary>
+    /// True when the registered type derives from baseName.
+    /// </summary>
+    public bool _g944(_g4022 typeInfo, string baseName, int templateCount) =>
+        typeInfo != null && typeInfo.BaseTypes.Any(baseType => baseType._g360 == baseName);
+
+    /// <summary>
+    /// A named constant: an upper-case name, as defines and enumerators are written.
+    /// </summary>
+    public bool Copyright_LorriVik_g3166(string expression) => Regex.IsMatch(expression.Trim(), @"^[A-Z_][A-Z0-9_]*$") && expression.Trim().Any(char.IsLetter);
+}
+
+internal sealed partial class _g4022
+{
+    public List<_g868> Copyright_LorriVik_g2916 = new List<_g868>();
+    public bool _g2917;
+    public bool _g2927;
+}
+
+internal sealed partial class _g3983
+{
+    /// <summary>
+    /// The enclosing namespaces joined with '.'.
+    /// </summary>
+    public string _g2790 => string.Join(".", namespaces);
+}
+
+internal static partial class _g607
+{
+    /// <summary>
+    /// The method that a C# object is copied through when it is assigned.
+    /// </summary>
+    public const string _g703 = "CopyFrom";
+
+    public static bool _g680(string line) => Regex.IsMatch(line, @"\b(std::)?(lock_guard|unique_lock|scoped_lock)\s*<");
+
+    public static bool _g634(string line) => line.Contains("__declspec(property") || Regex.IsMatch(line, @"^\s*property\b");
+
+    /// <summary>
+    /// The method name of a declaration, or "".
+    /// </summary>
+    public static string _g670(string line)
+    {
+        Match match = Regex.Match(line, @"(~?\w+|operator\s*(\(\)|[^\s(]+))\s*\(");
+        return match.Success ? match.Groups[1].Value : "";
+    }
+
+    /// <summary>
+    /// A definition (with a body to follow), not a prototype.
+    /// </summary>
+    public static bool _g648(string line, string contextName, bool allowQualified) => line.IndexOf('(') > -1 && !StringUtils._g2984(line, ';');
+
+    /// <summary>
+    /// The parameters of a declaration: each one's type (for comparing declarations), its default
+    /// value ("= value") and its array suffix.
+    /// </summary>
+    public static void Copyright_LorriVik_g651(string declaration, out string[] parameters, out string[] defaults, out string[] suffixes)
+    {
+        int open = declaration.IndexOf('(');
+        string list = open == -1 ? "" : _g165._g170(declaration, open);
+        string[] items = list.Length == 0 || list == "void" ? new string[0] : StringUtils.Copyright_LorriVik_g3051(list, ',', true);
+        parameters = new string[items.Length];
+        defaults = new string[items.Length];
+        suffixes = new string[items.Length];
+        for (int i = 0; i < items.Length; i++)
+        {
+            string item = items[i];
+            int equals = StringUtils.Copyright_LorriVik_g3051(item, '=', false)[0].Length;
+            defaults[i] = equals < item.Length ? "= " + item.Substring(equals + 1).Trim() : "";
+            item = item.Substring(0, equals).Trim();
+            Match suffix = Regex.Match(item, @"(\s*\[[^\]]*\])+$");
+            suffixes[i] = suffix.Value.Trim();
+            item = item.Substring(0, item.Length - suffix.Length);
+            Match name = Regex.Match(item, @"^(.*[\w>*&\s])\s*\b[A-Za-z_]\w*$");
+            parameters[i] = Regex.Replace(name.Success && name.Groups[1].Value.Trim().Length > 0 && !Regex.IsMatch(name.Groups[1].Value.Trim(), @"^(const|unsigned|signed|struct|class|enum)$") ? name.Groups[1].Value : item, @"\s+", "");
+        }
+    }
+
+    /// <summary>
+    /// Two parameter lists with the same types, whatever the parameter names.
+    /// </summary>
+    public static bool _g689(string[] first, string[] second) => first.SequenceEqual(second);
+}
