@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Text;
 using System.Text.RegularExpressions;
 
 /// <summary>
@@ -134,7 +136,7 @@ internal static partial class _g475
     public static void Copyright_LorriVik_g566(ref string line, List<string> lines, int index, string currentNamespace, out bool keepGoing)
     {
         Match match = Regex.Match(line, @"^(\s*)using\s+namespace\s+([\w:]+)\s*;(.*)$");
-        keepGoing = !match.Success;
+        keepGoing = !match.Success || match.Groups[2].Value == "std";
         if (match.Success)
         {
             line = match.Groups[1].Value + "using " + match.Groups[2].Value.Replace("::", ".") + ";" + match.Groups[3].Value;
@@ -142,14 +144,310 @@ internal static partial class _g475
     }
 
     /// <summary>
+    /// The operators that a compound expression is split at, one after the other.
+    /// </summary>
+    private static readonly char[] _g479 = { '+', '-', '*', '/', '%' };
+
+    /// <summary>
+    /// Calling conventions and linkage words that C# has no place for.
+    /// </summary>
+    private static readonly string[] Copyright_LorriVik_g541 = { "__stdcall", "__cdecl", "__fastcall", "__thiscall", "__vectorcall", "__clrcall", "_stdcall", "_cdecl", "WINAPI", "CALLBACK", "APIENTRY", "PASCAL" };
+
+    /// <summary>
+    /// The access and virtual words before a base class name.
+    /// </summary>
+    private static readonly string[] _g543 = { "public", "protected", "private", "virtual" };
+
+    /// <summary>
+    /// A member qualified by its namespace and its class ("Ns::Class::f(") keeps only its class
+    /// qualifier; true when the header changed.
+    /// </summary>
+    private static bool Copyright_LorriVik_g556(ref string line, List<string> lines, ref int position)
+    {
+        string original = line;
+        line = Regex.Replace(line, @"(?<![\w:])(?:\w+::)+(\w+::~?\w+\s*\()", "$1");
+        return line != original;
+    }
+
+    /// <summary>
+    /// Blank and comment-only lines are written as they are; "using" directives go to the header
+    /// of the converted file (once each), and "using std;" is dropped.
+    /// </summary>
+    public static bool Copyright_LorriVik_g516(ref string line, List<string> pendingLines, StringBuilder header, string comment, out bool appendLine, out bool keepLine, ref int insertPosition, ref string templateText, List<string> staticImports)
+    {
+        string trimmed = line.Trim();
+        appendLine = trimmed.Length == 0;
+        keepLine = false;
+        if (appendLine)
+        {
+            return true;
+        }
+        if (Regex.IsMatch(trimmed, @"^using\s+[\w.]+\s*;$"))
+        {
+            if (trimmed != "using std;" && header.ToString().IndexOf(trimmed, StringComparison.Ordinal) == -1)
+            {
+                header.Append((header.Length > 0 ? "\r\n" : "") + trimmed);
+            }
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The markers that the first pass leaves in the lines pass through unconverted.
+    /// </summary>
+    public static void _g568(string line, bool insideMethod, bool insideInterface, bool insideEnum, int index, List<string> pendingLines, out bool skipped, out bool passThrough)
+    {
+        skipped = false;
+        passThrough = line.TrimStart().StartsWith(_g127._g128 + "Dorbevo ", StringComparison.Ordinal);
+    }
+
+    /// <summary>
+    /// Statements that C# does without: "friend class X;" and casts of a value to void.
+    /// </summary>
+    public static bool _g505(string line, List<string> lines, int index) =>
+        Regex.IsMatch(line, @"^\s*(friend\s+(class|struct)\s+[\w:]+\s*;|\(\s*void\s*\)\s*[\w.]+\s*;)\s*$");
+
+    /// <summary>
+    /// static_assert is checked when C# compiles nothing of it: inside a method it becomes a
+    /// Debug.Assert, elsewhere a comment.
+    /// </summary>
+    public static bool _g567(ref string line, bool insideMethod, List<string> lines, int index)
+    {
+        Match match = Regex.Match(line, @"^(\s*)static_assert\s*\((.*)\)\s*;\s*$");
+        if (!match.Success)
+        {
+            return false;
+        }
+        line = insideMethod ? match.Groups[1].Value + "System.Diagnostics.Debug.Assert(" + match.Groups[2].Value + ");" : _g127._g138(line);
+        return true;
+    }
+
+    /// <summary>
+    /// A deleted or defaulted member ("= delete;", "= default;") has no C# form: it is commented out.
+    /// </summary>
+    public static bool _g577(ref string line, List<string> lines, int index)
+    {
+        if (!Regex.IsMatch(line, @"\)\s*(const\s*)?=\s*(delete|default)\s*;"))
+        {
+            return false;
+        }
+        line = _g127._g138(line);
+        return true;
+    }
+
+    /// <summary>
+    /// Words between the type keyword and the type name (export macros, __declspec, alignas) are
+    /// removed.
+    /// </summary>
+    public static void _g553(ref string line, string typeKeyword, string typeName, out bool hadModifiers)
+    {
+        Match match = Regex.Match(line, @"\b" + Regex.Escape(typeKeyword) + @"\s+(.+?)\s*\b" + Regex.Escape(typeName) + @"\b");
+        hadModifiers = typeName.Length > 0 && match.Success && match.Groups[1].Value.Trim().Length > 0;
+        if (hadModifiers)
+        {
+            line = line.Remove(match.Groups[1].Index, match.Groups[1].Length).Replace(typeKeyword + "  ", typeKeyword + " ");
+        }
+    }
+
+    /// <summary>
+    /// C++/CLI type keywords become C#'s, and a nested type without an access modifier takes the
+    /// current one.
+    /// </summary>
+    public static void Copyright_LorriVik_g496(ref string line, string typeName, int templateCount, string typeKeyword, bool hasAccess, string access, bool isValueClass)
+    {
+        line = Regex.Replace(line, @"\b(ref|value|interface)\s+(class|struct)\b", match =>
+            match.Groups[1].Value == "interface" ? Keywords.Interface : isValueClass ? Keywords.Struct : Keywords.Class);
+        if (!hasAccess && access.Length > 0)
+        {
+            _g493(ref line, access, false, false);
+        }
+    }
+
+    /// <summary>
+    /// A method header: its name, and whether it is a prototype, pure virtual, defined outside its
+    /// class, a free function or the call operator. Trailing const goes; override moves in front.
+    /// </summary>
+    public static void _g564(ref string line, Copyright_LorriVik_g606 statementType, bool convert, List<string> lines, int lineIndex, string className, out bool isPrototype,
+        out string methodName, out bool isVirtual, out bool isImplementingClass, bool implementationMissing, out bool isFreeFunction, out bool hasThrowSpecification, out bool isExplicitInterfaceImplementationInvoke)
+    {
+        Match name = Regex.Match(line, @"(~?\w+|operator\s*(\(\)|[^\s(]+))\s*\(");
+        methodName = name.Success ? name.Groups[1].Value : "";
+        string compact = StringUtils._g2980(line);
+        isVirtual = Regex.IsMatch(line, @"^\s*virtual\b") && compact.EndsWith("=0;");
+        isPrototype = !isVirtual && StringUtils._g2984(line, ';');
+        isImplementingClass = Regex.IsMatch(line, @"\w::~?\w+\s*\(|\w::operator");
+        isFreeFunction = className.Length == 0 && !isImplementingClass;
+        isExplicitInterfaceImplementationInvoke = Regex.IsMatch(line, @"\boperator\s*\(\s*\)\s*\(");
+        hasThrowSpecification = Regex.IsMatch(line, @"\)\s*(const\s*)?throw\s*\(");
+        if (!convert)
+        {
+            return;
+        }
+        line = Regex.Replace(line, @"\)\s*const\b", ")");
+        line = Regex.Replace(line, @"\)\s*throw\s*\([^)]*\)", ")");
+        line = Regex.Replace(line, @"^(\s*)explicit\s+", "$1");
+        Match trailing = Regex.Match(line, @"\)\s*(override|final|override\s+final|final\s+override)\s*(?=[;{]|$)");
+        if (trailing.Success)
+        {
+            line = line.Remove(trailing.Index + 1, trailing.Length - 1);
+            line = StringUtils._g3023(line) + (trailing.Groups[1].Value.Contains("override") ? Keywords.Override + " " : Keywords.Sealed + " ") + line.TrimStart();
+        }
+    }
+
+    /// <summary>
+    /// A function pointer type ("typedef R (*Name)(params);") becomes a delegate.
+    /// </summary>
+    public static void _g558(ref string line, List<string> lines, ref int index, bool insideMethod, bool isField, bool isStatic, string access)
+    {
+        Match match = Regex.Match(line, @"^(\s*)(?:typedef\s+)?(.+?)\s*\(\s*(?:\w+\s+)?(?:\w+::)?\*\s*(\w+)\s*\)\s*\((.*)\)\s*;(.*)$");
+        if (match.Success)
+        {
+            line = match.Groups[1].Value + (access.Length > 0 && !insideMethod ? access + " " : "") + "delegate " + match.Groups[2].Value.Trim() + " " + match.Groups[3].Value + "(" + match.Groups[4].Value.Trim() + ");" + match.Groups[5].Value;
+        }
+    }
+
+    /// <summary>
+    /// True when the method that starts at index only returns a field: a candidate for a property.
+    /// </summary>
+    public static bool Copyright_LorriVik_g581(List<string> lines, int index)
+    {
+        int next = index + 1;
+        while (next < lines.Count && lines[next].Trim().Length == 0)
+        {
+            next++;
+        }
+        string body = "";
+        for (int i = next; i < lines.Count && i < next + 4; i++)
+        {
+            body += lines[i].Trim();
+        }
+        return Regex.IsMatch(lines[index], @"\(\s*\)") && Regex.IsMatch(body, @"^\{return[\w\s.]+;\}");
+    }
+
+    /// <summary>
+    /// A line of attributes alone is written as its own line, at the indentation of the line.
+    /// </summary>
+    public static void _g565(ref string line, ref string attributes, List<string> lines, int index)
+    {
+        line = StringUtils._g3023(lines[index]) + attributes.Trim();
+        attributes = "";
+    }
+
+    /// <summary>
+    /// The template parameters ("&lt;T, U&gt;") go after the name of the type or method that the
+    /// template header introduced.
+    /// </summary>
+    public static void _g582(ref string line, string templateText)
+    {
+        Match match = Regex.Match(line, @"\b(class|struct|interface)\s+(\w+)");
+        if (!match.Success)
+        {
+            match = Regex.Match(line, @"(~?\w+)(?=\s*\()");
+        }
+        if (match.Success && line.Substring(match.Index + match.Length).TrimStart().StartsWith("<") == false)
+        {
+            line = line.Insert(match.Index + match.Length, templateText);
+        }
+    }
+
+    /// <summary>
+    /// "*this" is the object itself in C#.
+    /// </summary>
+    public static void _g517(ref string line) => line = ReplaceOutsideLiterals(line, @"\*\s*this\b", "this");
+
+    /// <summary>
+    /// Null compared first ("null == p") is compared last.
+    /// </summary>
+    public static void Copyright_LorriVik_g486(ref string line) =>
+        line = ReplaceOutsideLiterals(line, @"\bnull\s*(==|!=)\s*([\w.\[\]]+)", "$2 $1 null");
+
+    /// <summary>
+    /// A fixed-size array ("T a[n];") is created with new; an initialized one ("T a[] = {...}")
+    /// takes the array type.
+    /// </summary>
+    public static void Copyright_LorriVik_g501(ref string line)
+    {
+        line = Regex.Replace(line, @"^(\s*)((?:static\s+|const\s+)*)([A-Za-z_][\w.]*)\s+(\w+)\s*\[\s*(\w+)\s*\]\s*;", "$1$2$3[] $4 = new $3[$5];");
+        line = Regex.Replace(line, @"^(\s*)((?:static\s+|const\s+)*)([A-Za-z_][\w.]*)\s+(\w+)\s*\[\s*\w*\s*\]\s*=\s*\{", "$1$2$3[] $4 = {");
+    }
+
+    /// <summary>
+    /// The string members that C# names otherwise: c_str() goes, length() is Length, to_string
+    /// converts.
+    /// </summary>
+    public static void _g489(ref string line)
+    {
+        line = ReplaceOutsideLiterals(line, @"\.c_str\s*\(\s*\)", "");
+        line = ReplaceOutsideLiterals(line, @"\.length\s*\(\s*\)", ".Length");
+        line = ReplaceOutsideLiterals(line, @"\b(std\.|std::)?to_string\s*\(", "System.Convert.ToString(");
+    }
+
+    /// <summary>
+    /// "return *this;" returns the object itself.
+    /// </summary>
+    public static void _g498(ref string line, StringBuilder target, ref bool returnHandled, out bool appendNow)
+    {
+        appendNow = false;
+        string original = line;
+        line = Regex.Replace(line, @"^(\s*)return\s*\*\s*this\s*;", "$1return this;");
+        returnHandled |= line != original;
+    }
+
+    private static readonly string[] mathFunctions = { "abs", "fabs", "sqrt", "pow", "floor", "ceil", "sin", "cos", "tan", "asin", "acos", "atan", "atan2", "exp", "log", "log10", "max", "min" };
+
+    /// <summary>
+    /// C library calls that have a .NET equivalent: the math functions, strlen and exit.
+    /// </summary>
+    public static void _g502(ref string line)
+    {
+        line = ReplaceOutsideLiterals(line, @"(?<![\w.])(?:std(?:::|\.))?(" + string.Join("|", mathFunctions) + @")\s*\(", match =>
+        {
+            string name = match.Groups[1].Value == "fabs" ? "Abs" : char.ToUpper(match.Groups[1].Value[0]) + match.Groups[1].Value.Substring(1);
+            return "Math." + name + "(";
+        });
+        line = ReplaceOutsideLiterals(line, @"(?<![\w.])strlen\s*\(\s*([\w.]+)\s*\)", "$1.Length");
+        line = ReplaceOutsideLiterals(line, @"(?<![\w.])exit\s*\(", "Environment.Exit(");
+    }
+
+    /// <summary>
+    /// With the call operator converted to Invoke, the object's own calls of it ("(*this)(...)")
+    /// call Invoke.
+    /// </summary>
+    public static void _g514(ref string line, bool callOperatorIsInvoke)
+    {
+        if (callOperatorIsInvoke)
+        {
+            line = ReplaceOutsideLiterals(line, @"\(\s*\*\s*this\s*\)\s*\(|\bthis\s*(?:->|\.)\s*operator\s*\(\s*\)\s*\(", _g480 + "(");
+        }
+    }
+
+    /// <summary>
+    /// std::move and std::forward pass their value on; std::swap swaps through a tuple.
+    /// </summary>
+    public static void _g580(ref string line)
+    {
+        line = ReplaceOutsideLiterals(line, @"\b(?:std(?:::|\.))?(?:move|forward\s*<[^<>]*>)\s*\(\s*([\w.]+)\s*\)", "$1");
+        line = Regex.Replace(line, @"^(\s*)(?:std(?:::|\.))?swap\s*\(\s*([\w.\[\]]+)\s*,\s*([\w.\[\]]+)\s*\)\s*;", "$1($2, $3) = ($3, $2);");
+    }
+
+    /// <summary>
+    /// A statement that ends in ";;" ends in one.
+    /// </summary>
+    public static void _g508(ref string line, bool isStatic) => line = Regex.Replace(line, @"\s*;\s*;\s*$", ";");
+
+    /// <summary>
     /// The pattern replaced only in the code between string and character literals.
     /// </summary>
-    private static string ReplaceOutsideLiterals(string line, string pattern, string replacement)
+    private static string ReplaceOutsideLiterals(string line, string pattern, string replacement) =>
+        ReplaceOutsideLiterals(line, pattern, match => match.Result(replacement));
+
+    private static string ReplaceOutsideLiterals(string line, string pattern, MatchEvaluator evaluator)
     {
         string[] pieces = Regex.Split(line, @"(""(?:[^""\\]|\\.)*""|'(?:[^'\\]|\\.)*')");
         for (int i = 0; i < pieces.Length; i += 2)
         {
-            pieces[i] = Regex.Replace(pieces[i], pattern, replacement);
+            pieces[i] = Regex.Replace(pieces[i], pattern, evaluator);
         }
         return string.Concat(pieces);
     }
