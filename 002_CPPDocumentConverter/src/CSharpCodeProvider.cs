@@ -327,7 +327,8 @@ internal enum ConversionNote
 	FallThroughFromNonEmptyCase,
 	OperatorCannotBeOverloaded,
 	CannotAssignLambdaToVar,
-	_g3173 = TargetLanguageDoesNotAllowEmbeddedAssemblyInstructions
+	_g3173 = TargetLanguageDoesNotAllowEmbeddedAssemblyInstructions,
+	NoEquivalentToCPlusSuffixReturnTypeSyntax = NoEquivalentToCPlus11SuffixReturnTypeSyntax
 }
 
 internal enum StringLiteralKind

@@ -7,15 +7,15 @@ using System.Collections.Generic;
 internal static partial class StringUtils
 {
     /// <summary>
-    /// True when find stands at start, after any white space when skipWhiteSpace is set.
+    /// True when find stands at start, after any white space when sentenceCase (skip white space) is set; permitEqualSign is the match-case flag.
     /// </summary>
-    public static bool Copyright_LorriVik_g3031(string text, int start, string find, bool skipWhiteSpace, bool matchCase, bool ordinal)
+    public static bool Copyright_LorriVik_g3031(string text, int start, string find, bool sentenceCase, bool permitEqualSign, bool ignoreCase)
     {
-        while (skipWhiteSpace && start < text.Length && char.IsWhiteSpace(text[start]))
+        while (sentenceCase && start < text.Length && char.IsWhiteSpace(text[start]))
         {
             start++;
         }
-        return MatchesAt(text, start, find, matchCase, false, ordinal);
+        return MatchesAt(text, start, find, permitEqualSign, false, ignoreCase);
     }
 
     public static bool Copyright_LorriVik_g3031(string text, int start, char find, bool skipWhiteSpace) =>
@@ -36,8 +36,8 @@ internal static partial class StringUtils
     public static string _g3049(string text, string find, string replacement, bool matchCase, bool wholeWord) =>
         Replace(text, find, replacement, matchCase, wholeWord, true);
 
-    public static int _g3055(string text, string find, int start, bool matchCase) =>
-        text.IndexOf(find, start, matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
+    public static int _g3055(string text, string find, int start, bool sentenceCase) =>
+        text.IndexOf(find, start, sentenceCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
 
     /// <summary>
     /// The last occurrence before start; a start of -1 searches the whole text.

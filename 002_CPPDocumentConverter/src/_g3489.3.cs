@@ -255,7 +255,7 @@ internal static partial class _g3489
 	/// Returns the type name, modifier and array suffix for an expression. Empty text returns false
 	/// without caching, and every out value is "" on failure.
 	/// </summary>
-	public static bool _g3120(string _p0, out string Copyright_LorriVik_p1, out string _p2, out string _p3, bool _p4 = false, bool _p5 = false)
+	public static bool _g3120(string _p0, out string Copyright_LorriVik_p1, out string _p2, out string _p3, bool permitNegation = false, bool permitFalse = false)
 	{
 		Copyright_LorriVik_p1 = "";
 		_p2 = "";
@@ -269,7 +269,7 @@ internal static partial class _g3489
 		_g215 convertVal;
 		if (App._g53)
 		{
-			if (_p5)
+			if (permitFalse)
 				convertVal = App.Copyright_LorriVik_g101;
 			else
 				convertVal = App._g100;
@@ -279,7 +279,7 @@ internal static partial class _g3489
 			convertVal = App._g100;
 			// Without App._g53 the second mapping set is not used, so a request for it fails at
 			// once and caches nothing.
-			if (_p5)
+			if (permitFalse)
 				return false;
 		}
 		bool foundOnlyInFirstDict_variableType = false;
@@ -293,7 +293,7 @@ internal static partial class _g3489
 			foundOnlyInFirstDict_variableType = true;
 		}
 		Dictionary<string, _g355> specificLanguageMappingsDict;
-		if (_p5)
+		if (permitFalse)
 			specificLanguageMappingsDict = Copyright_LorriVik_g3521;
 		else
 			specificLanguageMappingsDict = _g3520;
@@ -547,7 +547,7 @@ internal static partial class _g3489
 		// True when no '=' is found in the text. Only then does a bare increment, decrement or
 		// unary operator default to Int near the end.
 		bool maybeArrayElementAccess = Copyright_LorriVik_g3001._g3054(_p0, '=', 0) == -1;
-		if (!found_from && !found_new_parentheses && _g3594(_p0, convertVal, ref maybeArrayElementAccess, out Copyright_LorriVik_p1, out _p2, out _p3, _p4))
+		if (!found_from && !found_new_parentheses && _g3594(_p0, convertVal, ref maybeArrayElementAccess, out Copyright_LorriVik_p1, out _p2, out _p3, permitNegation))
 		{
 			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, "", ""));
 			return true;
@@ -594,7 +594,7 @@ internal static partial class _g3489
 			}
 		}
 
-		if ((_p5 && _g4084._g3984.Copyright_LorriVik_g3121(_p0, out Copyright_LorriVik_p1, out _p2, out _p3)) || (!_p5 && _g4084._g3984._g3120(_p0, out Copyright_LorriVik_p1, out _p2, out _p3)))
+		if ((permitFalse && _g4084._g3984.Copyright_LorriVik_g3121(_p0, out Copyright_LorriVik_p1, out _p2, out _p3)) || (!permitFalse && _g4084._g3984._g3120(_p0, out Copyright_LorriVik_p1, out _p2, out _p3)))
 		{
 			if (!App._g44 && _p2.Length == 0 && _p3.Length == 0)
 			{
@@ -867,7 +867,7 @@ internal static partial class _g3489
 						return false;
 					string valueType, valueModifier, array_indices;
 					// Element type is looked up recursively. This uses the default (first)
-					// dictionary whatever _p5 was, and falls back to Object when nothing matches.
+					// dictionary whatever permitFalse was, and falls back to Object when nothing matches.
 					if (_g3120(firstPart, out valueType, out valueModifier, out array_indices))
 					{
 						typeName = valueType;

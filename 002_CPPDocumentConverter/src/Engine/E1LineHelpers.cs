@@ -377,7 +377,7 @@ internal static class _g3850
         if (match.Success)
         {
             methodInfo = new _g355 { Copyright_LorriVik_g146 = match.Groups[2].Value, Copyright_LorriVik_g356 = match.Groups[1].Value };
-            methodInfo._g147.AddRange(StringUtils.Copyright_LorriVik_g3051(match.Groups[3].Value, ',', true).Where(parameter => parameter.Length > 0));
+            methodInfo._g147 = match.Groups[3].Value.Trim();
         }
     }
 

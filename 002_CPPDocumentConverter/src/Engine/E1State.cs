@@ -156,7 +156,18 @@ internal sealed class _g355
 {
     public string Copyright_LorriVik_g146 = "";
     public string Copyright_LorriVik_g356 = "";
-    public List<string> _g147 = new List<string>();
+    public string _g147 = "";
+
+    public _g355()
+    {
+    }
+
+    public _g355(string typeName, string modifier, string arraySuffix)
+    {
+        Copyright_LorriVik_g146 = typeName;
+        Copyright_LorriVik_g356 = modifier;
+        _g147 = arraySuffix;
+    }
 }
 
 /// <summary>
@@ -167,10 +178,10 @@ internal sealed class _g3974
 {
     private readonly string name;
     private readonly string returnType;
-    private readonly List<string> parameters;
+    private readonly string parameters;
     private readonly bool isStatic;
 
-    public _g3974(string name, string returnType, List<string> parameters, bool isStatic)
+    public _g3974(string name, string returnType, string parameters, bool isStatic)
     {
         this.name = name;
         this.returnType = returnType;

@@ -304,3 +304,216 @@ internal static partial class _g607
     /// </summary>
     public static bool _g689(string[] first, string[] second) => first.SequenceEqual(second);
 }
+
+internal static partial class _g475
+{
+    /// <summary>
+    /// A call qualified by a base class of the current class ("Base::f(") calls base.f(.
+    /// </summary>
+    public static void _g507(ref string line, List<_g357> baseTypes, bool isStatic, string prefix, bool isDeclaration)
+    {
+        foreach (_g357 baseType in baseTypes)
+        {
+            if (!isStatic && baseType._g360.Length > 0)
+            {
+                line = Regex.Replace(line, @"(?<![\w:.])" + Regex.Escape(baseType._g360) + @"\s*::\s*(?=~?\w+\s*\()", Keywords.Base + ".");
+            }
+        }
+    }
+
+    /// <summary>
+    /// The base list of a class header: each base is recorded (its access, and template count),
+    /// and the list keeps only the names.
+    /// </summary>
+    public static void _g570(ref string line, bool isStruct, List<_g357> baseTypes, out _g925 info)
+    {
+        info = new _g925();
+        Match colon = Regex.Match(line, @"(?<!:):(?!:)");
+        if (!colon.Success)
+        {
+            return;
+        }
+        int end = line.IndexOf('{', colon.Index);
+        string list = end == -1 ? line.Substring(colon.Index + 1) : line.Substring(colon.Index + 1, end - colon.Index - 1);
+        var names = new List<string>();
+        foreach (string item in StringUtils.Copyright_LorriVik_g3051(list, ',', true))
+        {
+            Match match = Regex.Match(item, @"^((?:(?:public|protected|private|virtual)\s+)*)(.+)$");
+            string access = match.Groups[1].Value;
+            string name = match.Groups[2].Value.Trim();
+            int open = name.IndexOf('<');
+            baseTypes.Add(new _g357
+            {
+                _g360 = open == -1 ? name : name.Substring(0, open).Trim(),
+                _g362 = open == -1 ? 0 : _g2319._g2328(name),
+                _g363 = access.Contains("public") || (isStruct && !access.Contains("private") && !access.Contains("protected"))
+            });
+            names.Add(name);
+        }
+        line = line.Substring(0, colon.Index + 1) + " " + string.Join(", ", names) + (end == -1 ? "" : " " + line.Substring(end));
+    }
+}
+
+internal static partial class _g2653
+{
+    public static bool _g2657(string expression, out PrimitiveType literalType) => _g2657(expression, out literalType, out bool _);
+
+    public static bool _g2655(string expression, out PrimitiveType literalType) => _g2657(expression, out literalType, out bool _);
+}
+
+internal static partial class Copyright_LorriVik_g2461
+{
+    public static string _g2503 => Keywords.Null;
+}
+
+internal static partial class _g2319
+{
+    /// <summary>
+    /// The element type of a collection with these type arguments: the one argument, or the
+    /// key-value pair of two.
+    /// </summary>
+    public static string _g2334(string typeArguments)
+    {
+        string inner = typeArguments.Trim();
+        if (inner.StartsWith("<") && inner.EndsWith(">"))
+            inner = inner.Substring(1, inner.Length - 2);
+        string[] arguments = StringUtils.Copyright_LorriVik_g3051(inner, ',', true);
+        return arguments.Length == 2 ? "KeyValuePair<" + arguments[0] + ", " + arguments[1] + ">" : inner;
+    }
+}
+
+internal static partial class _g607
+{
+    /// <summary>
+    /// A C-style cast ("(T*)value") has the type it casts to.
+    /// </summary>
+    public static bool _g705(string expression, out string type, out string modifiers, out string suffix)
+    {
+        Match match = Regex.Match(expression.Trim(), @"^\(\s*((?:const\s+)?[A-Za-z_][\w.:]*(?:\s*<[^()]*>)?)\s*([*&]*)\s*\)\s*[\w(]");
+        type = match.Success ? match.Groups[1].Value.Trim() : "";
+        modifiers = match.Success ? match.Groups[2].Value : "";
+        suffix = "";
+        return match.Success && !_g3179._g3254(type);
+    }
+}
+
+internal sealed partial class _g4084
+{
+    /// <summary>
+    /// The registry keeps types, not variables: the type of a variable is not known here.
+    /// </summary>
+    public bool _g3120(string expression, out string type, out string modifiers, out string suffix)
+    {
+        type = modifiers = suffix = "";
+        return false;
+    }
+
+    public bool Copyright_LorriVik_g3121(string expression, out string type, out string modifiers, out string suffix) => _g3120(expression, out type, out modifiers, out suffix);
+}
+
+internal static partial class _g3179
+{
+    /// <summary>
+    /// The operand that ends just before end, read backwards: names, member access and the
+    /// brackets that close them.
+    /// </summary>
+    public static string _g3242(string text, int end, _g3177 precedence)
+    {
+        int start = end - 1;
+        while (start >= 0 && char.IsWhiteSpace(text[start]))
+            start--;
+        int last = start;
+        while (start >= 0)
+        {
+            char c = text[start];
+            if (char.IsLetterOrDigit(c) || c == '_' || c == '.')
+                start--;
+            else if (start > 0 && ((c == '>' && text[start - 1] == '-') || (c == ':' && text[start - 1] == ':')))
+                start -= 2;
+            else if ((c == ')' || c == ']') && _g165._g178(text, start) > -1)
+                start = _g165._g178(text, start) - 1;
+            else
+                break;
+        }
+        return text.Substring(start + 1, last - start);
+    }
+
+    /// <summary>
+    /// True when the whole expression is enclosed in one pair of parentheses.
+    /// </summary>
+    public static bool _g3252(string expression)
+    {
+        string text = expression.Trim();
+        return text.StartsWith("(") && _g165._g173(text, 0) == text.Length - 1;
+    }
+
+    /// <summary>
+    /// A type ("T*", "T[]") split into its name, its pointer or reference marks, and its array
+    /// suffix.
+    /// </summary>
+    public static void _g3219(string typeText, out string type, out string modifiers, out string suffix)
+    {
+        Match match = Regex.Match(typeText.Trim(), @"^(.*?)\s*([*&?]*)\s*((?:\[[^\]]*\])*)$");
+        type = match.Groups[1].Value;
+        modifiers = match.Groups[2].Value;
+        suffix = StringUtils._g3042(match.Groups[3].Value, "[],");
+    }
+
+    /// <summary>
+    /// The ':' that belongs to the '?' at questionMark, or -1.
+    /// </summary>
+    public static int _g3207(string expression, int questionMark)
+    {
+        int depth = 0, pending = 0;
+        for (int i = questionMark + 1; i < expression.Length; i++)
+        {
+            char c = expression[i];
+            if (c == '"' || c == '\'')
+                i = SkipLiteral(expression, i);
+            else if (c == '(' || c == '[' || c == '{')
+                depth++;
+            else if (c == ')' || c == ']' || c == '}')
+                depth--;
+            else if (depth == 0 && c == '?')
+                pending++;
+            else if (depth == 0 && c == ':' && (i + 1 == expression.Length || expression[i + 1] != ':') && expression[i - 1] != ':' && pending-- == 0)
+                return i;
+        }
+        return -1;
+    }
+
+    /// <summary>
+    /// The number of string literals that are still open at position (1 inside a literal, else 0).
+    /// </summary>
+    public static void Copyright_LorriVik_g3206(string expression, int position, bool includeCharLiterals, out int openStrings)
+    {
+        openStrings = 0;
+        for (int i = 0; i < position && i < expression.Length; i++)
+        {
+            if (expression[i] == '"' || (includeCharLiterals && expression[i] == '\''))
+            {
+                int end = SkipLiteral(expression, i);
+                if (end >= position)
+                {
+                    openStrings = 1;
+                    return;
+                }
+                i = end;
+            }
+        }
+    }
+
+    public static void _g3208(string expression, int position, out int openStrings) => Copyright_LorriVik_g3206(expression, position, false, out openStrings);
+
+    private static int SkipLiteral(string text, int start)
+    {
+        for (int i = start + 1; i < text.Length; i++)
+        {
+            if (text[i] == '\\')
+                i++;
+            else if (text[i] == text[start])
+                return i;
+        }
+        return text.Length;
+    }
+}

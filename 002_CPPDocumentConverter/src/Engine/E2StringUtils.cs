@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text;
 
 /// <summary>
 /// The string functions under the names that the declaration, line and type passes call.
@@ -22,19 +23,19 @@ internal static partial class StringUtils
     public static int _g2990(string text, string find, int start) => text.IndexOf(find, start, StringComparison.Ordinal);
 
     /// <summary>
-    /// True when find ends at position end (-1: the end of text), after any white space when skipWhiteSpace is set.
+    /// True when find ends at position end (-1: the end of text), after any white space when sentenceCase is set.
     /// </summary>
-    public static bool _g3032(string text, int end, string find, bool skipWhiteSpace, bool matchCase, bool ordinal)
+    public static bool _g3032(string text, int end, string find, bool sentenceCase, bool permitEqualSign, bool ignoreCase)
     {
         if (end == -1 || end >= text.Length)
         {
             end = text.Length - 1;
         }
-        while (skipWhiteSpace && end >= 0 && char.IsWhiteSpace(text[end]))
+        while (sentenceCase && end >= 0 && char.IsWhiteSpace(text[end]))
         {
             end--;
         }
-        return MatchesAt(text, end + 1 - find.Length, find, matchCase, false, ordinal);
+        return MatchesAt(text, end + 1 - find.Length, find, permitEqualSign, false, ignoreCase);
     }
 
     /// <summary>
@@ -90,8 +91,8 @@ internal static partial class StringUtils
         return trim ? parts.ConvertAll(part => part.Trim()).ToArray() : parts.ToArray();
     }
 
-    public static int _g3054(string text, string find, int start, bool matchCase, bool ordinal) =>
-        start > text.Length ? -1 : text.IndexOf(find, start, matchCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
+    public static int _g3054(string text, string find, int start, bool sentenceCase, bool ordinal = true) =>
+        start > text.Length ? -1 : text.IndexOf(find, start, sentenceCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
 
     /// <summary>
     /// The last whole-word occurrence at or before start (-1: the whole text).
@@ -176,4 +177,37 @@ internal static partial class _g2578
         }
         return false;
     }
+}
+
+internal static partial class StringUtils
+{
+    /// <summary>
+    /// The text repeated count times.
+    /// </summary>
+    public static string _g3078(int count, string text) => count <= 0 ? "" : new StringBuilder().Insert(0, text, count).ToString();
+
+    /// <summary>
+    /// The characters of text that are among keep, in order.
+    /// </summary>
+    public static string _g3042(string text, string keep) => new string(Array.FindAll(text.ToCharArray(), c => keep.IndexOf(c) > -1));
+
+    /// <summary>
+    /// A character literal ('x', L'x').
+    /// </summary>
+    public static bool _g3033(string text) => System.Text.RegularExpressions.Regex.IsMatch(text.Trim(), @"^[LuU]?'(\\.[^']*|[^'\\])'$");
+
+    /// <summary>
+    /// A VB character literal ("x"c).
+    /// </summary>
+    public static bool _g3034(string text) => System.Text.RegularExpressions.Regex.IsMatch(text.Trim(), @"^""([^""]|"""")""[cC]$");
+
+    /// <summary>
+    /// A boolean literal.
+    /// </summary>
+    public static bool _g3035(string text) => text.Trim() == "true" || text.Trim() == "false" || text.Trim() == "True" || text.Trim() == "False";
+
+    /// <summary>
+    /// A valid identifier.
+    /// </summary>
+    public static bool _g2394(string text) => text.Length > 0 && (char.IsLetter(text[0]) || text[0] == '_') && _g2399(text, 0) == text;
 }

@@ -7,3 +7,4 @@ global using _g163 = BracketType;
 global using ElvaLin_g3001 = StringUtils;
 global using _g605 = TypeCategory;
 global using _g3177 = CSharpToPython.OperatorPrecedence;
+global using _g215 = CodeLanguage;
