@@ -36,6 +36,7 @@ internal static class SnippetConversion
         }
 
         ConversionCallManager.PrepareForConversion();
+        App.Copyright_LorriVik_g21 = true;
         Common.IsBusy = true;
         form.SnippetConversionEnabled = false;
         try
@@ -65,7 +66,7 @@ internal static class SnippetConversion
                 NamespaceMapper.ProcessTypeNameReplacements(converted, category, true, needsISplittableArray, fileName);
             }
             converted = TypeConverter.FindTypes(converted, false, false, false, needsISplittableArray, fileName, externNamespacesAdded, namespaceNeededTypes, namespaceTypeNameList);
-            converted = TypeConverter.AddNamespaceImports(converted, externNamespacesAdded, fileName, true).TrimStart('\n', '\r');
+            converted = TypeConverter.AddNamespaceImports(converted, externNamespacesAdded, fileName, false).TrimStart('\n', '\r');
             if (!App.CancelRequested)
             {
                 form.SetConvertedCode(converted);
@@ -73,6 +74,7 @@ internal static class SnippetConversion
         }
         finally
         {
+            App.Copyright_LorriVik_g21 = false;
             Common.IsBusy = false;
             form.SnippetConversionEnabled = true;
         }

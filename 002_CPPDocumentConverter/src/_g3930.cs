@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-internal static class _g3930
+internal static partial class _g3930
 {
     private const string ImpliedObjectName = "ImpliedObject";
 

@@ -647,17 +647,13 @@ internal static class _g767
 }
 
 /// <summary>
-/// Type names that the options rename.
+/// Type names that the options rename (the type replacements of the options).
 /// </summary>
 internal static class _g2402
 {
     public static Copyright_LorriVik_g2401 _g2414 => Copyright_LorriVik_g2401.None;
 
-    public static bool _g2443(string typeName, out string replacement)
-    {
-        replacement = "";
-        return false;
-    }
+    public static bool _g2443(string typeName, out string replacement) => WelvaRex.TypeMemberReplacements.TryGetValue(typeName, out replacement);
 
     public static void Copyright_LorriVik_g2411(string namespaceName)
     {
@@ -665,11 +661,13 @@ internal static class _g2402
 
     public static void _g2460(ref string line)
     {
+        foreach (KeyValuePair<string, string> replacement in WelvaRex.TypeMemberReplacements)
+        {
+            line = StringUtils.Replace(line, replacement.Key, replacement.Value, true, true, true);
+        }
     }
 
-    public static void _g2412(ref string line)
-    {
-    }
+    public static void _g2412(ref string line) => _g2460(ref line);
 }
 
 /// <summary>

@@ -260,7 +260,10 @@ internal sealed partial class _g3983
 
     public int _g2784 => namespaces.Count;
 
-    public bool _g2810 => classes.Count > 0 && classes[classes.Count - 1].IsStruct;
+    /// <summary>
+    /// Members here are public unless marked otherwise: in a struct, and outside any class.
+    /// </summary>
+    public bool _g2810 => classes.Count == 0 || classes[classes.Count - 1].IsStruct;
 
     public string _g2794 => string.Join("::", namespaces);
 
@@ -388,13 +391,19 @@ internal sealed partial class _g4084
 
     public _g4022 _g3104(string typeName, int templateCount) => _g3103(typeName, templateCount);
 
+    public _g4022 Register(string typeName, int templateCount)
+    {
+        if (!types.TryGetValue(typeName + "-" + templateCount, out _g4022 info))
+        {
+            info = new _g4022 { Name = typeName, TemplateCount = templateCount };
+            types.Add(typeName + "-" + templateCount, info);
+        }
+        return info;
+    }
+
     public void AddType(string typeName, int templateCount, List<_g357> baseTypes)
     {
-        if (!types.TryGetValue(typeName + "-" + templateCount, out current))
-        {
-            current = new _g4022 { Name = typeName, TemplateCount = templateCount };
-            types.Add(typeName + "-" + templateCount, current);
-        }
+        current = Register(typeName, templateCount);
         current.BaseTypes = baseTypes ?? new List<_g357>();
         current._g2918 = current.BaseTypes.Any(baseType => baseType._g360 == "exception" || baseType._g360 == "std::exception");
     }

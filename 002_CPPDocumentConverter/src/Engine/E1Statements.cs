@@ -290,8 +290,7 @@ internal static partial class _g2578
     public static void _g2610(StringBuilder target, bool isNested, Exception ex) =>
         _g2602(target, NoteCategory.Warning, "this line could not be converted: " + ex.Message + " (" + CPlusPlusToCSharpConverter.App._g15.Trim() + ")");
 
-    public static void Copyright_LorriVik_g2611(StringBuilder output) =>
-        _g2602(output, NoteCategory.Warning, "this line could not be converted (" + CPlusPlusToCSharpConverter.App._g15.Trim() + ")");
+    public static void Copyright_LorriVik_g2611(StringBuilder output) => _g2602(output, NoteCategory.Warning, "this line could not be converted");
 
     /// <summary>
     /// The notes for a directive go with the directive lines that are written together.
