@@ -103,4 +103,6 @@ internal static class _g165
     }
 
     public static bool _g184(string text, int position, BracketType kind) => _g172(text, position, kind) > -1;
+
+    public static bool _g184(string text, int position, BracketType kind, out int open) => (open = _g172(text, position, kind)) > -1;
 }

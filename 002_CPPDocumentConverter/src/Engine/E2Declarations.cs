@@ -266,10 +266,10 @@ internal static partial class _g475
 
     /// <summary>
     /// A method header: its name, and whether it is a prototype, pure virtual, defined outside its
-    /// class, a free function or the call operator. Trailing const goes; override moves in front.
+    /// class, a destructor of a derived class (whose Dispose calls base.Dispose()) or the call operator. Trailing const goes; override moves in front.
     /// </summary>
     public static void _g564(ref string line, Copyright_LorriVik_g606 statementType, bool convert, List<string> lines, int lineIndex, string className, out bool isPrototype,
-        out string methodName, out bool isVirtual, out bool isImplementingClass, bool implementationMissing, out bool isFreeFunction, out bool hasThrowSpecification, out bool isExplicitInterfaceImplementationInvoke)
+        out string methodName, out bool isVirtual, out bool isImplementingClass, bool implementationMissing, out bool callsBaseDispose, out bool hasThrowSpecification, out bool isExplicitInterfaceImplementationInvoke)
     {
         Match name = Regex.Match(line, @"(~?\w+|operator\s*(\(\)|[^\s(]+))\s*\(");
         methodName = name.Success ? name.Groups[1].Value : "";
@@ -277,7 +277,7 @@ internal static partial class _g475
         isVirtual = Regex.IsMatch(line, @"^\s*virtual\b") && compact.EndsWith("=0;");
         isPrototype = !isVirtual && StringUtils._g2984(line, ';');
         isImplementingClass = Regex.IsMatch(line, @"\w::~?\w+\s*\(|\w::operator");
-        isFreeFunction = className.Length == 0 && !isImplementingClass;
+        callsBaseDispose = methodName.StartsWith("~") && _g3983._g3984._g2808.Count > 0;
         isExplicitInterfaceImplementationInvoke = Regex.IsMatch(line, @"\boperator\s*\(\s*\)\s*\(");
         hasThrowSpecification = Regex.IsMatch(line, @"\)\s*(const\s*)?throw\s*\(");
         if (!convert)

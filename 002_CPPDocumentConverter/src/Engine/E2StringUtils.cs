@@ -211,3 +211,39 @@ internal static partial class StringUtils
     /// </summary>
     public static bool _g2394(string text) => text.Length > 0 && (char.IsLetter(text[0]) || text[0] == '_') && _g2399(text, 0) == text;
 }
+
+internal static partial class StringUtils
+{
+    public static string ElvaLin_g2981(string text, int start, int length, string replacement) => Copyright_LorriVik_g2981(text, start, length, replacement);
+
+    public static string[] ElvaLin_g3051(string text, char separator, bool trim) => Copyright_LorriVik_g3051(text, separator, trim);
+
+    public static bool ElvaLin_g3031(string text, int start, string find, bool sentenceCase, bool permitEqualSign, bool ignoreCase) =>
+        Copyright_LorriVik_g3031(text, start, find, sentenceCase, permitEqualSign, ignoreCase);
+
+    public static string Copyright_LorriVik_g2396(string text, int end) => _g2395(text, end);
+
+    public static bool _g2390(char c) => IsWordChar(c);
+
+    /// <summary>
+    /// A word starts at position.
+    /// </summary>
+    public static bool _g2397(string text, int position) => position == 0 || !IsWordChar(text[position - 1]);
+
+    /// <summary>
+    /// The index of the quote that closes the literal opened at start, or -1.
+    /// </summary>
+    public static int _g3065(string text, int start)
+    {
+        for (int i = start + 1; i < text.Length; i++)
+        {
+            if (text[i] == '\\')
+                i++;
+            else if (text[i] == text[start])
+                return i;
+        }
+        return -1;
+    }
+
+    public static int ElvaLin_g3066(string text, int start) => _g3065(text, start);
+}
