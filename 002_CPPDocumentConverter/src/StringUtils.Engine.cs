@@ -36,8 +36,26 @@ internal static partial class StringUtils
     public static string _g3049(string text, string find, string replacement, bool matchCase, bool wholeWord) =>
         Replace(text, find, replacement, matchCase, wholeWord, true);
 
-    public static int _g3055(string text, string find, int start, bool sentenceCase) =>
-        text.IndexOf(find, start, sentenceCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
+    /// <summary>
+    /// The first whole-word occurrence at or after start: a word character at either end of find
+    /// must not touch another one.
+    /// </summary>
+    public static int _g3055(string text, string find, int start, bool sentenceCase)
+    {
+        if (start > text.Length)
+        {
+            return -1;
+        }
+        for (int index = text.IndexOf(find, start, sentenceCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase); index > -1;
+            index = index + 1 > text.Length - find.Length ? -1 : text.IndexOf(find, index + 1, sentenceCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase))
+        {
+            if ((index == 0 || !IsWordChar(find[0]) || !IsWordChar(text[index - 1])) && (index + find.Length == text.Length || !IsWordChar(find[find.Length - 1]) || !IsWordChar(text[index + find.Length])))
+            {
+                return index;
+            }
+        }
+        return -1;
+    }
 
     /// <summary>
     /// The last occurrence before start; a start of -1 searches the whole text.

@@ -140,10 +140,12 @@ internal static partial class _g3179
     }
 
     /// <summary>
-    /// The operand that starts at start: names, member access and the brackets that follow them.
+    /// The operand that starts after position: names, member access and the brackets that follow
+    /// them.
     /// </summary>
-    public static string _g3243(string text, int start, _g3177 precedence)
+    public static string _g3243(string text, int position, _g3177 precedence)
     {
+        int start = position + 1;
         while (start < text.Length && char.IsWhiteSpace(text[start]))
             start++;
         int end = start;
@@ -308,7 +310,7 @@ internal static partial class _g607
 internal static partial class _g475
 {
     /// <summary>
-    /// A call qualified by a base class of the current class ("Base::f(") calls base.f(.
+    /// A call qualified by a base class of the current class ("Base::f(", "Base.f(") calls base.f(.
     /// </summary>
     public static void _g507(ref string line, List<_g357> baseTypes, bool isStatic, string prefix, bool isDeclaration)
     {
@@ -316,14 +318,14 @@ internal static partial class _g475
         {
             if (!isStatic && baseType._g360.Length > 0)
             {
-                line = Regex.Replace(line, @"(?<![\w:.])" + Regex.Escape(baseType._g360) + @"\s*::\s*(?=~?\w+\s*\()", Keywords.Base + ".");
+                line = Regex.Replace(line, @"(?<![\w:.])" + Regex.Escape(baseType._g359) + @"\s*(?:::|\.)\s*(?=~?\w+\s*\()", Keywords.Base + ".");
             }
         }
     }
 
     /// <summary>
-    /// The base list of a class header: each base is recorded (its access, and template count),
-    /// and the list keeps only the names.
+    /// The base list of a class header is taken off the line into baseTypes: each base's name,
+    /// its C# name, its type arguments, their count, and whether it is inherited publicly.
     /// </summary>
     public static void _g570(ref string line, bool isStruct, List<_g357> baseTypes, out _g925 info)
     {
@@ -335,22 +337,23 @@ internal static partial class _g475
         }
         int end = line.IndexOf('{', colon.Index);
         string list = end == -1 ? line.Substring(colon.Index + 1) : line.Substring(colon.Index + 1, end - colon.Index - 1);
-        var names = new List<string>();
         foreach (string item in StringUtils.Copyright_LorriVik_g3051(list, ',', true))
         {
             Match match = Regex.Match(item, @"^((?:(?:public|protected|private|virtual)\s+)*)(.+)$");
             string access = match.Groups[1].Value;
             string name = match.Groups[2].Value.Trim();
             int open = name.IndexOf('<');
+            string baseName = open == -1 ? name : name.Substring(0, open).Trim();
             baseTypes.Add(new _g357
             {
-                _g360 = open == -1 ? name : name.Substring(0, open).Trim(),
+                _g360 = baseName,
+                _g359 = baseName.Replace("::", "."),
+                Copyright_LorriVik_g361 = open == -1 ? "" : name.Substring(open),
                 _g362 = open == -1 ? 0 : _g2319._g2328(name),
                 _g363 = access.Contains("public") || (isStruct && !access.Contains("private") && !access.Contains("protected"))
             });
-            names.Add(name);
         }
-        line = line.Substring(0, colon.Index + 1) + " " + string.Join(", ", names) + (end == -1 ? "" : " " + line.Substring(end));
+        line = line.Substring(0, colon.Index).TrimEnd() + (end == -1 ? "" : " " + line.Substring(end));
     }
 }
 
