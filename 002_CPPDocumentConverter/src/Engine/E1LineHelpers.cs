@@ -78,7 +78,7 @@ internal static partial class _g607
                 : type.Groups[2].Value == "struct" ? Copyright_LorriVik_g606.StructureHeader : Copyright_LorriVik_g606.ClassHeader;
         }
         if (Regex.IsMatch(trimmed, @"^\w+(::\w+)+\s*;$")) return Copyright_LorriVik_g606.AccessRedeclaration;
-        if (Regex.IsMatch(trimmed, @"^__declspec\s*\(\s*property")) return Copyright_LorriVik_g606.DeclspecProperty;
+        if (Regex.IsMatch(trimmed, @"\b__declspec\s*\(\s*property\b")) return Copyright_LorriVik_g606.DeclspecProperty;
         if (trimmed.IndexOf('(') > -1 && !trimmed.StartsWith("return") && Regex.IsMatch(trimmed, @"^[\w:<>,\s\*&~\[\]]*[\w\]>~=!+\-*/%^&|<>()]\s*\("))
         {
             if (isMethodBody) return Copyright_LorriVik_g606.MethodHeader;
@@ -242,8 +242,9 @@ internal static class _g3850
         { @"\bunsigned\s+long\s+long\b", "ulong" }, { @"\blong\s+long\b", "long" }, { @"\bunsigned\s+int\b", "uint" }, { @"\bunsigned\s+short\b", "ushort" },
         { @"\bunsigned\s+char\b", "byte" }, { @"\bunsigned\s+long\b", "uint" }, { @"\bunsigned\b", "uint" }, { @"\blong\s+double\b", "double" },
         { @"\bstd::string\b", "string" }, { @"\bstd::wstring\b", "string" }, { @"\bwchar_t\b", "char" }, { @"\bsize_t\b", "ulong" },
-        { @"\bstd::vector\b", "List" }, { @"\bstd::list\b", "LinkedList" }, { @"\bstd::map\b", "SortedDictionary" }, { @"\bstd::unordered_map\b", "Dictionary" },
-        { @"\bstd::set\b", "SortedSet" }, { @"\bstd::unordered_set\b", "HashSet" }, { @"\bstd::stack\b", "Stack" }, { @"\bstd::queue\b", "Queue" },
+        { @"(?<![\w.])(std::)?vector\s*<", "List<" }, { @"(?<![\w.])(std::)?list\s*<", "LinkedList<" }, { @"(?<![\w.])(std::)?map\s*<", "SortedDictionary<" },
+        { @"(?<![\w.])(std::)?unordered_map\s*<", "Dictionary<" }, { @"(?<![\w.])(std::)?set\s*<", "SortedSet<" }, { @"(?<![\w.])(std::)?unordered_set\s*<", "HashSet<" },
+        { @"(?<![\w.])(std::)?stack\s*<", "Stack<" }, { @"(?<![\w.])(std::)?queue\s*<", "Queue<" }, { @"(?<![\w.])wstring\b", "string" },
         { @"\bstd::shared_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\bstd::unique_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\bconst\s+char\s*\*", "string" }
     };
 
@@ -306,12 +307,54 @@ internal static class _g3850
         out string declaredVariable, string access, _g604 kind, out string typeName)
     {
         line = ConvertTypes(line);
-        Match match = Regex.Match(line, @"^\s*(?:static\s+|const\s+)*([\w<>,\s\.]+?)[\s\*&]+(\w+)\s*(=|;|\[|\{)");
-        typeName = match.Success ? match.Groups[1].Value : "";
+        Match match = Regex.Match(line, @"^\s*(?:static\s+|const\s+)*([\w<>,\s\.]+?)[\s\*&]+(\w+)\s*(=|;|\[|\{|\(|,)");
+        typeName = match.Success ? match.Groups[1].Value.Trim() : "";
         declaredVariable = match.Success ? match.Groups[2].Value : "";
-        line = Regex.Replace(line, @"(\w)\s*\*\s+(\w)", "$1 $2");
+        if (Regex.IsMatch(typeName, @"^(List|LinkedList|SortedDictionary|Dictionary|SortedSet|HashSet|Stack|Queue)<"))
+        {
+            // A collection made by its constructor or from an initializer list is made with new.
+            string type = Regex.Escape(typeName);
+            line = Regex.Replace(line, @"(=\s*)" + type + @"\s*\(", "$1new " + typeName + "(");
+            line = Regex.Replace(line, @"=\s*\{\s*\}", "= new " + typeName + "()");
+            line = Regex.Replace(line, @"=\s*\{\s*(.*?)\s*\}\s*;", "= new " + typeName + "() {$1};");
+        }
+        else if (typeName.Length > 0 && declaredVariable.Length > 0 && !IsBuiltInType(typeName) && !Regex.IsMatch(line, @"^[^=(]*[\*&]"))
+        {
+            string[] declarators = StringUtils.Copyright_LorriVik_g3051(line.Substring(match.Groups[2].Index).TrimEnd().TrimEnd(';'), ',', true);
+            if (declarators.Length > 1)
+            {
+                // Each variable of "T a(1), b, c = f();" is declared on a line of its own.
+                string prefix = line.Substring(0, match.Groups[2].Index);
+                var singles = new List<string>();
+                foreach (string declarator in declarators)
+                {
+                    string single = prefix + declarator + ";";
+                    _g3852(ref single, lines, index, ref currentIndex, className, pendingTypeName, out _, access, kind, out _);
+                    singles.Add(single);
+                }
+                line = string.Join("\r\n", singles);
+                return;
+            }
+            // An object made by its constructor: "T x(args);" and "T x = T(args);" are "T x = new T(args);",
+            // and "T x;" is made by the default constructor.
+            string type = Regex.Escape(typeName);
+            line = Regex.Replace(line, @"^(\s*.*?\b" + type + @"\s+\w+)\s*\((.*)\)\s*;", "$1 = new " + typeName + "($2);");
+            line = Regex.Replace(line, @"(=\s*)" + type + @"\s*\(", "$1new " + typeName + "(");
+            if (Regex.IsMatch(line, @"^\s*[\w<>,.\s]+\s+\w+\s*;\s*$"))
+            {
+                line = Regex.Replace(line, @"\s*;\s*$", " = new " + typeName + "();");
+            }
+        }
+        if (kind == _g604.None && Regex.IsMatch(line, @"^\s*const\s+[^=(]+;\s*$"))
+        {
+            line = Regex.Replace(line, @"^(\s*)const\b", "$1readonly");
+        }
+        line = Regex.Replace(line, @"^(\s*(?:\w+\s+)*?[\w<>,.]+)\s*\*+\s*(\w+\s*(=|;|,))", "$1 $2");
         line = Regex.Replace(line, @"\bNULL\b|\bnullptr\b", "null");
     }
+
+    private static bool IsBuiltInType(string typeName) => _g4084.IsValueType(typeName) || Regex.IsMatch(typeName,
+        @"^(const\s+)?(string|object|auto|var|float|double|int|long|short|char|bool|byte|sbyte|uint|ulong|ushort|decimal|signed|unsigned|return|delete|throw|using|typedef|goto|case|else|new)\b");
 
     /// <summary>
     /// A local declaration: its types written with their C# names.
@@ -332,7 +375,12 @@ internal static class _g3850
         declaredVariable = match.Success ? match.Groups[1].Value : "";
     }
 
-    public static void Copyright_LorriVik_g3851(ref string line) => line = Regex.Replace(line, @"\.push_back\s*\(", ".Add(");
+    public static void Copyright_LorriVik_g3851(ref string line)
+    {
+        line = Regex.Replace(line, @"\.(push_back|emplace_back)\s*\(", ".Add(");
+        line = Regex.Replace(line, @"\.insert\s*\(\s*(std::)?make_pair\s*\((.*)\)\s*\)", ".Add($2)");
+        line = Regex.Replace(line, @"\.erase\s*\(", ".Remove(");
+    }
 
     public static void _g3862(ref string line)
     {
@@ -557,7 +605,7 @@ internal static partial class _g3179
             return false;
         }
         return isMemberPointer || isRValueReference
-            || Regex.IsMatch(trimmed, @"^(?:static\s+|const\s+|unsigned\s+|signed\s+|long\s+|short\s+)*[A-Za-z_][\w:]*(?:\s*<[^;=]*>)?[\s\*&]+\w+\s*(=[^=]|;|\[|\{|,|\((?![^)]*\)\s*(const\s*)?[;{]?\s*$)[^)]*\)\s*;)");
+            || Regex.IsMatch(trimmed, @"^(?:static\s+|const\s+|unsigned\s+|signed\s+|long\s+|short\s+)*[A-Za-z_][\w:]*(?:\s*<[^;=]*>)?[\s\*&]+\w+\s*(=[^=]|;|\[|\{|,|\([^;]*\)\s*;)");
     }
 
     /// <summary>

@@ -2,3 +2,5 @@
 global using _g3840 = CodeBlockType;
 global using _g3178 = CodeBlockType;
 global using Copyright_LorriVik_g2871 = CPlusPlusToCSharpConverter.NamespaceNeededTypes;
+global using TypeConverter = _g3930;
+global using TypeNameReplacementCategory = ResolutionStage;

@@ -1,0 +1,247 @@
+// The steps of the second pass (ConversionLogic) and of the snippet conversion around the line
+// pass _g3930 (TypeConverter): the types of the code registered first, the lines made ready,
+// and what is written beside the converted files.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+
+internal static partial class _g3930
+{
+    public static string FindTypes(string code, bool isNested, bool updateIndent, bool insideMethod, bool applyDefaultAccess, string fileName,
+        HashSet<string> partialClasses, Copyright_LorriVik_g2871 lineFilter, Copyright_LorriVik_g2846 macroScope) =>
+        _g3962(code, isNested, updateIndent, insideMethod, applyDefaultAccess, fileName, partialClasses, lineFilter, macroScope);
+
+    public static string AddNamespaceImports(string code, HashSet<string> partialClasses, string fileName, bool ignoreLineLimit) =>
+        _g3967(code, partialClasses, fileName, ignoreLineLimit);
+}
+
+namespace CPlusPlusToCSharpConverter
+{
+    /// <summary>
+    /// The lines of a file that a condition filters out; none are, so each line is converted.
+    /// </summary>
+    internal sealed class NamespaceNeededTypes : HashSet<string>
+    {
+        public bool _g2888(ref string line, List<string> pendingLines, bool insideCondition, out bool keep)
+        {
+            keep = true;
+            return false;
+        }
+    }
+
+    /// <summary>
+    /// What one folder conversion learned of the types, forgotten before and after it.
+    /// </summary>
+    internal static class CacheManager
+    {
+        public static void FindIncludedSymbols()
+        {
+            _g4084._g3984 = new _g4084();
+            _g3983._g3984 = new _g3983();
+            _g767.Globals.Clear();
+        }
+
+        public static void ClearCache(string outputDirectory) => FindIncludedSymbols();
+    }
+
+    internal static class MathTracker
+    {
+        public static void ResetNecessaryIMath() => ConversionGlobals.NecessaryMath.Clear();
+    }
+
+    internal static class Preprocessor
+    {
+        /// <summary>
+        /// The directives that the first pass left: "#pragma once" goes; the others stay for the
+        /// line pass.
+        /// </summary>
+        public static string ProcessPreprocessorDirectives(List<string> lines, bool isSnippet, bool isNested, string fileName, string sourceDirectory,
+            ref bool needsISplittableArray, NamespaceNeededTypes namespaceNeededTypes, IncludedNamespaceTypeNameList namespaceTypeNameList) =>
+            string.Join("\r\n", lines.Where(line => !Regex.IsMatch(line, @"^\s*#\s*pragma\s+once\b")));
+
+        /// <summary>
+        /// Line breaks as "\r\n", tabs as indentation, no white space at line ends, and each
+        /// brace of a block on a line of its own, as the line pass reads blocks.
+        /// </summary>
+        public static string NormalizeText(string code, string fileName)
+        {
+            var lines = new List<string>();
+            foreach (string line in StringUtils._g3027(code))
+            {
+                SplitBraces(line.Replace("\t", _g3767._g3779).TrimEnd(), lines);
+            }
+            return string.Join("\r\n", lines);
+        }
+
+        private static void SplitBraces(string line, List<string> lines)
+        {
+            string indent = StringUtils._g3023(line);
+            string trimmed = line.Trim();
+            int brace = BlockBrace(trimmed);
+            if (trimmed.StartsWith("#") || trimmed.StartsWith("//") || trimmed.Length < 2 || brace == -1)
+            {
+                lines.Add(line);
+                return;
+            }
+            string before = trimmed.Substring(0, brace).TrimEnd();
+            string after = trimmed.Substring(brace + 1).Trim();
+            if (trimmed[brace] == '}')
+            {
+                if (before.Length > 0)
+                {
+                    SplitBraces(indent + before, lines);
+                    indent = indent.Length < _g3767._g3779.Length ? "" : indent.Substring(_g3767._g3779.Length);
+                }
+                string closing = after == ";" || Regex.IsMatch(after, @"^(while\b|\w+\s*;)") ? "}" + (after.StartsWith("while") ? " " : "") + after : "}";
+                lines.Add(indent + closing);
+                if (closing == "}" && after.Length > 0)
+                {
+                    SplitBraces(indent + after, lines);
+                }
+                return;
+            }
+            if (before.Length > 0)
+            {
+                lines.Add(indent + before);
+            }
+            lines.Add(indent + "{");
+            if (after.Length > 0)
+            {
+                SplitBraces(indent + (after.StartsWith("}") ? "" : _g3767._g3779) + after, lines);
+            }
+        }
+
+        /// <summary>
+        /// The first brace of the line that opens or closes a block (not one of an initializer
+        /// list, a lambda or a literal), when the line holds more than that brace; -1 if none.
+        /// </summary>
+        private static int BlockBrace(string trimmed)
+        {
+            char quote = '\0';
+            int depth = 0;
+            for (int i = 0; i < trimmed.Length; i++)
+            {
+                char c = trimmed[i];
+                if (quote != '\0')
+                {
+                    if (c == '\\') i++;
+                    else if (c == quote) quote = '\0';
+                }
+                else if (c == '"' || c == '\'') quote = c;
+                else if (c == '(' || c == '[') depth++;
+                else if (c == ')' || c == ']') depth--;
+                else if ((c == '{' || c == '}') && depth == 0)
+                {
+                    string before = trimmed.Substring(0, i).TrimEnd();
+                    if (c == '{' && (before.EndsWith("=") || before.EndsWith(",") || before.EndsWith("return") || Regex.IsMatch(before, @"\]\s*(\(.*\))?\s*(mutable)?$")))
+                    {
+                        return -1;
+                    }
+                    if (c == '{' && trimmed.IndexOf('}', i) > -1 && before.Length > 0 && Regex.IsMatch(before, @"\w\s*$") && !Regex.IsMatch(before, @"^(class|struct|union|enum|namespace|else|do|try)\b"))
+                    {
+                        return -1;
+                    }
+                    return trimmed.Length > 1 ? i : -1;
+                }
+            }
+            return -1;
+        }
+    }
+
+    /// <summary>
+    /// The types of the code, registered before the line pass so that it knows them: classes
+    /// and their template parameter counts, then the virtual methods of each class.
+    /// </summary>
+    internal static class NamespaceMapper
+    {
+        private static readonly Regex TypeHeader = new Regex(@"^\s*(?:template\s*<(?<params>[^>]*)>\s*)?(?:class|struct)\s+(?<name>\w+)\s*(?::(?<bases>[^{;]*))?(?:\{|$)", RegexOptions.Multiline);
+
+        public static void ProcessTypeNameReplacements(string code, ResolutionStage category, bool isSnippet, bool needsISplittableArray, string fileName)
+        {
+            if (category != ResolutionStage.TypesAndStaticMembers && category != ResolutionStage.BaseClassMembers)
+            {
+                return;
+            }
+            foreach (Match header in TypeHeader.Matches(code))
+            {
+                int templateCount = header.Groups["params"].Success ? StringUtils.Copyright_LorriVik_g3051(header.Groups["params"].Value, ',', true).Length : 0;
+                if (category == ResolutionStage.TypesAndStaticMembers)
+                {
+                    _g4084._g3984.Register(header.Groups["name"].Value, templateCount);
+                    continue;
+                }
+                _g4022 info = _g4084._g3984._g3103(header.Groups["name"].Value, templateCount);
+                int open = code.IndexOf('{', header.Index);
+                int close = open == -1 ? -1 : MatchingBrace(code, open);
+                if (info == null || close == -1)
+                {
+                    continue;
+                }
+                string body = code.Substring(open, close - open);
+                foreach (Match method in Regex.Matches(body, @"\bvirtual\b[^;{(]*?(\w+)\s*\("))
+                {
+                    info.VirtualMethods.Add(method.Groups[1].Value);
+                }
+                info._g2919 = Regex.IsMatch(body, @"~\s*" + Regex.Escape(info.Name) + @"\s*\(");
+                info._g2930 = Regex.IsMatch(body, @"=\s*0\s*;") && !Regex.IsMatch(body, @"^\s*[\w:<>]+[\s\*&]+\w+\s*(=[^=0][^;]*)?;\s*$", RegexOptions.Multiline);
+            }
+        }
+
+        private static int MatchingBrace(string code, int open)
+        {
+            int depth = 0;
+            for (int i = open; i < code.Length; i++)
+            {
+                if (code[i] == '{') depth++;
+                else if (code[i] == '}' && --depth == 0) return i;
+            }
+            return -1;
+        }
+    }
+
+    /// <summary>
+    /// The global members: what the line pass wrote into the class that holds them.
+    /// </summary>
+    internal static class ConversionGlobals
+    {
+        public static readonly HashSet<string> NecessaryMath = new HashSet<string>();
+
+        public static bool ConvertedMembers => _g767.Globals.Length > 0;
+
+        public static IEnumerable<string> MemberOrder => new[] { "Globals" };
+
+        public static string GetConvertedImplementations() => string.Join("\r\n\r\n", NecessaryMath);
+
+        public static void SetConvertedImplementationsAdded() => NecessaryMath.Clear();
+
+        public static string GetConvertedMember(string key, bool isSnippet) => _g767.Globals.ToString().TrimStart('\r', '\n');
+
+        public static StringBuilder GetCorrectedGlobalsFileHeader(string globalsText) =>
+            new StringBuilder("public static class Globals\r\n{\r\n" + globalsText + "\r\n}\r\n");
+    }
+
+    internal static class PreprocessorCondition
+    {
+        /// <summary>
+        /// The #define constants kept for a DefineConstants file: the line pass writes them where
+        /// they stand, so none are left over.
+        /// </summary>
+        public static string ConstantsForDefineFile => "";
+    }
+
+    /// <summary>
+    /// Namespaces written as classes; the line pass writes C# namespaces, so there are none.
+    /// </summary>
+    internal static class FilteredNamespaceToClassName
+    {
+        private static readonly Dictionary<string, string> waiting = new Dictionary<string, string>();
+
+        public static IEnumerable<string> Keys => waiting.Keys.ToList();
+
+        public static void FillInWaitingReplacements(ref string code, string filteredNamespace, string baseIndent) => code += waiting[filteredNamespace];
+
+        public static void Clear() => waiting.Clear();
+    }
+}

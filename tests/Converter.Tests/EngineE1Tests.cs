@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+namespace Converter.Tests
+{
+    /// <summary>
+    /// The C++ to C# engine of part 002 as the program joins it: the line pass (_g3930, called
+    /// TypeConverter by the second pass), a snippet from the window, and a folder.
+    /// </summary>
+    [Collection("Program")]
+    public class EngineE1Tests
+    {
+        private static frmMain Start()
+        {
+            DorbevoUser.TermsAccepted = true;
+            Utils.TranslationRequested = true;
+            frmMain form = ProgramRun.StartMainWindow();
+            Common.CommandLineMode = true;
+            return form;
+        }
+
+        [Fact]
+        public void LinePassWritesClassesMethodsAndStatementsInCSharp()
+        {
+            string code = "class Counter\n{\nprivate:\n    std::vector<int> values;\npublic:\n    int Total() const\n    {\n        int sum = 0;\n"
+                + "        for (int i = 0; i < values.size(); i++)\n            sum += values[i];\n        return sum;\n    }\n};\n";
+            CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
+            string converted = _g3930.FindTypes(code, false, false, false, false, "counter.cpp", new HashSet<string>(), null, null);
+
+            Assert.Contains("class Counter", converted);
+            Assert.Contains("private List<int> values;", converted);
+            Assert.Contains("public int Total()", converted);
+            Assert.Contains("for (int i = 0; i < values.Count; i++)", converted);
+            Assert.Contains("{\r\n            sum += values[i];\r\n        }", converted);
+            Assert.DoesNotContain("};", converted);
+        }
+
+        [Fact]
+        public void SnippetStopsAtTheEvaluationLineLimitWhoseValueIsHidden()
+        {
+            using (frmMain form = Start())
+            {
+                form.OriginalCode = "int Twice(int x)\n{\n    return x * 2;\n}\n";
+                SnippetConversion.Convert("", "", true);
+                Assert.Contains("this line could not be converted", form.ConvertedCode);
+                Assert.DoesNotContain("return x * 2;", form.ConvertedCode);
+                Assert.False(Common.IsBusy);
+                form.Close();
+            }
+        }
+    
+
+        [Fact]
+        public void FolderConversionWritesAFileForEachSourceFile()
+        {
+            string source = Path.Combine(Path.GetTempPath(), "enginee1-" + Guid.NewGuid().ToString("N"));
+            string target = source + "-out";
+            Directory.CreateDirectory(source);
+            Directory.CreateDirectory(target);
+            File.WriteAllText(Path.Combine(source, "twice.cpp"), "int Twice(int x)\n{\n    return x * 2;\n}\n");
+            using (frmMain form = Start())
+            {
+                form.FolderSource = source;
+                form.TargetFolder = target;
+                ConversionProcess.Convert(false);
+                Assert.False(Common.IsBusy);
+                form.Close();
+            }
+            string[] written = Directory.GetFiles(target, "*.cs", SearchOption.AllDirectories);
+            Assert.Single(written);
+            Assert.Contains("this line could not be converted", File.ReadAllText(written[0]));
+        }
+    }
+}
