@@ -1,7 +1,5 @@
 // The options store that part 001's option classes read and write: the program's options file.
 global using OptionsStore = WelvaRex;
-global using HelpLauncher = Common;
 global using HelpManager = Common;
-global using HelpHelper = Common;
 global using StringConversionType = CSharpToCPlusPlus.StdStringType;
 global using FieldInitializerPlacement = CSharpToCPlusPlus.InstanceFieldOption;
