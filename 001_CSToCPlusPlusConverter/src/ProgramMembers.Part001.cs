@@ -1,0 +1,42 @@
+// The names under which part 001 calls the program's dialogs, messages, keywords and options store.
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+internal static partial class Common
+{
+    public static bool IsCSharpKeyword(string word) => CSharpKeywords.Split(' ').Contains(word);
+    public static bool IsCPlusPlusKeyword(string word) => CPlusKeywords.Split(' ').Contains(word);
+    public static void DisplayHelp(string topic) => ShowHelp(topic);
+}
+
+internal static partial class MsgBox
+{
+    public static void Message(Form owner, string message) => Exclamation(owner, message);
+}
+
+internal static partial class StringUtils
+{
+    public static bool IsValidIdentifier(string text) => ConverterHelpers.IdentifierHelper.IsValidIdentifier(text);
+}
+
+public static partial class WelvaRex
+{
+    /// <summary>
+    /// The fully qualified names of the types that conversion leaves as they are, kept as one
+    /// option of names separated by ';'.
+    /// </summary>
+    public static List<string> OmitTypes
+    {
+        get => GetString("omit_types", "").Split(new[] { ';' }, System.StringSplitOptions.RemoveEmptyEntries).ToList();
+        set => SetString("omit_types", string.Join(";", value));
+    }
+}
+
+namespace ConverterForms
+{
+    internal partial class frmItemName
+    {
+        public string EnteredName => ItemName;
+    }
+}
