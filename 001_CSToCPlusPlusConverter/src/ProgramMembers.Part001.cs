@@ -8,11 +8,19 @@ internal static partial class Common
     public static bool IsCSharpKeyword(string word) => CSharpKeywords.Split(' ').Contains(word);
     public static bool IsCPlusPlusKeyword(string word) => CPlusKeywords.Split(' ').Contains(word);
     public static void DisplayHelp(string topic) => ShowHelp(topic);
+    public static string SelectFile(string title, string filter, string defaultExtension, string initialFolder, string fileName, Form owner) => ShowOpenFileDialog(title, filter, defaultExtension, initialFolder, fileName, owner);
+    public static bool ValidateTargetFolder(string targetFolder, string sourceFolder) => _g3640(targetFolder, sourceFolder);
 }
 
 internal static partial class MsgBox
 {
     public static void Message(Form owner, string message) => Exclamation(owner, message);
+    public static void Warn(Form owner, string message) => Exclamation(owner, message);
+}
+
+public static partial class RecentItemSearch
+{
+    public static string LastProjectFolder => LastSourceFolder;
 }
 
 internal static partial class StringUtils

@@ -98,6 +98,7 @@ public static partial class WelvaRex
                 importFunctionReplacements(optionsFileContents);
                 importStringReplacements(optionsFileContents);
                 importTypeReplacements(optionsFileContents);
+                importProjectGroups(optionsFileContents);
 
                 Application.LogAction("- WelvaRex.ImportFromFile");
                 return true;
@@ -128,6 +129,7 @@ public static partial class WelvaRex
                 FunctionReplacementsContents + "\r\n" +
                 StringReplacementsContents + "\r\n" +
                 TypeReplacementsContents + "\r\n" +
+                ProjectGroupsContents + "\r\n" +
                 "</options>";
         }
     }
@@ -156,6 +158,7 @@ public static partial class WelvaRex
         _global._functionReplacements.Clear();
         _global._typeMatchingReplacements.Clear();
         _global._typeReplacements.Clear();
+        _projectGroups.Clear();
         LoadDefaults();
         ExportToFile();
     }

@@ -6,5 +6,7 @@ namespace CPlusPlusToCSharpConverter
     public static partial class App
     {
         public static string ConvertedLanguage => TargetLanguage;
+        public static bool TargetIsCPlusPlus => DestinationIsCPlus;
+        public static string SourceProjectExtension => SourceProjectFileExtension;
     }
 }
