@@ -11,8 +11,3 @@ internal static class OptionDialogs
 
     public static bool AffectsSnippets(string name) => false;
 }
-
-internal class frmTranslate : Form
-{
-    public frmTranslate(bool firstRun) { }
-}

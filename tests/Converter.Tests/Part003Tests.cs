@@ -155,5 +155,40 @@ namespace Converter.Tests
             Assert.Equal(dialogType, shown.GetType().Name);
             Assert.Equal(title, shown.Text);
         }
+    
+        [Fact]
+        public void FirstStartUnderAnotherLanguageAsksOnceForTranslationHelp()
+        {
+            DorbevoUser.TermsAccepted = true;
+            Utils.TranslationRequested = false;
+            string asked = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var prompt = Application.OpenForms.OfType<frmTranslate>().FirstOrDefault();
+                if (prompt != null)
+                {
+                    timer.Stop();
+                    asked = prompt.Controls.OfType<Label>().First().Text;
+                    prompt.AcceptButton.PerformClick();
+                }
+            };
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo("de-DE");
+            try
+            {
+                timer.Start();
+                using (frmMain form = ProgramRun.StartMainWindow())
+                {
+                    form.Close();
+                }
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal("Would you like to help translate C++ to C# Converter into your language?", asked);
+            Assert.True(Utils.TranslationRequested);
+        }
     }
 }
