@@ -23,6 +23,7 @@ namespace CPlusPlusToCSharpConverter
         public static bool IsPremium => IsLicenced;
         public static string LatestBuildDate => SupportInfo.LatestBuildDateText;
         public static string UserVersionBuildDateText => BuildDateText;
+        public static string UserVersionBuildDate => BuildDateText;
         public static DateTime SubscriptionExpiryDate => LicenseAllowedUntilDate;
         public static string DueForRenewalText => RenewalDueText;
         public static bool IsRenewingRegistration => IsLicenced;

@@ -44,3 +44,4 @@ global using MemberReplacementEntry = MemberReplacement;
 global using CsPrintHelpers = StringUtils;
 global using Tokenizer = StringUtils;
 global using WhitespaceHelper = StringUtils;
+global using ProductUrls = SupportInfo;

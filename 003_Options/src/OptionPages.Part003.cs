@@ -158,6 +158,9 @@ public static partial class SupportInfo
 {
     public static string UpdateUrl => DownloadUrl;
     public static string RenewalUrl => OrderUrl;
+    public static string PurchaseUrl => OrderUrl;
+    public static string PurchasePage => OrderUrl;
+    public static string FreeEditionDownloadUrl => DownloadUrl;
 }
 
 /// <summary>
@@ -359,4 +362,13 @@ namespace ConverterForms
     {
         public string _g1662 => ItemName;
     }
+}
+
+/// <summary>
+/// The words for the free edition in the free edition's dialogs.
+/// </summary>
+internal static class Edition
+{
+    public static string GetFreeEditionLabel() => "Free Edition";
+    public static string GetPurchasePrompt() => "Purchase the Premium Edition of " + App.ProductName;
 }
