@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 
 // Purpose: Hold patterns for match and replace.
-public static class StringReplacements
+public static partial class StringReplacements
 {
     public class Replacement
     {
