@@ -1,42 +1,18 @@
-using System.Collections.Generic;
+// The base form and help that the miscellaneous options dialog uses, under the names it calls them.
+global using VSForm = DorbevoCopyrightForm;
+
+namespace ConversionGUI.Design { }
 
 namespace CSharpToPython
 {
-	/// <summary>
-	/// The naming of converted properties, chosen in the property conversion dialog.
-	/// </summary>
-	internal static class ConverterSettings
+	internal static class Help
 	{
-		private const string PropertyNameConversionKey = "property_name_conversion";
-		private const string PropertyNameUnderscoreKey = "property_name_underscore";
-		private static readonly Dictionary<string, NameConversion> nameConversions = new Dictionary<string, NameConversion>
-			{ { "LowerCamelCase", NameConversion.LowerCamelCase }, { "UpperCamelCase", NameConversion.UpperCamelCase }, { "SnakeCase", NameConversion.SnakeCase } };
-
-		public static NameConversion PropertyNameConversion
-		{
-			get { return TorbeLio.GetSettingEnum(PropertyNameConversionKey, "LowerCamelCase", nameConversions); }
-			set { TorbeLio.SaveEnumToSettings(PropertyNameConversionKey, value); }
-		}
-
-		public static bool PropertyNameUnderscore
-		{
-			get { return TorbeLio.GetSettingBoolean(PropertyNameUnderscoreKey, false); }
-			set { TorbeLio.SaveBooleanToSettings(PropertyNameUnderscoreKey, value); }
-		}
+		public static void ShowDialog(string topic) => Common.ShowHelp(topic);
 	}
 }
 
 namespace CSharpToPython.Options
 {
-	/// <summary>
-	/// The settings store, under the name that PythonSpecificCode calls it.
-	/// </summary>
-	internal static class OptionsStorage
-	{
-		public static bool GetBool(string key, bool defaultValue) => TorbeLio.GetBool(key, defaultValue);
-		public static void SetBool(string key, bool value) => TorbeLio.SetBool(key, value);
-	}
-
 	/// <summary>
 	/// The option groups that the miscellaneous options dialog reads, under the names of the
 	/// option classes that store them.
