@@ -96,30 +96,34 @@ namespace Options
     }
     internal static partial class JavaOutput
     {
-        public static bool ConvertRawStringLiteralsToTextBlocks { get => global::WelvaRex.GetBool("use_text_blocks", true); set => global::WelvaRex.SetBool("use_text_blocks", value); }
-        public static bool GenerateMethodOverloadsForOptionalParameters { get => global::WelvaRex.GetBool("generate_overloads_for_optional_parameters", true); set => global::WelvaRex.SetBool("generate_overloads_for_optional_parameters", value); }
-        public static bool UseGenericTypeInference { get => global::WelvaRex.GetBool("generic_type_inference", true); set => global::WelvaRex.SetBool("generic_type_inference", value); }
-        public static bool UseInferredTyping { get => global::WelvaRex.GetBool("use_inferred_local_variable_typing", false); set => global::WelvaRex.SetBool("use_inferred_local_variable_typing", value); }
-        public static bool UseUnsignedToCorrespondingSignedBitmasking { get => global::WelvaRex.GetBool("bit_mask_unsigned_references", true); set => global::WelvaRex.SetBool("bit_mask_unsigned_references", value); }
-        public static bool UseUnsignedToNextLargerSignedType { get => global::WelvaRex.GetBool("unsigned_types_to_next_larger_signed_type", false); set => global::WelvaRex.SetBool("unsigned_types_to_next_larger_signed_type", value); }
+        public static bool ConvertRawStringLiteralsToTextBlocks { get => GeneralOptions.UseTextBlocks; set => GeneralOptions.UseTextBlocks = value; }
+        public static bool GenerateMethodOverloadsForOptionalParameters { get => GeneralOptions.GenerateOverloadsForOptionalParameters; set => GeneralOptions.GenerateOverloadsForOptionalParameters = value; }
+        public static bool UseGenericTypeInference { get => GeneralOptions.GenericTypeInference; set => GeneralOptions.GenericTypeInference = value; }
+        public static bool UseInferredTyping { get => GeneralOptions.UseInferredLocalVariableTyping; set => GeneralOptions.UseInferredLocalVariableTyping = value; }
+        public static bool UseUnsignedToCorrespondingSignedBitmasking { get => GeneralOptions.BitMaskUnsignedReferences; set => GeneralOptions.BitMaskUnsignedReferences = value; }
+        public static bool UseUnsignedToNextLargerSignedType { get => GeneralOptions.UnsignedTypesToNextLargerSignedType; set => GeneralOptions.UnsignedTypesToNextLargerSignedType = value; }
     }
     internal static partial class PackageAndFile
     {
-        public static bool BaseOutputFolderStructureOnPackageStructure { get => global::WelvaRex.GetBool("base_output_folder_structure_on_package_structure", true); set => global::WelvaRex.SetBool("base_output_folder_structure_on_package_structure", value); }
-        public static bool FilePerType { get => global::WelvaRex.GetBool("file_per_type", true); set => global::WelvaRex.SetBool("file_per_type", value); }
-        public static bool LowerCasePackageNames { get => global::WelvaRex.GetBool("lowercase_package_names", true); set => global::WelvaRex.SetBool("lowercase_package_names", value); }
-        public static string PackageNameIfNoNamespaces { get => global::WelvaRex.GetString("package_name_if_no_namespace", ""); set => global::WelvaRex.SetString("package_name_if_no_namespace", value); }
+        public static bool BaseOutputFolderStructureOnPackageStructure { get => GeneralOptions.BaseOutputFolderStructureOnPackageStructure; set => GeneralOptions.BaseOutputFolderStructureOnPackageStructure = value; }
+        public static bool FilePerType { get => GeneralOptions.FilePerType; set => GeneralOptions.FilePerType = value; }
+        public static bool LowerCasePackageNames { get => GeneralOptions.LowercasePackageNames; set => GeneralOptions.LowercasePackageNames = value; }
+        public static string PackageNameIfNoNamespaces { get => GeneralOptions.PackageNameIfNoNamespace; set => GeneralOptions.PackageNameIfNoNamespace = value; }
     }
     internal static partial class Types
     {
-        public static bool AssignArrayDefaults { get => global::WelvaRex.GetBool("assign_array_defaults", true); set => global::WelvaRex.SetBool("assign_array_defaults", value); }
-        public static bool ConvertOptionalArgsToWrapperTypes { get => global::WelvaRex.GetBool("convert_optional_args_to_wrapper_types", false); set => global::WelvaRex.SetBool("convert_optional_args_to_wrapper_types", value); }
-        public static bool ConvertOptionalToJavaOptional { get => global::WelvaRex.GetBool("convert_optional_to_java_optional", false); set => global::WelvaRex.SetBool("convert_optional_to_java_optional", value); }
+        public static bool AssignArrayDefaults { get => STLClassesOptions.AssignArrayDefaults; set => STLClassesOptions.AssignArrayDefaults = value; }
+        public static bool ConvertOptionalArgsToWrapperTypes { get => STLClassesOptions.ConvertStdOptionalToWrapperTypes; set => STLClassesOptions.ConvertStdOptionalToWrapperTypes = value; }
+        public static bool ConvertOptionalToJavaOptional { get => STLClassesOptions.UseJavaUtilOptional; set => STLClassesOptions.UseJavaUtilOptional = value; }
     }
     internal static class Copyright_LorriVik_g251
     {
         public static string Copyright_LorriVik_g266 { get => ConverterOptions.NoteMessage; set => ConverterOptions.NoteMessage = value; }
         public static string _g268 { get => ConverterOptions.WarningMessage; set => ConverterOptions.WarningMessage = value; }
         public static string _g270 { get => ConverterOptions.TodoMessage; set => ConverterOptions.TodoMessage = value; }
+    }
+    internal static partial class Instance
+    {
+        public static bool UseFunctionalInterfaceAnnotation => GeneralOptions.FunctionalInterfaceAnnotation;
     }
 }
