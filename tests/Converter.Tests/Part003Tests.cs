@@ -190,5 +190,22 @@ namespace Converter.Tests
             Assert.Equal("Would you like to help translate C++ to C# Converter into your language?", asked);
             Assert.True(Utils.TranslationRequested);
         }
+    
+        [Fact]
+        public void ExportedOptionsImportBackAndAFileOfAnotherFormatIsRefused()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Options.Formatting.IndentLength = 7;
+            WelvaRex.Save(Path.Combine(folder, "mine.opt"));
+            Options.Formatting.IndentLength = 4;
+            WelvaRex.Import(Path.Combine(folder, "mine.opt"), out bool invalidFormat);
+            Assert.False(invalidFormat);
+            Assert.Equal(7, Options.Formatting.IndentLength);
+            File.WriteAllText(Path.Combine(folder, "notes.txt"), "tab_size 3");
+            WelvaRex.Import(Path.Combine(folder, "notes.txt"), out invalidFormat);
+            Assert.True(invalidFormat);
+            Assert.Equal(7, Options.Formatting.IndentLength);
+        }
     }
 }
