@@ -43,3 +43,6 @@ global using CsPrintHelpers = StringUtils;
 global using Tokenizer = StringUtils;
 global using WhitespaceHelper = StringUtils;
 global using ProductUrls = SupportInfo;
+global using FindHelper = CodeSearcher;
+global using CodeKind = CodeVersion;
+global using CodeFonts = FontSettings;

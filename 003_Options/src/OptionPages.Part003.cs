@@ -371,3 +371,17 @@ internal static class Edition
     public static string GetFreeEditionLabel() => "Free Edition";
     public static string GetPurchasePrompt() => "Purchase the Premium Edition of " + App.ProductName;
 }
+
+internal sealed partial class CodeSearcher
+{
+    public void ShowFind(SearchTarget target) => ShowFindDialog(target);
+}
+
+/// <summary>
+/// Where a changed conversion result comes from.
+/// </summary>
+internal enum ResultLocationType
+{
+    FileLocation,
+    Sample
+}
