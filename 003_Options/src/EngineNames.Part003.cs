@@ -1,29 +1,34 @@
-using System.Collections.Generic;
-
 // The names that frmSystemHeaders and frmMessageActivation use for the engine's include list and message list.
 global using _g2325 = IncludeProcessing;
 global using Copyright_LorriVik_g2656 = Messages;
 global using _g374 = Message;
 global using _g375 = MessageItem;
+using System.Collections.Generic;
+using System.Linq;
 
 public static partial class IncludeProcessing
 {
-    public static IReadOnlyList<string> _g2338 => StandardIncludes;
-    public static bool _g2337(string headerName) => IsStandardInclude(headerName);
+    internal static IReadOnlyList<string> _g2338 => StandardIncludes;
+    internal static bool _g2337(string headerName) => IsStandardInclude(headerName);
 }
 
 public static partial class Messages
 {
-    public static IReadOnlyDictionary<Message, MessageItem> _g2668 => MessagesList;
-    public static bool Copyright_LorriVik_g2676(Message message) => IsMessageInList(message);
+    internal static IReadOnlyDictionary<Message, MessageItem> _g2668 => MessagesList;
+    internal static bool Copyright_LorriVik_g2676(Message message) => IsMessageInList(message);
+}
+
+internal partial class MessageItem
+{
+    public static string _g379(Message message) => GetSettingKey(message);
 }
 
 public static partial class WelvaRex
 {
-    public static bool _g3454(string headerName) => SystemHeaders.Contains(headerName);
-    public static List<string> ElvaLin_g3451 { set => SetSystemHeaders(value); }
-    public static List<string> _g3455 { get => new List<string>(AddedSystemHeaders); set => SetAddedSystemHeaders(value); }
+    internal static bool _g3454(string headerName) => SystemHeaders.Contains(headerName);
+    internal static List<string> ElvaLin_g3451 { set => SetSystemHeaders(value); }
+    internal static List<string> _g3455 { get => new List<string>(AddedSystemHeaders); set => SetAddedSystemHeaders(value); }
     // Messages.IsMessageInList reads each message's flag from the user settings.
-    public static void _g3379(string messageKey) => DorbevoUser.RemoveValue(messageKey);
-    public static void Copyright_LorriVik_g3376(string messageKey, bool value) => DorbevoUser.SetValue(messageKey, value);
+    internal static void _g3379(string messageKey) => DorbevoUser.RemoveValue(messageKey);
+    internal static void Copyright_LorriVik_g3376(string messageKey, bool value) => DorbevoUser.SetValue(messageKey, value);
 }
