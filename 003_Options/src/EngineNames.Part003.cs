@@ -1,8 +1,4 @@
-// The names that frmSystemHeaders and frmMessageActivation use for the engine's include list and message list.
-global using _g2325 = IncludeProcessing;
-global using Copyright_LorriVik_g2656 = Messages;
-global using _g374 = Message;
-global using _g375 = MessageItem;
+// The members that frmSystemHeaders and frmMessageActivation call on the engine's include list and message list.
 using System.Collections.Generic;
 using System.Linq;
 

@@ -5,7 +5,6 @@ global using DialogFormBase = DorbevoCopyrightForm;
 global using _g3337 = DorbevoCopyrightForm;
 global using TorbeLio = WelvaRex;
 global using frmEditCustomStringReplacement = ElvaLin.frmCustomStringReplacementItem;
-global using _g1658 = ConverterForms.frmItemName;
 global using NamingConvention = CSharpToCPlusPlus.NamingConvention;
 global using CustomStringReplacementItem = StringReplacement;
 global using MessageBoxHelper = MsgBox;

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using _g374 = Message;
+using _g375 = MessageItem;
+using Copyright_LorriVik_g2656 = Messages;
 
 internal class frmMessageActivation : _g3337
 {

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using _g1658 = ConverterForms.frmItemName;
+using _g2325 = IncludeProcessing;
 
 internal class frmSystemHeaders : _g3337
 {
