@@ -26,4 +26,34 @@ public class Part004Tests
             Assert.True(Field<CheckBox>(form, "chkAddUnderscore").Checked);
         }
     }
+
+    [Fact]
+    public void PythonMiscOptionsDialogSavesOnOkAndReloadsItsChoices()
+    {
+        using (Form form = Open("CSharpToPython.PythonConverter.frmMiscOptions"))
+        {
+            Field<CheckBox>(form, "chkIncludeTypeHints").Checked = false;
+            Field<CheckBox>(form, "chkIncludeTypeHints").Checked = true;
+            // Turning type hints on checks the limit box.
+            Assert.True(Field<CheckBox>(form, "chkLimitOptionalTypeHintsToOuterLevel").Checked);
+            Field<CheckBox>(form, "chkLimitOptionalTypeHintsToOuterLevel").Checked = false;
+            Field<CheckBox>(form, "chkWalrusOperator").Checked = false;
+            Field<CheckBox>(form, "chkMatchCase").Checked = true;
+            Field<CheckBox>(form, "chkBypassAssemblyResolutionDialogs").Checked = true;
+            Field<RadioButton>(form, "optRegionRemove").Checked = true;
+            Field<RadioButton>(form, "optSlashN").Checked = true;
+            ClickOK(form);
+        }
+        using (Form form = Open("CSharpToPython.PythonConverter.frmMiscOptions"))
+        {
+            Assert.True(Field<CheckBox>(form, "chkIncludeTypeHints").Checked);
+            Assert.False(Field<CheckBox>(form, "chkLimitOptionalTypeHintsToOuterLevel").Checked);
+            Assert.False(Field<CheckBox>(form, "chkWalrusOperator").Checked);
+            Assert.True(Field<CheckBox>(form, "chkMatchCase").Checked);
+            Assert.True(Field<CheckBox>(form, "chkBypassAssemblyResolutionDialogs").Checked);
+            Assert.True(Field<RadioButton>(form, "optRegionRemove").Checked);
+            Assert.True(Field<RadioButton>(form, "optSlashN").Checked);
+        }
+        Options.Formatting.UnixLineEndings = false;
+    }
 }

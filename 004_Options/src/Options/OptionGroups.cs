@@ -19,10 +19,10 @@ namespace CSharpToPython.Options
 	/// </summary>
 	internal static class General
 	{
-		public static bool UseSlashN { get => global::Options.OptionsHandling.SlashNLineEndings; set => global::Options.OptionsHandling.SlashNLineEndings = value; }
-		public static int NumberOfSpaces { get => global::Options.OptionsHandling.TabSize; set => global::Options.OptionsHandling.TabSize = value; }
-		public static bool UseTabs { get => global::Options.OptionsHandling.LeadingWhiteSpaceAsTabs; set => global::Options.OptionsHandling.LeadingWhiteSpaceAsTabs = value; }
-		public static bool CopyNonCodeFiles { get => global::Options.OptionsHandling.CopyNonCodeFilesInFolderConversion; set => global::Options.OptionsHandling.CopyNonCodeFilesInFolderConversion = value; }
+		public static bool UseSlashN { get => global::Options.Formatting.UnixLineEndings; set => global::Options.Formatting.UnixLineEndings = value; }
+		public static int NumberOfSpaces { get => global::Options.Formatting.IndentLength; set => global::Options.Formatting.IndentLength = value; }
+		public static bool UseTabs { get => global::Options.Formatting.UseTabs; set => global::Options.Formatting.UseTabs = value; }
+		public static bool CopyNonCodeFiles { get => global::Options.General.CopyNonCodeFilesInFolderConversions; set => global::Options.General.CopyNonCodeFilesInFolderConversions = value; }
 	}
 
 	internal static class Output
