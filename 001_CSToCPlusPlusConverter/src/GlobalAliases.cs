@@ -8,6 +8,6 @@ global using StringFunctions = StringUtils;
 global using SharedForms = MsgBox;
 global using LanguageKeywords = Common;
 global using SharedCommonDialog = Common;
-global using MainForm = RecentItemSearch;
+global using MainForm = frmMain;
 global using DialogHelper = Common;
 global using AssemblyHelper = WelvaRex;

@@ -18,9 +18,11 @@ internal static partial class MsgBox
     public static void Warn(Form owner, string message) => Exclamation(owner, message);
 }
 
-public static partial class RecentItemSearch
+internal partial class frmMain
 {
-    public static string LastProjectFolder => LastSourceFolder;
+    public static string LastSourceProjectFolder { get => RecentItemSearch.LastSourceProjectFolder; set => RecentItemSearch.LastSourceProjectFolder = value; }
+    public static string LastTargetFolder { get => RecentItemSearch.LastTargetFolder; set => RecentItemSearch.LastTargetFolder = value; }
+    public static string LastProjectFolder => RecentItemSearch.LastSourceFolder;
 }
 
 internal static partial class StringUtils
