@@ -155,5 +155,57 @@ namespace Converter.Tests
             Assert.Equal(dialogType, shown.GetType().Name);
             Assert.Equal(title, shown.Text);
         }
+    
+        [Fact]
+        public void FirstStartUnderAnotherLanguageAsksOnceForTranslationHelp()
+        {
+            DorbevoUser.TermsAccepted = true;
+            Utils.TranslationRequested = false;
+            string asked = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var prompt = Application.OpenForms.OfType<frmTranslate>().FirstOrDefault();
+                if (prompt != null)
+                {
+                    timer.Stop();
+                    asked = prompt.Controls.OfType<Label>().First().Text;
+                    prompt.AcceptButton.PerformClick();
+                }
+            };
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.GetCultureInfo("de-DE");
+            try
+            {
+                timer.Start();
+                using (frmMain form = ProgramRun.StartMainWindow())
+                {
+                    form.Close();
+                }
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal("Would you like to help translate C++ to C# Converter into your language?", asked);
+            Assert.True(Utils.TranslationRequested);
+        }
+    
+        [Fact]
+        public void ExportedOptionsImportBackAndAFileOfAnotherFormatIsRefused()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Options.Formatting.IndentLength = 7;
+            WelvaRex.Save(Path.Combine(folder, "mine.opt"));
+            Options.Formatting.IndentLength = 4;
+            WelvaRex.Import(Path.Combine(folder, "mine.opt"), out bool invalidFormat);
+            Assert.False(invalidFormat);
+            Assert.Equal(7, Options.Formatting.IndentLength);
+            File.WriteAllText(Path.Combine(folder, "notes.txt"), "tab_size 3");
+            WelvaRex.Import(Path.Combine(folder, "notes.txt"), out invalidFormat);
+            Assert.True(invalidFormat);
+            Assert.Equal(7, Options.Formatting.IndentLength);
+        }
     }
 }
