@@ -368,8 +368,9 @@ internal static partial class _g475
     /// </summary>
     public static void Copyright_LorriVik_g501(ref string line)
     {
-        line = Regex.Replace(line, @"^(\s*)((?:static\s+|const\s+)*)([A-Za-z_][\w.]*)\s+(\w+)\s*\[\s*(\w+)\s*\]\s*;", "$1$2$3[] $4 = new $3[$5];");
-        line = Regex.Replace(line, @"^(\s*)((?:static\s+|const\s+)*)([A-Za-z_][\w.]*)\s+(\w+)\s*\[\s*\w*\s*\]\s*=\s*\{", "$1$2$3[] $4 = {");
+        const string type = @"(?!(?:return|delete|throw|case|goto|else|new|typedef)\b)([A-Za-z_][\w.]*)";
+        line = Regex.Replace(line, @"^(\s*)((?:static\s+|const\s+)*)" + type + @"\s+(\w+)\s*\[\s*(\w+)\s*\]\s*;", "$1$2$3[] $4 = new $3[$5];");
+        line = Regex.Replace(line, @"^(\s*)((?:static\s+|const\s+)*)" + type + @"\s+(\w+)\s*\[\s*\w*\s*\]\s*=\s*\{", "$1$2$3[] $4 = {");
     }
 
     /// <summary>
