@@ -16,6 +16,7 @@ namespace Converter.Tests
             string code = "class Widget : public Base, private Helper\r\n{\r\npublic:\r\n    virtual double Area() const = 0;\r\n" +
                 "    void Run() override\r\n    {\r\n        Base::Run();\r\n        if (a and not b) {}\r\n    }\r\n};\r\nenum class Color { Red, Green };\r\n";
 
+            CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
             string result = _g3930._g3962(code, false, true, false, true, "", new HashSet<string>(), null, null);
 
             Assert.Contains("class Widget : Base, Helper", result);
@@ -32,6 +33,7 @@ namespace Converter.Tests
             string code = "int values[10];\r\nCircle* c = new Circle;\r\ndouble a = c->Area();\r\nif (nullptr == c) return;\r\n" +
                 "int n = static_cast<int>(a * 2);\r\nstd::swap(x, y);\r\ndelete c;\r\n";
 
+            CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
             string result = _g3930.Copyright_LorriVik_g3961(code);
 
             Assert.Contains("int[] values = new int[10];", result);
