@@ -245,9 +245,9 @@ internal sealed partial class _g4022
 internal sealed partial class _g3983
 {
     /// <summary>
-    /// The enclosing namespaces joined with '.'.
+    /// The enclosing classes joined with '.', the path that qualifies a member's definition.
     /// </summary>
-    public string _g2790 => string.Join(".", namespaces);
+    public string _g2790 => _g2797;
 }
 
 internal static partial class _g607

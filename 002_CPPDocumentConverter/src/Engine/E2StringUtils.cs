@@ -112,13 +112,11 @@ internal static partial class StringUtils
     public static char _g3072(string text, int index) => index >= 0 && index < text.Length ? text[index] : '\0';
 
     /// <summary>
-    /// The line moved from the original's indentation to indent.
+    /// The line moved from one indentation to another: the part of its indentation beyond
+    /// oldIndent is kept.
     /// </summary>
-    public static string _g3082(string line, string indent, string original)
-    {
-        string originalIndent = _g3023(original);
-        return indent + (line.StartsWith(originalIndent, StringComparison.Ordinal) ? line.Substring(originalIndent.Length) : line.TrimStart());
-    }
+    public static string _g3082(string line, string oldIndent, string newIndent) =>
+        newIndent + (line.StartsWith(oldIndent, StringComparison.Ordinal) ? line.Substring(oldIndent.Length) : line.TrimStart());
 
     /// <summary>
     /// The identifier that ends at end (-1: the end of text), after any white space.
