@@ -308,9 +308,11 @@ internal static partial class _g2578
 
 internal static partial class _g2814
 {
-    public static void _g2819(ref string line, ref string comment)
-    {
-    }
+    /// <summary>
+    /// Final pass: a comment on a line of its own stands at the line's indentation (the main pass
+    /// writes a space between the code and its comment, and there is no code).
+    /// </summary>
+    public static void _g2819(ref string line, ref string comment) => line = Regex.Replace(line, @"^(\s*) //", "$1//");
 }
 
 internal static partial class _g2993

@@ -180,6 +180,7 @@ internal static partial class _g475
         keepLine = false;
         if (appendLine)
         {
+            line = comment.Length > 0 ? StringUtils.Copyright_LorriVik_g3026 : "";
             return true;
         }
         if (Regex.IsMatch(trimmed, @"^using\s+[\w.]+\s*;$"))
