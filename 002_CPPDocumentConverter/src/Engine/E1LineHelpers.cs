@@ -79,11 +79,12 @@ internal static partial class _g607
         }
         if (Regex.IsMatch(trimmed, @"^\w+(::\w+)+\s*;$")) return Copyright_LorriVik_g606.AccessRedeclaration;
         if (Regex.IsMatch(trimmed, @"\b__declspec\s*\(\s*property\b")) return Copyright_LorriVik_g606.DeclspecProperty;
-        if (trimmed.IndexOf('(') > -1 && !trimmed.StartsWith("return") && Regex.IsMatch(trimmed, @"^[\w:<>,\s\*&~\[\]]*[\w\]>~=!+\-*/%^&|<>()]\s*\("))
+        bool isOperator = Regex.IsMatch(trimmed, @"\boperator\s*(\(\)|[^\s(]+|\s\w+)\s*\(");
+        if (trimmed.IndexOf('(') > -1 && !trimmed.StartsWith("return") && (isOperator || Regex.IsMatch(trimmed, @"^[\w:<>,\s\*&~\[\]]*[\w\]>~]\s*\(")))
         {
             if (isMethodBody) return Copyright_LorriVik_g606.MethodHeader;
             if (Regex.IsMatch(trimmed, @"=\s*0\s*;$")) return Copyright_LorriVik_g606.AbstractMethodHeader;
-            if (trimmed.EndsWith(";") && trimmed.IndexOf('=') == -1) return Copyright_LorriVik_g606.MethodHeaderDeclaration;
+            if (trimmed.EndsWith(";") && (isOperator || trimmed.IndexOf('=') == -1)) return Copyright_LorriVik_g606.MethodHeaderDeclaration;
         }
         if (trimmed.EndsWith(";") || trimmed.EndsWith(",")) return Copyright_LorriVik_g606.FieldDeclaration;
         return Copyright_LorriVik_g606.Other;
