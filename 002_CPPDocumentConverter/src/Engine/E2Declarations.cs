@@ -252,22 +252,22 @@ internal static partial class _g475
     }
 
     /// <summary>
-    /// C++/CLI type keywords become C#'s, and a nested type without an access modifier takes the
-    /// current one.
+    /// C++/CLI type keywords become C#'s, and a type without an access modifier takes the current
+    /// one (public at the top level).
     /// </summary>
     public static void Copyright_LorriVik_g496(ref string line, string typeName, int templateCount, string typeKeyword, bool hasAccess, string access, bool isValueClass)
     {
         line = Regex.Replace(line, @"\b(ref|value|interface)\s+(class|struct)\b", match =>
             match.Groups[1].Value == "interface" ? Keywords.Interface : isValueClass ? Keywords.Struct : Keywords.Class);
-        if (!hasAccess && access.Length > 0)
+        if (!hasAccess)
         {
-            _g493(ref line, access, false, false);
+            _g493(ref line, access, true, false);
         }
     }
 
     /// <summary>
     /// A method header: its name, and whether it is a prototype, pure virtual, defined outside its
-    /// class, a destructor of a derived class (whose Dispose calls base.Dispose()) or the call operator. Trailing const goes; override moves in front.
+    /// class, a destructor of a derived class (whose Dispose calls base.Dispose()) or the call operator. Trailing const goes; override and final (sealed) move in front.
     /// </summary>
     public static void _g564(ref string line, Copyright_LorriVik_g606 statementType, bool convert, List<string> lines, int lineIndex, string className, out bool isPrototype,
         out string methodName, out bool isVirtual, out bool isImplementingClass, bool implementationMissing, out bool callsBaseDispose, out bool hasThrowSpecification, out bool isExplicitInterfaceImplementationInvoke)
@@ -292,7 +292,7 @@ internal static partial class _g475
         if (trailing.Success)
         {
             line = line.Remove(trailing.Index + 1, trailing.Length - 1);
-            line = StringUtils._g3023(line) + (trailing.Groups[1].Value.Contains("override") ? Keywords.Override + " " : Keywords.Sealed + " ") + line.TrimStart();
+            line = StringUtils._g3023(line) + (trailing.Groups[1].Value.Contains("override") ? Keywords.Override + " " : "") + (trailing.Groups[1].Value.Contains("final") ? Keywords.Sealed + " " : "") + line.TrimStart();
         }
     }
 

@@ -91,8 +91,12 @@ internal static partial class StringUtils
         return trim ? parts.ConvertAll(part => part.Trim()).ToArray() : parts.ToArray();
     }
 
+    /// <summary>
+    /// The first occurrence at or after start; sentenceCase (as callers name it) ignores case, as a
+    /// loose match does.
+    /// </summary>
     public static int _g3054(string text, string find, int start, bool sentenceCase, bool ordinal = true) =>
-        start > text.Length ? -1 : text.IndexOf(find, start, sentenceCase ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase);
+        start > text.Length ? -1 : text.IndexOf(find, start, sentenceCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal);
 
     /// <summary>
     /// The last whole-word occurrence at or before start (-1: the whole text).
