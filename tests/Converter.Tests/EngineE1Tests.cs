@@ -31,7 +31,7 @@ namespace Converter.Tests
             string converted = _g3930.FindTypes(code, false, false, false, false, "counter.cpp", new HashSet<string>(), null, null);
 
             Assert.Contains("class Counter", converted);
-            Assert.Contains("private List<int> values;", converted);
+            Assert.Contains("private List<int> values = new List<int>();", converted);
             Assert.Contains("public int Total()", converted);
             Assert.Contains("for (int i = 0; i < values.Count; i++)", converted);
             Assert.Contains("{\r\n            sum += values[i];\r\n        }", converted);

@@ -246,7 +246,9 @@ internal static class _g3850
         { @"(?<![\w.])(std::)?vector\s*<", "List<" }, { @"(?<![\w.])(std::)?list\s*<", "LinkedList<" }, { @"(?<![\w.])(std::)?map\s*<", "SortedDictionary<" },
         { @"(?<![\w.])(std::)?unordered_map\s*<", "Dictionary<" }, { @"(?<![\w.])(std::)?set\s*<", "SortedSet<" }, { @"(?<![\w.])(std::)?unordered_set\s*<", "HashSet<" },
         { @"(?<![\w.])(std::)?stack\s*<", "Stack<" }, { @"(?<![\w.])(std::)?queue\s*<", "Queue<" }, { @"(?<![\w.])wstring\b", "string" },
-        { @"\bstd::shared_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\bstd::unique_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\bconst\s+char\s*\*", "string" }
+        { @"\bstd::shared_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\bstd::unique_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\bconst\s+char\s*\*", "string" },
+        { @"(?<![\w.])(std::)?(exception|runtime_error|logic_error)\b", "Exception" }, { @"(?<![\w.])(std::)?invalid_argument\b", "ArgumentException" },
+        { @"(?<![\w.])(std::)?out_of_range\b", "ArgumentOutOfRangeException" }
     };
 
     /// <summary>
@@ -318,8 +320,10 @@ internal static class _g3850
             line = Regex.Replace(line, @"(=\s*)" + type + @"\s*\(", "$1new " + typeName + "(");
             line = Regex.Replace(line, @"=\s*\{\s*\}", "= new " + typeName + "()");
             line = Regex.Replace(line, @"=\s*\{\s*(.*?)\s*\}\s*;", "= new " + typeName + "() {$1};");
+            line = Regex.Replace(line, @"^(\s*[^=(]*\b\w+)\s*;\s*$", "$1 = new " + typeName + "();");
         }
-        else if (typeName.Length > 0 && declaredVariable.Length > 0 && !IsBuiltInType(typeName) && !Regex.IsMatch(line, @"^[^=(]*[\*&]"))
+        else if (typeName.Length > 0 && declaredVariable.Length > 0 && !IsBuiltInType(typeName) && !Regex.IsMatch(line, @"^[^=(]*[\*&]")
+            && (_g3983._g3984._g2779 == null || !_g3983._g3984._g2779.Contains(typeName)))
         {
             string[] declarators = StringUtils.Copyright_LorriVik_g3051(line.Substring(match.Groups[2].Index).TrimEnd().TrimEnd(';'), ',', true);
             if (declarators.Length > 1)
@@ -351,6 +355,11 @@ internal static class _g3850
             line = Regex.Replace(line, @"^(\s*)const\b", "$1readonly");
         }
         line = Regex.Replace(line, @"^(\s*(?:\w+\s+)*?[\w<>,.]+)\s*\*+\s*(\w+\s*(=|;|,))", "$1 $2");
+        if (kind != _g604.None && Regex.IsMatch(line, @"^\s*(const\s+)?[\w<>,.]+\s*&\s*\w+"))
+        {
+            // A local reference is the variable itself in C#; a const one is no compile-time constant.
+            line = Regex.Replace(line, @"^(\s*)(?:const\s+)?([\w<>,.]+)\s*&\s*(\w+)", "$1$2 $3");
+        }
         line = Regex.Replace(line, @"\bNULL\b|\bnullptr\b", "null");
     }
 
@@ -766,7 +775,7 @@ internal static partial class _g714
     /// <summary>
     /// "throw;" inside a catch is the same in C#; "throw x" of a value is "throw new".
     /// </summary>
-    public static void _g742(ref string line) => line = Regex.Replace(line, @"\bthrow\s+(std::)?(\w+)\s*\(", "throw new $2(");
+    public static void _g742(ref string line) => line = Regex.Replace(line, @"\bthrow\s+(std::)?(\w+)\s*\(", match => "throw new " + _g3850.ConvertTypes(match.Groups[2].Value) + "(");
 }
 
 /// <summary>

@@ -139,7 +139,7 @@ namespace CPlusPlusToCSharpConverter
                     {
                         return -1;
                     }
-                    if (c == '{' && trimmed.IndexOf('}', i) > -1 && before.Length > 0 && Regex.IsMatch(before, @"\w\s*$") && !Regex.IsMatch(before, @"^(class|struct|union|enum|namespace|else|do|try)\b"))
+                    if (c == '{' && trimmed.IndexOf('}', i) > -1 && before.Length > 0 && Regex.IsMatch(before, @"\w\s*$") && !Regex.IsMatch(before, @"^(class|struct|union|enum|namespace|else|do|try)\b|\)(\s*(const|override|final|noexcept|volatile))+$"))
                     {
                         return -1;
                     }
