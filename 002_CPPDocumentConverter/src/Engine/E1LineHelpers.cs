@@ -425,6 +425,7 @@ internal static class _g3850
     {
         isProperty = false;
         hasExtraLines = false;
+        ConvertMemberInitializers(ref line, lines, lineIndex, baseTypes);
         line = ConvertTypes(line);
         line = Regex.Replace(line, @"\)\s*const\s*(?=[{;]|$)", ")");
         line = Regex.Replace(line, @"(\w)\s*&\s+(\w)", "$1 $2");
@@ -437,6 +438,64 @@ internal static class _g3850
             methodInfo = new _g355 { Copyright_LorriVik_g146 = match.Groups[2].Value, Copyright_LorriVik_g356 = match.Groups[1].Value };
             methodInfo._g147 = match.Groups[3].Value.Trim();
         }
+    }
+
+    /// <summary>
+    /// A constructor's member initializer list: a base class's constructor call stays as
+    /// ": base(...)", and each member is set at the start of the body ("this.m = v;", with new
+    /// for an object member).
+    /// </summary>
+    private static void ConvertMemberInitializers(ref string line, List<string> lines, int lineIndex, List<_g357> baseTypes)
+    {
+        int close = line.IndexOf('(') == -1 ? -1 : _g165._g173(line, line.IndexOf('('));
+        Match list = Regex.Match(close == -1 ? "" : line.Substring(close + 1), @"^\s*:\s*(.+?)\s*$");
+        int brace = _g3179.Copyright_LorriVik_g3231(lines, lineIndex + 1);
+        if (!list.Success || brace == -1 || lines[brace].Trim() != "{")
+        {
+            return;
+        }
+        string baseCall = "";
+        string indent = StringUtils._g3023(lines[brace]) + _g3767._g3779;
+        int insertAt = brace + 1;
+        foreach (string initializer in StringUtils.Copyright_LorriVik_g3051(list.Groups[1].Value, ',', true))
+        {
+            Match item = Regex.Match(initializer, @"^([\w:]+)\s*[({](.*)[)}]$");
+            if (!item.Success)
+            {
+                return;
+            }
+            string name = item.Groups[1].Value;
+            string value = item.Groups[2].Value.Trim();
+            if (baseTypes != null && baseTypes.Exists(baseType => baseType._g360 == name || baseType._g359 == name))
+            {
+                baseCall = " : base(" + value + ")";
+                continue;
+            }
+            string type = MemberType(lines, lineIndex, name);
+            if (type.Length > 0 && !IsBuiltInType(type) && (value.Length == 0 || StringUtils.Copyright_LorriVik_g3051(value, ',', true).Length > 1))
+            {
+                value = "new " + ConvertTypes(type) + "(" + value + ")";
+            }
+            lines.Insert(insertAt++, indent + "this." + name + " = " + value + ";");
+        }
+        line = line.Substring(0, close + 1) + baseCall;
+    }
+
+    /// <summary>
+    /// The declared type of a member of the class, from its declaration above the line; "" if
+    /// it is a pointer or not found.
+    /// </summary>
+    private static string MemberType(List<string> lines, int lineIndex, string name)
+    {
+        for (int i = lineIndex - 1; i >= 0; i--)
+        {
+            Match declaration = Regex.Match(lines[i], @"^\s*(?:const\s+|static\s+)*([\w:<>,.]+)\s*(\*?)\s*\b" + Regex.Escape(name) + @"\s*(;|=|\[)");
+            if (declaration.Success)
+            {
+                return declaration.Groups[2].Value.Length > 0 ? "" : declaration.Groups[1].Value;
+            }
+        }
+        return "";
     }
 
     public static void _g3858(ref string line, _g3930._g3932 state, string propertyName, List<string> lines, int lineIndex, string className, StringBuilder target)
