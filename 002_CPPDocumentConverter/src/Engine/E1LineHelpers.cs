@@ -130,9 +130,42 @@ internal static partial class _g607
     }
 
     /// <summary>
-    /// "goto" labels, which the pass writes as they are.
+    /// More than one statement on the line ("a = 1; b = 2;"), outside a for header.
     /// </summary>
-    public static bool _g673(string line) => Regex.IsMatch(line, @"^\s*\w+\s*:\s*$") && !line.Contains("default");
+    public static bool _g673(string line) => !Regex.IsMatch(line, @"^\s*for\s*\(") && Statements(line).Count > 1;
+
+    /// <summary>
+    /// The statements of a line, each with its ';', split where the ';' is outside brackets and literals.
+    /// </summary>
+    public static List<string> Statements(string line)
+    {
+        var statements = new List<string>();
+        int depth = 0, start = 0;
+        char quote = '\0';
+        for (int i = 0; i < line.Length; i++)
+        {
+            char c = line[i];
+            if (quote != '\0')
+            {
+                if (c == '\\') i++;
+                else if (c == quote) quote = '\0';
+            }
+            else if (c == '"' || c == '\'') quote = c;
+            else if (c == '(' || c == '[' || c == '{') depth++;
+            else if (c == ')' || c == ']' || c == '}') depth--;
+            else if (c == '/' && i + 1 < line.Length && line[i + 1] == '/') break;
+            else if (c == ';' && depth == 0)
+            {
+                statements.Add(line.Substring(start, i + 1 - start).Trim());
+                start = i + 1;
+            }
+        }
+        if (line.Substring(start).Trim().Length > 0 && statements.Count > 0)
+        {
+            statements[statements.Count - 1] += " " + line.Substring(start).Trim();
+        }
+        return statements;
+    }
 
     /// <summary>
     /// Notes for C++ forms in the line that C# has no equivalent for.
@@ -580,10 +613,16 @@ internal static partial class _g1040
     }
 
     /// <summary>
-    /// A "label:" line is written as it is.
+    /// The statements of the line go on lines of their own, after it, and are converted next.
     /// </summary>
     public static void Copyright_LorriVik_g1056(ref string line, List<string> lines, int index)
     {
+        string indent = StringUtils._g3023(line);
+        List<string> statements = _g607.Statements(line);
+        for (int i = statements.Count - 1; i >= 0; i--)
+        {
+            lines.Insert(index + 1, indent + statements[i]);
+        }
     }
 
     /// <summary>

@@ -106,7 +106,26 @@ internal static class _g959
     public static void _g969(ref string line)
     {
         line = Regex.Replace(line, @"(?<![\w.])(std::)?puts\s*\(", "Console.WriteLine(");
-        line = Regex.Replace(line, @"(?<![\w.])(std::)?printf\s*\(", "Console.Write(");
+        line = Regex.Replace(line, @"(?<![\w.])(std::)?printf\s*\(\s*""((?:[^""\\]|\\.)*)""", match => "Console.Write(\"" + FormatString(match.Groups[2].Value) + "\"");
+    }
+
+    /// <summary>
+    /// A printf format as a .NET composite format: "%d" is "{0}", "%.2f" is "{0:F2}", "%x" is
+    /// "{0:x}", "%%" is "%", and braces are doubled.
+    /// </summary>
+    private static string FormatString(string format)
+    {
+        int argument = 0;
+        return Regex.Replace(format.Replace("{", "{{").Replace("}", "}}"), @"%%|%[-+ #0]*(\d*)(?:\.(\d+))?(hh|h|ll|l|L|z)?([diucsfFxXeEgGp])", match =>
+        {
+            if (match.Value == "%%") return "%";
+            string width = match.Groups[1].Value.Length > 0 ? "," + (match.Value.Contains("-") ? "-" : "") + match.Groups[1].Value : "";
+            string type = match.Groups[4].Value;
+            string precision = match.Groups[2].Value;
+            string spec = "fF".Contains(type) ? ":F" + (precision.Length > 0 ? precision : "6") : "eE".Contains(type) ? ":" + type + (precision.Length > 0 ? precision : "6")
+                : "xX".Contains(type) ? ":" + type : "";
+            return "{" + argument++ + width + spec + "}";
+        });
     }
 
     public static void _g967(ref string line) => line = Regex.Replace(line, @"(?<![\w.])assert\s*\(", "System.Diagnostics.Debug.Assert(");
