@@ -279,7 +279,7 @@ internal static class _g3850
         { @"(?<![\w.])(std::)?vector\s*<", "List<" }, { @"(?<![\w.])(std::)?list\s*<", "LinkedList<" }, { @"(?<![\w.])(std::)?map\s*<", "SortedDictionary<" },
         { @"(?<![\w.])(std::)?unordered_map\s*<", "Dictionary<" }, { @"(?<![\w.])(std::)?set\s*<", "SortedSet<" }, { @"(?<![\w.])(std::)?unordered_set\s*<", "HashSet<" },
         { @"(?<![\w.])(std::)?stack\s*<", "Stack<" }, { @"(?<![\w.])(std::)?queue\s*<", "Queue<" }, { @"(?<![\w.])wstring\b", "string" },
-        { @"\bstd::shared_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\bstd::unique_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\bconst\s+char\s*\*", "string" },
+        { @"\bstd::shared_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\bstd::unique_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\b(const\s+)?char\s*\*(?!\*)", "string " },
         { @"(?<![\w.])(std::)?(exception|runtime_error|logic_error)\b", "Exception" }, { @"(?<![\w.])(std::)?invalid_argument\b", "ArgumentException" },
         { @"(?<![\w.])(std::)?out_of_range\b", "ArgumentOutOfRangeException" }
     };
@@ -343,6 +343,7 @@ internal static class _g3850
         out string declaredVariable, string access, _g604 kind, out string typeName)
     {
         line = ConvertTypes(line);
+        ConvertArrayDeclaration(ref line);
         Match match = Regex.Match(line, @"^\s*(?:static\s+|const\s+)*([\w<>,\s\.]+?)[\s\*&]+(\w+)\s*(=|;|\[|\{|\(|,)");
         typeName = match.Success ? match.Groups[1].Value.Trim() : "";
         declaredVariable = match.Success ? match.Groups[2].Value : "";
@@ -394,6 +395,35 @@ internal static class _g3850
             line = Regex.Replace(line, @"^(\s*)(?:const\s+)?([\w<>,.]+)\s*&\s*(\w+)", "$1$2 $3");
         }
         line = Regex.Replace(line, @"\bNULL\b|\bnullptr\b", "null");
+    }
+
+    /// <summary>
+    /// C arrays: "T a[n];" is "T[] a = new T[n];", "char s[] = "..."" is a string, and an array of
+    /// arrays is a jagged array of its rows.
+    /// </summary>
+    private static void ConvertArrayDeclaration(ref string line)
+    {
+        line = Regex.Replace(line, @"^(\s*(?:const\s+)?)char\s+(\w+)\s*\[\s*\w*\s*\]\s*=\s*(?="")", "$1string $2 = ");
+        line = Regex.Replace(line, @"^(\s*(?:(?:static|const)\s+)*)([\w<>.]+)\s+(\w+)\s*\[\s*(\w+)\s*\]\s*;", "$1$2[] $3 = new $2[$4];");
+        Match jagged = Regex.Match(line, @"^(\s*(?:(?:static|const)\s+)*)([\w<>.]+)\s+(\w+)\s*\[\s*(\d*)\s*\]\s*\[\s*(\w+)\s*\]\s*(=\s*\{(.*)\}\s*)?;");
+        if (!jagged.Success || (jagged.Groups[6].Value.Length == 0 && jagged.Groups[4].Value.Length == 0))
+        {
+            return;
+        }
+        string type = jagged.Groups[2].Value;
+        var rows = new List<string>();
+        if (jagged.Groups[6].Value.Length > 0)
+        {
+            foreach (string row in StringUtils.Copyright_LorriVik_g3051(jagged.Groups[7].Value, ',', true))
+            {
+                rows.Add("new " + type + "[] " + row);
+            }
+        }
+        else
+        {
+            rows.AddRange(Enumerable.Repeat("new " + type + "[" + jagged.Groups[5].Value + "]", int.Parse(jagged.Groups[4].Value)));
+        }
+        line = jagged.Groups[1].Value + type + "[][] " + jagged.Groups[3].Value + " = { " + string.Join(", ", rows) + " };";
     }
 
     private static bool IsBuiltInType(string typeName) => _g4084.IsValueType(typeName) || Regex.IsMatch(typeName,
@@ -461,8 +491,8 @@ internal static class _g3850
         ConvertMemberInitializers(ref line, lines, lineIndex, baseTypes);
         line = ConvertTypes(line);
         line = Regex.Replace(line, @"\)\s*const\s*(?=[{;]|$)", ")");
-        line = Regex.Replace(line, @"(\w)\s*&\s+(\w)", "$1 $2");
         line = Regex.Replace(line, @"\bvoid\s*\)", ")");
+        hasExtraLines = ConvertParameters(ref line, methodName, access, extraLines);
         isStatic = Regex.IsMatch(line, @"^\s*static\b");
         methodInfo = null;
         Match match = Regex.Match(line, @"^\s*(?:\w+\s+)*?([\w<>\.]+)[\s\*&]+(\w+)\s*\((.*)\)");
@@ -529,6 +559,84 @@ internal static class _g3850
             }
         }
         return "";
+    }
+
+    /// <summary>
+    /// The parameters in C# form: "const T&amp;" and a pointer or reference to an object are the
+    /// object, a pointer or reference to a value is "ref", an array parameter is "T[]". A trailing
+    /// pointer to a value that defaults to NULL is a "ref Nullable&lt;T&gt;", and an overload
+    /// without it (returned in extraLines) passes a null one.
+    /// </summary>
+    private static bool ConvertParameters(ref string line, string methodName, string access, List<string> extraLines)
+    {
+        Match name = Regex.Match(line, (methodName.Length > 0 ? Regex.Escape(methodName) : @"\w+") + @"\s*\(");
+        int open = name.Success ? name.Index + name.Length - 1 : -1;
+        int close = open == -1 ? -1 : _g165._g173(line, open);
+        if (close == -1 || close == open + 1)
+        {
+            return false;
+        }
+        var parameters = new List<string>();
+        var defaulted = new List<(string Type, string Name)>();
+        foreach (string parameter in StringUtils.Copyright_LorriVik_g3051(line.Substring(open + 1, close - open - 1), ',', true))
+        {
+            string[] parts = StringUtils.Copyright_LorriVik_g3051(parameter, '=', true);
+            string declaration = parts[0];
+            string defaultValue = parts.Length > 1 ? parts[1] : "";
+            Match array = Regex.Match(declaration, @"^(.*?)\s*\b(\w+)\s*((\[\s*\w*\s*\])+)$");
+            Match pointer = Regex.Match(declaration, @"^(const\s+)?([\w<>,.]+)\s*([\*&])\s*(\w+)$");
+            if (array.Success)
+            {
+                declaration = array.Groups[1].Value + string.Concat(Enumerable.Repeat("[]", Regex.Matches(array.Groups[3].Value, @"\[").Count)) + " " + array.Groups[2].Value;
+            }
+            else if (pointer.Success)
+            {
+                string type = pointer.Groups[2].Value;
+                bool isValue = _g4084.IsValueType(type) && type != "char" && type != "void";
+                if (isValue && pointer.Groups[3].Value == "*" && Regex.IsMatch(defaultValue, @"^(NULL|nullptr|0|null)$"))
+                {
+                    defaulted.Add((type, pointer.Groups[4].Value));
+                    declaration = "ref Nullable<" + type + "> " + pointer.Groups[4].Value;
+                    defaultValue = "";
+                }
+                else
+                {
+                    declaration = (isValue && pointer.Groups[1].Value.Length == 0 ? "ref " : "") + type + " " + pointer.Groups[4].Value;
+                }
+            }
+            parameters.Add(declaration + (defaultValue.Length > 0 ? " = " + defaultValue : ""));
+        }
+        string header = line.Substring(0, open + 1);
+        line = header + string.Join(", ", parameters) + line.Substring(close);
+        if (defaulted.Count == 0 || defaulted.Count != parameters.FindAll(parameter => parameter.StartsWith("ref Nullable<")).Count)
+        {
+            return false;
+        }
+        // The overload without the defaulted parameters.
+        string indent = StringUtils._g3023(line);
+        bool returnsValue = !Regex.IsMatch(header, @"\bvoid\s+\w+\s*\($") && Regex.IsMatch(header, @"\w\s+\w+\s*\($");
+        var arguments = new List<string>();
+        var body = new List<string>();
+        foreach (string parameter in parameters)
+        {
+            Match nullable = Regex.Match(parameter, @"^ref Nullable<(.+)> (\w+)$");
+            if (nullable.Success)
+            {
+                body.Add(indent + _g3767._g3779 + "System.Nullable<" + nullable.Groups[1].Value + "> tempVar" + (body.Count == 0 ? "" : body.Count.ToString()) + " = null;");
+                arguments.Add("ref tempVar" + (body.Count == 1 ? "" : (body.Count - 1).ToString()));
+            }
+            else
+            {
+                arguments.Add(Regex.Match(parameter, @"(\w+)(\s*=.*)?$").Groups[1].Value);
+            }
+        }
+        string overloadParameters = string.Join(", ", parameters.FindAll(parameter => !parameter.StartsWith("ref Nullable<")));
+        extraLines.Add(indent + (access.Length > 0 && !Regex.IsMatch(header, @"^\s*(public|private|protected|internal)\b") ? access + " " : "") + header.Trim() + overloadParameters + ")");
+        extraLines.Add(indent + "{");
+        extraLines.AddRange(body);
+        extraLines.Add(indent + _g3767._g3779 + (returnsValue ? "return " : "") + methodName + "(" + string.Join(", ", arguments) + ");");
+        extraLines.Add(indent + "}");
+        return true;
     }
 
     public static void _g3858(ref string line, _g3930._g3932 state, string propertyName, List<string> lines, int lineIndex, string className, StringBuilder target)
