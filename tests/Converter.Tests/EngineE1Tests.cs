@@ -25,7 +25,7 @@ namespace Converter.Tests
         [Fact]
         public void LinePassWritesClassesMethodsAndStatementsInCSharp()
         {
-            string code = "class Counter\n{\nprivate:\n    std::vector<int> values;\n    int first;\npublic:\n    Counter(int start) : first(start) {}\n    int Total() const\n    {\n        int sum = 0;\n"
+            string code = "class Counter\n{\nprivate:\n    std::vector<int> values;\n    int first;\npublic:\n    Counter(int start) : first(start) {}\n    void Fill(int& count, const Counter& other, int values[]) {}\n    int Total() const\n    {\n        int sum = 0;\n"
                 + "        for (int i = 0; i < values.size(); i++)\n            sum += values[i];\n        return sum;\n    }\n};\n";
             CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
             string converted = _g3930.FindTypes(CPlusPlusToCSharpConverter.Preprocessor.NormalizeText(code, "counter.cpp"), false, false, false, false, "counter.cpp", new HashSet<string>(), null, null);
@@ -33,6 +33,7 @@ namespace Converter.Tests
             Assert.Contains("class Counter", converted);
             Assert.Contains("private List<int> values = new List<int>();", converted);
             Assert.Contains("public Counter(int start)\r\n    {\r\n        this.first = start;\r\n    }", converted);
+            Assert.Contains("public void Fill(ref int count, Counter other, int[] values)", converted);
             Assert.Contains("public int Total()", converted);
             Assert.Contains("for (int i = 0; i < values.Count; i++)", converted);
             Assert.Contains("{\r\n            sum += values[i];\r\n        }", converted);
