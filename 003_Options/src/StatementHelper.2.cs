@@ -4,7 +4,7 @@ using System.Text;
 /// <summary>
 /// Contains methods that operate on input strings representing code statements during conversion.
 /// </summary>
-internal static class StatementHelper
+internal static partial class StatementHelper
 {
     private static readonly List<string> UnaryOperators = [];
     private static readonly List<string> MultiplicativeOperators = [];

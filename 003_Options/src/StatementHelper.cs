@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-internal static class StatementHelper
+internal static partial class StatementHelper
 {
     /// <summary>
     /// Marker text for lines whose layout must be kept across lines. Both ExtractMultilineMarker
