@@ -22,6 +22,5 @@ global using TextFinder = CodeSearcher;
 global using FindTarget = CodeVersion;
 global using UIHelper = Common;
 global using UiHelper = Common;
-global using FileHelper = Utils;
 global using TextUtility = StringUtils;
 global using IncludedNamespaceTypeNameList = Copyright_LorriVik_g2846;
