@@ -115,7 +115,7 @@ internal sealed partial class CodeSearcher
 
         // Searching starts one character past the current selection start, so an occurrence that
         // is already selected is skipped. When nothing is found from there, the search wraps to
-        // the top. RichTextBox.Find selects a match itself.
+        // the top. A match is selected.
         int position = -1;
 
         // Near the end of the text, the forward search is skipped and the search goes straight to
@@ -133,6 +133,11 @@ internal sealed partial class CodeSearcher
             {
                 MessageHelper.ShowInformation(owner, "The term \"" + searchTerm + "\" was not found.");
             }
+        }
+
+        if (position > -1)
+        {
+            textBox.Select(position, searchTerm.Length);
         }
     }
 }
