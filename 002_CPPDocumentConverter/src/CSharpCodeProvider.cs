@@ -148,7 +148,7 @@ internal enum UsingAliasContext
 /// Values are implicit and follow declaration order, so adding a note anywhere but the end
 /// renumbers every note after it; append new notes if values are ever stored or cast.
 /// </summary>
-internal enum ConversionNote
+public enum ConversionNote
 {
 	InvalidSyntax,
 	DefineConstantsPreprocessorFlags,

@@ -6,7 +6,7 @@ using System.Text;
 /// Static collector shared across the whole conversion. Counts survive ResetList and are cleared
 /// only by ResetMessageCounts, so totals can span many lists of queued messages.
 /// </summary>
-public static class Messages
+public static partial class Messages
 {
 	private const string OriginalLineTrackingComment = "ORIGINAL LINE: ";
 	private static int _noteCount;

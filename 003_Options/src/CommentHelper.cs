@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-public static class CommentHelper
+public static partial class CommentHelper
 {
     /// <summary>
     /// CommentMarker is mutable and starts as the source marker. The split and search methods all

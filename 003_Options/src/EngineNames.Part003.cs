@@ -14,7 +14,7 @@ public static partial class Messages
     internal static bool Copyright_LorriVik_g2676(Message message) => IsMessageInList(message);
 }
 
-internal partial class MessageItem
+public sealed partial class MessageItem
 {
     public static string _g379(Message message) => GetSettingKey(message);
 }
