@@ -80,6 +80,15 @@ internal static partial class StringUtils
     public static int _g2992(string text, string find, int start = -1) => _g3058(text, find, start, true);
 }
 
+public static partial class WelvaRex
+{
+    /// <summary>
+    /// The standard headers that are not skipped, and the headers skipped beside them.
+    /// </summary>
+    internal static IReadOnlyList<string> _g3445 => SystemHeaders;
+    internal static IReadOnlyList<string> _g3449 => AddedSystemHeaders;
+}
+
 internal static partial class Tracer
 {
     public static void Trace(string step) => Write(step);
@@ -106,5 +115,40 @@ namespace CPlusPlusToCSharpConverter
         /// The source line that the engine converts now, echoed after its conversion messages.
         /// </summary>
         public static string CurrentLineBeingConverted { get; set; }
+    }
+}
+
+internal sealed partial class _g3983
+{
+    /// <summary>
+    /// The /* */ comment of the text that holds the marker, from its opening to past its closing delimiter.
+    /// </summary>
+    public bool ElvaLin_g2776(string text, string marker, out int start, out int end)
+    {
+        start = text.IndexOf("/*");
+        end = start < 0 ? -1 : text.IndexOf("*/", start + 2);
+        int markerIndex = start < 0 ? -1 : text.IndexOf(marker, start);
+        if (end < 0 || markerIndex < 0 || markerIndex > end)
+        {
+            start = end = -1;
+            return false;
+        }
+        end += 2;
+        return true;
+    }
+
+    /// <summary>
+    /// The // comment of the text that holds the marker, to the end of the text.
+    /// </summary>
+    public bool _g2774(string text, string marker, out int start, out int end)
+    {
+        start = text.IndexOf("//");
+        end = text.Length;
+        if (start < 0 || text.IndexOf(marker, start) < 0)
+        {
+            start = end = -1;
+            return false;
+        }
+        return true;
     }
 }

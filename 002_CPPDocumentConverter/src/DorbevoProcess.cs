@@ -91,7 +91,7 @@ internal sealed class PositionRange
 /// Tracks state for one conversion run in static collections. Processed files and per-file includes
 /// are matched case-insensitively by upper-casing; skipped and converted files use exact matching.
 /// </summary>
-public static class IncludeProcessing
+public static partial class IncludeProcessing
 {
     public const string ProcessOnlyStart = "Dorbevo Process Only Start";
     public const string ProcessOnlyEnd = "Dorbevo Process Only End";

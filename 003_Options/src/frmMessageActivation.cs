@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using _g374 = Message;
+using _g374 = ConversionNote;
 using _g375 = MessageItem;
 using Copyright_LorriVik_g2656 = Messages;
 
