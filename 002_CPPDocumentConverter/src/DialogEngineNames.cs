@@ -1,10 +1,12 @@
-// The names that the engine's message list (Messages) and include list (IncludeProcessing) call for other classes.
+// The names that 002's dialogs, the engine's message list (Messages) and include list (IncludeProcessing) call for other classes.
 global using Message = ConversionNote;
 global using MessageType = CSharpToCPlusPlus.CommentKind;
 global using MessageDefinitions = Messages;
 global using TextSearch = StringUtils;
 global using ParenthesisHelper = StringUtils;
 global using Log = Tracer;
+global using HelpWindow = Common;
+global using frmItemName = ConverterForms.frmItemName;
 using System.Collections.Generic;
 
 /// <summary>
@@ -150,5 +152,24 @@ internal sealed partial class _g3983
             return false;
         }
         return true;
+    }
+}
+
+internal static partial class Settings
+{
+    public static IReadOnlyList<string> TypesToConvertToStructs => WelvaRex.TypesConvertingToStructs;
+    public static void SetTypesToConvertToStructs(List<string> types) => WelvaRex.SetTypesConvertingToStructs(types);
+}
+
+internal static partial class Common
+{
+    public static void HelpAnchor(string anchor) => ShowHelp(anchor);
+}
+
+namespace ConverterForms
+{
+    internal partial class frmItemName
+    {
+        public string Item => ItemName;
     }
 }

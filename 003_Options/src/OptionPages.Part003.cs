@@ -119,7 +119,7 @@ internal static class DiagnosticOptions
 /// <summary>
 /// The encoding that converted files are written in.
 /// </summary>
-internal static class Settings
+internal static partial class Settings
 {
     public static int FileEncodingCodePage { get => WelvaRex.GetInt("file_encoding_code_page", 65001); set => WelvaRex.SetInt("file_encoding_code_page", value); }
     public static bool IncludeByteOrderMark { get => WelvaRex.GetBool("include_byte_order_mark", true); set => WelvaRex.SetBool("include_byte_order_mark", value); }
