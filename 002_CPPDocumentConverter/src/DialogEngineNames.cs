@@ -6,6 +6,7 @@ global using TextSearch = StringUtils;
 global using ParenthesisHelper = StringUtils;
 global using Log = Tracer;
 global using HelpWindow = Common;
+global using HelpTopics = Common;
 global using frmItemName = ConverterForms.frmItemName;
 using System.Collections.Generic;
 
@@ -103,6 +104,45 @@ namespace Options
         public static string CSNoteCommentPrefix => Copyright_LorriVik_g251.Copyright_LorriVik_g266;
         public static string CSWarningCommentPrefix => Copyright_LorriVik_g251._g268;
         public static string CSTaskCommentPrefix => Copyright_LorriVik_g251._g270;
+    }
+
+    /// <summary>
+    /// The C++ source options under the names that the C# miscellaneous options dialog uses.
+    /// </summary>
+    internal static class CppSource
+    {
+        public static bool ExpandMacrosInline { get => CppConversionOptions.ExpandMacros; set => CppConversionOptions.ExpandMacros = value; }
+        public static bool IncludeCommentedDefineMacro { get => CppConversionOptions.IncludeCommentedDefineMacros; set => CppConversionOptions.IncludeCommentedDefineMacros = value; }
+        public static bool DetectCopyAssignmentOrConstruction { get => CppConversionOptions.DetectCopyAssignmentOrConstruction; set => CppConversionOptions.DetectCopyAssignmentOrConstruction = value; }
+        public static bool TrueFalseMacrosToBoolLiterals { get => CppConversionOptions.ConvertTrueFalseMacrosToBoolLiterals; set => CppConversionOptions.ConvertTrueFalseMacrosToBoolLiterals = value; }
+        public static bool ConvertBOOLTypedefToBool { get => CppConversionOptions.ConvertBoolTypedefToBoolean; set => CppConversionOptions.ConvertBoolTypedefToBoolean = value; }
+        public static bool ConvertCharacterPointersToStrings { get => CppConversionOptions.ConvertCharPointersToStrings; set => CppConversionOptions.ConvertCharPointersToStrings = value; }
+        public static bool ConvertCharacterArraysToStrings { get => CppConversionOptions.ConvertCharArraysToStrings; set => CppConversionOptions.ConvertCharArraysToStrings = value; }
+        public static bool AssumeUsingNamespaceStdForSnippets { get => CppConversionOptions.AssumeUsingNamespaceStdForSnippets; set => CppConversionOptions.AssumeUsingNamespaceStdForSnippets = value; }
+        public static string FileExtensions { get => CppConversionOptions.FileExtensions; set => CppConversionOptions.FileExtensions = value; }
+    }
+
+    public static partial class Output
+    {
+        public static bool AccumulateFreeFunctionsAndFieldsInSingleFile { get => CSharpStructureOptions.KeepGlobalsInASingleFile; set => CSharpStructureOptions.KeepGlobalsInASingleFile = value; }
+        public static bool CombineNamespaces { get => CSharpStructureOptions.CombineNestedNamespaces; set => CSharpStructureOptions.CombineNestedNamespaces = value; }
+        public static bool ConvertPublicFieldsToAutoProps { get => CSharpStructureOptions.ConvertPublicFieldsToAutoProperties; set => CSharpStructureOptions.ConvertPublicFieldsToAutoProperties = value; }
+        public static string DefaultNamespace { get => CSharpStructureOptions.DefaultNamespace; set => CSharpStructureOptions.DefaultNamespace = value; }
+    }
+
+    internal static class Parameters
+    {
+        public static bool CSharpInParams { get => ConstUsageFixer.convertConstParams; set => ConstUsageFixer.convertConstParams = value; }
+    }
+
+    internal static class Declarations
+    {
+        public static bool UseTargetTypedNew { get => CSharpOutputOptions.UseTargetTypedNew; set => CSharpOutputOptions.UseTargetTypedNew = value; }
+    }
+
+    internal static partial class General
+    {
+        public static bool ConflictRenamingTagIsSuffix { get => ConflictRenamingUseSuffix; set => ConflictRenamingUseSuffix = value; }
     }
 }
 

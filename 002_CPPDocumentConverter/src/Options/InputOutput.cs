@@ -11,7 +11,7 @@ namespace Options
     /// <summary>
     /// How the converted code is written.
     /// </summary>
-    public static class Output
+    public static partial class Output
     {
         public static bool LineFeedsOnly => WelvaRex.GetBool("slash_n_line_endings", false);
     }
