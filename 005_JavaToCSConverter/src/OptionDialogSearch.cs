@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
@@ -13,35 +12,6 @@ internal static class OptionDialogSearch
 	/// Each option dialog whose control texts hold the search term, ignoring case, with the index of
 	/// the tab page that holds the first match (-1 when it is on no tab page).
 	/// </summary>
-	public static List<OptionDialogMatch> FindDialogs(string searchTerm)
-	{
-		List<OptionDialogMatch> matches = new List<OptionDialogMatch>();
-		foreach (string dialogName in OptionDialogs.Names)
-		{
-			using (Form dialog = OptionDialogs.Create(dialogName, -1))
-			{
-				int tabIndex;
-				if (dialog != null && FindText(dialog, searchTerm.Trim(), -1, out tabIndex))
-					matches.Add(new OptionDialogMatch(dialogName, tabIndex));
-			}
-		}
-		return matches;
-	}
-
-	private static bool FindText(Control parent, string searchTerm, int tabIndex, out int foundTabIndex)
-	{
-		foreach (Control control in parent.Controls)
-		{
-			int controlTabIndex = control is TabPage page ? ((TabControl)parent).TabPages.IndexOf(page) : tabIndex;
-			if (control.Text.IndexOf(searchTerm, StringComparison.OrdinalIgnoreCase) > -1)
-			{
-				foundTabIndex = controlTabIndex;
-				return true;
-			}
-			if (FindText(control, searchTerm, controlTabIndex, out foundTabIndex))
-				return true;
-		}
-		foundTabIndex = -1;
-		return false;
-	}
+	public static List<OptionDialogMatch> FindDialogs(string searchTerm) =>
+		GUIInformation.GetControlsWithText(searchTerm.Trim()).ConvertAll(match => new OptionDialogMatch(match.GroupName, match.TabIndex));
 }
