@@ -12,5 +12,5 @@ global using LibraryFreeFunctionMappingsForm = frmCPlusFreeFunctionReplacements;
 global using HeaderFileOptionsForm = frmCPlusSourceHeaderFiles;
 global using SystemHeadersForm = frmSystemHeaders;
 global using ProjectsAndFilesForm = TargetForms.frmPackageAndFileOptions;
-global using MiscellaneousOptionsForm = frmMiscOptions;
+global using MiscellaneousOptionsForm = Copyright_LorriVik.frmMiscOptions;
 global using CustomConversionsForm = frmAdditionsAndOmissions;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -11,6 +12,79 @@ namespace Converter.Tests
     {
         private static void Click(frmMain form, string handler) =>
             typeof(frmMain).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+
+        /// <summary>
+        /// Clicks the button and returns the text of the message box that the click shows, closing it.
+        /// </summary>
+        private static string MessageOnClick(Button button)
+        {
+            string message = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null)
+                {
+                    timer.Stop();
+                    message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                    box.Close();
+                }
+            };
+            timer.Start();
+            button.PerformClick();
+            timer.Stop();
+            return message;
+        }
+
+        [Fact]
+        public void SystemHeadersOkDecidesWhichIncludesTheConversionSkips()
+        {
+            using (Form dialog = OptionDialogs.Create("System Headers", -1))
+            {
+                dialog.Show();
+                var defaults = ProgramRun.Part<CheckedListBox>(dialog, "DefaultHeaders");
+                defaults.SetItemChecked(defaults.Items.IndexOf("algorithm"), false);
+                var added = ProgramRun.Part<ListView>(dialog, "lsvAdditionalHeaders");
+                added.Items.Add("mine.h");
+                Assert.Equal("The item 'mine.h' does not look like a header name.", MessageOnClick(ProgramRun.Part<Button>(dialog, "cmdOK")));
+                added.Items[0].Text = "mine";
+                ProgramRun.Part<Button>(dialog, "cmdOK").PerformClick();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            }
+            Assert.False(IncludeProcessing.ShouldSkipInclude("algorithm"));
+            Assert.True(IncludeProcessing.ShouldSkipInclude("Mine"));
+            Assert.True(IncludeProcessing.ShouldSkipInclude("atlbase"));
+            Assert.False(IncludeProcessing.ShouldSkipInclude("widget"));
+            WelvaRex.SetSystemHeaders(new List<string>());
+            WelvaRex.SetAddedSystemHeaders(new List<string>());
+        }
+
+        [Fact]
+        public void ConversionMessageOptionsOkTurnsAMessageOffForTheConversion()
+        {
+            foreach (string button in new[] { "cmdMessagesDisplayNone", "cmdMessagesDisplayAll" })
+            {
+                using (Form dialog = OptionDialogs.Create("Conversion Message Options", -1))
+                {
+                    dialog.Show();
+                    ProgramRun.Part<Button>(dialog, button).PerformClick();
+                    ProgramRun.Part<Button>(dialog, "cmdOK").PerformClick();
+                }
+                Assert.Equal(button == "cmdMessagesDisplayAll", Messages.IsMessageInList(ConversionNote.InvalidSyntax));
+            }
+        }
+
+        [Fact]
+        public void FindInOptionDialogsListsTheDialogThatHoldsTheWord()
+        {
+            using (var dialog = new frmFindInOptionDialogs())
+            {
+                dialog.Show();
+                ProgramRun.Part<TextBox>(dialog, "txtFind").Text = "additional system headers";
+                ProgramRun.Part<Button>(dialog, "cmdFind").PerformClick();
+                Assert.Equal(new[] { "System Headers" }, ProgramRun.Part<ListView>(dialog, "lsvOptionDialogs").Items.Cast<ListViewItem>().Select(item => item.Text));
+            }
+        }
 
         [Fact]
         public void FindSelectsTheNextMatchAndFindAgainTheOneAfterIt()

@@ -85,11 +85,11 @@ namespace Converter.Tests
         [Fact]
         public void OptionDialogsRefuseTheMistakesTheyCheck()
         {
-            using (var dialog = new frmMiscOptions())
+            using (Form dialog = OptionDialogs.Create("Miscellaneous Options", -1))
             {
                 dialog.Show();
                 ProgramRun.Part<TextBox>(dialog, "txtConflictRenamingTag").Text = " ";
-                Assert.Equal("Enter a conflict renaming tag.", MessageOnClick(ProgramRun.Part<Button>(dialog, "btnOK")));
+                Assert.Equal("Enter a conflict renaming tag.", MessageOnClick(ProgramRun.Part<Button>(dialog, "cmdOK")));
                 Assert.Equal(DialogResult.None, dialog.DialogResult);
             }
             using (var dialog = new frmTypeReplacement("", "", new Dictionary<string, string>()))
