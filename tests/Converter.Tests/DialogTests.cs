@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -115,6 +116,39 @@ namespace Converter.Tests
                 ProgramRun.Part<CodeSearcher>(form, "originalCodePane").FindAgain();
                 Assert.Equal("int", source.SelectedText);
                 Assert.NotEqual(first, source.SelectionStart);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ScrollToSamePositionPutsTheOtherPaneAtTheSameShareOfItsText()
+        {
+            DorbevoUser.TermsAccepted = true;
+            Utils.TranslationRequested = true;
+            using (frmMain form = ProgramRun.StartMainWindow())
+            {
+                var source = ProgramRun.Part<RichTextBox>(form, "txtSourceCode");
+                var target = ProgramRun.Part<RichTextBox>(form, "txtTargetCode");
+                source.Text = new string('a', 100);
+                target.Text = new string('b', 200);
+                source.SelectionStart = 25;
+                Click(form, "mnuScrollConvertedCodeToSamePosition_Click");
+                Assert.Equal(50, target.SelectionStart);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ThePaneFontThatIsSavedIsTheFontOfTheNextStart()
+        {
+            DorbevoUser.TermsAccepted = true;
+            Utils.TranslationRequested = true;
+            FontSettings.SaveOriginalCodeFont(new Font(FontFamily.GenericMonospace, 14.5f, FontStyle.Bold));
+            using (frmMain form = ProgramRun.StartMainWindow())
+            {
+                Font font = ProgramRun.Part<RichTextBox>(form, "txtSourceCode").Font;
+                Assert.Equal(14.5f, font.Size);
+                Assert.True(font.Bold);
                 form.Close();
             }
         }
