@@ -1,6 +1,6 @@
 // The names that 002's dialogs, the engine's message list (Messages) and include list (IncludeProcessing) call for other classes.
 global using Message = ConversionNote;
-global using MessageType = CSharpToCPlusPlus.CommentKind;
+global using MessageType = NoteCategory;
 global using MessageDefinitions = Messages;
 global using TextSearch = StringUtils;
 global using ParenthesisHelper = StringUtils;

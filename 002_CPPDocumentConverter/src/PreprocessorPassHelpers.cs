@@ -191,7 +191,7 @@ internal static partial class _g127
     }
 }
 
-internal enum NoteCategory
+public enum NoteCategory
 {
     Note,
     Warning,
