@@ -152,5 +152,30 @@ namespace Converter.Tests
                 form.Close();
             }
         }
+
+        [Fact]
+        public void EditCopyTakesTheSourceSelectionFirstAndClearEmptiesTheSnippetPanes()
+        {
+            DorbevoUser.TermsAccepted = true;
+            Utils.TranslationRequested = true;
+            using (frmMain form = ProgramRun.StartMainWindow())
+            {
+                Click(form, "cmdSnippetConversion_Click");
+                var source = ProgramRun.Part<RichTextBox>(form, "txtSourceCode");
+                var target = ProgramRun.Part<RichTextBox>(form, "txtTargetCode");
+                source.Text = "int x;";
+                target.Text = "int y;";
+                source.Select(4, 1);
+                target.Select(4, 1);
+                Click(form, "mnuCopy_Click");
+                Assert.Equal("x", Clipboard.GetText());
+                source.Select(0, 0);
+                Click(form, "mnuCopy_Click");
+                Assert.Equal("y", Clipboard.GetText());
+                Click(form, "mnuClear_Click");
+                Assert.Equal("", source.Text + target.Text);
+                form.Close();
+            }
+        }
     }
 }
