@@ -156,7 +156,18 @@ internal sealed class _g355
 {
     public string Copyright_LorriVik_g146 = "";
     public string Copyright_LorriVik_g356 = "";
-    public List<string> _g147 = new List<string>();
+    public string _g147 = "";
+
+    public _g355()
+    {
+    }
+
+    public _g355(string typeName, string modifier, string arraySuffix)
+    {
+        Copyright_LorriVik_g146 = typeName;
+        Copyright_LorriVik_g356 = modifier;
+        _g147 = arraySuffix;
+    }
 }
 
 /// <summary>
@@ -167,10 +178,10 @@ internal sealed class _g3974
 {
     private readonly string name;
     private readonly string returnType;
-    private readonly List<string> parameters;
+    private readonly string parameters;
     private readonly bool isStatic;
 
-    public _g3974(string name, string returnType, List<string> parameters, bool isStatic)
+    public _g3974(string name, string returnType, string parameters, bool isStatic)
     {
         this.name = name;
         this.returnType = returnType;
@@ -260,7 +271,10 @@ internal sealed partial class _g3983
 
     public int _g2784 => namespaces.Count;
 
-    public bool _g2810 => classes.Count > 0 && classes[classes.Count - 1].IsStruct;
+    /// <summary>
+    /// Members here are public unless marked otherwise: in a struct, and outside any class.
+    /// </summary>
+    public bool _g2810 => classes.Count == 0 || classes[classes.Count - 1].IsStruct;
 
     public string _g2794 => string.Join("::", namespaces);
 
@@ -388,13 +402,19 @@ internal sealed partial class _g4084
 
     public _g4022 _g3104(string typeName, int templateCount) => _g3103(typeName, templateCount);
 
+    public _g4022 Register(string typeName, int templateCount)
+    {
+        if (!types.TryGetValue(typeName + "-" + templateCount, out _g4022 info))
+        {
+            info = new _g4022 { Name = typeName, TemplateCount = templateCount };
+            types.Add(typeName + "-" + templateCount, info);
+        }
+        return info;
+    }
+
     public void AddType(string typeName, int templateCount, List<_g357> baseTypes)
     {
-        if (!types.TryGetValue(typeName + "-" + templateCount, out current))
-        {
-            current = new _g4022 { Name = typeName, TemplateCount = templateCount };
-            types.Add(typeName + "-" + templateCount, current);
-        }
+        current = Register(typeName, templateCount);
         current.BaseTypes = baseTypes ?? new List<_g357>();
         current._g2918 = current.BaseTypes.Any(baseType => baseType._g360 == "exception" || baseType._g360 == "std::exception");
     }
