@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// output calls. Format state lives in static fields and persists across lines until Reset is
 /// called.
 /// </summary>
-internal static class CoutConversion {
+internal static partial class CoutConversion {
 	private static bool formattingActive = false;
 	private static int width = 0;
 	private static int precision = 0;

@@ -205,5 +205,17 @@ namespace Converter.Tests
             Assert.DoesNotContain("#pragma", result);
             Assert.DoesNotContain("#include", result);
         }
+
+        [Fact]
+        public void LinePassWritesCoutAsConsoleOutput()
+        {
+            CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
+            string code = "void Show(int n, double d)\n{\n    cout << \"n = \" << n << endl;\n    cout << fixed << setprecision(2) << d;\n    cout.put('x');\n}\n";
+            string converted = _g3930.FindTypes(code, false, false, false, false, "show.cpp", new HashSet<string>(), null, null);
+            Assert.DoesNotContain("cout", converted);
+            Assert.Contains("System.Console.Write(\"n = \");", converted);
+            Assert.Contains("System.Console.Write(\"{0:F2}\", d);", converted);
+            Assert.Contains("System.Console.Write('x');", converted);
+        }
     }
 }

@@ -55,7 +55,7 @@ internal static class _g3847
 /// <summary>
 /// Calls and operators that C# writes otherwise.
 /// </summary>
-internal static class _g959
+internal static partial class _g959
 {
     private static readonly string[,] MathCalls =
     {
@@ -406,11 +406,6 @@ internal static class Copyright_LorriVik_g3921
     }
 
     public static bool Copyright_LorriVik_g3926(ref string line, StringBuilder target, _g3930._g3932 state) => false;
-}
-
-internal static class _g583
-{
-    public static void Copyright_LorriVik_g596(ref string line, StringBuilder target, List<string> lines, int index, bool closesDoWhile, out bool handled) => handled = false;
 }
 
 internal static class _g372

@@ -1,0 +1,58 @@
+// The line pass calls the cout conversion as _g583 (its members numbered in order: 11 fields, Reset, ConvertLine).
+global using _g583 = CoutConversion;
+using System.Collections.Generic;
+using System.Text;
+
+internal static partial class CoutConversion
+{
+	public static void Copyright_LorriVik_g596(ref string line, StringBuilder lineBuffer, List<string> lines, int lineIndex, bool addClosingBrace, out bool handled) =>
+		ConvertLine(ref line, lineBuffer, lines, lineIndex, addClosingBrace, out handled);
+}
+
+/// <summary>
+/// Renames the calls of a function that take the given number of arguments.
+/// </summary>
+internal static class _g2632
+{
+	public static void _g2643(ref string line, string oldName, string newName, int argumentCount)
+	{
+		int start = 0;
+		while ((start = line.IndexOf(oldName, start, System.StringComparison.Ordinal)) > -1)
+		{
+			int open = start + oldName.Length;
+			while (open < line.Length && line[open] == ' ')
+				open++;
+			bool wordStart = start == 0 || !(char.IsLetterOrDigit(line[start - 1]) || line[start - 1] == '_' || line[start - 1] == '.' || line[start - 1] == ':');
+			int close = open < line.Length && line[open] == '(' ? _g165._g173(line, open) : -1;
+			if (wordStart && close > -1)
+			{
+				string arguments = _g165.Copyright_LorriVik_g171(line, open, close).Trim();
+				int count = arguments.Length == 0 ? 0 : Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(arguments, ',', false).Length;
+				if (count == argumentCount)
+				{
+					line = line.Substring(0, start) + newName + line.Substring(start + oldName.Length);
+					start += newName.Length;
+					continue;
+				}
+			}
+			start = open;
+		}
+	}
+}
+
+internal static partial class _g959
+{
+	/// <summary>
+	/// A composite format item such as {0,-8:F2}: the width is negative when left-aligned, and the
+	/// precision follows the format letter.
+	/// </summary>
+	public static string Copyright_LorriVik_g981(int index, string width, char formatChar, string precision, bool unused1, bool leftAlign, bool unused2)
+	{
+		string item = "{" + index;
+		if (width.Length > 0)
+			item += "," + (leftAlign ? "-" : "") + width;
+		if (formatChar != '\0')
+			item += ":" + formatChar + precision;
+		return item + "}";
+	}
+}
