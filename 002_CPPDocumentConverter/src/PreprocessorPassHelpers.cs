@@ -195,7 +195,8 @@ internal enum NoteCategory
 {
     Note,
     Warning,
-    Task
+    Task,
+    ToDo = Task
 }
 
 /// <summary>
@@ -205,6 +206,9 @@ internal enum NoteCategory
 internal static partial class _g2578
 {
     private static readonly List<ConversionNote> pending = new List<ConversionNote>();
+    private static readonly Dictionary<ConversionNote, NoteInfo> noteTexts = new Dictionary<ConversionNote, NoteInfo>();
+
+    static _g2578() => ConversionNotes.AddNotes(noteTexts);
     private static readonly int[] counts = new int[3];
     private static int lineCount;
 
@@ -232,7 +236,10 @@ internal static partial class _g2578
     {
         foreach (ConversionNote note in pending)
         {
-            _g2602(sb, NoteCategory.Note, Regex.Replace(note.ToString(), "(?<=[a-z])(?=[A-Z])", " ").ToLower() + ":");
+            if (noteTexts.TryGetValue(note, out NoteInfo info))
+                _g2602(sb, info.Category, info.Text);
+            else
+                _g2602(sb, NoteCategory.Note, Regex.Replace(note.ToString(), "(?<=[a-z])(?=[A-Z])", " ").ToLower() + ":");
         }
         pending.Clear();
     }
