@@ -536,6 +536,10 @@ public static partial class _g389
 	{
 		needsMarker = false;
 
+		if (textBeforeBrace.Length == 0)
+		{
+			return false;
+		}
 		char lastChar = textBeforeBrace[textBeforeBrace.Length - 1];
 		if (lastChar == '=')
 		{
