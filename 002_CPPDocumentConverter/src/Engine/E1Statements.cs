@@ -290,9 +290,10 @@ internal static partial class _g198
     {
     }
 
-    public static void _g204()
-    {
-    }
+    /// <summary>
+    /// A new file or method: the output format that cout manipulators set no longer holds.
+    /// </summary>
+    public static void _g204() => CoutConversion.Reset();
 
     public static void Copyright_LorriVik_g201()
     {
@@ -427,9 +428,13 @@ internal static class Copyright_LorriVik_g3921
     public static bool Copyright_LorriVik_g3926(ref string line, StringBuilder target, _g3930._g3932 state) => false;
 }
 
+/// <summary>
+/// The cin conversion, by its numbering StandardOutputIntoTerminal.cs (one field, its reset, then
+/// ConvertCoutAndCinStatements = _g375), which is not built: statements pass unchanged.
+/// </summary>
 internal static class _g372
 {
-    public static void _g375(ref string line, StringBuilder target, List<string> lines, int index, bool closesDoWhile, out bool handled) => handled = false;
+    public static void _g375(ref string line, StringBuilder target, List<string> lines, int index, bool addBraces, out bool handled) => handled = false;
 }
 
 internal static class _g379
