@@ -327,8 +327,12 @@ public enum ConversionNote
 	FallThroughFromNonEmptyCase,
 	OperatorCannotBeOverloaded,
 	CannotAssignLambdaToVar,
+	ExplicitObjectParameter,
+	NoEquivalentToFriendClass,
 	_g3173 = TargetLanguageDoesNotAllowEmbeddedAssemblyInstructions,
-	NoEquivalentToCPlusSuffixReturnTypeSyntax = NoEquivalentToCPlus11SuffixReturnTypeSyntax
+	NoEquivalentToCPlusSuffixReturnTypeSyntax = NoEquivalentToCPlus11SuffixReturnTypeSyntax,
+	CPlusAttributesIgnored = CPlus11AttributesIgnored,
+	NoEquivalentToCPlusTemplatesAliases = NoEquivalentToCPlus11TemplatesAliases
 }
 
 internal enum StringLiteralKind

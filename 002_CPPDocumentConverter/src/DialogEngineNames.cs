@@ -1,6 +1,9 @@
 // The names that 002's dialogs, the engine's message list (Messages) and include list (IncludeProcessing) call for other classes.
 global using Message = ConversionNote;
 global using MessageType = NoteCategory;
+global using Severity = NoteCategory;
+global using ConversionProblem = ConversionNote;
+global using ConversionDescription = MessageItem;
 global using MessageDefinitions = Messages;
 global using TextSearch = StringUtils;
 global using ParenthesisHelper = StringUtils;
@@ -36,7 +39,22 @@ public sealed partial class MessageItem
 
 public static partial class Messages
 {
-    internal static void Load(Dictionary<Message, MessageItem> messagesList) => LoadMessagesList(messagesList);
+    /// <summary>
+    /// The message of every conversion, then the messages of this converter.
+    /// </summary>
+    internal static void Load(Dictionary<Message, MessageItem> messagesList)
+    {
+        LoadMessagesList(messagesList);
+        ConverterDlls.LoadConversionDescriptions(messagesList);
+    }
+}
+
+/// <summary>
+/// The method that an assigned object is copied through, named in the conversion messages.
+/// </summary>
+internal static class VBDefaultConstructorNames
+{
+    public const string CopyFromMethod = _g607._g703;
 }
 
 /// <summary>
@@ -157,6 +175,11 @@ namespace CPlusPlusToCSharpConverter
         /// The source line that the engine converts now, echoed after its conversion messages.
         /// </summary>
         public static string CurrentLineBeingConverted { get; set; }
+
+        /// <summary>
+        /// Whether an ignored #define macro's line goes with its message (the miscellaneous options' choice).
+        /// </summary>
+        public static bool IgnoreNonDeterminableMacros => Options.CppConversionOptions.IncludeCommentedDefineMacros;
     }
 }
 
