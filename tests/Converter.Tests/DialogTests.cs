@@ -69,9 +69,11 @@ namespace Converter.Tests
                 {
                     dialog.Show();
                     ProgramRun.Part<Button>(dialog, button).PerformClick();
+                    ProgramRun.Part<TextBox>(dialog, "txtToDoPrefix").Text = button + ": ";
                     ProgramRun.Part<Button>(dialog, "cmdOK").PerformClick();
                 }
                 Assert.Equal(button == "cmdMessagesDisplayAll", Messages.IsMessageInList(ConversionNote.InvalidSyntax));
+                Assert.Equal(button + ": ", Options.Instance.MessageTag(NoteCategory.Task));
             }
         }
 
