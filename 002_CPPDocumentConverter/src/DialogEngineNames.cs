@@ -8,6 +8,7 @@ global using MessageDefinitions = Messages;
 global using TextSearch = StringUtils;
 global using ParenthesisHelper = StringUtils;
 global using Log = Tracer;
+global using CommentStrings = CPlusPlusToCSharpConverter.CommentSymbols;
 global using HelpWindow = Common;
 global using HelpTopics = Common;
 global using frmItemName = ConverterForms.frmItemName;
@@ -32,7 +33,7 @@ public sealed partial class MessageItem
     /// <summary>
     /// The user setting that holds whether the message is shown.
     /// </summary>
-    public static string GetSettingKey(Message message) => "ShowMessage" + message;
+    public static string GetSettingKey(Message message) => "show_message_" + message;
 
     public override string ToString() => Text;
 }
@@ -57,13 +58,6 @@ internal static class VBDefaultConstructorNames
     public const string CopyFromMethod = _g607._g703;
 }
 
-/// <summary>
-/// The marker that starts each comment the converter adds.
-/// </summary>
-internal static class CommentStrings
-{
-    public const string CSConversionComment = "//";
-}
 
 public static partial class CommentHelper
 {
@@ -166,6 +160,11 @@ namespace Options
 
 namespace CPlusPlusToCSharpConverter
 {
+    internal static partial class CommentSymbols
+    {
+        public const string CSConversionComment = DoubleSlash;
+    }
+
     public static partial class App
     {
         public static readonly bool IsUnitTesting = false;
