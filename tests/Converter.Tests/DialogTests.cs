@@ -14,29 +14,6 @@ namespace Converter.Tests
         private static void Click(frmMain form, string handler) =>
             typeof(frmMain).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
 
-        /// <summary>
-        /// Clicks the button and returns the text of the message box that the click shows, closing it.
-        /// </summary>
-        private static string MessageOnClick(Button button)
-        {
-            string message = null;
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                if (box != null)
-                {
-                    timer.Stop();
-                    message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                    box.Close();
-                }
-            };
-            timer.Start();
-            button.PerformClick();
-            timer.Stop();
-            return message;
-        }
-
         [Fact]
         public void SystemHeadersOkDecidesWhichIncludesTheConversionSkips()
         {
@@ -47,7 +24,7 @@ namespace Converter.Tests
                 defaults.SetItemChecked(defaults.Items.IndexOf("algorithm"), false);
                 var added = ProgramRun.Part<ListView>(dialog, "lsvAdditionalHeaders");
                 added.Items.Add("mine.h");
-                Assert.Equal("The item 'mine.h' does not look like a header name.", MessageOnClick(ProgramRun.Part<Button>(dialog, "cmdOK")));
+                Assert.Equal("The item 'mine.h' does not look like a header name.", Part003Tests.MessageOnClick(ProgramRun.Part<Button>(dialog, "cmdOK")));
                 added.Items[0].Text = "mine";
                 ProgramRun.Part<Button>(dialog, "cmdOK").PerformClick();
                 Assert.Equal(DialogResult.OK, dialog.DialogResult);

@@ -14,7 +14,7 @@ namespace Converter.Tests
         /// <summary>
         /// Clicks the button and returns the text of the message box that the click shows, closing it.
         /// </summary>
-        private static string MessageOnClick(Button button)
+        internal static string MessageOnClick(Button button)
         {
             string message = null;
             var timer = new Timer { Interval = 100 };
