@@ -130,7 +130,7 @@ namespace Options
 
         public static string SecondMessageTag => WelvaRex.GetString("warning_message", App.ProductName.ToUpper() + " WARNING: ");
 
-        public static string ThirdMessageTag => Copyright_LorriVik_g251._g270;
+        public static string ThirdMessageTag => WelvaRex.GetString("task_message", App.ProductName.ToUpper() + " TASK: ");
 
         public static string MessageTag(NoteCategory category) =>
             category == NoteCategory.Note ? FirstMessageTag : category == NoteCategory.Warning ? SecondMessageTag : ThirdMessageTag;

@@ -52,6 +52,7 @@ namespace Converter.Tests
                 Assert.Equal(button == "cmdMessagesDisplayAll", Messages.IsMessageInList(ConversionNote.InvalidSyntax));
                 Assert.Equal(button + ": ", Options.Instance.MessageTag(NoteCategory.Task));
             }
+            WelvaRex.RemoveSetting("task_message");
         }
 
         [Fact]

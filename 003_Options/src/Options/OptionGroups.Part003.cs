@@ -120,7 +120,7 @@ namespace Options
     {
         public static string Copyright_LorriVik_g266 { get => ConverterOptions.NoteMessage; set => ConverterOptions.NoteMessage = value; }
         public static string _g268 { get => ConverterOptions.WarningMessage; set => ConverterOptions.WarningMessage = value; }
-        public static string _g270 { get => ConverterOptions.TodoMessage; set => ConverterOptions.TodoMessage = value; }
+        public static string _g270 { get => Instance.ThirdMessageTag; set => global::WelvaRex.SetString("task_message", value); }
     }
     internal static partial class Instance
     {
