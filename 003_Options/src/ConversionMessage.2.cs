@@ -2,7 +2,7 @@
 // enums
 /////////////////////////////////////////////////////////////////////////////////////////////
 
-internal enum ConversionMessage
+internal enum MessageId
 {
     /// <summary>
     /// Each value names one message the conversion can report; inserting values in the middle
