@@ -28,6 +28,7 @@ public sealed partial class MessageItem
 
     public string Text { get; }
     public MessageType Type { get; }
+    public MessageType Category => Type;
     public bool IncludeOriginalLine { get; }
 
     /// <summary>
@@ -47,6 +48,7 @@ public static partial class Messages
     {
         LoadMessagesList(messagesList);
         ConverterDlls.LoadConversionDescriptions(messagesList);
+        ConversionNotes.AddNotes(messagesList);
     }
 }
 

@@ -206,9 +206,7 @@ public enum NoteCategory
 internal static partial class _g2578
 {
     private static readonly List<ConversionNote> pending = new List<ConversionNote>();
-    private static readonly Dictionary<ConversionNote, NoteInfo> noteTexts = new Dictionary<ConversionNote, NoteInfo>();
-
-    static _g2578() => ConversionNotes.AddNotes(noteTexts);
+    private static IReadOnlyDictionary<ConversionNote, NoteInfo> noteTexts => Messages.MessagesList;
     private static readonly int[] counts = new int[3];
     private static int lineCount;
 
@@ -230,7 +228,16 @@ internal static partial class _g2578
         }
     }
 
-    public static void Copyright_LorriVik_g2601(ConversionNote note) => pending.Add(note);
+    /// <summary>
+    /// A note of the message list is left out when Conversion Message Options turned it off.
+    /// </summary>
+    public static void Copyright_LorriVik_g2601(ConversionNote note)
+    {
+        if (!noteTexts.ContainsKey(note) || Messages.IsMessageInList(note))
+        {
+            pending.Add(note);
+        }
+    }
 
     public static void _g2594(StringBuilder sb)
     {

@@ -49,7 +49,10 @@ namespace Converter.Tests
                     ProgramRun.Part<TextBox>(dialog, "txtToDoPrefix").Text = button + ": ";
                     ProgramRun.Part<Button>(dialog, "cmdOK").PerformClick();
                 }
-                Assert.Equal(button == "cmdMessagesDisplayAll", Messages.IsMessageInList(ConversionNote.InvalidSyntax));
+                _g2578.Copyright_LorriVik_g2601(ConversionNote.CoutBoolAlpha);
+                var notes = new System.Text.StringBuilder();
+                _g2578._g2594(notes);
+                Assert.Equal(button == "cmdMessagesDisplayAll", notes.ToString().Contains("The cout 'boolalpha' manipulator is not converted"));
                 Assert.Equal(button + ": ", Options.Instance.MessageTag(NoteCategory.Task));
             }
             WelvaRex.RemoveSetting("task_message");
