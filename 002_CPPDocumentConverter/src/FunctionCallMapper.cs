@@ -1,6 +1,6 @@
 using System;
 
-public static class FunctionCallMapper {
+public static partial class FunctionCallMapper {
 	/// <summary>
 	/// Matches only entries with an empty type name whose argument range includes argumentCount.
 	/// Both bounds are inclusive.

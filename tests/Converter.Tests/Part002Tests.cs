@@ -218,5 +218,27 @@ namespace Converter.Tests
             Assert.Contains("System.Console.Write('x');", converted);
             Assert.Contains("TASK: The cout 'boolalpha' manipulator is not converted by", converted);
         }
+
+        [Fact]
+        public void LinePassAppliesTheLibraryFreeFunctionReplacementsOfTheOptions()
+        {
+            List<FunctionReplacement> saved = WelvaRex.FunctionReplacementsClone;
+            WelvaRex.SetFunctionReplacements(new List<FunctionReplacement> {
+                new FunctionReplacement("strlen", "std", 1, 1, true, false, "Length", "", 1),
+                new FunctionReplacement("abs", "std", 1, 1, false, true, "Abs", "Math", 0) });
+            try
+            {
+                CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
+                string code = "void Sizes(std::string s, int i)\n{\n    int a = std::strlen(s.c_str());\n    int b = abs(i);\n    int c = strlen(s, i);\n}\n";
+                string converted = _g3930.FindTypes(code, false, false, false, false, "sizes.cpp", new HashSet<string>(), null, null);
+                Assert.Contains("int a = s.Length;", converted);
+                Assert.Contains("int b = Math.Abs(i);", converted);
+                Assert.Contains("int c = strlen(s, i);", converted);
+            }
+            finally
+            {
+                WelvaRex.SetFunctionReplacements(saved);
+            }
+        }
     }
 }

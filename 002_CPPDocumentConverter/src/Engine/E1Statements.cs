@@ -193,11 +193,6 @@ internal static partial class _g2319
     public static string _g2320(List<string> items) => items == null ? "" : string.Join(", ", items);
 }
 
-internal static class Copyright_LorriVik_g601
-{
-    public static void _g603(ref string line) => line = line.TrimEnd();
-}
-
 /// <summary>
 /// The options that the line pass reads.
 /// </summary>
@@ -368,7 +363,7 @@ internal static class _g119
     }
 }
 
-internal static class _g787
+internal static partial class _g787
 {
     public static void Copyright_LorriVik_g776()
     {

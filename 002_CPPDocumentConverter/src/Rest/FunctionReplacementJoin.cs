@@ -1,0 +1,60 @@
+// The line pass calls the library free function replacements of the options as Copyright_LorriVik_g601
+// (members in order: IsMappedFunction, ReplaceMappedFunctionCalls) and reads each FunctionReplacement
+// as _g873 (its fields in order).
+global using Copyright_LorriVik_g601 = FunctionCallMapper;
+global using _g873 = FunctionReplacement;
+using System.Collections.Generic;
+
+public static partial class FunctionCallMapper
+{
+	public static bool _g602(string functionName, int argumentCount) => IsMappedFunction(functionName, argumentCount);
+
+	public static bool _g602(string functionName, string typeName, int argumentCount) => IsMappedFunction(functionName, typeName, argumentCount);
+
+	public static void _g603(ref string line) => ReplaceMappedFunctionCalls(ref line);
+}
+
+public sealed partial class FunctionReplacement
+{
+	public string _g874 => FunctionName;
+	public string _g875 => Namespace;
+	public int Copyright_LorriVik_g876 => MinArgs;
+	public int _g877 => MaxArgs;
+	public bool _g878 => ConvertToInstance;
+	public bool _g879 => ConvertToMethod;
+	public string _g880 => ReplacementMember;
+	public string Copyright_LorriVik_g881 => StaticMemberClass;
+	public int _g882 => PositionOfArgBecomingInstance;
+}
+
+public static partial class WelvaRex
+{
+	public static IReadOnlyList<FunctionReplacement> Copyright_LorriVik_g601 => FunctionReplacements;
+}
+
+internal static partial class StringUtils
+{
+	/// <summary>
+	/// A qualifier ("::", "." or "->") stands just before position; precedingIndex is where it
+	/// begins, so the qualifying name ends there.
+	/// </summary>
+	public static bool _g2397(string text, int position, out int precedingIndex)
+	{
+		int index = position - 1;
+		while (index >= 0 && char.IsWhiteSpace(text[index]))
+			index--;
+		if (index > 0 && ((text[index] == ':' && text[index - 1] == ':') || (text[index] == '>' && text[index - 1] == '-')))
+			precedingIndex = index - 1;
+		else
+			precedingIndex = index >= 0 && text[index] == '.' ? index : -1;
+		return precedingIndex > -1;
+	}
+}
+
+internal static partial class _g787
+{
+	/// <summary>
+	/// The namespace's names may be used unqualified.
+	/// </summary>
+	public static bool _g805(string namespaceName) => _g607._g695(namespaceName);
+}
