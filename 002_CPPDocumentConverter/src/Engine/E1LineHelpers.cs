@@ -79,11 +79,12 @@ internal static partial class _g607
         }
         if (Regex.IsMatch(trimmed, @"^\w+(::\w+)+\s*;$")) return Copyright_LorriVik_g606.AccessRedeclaration;
         if (Regex.IsMatch(trimmed, @"\b__declspec\s*\(\s*property\b")) return Copyright_LorriVik_g606.DeclspecProperty;
-        if (trimmed.IndexOf('(') > -1 && !trimmed.StartsWith("return") && Regex.IsMatch(trimmed, @"^[\w:<>,\s\*&~\[\]]*[\w\]>~=!+\-*/%^&|<>()]\s*\("))
+        bool isOperator = Regex.IsMatch(trimmed, @"\boperator\s*(\(\)|[^\s(]+|\s\w+)\s*\(");
+        if (trimmed.IndexOf('(') > -1 && !trimmed.StartsWith("return") && (isOperator || Regex.IsMatch(trimmed, @"^[\w:<>,\s\*&~\[\]]*[\w\]>~]\s*\(")))
         {
             if (isMethodBody) return Copyright_LorriVik_g606.MethodHeader;
             if (Regex.IsMatch(trimmed, @"=\s*0\s*;$")) return Copyright_LorriVik_g606.AbstractMethodHeader;
-            if (trimmed.EndsWith(";") && trimmed.IndexOf('=') == -1) return Copyright_LorriVik_g606.MethodHeaderDeclaration;
+            if (trimmed.EndsWith(";") && (isOperator || trimmed.IndexOf('=') == -1)) return Copyright_LorriVik_g606.MethodHeaderDeclaration;
         }
         if (trimmed.EndsWith(";") || trimmed.EndsWith(",")) return Copyright_LorriVik_g606.FieldDeclaration;
         return Copyright_LorriVik_g606.Other;
@@ -245,7 +246,9 @@ internal static class _g3850
         { @"(?<![\w.])(std::)?vector\s*<", "List<" }, { @"(?<![\w.])(std::)?list\s*<", "LinkedList<" }, { @"(?<![\w.])(std::)?map\s*<", "SortedDictionary<" },
         { @"(?<![\w.])(std::)?unordered_map\s*<", "Dictionary<" }, { @"(?<![\w.])(std::)?set\s*<", "SortedSet<" }, { @"(?<![\w.])(std::)?unordered_set\s*<", "HashSet<" },
         { @"(?<![\w.])(std::)?stack\s*<", "Stack<" }, { @"(?<![\w.])(std::)?queue\s*<", "Queue<" }, { @"(?<![\w.])wstring\b", "string" },
-        { @"\bstd::shared_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\bstd::unique_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\bconst\s+char\s*\*", "string" }
+        { @"\bstd::shared_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\bstd::unique_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\bconst\s+char\s*\*", "string" },
+        { @"(?<![\w.])(std::)?(exception|runtime_error|logic_error)\b", "Exception" }, { @"(?<![\w.])(std::)?invalid_argument\b", "ArgumentException" },
+        { @"(?<![\w.])(std::)?out_of_range\b", "ArgumentOutOfRangeException" }
     };
 
     /// <summary>
@@ -317,8 +320,10 @@ internal static class _g3850
             line = Regex.Replace(line, @"(=\s*)" + type + @"\s*\(", "$1new " + typeName + "(");
             line = Regex.Replace(line, @"=\s*\{\s*\}", "= new " + typeName + "()");
             line = Regex.Replace(line, @"=\s*\{\s*(.*?)\s*\}\s*;", "= new " + typeName + "() {$1};");
+            line = Regex.Replace(line, @"^(\s*[^=(]*\b\w+)\s*;\s*$", "$1 = new " + typeName + "();");
         }
-        else if (typeName.Length > 0 && declaredVariable.Length > 0 && !IsBuiltInType(typeName) && !Regex.IsMatch(line, @"^[^=(]*[\*&]"))
+        else if (typeName.Length > 0 && declaredVariable.Length > 0 && !IsBuiltInType(typeName) && !Regex.IsMatch(line, @"^[^=(]*[\*&]")
+            && (_g3983._g3984._g2779 == null || !_g3983._g3984._g2779.Contains(typeName)))
         {
             string[] declarators = StringUtils.Copyright_LorriVik_g3051(line.Substring(match.Groups[2].Index).TrimEnd().TrimEnd(';'), ',', true);
             if (declarators.Length > 1)
@@ -350,6 +355,11 @@ internal static class _g3850
             line = Regex.Replace(line, @"^(\s*)const\b", "$1readonly");
         }
         line = Regex.Replace(line, @"^(\s*(?:\w+\s+)*?[\w<>,.]+)\s*\*+\s*(\w+\s*(=|;|,))", "$1 $2");
+        if (kind != _g604.None && Regex.IsMatch(line, @"^\s*(const\s+)?[\w<>,.]+\s*&\s*\w+"))
+        {
+            // A local reference is the variable itself in C#; a const one is no compile-time constant.
+            line = Regex.Replace(line, @"^(\s*)(?:const\s+)?([\w<>,.]+)\s*&\s*(\w+)", "$1$2 $3");
+        }
         line = Regex.Replace(line, @"\bNULL\b|\bnullptr\b", "null");
     }
 
@@ -415,6 +425,7 @@ internal static class _g3850
     {
         isProperty = false;
         hasExtraLines = false;
+        ConvertMemberInitializers(ref line, lines, lineIndex, baseTypes);
         line = ConvertTypes(line);
         line = Regex.Replace(line, @"\)\s*const\s*(?=[{;]|$)", ")");
         line = Regex.Replace(line, @"(\w)\s*&\s+(\w)", "$1 $2");
@@ -427,6 +438,64 @@ internal static class _g3850
             methodInfo = new _g355 { Copyright_LorriVik_g146 = match.Groups[2].Value, Copyright_LorriVik_g356 = match.Groups[1].Value };
             methodInfo._g147 = match.Groups[3].Value.Trim();
         }
+    }
+
+    /// <summary>
+    /// A constructor's member initializer list: a base class's constructor call stays as
+    /// ": base(...)", and each member is set at the start of the body ("this.m = v;", with new
+    /// for an object member).
+    /// </summary>
+    private static void ConvertMemberInitializers(ref string line, List<string> lines, int lineIndex, List<_g357> baseTypes)
+    {
+        int close = line.IndexOf('(') == -1 ? -1 : _g165._g173(line, line.IndexOf('('));
+        Match list = Regex.Match(close == -1 ? "" : line.Substring(close + 1), @"^\s*:\s*(.+?)\s*$");
+        int brace = _g3179.Copyright_LorriVik_g3231(lines, lineIndex + 1);
+        if (!list.Success || brace == -1 || lines[brace].Trim() != "{")
+        {
+            return;
+        }
+        string baseCall = "";
+        string indent = StringUtils._g3023(lines[brace]) + _g3767._g3779;
+        int insertAt = brace + 1;
+        foreach (string initializer in StringUtils.Copyright_LorriVik_g3051(list.Groups[1].Value, ',', true))
+        {
+            Match item = Regex.Match(initializer, @"^([\w:]+)\s*[({](.*)[)}]$");
+            if (!item.Success)
+            {
+                return;
+            }
+            string name = item.Groups[1].Value;
+            string value = item.Groups[2].Value.Trim();
+            if (baseTypes != null && baseTypes.Exists(baseType => baseType._g360 == name || baseType._g359 == name))
+            {
+                baseCall = " : base(" + value + ")";
+                continue;
+            }
+            string type = MemberType(lines, lineIndex, name);
+            if (type.Length > 0 && !IsBuiltInType(type) && (value.Length == 0 || StringUtils.Copyright_LorriVik_g3051(value, ',', true).Length > 1))
+            {
+                value = "new " + ConvertTypes(type) + "(" + value + ")";
+            }
+            lines.Insert(insertAt++, indent + "this." + name + " = " + value + ";");
+        }
+        line = line.Substring(0, close + 1) + baseCall;
+    }
+
+    /// <summary>
+    /// The declared type of a member of the class, from its declaration above the line; "" if
+    /// it is a pointer or not found.
+    /// </summary>
+    private static string MemberType(List<string> lines, int lineIndex, string name)
+    {
+        for (int i = lineIndex - 1; i >= 0; i--)
+        {
+            Match declaration = Regex.Match(lines[i], @"^\s*(?:const\s+|static\s+)*([\w:<>,.]+)\s*(\*?)\s*\b" + Regex.Escape(name) + @"\s*(;|=|\[)");
+            if (declaration.Success)
+            {
+                return declaration.Groups[2].Value.Length > 0 ? "" : declaration.Groups[1].Value;
+            }
+        }
+        return "";
     }
 
     public static void _g3858(ref string line, _g3930._g3932 state, string propertyName, List<string> lines, int lineIndex, string className, StringBuilder target)
@@ -765,7 +834,7 @@ internal static partial class _g714
     /// <summary>
     /// "throw;" inside a catch is the same in C#; "throw x" of a value is "throw new".
     /// </summary>
-    public static void _g742(ref string line) => line = Regex.Replace(line, @"\bthrow\s+(std::)?(\w+)\s*\(", "throw new $2(");
+    public static void _g742(ref string line) => line = Regex.Replace(line, @"\bthrow\s+(std::)?(\w+)\s*\(", match => "throw new " + _g3850.ConvertTypes(match.Groups[2].Value) + "(");
 }
 
 /// <summary>
