@@ -1,10 +1,14 @@
 // The names that 002's dialogs, the engine's message list (Messages) and include list (IncludeProcessing) call for other classes.
 global using Message = ConversionNote;
 global using MessageType = NoteCategory;
+global using Severity = NoteCategory;
+global using ConversionProblem = ConversionNote;
+global using ConversionDescription = MessageItem;
 global using MessageDefinitions = Messages;
 global using TextSearch = StringUtils;
 global using ParenthesisHelper = StringUtils;
 global using Log = Tracer;
+global using CommentStrings = CPlusPlusToCSharpConverter.CommentSymbols;
 global using HelpWindow = Common;
 global using HelpTopics = Common;
 global using frmItemName = ConverterForms.frmItemName;
@@ -29,23 +33,31 @@ public sealed partial class MessageItem
     /// <summary>
     /// The user setting that holds whether the message is shown.
     /// </summary>
-    public static string GetSettingKey(Message message) => "ShowMessage" + message;
+    public static string GetSettingKey(Message message) => "show_message_" + message;
 
     public override string ToString() => Text;
 }
 
 public static partial class Messages
 {
-    internal static void Load(Dictionary<Message, MessageItem> messagesList) => LoadMessagesList(messagesList);
+    /// <summary>
+    /// The message of every conversion, then the messages of this converter.
+    /// </summary>
+    internal static void Load(Dictionary<Message, MessageItem> messagesList)
+    {
+        LoadMessagesList(messagesList);
+        ConverterDlls.LoadConversionDescriptions(messagesList);
+    }
 }
 
 /// <summary>
-/// The marker that starts each comment the converter adds.
+/// The method that an assigned object is copied through, named in the conversion messages.
 /// </summary>
-internal static class CommentStrings
+internal static class VBDefaultConstructorNames
 {
-    public const string CSConversionComment = "//";
+    public const string CopyFromMethod = _g607._g703;
 }
+
 
 public static partial class CommentHelper
 {
@@ -148,6 +160,11 @@ namespace Options
 
 namespace CPlusPlusToCSharpConverter
 {
+    internal static partial class CommentSymbols
+    {
+        public const string CSConversionComment = DoubleSlash;
+    }
+
     public static partial class App
     {
         public static readonly bool IsUnitTesting = false;
@@ -157,6 +174,11 @@ namespace CPlusPlusToCSharpConverter
         /// The source line that the engine converts now, echoed after its conversion messages.
         /// </summary>
         public static string CurrentLineBeingConverted { get; set; }
+
+        /// <summary>
+        /// Whether an ignored #define macro's line goes with its message (the miscellaneous options' choice).
+        /// </summary>
+        public static bool IgnoreNonDeterminableMacros => Options.CppConversionOptions.IncludeCommentedDefineMacros;
     }
 }
 
