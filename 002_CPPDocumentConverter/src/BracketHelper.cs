@@ -1,7 +1,7 @@
 /// <summary>
 /// Helpers that emit converted lines and close open blocks.
 /// </summary>
-internal static class BracketHelper
+internal static partial class BracketHelper
 {
 	public static void AppendConvertedLine(string converted, System.Text.StringBuilder convertedBuilder, ref string postIncrementOrDecrement, bool includeSemicolonForCasesStatements)
 	{
@@ -21,7 +21,7 @@ internal static class BracketHelper
 			postIncrementOrDecrement = "";
 		}
 	}
-	public static void PopBracket(ConversionState.Context context, System.Collections.Generic.List<string> convertedFile, int indent, bool missingClosingBrace, out bool classTypeFound, out bool interfaceTypeFound, out bool methodBlockFoundEarly, out bool enumTypeFound, out bool namespaceFound)
+	public static void PopBracket(_g3930._g3932 context, System.Collections.Generic.List<string> convertedFile, int indent, bool missingClosingBrace, out bool classTypeFound, out bool interfaceTypeFound, out bool methodBlockFoundEarly, out bool enumTypeFound, out bool namespaceFound)
 	{
 		classTypeFound = false;
 		interfaceTypeFound = false;
@@ -42,32 +42,32 @@ internal static class BracketHelper
 		{
 			switch (bracketInfo.Kind)
 			{
-				case BlockKind.ConvertedLockBlock:
-				case BlockKind.ExternBlock:
-				case BlockKind.ExceptBlock:
-				case BlockKind.GetBlock:
-				case BlockKind.SetBlock:
-				case BlockKind.IfBlock:
-				case BlockKind.ElseIfBlock:
+				case CodeBlockType.ConvertedLockBlock:
+				case CodeBlockType.ExternBlock:
+				case CodeBlockType.ExceptBlock:
+				case CodeBlockType.GetBlock:
+				case CodeBlockType.SetBlock:
+				case CodeBlockType.IfBlock:
+				case CodeBlockType.ElseIfBlock:
 					break;
 
-				case BlockKind.MethodBlock:
+				case CodeBlockType.MethodBlock:
 					methodBlockFoundEarly = true;
 					break;
 
-				case BlockKind.EnumBlock:
+				case CodeBlockType.EnumBlock:
 					enumTypeFound = true;
 					break;
 
-				case BlockKind.InterfaceBlock:
+				case CodeBlockType.InterfaceBlock:
 					interfaceTypeFound = true;
 					break;
 
-				case BlockKind.ClassBlock:
+				case CodeBlockType.ClassBlock:
 					classTypeFound = true;
 					break;
 
-				case BlockKind.NamespaceBlock:
+				case CodeBlockType.NamespaceBlock:
 					namespaceFound = true;
 					break;
 

@@ -2587,7 +2587,7 @@ internal static partial class _g3930
         }
     }
 
-    internal sealed class _g3932
+    internal sealed partial class _g3932
     {
         public bool _g3937;
         public bool _g3938;

@@ -240,5 +240,15 @@ namespace Converter.Tests
                 WelvaRex.SetFunctionReplacements(saved);
             }
         }
+
+        [Fact]
+        public void LinePassClosesEachBlockAsItsKindSoTheStructAfterAClassIsConverted()
+        {
+            CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
+            Samples.GetSourceAndTarget(Sample.DeclspecProperties, out string code, out string target);
+            string converted = _g3930.FindTypes(code, false, false, false, false, "s.cpp", new HashSet<string>(), null, null);
+            Assert.Contains("public class S", converted);
+            Assert.Contains("public int i;", converted);
+        }
     }
 }

@@ -44,7 +44,7 @@ internal enum _g1039
 /// <summary>
 /// An open block: its kind, its name (for loops, enums and types) and whether its brace is open.
 /// </summary>
-internal sealed class Copyright_LorriVik_g3841
+internal sealed partial class Copyright_LorriVik_g3841
 {
     public readonly _g3840 _g3843;
     public readonly string _g3842 = "";

@@ -7,52 +7,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 
 /// <summary>
-/// Closing braces: which block ends, and the brace written.
-/// </summary>
-internal static class _g3847
-{
-    public static void _g3849(_g3930._g3932 state, List<string> lines, int index, bool isClosingBrace,
-        out bool closedMethod, out bool closedClass, out bool closedBlock, out bool closedEnum, out bool closedNamespace)
-    {
-        closedMethod = closedClass = closedBlock = closedEnum = closedNamespace = false;
-        if (state.Copyright_LorriVik_g3936.Count == 0)
-        {
-            return;
-        }
-        switch (state.Copyright_LorriVik_g3936.Pop()._g3843)
-        {
-            case _g3840.MethodBlock:
-                closedBlock = true;
-                break;
-            case _g3840.ClassBlock:
-            case _g3840.InterfaceBlock:
-                closedClass = true;
-                break;
-            case _g3840.EnumBlock:
-                closedEnum = true;
-                break;
-            case _g3840.NamespaceBlock:
-                closedNamespace = true;
-                break;
-        }
-    }
-
-    /// <summary>
-    /// "};" after a type is "}" in C#.
-    /// </summary>
-    public static void _g3848(string line, StringBuilder target, ref string comment, bool insideMethod)
-    {
-        string brace = Regex.IsMatch(line.Trim(), @"^}\s*;$") ? StringUtils._g3023(line) + "}" : line;
-        target.Append((target.Length > 0 ? "\r\n" : "") + brace);
-        if (comment.Length > 0)
-        {
-            target.Append(" " + _g127._g129 + comment);
-            comment = "";
-        }
-    }
-}
-
-/// <summary>
 /// Calls and operators that C# writes otherwise.
 /// </summary>
 internal static partial class _g959

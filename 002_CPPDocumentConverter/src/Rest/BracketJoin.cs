@@ -1,0 +1,36 @@
+// The line pass calls BracketHelper as _g3847 (members in order: AppendConvertedLine, PopBracket);
+// its open blocks are Copyright_LorriVik_g3841 with their brace state _g1039.
+global using _g3847 = BracketHelper;
+global using BracketInfo = Copyright_LorriVik_g3841;
+global using BracketState = _g1039;
+global using ConverterStrings = _g127;
+using System.Collections.Generic;
+using System.Text;
+
+internal static partial class BracketHelper
+{
+	public static void _g3848(string converted, StringBuilder convertedBuilder, ref string postIncrementOrDecrement, bool includeSemicolonForCasesStatements) =>
+		AppendConvertedLine(converted, convertedBuilder, ref postIncrementOrDecrement, includeSemicolonForCasesStatements);
+
+	public static void _g3849(_g3930._g3932 context, List<string> convertedFile, int indent, bool missingClosingBrace, out bool classTypeFound, out bool interfaceTypeFound, out bool methodBlockFoundEarly, out bool enumTypeFound, out bool namespaceFound) =>
+		PopBracket(context, convertedFile, indent, missingClosingBrace, out classTypeFound, out interfaceTypeFound, out methodBlockFoundEarly, out enumTypeFound, out namespaceFound);
+}
+
+internal sealed partial class Copyright_LorriVik_g3841
+{
+	public _g1039 State => _g3844;
+	public _g3840 Kind => _g3843;
+}
+
+internal static partial class _g3930
+{
+	internal sealed partial class _g3932
+	{
+		public Stack<Copyright_LorriVik_g3841> BracketStack => Copyright_LorriVik_g3936;
+	}
+}
+
+internal static partial class _g127
+{
+	public const string Separator = _g129;
+}
