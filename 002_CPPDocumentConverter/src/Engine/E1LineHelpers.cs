@@ -733,25 +733,28 @@ internal static partial class _g1040
         }
     }
 
+    private static bool insideBlockComment;
+
     /// <summary>
-    /// Final pass: a trailing comment is kept apart from the line.
+    /// Final pass: the lines of a /* */ comment are written as they are; a /* */ comment at the
+    /// end of a line is kept apart from the code.
     /// </summary>
     public static void Copyright_LorriVik_g1066(ref string line, out string trailingComment, out bool stop, out bool joinNextLine)
     {
         trailingComment = "";
-        stop = false;
         joinNextLine = false;
-        if (line.Trim().StartsWith("//"))
+        string trimmed = line.TrimStart();
+        stop = insideBlockComment || trimmed.StartsWith("/*");
+        if (stop)
         {
+            insideBlockComment = !line.Substring(insideBlockComment ? 0 : line.IndexOf("/*") + 2).Contains("*/");
             return;
         }
-        string comment;
-        string code = line;
-        _g127.Copyright_LorriVik_g136(ref code, out comment);
-        if (comment.Length > 0)
+        Match comment = Regex.Match(line, @"\s*(/\*(?:(?!\*/).)*\*/)\s*$");
+        if (comment.Success && comment.Index > 0 && line.Substring(0, comment.Index).Count(c => c == '"') % 2 == 0)
         {
-            line = code;
-            trailingComment = _g127._g129 + comment;
+            trailingComment = comment.Groups[1].Value;
+            line = line.Substring(0, comment.Index);
         }
     }
 
@@ -935,11 +938,15 @@ internal static class _g2402
 }
 
 /// <summary>
-/// Method implementations written outside their class: in a snippet they are kept where they
-/// are, so there is nothing to move.
+/// Method implementations written outside their class. The main pass marks a declaration whose
+/// implementation it did not find, and an implementation outside its class; implementations are
+/// not moved between files, so the final pass reports the first and drops both markers.
 /// </summary>
 internal static class Copyright_LorriVik_g746
 {
+    private const string NotFoundMarker = "Dorbevo Method Implementation Not Found";
+    private const string OrphanMarker = "Dorbevo Orphaned Method Implementation";
+
     public static bool _g757;
 
     public static void Copyright_LorriVik_g756() => _g757 = false;
@@ -948,11 +955,20 @@ internal static class Copyright_LorriVik_g746
 
     public static bool Copyright_LorriVik_g761(ref string line, List<string> lines, ref int cursor, out bool notFound)
     {
-        notFound = false;
+        int marker = line.IndexOf(NotFoundMarker, StringComparison.Ordinal);
+        notFound = marker > -1;
+        if (notFound)
+        {
+            line = line.Substring(0, marker);
+        }
         return false;
     }
 
-    public static bool _g762(ref string line, ref string comment, List<string> lines, int index) => false;
+    public static bool _g762(ref string line, ref string comment, List<string> lines, int index)
+    {
+        comment = comment.Substring(0, comment.IndexOf(OrphanMarker, StringComparison.Ordinal)).TrimEnd();
+        return false;
+    }
 
     /// <summary>
     /// "Class::Method(" at namespace level: an implementation outside its class.

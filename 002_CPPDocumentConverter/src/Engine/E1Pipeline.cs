@@ -68,9 +68,32 @@ namespace CPlusPlusToCSharpConverter
         public static string NormalizeText(string code, string fileName)
         {
             var lines = new List<string>();
+            bool insideComment = false;
             foreach (string line in StringUtils._g3027(code))
             {
-                SplitBraces(line.Replace("\t", _g3767._g3779).TrimEnd(), lines);
+                string text = line.Replace("\t", _g3767._g3779).TrimEnd();
+                if (insideComment || text.TrimStart().StartsWith("/*"))
+                {
+                    // A /* */ comment on lines of its own is written as // lines, which the line pass reads.
+                    string indent = StringUtils._g3023(text);
+                    string comment = text.Trim();
+                    if (!insideComment)
+                    {
+                        comment = comment.Substring(2);
+                    }
+                    int end = comment.IndexOf("*/", StringComparison.Ordinal);
+                    insideComment = end == -1;
+                    string rest = end == -1 ? "" : comment.Substring(end + 2).Trim();
+                    comment = (end == -1 ? comment : comment.Substring(0, end)).TrimEnd();
+                    lines.Add(indent + "//" + (comment.Length > 0 && !comment.StartsWith(" ") ? " " : "") + comment);
+                    if (rest.Length > 0)
+                    {
+                        SplitBraces(indent + rest, lines);
+                    }
+                    continue;
+                }
+                SplitBraces(Regex.Replace(text, @"^(.*?\S.*?)\s*/\*((?:(?!\*/).)*)\*/$", match =>
+                    match.Groups[1].Value.Count(c => c == '"') % 2 == 0 && !match.Groups[1].Value.Contains("//") ? match.Groups[1].Value + " //" + match.Groups[2].Value.TrimEnd() : match.Value), lines);
             }
             return string.Join("\r\n", lines);
         }
