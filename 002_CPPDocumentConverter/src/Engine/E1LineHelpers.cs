@@ -489,6 +489,8 @@ internal static class _g3850
         isProperty = false;
         hasExtraLines = false;
         ConvertMemberInitializers(ref line, lines, lineIndex, baseTypes);
+        // A destructor is the Dispose method of System.IDisposable, which the class implements.
+        line = Regex.Replace(line, @"^(\s*(?:\w+\s+)*?)(?:virtual\s+)?(?:\w+(?:::|\.))?~\s*\w+\s*\(", "$1void Dispose(");
         line = ConvertTypes(line);
         line = Regex.Replace(line, @"\)\s*const\s*(?=[{;]|$)", ")");
         line = Regex.Replace(line, @"\bvoid\s*\)", ")");
