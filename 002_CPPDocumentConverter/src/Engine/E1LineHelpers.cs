@@ -384,6 +384,12 @@ internal static class _g3850
                 line = Regex.Replace(line, @"\s*;\s*$", " = new " + typeName + "();");
             }
         }
+        if (typeName == "string")
+        {
+            // A string made from one value is that value.
+            line = Regex.Replace(line, @"^(\s*(?:\w+\s+)*string\s+\w+)\s*\(\s*([^,()]+?)\s*\)\s*;", "$1 = $2;");
+            line = Regex.Replace(line, @"=\s*string\s*\(\s*([^,()]+?)\s*\)", "= $1");
+        }
         if (kind == _g604.None && Regex.IsMatch(line, @"^\s*const\s+[^=(]+;\s*$"))
         {
             line = Regex.Replace(line, @"^(\s*)const\b", "$1readonly");
