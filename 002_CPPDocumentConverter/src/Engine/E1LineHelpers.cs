@@ -281,7 +281,7 @@ internal static class _g3850
         { @"(?<![\w.])(std::)?stack\s*<", "Stack<" }, { @"(?<![\w.])(std::)?queue\s*<", "Queue<" }, { @"(?<![\w.])wstring\b", "string" },
         { @"\bstd::shared_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\bstd::unique_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\b(const\s+)?char\s*\*(?!\*)", "string " },
         { @"(?<![\w.])(std::)?(exception|runtime_error|logic_error)\b", "Exception" }, { @"(?<![\w.])(std::)?invalid_argument\b", "ArgumentException" },
-        { @"(?<![\w.])(std::)?out_of_range\b", "ArgumentOutOfRangeException" }
+        { @"(?<![\w.])(std::)?out_of_range\b", "ArgumentOutOfRangeException" }, { @"^(\s*(?:const\s+)?)auto\s*&?\s*(?=\w+\s*=)", "$1var " }
     };
 
     /// <summary>
@@ -1003,9 +1003,13 @@ internal static partial class _g714
     }
 
     /// <summary>
-    /// "throw;" inside a catch is the same in C#; "throw x" of a value is "throw new".
+    /// "throw;" inside a catch is the same in C#; "throw x(...)" of a value is "throw new"; what() is Message.
     /// </summary>
-    public static void _g742(ref string line) => line = Regex.Replace(line, @"\bthrow\s+(std::)?(\w+)\s*\(", match => "throw new " + _g3850.ConvertTypes(match.Groups[2].Value) + "(");
+    public static void _g742(ref string line)
+    {
+        line = Regex.Replace(line, @"\bthrow\s+(std::)?(\w+)\s*\(", match => "throw new " + _g3850.ConvertTypes(match.Groups[2].Value) + "(");
+        line = Regex.Replace(line, @"\.what\s*\(\s*\)", ".Message");
+    }
 }
 
 /// <summary>
