@@ -208,9 +208,9 @@ internal static partial class _g607
     public static int _g649(string line) => -1;
 
     /// <summary>
-    /// A copy assignment operator, which becomes a method.
+    /// A copy assignment or subscript operator, which C# writes as a method or an indexer.
     /// </summary>
-    public static bool _g630(string line) => Regex.IsMatch(line, @"\boperator\s*=\s*\(");
+    public static bool _g630(string line) => Regex.IsMatch(line, @"\boperator\s*(=|\[\s*\])\s*\(");
 
     /// <summary>
     /// A member operator that C# writes as a static one, with the object as an added parameter.
@@ -656,8 +656,40 @@ internal static class _g3850
     /// </summary>
     public static void _g3857(ref string line, List<string> lines, int lineIndex, bool isVirtual, bool returnsReference)
     {
-        line = Regex.Replace(line, @"\boperator\s*=\s*\(", "CopyFrom(");
-        _g2578.Copyright_LorriVik_g2601(_g365.CopyFromMethodConvertedFromCopyAssignmentOperator);
+        Match subscript = Regex.Match(line, @"^(\s*(?:\w+\s+)*?[\w<>,.]+)\s*[&*]?\s*(?:\w+(?:::|\.))?operator\s*\[\s*\]\s*\((.*)\)(.*)$");
+        if (!subscript.Success)
+        {
+            line = Regex.Replace(line, @"\boperator\s*=\s*\(", "CopyFrom(");
+            _g2578.Copyright_LorriVik_g2601(_g365.CopyFromMethodConvertedFromCopyAssignmentOperator);
+            return;
+        }
+        // The subscript operator is an indexer whose body is its get accessor; one that returns a
+        // reference is written through as well, so its returned element is set by the set accessor.
+        line = subscript.Groups[1].Value + " this[" + subscript.Groups[2].Value + "]" + subscript.Groups[3].Value;
+        int open = _g3179.Copyright_LorriVik_g3231(lines, lineIndex + 1);
+        int close = open == -1 || lines[open].Trim() != "{" ? -1 : Copyright_LorriVik_g1076._g1082(lines, open);
+        if (close == -1)
+        {
+            return;
+        }
+        string indent = StringUtils._g3023(lines[open]) + _g3767._g3779;
+        string returned = "";
+        for (int i = open + 1; i < close; i++)
+        {
+            Match returnStatement = Regex.Match(lines[i], @"^\s*return\s+(.+?)\s*;\s*$");
+            if (returnStatement.Success)
+            {
+                returned = returnStatement.Groups[1].Value;
+            }
+            lines[i] = _g3767._g3779 + lines[i];
+        }
+        var accessors = new List<string> { indent + "}" };
+        if (returnsReference && returned.Length > 0)
+        {
+            accessors.AddRange(new[] { indent + "set", indent + "{", indent + _g3767._g3779 + returned + " = value;", indent + "}" });
+        }
+        lines.InsertRange(close, accessors);
+        lines.InsertRange(open + 1, new[] { indent + "get", indent + "{" });
     }
 
     public static void _g3868(string methodName, string line, List<string> extraLines, StringBuilder target, bool isImplementingClass, bool notAbstract)
