@@ -11,3 +11,7 @@ global using SharedCommonDialog = Common;
 global using MainForm = frmMain;
 global using DialogHelper = Common;
 global using AssemblyHelper = WelvaRex;
+global using ProjectGroups = WelvaRex;
+global using Utility = Common;
+global using FormSettings = WindowSettings;
+global using frmAddProject = CSharpToCPlusPlus.frmAddProjectToGroup;

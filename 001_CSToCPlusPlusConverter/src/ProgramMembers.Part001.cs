@@ -9,7 +9,13 @@ internal static partial class Common
     public static bool IsCPlusPlusKeyword(string word) => CPlusKeywords.Split(' ').Contains(word);
     public static void DisplayHelp(string topic) => ShowHelp(topic);
     public static string SelectFile(string title, string filter, string defaultExtension, string initialFolder, string fileName, Form owner) => ShowOpenFileDialog(title, filter, defaultExtension, initialFolder, fileName, owner);
+    public static string BrowseForFolder(string description, string initialFolder, bool showNewFolderButton, Form owner) => ShowFolderDialog(description, initialFolder, showNewFolderButton, owner);
     public static bool ValidateTargetFolder(string targetFolder, string sourceFolder) => _g3640(targetFolder, sourceFolder);
+}
+
+internal static partial class WindowSettings
+{
+    public static void RestoreSettings(Form form) => RestoreSize(form);
 }
 
 internal static partial class MsgBox

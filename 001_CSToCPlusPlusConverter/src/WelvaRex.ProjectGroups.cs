@@ -1,6 +1,7 @@
 // The project groups of the options file: each group pairs source projects with the folders
 // they are converted to.
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 public static partial class WelvaRex
@@ -62,4 +63,64 @@ public static partial class WelvaRex
 
     public static bool IsProjectInGroup(string groupName, string sourceProject) =>
         _projectGroups.TryGetValue(groupName, out var pairs) && pairs.Exists(pair => pair.Key == sourceProject);
+
+    internal static IEnumerable<string> GroupNames => _projectGroups.Keys.OrderBy(name => name).ToList();
+
+    internal static bool GroupExists(string groupName) => _projectGroups.ContainsKey(groupName);
+
+    internal static bool HasProjects(string groupName) => _projectGroups.TryGetValue(groupName, out var pairs) && pairs.Count > 0;
+
+    internal static void DeleteGroup(string groupName) => _projectGroups.Remove(groupName);
+
+    internal static void AddGroup(string groupName)
+    {
+        if (!_projectGroups.ContainsKey(groupName))
+        {
+            _projectGroups.Add(groupName, new List<KeyValuePair<string, string>>());
+        }
+    }
+
+    // A rename that would overwrite another group is skipped.
+    internal static void RenameGroup(string oldName, string newName)
+    {
+        if (_projectGroups.TryGetValue(oldName, out var pairs) && !_projectGroups.ContainsKey(newName))
+        {
+            _projectGroups.Remove(oldName);
+            _projectGroups.Add(newName, pairs);
+        }
+    }
+
+    // A source project already in the group keeps its first target folder.
+    internal static void AddProject(string groupName, string sourceProject, string targetFolder)
+    {
+        AddGroup(groupName);
+        if (!IsProjectInGroup(groupName, sourceProject))
+        {
+            _projectGroups[groupName].Add(new KeyValuePair<string, string>(sourceProject, targetFolder));
+        }
+    }
+
+    internal static void RemoveProject(string groupName, string sourceProject)
+    {
+        if (_projectGroups.TryGetValue(groupName, out var pairs))
+        {
+            pairs.RemoveAll(pair => pair.Key == sourceProject);
+        }
+    }
+
+    internal static IReadOnlyList<GroupProject> GetProjects(string groupName) =>
+        _projectGroups.TryGetValue(groupName, out var pairs) ? pairs.Select(pair => new GroupProject(pair.Key, pair.Value)).ToList() : null;
+}
+
+// One source project of a project group and the folder it is converted to.
+internal sealed class GroupProject
+{
+    public GroupProject(string sourceProject, string targetFolder)
+    {
+        SourceProject = sourceProject;
+        TargetFolder = targetFolder;
+    }
+
+    public string SourceProject { get; }
+    public string TargetFolder { get; }
 }

@@ -148,6 +148,8 @@ class frmAddProjectToGroup : BaseForm
 	/// gets the path that the user set for the target project.
 	/// </summary>
 	public string TargetProjectFolder => targetProjectFolder;
+	public string SourceProject => sourceProjectPath;
+	public string TargetFolder => targetProjectFolder;
 
 	/// <summary>
 	/// creates a new instance of this form.

@@ -77,7 +77,7 @@ internal class frmProjectGroup : BaseForm {
             columnHeader4.Text = "C# Project";
         }
 
-        switch (App.TargetLanguage) {
+        switch ((CodeType)App.TargetSyntax) {
         case CodeType.VBCode:
             columnHeader3.Text = "Converted VB Project Folder";
             break;
@@ -111,8 +111,8 @@ internal class frmProjectGroup : BaseForm {
         string sourceFolder;
         if (p.Length > 0 && Directory.Exists(p)) {
             sourceFolder = p;
-        } else if (Options.LastTargetFolder.Length > 0 && Directory.Exists(Options.LastTargetFolder)) {
-            sourceFolder = Options.LastTargetFolder;
+        } else if (LastUsed.LastTargetFolder.Length > 0 && Directory.Exists(LastUsed.LastTargetFolder)) {
+            sourceFolder = LastUsed.LastTargetFolder;
         } else {
             sourceFolder = "";
         }
