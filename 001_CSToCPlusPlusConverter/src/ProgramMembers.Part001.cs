@@ -22,6 +22,8 @@ internal static partial class MsgBox
 {
     public static void Message(Form owner, string message) => Exclamation(owner, message);
     public static void Warn(Form owner, string message) => Exclamation(owner, message);
+    public static bool AskYesNo(Form owner, string question, bool yesIsDefault) => Confirm(owner, question, yesIsDefault);
+    public static void ShowError(string message) => Error(message);
 }
 
 internal partial class frmMain
