@@ -31,11 +31,30 @@ internal sealed class ConversionEngine
 {
     public static readonly ConversionEngine Instance = new ConversionEngine();
     public readonly AssemblyCache AssemblyCache = new AssemblyCache();
+    public AssemblyCache Converter => AssemblyCache;
 }
 
 internal sealed class AssemblyCache
 {
     private readonly Dictionary<string, AssemblyDefinition> assemblies = new Dictionary<string, AssemblyDefinition>(StringComparer.OrdinalIgnoreCase);
+
+    private readonly Dictionary<string, List<string>> sdkAssemblyFileNames = new Dictionary<string, List<string>>();
+
+    public void ClearAssemblyCache() => assemblies.Clear();
+
+    public void ClearSDKCache() => sdkAssemblyFileNames.Clear();
+
+    /// <summary>
+    /// The .dll file names of an SDK's folder, read once until the SDK cache is cleared.
+    /// </summary>
+    public List<string> AssemblyFileNames(string folder)
+    {
+        if (!sdkAssemblyFileNames.ContainsKey(folder))
+        {
+            sdkAssemblyFileNames.Add(folder, System.IO.Directory.GetFiles(folder, "*.dll").Select(System.IO.Path.GetFileName).OrderBy(name => name).ToList());
+        }
+        return sdkAssemblyFileNames[folder];
+    }
 
     /// <summary>
     /// Reads the assembly at the path into the cache under its name; a file that is no assembly

@@ -15,3 +15,7 @@ global using ProjectGroups = WelvaRex;
 global using Utility = Common;
 global using FormSettings = WindowSettings;
 global using frmAddProject = CSharpToCPlusPlus.frmAddProjectToGroup;
+global using frmAutoResizeColumn = ListViewColumnResizer;
+global using frmGenericAddDialog = ConverterForms.frmItemName;
+global using AppState = ConversionEngine;
+global using frmHelp = Common;

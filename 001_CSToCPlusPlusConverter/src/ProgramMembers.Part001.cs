@@ -10,6 +10,7 @@ internal static partial class Common
     public static void DisplayHelp(string topic) => ShowHelp(topic);
     public static string SelectFile(string title, string filter, string defaultExtension, string initialFolder, string fileName, Form owner) => ShowOpenFileDialog(title, filter, defaultExtension, initialFolder, fileName, owner);
     public static string BrowseForFolder(string description, string initialFolder, bool showNewFolderButton, Form owner) => ShowFolderDialog(description, initialFolder, showNewFolderButton, owner);
+    public static void TrySelectHelpSection(string topic) => ShowHelp(topic);
     public static bool ValidateTargetFolder(string targetFolder, string sourceFolder) => _g3640(targetFolder, sourceFolder);
 }
 
@@ -18,12 +19,20 @@ internal static partial class WindowSettings
     public static void RestoreSettings(Form form) => RestoreSize(form);
 }
 
+internal sealed partial class ListViewColumnResizer
+{
+    public void AutoResizeColumn() => ResizeColumns();
+}
+
 internal static partial class MsgBox
 {
     public static void Message(Form owner, string message) => Exclamation(owner, message);
     public static void Warn(Form owner, string message) => Exclamation(owner, message);
     public static bool AskYesNo(Form owner, string question, bool yesIsDefault) => Confirm(owner, question, yesIsDefault);
     public static void ShowError(string message) => Error(message);
+    public static bool Show(Form owner, string message, bool showContinueCancelButtons) =>
+        !showContinueCancelButtons ? Show(owner, message, MessageBoxButtons.OK, MessageBoxIcon.Information) == DialogResult.OK
+            : Show(owner, message, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK;
 }
 
 internal partial class frmMain
@@ -56,5 +65,6 @@ namespace ConverterForms
     internal partial class frmItemName
     {
         public string EnteredName => ItemName;
+        public string NewEntryName => ItemName;
     }
 }
