@@ -1,4 +1,5 @@
 using System.IO;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Converter.Tests
@@ -26,6 +27,26 @@ namespace Converter.Tests
             Assert.False(WelvaRex.IsProjectInGroup("Tools", "/src/a.csproj"));
             Assert.True(WelvaRex.ImportFromFile(exported, out _));
             Assert.True(WelvaRex.IsProjectInGroup("Tools", "/src/a.csproj"));
+        }
+
+        [Fact]
+        public void ProjectGroupDialogRemovesUnderTheOldNameBeforeItRenames()
+        {
+            WelvaRex.AddProject("Tools", "/src/a.csproj", "/out/a");
+            using (var dialog = new CSharpToCPlusPlus.frmProjectGroup("Tools"))
+            {
+                dialog.Show();
+                ProgramRun.Part<TextBox>(dialog, "txtGroup").Text = "Renamed";
+                var projects = ProgramRun.Part<ListView>(dialog, "lsvProjects");
+                projects.Items[0].Selected = true;
+                ProgramRun.Part<Button>(dialog, "cmdDeleteProject").PerformClick();
+                ProgramRun.Part<Button>(dialog, "cmdOK").PerformClick();
+                Assert.Equal("Renamed", dialog.GroupName);
+            }
+            Assert.False(WelvaRex.GroupExists("Tools"));
+            Assert.True(WelvaRex.GroupExists("Renamed"));
+            Assert.False(WelvaRex.HasProjects("Renamed"));
+            WelvaRex.DeleteGroup("Renamed");
         }
     }
 }
