@@ -224,9 +224,10 @@ internal static partial class _g607
 
     public static void _g659(string line, Copyright_LorriVik_g606 statementType, out bool isRefClass, out bool isValueClass, out string typeKeyword, out string typeName)
     {
+        // A C++ class is a reference type, as a C++/CLI ref class is; a struct a value type.
         Match match = TypeHeader.Match(line);
-        isRefClass = match.Groups[1].Value == "ref";
-        isValueClass = match.Groups[1].Value == "value";
+        isRefClass = match.Groups[1].Value == "ref" || match.Groups[1].Value.Length == 0 && match.Groups[2].Value == "class";
+        isValueClass = match.Groups[1].Value == "value" || match.Groups[1].Value.Length == 0 && match.Groups[2].Value == "struct";
         typeKeyword = match.Success ? match.Groups[2].Value : "class";
         typeName = match.Success ? match.Groups[3].Value : "";
     }

@@ -137,7 +137,10 @@ internal static partial class Copyright_LorriVik_g1011
 
     public static bool _g1020(string operatorSymbol) => !NotOverloadable.Contains(operatorSymbol);
 
-    public static bool _g1015(string typeName) => false;
+    /// <summary>
+    /// A type that the options list among the C++ types to convert to C# structs.
+    /// </summary>
+    public static bool _g1015(string typeName) => WelvaRex.TypesConvertingToStructs.Contains(typeName);
 }
 
 /// <summary>
