@@ -115,31 +115,6 @@ enum HelperClass
     MiscellaneousHelper
 }
 
-/// <summary>
-/// None is first with value 0, so an unset PrimitiveType reads as None.
-/// </summary>
-public enum PrimitiveType
-{
-    None,
-    Int,
-    Long,
-    Short,
-    Byte,
-    SByte,
-    Double,
-    Float,
-    Decimal,
-    Char,
-    String,
-    Boolean,
-    UnsignedInt,
-    UnsignedLong,
-    UnsignedShort,
-    IntPtr,
-    UIntPtr,
-    Date,
-    Object
-}
 public enum InstanceFieldInitialization
 {
     ReadOnlyInstanceFields,

@@ -55,7 +55,7 @@ internal enum VariableScope
 /// <summary>
 /// None is first and so is the default value 0; an unset PrimitiveType reads as None.
 /// </summary>
-internal enum PrimitiveType
+public enum PrimitiveType
 {
 	None,
 	Int,

@@ -447,6 +447,31 @@ enum BlockKind
 }
 
 /// <summary>
+/// None is first with value 0, so an unset PrimitiveType reads as None.
+/// </summary>
+public enum PrimitiveType
+{
+    None,
+    Int,
+    Long,
+    Short,
+    Byte,
+    SByte,
+    Double,
+    Float,
+    Decimal,
+    Char,
+    String,
+    Boolean,
+    UnsignedInt,
+    UnsignedLong,
+    UnsignedShort,
+    IntPtr,
+    UIntPtr,
+    Date,
+    Object
+}
+/// <summary>
 /// Values are implicit and follow declaration order. Adding a note anywhere but the end renumbers
 /// every note after it.
 /// </summary>
