@@ -42,6 +42,7 @@ internal static class SnippetConversion
         try
         {
             _g198._g80();
+            CacheManager.FindIncludedSymbols();
             _g855._g859 = folder;
             _g855._g857 = folder;
             string code = form.OriginalCode;
