@@ -55,7 +55,7 @@ internal enum VariableScope
 /// <summary>
 /// None is first and so is the default value 0; an unset PrimitiveType reads as None.
 /// </summary>
-internal enum PrimitiveType
+public enum PrimitiveType
 {
 	None,
 	Int,
@@ -327,8 +327,12 @@ public enum ConversionNote
 	FallThroughFromNonEmptyCase,
 	OperatorCannotBeOverloaded,
 	CannotAssignLambdaToVar,
+	ExplicitObjectParameter,
+	NoEquivalentToFriendClass,
 	_g3173 = TargetLanguageDoesNotAllowEmbeddedAssemblyInstructions,
-	NoEquivalentToCPlusSuffixReturnTypeSyntax = NoEquivalentToCPlus11SuffixReturnTypeSyntax
+	NoEquivalentToCPlusSuffixReturnTypeSyntax = NoEquivalentToCPlus11SuffixReturnTypeSyntax,
+	CPlusAttributesIgnored = CPlus11AttributesIgnored,
+	NoEquivalentToCPlusTemplatesAliases = NoEquivalentToCPlus11TemplatesAliases
 }
 
 internal enum StringLiteralKind

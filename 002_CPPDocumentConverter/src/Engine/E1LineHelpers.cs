@@ -208,9 +208,9 @@ internal static partial class _g607
     public static int _g649(string line) => -1;
 
     /// <summary>
-    /// A copy assignment operator, which becomes a method.
+    /// A copy assignment or subscript operator, which C# writes as a method or an indexer.
     /// </summary>
-    public static bool _g630(string line) => Regex.IsMatch(line, @"\boperator\s*=\s*\(");
+    public static bool _g630(string line) => Regex.IsMatch(line, @"\boperator\s*(=|\[\s*\])\s*\(");
 
     /// <summary>
     /// A member operator that C# writes as a static one, with the object as an added parameter.
@@ -224,9 +224,10 @@ internal static partial class _g607
 
     public static void _g659(string line, Copyright_LorriVik_g606 statementType, out bool isRefClass, out bool isValueClass, out string typeKeyword, out string typeName)
     {
+        // A C++ class is a reference type, as a C++/CLI ref class is; a struct a value type.
         Match match = TypeHeader.Match(line);
-        isRefClass = match.Groups[1].Value == "ref";
-        isValueClass = match.Groups[1].Value == "value";
+        isRefClass = match.Groups[1].Value == "ref" || match.Groups[1].Value.Length == 0 && match.Groups[2].Value == "class";
+        isValueClass = match.Groups[1].Value == "value" || match.Groups[1].Value.Length == 0 && match.Groups[2].Value == "struct";
         typeKeyword = match.Success ? match.Groups[2].Value : "class";
         typeName = match.Success ? match.Groups[3].Value : "";
     }
@@ -281,7 +282,7 @@ internal static class _g3850
         { @"(?<![\w.])(std::)?stack\s*<", "Stack<" }, { @"(?<![\w.])(std::)?queue\s*<", "Queue<" }, { @"(?<![\w.])wstring\b", "string" },
         { @"\bstd::shared_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\bstd::unique_ptr\s*<\s*([\w:]+)\s*>", "$1" }, { @"\b(const\s+)?char\s*\*(?!\*)", "string " },
         { @"(?<![\w.])(std::)?(exception|runtime_error|logic_error)\b", "Exception" }, { @"(?<![\w.])(std::)?invalid_argument\b", "ArgumentException" },
-        { @"(?<![\w.])(std::)?out_of_range\b", "ArgumentOutOfRangeException" }
+        { @"(?<![\w.])(std::)?out_of_range\b", "ArgumentOutOfRangeException" }, { @"^(\s*(?:const\s+)?)auto\s*&?\s*(?=\w+\s*=)", "$1var " }
     };
 
     /// <summary>
@@ -383,6 +384,12 @@ internal static class _g3850
             {
                 line = Regex.Replace(line, @"\s*;\s*$", " = new " + typeName + "();");
             }
+        }
+        if (typeName == "string")
+        {
+            // A string made from one value is that value.
+            line = Regex.Replace(line, @"^(\s*(?:\w+\s+)*string\s+\w+)\s*\(\s*([^,()]+?)\s*\)\s*;", "$1 = $2;");
+            line = Regex.Replace(line, @"=\s*string\s*\(\s*([^,()]+?)\s*\)", "= $1");
         }
         if (kind == _g604.None && Regex.IsMatch(line, @"^\s*const\s+[^=(]+;\s*$"))
         {
@@ -489,6 +496,8 @@ internal static class _g3850
         isProperty = false;
         hasExtraLines = false;
         ConvertMemberInitializers(ref line, lines, lineIndex, baseTypes);
+        // A destructor is the Dispose method of System.IDisposable, which the class implements.
+        line = Regex.Replace(line, @"^(\s*(?:\w+\s+)*?)(?:virtual\s+)?(?:\w+(?:::|\.))?~\s*\w+\s*\(", "$1void Dispose(");
         line = ConvertTypes(line);
         line = Regex.Replace(line, @"\)\s*const\s*(?=[{;]|$)", ")");
         line = Regex.Replace(line, @"\bvoid\s*\)", ")");
@@ -648,8 +657,40 @@ internal static class _g3850
     /// </summary>
     public static void _g3857(ref string line, List<string> lines, int lineIndex, bool isVirtual, bool returnsReference)
     {
-        line = Regex.Replace(line, @"\boperator\s*=\s*\(", "CopyFrom(");
-        _g2578.Copyright_LorriVik_g2601(_g365.CopyFromMethodConvertedFromCopyAssignmentOperator);
+        Match subscript = Regex.Match(line, @"^(\s*(?:\w+\s+)*?[\w<>,.]+)\s*[&*]?\s*(?:\w+(?:::|\.))?operator\s*\[\s*\]\s*\((.*)\)(.*)$");
+        if (!subscript.Success)
+        {
+            line = Regex.Replace(line, @"\boperator\s*=\s*\(", "CopyFrom(");
+            _g2578.Copyright_LorriVik_g2601(_g365.CopyFromMethodConvertedFromCopyAssignmentOperator);
+            return;
+        }
+        // The subscript operator is an indexer whose body is its get accessor; one that returns a
+        // reference is written through as well, so its returned element is set by the set accessor.
+        line = subscript.Groups[1].Value + " this[" + subscript.Groups[2].Value + "]" + subscript.Groups[3].Value;
+        int open = _g3179.Copyright_LorriVik_g3231(lines, lineIndex + 1);
+        int close = open == -1 || lines[open].Trim() != "{" ? -1 : Copyright_LorriVik_g1076._g1082(lines, open);
+        if (close == -1)
+        {
+            return;
+        }
+        string indent = StringUtils._g3023(lines[open]) + _g3767._g3779;
+        string returned = "";
+        for (int i = open + 1; i < close; i++)
+        {
+            Match returnStatement = Regex.Match(lines[i], @"^\s*return\s+(.+?)\s*;\s*$");
+            if (returnStatement.Success)
+            {
+                returned = returnStatement.Groups[1].Value;
+            }
+            lines[i] = _g3767._g3779 + lines[i];
+        }
+        var accessors = new List<string> { indent + "}" };
+        if (returnsReference && returned.Length > 0)
+        {
+            accessors.AddRange(new[] { indent + "set", indent + "{", indent + _g3767._g3779 + returned + " = value;", indent + "}" });
+        }
+        lines.InsertRange(close, accessors);
+        lines.InsertRange(open + 1, new[] { indent + "get", indent + "{" });
     }
 
     public static void _g3868(string methodName, string line, List<string> extraLines, StringBuilder target, bool isImplementingClass, bool notAbstract)
@@ -733,25 +774,28 @@ internal static partial class _g1040
         }
     }
 
+    private static bool insideBlockComment;
+
     /// <summary>
-    /// Final pass: a trailing comment is kept apart from the line.
+    /// Final pass: the lines of a /* */ comment are written as they are; a /* */ comment at the
+    /// end of a line is kept apart from the code.
     /// </summary>
     public static void Copyright_LorriVik_g1066(ref string line, out string trailingComment, out bool stop, out bool joinNextLine)
     {
         trailingComment = "";
-        stop = false;
         joinNextLine = false;
-        if (line.Trim().StartsWith("//"))
+        string trimmed = line.TrimStart();
+        stop = insideBlockComment || trimmed.StartsWith("/*");
+        if (stop)
         {
+            insideBlockComment = !line.Substring(insideBlockComment ? 0 : line.IndexOf("/*") + 2).Contains("*/");
             return;
         }
-        string comment;
-        string code = line;
-        _g127.Copyright_LorriVik_g136(ref code, out comment);
-        if (comment.Length > 0)
+        Match comment = Regex.Match(line, @"\s*(/\*(?:(?!\*/).)*\*/)\s*$");
+        if (comment.Success && comment.Index > 0 && line.Substring(0, comment.Index).Count(c => c == '"') % 2 == 0)
         {
-            line = code;
-            trailingComment = _g127._g129 + comment;
+            trailingComment = comment.Groups[1].Value;
+            line = line.Substring(0, comment.Index);
         }
     }
 
@@ -935,11 +979,15 @@ internal static class _g2402
 }
 
 /// <summary>
-/// Method implementations written outside their class: in a snippet they are kept where they
-/// are, so there is nothing to move.
+/// Method implementations written outside their class. The main pass marks a declaration whose
+/// implementation it did not find, and an implementation outside its class; implementations are
+/// not moved between files, so the final pass reports the first and drops both markers.
 /// </summary>
 internal static class Copyright_LorriVik_g746
 {
+    private const string NotFoundMarker = "Dorbevo Method Implementation Not Found";
+    private const string OrphanMarker = "Dorbevo Orphaned Method Implementation";
+
     public static bool _g757;
 
     public static void Copyright_LorriVik_g756() => _g757 = false;
@@ -948,11 +996,20 @@ internal static class Copyright_LorriVik_g746
 
     public static bool Copyright_LorriVik_g761(ref string line, List<string> lines, ref int cursor, out bool notFound)
     {
-        notFound = false;
+        int marker = line.IndexOf(NotFoundMarker, StringComparison.Ordinal);
+        notFound = marker > -1;
+        if (notFound)
+        {
+            line = line.Substring(0, marker);
+        }
         return false;
     }
 
-    public static bool _g762(ref string line, ref string comment, List<string> lines, int index) => false;
+    public static bool _g762(ref string line, ref string comment, List<string> lines, int index)
+    {
+        comment = comment.Substring(0, comment.IndexOf(OrphanMarker, StringComparison.Ordinal)).TrimEnd();
+        return false;
+    }
 
     /// <summary>
     /// "Class::Method(" at namespace level: an implementation outside its class.
@@ -979,9 +1036,13 @@ internal static partial class _g714
     }
 
     /// <summary>
-    /// "throw;" inside a catch is the same in C#; "throw x" of a value is "throw new".
+    /// "throw;" inside a catch is the same in C#; "throw x(...)" of a value is "throw new"; what() is Message.
     /// </summary>
-    public static void _g742(ref string line) => line = Regex.Replace(line, @"\bthrow\s+(std::)?(\w+)\s*\(", match => "throw new " + _g3850.ConvertTypes(match.Groups[2].Value) + "(");
+    public static void _g742(ref string line)
+    {
+        line = Regex.Replace(line, @"\bthrow\s+(std::)?(\w+)\s*\(", match => "throw new " + _g3850.ConvertTypes(match.Groups[2].Value) + "(");
+        line = Regex.Replace(line, @"\.what\s*\(\s*\)", ".Message");
+    }
 }
 
 /// <summary>

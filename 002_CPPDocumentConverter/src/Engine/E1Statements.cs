@@ -7,52 +7,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 
 /// <summary>
-/// Closing braces: which block ends, and the brace written.
-/// </summary>
-internal static class _g3847
-{
-    public static void _g3849(_g3930._g3932 state, List<string> lines, int index, bool isClosingBrace,
-        out bool closedMethod, out bool closedClass, out bool closedBlock, out bool closedEnum, out bool closedNamespace)
-    {
-        closedMethod = closedClass = closedBlock = closedEnum = closedNamespace = false;
-        if (state.Copyright_LorriVik_g3936.Count == 0)
-        {
-            return;
-        }
-        switch (state.Copyright_LorriVik_g3936.Pop()._g3843)
-        {
-            case _g3840.MethodBlock:
-                closedBlock = true;
-                break;
-            case _g3840.ClassBlock:
-            case _g3840.InterfaceBlock:
-                closedClass = true;
-                break;
-            case _g3840.EnumBlock:
-                closedEnum = true;
-                break;
-            case _g3840.NamespaceBlock:
-                closedNamespace = true;
-                break;
-        }
-    }
-
-    /// <summary>
-    /// "};" after a type is "}" in C#.
-    /// </summary>
-    public static void _g3848(string line, StringBuilder target, ref string comment, bool insideMethod)
-    {
-        string brace = Regex.IsMatch(line.Trim(), @"^}\s*;$") ? StringUtils._g3023(line) + "}" : line;
-        target.Append((target.Length > 0 ? "\r\n" : "") + brace);
-        if (comment.Length > 0)
-        {
-            target.Append(" " + _g127._g129 + comment);
-            comment = "";
-        }
-    }
-}
-
-/// <summary>
 /// Calls and operators that C# writes otherwise.
 /// </summary>
 internal static partial class _g959
@@ -183,7 +137,10 @@ internal static partial class Copyright_LorriVik_g1011
 
     public static bool _g1020(string operatorSymbol) => !NotOverloadable.Contains(operatorSymbol);
 
-    public static bool _g1015(string typeName) => false;
+    /// <summary>
+    /// A type that the options list among the C++ types to convert to C# structs.
+    /// </summary>
+    public static bool _g1015(string typeName) => WelvaRex.TypesConvertingToStructs.Contains(typeName);
 }
 
 /// <summary>
@@ -210,11 +167,6 @@ internal static class _g154
 internal static partial class _g2319
 {
     public static string _g2320(List<string> items) => items == null ? "" : string.Join(", ", items);
-}
-
-internal static class Copyright_LorriVik_g601
-{
-    public static void _g603(ref string line) => line = line.TrimEnd();
 }
 
 /// <summary>
@@ -290,9 +242,10 @@ internal static partial class _g198
     {
     }
 
-    public static void _g204()
-    {
-    }
+    /// <summary>
+    /// A new file or method: the output format that cout manipulators set no longer holds.
+    /// </summary>
+    public static void _g204() => CoutConversion.Reset();
 
     public static void Copyright_LorriVik_g201()
     {
@@ -387,7 +340,7 @@ internal static class _g119
     }
 }
 
-internal static class _g787
+internal static partial class _g787
 {
     public static void Copyright_LorriVik_g776()
     {
@@ -427,9 +380,13 @@ internal static class Copyright_LorriVik_g3921
     public static bool Copyright_LorriVik_g3926(ref string line, StringBuilder target, _g3930._g3932 state) => false;
 }
 
+/// <summary>
+/// The cin conversion, by its numbering StandardOutputIntoTerminal.cs (one field, its reset, then
+/// ConvertCoutAndCinStatements = _g375), which is not built: statements pass unchanged.
+/// </summary>
 internal static class _g372
 {
-    public static void _g375(ref string line, StringBuilder target, List<string> lines, int index, bool closesDoWhile, out bool handled) => handled = false;
+    public static void _g375(ref string line, StringBuilder target, List<string> lines, int index, bool addBraces, out bool handled) => handled = false;
 }
 
 internal static class _g379
