@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -267,7 +268,8 @@ internal static partial class _g475
 
     /// <summary>
     /// A method header: its name, and whether it is a prototype, pure virtual, defined outside its
-    /// class, a destructor of a derived class (whose Dispose calls base.Dispose()) or the call operator. Trailing const goes; override and final (sealed) move in front.
+    /// class, a destructor of a derived class (whose Dispose calls base.Dispose()) or the call operator. Array parameters take the
+    /// array type; trailing const goes; override and final (sealed) move in front.
     /// </summary>
     public static void _g564(ref string line, Copyright_LorriVik_g606 statementType, bool convert, List<string> lines, int lineIndex, string className, out bool isPrototype,
         out string methodName, out bool isVirtual, out bool isImplementingClass, bool implementationMissing, out bool callsBaseDispose, out bool hasThrowSpecification, out bool isExplicitInterfaceImplementationInvoke)
@@ -285,6 +287,8 @@ internal static partial class _g475
         {
             return;
         }
+        line = Regex.Replace(line, @"(?<=[(,]\s*(?:const\s+)?)([A-Za-z_][\w:<>]*)\s+(\w+)\s*((?:\[\s*\w*\s*\])+)(?=\s*[,)=])", match =>
+            match.Groups[1].Value + string.Concat(Enumerable.Repeat("[]", Regex.Matches(match.Groups[3].Value, @"\[").Count)) + " " + match.Groups[2].Value);
         line = Regex.Replace(line, @"\)\s*const\b", ")");
         line = Regex.Replace(line, @"\)\s*throw\s*\([^)]*\)", ")");
         line = Regex.Replace(line, @"^(\s*)explicit\s+", "$1");
@@ -365,12 +369,14 @@ internal static partial class _g475
 
     /// <summary>
     /// A fixed-size array ("T a[n];") is created with new; an initialized one ("T a[] = {...}")
-    /// takes the array type.
+    /// takes the array type; a char array or pointer set to a literal is a string.
     /// </summary>
     public static void Copyright_LorriVik_g501(ref string line)
     {
         const string type = @"(?!(?:return|delete|throw|case|goto|else|new|typedef)\b)([A-Za-z_][\w.]*)";
         line = Regex.Replace(line, @"^(\s*)((?:static\s+|const\s+)*)" + type + @"\s+(\w+)\s*\[\s*(\w+)\s*\]\s*;", "$1$2$3[] $4 = new $3[$5];");
+        line = Regex.Replace(line, @"^(\s*)(?:const\s+)?char\s+(\w+)\s*\[\s*\w*\s*\]\s*=\s*("".*"")\s*;", "$1const string $2 = $3;");
+        line = Regex.Replace(line, @"^(\s*)(?:const\s+)?char\s*\*\s*(\w+)\s*=\s*("".*"")\s*;", "$1string $2 = $3;");
         line = Regex.Replace(line, @"^(\s*)((?:static\s+|const\s+)*)" + type + @"\s+(\w+)\s*\[\s*\w*\s*\]\s*=\s*\{", "$1$2$3[] $4 = {");
     }
 
