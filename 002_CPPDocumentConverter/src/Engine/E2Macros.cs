@@ -48,8 +48,7 @@ public static partial class _g389
     private static bool _g465(string name) => name == "_T" || name == "TEXT" || name == "_TEXT" || name == "__T" || name == "L";
 
     /// <summary>
-    /// A __declspec(property) with its accessors: the accessor methods become the get and set of
-    /// a C# property, where they stand one after the other.
+    /// A __declspec(property) with its accessors: its uses become calls of the accessors.
     /// </summary>
     internal sealed class _g417
     {
@@ -64,55 +63,14 @@ public static partial class _g389
 
         public void Copyright_LorriVik_g421(List<string> lines)
         {
-            int getIndex = -1, setIndex = -1;
-            if ((getter.Length > 0 && !FindStructTypeLine(lines, getter, 0, out getIndex)) || (setter.Length > 0 && !FindStructTypeLine(lines, setter, 0, out setIndex)))
-                return;
-            int first = getIndex == -1 || (setIndex > -1 && setIndex < getIndex) ? setIndex : getIndex;
-            int second = first == getIndex ? setIndex : getIndex;
-            int firstEnd = BlockEnd(lines, first), last = second == -1 ? firstEnd : BlockEnd(lines, second);
-            if (firstEnd == -1 || last == -1 || (second > -1 && NextCode(lines, firstEnd + 1) != second))
-                return;
-            Match getHeader = Regex.Match(getIndex == -1 ? "" : lines[getIndex], @"^\s*(?:(?:virtual|static|inline)\s+)*(.+?)\s*\b" + Regex.Escape(getter) + @"\s*\(");
-            Match setHeader = Regex.Match(setIndex == -1 ? "" : lines[setIndex], Regex.Escape(setter) + @"\s*\(\s*(.+?)\s*\b(\w+)\s*\)");
-            string type = getHeader.Success ? getHeader.Groups[1].Value : setHeader.Groups[1].Value;
-            string indent = StringUtils._g3023(lines[first]);
-            for (int i = first; i <= last; i++)
+            string member = @"(?<=(?:\.|->)\s*)" + Regex.Escape(propertyName) + @"\b(?!\s*\()";
+            for (int i = 0; i < lines.Count; i++)
             {
-                if (i == getIndex || i == setIndex)
-                    lines[i] = indent + (i == getIndex ? Keywords.Get : Keywords.Set) + lines[i].Substring(lines[i].LastIndexOf(')') + 1);
-                else if (setIndex > -1 && i > setIndex && i <= (setIndex == first ? firstEnd : last))
-                    lines[i] = Regex.Replace(lines[i], @"\b" + Regex.Escape(setHeader.Groups[2].Value) + @"\b", "value");
-                lines[i] = _g3767._g3779 + lines[i];
+                if (setter.Length > 0)
+                    lines[i] = Regex.Replace(lines[i], member + @"\s*=(?!=)\s*([^;]+);", setter + "($1);");
+                if (getter.Length > 0)
+                    lines[i] = Regex.Replace(lines[i], member, getter + "()");
             }
-            lines.Insert(last + 1, indent + "}");
-            lines.Insert(first, indent + "{");
-            lines.Insert(first, indent + type + " " + propertyName);
-        }
-
-        /// <summary>
-        /// The line that closes the block of the method that starts at index, or -1.
-        /// </summary>
-        private static int BlockEnd(List<string> lines, int index)
-        {
-            int depth = 0;
-            for (int i = index; i < lines.Count; i++)
-            {
-                foreach (char c in lines[i])
-                {
-                    if (c == '{')
-                        depth++;
-                    else if (c == '}' && --depth == 0)
-                        return i;
-                }
-            }
-            return -1;
-        }
-
-        private static int NextCode(List<string> lines, int index)
-        {
-            while (index < lines.Count && lines[index].Trim().Length == 0)
-                index++;
-            return index;
         }
     }
 
