@@ -325,11 +325,12 @@ internal static class _g3850
     }
 
     /// <summary>
-    /// A statement that goes on over the next lines (open parentheses) is joined into one line.
+    /// A statement that goes on over the next lines (open parentheses) is joined into one line; it
+    /// does not go on past the brace that closes its block.
     /// </summary>
     public static void _g3867(ref string line, List<string> lines, int index, _g3930._g3932 state, StringBuilder output, ref int currentIndex)
     {
-        while (line.Count(c => c == '(') > line.Count(c => c == ')') && currentIndex + 1 < lines.Count && !line.TrimStart().StartsWith("#"))
+        while (line.Count(c => c == '(') > line.Count(c => c == ')') && currentIndex + 1 < lines.Count && !line.TrimStart().StartsWith("#") && !lines[currentIndex + 1].TrimStart().StartsWith("}"))
         {
             currentIndex++;
             line = line.TrimEnd() + " " + lines[currentIndex].Trim();
