@@ -152,7 +152,7 @@ internal static partial class _g607
             }
             else if (c == '"' || c == '\'') quote = c;
             else if (c == '(' || c == '[' || c == '{') depth++;
-            else if (c == ')' || c == ']' || c == '}') depth--;
+            else if (c == ')' || c == ']' || c == '}') depth = Math.Max(0, depth - 1);
             else if (c == '/' && i + 1 < line.Length && line[i + 1] == '/') break;
             else if (c == ';' && depth == 0)
             {
@@ -325,12 +325,18 @@ internal static class _g3850
     }
 
     /// <summary>
-    /// A statement that goes on over the next lines (open parentheses) is joined into one line; it
-    /// does not go on past the brace that closes its block.
+    /// A statement that goes on over the next lines (open parentheses) is joined into one line, when
+    /// its parentheses close before the brace that closes its block.
     /// </summary>
     public static void _g3867(ref string line, List<string> lines, int index, _g3930._g3932 state, StringBuilder output, ref int currentIndex)
     {
-        while (line.Count(c => c == '(') > line.Count(c => c == ')') && currentIndex + 1 < lines.Count && !line.TrimStart().StartsWith("#") && !lines[currentIndex + 1].TrimStart().StartsWith("}"))
+        int open = line.Count(c => c == '(') - line.Count(c => c == ')'), last = currentIndex;
+        while (open > 0 && last + 1 < lines.Count && !line.TrimStart().StartsWith("#") && !lines[last + 1].TrimStart().StartsWith("}"))
+        {
+            last++;
+            open += lines[last].Count(c => c == '(') - lines[last].Count(c => c == ')');
+        }
+        while (open <= 0 && currentIndex < last)
         {
             currentIndex++;
             line = line.TrimEnd() + " " + lines[currentIndex].Trim();
