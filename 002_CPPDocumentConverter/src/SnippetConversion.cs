@@ -67,6 +67,9 @@ internal static class SnippetConversion
                 NamespaceMapper.ProcessTypeNameReplacements(converted, category, true, needsISplittableArray, fileName);
             }
             converted = TypeConverter.FindTypes(converted, false, false, false, needsISplittableArray, fileName, externNamespacesAdded, namespaceNeededTypes, namespaceTypeNameList);
+            if (ConversionGlobals.NecessaryMath.Count > 0)
+                converted += "\r\n\r\n" + ConversionGlobals.GetConvertedImplementations();
+            ConversionGlobals.SetConvertedImplementationsAdded();
             converted = TypeConverter.AddNamespaceImports(converted, externNamespacesAdded, fileName, false).TrimStart('\n', '\r');
             if (!App.CancelRequested)
             {

@@ -5,7 +5,7 @@ using System.Text;
 /// Turns cin statements into calls on the ConsoleInput helper class; skipWhiteSpace holds the
 /// current skipws state across statements until a snippet reset.
 /// </summary>
-static class StandardOutputIntoTerminal
+static partial class StandardOutputIntoTerminal
 {
 	private static bool skipWhiteSpace = true;
 

@@ -51,7 +51,7 @@ namespace CPlusPlusToCSharpConverter
         public static void ResetNecessaryIMath() => ConversionGlobals.NecessaryMath.Clear();
     }
 
-    internal static class Preprocessor
+    internal static partial class Preprocessor
     {
         /// <summary>
         /// The directives that the first pass left: "#pragma once" goes; the others stay for the

@@ -380,15 +380,6 @@ internal static class Copyright_LorriVik_g3921
     public static bool Copyright_LorriVik_g3926(ref string line, StringBuilder target, _g3930._g3932 state) => false;
 }
 
-/// <summary>
-/// The cin conversion, by its numbering StandardOutputIntoTerminal.cs (one field, its reset, then
-/// ConvertCoutAndCinStatements = _g375), which is not built: statements pass unchanged.
-/// </summary>
-internal static class _g372
-{
-    public static void _g375(ref string line, StringBuilder target, List<string> lines, int index, bool addBraces, out bool handled) => handled = false;
-}
-
 internal static class _g379
 {
     public static void _g387(ref string line, bool isMethodHeader, string namespaceName, string prefix)

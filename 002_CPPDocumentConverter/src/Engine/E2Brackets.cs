@@ -1,7 +1,7 @@
 /// <summary>
 /// Matching brackets in a line of code: string and character literals are skipped.
 /// </summary>
-internal static class _g165
+internal static partial class _g165
 {
     private const string Opening = "([{<", Closing = ")]}>";
 

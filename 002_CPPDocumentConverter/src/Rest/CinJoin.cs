@@ -1,0 +1,121 @@
+// The line pass calls the cin conversion as _g372 (its members numbered in order: its field, ResetSkipWhiteSpace,
+// ConvertCoutAndCinStatements); the other names here are the ones that StandardOutputIntoTerminal calls.
+global using _g372 = StandardOutputIntoTerminal;
+global using TextUtil = StringUtils;
+global using Brackets = _g165;
+global using Indentation = _g3767;
+global using LibraryClassDetection = _g2578;
+global using DisplayMessage = ConversionNote;
+global using ExpressionLibrary = _g3489;
+global using MiscellaneousOtherLibraryFunctions = FunctionCallMapper;
+global using Preprocessor = CPlusPlusToCSharpConverter.Preprocessor;
+using System.Collections.Generic;
+using System.Text;
+using System.Text.RegularExpressions;
+using CPlusPlusToCSharpConverter;
+
+internal static partial class StandardOutputIntoTerminal
+{
+	public static void _g375(ref string line, StringBuilder target, List<string> lines, int index, bool addBraces, out bool handled) =>
+		ConvertCoutAndCinStatements(ref line, target, lines, index, addBraces, out handled);
+}
+
+internal static partial class StringUtils
+{
+	public static string ReplaceWord(string text, string find, string replacement, bool matchCase, bool wholeWord) => _g3049(text, find, replacement, matchCase, wholeWord);
+
+	public static int IndexOfToken(string text, string find, int start, bool matchCase) => _g3055(text, find, start, matchCase);
+
+	public static int Find(string text, char find, int start) => _g3054(text, find, start);
+
+	public static int Find(string text, string find, int start, bool ignoreCase, bool ordinal) => _g3054(text, find, start, ignoreCase, ordinal);
+
+	public static string GetIndentation(string line) => _g3023(line);
+
+	public static string[] SplitOutsideBrackets(string text, char separator, bool trim) => Copyright_LorriVik_g3051(text, separator, trim);
+
+	public static string RemoveWhiteSpace(string text) => Clean(text);
+
+	public static string ReplaceRange(string text, int start, int length, string replacement) => Copyright_LorriVik_g2981(text, start, length, replacement);
+}
+
+internal static partial class _g165
+{
+	public static string GetInnerText(string text, int open) => _g170(text, open);
+
+	public static bool IsInside(string text, int position, BracketType kind) => _g184(text, position, kind);
+
+	public static int FindMatchingClose(string text, int open) => _g173(text, open);
+}
+
+internal static partial class _g3767
+{
+	public static string IndentString => _g3779;
+}
+
+internal static partial class _g2578
+{
+	public static void AddDisplayMessage(ConversionNote note) => Copyright_LorriVik_g2601(note);
+
+	public static void EmulatedStandardIOHeaderFile(StringBuilder target) => _g2594(target);
+}
+
+internal static partial class _g3489
+{
+	public static PrimitiveType GetExpressionType(string expression) => _g3573(expression);
+}
+
+public static partial class FunctionCallMapper
+{
+	/// <summary>
+	/// The library function replacements of the options, on a cin statement.
+	/// </summary>
+	public static void GetMiscellaneousOtherLibraryFunctionData(ref string line) => ReplaceMappedFunctionCalls(ref line);
+}
+
+namespace CPlusPlusToCSharpConverter
+{
+	internal static partial class Preprocessor
+	{
+		/// <summary>
+		/// Replaces each whole-word find after start.
+		/// </summary>
+		public static void Replace(ref string text, string find, string replacement, int start) =>
+			text = text.Substring(0, start) + StringUtils.ReplaceWord(text.Substring(start), find, replacement, true, true);
+	}
+}
+
+internal static class Identifiers
+{
+	public static string GetIdentifierAt(string text, int start) => StringUtils._g2399(text, start);
+
+	public static string GetQualifiedIdentifierAt(string text, int start) => Regex.Match(text.Substring(start), @"^\s*((\w+::)*\w+)").Groups[1].Value;
+}
+
+internal static class ConditionalStatements
+{
+	public static bool IsIfOrWhileCondition(string line) => Regex.IsMatch(line, @"^\s*(else\s+)?(if|while)\s*\(");
+}
+
+internal static class PrimitiveLibrary
+{
+	private static readonly PrimitiveType[] parsedTypes = { PrimitiveType.Boolean, PrimitiveType.Byte, PrimitiveType.Char, PrimitiveType.Double, PrimitiveType.Float,
+		PrimitiveType.Int, PrimitiveType.Long, PrimitiveType.SByte, PrimitiveType.Short, PrimitiveType.UnsignedInt, PrimitiveType.UnsignedLong, PrimitiveType.UnsignedShort, PrimitiveType.Decimal };
+
+	/// <summary>
+	/// The parse method of a primitive type in the target language ("int.Parse"), or "" for a type read as a string.
+	/// </summary>
+	public static string GetParseMethod(PrimitiveType type) => System.Array.IndexOf(parsedTypes, type) > -1 ? _g3489._g3569(type) + ".Parse" : "";
+}
+
+/// <summary>
+/// The helper classes that the converted code calls: their text follows the converted code.
+/// </summary>
+internal static class HelperClassLibrary
+{
+	public static void Add(HelperClass helperClass)
+	{
+		if (helperClass == HelperClass.ConsoleInput)
+			ConversionGlobals.NecessaryMath.Add(HelperClasses.ConsoleInputClassText);
+	}
+}
