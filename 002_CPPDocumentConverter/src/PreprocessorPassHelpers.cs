@@ -297,6 +297,7 @@ internal static partial class _g198
         Copyright_LorriVik_g2356.Reset();
         _g2578._g2592();
         StandardOutputIntoTerminal.ResetSkipWhiteSpace();
+        ConversionState.EnumNames.Clear();
     }
 }
 

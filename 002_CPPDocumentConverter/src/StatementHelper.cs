@@ -1,4 +1,4 @@
-internal static class StatementHelper {
+internal static partial class StatementHelper {
 	/// <summary>
 	/// Returns the length of the longest run of adjacent double quotes; zero when the text has
 	/// none. For a"""b"c it returns 3.

@@ -514,6 +514,7 @@ internal static partial class _g3930
                                         }
 
                                         state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(_g3840.EnumBlock, state._g382));
+                                        ConversionState.EnumNames.Add(state._g382);
                                         if (Options._g807._g823 && includeOrigins.Count > 0)
                                             comment = "Type originates from: " + includeOrigins.Peek();
                                         string replacement;

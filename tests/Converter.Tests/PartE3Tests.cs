@@ -21,5 +21,26 @@ namespace Converter.Tests
             Assert.Contains("if (ConsoleInput.LastReadWasGood)", converted);
             Assert.Contains("internal static class ConsoleInput", CPlusPlusToCSharpConverter.ConversionGlobals.GetConvertedImplementations());
         }
+
+        [Fact]
+        public void LinePassDropsTheTypeAfterNewOnlyWhenTheOptionSaysSo()
+        {
+            bool saved = Options.CSharpOutputOptions.UseTargetTypedNew;
+            try
+            {
+                string code = "void Make()\n{\n    Point p = new Point(1, 2);\n    Shape s = new Circle(3);\n}\n";
+                Options.CSharpOutputOptions.UseTargetTypedNew = false;
+                CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
+                Assert.Contains("Point p = new Point(1, 2);", _g3930.FindTypes(code, false, false, false, false, "make.cpp", new HashSet<string>(), null, null));
+                Options.CSharpOutputOptions.UseTargetTypedNew = true;
+                string converted = _g3930.FindTypes(code, false, false, false, false, "make.cpp", new HashSet<string>(), null, null);
+                Assert.Contains("Point p = new(1, 2);", converted);
+                Assert.Contains("Shape s = new Circle(3);", converted);
+            }
+            finally
+            {
+                Options.CSharpOutputOptions.UseTargetTypedNew = saved;
+            }
+        }
     }
 }

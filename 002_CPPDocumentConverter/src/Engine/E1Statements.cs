@@ -107,19 +107,6 @@ internal static class _g883
 }
 
 /// <summary>
-/// Access modifiers.
-/// </summary>
-internal static class _g1033
-{
-    public static bool Copyright_LorriVik_g1036(string line) => Regex.IsMatch(line, @"^\s*(public|private|protected|internal)\b");
-
-    /// <summary>
-    /// "T x = new T(...)" is "T x = new(...)" when the options say so.
-    /// </summary>
-    public static void _g1035(ref string line) => line = Regex.Replace(line, @"^(\s*([\w.<>,]+)\s+\w+\s*=\s*new\s+)\2\s*\(", "$1(");
-}
-
-/// <summary>
 /// Namespaces and operators.
 /// </summary>
 internal static partial class Copyright_LorriVik_g1011
