@@ -42,7 +42,9 @@ internal enum CodeOrigin
 {
 	UserCode,
 	CustomAssemblyCode,
-	SystemAssemblyCode
+	SystemAssemblyCode,
+	Library,
+	Unknown
 }
 
 internal enum VariableScope

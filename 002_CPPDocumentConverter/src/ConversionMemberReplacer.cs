@@ -1,4 +1,4 @@
-public static class ConversionMemberReplacer
+public static partial class ConversionMemberReplacer
 {
 	public const string InstanceKeyword = "instance";
 	/// <summary>

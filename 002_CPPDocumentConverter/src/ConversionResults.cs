@@ -62,7 +62,7 @@ internal enum CodeSide
 /// <summary>
 /// The languages and colouring of the two sides of a conversion.
 /// </summary>
-internal static class ConversionSettings
+internal static partial class ConversionSettings
 {
     public static CodeLanguage SourceLanguage => App.SourceProgrammingLanguage;
 

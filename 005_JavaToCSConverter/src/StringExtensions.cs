@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 
-public static class StringExtensions
+public static partial class StringExtensions
 {
     [DebuggerStepThrough]
     public static string RemoveSpaces(this string text)

@@ -42,5 +42,30 @@ namespace Converter.Tests
                 Options.CSharpOutputOptions.UseTargetTypedNew = saved;
             }
         }
+
+        [Fact]
+        public void LinePassAppliesTheMemberReplacementsOfTheOptions()
+        {
+            Dictionary<string, List<MemberReplacement>> saved = WelvaRex.TypeReplacementsClone;
+            WelvaRex.SetTypeReplacements(new Dictionary<string, List<MemberReplacement>> { { "Geometry", new List<MemberReplacement> {
+                new MemberReplacement("Area", false, true, false, 2, "Multiply", false, true, false, "Calc", 0, false, "a2, a1"),
+                new MemberReplacement("Origin", false, false, false, 0, "Zero", false, false, false, "Point", 0, false, ""),
+                new MemberReplacement("", false, false, true, 1, "FromSide", false, true, false, "Square", 0, false, "a1") } } });
+            try
+            {
+                CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
+                string code = "void Use()\n{\n    double a = Geometry::Area(2, 3);\n    double b = Area(2, 3);\n    Point p = Geometry::Origin;\n    Geometry *g = new Geometry(4);\n}\n";
+                string converted = _g3930.FindTypes(code, false, false, false, false, "use.cpp", new HashSet<string>(), null, null);
+                string mangled = ConversionMemberReplacer.ManglePostfix;
+                Assert.Contains("double a = Calc.Multiply" + mangled + "(3, 2);", converted);
+                Assert.Contains("double b = Area(2, 3);", converted);
+                Assert.Contains("Point p = Point.Zero" + mangled + ";", converted);
+                Assert.Contains("Square.FromSide(4)", converted);
+            }
+            finally
+            {
+                WelvaRex.SetTypeReplacements(saved);
+            }
+        }
     }
 }

@@ -294,24 +294,9 @@ internal static partial class _g2993
 }
 
 /// <summary>
-/// Lines that the pass leaves as they are: member replacements of the options, loops, specific
-/// library calls and the first-pass notes of a snippet.
+/// Lines that the pass leaves as they are: loops, specific library calls and the first-pass notes
+/// of a snippet.
 /// </summary>
-internal static class _g2562
-{
-    public static void _g2572(ref string line, List<string> lines, int index)
-    {
-    }
-
-    public static void Copyright_LorriVik_g2571(ref string line)
-    {
-    }
-
-    public static void _g2565(ref string line)
-    {
-    }
-}
-
 internal static class _g119
 {
     public static void _g124(string line)

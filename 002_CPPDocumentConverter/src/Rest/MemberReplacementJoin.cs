@@ -1,0 +1,213 @@
+// The line pass calls ConversionMemberReplacer as _g2562 (its members numbered in order: InstanceKeyword,
+// ManglePostfix, RemoveManglePostfix, ... ReplaceConstructorCalls, ReplaceStaticReferences); the other names
+// here are the ones that it and ConversionMemberInfo call.
+global using _g2562 = ConversionMemberReplacer;
+global using StringSearch = StringUtils;
+global using NumberParser = StringUtils;
+global using Scope = VariableScope;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+
+public static partial class ConversionMemberReplacer
+{
+	public static void _g2565(ref string code) => RemoveManglePostfix(ref code);
+
+	public static void Copyright_LorriVik_g2571(ref string code) => ReplaceConstructorCalls(ref code);
+
+	public static void _g2572(ref string code, List<string> names, int index) => ReplaceStaticReferences(ref code, names, index);
+}
+
+/// <summary>
+/// The type and member replacements of the options, by the C++ type that they belong to.
+/// </summary>
+internal static class ConversionData
+{
+	private static IReadOnlyDictionary<string, List<MemberReplacement>> source;
+	private static Dictionary<string, List<ConversionMemberInfo>> members;
+
+	public static IReadOnlyDictionary<string, List<ConversionMemberInfo>> MemberReplacements
+	{
+		get
+		{
+			if (source != WelvaRex.TypeReplacements)
+			{
+				source = WelvaRex.TypeReplacements;
+				// An instance member as the replacement keeps the member access, a static one is called on its class;
+				// a method as the replacement takes the arguments that Arguments lists (a1, a2, ... the original ones).
+				members = source.ToDictionary(pair => pair.Key, pair => pair.Value.Select(member => new ConversionMemberInfo(member.OriginalName, member.OriginalInstance,
+					member.OriginalMethod, member.OriginalConstructor, member.OriginalArgumentCount, member.ReplacementMember, member.IsInstance, member.IsMethod,
+					member.IsConstructor, member.StaticClass, member.PositionOfArgBecomingInstance, false, member.Arguments)).ToList());
+			}
+			return members;
+		}
+	}
+}
+
+/// <summary>
+/// The argument counts that a call must have to match a replacement.
+/// </summary>
+internal sealed class MemberMatchOptions
+{
+	public readonly int MinimumArguments, MaximumArguments;
+
+	public MemberMatchOptions(bool isMethod, bool isConstructor, bool isGeneric, bool hasArguments, int minimumArguments, int maximumArguments, bool isExtension, bool isStatic, bool isVirtual)
+	{
+		MinimumArguments = minimumArguments;
+		MaximumArguments = maximumArguments;
+	}
+}
+
+internal sealed class TemplateEquivalent
+{
+	public string TypeName = "", TypeArguments = "";
+}
+
+/// <summary>
+/// A type name with its template arguments: "std::vector&lt;int&gt;".
+/// </summary>
+internal static class TemplateNames
+{
+	public static string[] SplitTypeArguments(string typeArguments)
+	{
+		typeArguments = typeArguments.Trim();
+		if (typeArguments.StartsWith("<") && typeArguments.EndsWith(">"))
+			typeArguments = typeArguments.Substring(1, typeArguments.Length - 2);
+		return typeArguments.Length == 0 ? null : StringUtils.Copyright_LorriVik_g3051(typeArguments, ',', false);
+	}
+
+	public static void Parse(string name, out string typeName, out string memberName, out string[] typeArguments)
+	{
+		Match match = Regex.Match(name.Trim(), @"^(?<type>[^<]+?)\s*(?<args><.*>)?\s*(::(?<member>\w+))?$");
+		typeName = match.Groups["type"].Value;
+		memberName = match.Groups["member"].Value;
+		typeArguments = SplitTypeArguments(match.Groups["args"].Value);
+	}
+}
+
+internal static class TypeNames
+{
+	/// <summary>
+	/// The same type, written with or without std::.
+	/// </summary>
+	public static bool AreEquivalent(string first, string second) => first == second || WithoutStd(first) == WithoutStd(second);
+
+	private static string WithoutStd(string typeName) => typeName.StartsWith("std::") ? typeName.Substring(5) : typeName;
+
+	public static TypeCategory GetCategory(string typeName) =>
+		_g3489._g3564(typeName) != PrimitiveType.None ? TypeCategory.FundamentalType : _g4084._g3984._g3105(typeName) ? TypeCategory.ClassicUserDefinedType : TypeCategory.None;
+}
+
+/// <summary>
+/// A reference to a member: its qualifier ("Type::" or "Type.") and, for a call, its arguments.
+/// </summary>
+internal static class ReferenceLocator
+{
+	private static bool TryLocate(string code, string name, int position, out string qualifier, out int start, out int end)
+	{
+		Match match = Regex.Match(code.Substring(0, position), @"((\w+\s*(::|\.)\s*)+)$");
+		qualifier = match.Success ? Regex.Replace(match.Value, @"\s", "") : "";
+		start = match.Success ? match.Index : position;
+		end = position + name.Length;
+		return position == 0 || !char.IsLetterOrDigit(code[position - 1]) && code[position - 1] != '_' || match.Success;
+	}
+
+	public static bool TryLocateMethodCall(string code, string name, int position, MemberMatchOptions matchOptions, out string qualifier, out int start, out int end, out string arguments)
+	{
+		arguments = "";
+		if (!TryLocate(code, name, position, out qualifier, out start, out end) || StringUtils.NextNonWhitespaceChar(code, end) != '(')
+			return false;
+		int close = _g165._g173(code, code.IndexOf('(', end));
+		if (close == -1)
+			return false;
+		arguments = _g165._g170(code, code.IndexOf('(', end), close);
+		end = close + 1;
+		return true;
+	}
+
+	public static bool TryLocateFieldReference(string code, string name, int position, out string qualifier, out int start, out int end) =>
+		TryLocate(code, name, position, out qualifier, out start, out end) && StringUtils.NextNonWhitespaceChar(code, end) != '(';
+
+	/// <summary>
+	/// The qualifier names the owner (when qualified is set), and the call has as many arguments as the replacement takes.
+	/// </summary>
+	public static bool IsMatchingMethodReference(string code, string name, int position, Scope scope, bool qualified, string ownerName, int templateCount, object typeArguments,
+		string qualifier, CodeStyle options, MemberMatchOptions matchOptions, bool isInstance, CodeOrigin origin, object declaringType, bool isGeneric, bool isExtension, bool isDelegate, bool isBase)
+	{
+		if (!IsMatchingFieldReference(code, name, position, scope, qualified, ownerName, templateCount, typeArguments, qualifier, options, isInstance, origin, isGeneric))
+			return false;
+		string arguments = _g165._g170(code, code.IndexOf('(', position + name.Length));
+		int count = arguments.Length == 0 ? 0 : StringUtils.Copyright_LorriVik_g3051(arguments, ',', false).Length;
+		return count >= matchOptions.MinimumArguments && count <= matchOptions.MaximumArguments;
+	}
+
+	public static bool IsMatchingFieldReference(string code, string name, int position, Scope scope, bool qualified, string ownerName, int templateCount, object typeArguments,
+		string qualifier, CodeStyle options, bool isInstance, CodeOrigin origin, bool isGeneric)
+	{
+		string owner = qualifier.TrimEnd(':', '.');
+		return qualified ? owner.Length > 0 && TypeNames.AreEquivalent(owner.Replace(".", "::"), ownerName.Replace(".", "::")) : owner.Length == 0;
+	}
+}
+
+/// <summary>
+/// The helper code that a replacement calls is needed in the output.
+/// </summary>
+internal static class SupportCode
+{
+	public static bool Required;
+
+	public static void MarkRequired() => Required = true;
+}
+
+internal static partial class ConversionSettings
+{
+	public static class Current
+	{
+		public static CodeStyle Options => TargetSyntaxOptions;
+	}
+}
+
+internal static partial class StringUtils
+{
+	public static string ReplaceWholeWord(string text, string find, string replacement, bool ignoreCase, bool ordinal) => _g3049(text, find, replacement, !ignoreCase, true);
+
+	public static int IndexOfCode(string text, string find, int start, bool matchCase) => _g3054(text, find, start, !matchCase);
+
+	public static string[] SplitTopLevel(string text, char separator, bool trim) => Copyright_LorriVik_g3051(text, separator, trim);
+
+	public static int IndexOfIdentifier(string text, string name, int start, bool ignoreCase, bool wholeWord) =>
+		wholeWord ? _g3055(text, name, start, !ignoreCase) : _g3054(text, name, start, ignoreCase);
+
+	public static char NextNonWhitespaceChar(string text, int index)
+	{
+		while (index < text.Length && char.IsWhiteSpace(text[index]))
+			index++;
+		return index < text.Length ? text[index] : '\0';
+	}
+
+	public static bool IsInteger(string text) => int.TryParse(text, out _);
+}
+
+internal static partial class _g165
+{
+	public static int FindClosingParenthesis(string text, int open) => _g173(text, open);
+
+	public static int FindOpeningParenthesis(string text, int close) => _g178(text, close);
+
+	public static int FindClosingAngleBracket(string text, int open) => _g195(text, open);
+
+	public static string GetArgumentText(string text, int open, int close = -2) => _g170(text, open, close);
+}
+
+public static partial class StringExtensions
+{
+	public static string ReplaceRange(this string text, int index, int length, string replacement) => ReplaceAt(text, index, length, replacement);
+}
+
+namespace CPlusPlusToCSharpConverter
+{
+	public static partial class App
+	{
+		public static bool ConvertingToCpp => DestinationIsCPlus;
+	}
+}
