@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-internal static class MelteRex
+internal static partial class MelteRex
 {
     /// <summary>
     /// Rewrites a while loop over an iterator compared against an end() call into a MoveNext()

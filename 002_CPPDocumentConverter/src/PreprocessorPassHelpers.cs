@@ -298,6 +298,7 @@ internal static partial class _g198
         _g2578._g2592();
         StandardOutputIntoTerminal.ResetSkipWhiteSpace();
         ConversionState.EnumNames.Clear();
+        ConversionState.Variables.Clear();
     }
 }
 

@@ -67,5 +67,21 @@ namespace Converter.Tests
                 WelvaRex.SetTypeReplacements(saved);
             }
         }
+
+        [Fact]
+        public void LinePassTurnsIteratorLoopsIntoEnumeratorLoopsAndReadsCinByTheDeclaredType()
+        {
+            CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
+            _g198._g80();
+            string code = "void Sum(std::vector<int> v, std::map<int, std::string> m)\n{\n    int n;\n    cin >> n;\n    std::vector<int>::iterator it = v.begin();\n    while(it != v.end())\n    {\n        n += *it;\n        it++;\n    }\n"
+                + "    for (std::map<int, std::string>::iterator p = m.begin(); p != m.end(); ++p)\n        n += p->first;\n}\n";
+            string converted = _g3930.FindTypes(code, false, false, false, false, "sum.cpp", new HashSet<string>(), null, null);
+            Assert.Contains("n = int.Parse(ConsoleInput.ReadToWhiteSpace(true));", converted);
+            Assert.Contains("while (it.MoveNext())", converted);
+            Assert.Contains("n += it.Current;", converted);
+            Assert.DoesNotContain("it++", converted);
+            Assert.Contains("; p.MoveNext(); )", converted);
+            Assert.Contains("n += p.Current.Key;", converted);
+        }
     }
 }

@@ -345,9 +345,10 @@ internal static class _g3850
     {
         line = ConvertTypes(line);
         ConvertArrayDeclaration(ref line);
-        Match match = Regex.Match(line, @"^\s*(?:static\s+|const\s+)*([\w<>,\s\.]+?)[\s\*&]+(\w+)\s*(=|;|\[|\{|\(|,)");
+        Match match = Regex.Match(line, @"^\s*(?:static\s+|const\s+)*([\w<>,\s\.:]+?)[\s\*&]+(\w+)\s*(=|;|\[|\{|\(|,)");
         typeName = match.Success ? match.Groups[1].Value.Trim() : "";
         declaredVariable = match.Success ? match.Groups[2].Value : "";
+        ConversionState.Variables.Add(declaredVariable, typeName);
         if (Regex.IsMatch(typeName, @"^(List|LinkedList|SortedDictionary|Dictionary|SortedSet|HashSet|Stack|Queue)<"))
         {
             // A collection made by its constructor or from an initializer list is made with new.
@@ -449,6 +450,8 @@ internal static class _g3850
         out string declaredVariable, out bool replaceFor, out string forLine)
     {
         line = ConvertTypes(line);
+        Match init = Regex.Match(line, @"for\s*\(\s*([\w<>,\s\.:]+?)[\s\*&]+(\w+)\s*=");
+        ConversionState.Variables.Add(init.Groups[2].Value, init.Groups[1].Value.Trim());
         Match match = Regex.Match(line, @"for\s*\(\s*(?:const\s+)?auto\s*&?\s*(\w+)\s*:\s*(.+)\)\s*$");
         replaceFor = match.Success;
         forLine = match.Success ? StringUtils._g3023(line) + "foreach (var " + match.Groups[1].Value + " in " + match.Groups[2].Value.Trim() + ")" : "";
@@ -865,7 +868,7 @@ internal static partial class _g3179
             return false;
         }
         return isMemberPointer || isRValueReference
-            || Regex.IsMatch(trimmed, @"^(?:static\s+|const\s+|unsigned\s+|signed\s+|long\s+|short\s+)*[A-Za-z_][\w:]*(?:\s*<[^;=]*>)?[\s\*&]+\w+\s*(=[^=]|;|\[|\{|,|\([^;]*\)\s*;)");
+            || Regex.IsMatch(trimmed, @"^(?:static\s+|const\s+|unsigned\s+|signed\s+|long\s+|short\s+)*[A-Za-z_][\w:]*(?:\s*<[^;=]*>(?:(?:::|\.)\w+)*)?[\s\*&]+\w+\s*(=[^=]|;|\[|\{|,|\([^;]*\)\s*;)");
     }
 
     /// <summary>

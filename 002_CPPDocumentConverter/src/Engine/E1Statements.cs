@@ -323,17 +323,6 @@ internal static partial class _g787
     }
 }
 
-internal static class _g3917
-{
-    public static void _g3919(ref string line, List<string> lines, int index, bool replaceFor)
-    {
-    }
-
-    public static void _g3918(ref string line, List<string> lines, int index)
-    {
-    }
-}
-
 internal static class Copyright_LorriVik_g956
 {
     public static void _g957(ref string line, string methodName, List<string> pendingMemberLines)

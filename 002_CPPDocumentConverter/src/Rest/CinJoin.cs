@@ -62,7 +62,11 @@ internal static partial class _g2578
 
 internal static partial class _g3489
 {
-	public static PrimitiveType GetExpressionType(string expression) => _g3573(expression);
+	/// <summary>
+	/// A declared variable has the type of its declaration; another expression the type that it reads as.
+	/// </summary>
+	public static PrimitiveType GetExpressionType(string expression) =>
+		ConversionState.Variables.GetVariableInfo(expression.Trim()) is DeclaredVariable variable ? _g3564(variable.VariableType.TypeString) : _g3573(expression);
 }
 
 public static partial class FunctionCallMapper

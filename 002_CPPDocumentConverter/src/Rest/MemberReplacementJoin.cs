@@ -66,7 +66,7 @@ internal sealed class TemplateEquivalent
 /// <summary>
 /// A type name with its template arguments: "std::vector&lt;int&gt;".
 /// </summary>
-internal static class TemplateNames
+internal static partial class TemplateNames
 {
 	public static string[] SplitTypeArguments(string typeArguments)
 	{

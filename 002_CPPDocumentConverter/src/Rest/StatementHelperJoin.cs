@@ -59,7 +59,7 @@ internal static partial class _g3489
 /// <summary>
 /// The names of the enums that the line pass met.
 /// </summary>
-internal static class ConversionState
+internal static partial class ConversionState
 {
 	public static readonly HashSet<string> EnumNames = new HashSet<string>();
 }
