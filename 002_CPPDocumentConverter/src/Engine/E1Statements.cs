@@ -107,19 +107,6 @@ internal static class _g883
 }
 
 /// <summary>
-/// Access modifiers.
-/// </summary>
-internal static class _g1033
-{
-    public static bool Copyright_LorriVik_g1036(string line) => Regex.IsMatch(line, @"^\s*(public|private|protected|internal)\b");
-
-    /// <summary>
-    /// "T x = new T(...)" is "T x = new(...)" when the options say so.
-    /// </summary>
-    public static void _g1035(ref string line) => line = Regex.Replace(line, @"^(\s*([\w.<>,]+)\s+\w+\s*=\s*new\s+)\2\s*\(", "$1(");
-}
-
-/// <summary>
 /// Namespaces and operators.
 /// </summary>
 internal static partial class Copyright_LorriVik_g1011
@@ -307,24 +294,9 @@ internal static partial class _g2993
 }
 
 /// <summary>
-/// Lines that the pass leaves as they are: member replacements of the options, loops, specific
-/// library calls and the first-pass notes of a snippet.
+/// Lines that the pass leaves as they are: loops, specific library calls and the first-pass notes
+/// of a snippet.
 /// </summary>
-internal static class _g2562
-{
-    public static void _g2572(ref string line, List<string> lines, int index)
-    {
-    }
-
-    public static void Copyright_LorriVik_g2571(ref string line)
-    {
-    }
-
-    public static void _g2565(ref string line)
-    {
-    }
-}
-
 internal static class _g119
 {
     public static void _g124(string line)
@@ -351,17 +323,6 @@ internal static partial class _g787
     }
 }
 
-internal static class _g3917
-{
-    public static void _g3919(ref string line, List<string> lines, int index, bool replaceFor)
-    {
-    }
-
-    public static void _g3918(ref string line, List<string> lines, int index)
-    {
-    }
-}
-
 internal static class Copyright_LorriVik_g956
 {
     public static void _g957(ref string line, string methodName, List<string> pendingMemberLines)
@@ -378,15 +339,6 @@ internal static class Copyright_LorriVik_g3921
     }
 
     public static bool Copyright_LorriVik_g3926(ref string line, StringBuilder target, _g3930._g3932 state) => false;
-}
-
-/// <summary>
-/// The cin conversion, by its numbering StandardOutputIntoTerminal.cs (one field, its reset, then
-/// ConvertCoutAndCinStatements = _g375), which is not built: statements pass unchanged.
-/// </summary>
-internal static class _g372
-{
-    public static void _g375(ref string line, StringBuilder target, List<string> lines, int index, bool addBraces, out bool handled) => handled = false;
 }
 
 internal static class _g379
