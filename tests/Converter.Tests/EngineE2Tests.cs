@@ -14,7 +14,7 @@ namespace Converter.Tests
         public void ClassHeadersAndMembersBecomeCSharp()
         {
             string code = "class Widget : public Base, private Helper\r\n{\r\npublic:\r\n    virtual double Area() const = 0;\r\n" +
-                "    int Count() const;\r\n    void Run() override\r\n    {\r\n        Base::Run();\r\n        if (a and not b) {}\r\n    }\r\n};\r\n" +
+                "    int Count() const;\r\n    virtual void Run() final override\r\n    {\r\n        Base::Run();\r\n        if (a and not b) {}\r\n    }\r\n};\r\n" +
                 "int Widget::Count() const\r\n{\r\n    return count;\r\n}\r\nenum class Color { Red, Green };\r\n";
 
             CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
@@ -23,7 +23,7 @@ namespace Converter.Tests
             Assert.Contains("class Widget : Base, Helper", result);
             Assert.Contains("public abstract double Area();", result);
             Assert.Contains("public int Count()\r\n    {\r\n        return count;\r\n    }", result);
-            Assert.Contains("public override void Run()", result);
+            Assert.Contains("public override sealed void Run()", result);
             Assert.Contains("base.Run();", result);
             Assert.Contains("if (a && ! b)", result);
             Assert.Contains("enum Color", result);

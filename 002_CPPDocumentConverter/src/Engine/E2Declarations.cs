@@ -269,7 +269,7 @@ internal static partial class _g475
     /// <summary>
     /// A method header: its name, and whether it is a prototype, pure virtual, defined outside its
     /// class, a destructor of a derived class (whose Dispose calls base.Dispose()) or the call operator. Array parameters take the
-    /// array type; trailing const goes; override and final (sealed) move in front.
+    /// array type; trailing const goes; override and final (sealed) move in front, in place of virtual.
     /// </summary>
     public static void _g564(ref string line, Copyright_LorriVik_g606 statementType, bool convert, List<string> lines, int lineIndex, string className, out bool isPrototype,
         out string methodName, out bool isVirtual, out bool isImplementingClass, bool implementationMissing, out bool callsBaseDispose, out bool hasThrowSpecification, out bool isExplicitInterfaceImplementationInvoke)
@@ -296,6 +296,7 @@ internal static partial class _g475
         if (trailing.Success)
         {
             line = line.Remove(trailing.Index + 1, trailing.Length - 1);
+            line = Regex.Replace(line, @"^(\s*)virtual\s+", "$1");
             line = StringUtils._g3023(line) + (trailing.Groups[1].Value.Contains("override") ? Keywords.Override + " " : "") + (trailing.Groups[1].Value.Contains("final") ? Keywords.Sealed + " " : "") + line.TrimStart();
         }
     }
