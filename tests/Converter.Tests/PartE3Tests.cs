@@ -19,7 +19,6 @@ namespace Converter.Tests
             Assert.Contains("s = ConsoleInput.ReadToWhiteSpace(true);", converted);
             Assert.Contains("t = ConsoleInput.ReadToWhiteSpace(false);", converted);
             Assert.Contains("if (ConsoleInput.LastReadWasGood)", converted);
-            Assert.Contains("internal static class ConsoleInput", CPlusPlusToCSharpConverter.ConversionGlobals.GetConvertedImplementations());
         }
 
         [Fact]
@@ -82,6 +81,24 @@ namespace Converter.Tests
             Assert.DoesNotContain("it++", converted);
             Assert.Contains("; p.MoveNext(); )", converted);
             Assert.Contains("n += p.Current.Key;", converted);
+        }
+
+        [Fact]
+        public void SnippetWritesTheConsoleInputHelperClassAfterTheConvertedCode()
+        {
+            DorbevoUser.TermsAccepted = true;
+            Utils.TranslationRequested = true;
+            using (frmMain form = ProgramRun.StartMainWindow())
+            {
+                Common.CommandLineMode = true;
+                form.OriginalCode = "void Read() { int n; std::cin >> n; }";
+                SnippetConversion.Convert("", "", true);
+                Assert.Contains("internal static class ConsoleInput", form.ConvertedCode);
+                form.OriginalCode = "int Twice(int x) { return x * 2; }";
+                SnippetConversion.Convert("", "", true);
+                Assert.DoesNotContain("class ConsoleInput", form.ConvertedCode);
+                form.Close();
+            }
         }
     }
 }
