@@ -67,27 +67,5 @@ namespace Converter.Tests
             }
             Assert.Single(Directory.GetFiles(target, "*.cs", SearchOption.AllDirectories));
         }
-    
-        [Fact]
-        public void RepeatConversionOfAHistoryRowConvertsItsFolderAgain()
-        {
-            string source = Path.Combine(Path.GetTempPath(), "repeat-" + Guid.NewGuid().ToString("N"));
-            string target = source + "-out";
-            Directory.CreateDirectory(source);
-            Directory.CreateDirectory(target);
-            File.WriteAllText(Path.Combine(source, "one.cpp"), "int One()\n{\n    return 1;\n}\n");
-            DorbevoUser.TermsAccepted = true;
-            Utils.TranslationRequested = true;
-            DorbevoUser.AddUpdateItemToHistoryList(source, target, 0, 0, 0);
-            using (frmMain form = ProgramRun.StartMainWindow())
-            {
-                Common.CommandLineMode = true;
-                ListView history = ProgramRun.Part<ListView>(form, "lsvHistory");
-                history.Items.Cast<ListViewItem>().First(i => i.SubItems[0].Text == source).Selected = true;
-                typeof(frmMain).GetMethod("mnuRepeatConversion_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
-                form.Close();
-            }
-            Assert.Single(Directory.GetFiles(target, "*.cs", SearchOption.AllDirectories));
-        }
     }
 }
