@@ -67,5 +67,27 @@ namespace Converter.Tests
             }
             Assert.Single(Directory.GetFiles(target, "*.cs", SearchOption.AllDirectories));
         }
+    
+        [Fact]
+        public void DroppedFileIsConvertedAndTwoFilesAreRefused()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "drop-" + Guid.NewGuid().ToString("N") + ".cpp");
+            File.WriteAllText(file, "int Twice(int x)\n{\n    return x * 2;\n}\n");
+            DorbevoUser.TermsAccepted = true;
+            Utils.TranslationRequested = true;
+            using (frmMain form = ProgramRun.StartMainWindow())
+            {
+                Common.CommandLineMode = true;
+                MethodInfo drop = typeof(frmMain).GetMethod("txtSourceCode_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance);
+                var twoFiles = new DataObject(DataFormats.FileDrop, new[] { file, file });
+                drop.Invoke(form, new object[] { null, new DragEventArgs(twoFiles, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+                Assert.Equal("", form.OriginalCode);
+                var oneFile = new DataObject(DataFormats.FileDrop, new[] { file });
+                drop.Invoke(form, new object[] { null, new DragEventArgs(oneFile, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+                Assert.Contains("return x * 2;", form.OriginalCode);
+                Assert.Contains("this line could not be converted", form.ConvertedCode);
+                form.Close();
+            }
+        }
     }
 }
