@@ -14,15 +14,13 @@ internal static partial class Utils
     }
 
     /// <summary>
-    /// Detects the encoding from the byte order mark; returns it.
+    /// Reads as FileHelper does (the byte order mark, else the options' input encoding); returns
+    /// the encoding.
     /// </summary>
     public static Encoding ReadAllText(string path, out string text)
     {
-        using (var reader = new StreamReader(path, Encoding.Default, true))
-        {
-            text = reader.ReadToEnd();
-            return reader.CurrentEncoding;
-        }
+        FileHelper.ReadFile(path, out text, out Encoding encoding);
+        return encoding;
     }
 
     public static void SaveStringToFile(string path, string text, Encoding encoding) => WriteAllText(path, text, encoding);

@@ -28,13 +28,9 @@ namespace CPlusPlusToCSharpConverter
         }
 
         /// <summary>
-        /// Clears the key's value and leaves the flag given in its place.
+        /// The key's value gives way to the flag given in its place.
         /// </summary>
-        public static void DeleteStorageForKey(string key, bool flag)
-        {
-            DeleteStringForKey(key);
-            SaveBoolForKey(key, flag);
-        }
+        public static void DeleteStorageForKey(string key, bool flag) => SaveBoolForKey(key, flag);
     }
 
     /// <summary>
