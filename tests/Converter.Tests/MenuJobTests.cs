@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Converter.Tests
+{
+    /// <summary>
+    /// Menu jobs of the main window run as a user starts them, not in command-line mode. Each
+    /// dialog that opens is noted (its type and message) and closed; a file dialog is given a
+    /// file first, and the file selection is continued.
+    /// </summary>
+    [Collection("Program")]
+    public class MenuJobTests
+    {
+        private static List<string> Run(frmMain form, string handler, string fileToPick = null)
+        {
+            var dialogs = new List<string>();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Visible).ToArray())
+                {
+                    var text = open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    dialogs.Add(open.GetType().Name + ": " + (text?.GetValue(open) ?? open.Text));
+                    object owner = open.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(open);
+                    if (owner is FileDialog && fileToPick != null)
+                    {
+                        Part<Control>(owner, "fileNameComboBox").Text = fileToPick;
+                        Part<Button>(owner, "openSaveButton").PerformClick();
+                        fileToPick = null;
+                    }
+                    else if (open is frmCPPFileSelection)
+                    {
+                        ProgramRun.Part<Button>(open, "cmdContinue").PerformClick();
+                    }
+                    else
+                    {
+                        open.Close();
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                typeof(frmMain).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+            }
+            finally
+            {
+                timer.Stop();
+            }
+            return dialogs;
+        }
+
+        private static T Part<T>(object owner, string name) =>
+            (T)typeof(FileDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+        private static frmMain Start()
+        {
+            DorbevoUser.TermsAccepted = true;
+            Utils.TranslationRequested = true;
+            return ProgramRun.StartMainWindow();
+        }
+
+        private static string NewFolder(string code)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "menu-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "one.cpp"), code);
+            return folder;
+        }
+
+        [Fact]
+        public void ConvertFromClipboardConvertsWhatItPastesAndNothingWhenTheClipboardIsEmpty()
+        {
+            using (frmMain form = Start())
+            {
+                Clipboard.SetText("int Three()\n{\n    return 3;\n}\n");
+                Assert.Empty(Run(form, "mnuSourceConvertFromClipboard_Click"));
+                Assert.Contains("return 3;", form.OriginalCode);
+                Assert.Contains("this line could not be converted", form.ConvertedCode);
+
+                Clipboard.Clear();
+                Assert.Empty(Run(form, "mnuSourceConvertFromClipboard_Click"));
+                Assert.Equal("", form.OriginalCode);
+                Assert.Equal("", form.ConvertedCode);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void InsertFilePutsTheChosenFileInTheSourcePaneAndConvertsIt()
+        {
+            string folder = NewFolder("int Twice(int x)\n{\n    return x * 2;\n}\n");
+            using (frmMain form = Start())
+            {
+                Run(form, "cmdSnippetConversion_Click");
+                List<string> dialogs = Run(form, "mnuSourceInsertFile_Click", Path.Combine(folder, "one.cpp"));
+                Assert.Equal("DialogForm: Select a Code File to Convert", Assert.Single(dialogs));
+                Assert.Contains("return x * 2;", form.OriginalCode);
+                Assert.Contains("this line could not be converted", form.ConvertedCode);
+                Assert.Equal(folder, RecentPaths.CodeFolder);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void QuickFolderConvertSkipsTheFileSelectionAndTheSavedMessage()
+        {
+            string source = NewFolder("int One()\n{\n    return 1;\n}\n");
+            using (frmMain form = Start())
+            {
+                form.FolderSource = source;
+                form.TargetFolder = source + "-quick";
+                List<string> dialogs = Run(form, "mnuQuickFolderConvert_Click");
+                Assert.Equal("MessageBoxForm: The folder conversion is complete.", Assert.Single(dialogs));
+                Assert.True(File.Exists(Path.Combine(source + "-quick", "one.cs")));
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void RepeatConversionConvertsTheSelectedHistoryRowAgain()
+        {
+            string source = NewFolder("int One()\n{\n    return 1;\n}\n");
+            using (frmMain form = Start())
+            {
+                DorbevoUser.ClearHistoryList();
+                DorbevoUser.Copyright_LorriVik_g3316(source, source + "-again", 1, 0, 0);
+                form.LoadHistory();
+                ProgramRun.Part<ListView>(form, "lsvHistory").Items[0].Selected = true;
+                List<string> dialogs = Run(form, "mnuRepeatConversion_Click");
+                Assert.Equal("frmCPPFileSelection: Conversion File Selection", dialogs[0]);
+                Assert.Contains("MessageBoxForm: The converted source code files have been saved.", dialogs);
+                Assert.Equal(source + "-again", form.TargetFolder);
+                Assert.True(File.Exists(Path.Combine(source + "-again", "one.cs")));
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ViewDestinationFolderReportsAFolderThatIsGone()
+        {
+            using (frmMain form = Start())
+            {
+                DorbevoUser.ClearHistoryList();
+                DorbevoUser.Copyright_LorriVik_g3316("/src/gone", "/out/gone", 1, 0, 0);
+                form.LoadHistory();
+                ProgramRun.Part<ListView>(form, "lsvHistory").Items[0].Selected = true;
+                Assert.Equal("MessageBoxForm: The path /out/gone was not found.", Assert.Single(Run(form, "mnuViewDestinationFolder_Click")));
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void BackupAndResetSavesTheOptionsFirstAndResetsNothingWithoutABackup()
+        {
+            string backup = Path.Combine(Path.GetTempPath(), "backup-" + Guid.NewGuid().ToString("N") + ".opt");
+            using (frmMain form = Start())
+            {
+                Options.Formatting.IndentLength = 7;
+                Assert.Equal("MessageBoxForm: You must save your existing options before restoring the default settings.", Run(form, "mnuBackupAndResetOptionsToDefault_Click").Last());
+                Assert.Equal(7, Options.Formatting.IndentLength);
+
+                Run(form, "mnuBackupAndResetOptionsToDefault_Click", backup);
+                Assert.Equal(4, Options.Formatting.IndentLength);
+                WelvaRex.Import(backup, out bool invalidFormat);
+                Assert.False(invalidFormat);
+                Assert.Equal(7, Options.Formatting.IndentLength);
+                form.Close();
+            }
+        }
+    }
+}
