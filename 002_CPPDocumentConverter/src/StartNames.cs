@@ -26,7 +26,11 @@ internal sealed partial class ListViewColumnSorter
 {
     public bool Ascending => !IsDescending;
 
-    public void Sort(int column, bool ascending, bool toggle) => SortByColumn(column, !ascending, toggle);
+    /// <summary>
+    /// A toggling sort (a column click) starts a new column ascending and turns the same column
+    /// round; otherwise the column is sorted in the given direction.
+    /// </summary>
+    public void Sort(int column, bool ascending, bool toggle) => SortByColumn(column, !ascending && !toggle, toggle);
 }
 
 internal static partial class FontSettings

@@ -142,6 +142,36 @@ namespace Converter.Tests
         }
 
         [Fact]
+        public void HistoryRowOpensItsFoldersAndAColumnClickSortsTheRows()
+        {
+            string source = NewFolder("int One();\n");
+            string target = NewFolder("");
+            using (frmMain form = Start())
+            {
+                DorbevoUser.ClearHistoryList();
+                DorbevoUser.Copyright_LorriVik_g3316(source, target, 1, 0, 0);
+                DorbevoUser.Copyright_LorriVik_g3316("/a/first", "/a/out", 1, 0, 0);
+                form.LoadHistory();
+                var history = ProgramRun.Part<ListView>(form, "lsvHistory");
+                MethodInfo columnClick = typeof(frmMain).GetMethod("lsvHistory_ColumnClick", BindingFlags.NonPublic | BindingFlags.Instance);
+                columnClick.Invoke(form, new object[] { null, new ColumnClickEventArgs(1) });
+                bool ascending = RecentItemSearch.HistorySortAscending;
+                string first = history.Items[0].SubItems[1].Text;
+                columnClick.Invoke(form, new object[] { null, new ColumnClickEventArgs(1) });
+                Assert.Equal(1, RecentItemSearch.HistorySortColumn);
+                Assert.NotEqual(ascending, RecentItemSearch.HistorySortAscending);
+                Assert.NotEqual(first, history.Items[0].SubItems[1].Text);
+
+                history.Items.Cast<ListViewItem>().Single(item => item.Text == source).Selected = true;
+                Run(form, "lsvHistory_DoubleClick");
+                Assert.Equal(source, form.FolderSource);
+                Assert.Equal(target, form.TargetFolder);
+                Assert.True(ProgramRun.Part<LinkLabel>(form, "linkCompare").Enabled);
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void ViewDestinationFolderReportsAFolderThatIsGone()
         {
             using (frmMain form = Start())
