@@ -67,13 +67,19 @@ namespace Converter.Tests
         }
 
         [Fact]
-        public void SampleGoesIntoTheSourcePane()
+        public void EachSampleOfTheMenuGoesIntoTheSourcePaneAndIsConverted()
         {
             using (frmMain form = Start())
             {
-                Samples.GetSourceAndTarget((Sample)1, out string source, out _);
-                SnippetConversion.LoadSample(false, (Sample)1);
-                Assert.Equal(source.Replace("\r\n", "\r"), form.OriginalCode.Replace("\n", "\r"));
+                var samples = ProgramRun.Part<System.Windows.Forms.ToolStripMenuItem>(form, "mnuSamples").DropDownItems;
+                Assert.NotEmpty(samples);
+                foreach (System.Windows.Forms.ToolStripItem item in samples)
+                {
+                    Samples.GetSourceAndTarget((Sample)Enum.Parse(typeof(Sample), (string)item.Tag), out string source, out _);
+                    item.PerformClick();
+                    Assert.Equal(source.Replace("\r\n", "\r"), form.OriginalCode.Replace("\n", "\r"));
+                    Assert.Contains("this line could not be converted", form.ConvertedCode);
+                }
                 form.Close();
             }
         }
