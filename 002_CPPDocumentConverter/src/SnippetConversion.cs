@@ -92,7 +92,8 @@ internal static class SnippetConversion
         string source;
         string target;
         Samples.GetSourceAndTarget(sample, out source, out target);
-        Common.MainForm.OriginalCode = source;
+        // The samples end their lines with '\r' alone, which only a Windows rich text box shows as a line break.
+        Common.MainForm.OriginalCode = source.Replace("\r\n", "\n").Replace('\r', '\n');
         Common.MainForm.ConvertedCode = "";
         if (convert)
         {
