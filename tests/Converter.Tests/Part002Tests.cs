@@ -128,12 +128,17 @@ namespace Converter.Tests
         }
 
         [Fact]
-        public void CommandLineWithAFolderConvertsItWithoutAsking()
+        public void CommandLineConvertsAFolderOrAFileWithoutAsking()
         {
             string source = NewFolder();
             string target = NewFolder();
             string output = Output(() => Start(source, target).Close());
             Assert.Contains("No C++ source files were found in the folder specified.  The source specified was " + source, output);
+
+            File.WriteAllText(Path.Combine(source, "one.cpp"), "int One()\n{\n    return 1;\n}\n");
+            Start(Path.Combine(source, "one.cpp"), Path.Combine(target, "one.cs")).Close();
+            Assert.Contains("this line could not be converted", File.ReadAllText(Path.Combine(target, "one.cs")));
+            Assert.Contains("now only accepts the options file", Output(() => Start(source, target, "old.DAT").Close()));
         }
 
         [Fact]
