@@ -24,8 +24,7 @@ internal static partial class MelteRex
             if (WhileStart > -1)
             {
                 int ConditionStart = WhileStart + "while".Length;
-                // The parenthesis must sit right after the keyword, so "while (" with a space
-                // fails here and no object name is taken.
+                // The parenthesis is the first character after the keyword that is not white space.
                 if (CodeText.CharAt(Code, ConditionStart) == '(')
                 {
                     // This searches for the first parenthesis in the whole line, not the one after

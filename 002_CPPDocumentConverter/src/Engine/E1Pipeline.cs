@@ -208,7 +208,7 @@ namespace CPlusPlusToCSharpConverter
                     info.VirtualMethods.Add(method.Groups[1].Value);
                 }
                 info._g2919 = Regex.IsMatch(body, @"~\s*" + Regex.Escape(info.Name) + @"\s*\(");
-                info._g2930 = Regex.IsMatch(body, @"=\s*0\s*;") && !Regex.IsMatch(body, @"^\s*[\w:<>]+[\s\*&]+\w+\s*(=[^=0][^;]*)?;\s*$", RegexOptions.Multiline);
+                info._g2930 = Regex.IsMatch(body, @"=\s*0\s*;") && body.IndexOf('{', 1) == -1 && Regex.Matches(body, ";").Count == Regex.Matches(body, @"\)[^;]*=\s*0\s*;").Count;
             }
         }
 

@@ -253,13 +253,15 @@ internal static partial class _g475
     }
 
     /// <summary>
-    /// C++/CLI type keywords become C#'s, and a type without an access modifier takes the current
-    /// one (public at the top level).
+    /// C++/CLI type keywords become C#'s, a pure abstract type is marked abstract (the line pass makes
+    /// it an interface), and a type without an access modifier takes the current one (public at the top level).
     /// </summary>
     public static void Copyright_LorriVik_g496(ref string line, string typeName, int templateCount, string typeKeyword, bool hasAccess, string access, bool isValueClass)
     {
         line = Regex.Replace(line, @"\b(ref|value|interface)\s+(class|struct)\b", match =>
             match.Groups[1].Value == "interface" ? Keywords.Interface : isValueClass ? Keywords.Struct : Keywords.Class);
+        if (_g4084._g3984._g3103(typeName, templateCount) is _g4022 info && info._g2930)
+            line = Regex.Replace(line, @"\b(class|struct)\b", Keywords.Abstract + " $1");
         if (!hasAccess)
         {
             _g493(ref line, access, true, false);

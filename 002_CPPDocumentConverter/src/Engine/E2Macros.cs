@@ -94,7 +94,7 @@ public static partial class _g389
             string line = lines[index];
             int nextIndex = index + 1;
             ConvertLine(ref line, nextIndex < lines.Count ? lines[nextIndex] : "", lines, index, ref nextIndex, indents, false, out bool isIncomplete, out int splitIndex, out int unclosedBrace);
-            if (splitIndex > -1 && splitIndex < line.Length - 1 && line.Substring(splitIndex + 1).Trim().Length > 0)
+            if (splitIndex > -1 && splitIndex < line.Length - 1 && line.Substring(splitIndex + 1).Trim().Length > 0 && !line.Substring(splitIndex + 1).TrimStart().StartsWith("//"))
             {
                 lines.Insert(index + 1, StringUtils._g3023(line) + line.Substring(splitIndex + 1).Trim());
                 line = line.Substring(0, splitIndex + 1);

@@ -86,7 +86,7 @@ internal static partial class StringUtils
 {
 	public static string RemoveAllWhitespace(string text) => Clean(text);
 
-	public static char CharAt(string text, int index) => _g3072(text, index);
+	public static char CharAt(string text, int index) => _g3070(text, index);
 
 	public static string LeadingWhitespace(string line) => _g3023(line);
 
