@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Converter.Tests
@@ -30,6 +31,19 @@ namespace Converter.Tests
             Assert.Contains("public interface PureVirtualMethods", converted);
             Assert.Contains("{\r\n    void A();\r\n    void B();\r\n}", converted);
             Assert.Contains("public class Mixed", converted);
+        }
+
+        [Fact]
+        public void ADeclspecPropertyBecomesAPropertyOfItsAccessorsBodies()
+        {
+            Samples.GetSourceAndTarget(Sample.DeclspecProperties, out string code, out _);
+            string converted = LinePass(code + "\rclass Y\r{\rpublic:\r   __declspec(property(get=GetV, put=PutV)) double V;\r   double GetV();\r   void PutV(double v);\r};\rvoid Use(Y& y)\r{\r   y.V = y.V + 1;\r}");
+
+            string flat = Regex.Replace(converted, @"\s+", " ");
+            Assert.Contains("public int Size { get { return size_; } set { size_ = value; } }", flat);
+            Assert.Contains("public int the_prop { set { i = value; } get { return i; } }", flat);
+            Assert.DoesNotContain("get_Size", converted);
+            Assert.Contains("y.PutV(y.GetV() + 1);", converted);
         }
 
         [Fact]

@@ -78,7 +78,7 @@ internal static partial class _g607
                 : type.Groups[2].Value == "struct" ? Copyright_LorriVik_g606.StructureHeader : Copyright_LorriVik_g606.ClassHeader;
         }
         if (Regex.IsMatch(trimmed, @"^\w+(::\w+)+\s*;$")) return Copyright_LorriVik_g606.AccessRedeclaration;
-        if (Regex.IsMatch(trimmed, @"\b__declspec\s*\(\s*property\b")) return Copyright_LorriVik_g606.DeclspecProperty;
+        if (Regex.IsMatch(trimmed, @"\b__declspec\s*\(\s*property\b|^__property\b")) return Copyright_LorriVik_g606.DeclspecProperty;
         bool isOperator = Regex.IsMatch(trimmed, @"\boperator\s*(\(\)|[^\s(]+|\s\w+)\s*\(");
         if (trimmed.IndexOf('(') > -1 && !trimmed.StartsWith("return") && (isOperator || Regex.IsMatch(trimmed, @"^[\w:<>,\s\*&~\[\]]*[\w\]>~]\s*\(")))
         {
@@ -658,8 +658,41 @@ internal static class _g3850
         return true;
     }
 
+    /// <summary>
+    /// The accessor of a __declspec(property) that comes first (_g389._g417 named it get or set and
+    /// the property's name) is the property: its body is that accessor, and the other accessor's
+    /// definition further down is moved in as the other one; the setter's parameter is value.
+    /// </summary>
     public static void _g3858(ref string line, _g3930._g3932 state, string propertyName, List<string> lines, int lineIndex, string className, StringBuilder target)
     {
+        var accessors = new List<string>();
+        string type = "";
+        int firstOpen = -1, firstClose = -1;
+        for (int header = lineIndex; header > -1; header = lines.FindIndex(header + 1, text => Regex.IsMatch(text, @"^\s*__property\b.*\b[gs]et" + Regex.Escape(propertyName) + @"\s*\(")))
+        {
+            int open = _g3179.Copyright_LorriVik_g3231(lines, header + 1);
+            int close = open == -1 || lines[open].Trim() != "{" ? -1 : Copyright_LorriVik_g1076._g1082(lines, open);
+            if (close == -1)
+                return;
+            Match accessor = Regex.Match(lines[header], @"^\s*__property\s+(.*?)\s*\b([gs]et)" + Regex.Escape(propertyName) + @"\s*\(\s*(?:(.*?)\s*\b(\w+))?\s*\)");
+            string kind = accessor.Groups[2].Value;
+            type = kind == "get" || type.Length == 0 ? accessor.Groups[kind == "get" ? 1 : 3].Value : type;
+            string indent = StringUtils._g3023(lines[open]) + _g3767._g3779;
+            accessors.AddRange(new[] { indent + kind, indent + "{" });
+            for (int i = open + 1; i < close; i++)
+                accessors.Add(_g3767._g3779 + (kind == "set" && accessor.Groups[4].Length > 0 ? Regex.Replace(lines[i], @"\b" + accessor.Groups[4].Value + @"\b", "value") : lines[i]));
+            accessors.Add(indent + "}");
+            for (int i = header; header > lineIndex && i <= close; i++)
+                lines[i] = "ignore";
+            if (header == lineIndex)
+            {
+                firstOpen = open;
+                firstClose = close;
+            }
+        }
+        lines.RemoveRange(firstOpen + 1, firstClose - firstOpen - 1);
+        lines.InsertRange(firstOpen + 1, accessors);
+        line = StringUtils._g3023(line) + "__property " + type + " " + state.Copyright_LorriVik_g3941;
     }
 
     /// <summary>

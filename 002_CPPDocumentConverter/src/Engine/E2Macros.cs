@@ -48,7 +48,10 @@ public static partial class _g389
     private static bool _g465(string name) => name == "_T" || name == "TEXT" || name == "_TEXT" || name == "__T" || name == "L";
 
     /// <summary>
-    /// A __declspec(property) with its accessors: its uses become calls of the accessors.
+    /// A __declspec(property) with its accessors: an accessor defined in its class is renamed get or
+    /// set and the property's name, and marked, so that the line pass reads it as the property's
+    /// header (_g3850._g3858 writes the property); one defined outside it stays a method, and the
+    /// uses of the property become its calls.
     /// </summary>
     internal sealed class _g417
     {
@@ -63,13 +66,13 @@ public static partial class _g389
 
         public void Copyright_LorriVik_g421(List<string> lines)
         {
-            string member = @"(?<=(?:\.|->)\s*)" + Regex.Escape(propertyName) + @"\b(?!\s*\()";
-            for (int i = 0; i < lines.Count; i++)
+            foreach (string[] accessor in new[] { new[] { setter, "set" }, new[] { getter, "get" } })
             {
-                if (setter.Length > 0)
-                    lines[i] = Regex.Replace(lines[i], member + @"\s*=(?!=)\s*([^;]+);", setter + "($1);");
-                if (getter.Length > 0)
-                    lines[i] = Regex.Replace(lines[i], member, getter + "()");
+                int definition = accessor[0].Length == 0 ? -2 : lines.FindIndex(text => Regex.IsMatch(text, @"^\s*[\w\s:<>*&]*[\s*&]" + Regex.Escape(accessor[0]) + @"\s*\([^;]*$"));
+                if (definition > -1)
+                    lines[definition] = Regex.Replace(lines[definition], @"^(\s*)(.*)\b" + Regex.Escape(accessor[0]) + @"\b", "$1__property $2" + accessor[1] + propertyName) + " //" + accessor[0];
+                for (int i = 0; definition == -1 && i < lines.Count; i++)
+                    lines[i] = Regex.Replace(lines[i], @"(?<=(?:\.|->)\s*)" + Regex.Escape(propertyName) + @"\b(?!\s*\()" + (accessor[1] == "set" ? @"\s*=(?!=)\s*([^;]+);" : ""), accessor[0] + (accessor[1] == "set" ? "($1);" : "()"));
             }
         }
     }
