@@ -26,11 +26,13 @@ namespace Converter.Tests
         public void AClassOfOnlyPureVirtualMethodsBecomesAnInterface()
         {
             Samples.GetSourceAndTarget(Sample.PureVirtualMethods, out string code, out _);
-            string converted = LinePass(code + "\rclass Mixed\r{\rpublic:\r\tvirtual void Run() = 0;\r\tvoid Stop() {}\r};");
+            string converted = LinePass(code + "\rclass Mixed\r{\rpublic:\r\tvirtual void Run() = 0;\r\tvoid Stop() {}\r};\rclass Impl : public PureVirtualMethods\r{\rpublic:\r\tvoid A() override {}\r};");
 
             Assert.Contains("public interface PureVirtualMethods", converted);
             Assert.Contains("{\r\n    void A();\r\n    void B();\r\n}", converted);
             Assert.Contains("public class Mixed", converted);
+            Assert.Contains("public void A()\r\n", converted);
+            Assert.DoesNotContain("override", converted);
         }
 
         [Fact]

@@ -515,7 +515,7 @@ internal sealed partial class _g4084
 
     /// <summary>
     /// Whether a method of the class stands in a base class: a virtual one is overridden
-    /// (useFirstModifier), another one is hidden.
+    /// (useFirstModifier), unless the base is an interface (skipModifiers); another one is hidden.
     /// </summary>
     public bool _g943(string methodName, string className, List<string> typeParameters, out bool useFirstModifier, out bool skipModifiers)
     {
@@ -531,6 +531,7 @@ internal sealed partial class _g4084
             if (baseInfo != null && baseInfo.VirtualMethods.Contains(methodName))
             {
                 useFirstModifier = true;
+                skipModifiers = baseInfo._g2930;
                 return true;
             }
         }
