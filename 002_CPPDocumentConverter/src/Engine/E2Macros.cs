@@ -48,9 +48,9 @@ public static partial class _g389
     private static bool _g465(string name) => name == "_T" || name == "TEXT" || name == "_TEXT" || name == "__T" || name == "L";
 
     /// <summary>
-    /// A __declspec(property) with its accessors: an accessor defined in its class is renamed get or
-    /// set and the property's name, and marked, so that the line pass reads it as the property's
-    /// header (_g3850._g3858 writes the property); one defined outside it stays a method, and the
+    /// A __declspec(property) with its accessors: an accessor defined in its class, not virtual, is
+    /// renamed get or set and the property's name, and marked, so that the line pass reads it as the
+    /// property's header (_g3850._g3858 writes the property); another one stays a method, and the
     /// uses of the property become its calls.
     /// </summary>
     internal sealed class _g417
@@ -68,7 +68,7 @@ public static partial class _g389
         {
             foreach (string[] accessor in new[] { new[] { setter, "set" }, new[] { getter, "get" } })
             {
-                int definition = accessor[0].Length == 0 ? -2 : lines.FindIndex(text => Regex.IsMatch(text, @"^\s*[\w\s:<>*&]*[\s*&]" + Regex.Escape(accessor[0]) + @"\s*\([^;]*$"));
+                int definition = accessor[0].Length == 0 ? -2 : lines.FindIndex(text => Regex.IsMatch(text, @"^(?!\s*virtual\b)\s*[\w\s:<>*&]*[\s*&]" + Regex.Escape(accessor[0]) + @"\s*\([^;]*$"));
                 if (definition > -1)
                     lines[definition] = Regex.Replace(lines[definition], @"^(\s*)(.*)\b" + Regex.Escape(accessor[0]) + @"\b", "$1__property $2" + accessor[1] + propertyName) + " //" + accessor[0];
                 for (int i = 0; definition == -1 && i < lines.Count; i++)
