@@ -3,76 +3,29 @@ using System.IO;
 using System.Windows.Forms;
 
 /// <summary>
-/// A tree of files under one root folder node; each file node holds its full path in Tag and shows
-/// its path relative to the root.
+/// The file selection's trees under the names that frmCPPFileSelection calls, over 003's FileTree,
+/// which keys its folders by FullPath: so the tree's path separator is the platform's.
 /// </summary>
-internal sealed class FileTreeHelper
+internal sealed class FileTreeHelper : FileTree
 {
-    private readonly TreeView treeView;
-    private readonly string rootFolder;
-
     public FileTreeHelper(TreeView treeView, string rootFolder, IReadOnlyList<string> files)
+        : base(UsePlatformSeparator(treeView), rootFolder, new List<string>(files))
     {
-        this.treeView = treeView;
-        this.rootFolder = rootFolder;
-        AddFiles(files);
     }
 
-    public List<string> ItemNames
+    private static TreeView UsePlatformSeparator(TreeView treeView)
     {
-        get
-        {
-            var files = new List<string>();
-            foreach (TreeNode node in treeView.Nodes)
-            {
-                GetFiles(node, files);
-            }
-            return files;
-        }
+        treeView.PathSeparator = Path.DirectorySeparatorChar.ToString();
+        return treeView;
     }
 
-    public void AddFiles(IReadOnlyList<string> files)
-    {
-        if (files.Count > 0 && treeView.Nodes.Count == 0)
-        {
-            treeView.Nodes.Add(rootFolder, rootFolder);
-        }
-        foreach (string file in files)
-        {
-            string text = file.StartsWith(rootFolder) ? file.Substring(rootFolder.Length).TrimStart('\\', '/') : file;
-            treeView.Nodes[0].Nodes.Add(new TreeNode(text) { Tag = file });
-        }
-        treeView.ExpandAll();
-    }
+    public List<string> ItemNames => Files;
 
-    /// <summary>
-    /// The files of the node: the node's own, or those of all the nodes below it.
-    /// </summary>
-    public void GetFiles(TreeNode node, List<string> files)
-    {
-        if (node.Tag is string file)
-        {
-            files.Add(file);
-        }
-        foreach (TreeNode child in node.Nodes)
-        {
-            GetFiles(child, files);
-        }
-    }
+    public void GetFiles(TreeNode node, List<string> files) => CollectFiles(node, files);
 
-    public void RemoveSelectedFile(TreeNode node) => node.Remove();
+    public void RemoveSelectedFile(TreeNode node) => RemoveNode(node);
 
-    public TreeNode FindFile(string file, TreeNode folderNode)
-    {
-        foreach (TreeNode node in (folderNode ?? treeView.Nodes[0]).Nodes)
-        {
-            if (node.Tag is string path && StringUtils._g3030(path, file))
-            {
-                return node;
-            }
-        }
-        return null;
-    }
+    public TreeNode FindFile(string file, TreeNode folderNode) => FindChildNode(file, folderNode);
 }
 
 internal static class CommonFormMethods

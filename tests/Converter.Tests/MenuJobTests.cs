@@ -172,6 +172,28 @@ namespace Converter.Tests
         }
 
         [Fact]
+        public void FileSelectionOmitsASourceFileWithItsHeaderAndConvertsTheRest()
+        {
+            string folder = NewFolder("int One();\n");
+            File.WriteAllText(Path.Combine(folder, "one.h"), "int One();\n");
+            Directory.CreateDirectory(Path.Combine(folder, "sub"));
+            var files = new List<string> { Path.Combine(folder, "one.cpp"), Path.Combine(folder, "one.h"), Path.Combine(folder, "sub", "two.cpp") };
+            using (var selection = new frmCPPFileSelection(folder, files, new List<string>()))
+            {
+                selection.Show();
+                var included = ProgramRun.Part<TreeView>(selection, "trvIncluded");
+                included.SelectedNode = included.Nodes[0].Nodes.Cast<TreeNode>().Single(node => node.Text == "one.cpp");
+                foreach (string handler in new[] { "cmdOmit_Click", "cmdContinue_Click" })
+                {
+                    typeof(frmCPPFileSelection).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(selection, new object[] { null, EventArgs.Empty });
+                }
+                Assert.True(selection.ContinueWithConversion);
+                Assert.Equal(new[] { Path.Combine(folder, "sub", "two.cpp") }, selection.FilesIncluded);
+                Assert.Equal(new[] { Path.Combine(folder, "one.cpp"), Path.Combine(folder, "one.h") }, selection.FilesToOmit);
+            }
+        }
+
+        [Fact]
         public void ViewDestinationFolderReportsAFolderThatIsGone()
         {
             using (frmMain form = Start())
