@@ -14,19 +14,7 @@ internal static partial class Utils
 
     public static void _g1235(string path, out string text, out Encoding encoding) => encoding = ReadAllText(path, out text);
 
-    /// <summary>
-    /// Adds the files of the folder and its subfolders that match the pattern, each once.
-    /// </summary>
-    public static void _g1240(string folder, string pattern, List<string> files)
-    {
-        foreach (string file in Directory.GetFiles(folder, pattern, SearchOption.AllDirectories))
-        {
-            if (!Copyright_LorriVik_g1251(files, file))
-            {
-                files.Add(file);
-            }
-        }
-    }
+    public static void _g1240(string folder, string pattern, List<string> files) => FileHelper.GetFilesRecursive(folder, pattern, files);
 
     /// <summary>
     /// Lists the files that an earlier conversion left in the target folder (none when the target
