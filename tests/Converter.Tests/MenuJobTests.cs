@@ -16,7 +16,10 @@ namespace Converter.Tests
     [Collection("Program")]
     public class MenuJobTests
     {
-        private static List<string> Run(frmMain form, string handler, string fileToPick = null)
+        private static List<string> Run(frmMain form, string handler, string fileToPick = null) =>
+            Run(form, () => typeof(frmMain).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty }), fileToPick);
+
+        private static List<string> Run(frmMain form, Action action, string fileToPick = null)
         {
             var dialogs = new List<string>();
             var timer = new Timer { Interval = 200 };
@@ -46,7 +49,7 @@ namespace Converter.Tests
             timer.Start();
             try
             {
-                typeof(frmMain).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+                action();
             }
             finally
             {
@@ -190,6 +193,22 @@ namespace Converter.Tests
                 Assert.True(selection.ContinueWithConversion);
                 Assert.Equal(new[] { Path.Combine(folder, "sub", "two.cpp") }, selection.FilesIncluded);
                 Assert.Equal(new[] { Path.Combine(folder, "one.cpp"), Path.Combine(folder, "one.h") }, selection.FilesToOmit);
+            }
+        }
+
+        [Fact]
+        public void AnOptionsPageReconvertsTheSnippetUnlessItOnlyChangesTheDisplay()
+        {
+            using (frmMain form = Start())
+            {
+                var pages = ProgramRun.Part<ToolStripMenuItem>(form, "mnuOptionsHeader").DropDownItems.Cast<ToolStripItem>().ToList();
+                form.OriginalCode = "int One()\n{\n    return 1;\n}\n";
+                form.ConvertedCode = "old";
+                Assert.Equal("frmSnippetFonts: Snippet Fonts", Assert.Single(Run(form, pages.Single(item => item.Text == "Snippet Fonts...").PerformClick)));
+                Assert.Equal("old", form.ConvertedCode);
+                Assert.Single(Run(form, pages.Single(item => item.Text == "Code Formatting Options...").PerformClick));
+                Assert.Contains("this line could not be converted", form.ConvertedCode);
+                form.Close();
             }
         }
 
