@@ -9,8 +9,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-internal enum DotNetAssemblyReferenceType { DotNetFramework, DotNetCore }
-
 internal sealed class DotNetCoreSDKInfo
 {
     public DotNetCoreSDKInfo(string sdkName, string sdkDirectory)

@@ -1,7 +1,9 @@
 namespace CSharpToCPlusPlus;
 internal enum CodeLocation { SampleLocation, FileLocation }
 
+#if ENUM_COPIES // twin of ScopeRelation (003_Options/src/ScopeRelation.cs), which is built
 internal enum ScopeRelation { SameScope, SecondIsOutsideOfFirst, SecondIsNestedWithinFirst }
+#endif
 
 /// <summary>
 /// Lower values bind tighter; None, at 10, ranks below every operator.
@@ -23,15 +25,19 @@ internal enum OperatorPrecedence : int
 
 internal enum CodeOrigin { UserCode, CustomAssemblyCode, SystemAssemblyCode }
 
+#if ENUM_COPIES // twin of IdentifierKind (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
 /// <summary>
 /// None is last, so default(IdentifierKind) is PrivateField rather than None.
 /// </summary>
 internal enum IdentifierKind { PrivateField, NonPrivateField, Method, Local, None }
+#endif
 
+#if ENUM_COPIES // twin of CodeVersion (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
 /// <summary>
 /// Distinguishes the source text from the translated text when both are held for the same code.
 /// </summary>
 internal enum CodeVersion { OriginalCode, ConvertedCode }
+#endif
 
 /// <summary>
 /// None is first so that a defaulted value means no conflict.
@@ -60,7 +66,9 @@ internal enum StatementKind { Other, AbstractMethodHeader, PartialMethodDefiniti
 /// </summary>
 internal enum TypeInfoPass { TypesIndexersStaticsAndAssemblyBaseClassMembers, BaseClasses, Members, UserBaseClassMembers }
 
+#if ENUM_COPIES // twin of ParseState (003_Options/src/LanguageConversionGlobals.cs), which is built
 internal enum ParseState { HeaderState, WaitingForClosingBrace }
+#endif
 
 public enum AssemblyLanguage { DotNetFramework, DotNetCore }
 
@@ -76,10 +84,12 @@ public enum NamingConvention
 	None
 }
 
+#if ENUM_COPIES // twin of BracketKind (003_Options/src/BracketKind.cs), which is built
 /// <summary>
 /// None is last, so default(BracketKind) is Round, not None.
 /// </summary>
 internal enum BracketKind { Round, Square, Curly, Angle, None }
+#endif
 
 internal enum ControlBlockKind { NoBlock, IfBlock, ElseIfBlock, ForBlock, WhileBlock, DoWhileBlock, SwitchBlock, OtherBlock }
 
@@ -91,17 +101,23 @@ internal enum IndexedObjectKind
 	None
 }
 
+#if ENUM_COPIES // twin of CollectionKind (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 internal enum CollectionKind { ListType, DictionaryType, ArrayType }
+#endif
 
+#if ENUM_COPIES // twin of MemberCategory (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 /// <summary>
 /// None is first so that a defaulted value means no category was chosen.
 /// </summary>
 internal enum MemberCategory { None, Fields, Methods, Properties }
+#endif
 
+#if ENUM_COPIES // twin of BuiltInType (003_Options/src/SymbolInformation.cs), which is built
 /// <summary>
 /// None is first so an unset field holds the default value 0, meaning no built-in type.
 /// </summary>
 public enum BuiltInType { None, Int, Long, Short, Byte, SByte, Double, Float, Decimal, Char, String, Boolean, UnsignedInt, UnsignedLong, UnsignedShort, IntPtr, UIntPtr, Date, Object }
+#endif
 
 /// <summary>
 /// None is last, so default(TypeCategory) is ClassType.

@@ -28,6 +28,7 @@ enum Scope
     ClassLevel,
     Global
 }
+#if ENUM_COPIES // twin of SnippetColorItem (003_Options/src/SnippetColorItem.cs), which is built
 public enum SnippetColorItem
 {
     KeywordItems,
@@ -37,6 +38,7 @@ public enum SnippetColorItem
     StringLiteralItems,
     IncludeFilesOrModuleNames
 }
+#endif
 public enum StdStringType
 {
     StdString,
@@ -90,6 +92,7 @@ enum SymbolKind
     Local,
     None
 }
+#if ENUM_COPIES // twin of CodeLanguage (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
 public enum CodeLanguage
 {
     VBCode,
@@ -99,6 +102,7 @@ public enum CodeLanguage
     PythonCode,
     FooCode
 }
+#endif
 enum HelperClass
 {
     None,

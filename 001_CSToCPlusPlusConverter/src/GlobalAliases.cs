@@ -19,3 +19,4 @@ global using frmAutoResizeColumn = ListViewColumnResizer;
 global using frmGenericAddDialog = ConverterForms.frmItemName;
 global using AppState = ConversionEngine;
 global using frmHelp = Common;
+global using DotNetAssemblyReferenceType = CSharpToCPlusPlus.AssemblySource;

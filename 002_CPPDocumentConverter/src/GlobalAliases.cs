@@ -26,3 +26,4 @@ global using StringHelper = StringUtils;
 global using FormWithInheritableTextBases = DorbevoCopyrightForm;
 global using ProcessLauncher = Common;
 global using Converter = Common;
+global using MultilineStringConversionType = StringLiteralStyle;

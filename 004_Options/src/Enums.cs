@@ -14,12 +14,14 @@ public enum NoteType
     Task = 2,
 }
 
+#if ENUM_COPIES // twin of ScopeRelation (003_Options/src/ScopeRelation.cs), which is built
 internal enum ScopeRelation
 {
     SameScope = 0,
     SecondIsOutsideOfFirst = 1,
     SecondIsNestedWithinFirst = 2,
 }
+#endif
 
 internal enum CodeOrigin
 {
@@ -28,6 +30,7 @@ internal enum CodeOrigin
     SystemAssemblyCode = 2,
 }
 
+#if ENUM_COPIES // twin of CodeLanguage (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
 public enum CodeLanguage
 {
     VBCode = 0,
@@ -37,6 +40,7 @@ public enum CodeLanguage
     PythonCode = 4,
     FooCode = 5,
 }
+#endif
 
 public enum Sample
 {
@@ -54,13 +58,16 @@ public enum Sample
     EOF = 11,
 }
 
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.Scope (001_CSToCPlusPlusConverter/src/ConverterEnums.cs), which is built
 internal enum Scope
 {
     Local = 0,
     ClassLevel = 1,
     Global = 2,
 }
+#endif
 
+#if ENUM_COPIES // twin of SnippetColorItem (003_Options/src/SnippetColorItem.cs), which is built
 public enum SnippetColorItem
 {
     KeywordItems = 0,
@@ -70,6 +77,7 @@ public enum SnippetColorItem
     StringLiteralItems = 4,
     IncludeFilesOrModuleNames = 5,
 }
+#endif
 
 internal enum OperatorKind
 {
@@ -135,6 +143,7 @@ internal enum HeaderParseState
     WaitingForClosingBrace = 1,
 }
 
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.AssemblySource (001_CSToCPlusPlusConverter/src/ConverterEnums.cs), which is built
 /// <summary>
 /// Member names match the string keys of the dictionary in AssemblyResolution. Renaming a member
 /// does not rename those keys.
@@ -144,6 +153,7 @@ public enum AssemblySource
     DotNetFramework = 0,
     DotNetCore = 1,
 }
+#endif
 
 internal enum CodeLocation
 {
@@ -184,6 +194,7 @@ internal enum ControlBlockType
     OtherBlock = 7,
 }
 
+#if ENUM_COPIES // twin of IndexedObjectType (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 /// <summary>
 /// None is 3, so a default IndexedObjectType is ArrayObjectType.
 /// </summary>
@@ -194,6 +205,7 @@ internal enum IndexedObjectType
     NonGenericTypeWithIndexer = 2,
     None = 3,
 }
+#endif
 
 internal enum CodeSide
 {
@@ -261,6 +273,7 @@ internal enum PlaceholderKind
     None = 0,
 }
 
+#if ENUM_COPIES // twin of NamingCase (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 /// <summary>
 /// None is 4, so a default NamingCase is LowerCamelCase.
 /// </summary>
@@ -272,7 +285,9 @@ public enum NamingCase
     AllCaps = 3,
     None = 4,
 }
+#endif
 
+#if ENUM_COPIES // twin of BracketType (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
 /// <summary>
 /// None is 4, so a default BracketType is Round.
 /// </summary>
@@ -284,14 +299,18 @@ internal enum BracketType
     Angle = 3,
     None = 4,
 }
+#endif
 
+#if ENUM_COPIES // twin of CollectionKind (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 internal enum CollectionKind
 {
     ListType = 0,
     DictionaryType = 1,
     ArrayType = 2,
 }
+#endif
 
+#if ENUM_COPIES // twin of MemberCategory (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 internal enum MemberCategory
 {
     None = 0,
@@ -299,7 +318,9 @@ internal enum MemberCategory
     Methods = 2,
     Properties = 3,
 }
+#endif
 
+#if ENUM_COPIES // twin of PrimitiveType (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
 /// <summary>
 /// None is 0, so a default PrimitiveType is None.
 /// </summary>
@@ -325,7 +346,9 @@ public enum PrimitiveType
     Date = 17,
     Object = 18,
 }
+#endif
 
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.TypeKind (001_CSToCPlusPlusConverter/src/ConverterEnums.cs), which is built
 /// <summary>
 /// None is 6, not 0, so a default TypeKind is ClassType. An unset kind must be given None
 /// explicitly.
@@ -340,6 +363,7 @@ public enum TypeKind
     RecordType = 5,
     None = 6,
 }
+#endif
 
 /// <summary>
 /// None is 3, so a default VariableKind is Field.
