@@ -1,7 +1,7 @@
 namespace CSharpToCPlusPlus;
 internal enum CodeLocation { SampleLocation, FileLocation }
 
-#if ENUM_COPIES // twin of ScopeRelation (003_Options/src/ScopeRelation.cs), which is built
+#if ENUM_COPIES // twin of ScopeRelationship (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
 internal enum ScopeRelation { SameScope, SecondIsOutsideOfFirst, SecondIsNestedWithinFirst }
 #endif
 
@@ -66,7 +66,7 @@ internal enum StatementKind { Other, AbstractMethodHeader, PartialMethodDefiniti
 /// </summary>
 internal enum TypeInfoPass { TypesIndexersStaticsAndAssemblyBaseClassMembers, BaseClasses, Members, UserBaseClassMembers }
 
-#if ENUM_COPIES // twin of ParseState (003_Options/src/LanguageConversionGlobals.cs), which is built
+#if ENUM_COPIES // twin of ConditionalBlockPhase (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 internal enum ParseState { HeaderState, WaitingForClosingBrace }
 #endif
 
@@ -84,7 +84,7 @@ public enum NamingConvention
 	None
 }
 
-#if ENUM_COPIES // twin of BracketKind (003_Options/src/BracketKind.cs), which is built
+#if ENUM_COPIES // twin of BracketType (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
 /// <summary>
 /// None is last, so default(BracketKind) is Round, not None.
 /// </summary>
@@ -112,7 +112,7 @@ internal enum CollectionKind { ListType, DictionaryType, ArrayType }
 internal enum MemberCategory { None, Fields, Methods, Properties }
 #endif
 
-#if ENUM_COPIES // twin of BuiltInType (003_Options/src/SymbolInformation.cs), which is built
+#if ENUM_COPIES // twin of PrimitiveType (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
 /// <summary>
 /// None is first so an unset field holds the default value 0, meaning no built-in type.
 /// </summary>

@@ -92,7 +92,7 @@ enum SymbolKind
     Local,
     None
 }
-#if ENUM_COPIES // twin of CodeLanguage (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
+#if ENUM_COPIES // twin of SourceLanguage (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 public enum CodeLanguage
 {
     VBCode,

@@ -92,6 +92,7 @@ internal enum IdentifierKind
 	None
 }
 
+#if ENUM_COPIES // twin of ResolutionStage (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
 /// <summary>
 /// None is 0 and the passes take values 1 to 5 in declaration order; any numeric comparison between
 /// passes depends on keeping this sequence.
@@ -105,7 +106,9 @@ internal enum ParsingPass
 	BaseClassMembers,
 	FieldInitializers
 }
+#endif
 
+#if ENUM_COPIES // twin of IndexedObjectType (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
 /// <summary>
 /// None is last, so an unassigned IndexerTypeKind defaults to ArrayObjectType rather than None.
 /// </summary>
@@ -116,7 +119,9 @@ internal enum IndexerTypeKind
 	NonGenericTypeWithIndexer,
 	None
 }
+#endif
 
+#if ENUM_COPIES // twin of DeclarationKind (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
 /// <summary>
 /// Indicates what kind of name a using alias is associated with.
 /// </summary>
@@ -145,6 +150,7 @@ internal enum UsingAliasContext
 	AccessRedeclaration,
 	UnionHeader
 }
+#endif
 
 /// <summary>
 /// Values are implicit and follow declaration order, so adding a note anywhere but the end
@@ -337,12 +343,15 @@ public enum ConversionNote
 	NoEquivalentToCPlusTemplatesAliases = NoEquivalentToCPlus11TemplatesAliases
 }
 
+#if ENUM_COPIES // twin of StringLiteralStyle (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
 internal enum StringLiteralKind
 {
 	VerbatimString,
 	RawStringLiteral
 }
+#endif
 
+#if ENUM_COPIES // twin of SourceLanguage (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
 /// <summary>
 /// Members take implicit values from their order, so CSharpCode is 3; inserting or reordering any
 /// earlier member changes that value.
@@ -356,7 +365,9 @@ public enum CodeLanguage
 	PythonCode,
 	FooCode
 }
+#endif
 
+#if ENUM_COPIES // twin of NameConflictType (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
 /// <summary>
 /// None is 0, the default for an unset NameConflictKind; the other kinds follow from 1.
 /// </summary>
@@ -368,3 +379,4 @@ internal enum NameConflictKind
 	FieldSameNameAsClassMethod,
 	MethodSameNameAsChangedMethodName
 }
+#endif

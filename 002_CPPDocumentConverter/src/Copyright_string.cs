@@ -1,3 +1,4 @@
+#if ENUM_COPIES // twin of NamingCase (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
 /// <summary>
 /// None is last, so an unset CapitalizationStyle defaults to LowerCamelCase, not None.
 /// </summary>
@@ -9,14 +10,18 @@ internal enum CapitalizationStyle
 	AllCaps,
 	None
 }
+#endif
 
+#if ENUM_COPIES // twin of CommentingOption (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
 internal enum CommentKind
 {
 	Note,
 	Warning,
 	ToDo
 }
+#endif
 
+#if ENUM_COPIES // twin of TypeClassification (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
 internal enum TypeCategory
 {
 	None,
@@ -26,7 +31,9 @@ internal enum TypeCategory
 	ClassicUserDefinedType,
 	FunctionPointerType
 }
+#endif
 
+#if ENUM_COPIES // twin of InheritanceAccess (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
 internal enum InheritanceKind
 {
 	NotApplicable,
@@ -34,3 +41,4 @@ internal enum InheritanceKind
 	PublicInheritance,
 	ProtectedInheritance
 }
+#endif

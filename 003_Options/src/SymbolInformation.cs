@@ -4,6 +4,7 @@ using System;
 // enums
 /////////////////////////////////////////////////////////////////////////////////////////////
 
+#if ENUM_COPIES // twin of PrimitiveType (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built; its name is an alias of it
 internal enum BuiltInType
 {
     /// <summary>
@@ -29,13 +30,16 @@ internal enum BuiltInType
     Date,
     Object
 }
+#endif
 
 /// <summary>
 /// NotApplicable is first; the remaining values run from the smallest unsigned size to the largest.
 /// </summary>
 internal enum UnsignedTypeKind { NotApplicable, UnsignedByte, UnsignedShort, UnsignedInt, UnsignedLong }
 
+#if ENUM_COPIES // twin of StlCollectionType (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
 /// <summary>
 /// None is first, so a default value means not an STL collection.
 /// </summary>
 internal enum STLCollectionKind { None, STLVector, STLMap, STLUnorderedMap, STLLinkedList, STLStack, STLQueue, STLDeque, STLSet, STLUnorderedSet }
+#endif

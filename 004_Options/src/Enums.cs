@@ -14,7 +14,7 @@ public enum NoteType
     Task = 2,
 }
 
-#if ENUM_COPIES // twin of ScopeRelation (003_Options/src/ScopeRelation.cs), which is built
+#if ENUM_COPIES // twin of ScopeRelationship (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
 internal enum ScopeRelation
 {
     SameScope = 0,
@@ -30,7 +30,7 @@ internal enum CodeOrigin
     SystemAssemblyCode = 2,
 }
 
-#if ENUM_COPIES // twin of CodeLanguage (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
+#if ENUM_COPIES // twin of SourceLanguage (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 public enum CodeLanguage
 {
     VBCode = 0,

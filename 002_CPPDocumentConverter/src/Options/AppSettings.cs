@@ -41,11 +41,13 @@ public enum NamingCase
     None
 }
 
+#if ENUM_COPIES // twin of CodeVersion (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built; its name is an alias of it
 internal enum AccessScope
 {
     OriginalCode,
     ConvertedCode
 }
+#endif
 
 internal enum NameConflictType
 {
