@@ -1,10 +1,13 @@
 namespace CSharpToCPlusPlus;
+#if ENUM_COPIES // twin of SourceLocation (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built; its name is an alias of it
 internal enum CodeLocation { SampleLocation, FileLocation }
+#endif
 
 #if ENUM_COPIES // twin of ScopeRelationship (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
 internal enum ScopeRelation { SameScope, SecondIsOutsideOfFirst, SecondIsNestedWithinFirst }
 #endif
 
+#if ENUM_COPIES // twin of OverloadedOperatorType (002_CPPDocumentConverter/src/OverloadedOperatorType.cs), which is built; its name is an alias of it
 /// <summary>
 /// Lower values bind tighter; None, at 10, ranks below every operator.
 /// </summary>
@@ -22,6 +25,7 @@ internal enum OperatorPrecedence : int
 	LogicalOrHigher = 9,
 	None = 10,
 }
+#endif
 
 internal enum CodeOrigin { UserCode, CustomAssemblyCode, SystemAssemblyCode }
 
@@ -44,14 +48,20 @@ internal enum CodeVersion { OriginalCode, ConvertedCode }
 /// </summary>
 internal enum NameConflictKind { None, MemberSameNameAsEnclosingType, FieldSameNameAsClassMethod, MethodSameNameAsChangedMethodName }
 
+#if ENUM_COPIES // twin of CollectionType (005_JavaToCSConverter/src/Program.cs), which is built; its name is an alias of it
 internal enum CollectionTypeKind { GenericList, DictionaryType, DictionaryKeyCollectionType, DictionaryValueCollectionType, OtherType }
+#endif
 
+#if ENUM_COPIES // twin of StdStringConversionOptions (005_JavaToCSConverter/src/Program.cs), which is built; its name is an alias of it
 /// <summary>
 /// Each member names the C++ standard string type produced for converted strings.
 /// </summary>
 public enum StringTypeOption { StdString, StdWString, StdU16String, StdU32String }
+#endif
 
+#if ENUM_COPIES // twin of ReadOnlyFieldOption (005_JavaToCSConverter/src/Program.cs), which is built; its name is an alias of it
 public enum InstanceFieldOption { ReadOnlyInstanceFields, AllInstanceFields, None }
+#endif
 
 internal enum HandlerStatementKind { AddHandlerStatement, RemoveHandlerStatement }
 
@@ -72,6 +82,7 @@ internal enum ParseState { HeaderState, WaitingForClosingBrace }
 
 public enum AssemblyLanguage { DotNetFramework, DotNetCore }
 
+#if ENUM_COPIES // twin of NamingCase (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
 /// <summary>
 /// The trailing comments show how the name "variable name" is written in each style.
 /// </summary>
@@ -83,6 +94,7 @@ public enum NamingConvention
 	AllCaps, // VARIABLE_NAME
 	None
 }
+#endif
 
 #if ENUM_COPIES // twin of BracketType (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
 /// <summary>
@@ -91,7 +103,9 @@ public enum NamingConvention
 internal enum BracketKind { Round, Square, Curly, Angle, None }
 #endif
 
+#if ENUM_COPIES // twin of Block (002_CPPDocumentConverter/src/Block.cs), which is built; its name is an alias of it
 internal enum ControlBlockKind { NoBlock, IfBlock, ElseIfBlock, ForBlock, WhileBlock, DoWhileBlock, SwitchBlock, OtherBlock }
+#endif
 
 internal enum IndexedObjectKind
 {

@@ -22,12 +22,14 @@ public enum Sample
     /// </summary>
     EOF
 }
+#if ENUM_COPIES // twin of VariableScope (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built; its name is an alias of it
 enum Scope
 {
     Local,
     ClassLevel,
     Global
 }
+#endif
 #if ENUM_COPIES // twin of SnippetColorItem (003_Options/src/SnippetColorItem.cs), which is built
 public enum SnippetColorItem
 {
@@ -53,6 +55,7 @@ public enum CommentKind
     Warning,
     Task
 }
+#if ENUM_COPIES // twin of IndexedObjectType (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
 enum IndexerTargetKind
 {
     ArrayObjectType,
@@ -60,17 +63,22 @@ enum IndexerTargetKind
     NonGenericTypeWithIndexer,
     None
 }
+#endif
+#if ENUM_COPIES // twin of CodeVersion (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built; its name is an alias of it
 enum CodeDisplay
 {
     OriginalCode,
     ConvertedCode
 }
+#endif
+#if ENUM_COPIES // twin of CollectionKind (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
 enum ContainerKind
 {
     ListType,
     DictionaryType,
     ArrayType
 }
+#endif
 /// <summary>
 /// None is declared last, so default(TypeKind) is ClassType rather than None, and an unset field
 /// reads as a class.
@@ -119,12 +127,15 @@ enum HelperClass
     MiscellaneousHelper
 }
 
+#if ENUM_COPIES // twin of ReadOnlyFieldOption (005_JavaToCSConverter/src/Program.cs), which is built; its name is an alias of it
 public enum InstanceFieldInitialization
 {
     ReadOnlyInstanceFields,
     AllInstanceFields,
     None
 }
+#endif
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.StatementKind (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built; its name is an alias of it
 enum LineKind
 {
     Other,
@@ -145,6 +156,8 @@ enum LineKind
     UsingDirective,
     NamespaceStatement
 }
+#endif
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.TypeInfoPass (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built; its name is an alias of it
 enum ResolutionPass
 {
     TypesIndexersStaticsAndAssemblyBaseClassMembers,
@@ -152,6 +165,8 @@ enum ResolutionPass
     Members,
     UserBaseClassMembers
 }
+#endif
+#if ENUM_COPIES // twin of ClassNameConflictsWith (005_JavaToCSConverter/src/Program.cs), which is built; its name is an alias of it
 enum NameConflict
 {
     None,
@@ -159,6 +174,8 @@ enum NameConflict
     FieldSameNameAsClassMethod,
     MethodSameNameAsChangedMethodName
 }
+#endif
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.RegionConversionOption (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built; its name is an alias of it
 public enum RegionConversion
 {
     CommentRegion,
@@ -166,11 +183,14 @@ public enum RegionConversion
     ConvertToVisualCPlusFormat,
     ConvertToIfNDefBlock
 }
+#endif
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.AssemblyLanguage (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built; its name is an alias of it
 public enum AssemblySource
 {
     DotNetFramework,
     DotNetCore
 }
+#endif
 enum SourceLocation
 {
     SampleLocation,

@@ -1,4 +1,5 @@
 namespace CSharpToPython;
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.TypeInfoPass (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built; its name is an alias of it
 internal enum LookupStage
 {
     TypesIndexersStaticsAndAssemblyBaseClassMembers = 0,
@@ -6,13 +7,16 @@ internal enum LookupStage
     Members = 2,
     UserBaseClassMembers = 3,
 }
+#endif
 
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.CommentKind (001_CSToCPlusPlusConverter/src/ConverterEnums.cs), which is built; its name is an alias of it
 public enum NoteType
 {
     Note = 0,
     Warning = 1,
     Task = 2,
 }
+#endif
 
 #if ENUM_COPIES // twin of ScopeRelationship (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
 internal enum ScopeRelation
@@ -58,7 +62,7 @@ public enum Sample
     EOF = 11,
 }
 
-#if ENUM_COPIES // twin of CSharpToCPlusPlus.Scope (001_CSToCPlusPlusConverter/src/ConverterEnums.cs), which is built
+#if ENUM_COPIES // twin of VariableScope (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
 internal enum Scope
 {
     Local = 0,
@@ -107,12 +111,15 @@ internal enum OperatorKind
     OpNotConverted = 23,
 }
 
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.HandlerStatementKind (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built; its name is an alias of it
 internal enum HandlerStatementType
 {
     AddHandlerStatement = 0,
     RemoveHandlerStatement = 1,
 }
+#endif
 
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.StatementKind (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built; its name is an alias of it
 /// <summary>
 /// Other is 0, so a default LineType is Other.
 /// </summary>
@@ -136,14 +143,17 @@ internal enum LineType
     UsingDirective = 15,
     NamespaceStatement = 16,
 }
+#endif
 
+#if ENUM_COPIES // twin of ConditionalBlockPhase (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
 internal enum HeaderParseState
 {
     HeaderState = 0,
     WaitingForClosingBrace = 1,
 }
+#endif
 
-#if ENUM_COPIES // twin of CSharpToCPlusPlus.AssemblySource (001_CSToCPlusPlusConverter/src/ConverterEnums.cs), which is built
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.AssemblyLanguage (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built
 /// <summary>
 /// Member names match the string keys of the dictionary in AssemblyResolution. Renaming a member
 /// does not rename those keys.
@@ -179,6 +189,7 @@ internal enum OperatorPrecedence
     None = 9,
 }
 
+#if ENUM_COPIES // twin of Block (002_CPPDocumentConverter/src/Block.cs), which is built; its name is an alias of it
 /// <summary>
 /// NoBlock is 0, so a default ControlBlockType is NoBlock.
 /// </summary>
@@ -193,6 +204,7 @@ internal enum ControlBlockType
     SwitchBlock = 6,
     OtherBlock = 7,
 }
+#endif
 
 #if ENUM_COPIES // twin of IndexedObjectType (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 /// <summary>
@@ -365,6 +377,7 @@ public enum TypeKind
 }
 #endif
 
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.SymbolKind (001_CSToCPlusPlusConverter/src/ConverterEnums.cs), which is built; its name is an alias of it
 /// <summary>
 /// None is 3, so a default VariableKind is Field.
 /// </summary>
@@ -375,6 +388,7 @@ internal enum VariableKind
     Local = 2,
     None = 3,
 }
+#endif
 
 /// <summary>
 /// Numbered without gaps from 0 to 80. Adding new members at the end keeps the existing numbers

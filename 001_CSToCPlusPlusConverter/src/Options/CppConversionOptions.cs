@@ -1,7 +1,7 @@
 namespace CSharpToCPlusPlus.Options
 {
 	using StringConversionType = CSharpToCPlusPlus.StdStringType;
-	using FieldInitializerPlacement = CSharpToCPlusPlus.InstanceFieldOption;
+	using FieldInitializerPlacement = ReadOnlyFieldOption;
 	/// <summary>
 	/// Each setting pairs a private store key with a property whose getter supplies the default
 	/// used when nothing is stored. Renaming a key string makes values saved under the old key
