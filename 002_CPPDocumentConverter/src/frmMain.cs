@@ -2580,7 +2580,7 @@ internal partial class frmMain : BaseForm
 
     private void mnuContactSupport_Click(object sender, EventArgs e)
     {
-        Process.Start(new ProcessStartInfo(Registration.SupportAddress) { UseShellExecute = true });
+        Common.OpenUrl(Registration.SupportAddress);
     }
 
     private void tbPurchase_Click(object sender, EventArgs e)

@@ -16,6 +16,19 @@ namespace Converter.Tests
     [Collection("Program")]
     public class MenuJobTests
     {
+        private static readonly string Opened = Path.Combine(Path.GetTempPath(), "opened-" + Guid.NewGuid().ToString("N"));
+
+        /// <summary>
+        /// The desktop's opener is a script that notes what it is handed.
+        /// </summary>
+        static MenuJobTests()
+        {
+            Directory.CreateDirectory(Opened + "-bin");
+            File.WriteAllText(Path.Combine(Opened + "-bin", "xdg-open"), "#!/bin/sh\necho \"$1\" >> '" + Opened + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(Opened + "-bin", "xdg-open")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", Opened + "-bin:" + Environment.GetEnvironmentVariable("PATH"));
+        }
+
         private static List<string> Run(frmMain form, string handler, string fileToPick = null) =>
             Run(form, () => typeof(frmMain).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty }), fileToPick);
 
@@ -213,15 +226,24 @@ namespace Converter.Tests
         }
 
         [Fact]
-        public void ViewDestinationFolderReportsAFolderThatIsGone()
+        public void ViewDestinationFolderWebSiteAndContactSupportAreHandedToTheDesktopAndAGoneFolderIsReported()
         {
+            string target = NewFolder("");
             using (frmMain form = Start())
             {
                 DorbevoUser.ClearHistoryList();
                 DorbevoUser.Copyright_LorriVik_g3316("/src/gone", "/out/gone", 1, 0, 0);
+                DorbevoUser.Copyright_LorriVik_g3316("/src/here", target, 1, 0, 0);
                 form.LoadHistory();
-                ProgramRun.Part<ListView>(form, "lsvHistory").Items[0].Selected = true;
+                var rows = ProgramRun.Part<ListView>(form, "lsvHistory").Items.Cast<ListViewItem>().ToList();
+                rows.Single(row => row.Text == "/src/gone").Selected = true;
                 Assert.Equal("MessageBoxForm: The path /out/gone was not found.", Assert.Single(Run(form, "mnuViewDestinationFolder_Click")));
+                rows.ForEach(row => row.Selected = row.Text == "/src/here");
+                Assert.Empty(Run(form, "mnuViewDestinationFolder_Click"));
+                Assert.Empty(Run(form, "mnuWebSite_Click"));
+                Assert.Empty(Run(form, "mnuContactSupport_Click"));
+                System.Threading.Thread.Sleep(1000);
+                Assert.Equal(new[] { target, Registration.WebSiteUrl, Registration.SupportAddress }.OrderBy(text => text), File.ReadAllLines(Opened).OrderBy(text => text));
                 form.Close();
             }
         }
