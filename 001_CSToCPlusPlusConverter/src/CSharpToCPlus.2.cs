@@ -1,5 +1,5 @@
 namespace CSharpToCPlusPlus;
-#if ENUM_COPIES // twin of SourceLocation (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of SourceLocation (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
 internal enum CodeLocation { SampleLocation, FileLocation }
 #endif
 
@@ -7,7 +7,7 @@ internal enum CodeLocation { SampleLocation, FileLocation }
 internal enum ScopeRelation { SameScope, SecondIsOutsideOfFirst, SecondIsNestedWithinFirst }
 #endif
 
-#if ENUM_COPIES // twin of OverloadedOperatorType (002_CPPDocumentConverter/src/OverloadedOperatorType.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of OverloadedOperatorType (002_CPPDocumentConverter/src/OverloadedOperatorType.cs), which is built
 /// <summary>
 /// Lower values bind tighter; None, at 10, ranks below every operator.
 /// </summary>
@@ -48,18 +48,18 @@ internal enum CodeVersion { OriginalCode, ConvertedCode }
 /// </summary>
 internal enum NameConflictKind { None, MemberSameNameAsEnclosingType, FieldSameNameAsClassMethod, MethodSameNameAsChangedMethodName }
 
-#if ENUM_COPIES // twin of CollectionType (005_JavaToCSConverter/src/Program.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of CollectionType (005_JavaToCSConverter/src/Program.cs), which is built
 internal enum CollectionTypeKind { GenericList, DictionaryType, DictionaryKeyCollectionType, DictionaryValueCollectionType, OtherType }
 #endif
 
-#if ENUM_COPIES // twin of StdStringConversionOptions (005_JavaToCSConverter/src/Program.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of StdStringConversionOptions (005_JavaToCSConverter/src/Program.cs), which is built
 /// <summary>
 /// Each member names the C++ standard string type produced for converted strings.
 /// </summary>
 public enum StringTypeOption { StdString, StdWString, StdU16String, StdU32String }
 #endif
 
-#if ENUM_COPIES // twin of ReadOnlyFieldOption (005_JavaToCSConverter/src/Program.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of ReadOnlyFieldOption (005_JavaToCSConverter/src/Program.cs), which is built
 public enum InstanceFieldOption { ReadOnlyInstanceFields, AllInstanceFields, None }
 #endif
 
@@ -82,7 +82,7 @@ internal enum ParseState { HeaderState, WaitingForClosingBrace }
 
 public enum AssemblyLanguage { DotNetFramework, DotNetCore }
 
-#if ENUM_COPIES // twin of NamingCase (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of NamingCase (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 /// <summary>
 /// The trailing comments show how the name "variable name" is written in each style.
 /// </summary>
@@ -103,7 +103,7 @@ public enum NamingConvention
 internal enum BracketKind { Round, Square, Curly, Angle, None }
 #endif
 
-#if ENUM_COPIES // twin of Block (002_CPPDocumentConverter/src/Block.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of Block (002_CPPDocumentConverter/src/Block.cs), which is built
 internal enum ControlBlockKind { NoBlock, IfBlock, ElseIfBlock, ForBlock, WhileBlock, DoWhileBlock, SwitchBlock, OtherBlock }
 #endif
 

@@ -22,7 +22,7 @@ public enum Sample
     /// </summary>
     EOF
 }
-#if ENUM_COPIES // twin of VariableScope (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of VariableScope (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
 enum Scope
 {
     Local,
@@ -55,7 +55,7 @@ public enum CommentKind
     Warning,
     Task
 }
-#if ENUM_COPIES // twin of IndexedObjectType (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of IndexedObjectType (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 enum IndexerTargetKind
 {
     ArrayObjectType,
@@ -64,14 +64,14 @@ enum IndexerTargetKind
     None
 }
 #endif
-#if ENUM_COPIES // twin of CodeVersion (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of CodeVersion (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
 enum CodeDisplay
 {
     OriginalCode,
     ConvertedCode
 }
 #endif
-#if ENUM_COPIES // twin of CollectionKind (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of CollectionKind (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 enum ContainerKind
 {
     ListType,
@@ -127,7 +127,7 @@ enum HelperClass
     MiscellaneousHelper
 }
 
-#if ENUM_COPIES // twin of ReadOnlyFieldOption (005_JavaToCSConverter/src/Program.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of ReadOnlyFieldOption (005_JavaToCSConverter/src/Program.cs), which is built
 public enum InstanceFieldInitialization
 {
     ReadOnlyInstanceFields,
@@ -135,7 +135,7 @@ public enum InstanceFieldInitialization
     None
 }
 #endif
-#if ENUM_COPIES // twin of CSharpToCPlusPlus.StatementKind (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.StatementKind (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built
 enum LineKind
 {
     Other,
@@ -157,7 +157,7 @@ enum LineKind
     NamespaceStatement
 }
 #endif
-#if ENUM_COPIES // twin of CSharpToCPlusPlus.TypeInfoPass (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.TypeInfoPass (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built
 enum ResolutionPass
 {
     TypesIndexersStaticsAndAssemblyBaseClassMembers,
@@ -166,7 +166,7 @@ enum ResolutionPass
     UserBaseClassMembers
 }
 #endif
-#if ENUM_COPIES // twin of ClassNameConflictsWith (005_JavaToCSConverter/src/Program.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of ClassNameConflictsWith (005_JavaToCSConverter/src/Program.cs), which is built
 enum NameConflict
 {
     None,
@@ -175,7 +175,7 @@ enum NameConflict
     MethodSameNameAsChangedMethodName
 }
 #endif
-#if ENUM_COPIES // twin of CSharpToCPlusPlus.RegionConversionOption (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.RegionConversionOption (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built
 public enum RegionConversion
 {
     CommentRegion,
@@ -184,7 +184,7 @@ public enum RegionConversion
     ConvertToIfNDefBlock
 }
 #endif
-#if ENUM_COPIES // twin of CSharpToCPlusPlus.AssemblyLanguage (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.AssemblyLanguage (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built
 public enum AssemblySource
 {
     DotNetFramework,

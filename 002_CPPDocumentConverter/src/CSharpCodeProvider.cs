@@ -92,7 +92,7 @@ internal enum IdentifierKind
 	None
 }
 
-#if ENUM_COPIES // twin of ResolutionStage (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of ResolutionStage (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 /// <summary>
 /// None is 0 and the passes take values 1 to 5 in declaration order; any numeric comparison between
 /// passes depends on keeping this sequence.
@@ -108,7 +108,7 @@ internal enum ParsingPass
 }
 #endif
 
-#if ENUM_COPIES // twin of IndexedObjectType (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of IndexedObjectType (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 /// <summary>
 /// None is last, so an unassigned IndexerTypeKind defaults to ArrayObjectType rather than None.
 /// </summary>
@@ -121,7 +121,7 @@ internal enum IndexerTypeKind
 }
 #endif
 
-#if ENUM_COPIES // twin of DeclarationKind (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of DeclarationKind (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 /// <summary>
 /// Indicates what kind of name a using alias is associated with.
 /// </summary>
@@ -343,7 +343,7 @@ public enum ConversionNote
 	NoEquivalentToCPlusTemplatesAliases = NoEquivalentToCPlus11TemplatesAliases
 }
 
-#if ENUM_COPIES // twin of StringLiteralStyle (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of StringLiteralStyle (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 internal enum StringLiteralKind
 {
 	VerbatimString,
@@ -351,7 +351,7 @@ internal enum StringLiteralKind
 }
 #endif
 
-#if ENUM_COPIES // twin of SourceLanguage (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of SourceLanguage (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 /// <summary>
 /// Members take implicit values from their order, so CSharpCode is 3; inserting or reordering any
 /// earlier member changes that value.
@@ -367,7 +367,7 @@ public enum CodeLanguage
 }
 #endif
 
-#if ENUM_COPIES // twin of NameConflictType (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of NameConflictType (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 /// <summary>
 /// None is 0, the default for an unset NameConflictKind; the other kinds follow from 1.
 /// </summary>

@@ -1,4 +1,4 @@
-#if ENUM_COPIES // twin of NamingCase (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of NamingCase (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 /// <summary>
 /// None is last, so an unset CapitalizationStyle defaults to LowerCamelCase, not None.
 /// </summary>
@@ -12,7 +12,7 @@ internal enum CapitalizationStyle
 }
 #endif
 
-#if ENUM_COPIES // twin of CommentingOption (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of CommentingOption (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 internal enum CommentKind
 {
 	Note,
@@ -21,7 +21,7 @@ internal enum CommentKind
 }
 #endif
 
-#if ENUM_COPIES // twin of TypeClassification (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of TypeClassification (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 internal enum TypeCategory
 {
 	None,
@@ -33,7 +33,7 @@ internal enum TypeCategory
 }
 #endif
 
-#if ENUM_COPIES // twin of InheritanceAccess (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of InheritanceAccess (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 internal enum InheritanceKind
 {
 	NotApplicable,

@@ -27,17 +27,5 @@ global using FormWithInheritableTextBases = DorbevoCopyrightForm;
 global using ProcessLauncher = Common;
 global using Converter = Common;
 global using MultilineStringConversionType = StringLiteralStyle;
-// Enums that stand under other names: one is built.
-global using CapitalizationStyle = NamingCase;
-global using IndexerTypeKind = IndexedObjectType;
-global using AccessScope = CodeVersion;
-global using RelativeScope = ScopeRelationship;
-global using OverloadedOperator = PrimitiveType;
-global using ParsingPass = ResolutionStage;
-global using UsingAliasContext = DeclarationKind;
-global using StringLiteralKind = StringLiteralStyle;
 global using CodeLanguage = SourceLanguage;
-global using NameConflictKind = NameConflictType;
-global using CommentKind = CommentingOption;
 global using TypeCategory = TypeClassification;
-global using InheritanceKind = InheritanceAccess;

@@ -4,7 +4,7 @@ using System;
 // enums
 /////////////////////////////////////////////////////////////////////////////////////////////
 
-#if ENUM_COPIES // twin of PrimitiveType (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of PrimitiveType (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
 internal enum BuiltInType
 {
     /// <summary>
@@ -37,7 +37,7 @@ internal enum BuiltInType
 /// </summary>
 internal enum UnsignedTypeKind { NotApplicable, UnsignedByte, UnsignedShort, UnsignedInt, UnsignedLong }
 
-#if ENUM_COPIES // twin of StlCollectionType (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of StlCollectionType (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 /// <summary>
 /// None is first, so a default value means not an STL collection.
 /// </summary>

@@ -1,5 +1,5 @@
 namespace CSharpToPython;
-#if ENUM_COPIES // twin of CSharpToCPlusPlus.TypeInfoPass (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.TypeInfoPass (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built
 internal enum LookupStage
 {
     TypesIndexersStaticsAndAssemblyBaseClassMembers = 0,
@@ -9,7 +9,7 @@ internal enum LookupStage
 }
 #endif
 
-#if ENUM_COPIES // twin of CSharpToCPlusPlus.CommentKind (001_CSToCPlusPlusConverter/src/ConverterEnums.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.CommentKind (001_CSToCPlusPlusConverter/src/ConverterEnums.cs), which is built
 public enum NoteType
 {
     Note = 0,
@@ -111,7 +111,7 @@ internal enum OperatorKind
     OpNotConverted = 23,
 }
 
-#if ENUM_COPIES // twin of CSharpToCPlusPlus.HandlerStatementKind (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.HandlerStatementKind (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built
 internal enum HandlerStatementType
 {
     AddHandlerStatement = 0,
@@ -119,7 +119,7 @@ internal enum HandlerStatementType
 }
 #endif
 
-#if ENUM_COPIES // twin of CSharpToCPlusPlus.StatementKind (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.StatementKind (001_CSToCPlusPlusConverter/src/CSharpToCPlus.2.cs), which is built
 /// <summary>
 /// Other is 0, so a default LineType is Other.
 /// </summary>
@@ -145,7 +145,7 @@ internal enum LineType
 }
 #endif
 
-#if ENUM_COPIES // twin of ConditionalBlockPhase (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of ConditionalBlockPhase (002_CPPDocumentConverter/src/Options/AppSettings.cs), which is built
 internal enum HeaderParseState
 {
     HeaderState = 0,
@@ -189,7 +189,7 @@ internal enum OperatorPrecedence
     None = 9,
 }
 
-#if ENUM_COPIES // twin of Block (002_CPPDocumentConverter/src/Block.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of Block (002_CPPDocumentConverter/src/Block.cs), which is built
 /// <summary>
 /// NoBlock is 0, so a default ControlBlockType is NoBlock.
 /// </summary>
@@ -377,7 +377,7 @@ public enum TypeKind
 }
 #endif
 
-#if ENUM_COPIES // twin of CSharpToCPlusPlus.SymbolKind (001_CSToCPlusPlusConverter/src/ConverterEnums.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of CSharpToCPlusPlus.SymbolKind (001_CSToCPlusPlusConverter/src/ConverterEnums.cs), which is built
 /// <summary>
 /// None is 3, so a default VariableKind is Field.
 /// </summary>

@@ -3,12 +3,3 @@ global using DialogBase = DorbevoCopyrightForm;
 global using RegionOption = CSharpToPython.Region;
 global using DotNetCodeAssembly = CSharpToCPlusPlus.AssemblyLanguage;
 global using NameConversion = NamingCase;
-// Enums that stand under other names: one is built.
-global using HandlerStatementType = CSharpToCPlusPlus.HandlerStatementKind;
-global using LineType = CSharpToCPlusPlus.StatementKind;
-global using LookupStage = CSharpToCPlusPlus.TypeInfoPass;
-global using APIFormat = NamingCase;
-global using ControlBlockType = Block;
-global using NoteType = CSharpToCPlusPlus.CommentKind;
-global using VariableKind = CSharpToCPlusPlus.SymbolKind;
-global using HeaderParseState = ConditionalBlockPhase;

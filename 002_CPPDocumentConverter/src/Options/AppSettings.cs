@@ -41,7 +41,7 @@ public enum NamingCase
     None
 }
 
-#if ENUM_COPIES // twin of CodeVersion (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built; its name is an alias of it
+#if ENUM_COPIES // twin of CodeVersion (002_CPPDocumentConverter/src/CSharpCodeProvider.cs), which is built
 internal enum AccessScope
 {
     OriginalCode,
