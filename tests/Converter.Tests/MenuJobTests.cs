@@ -45,8 +45,8 @@ namespace Converter.Tests
                     object owner = open.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(open);
                     if (owner is FileDialog && fileToPick != null)
                     {
-                        Part<Control>(owner, "fileNameComboBox").Text = fileToPick;
-                        Part<Button>(owner, "openSaveButton").PerformClick();
+                        ProgramRun.Part<Control>(owner, "fileNameComboBox").Text = fileToPick;
+                        ProgramRun.Part<Button>(owner, "openSaveButton").PerformClick();
                         fileToPick = null;
                     }
                     else if (open is frmCPPFileSelection)
@@ -70,9 +70,6 @@ namespace Converter.Tests
             }
             return dialogs;
         }
-
-        private static T Part<T>(object owner, string name) =>
-            (T)typeof(FileDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 
         private static frmMain Start()
         {
