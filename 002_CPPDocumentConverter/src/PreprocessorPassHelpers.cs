@@ -138,23 +138,11 @@ internal static partial class _g127
         char quote = '\0';
         for (int i = 0; i < line.Length - 1; i++)
         {
-            char c = line[i];
-            if (quote != '\0')
+            if (StringUtils.InLiteral(line, ref i, ref quote))
             {
-                if (c == '\\')
-                {
-                    i++;
-                }
-                else if (c == quote)
-                {
-                    quote = '\0';
-                }
+                continue;
             }
-            else if (c == '"' || c == '\'')
-            {
-                quote = c;
-            }
-            else if (c == '/' && line[i + 1] == '/')
+            if (line[i] == '/' && line[i + 1] == '/')
             {
                 comment = line.Substring(i + 2);
                 line = line.Substring(0, i).TrimEnd();

@@ -28,6 +28,30 @@ internal static partial class StringUtils
 
     public static string[] _g3027(string text) => text.Replace("\r\n", "\n").Split('\n');
 
+    /// <summary>
+    /// Steps a scanner over string and character literals: true when text[i] opens, stands in or
+    /// closes one (an escaped character in it is stepped over too), so the scanner goes on to the
+    /// next character; quote holds the open literal's quote, '\0' outside.
+    /// </summary>
+    public static bool InLiteral(string text, ref int i, ref char quote)
+    {
+        char c = text[i];
+        if (quote != '\0')
+        {
+            if (c == '\\')
+                i++;
+            else if (c == quote)
+                quote = '\0';
+            return true;
+        }
+        if (c == '"' || c == '\'')
+        {
+            quote = c;
+            return true;
+        }
+        return false;
+    }
+
     public static bool _g3030(string first, string second) => string.Equals(first, second, StringComparison.OrdinalIgnoreCase);
 
     public static string _g3048(string text, string find, string replacement, bool matchCase, bool wholeWord, bool ordinal) =>

@@ -144,14 +144,9 @@ internal static partial class _g607
         char quote = '\0';
         for (int i = 0; i < line.Length; i++)
         {
+            if (StringUtils.InLiteral(line, ref i, ref quote)) continue;
             char c = line[i];
-            if (quote != '\0')
-            {
-                if (c == '\\') i++;
-                else if (c == quote) quote = '\0';
-            }
-            else if (c == '"' || c == '\'') quote = c;
-            else if (c == '(' || c == '[' || c == '{') depth++;
+            if (c == '(' || c == '[' || c == '{') depth++;
             else if (c == ')' || c == ']' || c == '}') depth = Math.Max(0, depth - 1);
             else if (c == '/' && i + 1 < line.Length && line[i + 1] == '/') break;
             else if (c == ';' && depth == 0)

@@ -146,14 +146,9 @@ namespace CPlusPlusToCSharpConverter
             int depth = 0;
             for (int i = 0; i < trimmed.Length; i++)
             {
+                if (StringUtils.InLiteral(trimmed, ref i, ref quote)) continue;
                 char c = trimmed[i];
-                if (quote != '\0')
-                {
-                    if (c == '\\') i++;
-                    else if (c == quote) quote = '\0';
-                }
-                else if (c == '"' || c == '\'') quote = c;
-                else if (c == '(' || c == '[') depth++;
+                if (c == '(' || c == '[') depth++;
                 else if (c == ')' || c == ']') depth--;
                 else if ((c == '{' || c == '}') && depth == 0)
                 {

@@ -119,17 +119,10 @@ internal static partial class _g3179
         int depth = 0;
         for (int i = 0; i < text.Length; i++)
         {
+            if (StringUtils.InLiteral(text, ref i, ref quote))
+                continue;
             char c = text[i];
-            if (quote != '\0')
-            {
-                if (c == '\\')
-                    i++;
-                else if (c == quote)
-                    quote = '\0';
-            }
-            else if (c == '"' || c == '\'')
-                quote = c;
-            else if (c == '(' || c == '[')
+            if (c == '(' || c == '[')
                 depth++;
             else if (c == ')' || c == ']')
                 depth--;

@@ -57,23 +57,12 @@ internal static partial class StringUtils
         char quote = '\0';
         for (int i = 0; i < text.Length; i++)
         {
+            if (InLiteral(text, ref i, ref quote))
+            {
+                continue;
+            }
             char c = text[i];
-            if (quote != '\0')
-            {
-                if (c == '\\')
-                {
-                    i++;
-                }
-                else if (c == quote)
-                {
-                    quote = '\0';
-                }
-            }
-            else if (c == '"' || c == '\'')
-            {
-                quote = c;
-            }
-            else if (c == '(' || c == '[' || c == '{' || (c == '<' && separator == ','))
+            if (c == '(' || c == '[' || c == '{' || (c == '<' && separator == ','))
             {
                 depth++;
             }

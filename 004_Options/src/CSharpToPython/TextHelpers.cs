@@ -10,20 +10,8 @@ namespace CSharpToPython
 			char quote = '\0';
 			for (int i = 0; i < text.Length; i++)
 			{
-				char c = text[i];
-				if (quote != '\0')
-				{
-					if (c == '\\')
-						i++;
-					else if (c == quote)
-						quote = '\0';
+				if (skipLiterals && StringUtils.InLiteral(text, ref i, ref quote))
 					continue;
-				}
-				if (skipLiterals && (c == '"' || c == '\''))
-				{
-					quote = c;
-					continue;
-				}
 				if (i >= startIndex && string.CompareOrdinal(text, i, token, 0, token.Length) == 0
 					&& (!wholeWord || (!IsWordChar(SafeCharAt(text, i - 1)) && !IsWordChar(SafeCharAt(text, i + token.Length)))))
 					return i;
