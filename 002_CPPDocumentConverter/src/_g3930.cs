@@ -1253,6 +1253,7 @@ internal static partial class _g3930
         int conditionDepth = 0;
         var lines = new List<string>(Copyright_LorriVik_g3001._g3027(source));
         IgnoreEmptyNamespaces(lines);
+        _g389.RemoveProcessOnlyBlocks(lines);
         bool namespaceFound = false;
         bool namespaceAdded = false;
         int lineCount = 0;

@@ -75,5 +75,40 @@ namespace Converter.Tests
             Assert.Single(written);
             Assert.Contains("this line could not be converted", File.ReadAllText(written[0]));
         }
+
+        [Fact]
+        public void FolderConversionLeavesAnIncludedHeadersTypesToItsOwnFileAndPutsHelpersOnLines()
+        {
+            string source = Path.Combine(Path.GetTempPath(), "enginee1-" + Guid.NewGuid().ToString("N"));
+            string target = source + "-out";
+            Directory.CreateDirectory(source);
+            Directory.CreateDirectory(target);
+            File.WriteAllText(Path.Combine(source, "shapes.h"), "#pragma once\nclass Shape\n{\npublic:\n    virtual double Area() const = 0;\n};\n"
+                + "class Rectangle : public Shape\n{\n    double w;\npublic:\n    Rectangle(double a) : w(a) {}\n    double Area() const override { return w; }\n};\n");
+            File.WriteAllText(Path.Combine(source, "main.cpp"), "#include <iostream>\n#include \"shapes.h\"\nint main()\n{\n    Rectangle r(2.0);\n    int count;\n    std::cin >> count;\n    return 0;\n}\n");
+            CPlusPlusToCSharpConverter.App.SetIsEvaluationMode(false);
+            try
+            {
+                using (frmMain form = Start())
+                {
+                    form.FolderSource = source;
+                    form.TargetFolder = target;
+                    ConversionProcess.Convert(false);
+                    form.Close();
+                }
+            }
+            finally
+            {
+                CPlusPlusToCSharpConverter.App.SetIsEvaluationMode(true);
+            }
+            string main = File.ReadAllText(Path.Combine(target, "main.cs"));
+            Assert.DoesNotContain("Process Only", main);
+            Assert.DoesNotContain("Shape", main);
+            Assert.Contains("Rectangle r = new Rectangle(2.0);", main);
+            Assert.Contains("\r\ninternal static class ConsoleInput\r\n{\r\n", main);
+            string shapes = File.ReadAllText(Path.Combine(target, "shapes.cs"));
+            Assert.Contains("public interface Shape", shapes);
+            Assert.Contains("public class Rectangle : Shape", shapes);
+        }
     }
 }

@@ -13,8 +13,10 @@ internal static partial class _g3930
         HashSet<string> partialClasses, Copyright_LorriVik_g2871 lineFilter, Copyright_LorriVik_g2846 macroScope) =>
         _g3962(code, isNested, updateIndent, insideMethod, applyDefaultAccess, fileName, partialClasses, lineFilter, macroScope);
 
+    // The helper classes that follow the code pass the final pass as one line joined by lone '\r's (HelperClasses.JoinLines):
+    // they are given the "\r\n" of the rest of the output, which a rich text box under Mono and a file show as line breaks.
     public static string AddNamespaceImports(string code, HashSet<string> partialClasses, string fileName, bool ignoreLineLimit) =>
-        _g3967(code, partialClasses, fileName, ignoreLineLimit);
+        Regex.Replace(_g3967(code, partialClasses, fileName, ignoreLineLimit), "\r(?!\n)", "\r\n");
 }
 
 namespace CPlusPlusToCSharpConverter
