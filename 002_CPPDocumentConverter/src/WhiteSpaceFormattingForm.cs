@@ -143,6 +143,8 @@ internal class WhiteSpaceFormattingForm : EditorHelpBase
             optTabs.Checked = true;
         else
             optSpaces.Checked = true;
+        optSlashN.Checked = Options.WhiteSpace.SlashNLineEndings;
+        optSlashRSlashN.Checked = !Options.WhiteSpace.SlashNLineEndings;
 
         // For a Python target the number is the indent width itself, not a tab/space conversion
         // ratio, so SetIndentLength leaves this label text alone.
@@ -328,6 +330,7 @@ internal class WhiteSpaceFormattingForm : EditorHelpBase
     {
         Options.WhiteSpace.TabSize = (int)numTabSize.Value;
         Options.WhiteSpace.UseTabs = optTabs.Checked;
+        Options.WhiteSpace.SlashNLineEndings = optSlashN.Checked;
         Options.CStyle.OpenBracesOnSameLine = optOpeningBracesOnSameLine.Checked;
         Options.CStyle.IndentBraces = chkIndentBraces.Checked;
         Options.CStyle.PlaceCertainKeywordsOnClosingBraceLine = chkPlaceElseAndCatchOnSameLineAsClosingBrace.Checked;

@@ -35,6 +35,12 @@ namespace CPlusPlusToCSharpConverter
         public static ProgrammingLanguage TargetSyntax => DestinationProgrammingLanguage;
         public static string ProjectExtension => DestinationProjectFileExtension;
 
+        // The language families that the White Space Formatting Options page keeps its tabs for.
+        public static bool TargetIsCStyle => DestinationIsCSharp || DestinationIsCPlus || DestinationIsJava;
+        public static bool TargetUsesFixedLineEndings => DestinationIsPython;
+        public static bool SourceIsCStyle => SourceIsCPlus || SourceIsCSharp || SourceIsJava;
+        public static bool SourceIsVBStyle => SourceIsVB;
+
         public static string DataFolder => GlobalSettingsFolder;
         public static string DataFolderPath => GlobalSettingsFolder;
         public static string SettingsPath => GlobalSettingsFolder;

@@ -1,26 +1,6 @@
 // The option groups that the option dialogs read and write, over the options store.
 namespace Options
 {
-    internal static partial class CodeStyle
-    {
-        public static bool ElseOnClosingBraceLine { get => FormattingOptions.PlaceElseAndCatchOnSameLineAsClosingBrace; set => FormattingOptions.PlaceElseAndCatchOnSameLineAsClosingBrace = value; }
-        public static bool IndentBraces { get => FormattingOptions.IndentBraces; set => FormattingOptions.IndentBraces = value; }
-        public static bool OpenBraceOnSameLine { get => FormattingOptions.OpeningBracesOnStatementLine; set => FormattingOptions.OpeningBracesOnStatementLine = value; }
-        public static bool PadBraceInitializers { get => FormattingOptions.PadBraceInitializers; set => FormattingOptions.PadBraceInitializers = value; }
-        public static bool PadBracketContents { get => FormattingOptions.PadBracketContents; set => FormattingOptions.PadBracketContents = value; }
-        public static bool PadParenthesisContents { get => FormattingOptions.PadParenthesisContents; set => FormattingOptions.PadParenthesisContents = value; }
-        public static bool RegardCommentsAsStatements { get => FormattingOptions.RegardCommentsAsStatements; set => FormattingOptions.RegardCommentsAsStatements = value; }
-        public static bool RemoveBracesForSingleStatements { get => FormattingOptions.RemoveBracesForSingleStatementBlocks; set => FormattingOptions.RemoveBracesForSingleStatementBlocks = value; }
-        public static bool SpaceAfterCommentToken { get => FormattingOptions.UseSpaceAfterCommentToken; set => FormattingOptions.UseSpaceAfterCommentToken = value; }
-        public static bool SpaceAfterControlFlowKeywords { get => FormattingOptions.UseSpacesAfterControlFlowKeywords; set => FormattingOptions.UseSpacesAfterControlFlowKeywords = value; }
-        public static bool SpacesAroundBinaryOperators { get => FormattingOptions.UseSpacesAroundBinaryOperators; set => FormattingOptions.UseSpacesAroundBinaryOperators = value; }
-        public static bool SpacesAroundUnaryOperators { get => FormattingOptions.UseSpacesAroundUnaryOperators; set => FormattingOptions.UseSpacesAroundUnaryOperators = value; }
-        public static bool WhileOnClosingBraceLine { get => FormattingOptions.PlaceWhileOnSameLineAsClosingBrace; set => FormattingOptions.PlaceWhileOnSameLineAsClosingBrace = value; }
-        public static string BracesScheme(bool indentBraces, bool openBraceOnSameLine, bool elseOnClosingBraceLine, bool removeBraces, bool commentsAsStatements) =>
-            FormattingOptions.GetBraceSample(openBraceOnSameLine, indentBraces, elseOnClosingBraceLine, removeBraces, commentsAsStatements);
-        public static string SpacingScheme(bool padParenthesis, bool padBraceInitializers, bool padBrackets, bool unaryOperators, bool binaryOperators, bool controlFlowKeywords, bool commentToken) =>
-            FormattingOptions.GetSpacingSample(padParenthesis, padBraceInitializers, padBrackets, unaryOperators, binaryOperators, controlFlowKeywords, commentToken);
-    }
     internal static partial class Comments
     {
         public static bool ShowOriginalFileNameForTypesAndMethodDefinitions { get => global::WelvaRex.GetBool("show_original_file_name_for_types_and_method_definitions", false); set => global::WelvaRex.SetBool("show_original_file_name_for_types_and_method_definitions", value); }
@@ -51,42 +31,9 @@ namespace Options
     }
     internal static partial class Formatting
     {
-        public static bool BreakControlStatements { get => ConverterOptions.BreakControlStructures; set => ConverterOptions.BreakControlStructures = value; }
-        public static bool BreakMethodCalls { get => ConverterOptions.BreakMethodCalls; set => ConverterOptions.BreakMethodCalls = value; }
-        public static bool BreakMethodDeclarations { get => ConverterOptions.BreakMethodDeclarations; set => ConverterOptions.BreakMethodDeclarations = value; }
-        public static bool BreakStringConcatenation { get => ConverterOptions.BreakStringConcatenation; set => ConverterOptions.BreakStringConcatenation = value; }
-        public static bool ConcatenationLinesStartWithOperator { get => ConverterOptions.BreakStringConcatenationWithOperatorAtStart; set => ConverterOptions.BreakStringConcatenationWithOperatorAtStart = value; }
-        public static int StringConcatenationMinimumLineLength { get => ConverterOptions.BreakStringConcatenationMinimumLineLength; set => ConverterOptions.BreakStringConcatenationMinimumLineLength = value; }
-        public static bool ControlClosingParenthesisOnNewLine { get => ConverterOptions.BreakControlStructuresClosingParenthesisOnNewLine; set => ConverterOptions.BreakControlStructuresClosingParenthesisOnNewLine = value; }
-        public static bool ControlFirstConditionOnNewLine { get => ConverterOptions.BreakControlStructuresFirstConditionOnNewLine; set => ConverterOptions.BreakControlStructuresFirstConditionOnNewLine = value; }
-        public static bool ControlIndentClosingParenthesis { get => ConverterOptions.BreakControlStructuresIndentClosingParenthesis; set => ConverterOptions.BreakControlStructuresIndentClosingParenthesis = value; }
-        public static bool ControlLinesStartWithLogicalOps { get => ConverterOptions.BreakControlStructuresLogicalOpsAtStart; set => ConverterOptions.BreakControlStructuresLogicalOpsAtStart = value; }
-        public static int ControlMinimumConditions { get => ConverterOptions.BreakControlStructuresMinimumConditions; set => ConverterOptions.BreakControlStructuresMinimumConditions = value; }
-        public static int ControlMinimumLineLength { get => ConverterOptions.BreakControlStructuresMinimumLineLength; set => ConverterOptions.BreakControlStructuresMinimumLineLength = value; }
-        public static bool ControlRequireBothConditions { get => ConverterOptions.BreakControlStructuresRequireBothConditions; set => ConverterOptions.BreakControlStructuresRequireBothConditions = value; }
-        public static bool MethodCallsClosingParenthesisOnNewLine { get => ConverterOptions.BreakMethodCallsClosingParenthesisOnNewLine; set => ConverterOptions.BreakMethodCallsClosingParenthesisOnNewLine = value; }
-        public static bool MethodCallsFirstItemOnNewLine { get => ConverterOptions.BreakMethodCallsFirstItemOnNewLine; set => ConverterOptions.BreakMethodCallsFirstItemOnNewLine = value; }
-        public static bool MethodCallsIndentClosingParenthesis { get => ConverterOptions.BreakMethodCallsIndentClosingParenthesis; set => ConverterOptions.BreakMethodCallsIndentClosingParenthesis = value; }
-        public static int MethodCallsMinimumItems { get => ConverterOptions.BreakMethodCallsMinimumItems; set => ConverterOptions.BreakMethodCallsMinimumItems = value; }
-        public static int MethodCallsMinimumLineLength { get => ConverterOptions.BreakMethodCallsMinimumLineLength; set => ConverterOptions.BreakMethodCallsMinimumLineLength = value; }
-        public static bool MethodCallsRequireBothConditions { get => ConverterOptions.BreakMethodCallsRequireBothConditions; set => ConverterOptions.BreakMethodCallsRequireBothConditions = value; }
-        public static bool MethodDeclarationsClosingParenthesisOnNewLine { get => ConverterOptions.BreakMethodDeclarationsClosingParenthesisOnNewLine; set => ConverterOptions.BreakMethodDeclarationsClosingParenthesisOnNewLine = value; }
-        public static bool MethodDeclarationsFirstItemOnNewLine { get => ConverterOptions.BreakMethodDeclarationsFirstItemOnNewLine; set => ConverterOptions.BreakMethodDeclarationsFirstItemOnNewLine = value; }
-        public static bool MethodDeclarationsIndentClosingParenthesis { get => ConverterOptions.BreakMethodDeclarationsIndentClosingParenthesis; set => ConverterOptions.BreakMethodDeclarationsIndentClosingParenthesis = value; }
-        public static int MethodDeclarationsMinimumItems { get => ConverterOptions.BreakMethodDeclarationsMinimumItems; set => ConverterOptions.BreakMethodDeclarationsMinimumItems = value; }
-        public static int MethodDeclarationsMinimumLineLength { get => ConverterOptions.BreakMethodDeclarationsMinimumLineLength; set => ConverterOptions.BreakMethodDeclarationsMinimumLineLength = value; }
-        public static bool MethodDeclarationsRequireBothConditions { get => ConverterOptions.BreakMethodDeclarationsRequireBothConditions; set => ConverterOptions.BreakMethodDeclarationsRequireBothConditions = value; }
-        public static string ControlStatementsScheme(bool breakLines, bool opsAtStart, bool firstOnNewLine, bool closingOnNewLine, bool indentClosing, int minimumConditions, int minimumLineLength) =>
-            ConverterOptions.ControlStructureSample(breakLines, opsAtStart, firstOnNewLine, closingOnNewLine, indentClosing, minimumConditions, minimumLineLength);
-        public static string MethodDeclarationsScheme(bool breakLines, bool firstOnNewLine, bool closingOnNewLine, bool indentClosing, int minimumItems, int minimumLineLength) =>
-            ConverterOptions.MethodDeclarationSample(breakLines, firstOnNewLine, closingOnNewLine, indentClosing, minimumItems, minimumLineLength);
-        public static string MethodCallsScheme(bool breakLines, bool firstOnNewLine, bool closingOnNewLine, bool indentClosing, int minimumItems, int minimumLineLength) =>
-            ConverterOptions.MethodCallSample(breakLines, firstOnNewLine, closingOnNewLine, indentClosing, minimumItems, minimumLineLength);
-        public static string StringConcatenationScheme(bool breakLines, bool operatorAtStart, int minimumLineLength) =>
-            ConverterOptions.StringConcatenationSample(breakLines, operatorAtStart, minimumLineLength);
         public static int IndentLength { get => global::WelvaRex.GetInt("tab_size", 4); set => global::WelvaRex.SetInt("tab_size", value); }
         public static bool UnixLineEndings { get => ConverterOptions.SlashNLineEndings; set => ConverterOptions.SlashNLineEndings = value; }
-        public static bool UseTabs { get => global::WelvaRex.GetBool("leading_white_space_tabs", false); set => global::WelvaRex.SetBool("leading_white_space_tabs", value); }
+        public static bool UseTabs { get => global::WelvaRex.GetBool("leading_white_space_tabs", !App.TargetIsPython); set => global::WelvaRex.SetBool("leading_white_space_tabs", value); }
     }
     internal static partial class General
     {
