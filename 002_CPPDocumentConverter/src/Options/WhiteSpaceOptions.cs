@@ -57,7 +57,7 @@ namespace Options
         public static bool EnforceSpaceAfterCommentToken { get => FormattingOptions.UseSpaceAfterCommentToken; set => FormattingOptions.UseSpaceAfterCommentToken = value; }
         public static bool EnforceSpacesAroundBinaryOperators { get => FormattingOptions.UseSpacesAroundBinaryOperators; set => FormattingOptions.UseSpacesAroundBinaryOperators = value; }
         public static string RenderBracesScheme(bool indentBraces, bool openBraceOnSameLine, bool elseOnClosingBraceLine, bool removeBraces, bool commentsAsStatements) =>
-            FormattingOptions.GetBraceSample(openBraceOnSameLine, indentBraces, elseOnClosingBraceLine, removeBraces, commentsAsStatements);
+            FormattingOptions.GetBraceSample(indentBraces, openBraceOnSameLine, elseOnClosingBraceLine, removeBraces, commentsAsStatements);
         public static string RenderSpacingScheme(bool padParenthesis, bool padBraceInitializers, bool padBrackets, bool unaryOperators, bool binaryOperators, bool controlFlowKeywords, bool commentToken) =>
             FormattingOptions.GetSpacingSample(padParenthesis, padBraceInitializers, padBrackets, unaryOperators, binaryOperators, controlFlowKeywords, commentToken);
     }
