@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 /// <summary>
@@ -13,5 +14,5 @@ internal static class OptionDialogSearch
 	/// the tab page that holds the first match (-1 when it is on no tab page).
 	/// </summary>
 	public static List<OptionDialogMatch> FindDialogs(string searchTerm) =>
-		GUIInformation.GetControlsWithText(searchTerm.Trim()).ConvertAll(match => new OptionDialogMatch(match.GroupName, match.TabIndex));
+		OptionsPages.Search(searchTerm.Trim()).Select(match => new OptionDialogMatch(match.PageName, match.TabIndex)).ToList();
 }
