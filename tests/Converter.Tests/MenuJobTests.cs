@@ -207,6 +207,24 @@ namespace Converter.Tests
         }
 
         [Fact]
+        public void TheOptionsMenuAndToolbarListTheProgramsPagesAndEachOpens()
+        {
+            using (frmMain form = Start())
+            {
+                foreach (string list in new[] { "mnuOptionsHeader", "tbOptionsDropDown" })
+                {
+                    var pages = ProgramRun.Part<ToolStripDropDownItem>(form, list).DropDownItems.Cast<ToolStripItem>().TakeWhile(item => !(item is ToolStripSeparator)).ToList();
+                    Assert.Equal(OptionsPages.SearchablePages.Select(page => page + "..."), pages.Select(item => item.Text));
+                    foreach (ToolStripItem item in pages)
+                    {
+                        Assert.EndsWith(": " + item.Text.TrimEnd('.'), Assert.Single(Run(form, item.PerformClick)));
+                    }
+                }
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void AnOptionsPageReconvertsTheSnippetUnlessItOnlyChangesTheDisplay()
         {
             using (frmMain form = Start())
@@ -216,7 +234,7 @@ namespace Converter.Tests
                 form.ConvertedCode = "old";
                 Assert.Equal("frmSnippetFonts: Snippet Fonts", Assert.Single(Run(form, pages.Single(item => item.Text == "Snippet Fonts...").PerformClick)));
                 Assert.Equal("old", form.ConvertedCode);
-                Assert.Single(Run(form, pages.Single(item => item.Text == "Code Formatting Options...").PerformClick));
+                Assert.Single(Run(form, pages.Single(item => item.Text == "White Space Formatting Options...").PerformClick));
                 Assert.Contains("this line could not be converted", form.ConvertedCode);
                 form.Close();
             }
