@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-internal class MemberReplacement : BaseForm
+internal partial class frmMemberReplacement : BaseForm
 {
 	private readonly bool _isNew;
 	private MemberReplacementItem _replacement;
@@ -43,7 +43,7 @@ internal class MemberReplacement : BaseForm
 	private System.Windows.Forms.Label lblArgOrderingNote5 = null;
 	private readonly string _originalMemberName = "", _typeKeyString = "";
 
-	public MemberReplacement(bool isNew, MemberReplacementItem member, string typeKeyString, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<MemberReplacementItem>> duplicateCheckMap)
+	public frmMemberReplacement(bool isNew, MemberReplacementItem member, string typeKeyString, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<MemberReplacementItem>> duplicateCheckMap)
 	{
 		InitializeComponent();
 

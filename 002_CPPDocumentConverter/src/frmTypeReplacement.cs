@@ -6,7 +6,7 @@ using System.Windows.Forms;
 /// <summary>
 /// This form allows the user to specify his own type name replacements.
 /// </summary>
-internal class frmTypeReplacement : _g3268 {
+internal partial class frmTypeReplacement : _g3268 {
 
 private readonly string originalTypeOnEntry = "";
 private string originalType = "";

@@ -1,0 +1,94 @@
+// The names under which 002's option pages call the classes and members that they use (the Type
+// and Member Replacements page _g2265 calls its type and member dialogs and the options store by
+// the numbers of the program's other family of names).
+global using _g2297 = frmTypeReplacement;
+global using _g1694 = frmMemberReplacement;
+global using MemberReplacementItem = MemberReplacement;
+global using ElvaLin_g2536 = MemberReplacement;
+global using ElvaLin_g3736 = ListViewColumnResizer;
+global using ElvaLin_g3646 = MsgBox;
+global using _g3750 = WindowSettings;
+global using MessageUtility = MsgBox;
+global using MemberReplacementList = MemberReplacements;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+internal partial class frmTypeReplacement
+{
+    public string _g2302 => OriginalType;
+    public string _g2303 => ReplacementType;
+}
+
+internal partial class frmMemberReplacement
+{
+    public MemberReplacement _g1699 => Replacement;
+}
+
+public sealed partial class MemberReplacement
+{
+    public string _g2537 => OriginalName;
+    public string _g2548 => MemberTypeName;
+    public int ElvaLin_g2541 => OriginalArgumentCount;
+    public bool IncludeCommentedOutCall => IncludeCommentedOriginalStatement;
+    public string ReplacementName => ReplacementMember;
+    public string StaticMemberClass => StaticClass;
+}
+
+internal sealed partial class ListViewColumnResizer
+{
+    public void ElvaLin_g3741() => ResizeColumns();
+}
+
+internal static partial class WindowSettings
+{
+    public static void ElvaLin_g3761(Form form) => RestoreSize(form);
+    public static void _g3762(Form form) => SaveSize(form);
+}
+
+public static partial class WelvaRex
+{
+    internal static Dictionary<string, string> _g3388 => TypeMemberReplacementsClone;
+    internal static Dictionary<string, List<MemberReplacement>> _g3385 => TypeReplacementsClone;
+    internal static void _g3389(Dictionary<string, string> value) => SetTypeMemberReplacements(value);
+    internal static void ElvaLin_g3386(Dictionary<string, List<MemberReplacement>> value) => SetTypeReplacements(value);
+}
+
+internal static partial class _g714
+{
+    /// <summary>
+    /// The conversion reads the type and member replacements from the options store each time
+    /// (ConversionData, TypeListConversions), so nothing is kept that needs refreshing after they change.
+    /// </summary>
+    public static void _g724()
+    {
+    }
+}
+
+internal static partial class _g3460
+{
+    public static void _g3462(ref string originalType, ref string replacementType) => TypeListConversions.GetNativeTypes(ref originalType, ref replacementType);
+    public static bool Copyright_LorriVik_g3461(string typeName, int wildcardIndex) => TypeReplacements.IsInvalidWildcard(typeName, wildcardIndex);
+    public static void _g3470(string typeName, out string prefix, out string suffix, out string[] typeArguments) => TypeReplacements.ParseGenericType(typeName, out prefix, out suffix, out typeArguments);
+}
+
+internal static partial class StringUtils
+{
+    public static int FindIndex(string text, string word, int start, bool matchCase) => IndexOfWord(text, word, start, matchCase);
+}
+
+internal static partial class Common
+{
+    public static void _g3634(string anchor) => ShowHelp(anchor);
+}
+
+namespace CPlusPlusToCSharpConverter
+{
+    public static partial class App
+    {
+        // The source and target languages by name, as the type replacement dialog names their generic formats.
+        internal static string _g102 => SourceLanguage;
+        internal static string _g103 => TargetLanguage;
+        // Java has no properties: a static field that becomes an instance member has nothing to qualify it.
+        internal static bool IsJavaConverter => DestinationIsJava;
+    }
+}
