@@ -10,6 +10,8 @@ global using ElvaLin_g3646 = MsgBox;
 global using _g3750 = WindowSettings;
 global using MessageUtility = MsgBox;
 global using MemberReplacementList = MemberReplacements;
+global using Shadow = ListViewColumnResizer;
+global using AppMessageBox = MsgBox;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
@@ -37,6 +39,13 @@ public sealed partial class MemberReplacement
 internal sealed partial class ListViewColumnResizer
 {
     public void ElvaLin_g3741() => ResizeColumns();
+    public void UpdateRect() => ResizeColumns();
+}
+
+internal static partial class Settings
+{
+    public static void ApplyWindowSettingsTo(Form form) => WindowSettings.RestoreSize(form);
+    public static void StoreWindowSettings(Form form) => WindowSettings.SaveSize(form);
 }
 
 internal static partial class WindowSettings
@@ -47,6 +56,16 @@ internal static partial class WindowSettings
 
 public static partial class WelvaRex
 {
+    public sealed partial class CustomStringReplacementItem
+    {
+        public string FindText => Find;
+        public string ReplacementText => Replace;
+        public bool Regex => UseRegEx;
+    }
+
+    public static IReadOnlyList<CustomStringReplacementItem> CustomStringReplacements => StringReplacements;
+    public static void ClearCustomStringReplacements() => ClearStringReplacements();
+    public static void AddCustomStringReplacement(CustomStringReplacementItem item) => Add(item);
     internal static Dictionary<string, string> _g3388 => TypeMemberReplacementsClone;
     internal static Dictionary<string, List<MemberReplacement>> _g3385 => TypeReplacementsClone;
     internal static void _g3389(Dictionary<string, string> value) => SetTypeMemberReplacements(value);
@@ -79,6 +98,7 @@ internal static partial class StringUtils
 internal static partial class Common
 {
     public static void _g3634(string anchor) => ShowHelp(anchor);
+    public static void GetHelp(string anchor) => ShowHelp(anchor);
 }
 
 namespace CPlusPlusToCSharpConverter

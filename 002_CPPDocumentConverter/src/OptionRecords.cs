@@ -1,3 +1,8 @@
+// The options' custom string replacement is WelvaRex.CustomStringReplacementItem, the name that the
+// Custom String Replacements page (ConverterSettings) calls it by.
+global using StringReplacement = WelvaRex.CustomStringReplacementItem;
+global using ConverterSettings = WelvaRex;
+
 /// <summary>
 /// A library free function and the member or static method that replaces it.
 /// </summary>
@@ -30,33 +35,36 @@ public sealed partial class FunctionReplacement
     public FunctionReplacement Clone => (FunctionReplacement)MemberwiseClone();
 }
 
-/// <summary>
-/// A custom find-and-replace applied to the code before or after the conversion.
-/// </summary>
-public sealed partial class StringReplacement
+public static partial class WelvaRex
 {
-    public string Find;
-    public string Replace;
-    public bool Active;
-    public bool PostConversion;
-    public bool MatchCase;
-    public bool MatchWholeWord;
-    public bool MatchInComments;
-    public bool MatchInStringLiterals;
-    public bool UseRegEx;
-
-    public StringReplacement(string find, string replace, bool active, bool postConversion, bool matchCase, bool matchWholeWord,
-        bool matchInComments, bool matchInStringLiterals, bool useRegEx)
+    /// <summary>
+    /// A custom find-and-replace applied to the code before or after the conversion.
+    /// </summary>
+    public sealed partial class CustomStringReplacementItem
     {
-        Find = find;
-        Replace = replace;
-        Active = active;
-        PostConversion = postConversion;
-        MatchCase = matchCase;
-        MatchWholeWord = matchWholeWord;
-        MatchInComments = matchInComments;
-        MatchInStringLiterals = matchInStringLiterals;
-        UseRegEx = useRegEx;
+        public string Find;
+        public string Replace;
+        public bool Active;
+        public bool PostConversion;
+        public bool MatchCase;
+        public bool MatchWholeWord;
+        public bool MatchInComments;
+        public bool MatchInStringLiterals;
+        public bool UseRegEx;
+
+        public CustomStringReplacementItem(string find, string replace, bool active, bool postConversion, bool matchCase, bool matchWholeWord,
+            bool matchInComments, bool matchInStringLiterals, bool useRegEx)
+        {
+            Find = find;
+            Replace = replace;
+            Active = active;
+            PostConversion = postConversion;
+            MatchCase = matchCase;
+            MatchWholeWord = matchWholeWord;
+            MatchInComments = matchInComments;
+            MatchInStringLiterals = matchInStringLiterals;
+            UseRegEx = useRegEx;
+        }
     }
 }
 

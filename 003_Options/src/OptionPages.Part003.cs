@@ -125,28 +125,6 @@ internal static partial class Settings
     public static bool IncludeByteOrderMark { get => WelvaRex.GetBool("include_byte_order_mark", true); set => WelvaRex.SetBool("include_byte_order_mark", value); }
 }
 
-/// <summary>
-/// The custom string replacements of the options store.
-/// </summary>
-public static partial class StringReplacements
-{
-    public static IReadOnlyList<StringReplacement> CustomReplacements => WelvaRex.StringReplacements;
-    public static void clearCustomReplacementsList() => WelvaRex.ClearStringReplacements();
-    public static void addCustomReplacementsList(StringReplacement replacement) => WelvaRex.Add(replacement);
-}
-
-public sealed partial class StringReplacement
-{
-    public bool IsActive => Active;
-    public bool IsRegex => UseRegEx;
-    public bool IsAppliedAfterConversion => PostConversion;
-    public bool IsPostConversionRegex => PostConversion;
-    public bool MatchComments => MatchInComments;
-    public bool MatchStringLiterals => MatchInStringLiterals;
-    public string FindText => Find;
-    public string ReplacementText => Replace;
-}
-
 internal sealed partial class ListViewColumnResizer
 {
     public void autoSizeColumns() => ResizeColumns();

@@ -113,8 +113,8 @@ namespace Converter.Tests
         public void CustomStringReplacementsOkStoresMultilineReplacementsFirst()
         {
             WelvaRex.ClearStringReplacements();
-            WelvaRex.Add(new StringReplacement("one", "1", true, true, false, false, false, false, false));
-            WelvaRex.Add(new StringReplacement("a\r\nb", "ab", true, false, true, false, false, false, false));
+            WelvaRex.Add(new WelvaRex.CustomStringReplacementItem("one", "1", true, true, false, false, false, false, false));
+            WelvaRex.Add(new WelvaRex.CustomStringReplacementItem("a\r\nb", "ab", true, false, true, false, false, false, false));
             using (var dialog = new frmCustomStringReplacements())
             {
                 dialog.Show();
