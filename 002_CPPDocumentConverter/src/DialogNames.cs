@@ -110,5 +110,25 @@ namespace CPlusPlusToCSharpConverter
         internal static string _g103 => TargetLanguage;
         // Java has no properties: a static field that becomes an instance member has nothing to qualify it.
         internal static bool IsJavaConverter => DestinationIsJava;
+        // The target families whose files the Additions and Omissions page words its examples for.
+        internal static bool IsTargetCpp => DestinationIsCPlus;
+        internal static bool UsesDeclarationAndImplementationFiles => DestinationIsCPlus;
+        internal static bool IsTargetJava => DestinationIsJava;
+        internal static bool IsTargetCSharp => DestinationIsCSharp;
+        internal static bool IsTargetUsingDirectiveLanguage => false;
+        internal static bool IsTargetVB => DestinationIsVB;
+        internal static bool IsTargetImportLanguage => DestinationIsPython;
+    }
+}
+
+namespace Options
+{
+    internal static partial class Instance
+    {
+        public static string OmitFromConversionTokens { get => Current.OmitFromConversionTokens; set => Current.OmitFromConversionTokens = value; }
+        public static string CopyUnconvertedTokens { get => Current.CopyUnconvertedTokens; set => Current.CopyUnconvertedTokens = value; }
+        public static string AddToTopOfFiles { get => Current.AddToTopOfFiles; set => Current.AddToTopOfFiles = value; }
+        public static string AddToTopOfDeclarationFiles { get => Current.AddToTopOfDeclarationFiles; set => Current.AddToTopOfDeclarationFiles = value; }
+        public static string AddToTopOfImplementationFiles { get => Current.AddToTopOfImplementationFiles; set => Current.AddToTopOfImplementationFiles = value; }
     }
 }
