@@ -11,6 +11,11 @@ global using _g3750 = WindowSettings;
 global using MessageUtility = MsgBox;
 global using MemberReplacementList = MemberReplacements;
 global using Shadow = ListViewColumnResizer;
+global using LayoutManager = ListViewColumnResizer;
+global using frmFFRreEditing = frmFreeFunctionReplacement;
+global using MessageDialog = MsgBox;
+global using Shared = Common;
+global using ApplyCurrentTheme = WindowSettings;
 global using AppMessageBox = MsgBox;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -36,10 +41,32 @@ public sealed partial class MemberReplacement
     public string StaticMemberClass => StaticClass;
 }
 
+public sealed partial class FunctionReplacement
+{
+    public string NameOfFunctionToReplace => FunctionName;
+    public string NameSpaceOfFunctionToReplace => Namespace;
+    public int MinimumArguments => MinArgs;
+    public int MaximumArguments => MaxArgs;
+    public bool ToInstanceMember => ConvertToInstance;
+    public bool MakeReplacementMethodInArgumentAtIndex => ConvertToInstance;
+    public bool ReplacementMethodIsInstanceMethodInFirstArgBecomesClassVariable => ConvertToMethod;
+    public string NameOfReplacementMethodOrProperty => ReplacementMember;
+    public int InstanceArgumentPosition => PositionOfArgBecomingInstance;
+    public int ArgIndexToUseAsInstance => PositionOfArgBecomingInstance;
+    public string NameOfClassToInvokeStaticMemberUponIfReplacementIsStatic => StaticMemberClass;
+}
+
+public static partial class DorbevoUser
+{
+    public static List<FunctionReplacement> FreeFunctionReplacements => WelvaRex.FunctionReplacementsClone;
+    public static void SetFreeFunctionReplacements(List<FunctionReplacement> value) => WelvaRex.SetFunctionReplacements(value);
+}
+
 internal sealed partial class ListViewColumnResizer
 {
     public void ElvaLin_g3741() => ResizeColumns();
     public void UpdateRect() => ResizeColumns();
+    public void UpdateLayout() => ResizeColumns();
 }
 
 internal static partial class Settings
@@ -52,6 +79,8 @@ internal static partial class WindowSettings
 {
     public static void ElvaLin_g3761(Form form) => RestoreSize(form);
     public static void _g3762(Form form) => SaveSize(form);
+    public static void ApplyThemeColors(Form form) => RestoreSize(form);
+    public static void SaveWindowLocation(Form form) => SaveSize(form);
 }
 
 public static partial class WelvaRex
@@ -110,6 +139,7 @@ namespace CPlusPlusToCSharpConverter
         internal static string _g103 => TargetLanguage;
         // Java has no properties: a static field that becomes an instance member has nothing to qualify it.
         internal static bool IsJavaConverter => DestinationIsJava;
+        internal static bool TargetSupportsProperties => DestinationIsCSharp || DestinationIsVB;
         // The target families whose files the Additions and Omissions page words its examples for.
         internal static bool IsTargetCpp => DestinationIsCPlus;
         internal static bool UsesDeclarationAndImplementationFiles => DestinationIsCPlus;
