@@ -16,6 +16,7 @@ global using frmFFRreEditing = frmFreeFunctionReplacement;
 global using MessageDialog = MsgBox;
 global using Shared = Common;
 global using ApplyCurrentTheme = WindowSettings;
+global using LastPaths = RecentItemSearch;
 global using AppMessageBox = MsgBox;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -60,6 +61,13 @@ public static partial class DorbevoUser
 {
     public static List<FunctionReplacement> FreeFunctionReplacements => WelvaRex.FunctionReplacementsClone;
     public static void SetFreeFunctionReplacements(List<FunctionReplacement> value) => WelvaRex.SetFunctionReplacements(value);
+    public static List<string> IncludeDirectories => WelvaRex.IncludeFolders;
+    public static void SetIncludeDirectories(List<string> value) => WelvaRex.SetIncludeFolders(value);
+}
+
+public static partial class RecentItemSearch
+{
+    public static string LastTargetPath { get => LastTargetFolder; set => LastTargetFolder = value; }
 }
 
 internal sealed partial class ListViewColumnResizer
@@ -128,6 +136,8 @@ internal static partial class Common
 {
     public static void _g3634(string anchor) => ShowHelp(anchor);
     public static void GetHelp(string anchor) => ShowHelp(anchor);
+    public static string GetDirectoryViaFolderBrowser(string description, string initialDirectory, bool allowNewFolder, Form owner) =>
+        ShowFolderDialog(description, initialDirectory, allowNewFolder, owner);
 }
 
 namespace CPlusPlusToCSharpConverter
@@ -153,6 +163,16 @@ namespace CPlusPlusToCSharpConverter
 
 namespace Options
 {
+    /// <summary>
+    /// The header file options under the names that the Header File Options page uses.
+    /// </summary>
+    internal static class Options_Renamed
+    {
+        public static bool PromptForLocationOfMissingHeaderFiles { get => Current.bMissingHeaderPromtForLocation; set => Current.bMissingHeaderPromtForLocation = value; }
+        public static bool EmbedAllNonSystemHeaderFiles { get => Current.bEmbedAllNonSystemHeaderFiles; set => Current.bEmbedAllNonSystemHeaderFiles = value; }
+        public static bool EmbedAllNonSystemHeaderFilesInQuotes { get => Current.bEmbedAllNonSystemHeaderFilesInQuotes; set => Current.bEmbedAllNonSystemHeaderFilesInQuotes = value; }
+    }
+
     internal static partial class Instance
     {
         public static string OmitFromConversionTokens { get => Current.OmitFromConversionTokens; set => Current.OmitFromConversionTokens = value; }
