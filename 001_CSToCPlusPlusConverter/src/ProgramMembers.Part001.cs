@@ -60,11 +60,8 @@ public static partial class WelvaRex
     }
 }
 
-namespace ConverterForms
+internal partial class frmItemName
 {
-    internal partial class frmItemName
-    {
-        public string EnteredName => ItemName;
-        public string NewEntryName => ItemName;
-    }
+    public string EnteredName => Item;
+    public string NewEntryName => Item;
 }

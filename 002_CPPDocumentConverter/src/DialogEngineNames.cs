@@ -11,7 +11,6 @@ global using Log = Tracer;
 global using CommentStrings = CPlusPlusToCSharpConverter.CommentSymbols;
 global using HelpWindow = Common;
 global using HelpTopics = Common;
-global using frmItemName = ConverterForms.frmItemName;
 using System.Collections.Generic;
 
 /// <summary>
@@ -230,10 +229,3 @@ internal static partial class Common
     public static void HelpAnchor(string anchor) => ShowHelp(anchor);
 }
 
-namespace ConverterForms
-{
-    internal partial class frmItemName
-    {
-        public string Item => ItemName;
-    }
-}

@@ -17,6 +17,8 @@ global using MessageDialog = MsgBox;
 global using Shared = Common;
 global using ApplyCurrentTheme = WindowSettings;
 global using LastPaths = RecentItemSearch;
+global using _g1333 = frmItemName;
+global using CSharpHelperFunctions = ConverterHelpers.IdentifierHelper;
 global using AppMessageBox = MsgBox;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -107,6 +109,8 @@ public static partial class WelvaRex
     internal static Dictionary<string, List<MemberReplacement>> _g3385 => TypeReplacementsClone;
     internal static void _g3389(Dictionary<string, string> value) => SetTypeMemberReplacements(value);
     internal static void ElvaLin_g3386(Dictionary<string, List<MemberReplacement>> value) => SetTypeReplacements(value);
+    internal static void ElvaLin_g3446(List<string> value) => SetSystemHeaders(value);
+    internal static void _g3450(List<string> value) => SetAddedSystemHeaders(value);
 }
 
 internal static partial class _g714
@@ -180,5 +184,22 @@ namespace Options
         public static string AddToTopOfFiles { get => Current.AddToTopOfFiles; set => Current.AddToTopOfFiles = value; }
         public static string AddToTopOfDeclarationFiles { get => Current.AddToTopOfDeclarationFiles; set => Current.AddToTopOfDeclarationFiles = value; }
         public static string AddToTopOfImplementationFiles { get => Current.AddToTopOfImplementationFiles; set => Current.AddToTopOfImplementationFiles = value; }
+    }
+}
+
+internal partial class frmItemName
+{
+    public string _g1337 => Item;
+}
+
+namespace ConverterHelpers
+{
+    // The System Headers page calls the include list under ElvaLin_g2356, part 003's name of this class.
+    internal static partial class IdentifierHelper
+    {
+        public static IReadOnlyList<string> _g2369 => IncludeProcessing.StandardIncludes;
+        public static bool _g2384(string headerName) => WelvaRex._g3454(headerName);
+        public static bool _g2368(string headerName) => IncludeProcessing.IsStandardInclude(headerName);
+        public static bool IsValidName(string text) => IsValidIdentifier(text);
     }
 }

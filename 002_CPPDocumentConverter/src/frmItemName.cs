@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-internal class frmItemName : BaseForm
+internal partial class frmItemName : BaseForm
 {
 	/// <summary>
 	/// The list passed in is read only for duplicate checks; isIdentifier false skips the

@@ -151,7 +151,7 @@ internal static class LicenseText
 
 namespace ConverterHelpers
 {
-    internal static class IdentifierHelper
+    internal static partial class IdentifierHelper
     {
         /// <summary>
         /// Letters, digits and underscores, not starting with a digit.
@@ -331,14 +331,6 @@ public static partial class MemberReplacements
 public static partial class Messages
 {
     public static void Show(Form owner, string message) => MsgBox.Show(owner, message);
-}
-
-namespace ConverterForms
-{
-    internal partial class frmItemName
-    {
-        public string _g1662 => ItemName;
-    }
 }
 
 /// <summary>

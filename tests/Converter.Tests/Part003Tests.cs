@@ -100,7 +100,7 @@ namespace Converter.Tests
                 Assert.StartsWith("The wildcard character '?' can only be used in the replacement generic type specifier in the same position",
                     MessageOnClick(ProgramRun.Part<Button>(dialog, "cmdOK")));
             }
-            using (var dialog = new ConverterForms.frmItemName("Add System Header", "System header", new List<string> { "mine.h" }, false))
+            using (var dialog = new frmItemName("Add System Header", "System header", new List<string> { "mine.h" }, false))
             {
                 dialog.Show();
                 Assert.Equal("You have not entered an item.", MessageOnClick(ProgramRun.Part<Button>(dialog, "cmdOK")));

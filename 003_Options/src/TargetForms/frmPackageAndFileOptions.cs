@@ -1,5 +1,3 @@
-using ConverterForms;
-
 namespace TargetForms;
 
 /// <summary>
