@@ -85,27 +85,6 @@ public static partial class WelvaRex
 }
 
 /// <summary>
-/// The naming conventions applied to converted identifiers.
-/// </summary>
-internal static class NamingConventionSettings
-{
-    private static NamingConvention Get(string key) =>
-        (NamingConvention)Enum.Parse(typeof(NamingConvention), WelvaRex.GetString(key, NamingConvention.None.ToString()));
-    private static void Set(string key, NamingConvention value) => WelvaRex.SetString(key, value.ToString());
-
-    public static NamingConvention LocalsAndParameters { get => Get("locals_and_parameters_naming"); set => Set("locals_and_parameters_naming", value); }
-    public static NamingConvention Methods { get => Get("methods_naming"); set => Set("methods_naming", value); }
-    public static NamingConvention NonPrivateFields { get => Get("non_private_fields_naming"); set => Set("non_private_fields_naming", value); }
-    public static NamingConvention PrivateFields { get => Get("private_fields_naming"); set => Set("private_fields_naming", value); }
-    public static NamingConvention ClassConstants { get => Get("class_constants_naming"); set => Set("class_constants_naming", value); }
-    public static NamingConvention LocalConstants { get => Get("local_constants_naming"); set => Set("local_constants_naming", value); }
-    public static NamingConvention EnumValues { get => Get("enum_values_naming"); set => Set("enum_values_naming", value); }
-    public static NamingConvention Types { get => Get("types_naming"); set => Set("types_naming", value); }
-    public static bool UnderscoreForNonPrivateFields { get => WelvaRex.GetBool("underscore_for_non_private_fields", false); set => WelvaRex.SetBool("underscore_for_non_private_fields", value); }
-    public static bool UnderscoreForPrivateFields { get => WelvaRex.GetBool("underscore_for_private_fields", false); set => WelvaRex.SetBool("underscore_for_private_fields", value); }
-}
-
-/// <summary>
 /// What the diagnostics record during a conversion, and where.
 /// </summary>
 internal static class DiagnosticOptions
