@@ -18,6 +18,8 @@ global using Shared = Common;
 global using ApplyCurrentTheme = WindowSettings;
 global using LastPaths = RecentItemSearch;
 global using _g1333 = frmItemName;
+global using File_Ops = Utils;
+global using PathAndDirOps = Common;
 global using CSharpHelperFunctions = ConverterHelpers.IdentifierHelper;
 global using AppMessageBox = MsgBox;
 using System.Collections.Generic;
@@ -140,6 +142,7 @@ internal static partial class Common
 {
     public static void _g3634(string anchor) => ShowHelp(anchor);
     public static void GetHelp(string anchor) => ShowHelp(anchor);
+    public static void OpenHelpPage(string anchor) => ShowHelp(anchor);
     public static string GetDirectoryViaFolderBrowser(string description, string initialDirectory, bool allowNewFolder, Form owner) =>
         ShowFolderDialog(description, initialDirectory, allowNewFolder, owner);
 }
@@ -154,6 +157,11 @@ namespace CPlusPlusToCSharpConverter
         // Java has no properties: a static field that becomes an instance member has nothing to qualify it.
         internal static bool IsJavaConverter => DestinationIsJava;
         internal static bool TargetSupportsProperties => DestinationIsCSharp || DestinationIsVB;
+        // The diagnostics that the Diagnostic Options page turns on, and the files they are recorded in.
+        internal static bool recordProcessByFileAndTime { get => DiagnosticOptions.RecordProcessByFile; set => DiagnosticOptions.RecordProcessByFile = value; }
+        internal static bool recordLastLinesParsed { get => DiagnosticOptions.RecordLastLinesParsed; set => DiagnosticOptions.RecordLastLinesParsed = value; }
+        internal static string destFileProcessFilePath => DiagnosticOptions.ProcessByFileLog;
+        internal static string sourceClippedLinesFilePath => DiagnosticOptions.LastLinesParsedFile;
         // The target families whose files the Additions and Omissions page words its examples for.
         internal static bool IsTargetCpp => DestinationIsCPlus;
         internal static bool UsesDeclarationAndImplementationFiles => DestinationIsCPlus;
@@ -185,6 +193,11 @@ namespace Options
         public static string AddToTopOfDeclarationFiles { get => Current.AddToTopOfDeclarationFiles; set => Current.AddToTopOfDeclarationFiles = value; }
         public static string AddToTopOfImplementationFiles { get => Current.AddToTopOfImplementationFiles; set => Current.AddToTopOfImplementationFiles = value; }
     }
+}
+
+internal static partial class Utils
+{
+    public static void GetFileTailAndContentString(string path, out string text) => ReadAllText(path, out text);
 }
 
 internal partial class frmItemName

@@ -1,5 +1,5 @@
 // The names that OptionsPages.CreateOptionsForm gives the option pages.
-global using DiagnosticOptionsForm = frmDiagnostics;
+global using DiagnosticOptionsForm = DiagnosticOptionsDialog;
 global using SnippetSyntaxColoringForm = frmSnippetSyntaxColors;
 global using SnippetFontsForm = frmSnippetFonts;
 global using CustomStringReplacementsForm = frmCustomStringReplacements;
