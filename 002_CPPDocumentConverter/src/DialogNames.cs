@@ -19,10 +19,12 @@ global using ApplyCurrentTheme = WindowSettings;
 global using LastPaths = RecentItemSearch;
 global using _g1333 = frmItemName;
 global using File_Ops = Utils;
+global using _g3655 = FontSettings;
 global using PathAndDirOps = Common;
 global using CSharpHelperFunctions = ConverterHelpers.IdentifierHelper;
 global using AppMessageBox = MsgBox;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 
 internal partial class frmTypeReplacement
@@ -79,6 +81,17 @@ internal sealed partial class ListViewColumnResizer
     public void ElvaLin_g3741() => ResizeColumns();
     public void UpdateRect() => ResizeColumns();
     public void UpdateLayout() => ResizeColumns();
+}
+
+// FontSettings' members numbered in the order it declares them.
+internal static partial class FontSettings
+{
+    public static Font ElvaLin_g3671 => DefaultCodeFont;
+    public static Font _g3672 => SnippetSourceFont;
+    public static Font _g3673 => SnippetTargetFont;
+    public static void ElvaLin_g3676(Font font) => SaveSnippetSourceFont(font);
+    public static void _g3677(Font font) => SaveSnippetTargetFont(font);
+    public static Font _g3680(Font currentFont, Form owner) => ChooseFont(currentFont, owner);
 }
 
 internal static partial class Settings

@@ -20,7 +20,6 @@ global using Browser = Common;
 global using Util = StringUtils;
 global using _g3044 = StringUtils;
 global using TextFileReader = Utils;
-global using _g3653 = FontSettings;
 global using FormPlacement = WindowSettings;
 global using FormLayoutSettings = WindowSettings;
 global using DorbevoFormSizingAndPositioning = WindowSettings;

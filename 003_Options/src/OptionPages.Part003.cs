@@ -43,16 +43,6 @@ internal static partial class Utils
     public static void Read(string path, out string text) => ReadAllText(path, out text);
 }
 
-internal static partial class FontSettings
-{
-    public static Font _g3669 => DefaultCodeFont;
-    public static Font _g3670 => SnippetSourceFont;
-    public static Font ElvaLin_g3671 => SnippetTargetFont;
-    public static void _g3674(Font font) => SaveSnippetSourceFont(font);
-    public static void _g3675(Font font) => SaveSnippetTargetFont(font);
-    public static Font _g3678(Font currentFont, Form owner) => ChooseFont(currentFont, owner);
-}
-
 internal static partial class WindowSettings
 {
     public static void Apply(Form form) => RestoreSize(form);
