@@ -20,6 +20,8 @@ global using LastPaths = RecentItemSearch;
 global using _g1333 = frmItemName;
 global using File_Ops = Utils;
 global using _g3655 = FontSettings;
+global using frmLicenseTerms = frmEUA;
+global using RegistrationMessages = LicenseText;
 global using PathAndDirOps = Common;
 global using CSharpHelperFunctions = ConverterHelpers.IdentifierHelper;
 global using AppMessageBox = MsgBox;
@@ -169,6 +171,8 @@ namespace CPlusPlusToCSharpConverter
         internal static string _g103 => TargetLanguage;
         // Java has no properties: a static field that becomes an instance member has nothing to qualify it.
         internal static bool IsJavaConverter => DestinationIsJava;
+        internal static bool HasPreviousRegistration => IsRenewingRegistration;
+        internal static string CurrentRegCode => PreviousRegCode;
         internal static bool TargetSupportsProperties => DestinationIsCSharp || DestinationIsVB;
         // The diagnostics that the Diagnostic Options page turns on, and the files they are recorded in.
         internal static bool recordProcessByFileAndTime { get => DiagnosticOptions.RecordProcessByFile; set => DiagnosticOptions.RecordProcessByFile = value; }

@@ -115,7 +115,7 @@ public static partial class SupportInfo
 internal static class LicenseText
 {
     public static string InvalidRegCode() => "The registration code is not valid";
-    public static string CheckRegCode() => "Check the registration code and order number you received after purchasing";
+    public static string ContactSupport() => "Contact support";
 }
 
 namespace ConverterHelpers

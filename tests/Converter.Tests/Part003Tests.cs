@@ -59,7 +59,7 @@ namespace Converter.Tests
                 typeof(frmMain).GetMethod("mnuUnlockPremiumEdition_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
                 form.Close();
             }
-            Assert.Equal("The registration code is not valid (ABCD-1234). Check the registration code and order number you received after purchasing.", message);
+            Assert.Equal("The registration code is not valid (ABCD-1234). Contact support.", message);
             Assert.False(CPlusPlusToCSharpConverter.App.IsLicenced);
         }
 
