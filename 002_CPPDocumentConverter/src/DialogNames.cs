@@ -22,6 +22,7 @@ global using File_Ops = Utils;
 global using _g3655 = FontSettings;
 global using frmLicenseTerms = frmEUA;
 global using RegistrationMessages = LicenseText;
+global using lorriVik_URLs_and_Contact_Info = SupportInfo;
 global using PathAndDirOps = Common;
 global using CSharpHelperFunctions = ConverterHelpers.IdentifierHelper;
 global using AppMessageBox = MsgBox;
@@ -158,6 +159,7 @@ internal static partial class Common
     public static void _g3634(string anchor) => ShowHelp(anchor);
     public static void GetHelp(string anchor) => ShowHelp(anchor);
     public static void OpenHelpPage(string anchor) => ShowHelp(anchor);
+    public static void OpenHttpPage(string url) => OpenUrl(url);
     public static string GetDirectoryViaFolderBrowser(string description, string initialDirectory, bool allowNewFolder, Form owner) =>
         ShowFolderDialog(description, initialDirectory, allowNewFolder, owner);
 }
@@ -215,6 +217,20 @@ namespace Options
 internal static partial class Utils
 {
     public static void GetFileTailAndContentString(string path, out string text) => ReadAllText(path, out text);
+}
+
+/// <summary>
+/// The words for the free edition in the free edition's message (MessageWithOpenSiteDialog).
+/// </summary>
+internal static class CtAppUpdater
+{
+    public static string GetText() => "Free Edition";
+    public static string GetPurchaseText() => "Purchase the Premium Edition of " + App.ProductName;
+}
+
+public static partial class SupportInfo
+{
+    public static string lorriVik_OrderUrl => OrderUrl;
 }
 
 internal partial class frmItemName

@@ -302,15 +302,6 @@ public static partial class Messages
     public static void Show(Form owner, string message) => MsgBox.Show(owner, message);
 }
 
-/// <summary>
-/// The words for the free edition in the free edition's dialogs.
-/// </summary>
-internal static class Edition
-{
-    public static string GetFreeEditionLabel() => "Free Edition";
-    public static string GetPurchasePrompt() => "Purchase the Premium Edition of " + App.ProductName;
-}
-
 internal sealed partial class CodeSearcher
 {
     public void ShowFind(SearchTarget target) => ShowFindDialog(target);
