@@ -1,12 +1,6 @@
-// The members that frmSystemHeaders and frmMessageActivation call on the engine's include list and message list.
+// The members that the System Headers page and frmMessageActivation call on the engine's include list and message list.
 using System.Collections.Generic;
 using System.Linq;
-
-public static partial class IncludeProcessing
-{
-    internal static IReadOnlyList<string> _g2338 => StandardIncludes;
-    internal static bool _g2337(string headerName) => IsStandardInclude(headerName);
-}
 
 public static partial class Messages
 {
@@ -22,8 +16,6 @@ public sealed partial class MessageItem
 public static partial class WelvaRex
 {
     internal static bool _g3454(string headerName) => SystemHeaders.Contains(headerName);
-    internal static List<string> ElvaLin_g3451 { set => SetSystemHeaders(value); }
-    internal static List<string> _g3455 { get => new List<string>(AddedSystemHeaders); set => SetAddedSystemHeaders(value); }
     // Messages.IsMessageInList reads each message's flag from the user settings.
     internal static void _g3379(string messageKey) => DorbevoUser.RemoveValue(messageKey);
     internal static void Copyright_LorriVik_g3376(string messageKey, bool value) => DorbevoUser.SetValue(messageKey, value);

@@ -4,14 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-/// <summary>
-/// Case-insensitive search of option dialog texts.
-/// </summary>
-internal static class DorbevoStringHelper
-{
-    public static int IndexOf(string text, string find) => text.IndexOf(find, StringComparison.OrdinalIgnoreCase);
-}
-
 internal static partial class MsgBox
 {
     public static void Show(Form owner, string message) => Show(owner, message, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -20,7 +12,6 @@ internal static partial class MsgBox
     public static void ShowInfo(Form owner, string message) => ShowInformation(owner, message);
     public static void ShowInfo(string message) => Information(message);
     public static void WarningBox(string message) => Warning(message);
-    public static void _g3645(Form owner, string message) => Exclamation(owner, message);
     public static bool Confirm(Form owner, string question) => Confirm(owner, question, true);
 }
 
@@ -28,29 +19,16 @@ internal static partial class Common
 {
     public static void ShowHelpTopic(string anchor) => ShowHelp(anchor);
     public static void HelpButtonProcess(string anchor) => ShowHelp(anchor);
-    public static void GetHelpTopic(string anchor) => ShowHelp(anchor);
     public static void ShowTopic(string anchor) => ShowHelp(anchor);
     public static void Show(string anchor) => ShowHelp(anchor);
-    public static void openHelp(string anchor) => ShowHelp(anchor);
     public static void _g3632(string anchor) => ShowHelp(anchor);
     public static string SelectFolder(string description, string initialDirectory, bool bAllowMakeNewFolder, Form owner) =>
         ShowFolderDialog(description, initialDirectory, bAllowMakeNewFolder, owner);
 }
 
-
-internal static partial class Utils
-{
-    public static void Read(string path, out string text) => ReadAllText(path, out text);
-}
-
 internal static partial class WindowSettings
 {
-    public static void Apply(Form form) => RestoreSize(form);
-    public static void Remember(Form form) => SaveSize(form);
-    public static void LoadSettings(Form form) => RestoreSize(form);
     public static void SaveSettings(Form form) => SaveSize(form);
-    public static void restoreFormSizeAndPosition(Form form) => RestoreSize(form);
-    public static void saveFormSizeAndPosition(Form form) => SaveSize(form);
     public static void _g3758(Form form) => RestoreSize(form);
     public static void _g3759(Form form) => SaveSize(form);
 }
@@ -94,18 +72,11 @@ internal static partial class Settings
     public static bool IncludeByteOrderMark { get => WelvaRex.GetBool("include_byte_order_mark", true); set => WelvaRex.SetBool("include_byte_order_mark", value); }
 }
 
-internal sealed partial class ListViewColumnResizer
-{
-    public void autoSizeColumns() => ResizeColumns();
-    public void AdjustColumns() => ResizeColumns();
-}
-
 public static partial class SupportInfo
 {
     public static string UpdateUrl => DownloadUrl;
     public static string RenewalUrl => OrderUrl;
     public static string PurchaseUrl => OrderUrl;
-    public static string PurchasePage => OrderUrl;
     public static string FreeEditionDownloadUrl => DownloadUrl;
 }
 
@@ -167,42 +138,21 @@ namespace Options
     }
 }
 
-public static partial class Globals
-{
-    public static string sLastFolderSelected = "";
-}
-
 public sealed partial class FunctionReplacement
 {
-    public string sFreeFunctionName => FunctionName;
-    public string sFunctionNamespace => Namespace;
     public string FunctionNamespace => Namespace;
-    public int iFreeFunctionMinArguments => MinArgs;
-    public int MinNumberArgs => MinArgs;
-    public int iFreeFunctionMaxArguments => MaxArgs;
-    public int MaxNumberArgs => MaxArgs;
-    public bool bIsInstanceMember => ConvertToInstance;
     public bool IsInstance => ConvertToInstance;
-    public bool bIsMethod => ConvertToMethod;
     public bool IsMethod => ConvertToMethod;
-    public string sFunctionReplacement => ReplacementMember;
     public string ReplacementName => ReplacementMember;
-    public string sStaticMemberClass => StaticMemberClass;
-    public int iVarBecomingInstanceArg => PositionOfArgBecomingInstance;
-    public int ArgBecomingInstance => PositionOfArgBecomingInstance;
 }
 
 public static partial class WelvaRex
 {
-    public static List<FunctionReplacement> oFreeFunctionReplacements => FunctionReplacementsClone;
     public static void SetFreeFunctionReplacements(List<FunctionReplacement> value) => SetFunctionReplacements(value);
 }
 
 public sealed partial class MemberReplacement
 {
-    public string OriginalMemberName => OriginalName;
-    public string MemberName => OriginalName;
-    public int ArgumentCount => OriginalArgumentCount;
 
     /// <summary>
     /// The kind of the original member, in the words of the member replacement dialog.
@@ -211,14 +161,10 @@ public sealed partial class MemberReplacement
     public bool OriginalIsInstance => OriginalInstance;
     public bool OriginalIsMethod => OriginalMethod;
     public bool OriginalIsConstructor => OriginalConstructor;
-    public int NumberOfArguments => OriginalArgumentCount;
-    public string ReplacementMemberName => ReplacementMember;
     public bool ReplacementIsInstance => IsInstance;
     public bool ReplacementIsMethod => IsMethod;
     public bool ReplacementIsConstructor => IsConstructor;
-    public string NewStaticMemberClass => StaticClass;
     public int ArgumentBecomingInstance => PositionOfArgBecomingInstance;
-    public bool IncludeCommentedOutMemberCall => IncludeCommentedOriginalStatement;
     public string NewArgumentOrdering => Arguments;
 }
 
@@ -227,10 +173,6 @@ public sealed partial class MemberReplacement
 /// </summary>
 public static partial class TypeReplacements
 {
-    public static Dictionary<string, string> Replacements => WelvaRex.TypeMemberReplacementsClone;
-    public static void Save(Dictionary<string, string> replacements) => WelvaRex.SetTypeMemberReplacements(replacements);
-    public static void NormalizeTypeNames(ref string originalType, ref string replacementType) => TypeListConversions.GetNativeTypes(ref originalType, ref replacementType);
-
     /// <summary>
     /// A '?' stands only for a whole type argument: between '&lt;' or ',' (or "(Of ") and ',' or '&gt;' (or ')').
     /// </summary>
@@ -289,9 +231,6 @@ public static partial class TypeReplacements
 /// </summary>
 public static partial class MemberReplacements
 {
-    public static Dictionary<string, List<MemberReplacement>> Replacements => WelvaRex.TypeReplacementsClone;
-    public static void Save(Dictionary<string, List<MemberReplacement>> replacements) => WelvaRex.SetTypeReplacements(replacements);
-
     public static bool ReplacementExists(Dictionary<string, List<MemberReplacement>> replacements, string typeName, string memberName, bool isInstance, bool isMethod, bool isConstructor, int numberOfArguments) =>
         replacements.TryGetValue(typeName, out List<MemberReplacement> members) && members.Any(member => member.OriginalName == memberName &&
             member.OriginalInstance == isInstance && member.OriginalMethod == isMethod && member.OriginalConstructor == isConstructor && member.OriginalArgumentCount == numberOfArguments);
