@@ -35,10 +35,11 @@ namespace CPlusPlusToCSharpConverter
         public static ProgrammingLanguage TargetSyntax => DestinationProgrammingLanguage;
         public static string ProjectExtension => DestinationProjectFileExtension;
 
-        // The language families that the White Space Formatting Options page keeps its tabs for.
-        public static bool TargetIsCStyle => DestinationIsCSharp || DestinationIsCPlus || DestinationIsJava;
+        // The languages that the White Space Formatting Options page keeps its tabs for, as part
+        // 001's copy of the page checks them: pointers for a C++ target, LINQ for a C# or VB source.
+        public static bool TargetIsCStyle => DestinationIsCPlus;
         public static bool TargetUsesFixedLineEndings => DestinationIsPython;
-        public static bool SourceIsCStyle => SourceIsCPlus || SourceIsCSharp || SourceIsJava;
+        public static bool SourceIsCStyle => SourceIsCSharp;
         public static bool SourceIsVBStyle => SourceIsVB;
 
         public static string DataFolder => GlobalSettingsFolder;
