@@ -4,14 +4,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-/// <summary>
-/// Case-insensitive search of option dialog texts.
-/// </summary>
-internal static class DorbevoStringHelper
-{
-    public static int IndexOf(string text, string find) => text.IndexOf(find, StringComparison.OrdinalIgnoreCase);
-}
-
 internal static partial class MsgBox
 {
     public static void Show(Form owner, string message) => Show(owner, message, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -20,7 +12,6 @@ internal static partial class MsgBox
     public static void ShowInfo(Form owner, string message) => ShowInformation(owner, message);
     public static void ShowInfo(string message) => Information(message);
     public static void WarningBox(string message) => Warning(message);
-    public static void _g3645(Form owner, string message) => Exclamation(owner, message);
     public static bool Confirm(Form owner, string question) => Confirm(owner, question, true);
 }
 
@@ -28,39 +19,16 @@ internal static partial class Common
 {
     public static void ShowHelpTopic(string anchor) => ShowHelp(anchor);
     public static void HelpButtonProcess(string anchor) => ShowHelp(anchor);
-    public static void GetHelpTopic(string anchor) => ShowHelp(anchor);
     public static void ShowTopic(string anchor) => ShowHelp(anchor);
     public static void Show(string anchor) => ShowHelp(anchor);
-    public static void openHelp(string anchor) => ShowHelp(anchor);
     public static void _g3632(string anchor) => ShowHelp(anchor);
     public static string SelectFolder(string description, string initialDirectory, bool bAllowMakeNewFolder, Form owner) =>
         ShowFolderDialog(description, initialDirectory, bAllowMakeNewFolder, owner);
 }
 
-
-internal static partial class Utils
-{
-    public static void Read(string path, out string text) => ReadAllText(path, out text);
-}
-
-internal static partial class FontSettings
-{
-    public static Font _g3669 => DefaultCodeFont;
-    public static Font _g3670 => SnippetSourceFont;
-    public static Font ElvaLin_g3671 => SnippetTargetFont;
-    public static void _g3674(Font font) => SaveSnippetSourceFont(font);
-    public static void _g3675(Font font) => SaveSnippetTargetFont(font);
-    public static Font _g3678(Font currentFont, Form owner) => ChooseFont(currentFont, owner);
-}
-
 internal static partial class WindowSettings
 {
-    public static void Apply(Form form) => RestoreSize(form);
-    public static void Remember(Form form) => SaveSize(form);
-    public static void LoadSettings(Form form) => RestoreSize(form);
     public static void SaveSettings(Form form) => SaveSize(form);
-    public static void restoreFormSizeAndPosition(Form form) => RestoreSize(form);
-    public static void saveFormSizeAndPosition(Form form) => SaveSize(form);
     public static void _g3758(Form form) => RestoreSize(form);
     public static void _g3759(Form form) => SaveSize(form);
 }
@@ -85,27 +53,6 @@ public static partial class WelvaRex
 }
 
 /// <summary>
-/// The naming conventions applied to converted identifiers.
-/// </summary>
-internal static class NamingConventionSettings
-{
-    private static NamingConvention Get(string key) =>
-        (NamingConvention)Enum.Parse(typeof(NamingConvention), WelvaRex.GetString(key, NamingConvention.None.ToString()));
-    private static void Set(string key, NamingConvention value) => WelvaRex.SetString(key, value.ToString());
-
-    public static NamingConvention LocalsAndParameters { get => Get("locals_and_parameters_naming"); set => Set("locals_and_parameters_naming", value); }
-    public static NamingConvention Methods { get => Get("methods_naming"); set => Set("methods_naming", value); }
-    public static NamingConvention NonPrivateFields { get => Get("non_private_fields_naming"); set => Set("non_private_fields_naming", value); }
-    public static NamingConvention PrivateFields { get => Get("private_fields_naming"); set => Set("private_fields_naming", value); }
-    public static NamingConvention ClassConstants { get => Get("class_constants_naming"); set => Set("class_constants_naming", value); }
-    public static NamingConvention LocalConstants { get => Get("local_constants_naming"); set => Set("local_constants_naming", value); }
-    public static NamingConvention EnumValues { get => Get("enum_values_naming"); set => Set("enum_values_naming", value); }
-    public static NamingConvention Types { get => Get("types_naming"); set => Set("types_naming", value); }
-    public static bool UnderscoreForNonPrivateFields { get => WelvaRex.GetBool("underscore_for_non_private_fields", false); set => WelvaRex.SetBool("underscore_for_non_private_fields", value); }
-    public static bool UnderscoreForPrivateFields { get => WelvaRex.GetBool("underscore_for_private_fields", false); set => WelvaRex.SetBool("underscore_for_private_fields", value); }
-}
-
-/// <summary>
 /// What the diagnostics record during a conversion, and where.
 /// </summary>
 internal static class DiagnosticOptions
@@ -125,40 +72,11 @@ internal static partial class Settings
     public static bool IncludeByteOrderMark { get => WelvaRex.GetBool("include_byte_order_mark", true); set => WelvaRex.SetBool("include_byte_order_mark", value); }
 }
 
-/// <summary>
-/// The custom string replacements of the options store.
-/// </summary>
-public static partial class StringReplacements
-{
-    public static IReadOnlyList<StringReplacement> CustomReplacements => WelvaRex.StringReplacements;
-    public static void clearCustomReplacementsList() => WelvaRex.ClearStringReplacements();
-    public static void addCustomReplacementsList(StringReplacement replacement) => WelvaRex.Add(replacement);
-}
-
-public sealed partial class StringReplacement
-{
-    public bool IsActive => Active;
-    public bool IsRegex => UseRegEx;
-    public bool IsAppliedAfterConversion => PostConversion;
-    public bool IsPostConversionRegex => PostConversion;
-    public bool MatchComments => MatchInComments;
-    public bool MatchStringLiterals => MatchInStringLiterals;
-    public string FindText => Find;
-    public string ReplacementText => Replace;
-}
-
-internal sealed partial class ListViewColumnResizer
-{
-    public void autoSizeColumns() => ResizeColumns();
-    public void AdjustColumns() => ResizeColumns();
-}
-
 public static partial class SupportInfo
 {
     public static string UpdateUrl => DownloadUrl;
     public static string RenewalUrl => OrderUrl;
     public static string PurchaseUrl => OrderUrl;
-    public static string PurchasePage => OrderUrl;
     public static string FreeEditionDownloadUrl => DownloadUrl;
 }
 
@@ -168,12 +86,12 @@ public static partial class SupportInfo
 internal static class LicenseText
 {
     public static string InvalidRegCode() => "The registration code is not valid";
-    public static string CheckRegCode() => "Check the registration code and order number you received after purchasing";
+    public static string ContactSupport() => "Contact support";
 }
 
 namespace ConverterHelpers
 {
-    internal static class IdentifierHelper
+    internal static partial class IdentifierHelper
     {
         /// <summary>
         /// Letters, digits and underscores, not starting with a digit.
@@ -220,42 +138,21 @@ namespace Options
     }
 }
 
-public static partial class Globals
-{
-    public static string sLastFolderSelected = "";
-}
-
 public sealed partial class FunctionReplacement
 {
-    public string sFreeFunctionName => FunctionName;
-    public string sFunctionNamespace => Namespace;
     public string FunctionNamespace => Namespace;
-    public int iFreeFunctionMinArguments => MinArgs;
-    public int MinNumberArgs => MinArgs;
-    public int iFreeFunctionMaxArguments => MaxArgs;
-    public int MaxNumberArgs => MaxArgs;
-    public bool bIsInstanceMember => ConvertToInstance;
     public bool IsInstance => ConvertToInstance;
-    public bool bIsMethod => ConvertToMethod;
     public bool IsMethod => ConvertToMethod;
-    public string sFunctionReplacement => ReplacementMember;
     public string ReplacementName => ReplacementMember;
-    public string sStaticMemberClass => StaticMemberClass;
-    public int iVarBecomingInstanceArg => PositionOfArgBecomingInstance;
-    public int ArgBecomingInstance => PositionOfArgBecomingInstance;
 }
 
 public static partial class WelvaRex
 {
-    public static List<FunctionReplacement> oFreeFunctionReplacements => FunctionReplacementsClone;
     public static void SetFreeFunctionReplacements(List<FunctionReplacement> value) => SetFunctionReplacements(value);
 }
 
 public sealed partial class MemberReplacement
 {
-    public string OriginalMemberName => OriginalName;
-    public string MemberName => OriginalName;
-    public int ArgumentCount => OriginalArgumentCount;
 
     /// <summary>
     /// The kind of the original member, in the words of the member replacement dialog.
@@ -264,14 +161,10 @@ public sealed partial class MemberReplacement
     public bool OriginalIsInstance => OriginalInstance;
     public bool OriginalIsMethod => OriginalMethod;
     public bool OriginalIsConstructor => OriginalConstructor;
-    public int NumberOfArguments => OriginalArgumentCount;
-    public string ReplacementMemberName => ReplacementMember;
     public bool ReplacementIsInstance => IsInstance;
     public bool ReplacementIsMethod => IsMethod;
     public bool ReplacementIsConstructor => IsConstructor;
-    public string NewStaticMemberClass => StaticClass;
     public int ArgumentBecomingInstance => PositionOfArgBecomingInstance;
-    public bool IncludeCommentedOutMemberCall => IncludeCommentedOriginalStatement;
     public string NewArgumentOrdering => Arguments;
 }
 
@@ -280,10 +173,6 @@ public sealed partial class MemberReplacement
 /// </summary>
 public static partial class TypeReplacements
 {
-    public static Dictionary<string, string> Replacements => WelvaRex.TypeMemberReplacementsClone;
-    public static void Save(Dictionary<string, string> replacements) => WelvaRex.SetTypeMemberReplacements(replacements);
-    public static void NormalizeTypeNames(ref string originalType, ref string replacementType) => TypeListConversions.GetNativeTypes(ref originalType, ref replacementType);
-
     /// <summary>
     /// A '?' stands only for a whole type argument: between '&lt;' or ',' (or "(Of ") and ',' or '&gt;' (or ')').
     /// </summary>
@@ -342,9 +231,6 @@ public static partial class TypeReplacements
 /// </summary>
 public static partial class MemberReplacements
 {
-    public static Dictionary<string, List<MemberReplacement>> Replacements => WelvaRex.TypeReplacementsClone;
-    public static void Save(Dictionary<string, List<MemberReplacement>> replacements) => WelvaRex.SetTypeReplacements(replacements);
-
     public static bool ReplacementExists(Dictionary<string, List<MemberReplacement>> replacements, string typeName, string memberName, bool isInstance, bool isMethod, bool isConstructor, int numberOfArguments) =>
         replacements.TryGetValue(typeName, out List<MemberReplacement> members) && members.Any(member => member.OriginalName == memberName &&
             member.OriginalInstance == isInstance && member.OriginalMethod == isMethod && member.OriginalConstructor == isConstructor && member.OriginalArgumentCount == numberOfArguments);
@@ -353,23 +239,6 @@ public static partial class MemberReplacements
 public static partial class Messages
 {
     public static void Show(Form owner, string message) => MsgBox.Show(owner, message);
-}
-
-namespace ConverterForms
-{
-    internal partial class frmItemName
-    {
-        public string _g1662 => ItemName;
-    }
-}
-
-/// <summary>
-/// The words for the free edition in the free edition's dialogs.
-/// </summary>
-internal static class Edition
-{
-    public static string GetFreeEditionLabel() => "Free Edition";
-    public static string GetPurchasePrompt() => "Purchase the Premium Edition of " + App.ProductName;
 }
 
 internal sealed partial class CodeSearcher

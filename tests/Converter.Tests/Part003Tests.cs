@@ -59,7 +59,7 @@ namespace Converter.Tests
                 typeof(frmMain).GetMethod("mnuUnlockPremiumEdition_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
                 form.Close();
             }
-            Assert.Equal("The registration code is not valid (ABCD-1234). Check the registration code and order number you received after purchasing.", message);
+            Assert.Equal("The registration code is not valid (ABCD-1234). Contact support.", message);
             Assert.False(CPlusPlusToCSharpConverter.App.IsLicenced);
         }
 
@@ -100,7 +100,7 @@ namespace Converter.Tests
                 Assert.StartsWith("The wildcard character '?' can only be used in the replacement generic type specifier in the same position",
                     MessageOnClick(ProgramRun.Part<Button>(dialog, "cmdOK")));
             }
-            using (var dialog = new ConverterForms.frmItemName("Add System Header", "System header", new List<string> { "mine.h" }, false))
+            using (var dialog = new frmItemName("Add System Header", "System header", new List<string> { "mine.h" }, false))
             {
                 dialog.Show();
                 Assert.Equal("You have not entered an item.", MessageOnClick(ProgramRun.Part<Button>(dialog, "cmdOK")));
@@ -113,8 +113,8 @@ namespace Converter.Tests
         public void CustomStringReplacementsOkStoresMultilineReplacementsFirst()
         {
             WelvaRex.ClearStringReplacements();
-            WelvaRex.Add(new StringReplacement("one", "1", true, true, false, false, false, false, false));
-            WelvaRex.Add(new StringReplacement("a\r\nb", "ab", true, false, true, false, false, false, false));
+            WelvaRex.Add(new WelvaRex.CustomStringReplacementItem("one", "1", true, true, false, false, false, false, false));
+            WelvaRex.Add(new WelvaRex.CustomStringReplacementItem("a\r\nb", "ab", true, false, true, false, false, false, false));
             using (var dialog = new frmCustomStringReplacements())
             {
                 dialog.Show();

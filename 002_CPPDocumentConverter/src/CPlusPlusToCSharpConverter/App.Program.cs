@@ -35,6 +35,13 @@ namespace CPlusPlusToCSharpConverter
         public static ProgrammingLanguage TargetSyntax => DestinationProgrammingLanguage;
         public static string ProjectExtension => DestinationProjectFileExtension;
 
+        // The languages that the White Space Formatting Options page keeps its tabs for, as part
+        // 001's copy of the page checks them: pointers for a C++ target, LINQ for a C# or VB source.
+        public static bool TargetIsCStyle => DestinationIsCPlus;
+        public static bool TargetUsesFixedLineEndings => DestinationIsPython;
+        public static bool SourceIsCStyle => SourceIsCSharp;
+        public static bool SourceIsVBStyle => SourceIsVB;
+
         public static string DataFolder => GlobalSettingsFolder;
         public static string DataFolderPath => GlobalSettingsFolder;
         public static string SettingsPath => GlobalSettingsFolder;

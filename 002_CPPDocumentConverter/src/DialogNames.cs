@@ -1,0 +1,251 @@
+// The names under which 002's option pages call the classes and members that they use (the Type
+// and Member Replacements page _g2265 calls its type and member dialogs and the options store by
+// the numbers of the program's other family of names).
+global using _g2297 = frmTypeReplacement;
+global using _g1694 = frmMemberReplacement;
+global using MemberReplacementItem = MemberReplacement;
+global using ElvaLin_g2536 = MemberReplacement;
+global using ElvaLin_g3736 = ListViewColumnResizer;
+global using ElvaLin_g3646 = MsgBox;
+global using _g3750 = WindowSettings;
+global using MessageUtility = MsgBox;
+global using MemberReplacementList = MemberReplacements;
+global using Shadow = ListViewColumnResizer;
+global using LayoutManager = ListViewColumnResizer;
+global using frmFFRreEditing = frmFreeFunctionReplacement;
+global using MessageDialog = MsgBox;
+global using Shared = Common;
+global using ApplyCurrentTheme = WindowSettings;
+global using LastPaths = RecentItemSearch;
+global using _g1333 = frmItemName;
+global using File_Ops = Utils;
+global using _g3655 = FontSettings;
+global using frmLicenseTerms = frmEUA;
+global using RegistrationMessages = LicenseText;
+global using lorriVik_URLs_and_Contact_Info = SupportInfo;
+global using PathAndDirOps = Common;
+global using CSharpHelperFunctions = ConverterHelpers.IdentifierHelper;
+global using AppMessageBox = MsgBox;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
+internal partial class frmTypeReplacement
+{
+    public string _g2302 => OriginalType;
+    public string _g2303 => ReplacementType;
+}
+
+internal partial class frmMemberReplacement
+{
+    public MemberReplacement _g1699 => Replacement;
+}
+
+public sealed partial class MemberReplacement
+{
+    public string _g2537 => OriginalName;
+    public string _g2548 => MemberTypeName;
+    public int ElvaLin_g2541 => OriginalArgumentCount;
+    public bool IncludeCommentedOutCall => IncludeCommentedOriginalStatement;
+    public string ReplacementName => ReplacementMember;
+    public string StaticMemberClass => StaticClass;
+}
+
+public sealed partial class FunctionReplacement
+{
+    public string NameOfFunctionToReplace => FunctionName;
+    public string NameSpaceOfFunctionToReplace => Namespace;
+    public int MinimumArguments => MinArgs;
+    public int MaximumArguments => MaxArgs;
+    public bool ToInstanceMember => ConvertToInstance;
+    public bool MakeReplacementMethodInArgumentAtIndex => ConvertToInstance;
+    public bool ReplacementMethodIsInstanceMethodInFirstArgBecomesClassVariable => ConvertToMethod;
+    public string NameOfReplacementMethodOrProperty => ReplacementMember;
+    public int InstanceArgumentPosition => PositionOfArgBecomingInstance;
+    public int ArgIndexToUseAsInstance => PositionOfArgBecomingInstance;
+    public string NameOfClassToInvokeStaticMemberUponIfReplacementIsStatic => StaticMemberClass;
+}
+
+public static partial class DorbevoUser
+{
+    public static List<FunctionReplacement> FreeFunctionReplacements => WelvaRex.FunctionReplacementsClone;
+    public static void SetFreeFunctionReplacements(List<FunctionReplacement> value) => WelvaRex.SetFunctionReplacements(value);
+    public static List<string> IncludeDirectories => WelvaRex.IncludeFolders;
+    public static void SetIncludeDirectories(List<string> value) => WelvaRex.SetIncludeFolders(value);
+}
+
+public static partial class RecentItemSearch
+{
+    public static string LastTargetPath { get => LastTargetFolder; set => LastTargetFolder = value; }
+}
+
+internal sealed partial class ListViewColumnResizer
+{
+    public void ElvaLin_g3741() => ResizeColumns();
+    public void UpdateRect() => ResizeColumns();
+    public void UpdateLayout() => ResizeColumns();
+}
+
+// FontSettings' members numbered in the order it declares them.
+internal static partial class FontSettings
+{
+    public static Font ElvaLin_g3671 => DefaultCodeFont;
+    public static Font _g3672 => SnippetSourceFont;
+    public static Font _g3673 => SnippetTargetFont;
+    public static void ElvaLin_g3676(Font font) => SaveSnippetSourceFont(font);
+    public static void _g3677(Font font) => SaveSnippetTargetFont(font);
+    public static Font _g3680(Font currentFont, Form owner) => ChooseFont(currentFont, owner);
+}
+
+internal static partial class Settings
+{
+    public static void ApplyWindowSettingsTo(Form form) => WindowSettings.RestoreSize(form);
+    public static void StoreWindowSettings(Form form) => WindowSettings.SaveSize(form);
+}
+
+internal static partial class WindowSettings
+{
+    public static void ElvaLin_g3761(Form form) => RestoreSize(form);
+    public static void _g3762(Form form) => SaveSize(form);
+    public static void ApplyThemeColors(Form form) => RestoreSize(form);
+    public static void SaveWindowLocation(Form form) => SaveSize(form);
+}
+
+public static partial class WelvaRex
+{
+    public sealed partial class CustomStringReplacementItem
+    {
+        public string FindText => Find;
+        public string ReplacementText => Replace;
+        public bool Regex => UseRegEx;
+    }
+
+    public static IReadOnlyList<CustomStringReplacementItem> CustomStringReplacements => StringReplacements;
+    public static void ClearCustomStringReplacements() => ClearStringReplacements();
+    public static void AddCustomStringReplacement(CustomStringReplacementItem item) => Add(item);
+    internal static Dictionary<string, string> _g3388 => TypeMemberReplacementsClone;
+    internal static Dictionary<string, List<MemberReplacement>> _g3385 => TypeReplacementsClone;
+    internal static void _g3389(Dictionary<string, string> value) => SetTypeMemberReplacements(value);
+    internal static void ElvaLin_g3386(Dictionary<string, List<MemberReplacement>> value) => SetTypeReplacements(value);
+    internal static void ElvaLin_g3446(List<string> value) => SetSystemHeaders(value);
+    internal static void _g3450(List<string> value) => SetAddedSystemHeaders(value);
+}
+
+internal static partial class _g714
+{
+    /// <summary>
+    /// The conversion reads the type and member replacements from the options store each time
+    /// (ConversionData, TypeListConversions), so nothing is kept that needs refreshing after they change.
+    /// </summary>
+    public static void _g724()
+    {
+    }
+}
+
+internal static partial class _g3460
+{
+    public static void _g3462(ref string originalType, ref string replacementType) => TypeListConversions.GetNativeTypes(ref originalType, ref replacementType);
+    public static bool Copyright_LorriVik_g3461(string typeName, int wildcardIndex) => TypeReplacements.IsInvalidWildcard(typeName, wildcardIndex);
+    public static void _g3470(string typeName, out string prefix, out string suffix, out string[] typeArguments) => TypeReplacements.ParseGenericType(typeName, out prefix, out suffix, out typeArguments);
+}
+
+internal static partial class StringUtils
+{
+    public static int FindIndex(string text, string word, int start, bool matchCase) => IndexOfWord(text, word, start, matchCase);
+}
+
+internal static partial class Common
+{
+    public static void _g3634(string anchor) => ShowHelp(anchor);
+    public static void GetHelp(string anchor) => ShowHelp(anchor);
+    public static void OpenHelpPage(string anchor) => ShowHelp(anchor);
+    public static void OpenHttpPage(string url) => OpenUrl(url);
+    public static string GetDirectoryViaFolderBrowser(string description, string initialDirectory, bool allowNewFolder, Form owner) =>
+        ShowFolderDialog(description, initialDirectory, allowNewFolder, owner);
+}
+
+namespace CPlusPlusToCSharpConverter
+{
+    public static partial class App
+    {
+        // The source and target languages by name, as the type replacement dialog names their generic formats.
+        internal static string _g102 => SourceLanguage;
+        internal static string _g103 => TargetLanguage;
+        // Java has no properties: a static field that becomes an instance member has nothing to qualify it.
+        internal static bool IsJavaConverter => DestinationIsJava;
+        internal static bool HasPreviousRegistration => IsRenewingRegistration;
+        internal static string CurrentRegCode => PreviousRegCode;
+        internal static bool TargetSupportsProperties => DestinationIsCSharp || DestinationIsVB;
+        // The diagnostics that the Diagnostic Options page turns on, and the files they are recorded in.
+        internal static bool recordProcessByFileAndTime { get => DiagnosticOptions.RecordProcessByFile; set => DiagnosticOptions.RecordProcessByFile = value; }
+        internal static bool recordLastLinesParsed { get => DiagnosticOptions.RecordLastLinesParsed; set => DiagnosticOptions.RecordLastLinesParsed = value; }
+        internal static string destFileProcessFilePath => DiagnosticOptions.ProcessByFileLog;
+        internal static string sourceClippedLinesFilePath => DiagnosticOptions.LastLinesParsedFile;
+        // The target families whose files the Additions and Omissions page words its examples for.
+        internal static bool IsTargetCpp => DestinationIsCPlus;
+        internal static bool UsesDeclarationAndImplementationFiles => DestinationIsCPlus;
+        internal static bool IsTargetJava => DestinationIsJava;
+        internal static bool IsTargetCSharp => DestinationIsCSharp;
+        internal static bool IsTargetUsingDirectiveLanguage => false;
+        internal static bool IsTargetVB => DestinationIsVB;
+        internal static bool IsTargetImportLanguage => DestinationIsPython;
+    }
+}
+
+namespace Options
+{
+    /// <summary>
+    /// The header file options under the names that the Header File Options page uses.
+    /// </summary>
+    internal static class Options_Renamed
+    {
+        public static bool PromptForLocationOfMissingHeaderFiles { get => Current.bMissingHeaderPromtForLocation; set => Current.bMissingHeaderPromtForLocation = value; }
+        public static bool EmbedAllNonSystemHeaderFiles { get => Current.bEmbedAllNonSystemHeaderFiles; set => Current.bEmbedAllNonSystemHeaderFiles = value; }
+        public static bool EmbedAllNonSystemHeaderFilesInQuotes { get => Current.bEmbedAllNonSystemHeaderFilesInQuotes; set => Current.bEmbedAllNonSystemHeaderFilesInQuotes = value; }
+    }
+
+    internal static partial class Instance
+    {
+        public static string OmitFromConversionTokens { get => Current.OmitFromConversionTokens; set => Current.OmitFromConversionTokens = value; }
+        public static string CopyUnconvertedTokens { get => Current.CopyUnconvertedTokens; set => Current.CopyUnconvertedTokens = value; }
+        public static string AddToTopOfFiles { get => Current.AddToTopOfFiles; set => Current.AddToTopOfFiles = value; }
+        public static string AddToTopOfDeclarationFiles { get => Current.AddToTopOfDeclarationFiles; set => Current.AddToTopOfDeclarationFiles = value; }
+        public static string AddToTopOfImplementationFiles { get => Current.AddToTopOfImplementationFiles; set => Current.AddToTopOfImplementationFiles = value; }
+    }
+}
+
+internal static partial class Utils
+{
+    public static void GetFileTailAndContentString(string path, out string text) => ReadAllText(path, out text);
+}
+
+/// <summary>
+/// The words for the free edition in the free edition's message (MessageWithOpenSiteDialog).
+/// </summary>
+internal static class CtAppUpdater
+{
+    public static string GetText() => "Free Edition";
+    public static string GetPurchaseText() => "Purchase the Premium Edition of " + App.ProductName;
+}
+
+public static partial class SupportInfo
+{
+    public static string lorriVik_OrderUrl => OrderUrl;
+}
+
+internal partial class frmItemName
+{
+    public string _g1337 => Item;
+}
+
+namespace ConverterHelpers
+{
+    // The System Headers page calls the include list under ElvaLin_g2356, part 003's name of this class.
+    internal static partial class IdentifierHelper
+    {
+        public static IReadOnlyList<string> _g2369 => IncludeProcessing.StandardIncludes;
+        public static bool _g2384(string headerName) => WelvaRex._g3454(headerName);
+        public static bool _g2368(string headerName) => IncludeProcessing.IsStandardInclude(headerName);
+        public static bool IsValidName(string text) => IsValidIdentifier(text);
+    }
+}
