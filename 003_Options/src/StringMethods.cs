@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-public static class StringMethods
+public static partial class StringMethods
 {
     public const char CR = '\n';
     public const char LF = '\r';

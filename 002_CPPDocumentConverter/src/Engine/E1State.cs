@@ -7,12 +7,13 @@ using System.Text;
 using System.Text.RegularExpressions;
 
 /// <summary>
-/// One level of indentation, and the #if groups: at #if the pass state is saved, at #else and
-/// #elif the saved state is taken up again, at #endif it is dropped.
+/// One level of indentation (the indent size of the White Space Formatting Options page), and the
+/// #if groups: at #if the pass state is saved, at #else and #elif the saved state is taken up
+/// again, at #endif it is dropped.
 /// </summary>
 internal static partial class _g3767
 {
-    public const string _g3779 = "    ";
+    public static string _g3779 => new string(' ', Options.Formatting.IndentLength);
     public const string _g3784 = "InitializeInstanceFields";
 
     public static void _g3783(string directive, List<string> lines, int index, Stack<_g3930._g3932> conditionStates, ref _g3930._g3932 state, Stack<_g3983> conditionClasses)

@@ -179,27 +179,24 @@ namespace Options
     }
 
     /// <summary>
-    /// Comments are written as they are.
+    /// The final pass calls FormattingOptions (the brace and spacing options of the White Space
+    /// Formatting Options page) under these names.
     /// </summary>
     internal static class Copyright_LorriVik_g1091
     {
-        public static bool _g1099 => false;
+        public static bool _g1099 => FormattingOptions.RemoveBracesForSingleStatementBlocks;
 
-        public static string _g1123(string comment) => comment;
+        public static string _g1123(string comment) => FormattingOptions.AddSpaceAfterCommentToken(comment);
 
-        public static void _g1124(ref string line)
-        {
-        }
+        public static void _g1124(ref string line) => FormattingOptions.ApplySpacing(ref line);
 
-        public static void Copyright_LorriVik_g1106(ref string line, List<string> lines, int index, bool isComment)
-        {
-        }
+        public static void Copyright_LorriVik_g1106(ref string line, List<string> lines, int index, bool isClosingBrace) =>
+            FormattingOptions.DoOpeningBraceLine(ref line, lines, index, isClosingBrace);
 
-        public static void _g1100(string line, List<string> lines, int index)
-        {
-        }
+        public static void _g1100(string line, List<string> lines, int index) => FormattingOptions.RemoveBracesForSingleStatementBlock(line, lines, index);
 
-        public static void _g1107(ref string line, List<string> lines, ref int index, out bool consumed) => consumed = false;
+        public static void _g1107(ref string line, List<string> lines, ref int index, out bool consumed) =>
+            FormattingOptions.DoClosingBraceLine(ref line, lines, ref index, out consumed);
     }
 
     internal static partial class _g807
@@ -217,9 +214,10 @@ namespace Options
         public const string _g250 = "Dorbevo Process Only End";
         public const string _g252 = "Dorbevo Include";
 
-        public static void _g323(ref string line, List<string> lines, int index)
-        {
-        }
+        /// <summary>
+        /// The line breaks of the White Space Formatting Options page (OptionsHandling.FormatOptions).
+        /// </summary>
+        public static void _g323(ref string line, List<string> lines, int index) => OptionsHandling.FormatOptions(ref line, lines, index);
     }
 }
 

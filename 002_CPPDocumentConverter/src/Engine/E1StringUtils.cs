@@ -25,5 +25,8 @@ internal static partial class StringUtils
         return -1;
     }
 
-    public static string Copyright_LorriVik_g3081(string line) => line.TrimEnd();
+    /// <summary>
+    /// A finished line: no white space at its end, its indentation in tabs when the options say so.
+    /// </summary>
+    public static string Copyright_LorriVik_g3081(string line) => StringMethods.ConvertLeadingIndentToTabs(line.TrimEnd());
 }

@@ -89,7 +89,7 @@ namespace CPlusPlusToCSharpConverter
 	}
 }
 
-internal static class Identifiers
+internal static partial class Identifiers
 {
 	public static string GetIdentifierAt(string text, int start) => StringUtils._g2399(text, start);
 
