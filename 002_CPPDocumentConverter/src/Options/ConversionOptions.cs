@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// The naming conventions of the Naming Conventions page, kept in the options store under the
 /// program's keys (those of NamingHelper.cs).
 /// </summary>
-internal static class ConversionOptions
+internal static partial class ConversionOptions
 {
     private static readonly Dictionary<string, NamingConvention> namingConventions = new Dictionary<string, NamingConvention>()
     {
