@@ -128,6 +128,8 @@ internal static class SyntaxColors
 {
     public static Color KeywordColor => WelvaRex.GetSnippetColor(SnippetColorItem.KeywordItems);
     public static Color CommentColor => WelvaRex.GetSnippetColor(SnippetColorItem.CommentItems);
+    public static Color TypeColor => WelvaRex.GetSnippetColor(SnippetColorItem.TypeItems);
+    public static Color StringLiteralColor => WelvaRex.GetSnippetColor(SnippetColorItem.StringLiteralItems);
 }
 
 /// <summary>

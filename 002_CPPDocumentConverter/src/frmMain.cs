@@ -1164,13 +1164,13 @@ internal partial class frmMain : BaseForm
         }
 
         // restore last saved fonts
-        Font originalFont = Fonts.OriginalCodeFont;
+        Font originalFont = Fonts.SnippetSourceFont;
         if (originalFont != null)
         {
             txtSourceCode.Font = originalFont;
         }
 
-        Font convertedFont = Fonts.ConvertedCodeFont;
+        Font convertedFont = Fonts.SnippetTargetFont;
         if (convertedFont != null)
         {
             txtTargetCode.Font = convertedFont;
@@ -2744,7 +2744,7 @@ internal partial class frmMain : BaseForm
             txtSourceCode.Font = newFont;
 
             // save the user's updated selection
-            Fonts.SaveOriginalCodeFont(newFont);
+            Fonts.SaveSnippetSourceFont(newFont);
         }
     }
 
@@ -2762,7 +2762,7 @@ internal partial class frmMain : BaseForm
             txtTargetCode.Font = newFont;
 
             // save the user's updated selection
-            Fonts.SaveConvertedCodeFont(newFont);
+            Fonts.SaveSnippetTargetFont(newFont);
 
             // also style the currently loaded converted text with the selection
             if (txtTargetCode.Text.Length > 0)

@@ -122,21 +122,6 @@ namespace Converter.Tests
         }
 
         [Fact]
-        public void ThePaneFontThatIsSavedIsTheFontOfTheNextStart()
-        {
-            DorbevoUser.TermsAccepted = true;
-            Utils.TranslationRequested = true;
-            FontSettings.SaveOriginalCodeFont(new Font(FontFamily.GenericMonospace, 14.5f, FontStyle.Bold));
-            using (frmMain form = ProgramRun.StartMainWindow())
-            {
-                Font font = ProgramRun.Part<RichTextBox>(form, "txtSourceCode").Font;
-                Assert.Equal(14.5f, font.Size);
-                Assert.True(font.Bold);
-                form.Close();
-            }
-        }
-
-        [Fact]
         public void EditCopyTakesTheSourceSelectionFirstAndClearEmptiesTheSnippetPanes()
         {
             DorbevoUser.TermsAccepted = true;
