@@ -237,6 +237,9 @@ internal static partial class _g2578
                 _g2602(sb, NoteCategory.Note, Regex.Replace(note.ToString(), "(?<=[a-z])(?=[A-Z])", " ").ToLower() + ":");
         }
         pending.Clear();
+        if (SupportCode.OriginalStatement != null)
+            sb.Append((sb.Length > 0 ? "\r\n" : "") + _g127._g128 + "ORIGINAL LINE: " + SupportCode.OriginalStatement);
+        SupportCode.OriginalStatement = null;
     }
 
     public static void _g2602(StringBuilder sb, NoteCategory category, string text)

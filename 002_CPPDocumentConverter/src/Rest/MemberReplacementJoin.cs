@@ -5,6 +5,7 @@ global using _g2562 = ConversionMemberReplacer;
 global using StringSearch = StringUtils;
 global using NumberParser = StringUtils;
 global using Scope = VariableScope;
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -15,7 +16,30 @@ public static partial class ConversionMemberReplacer
 
 	public static void Copyright_LorriVik_g2571(ref string code) => ReplaceConstructorCalls(ref code);
 
-	public static void _g2572(ref string code, List<string> names, int index) => ReplaceStaticReferences(ref code, names, index);
+	public static void _g2572(ref string code, List<string> names, int index)
+	{
+		ReplaceStaticReferences(ref code, names, index);
+		ReplaceInstanceReferences(ref code);
+	}
+
+	private static readonly Regex InstanceReference = new Regex(@"(?<!\w|\.|->|::)(\w+)\s*(\.|->)(?=\w)");
+
+	/// <summary>
+	/// The instance members of the options used on a declared variable: "v.Size()" or "p-&gt;Size()" where the declaration
+	/// of v or p names a type whose members the options replace.
+	/// </summary>
+	public static void ReplaceInstanceReferences(ref string code)
+	{
+		for (Match match = InstanceReference.Match(code); match.Success; match = InstanceReference.Match(code, Math.Min(match.Index + 1, code.Length)))
+		{
+			DeclaredVariable variable = ConversionState.Variables.GetVariableInfo(match.Groups[1].Value);
+			Match type = Regex.Match(variable?.VariableType.TypeString ?? "", @"^([^<]+?)\s*(<.*>)?$");
+			int start = match.Index, dotPosition = match.Groups[2].Index;
+			string replaced = code.Remove(dotPosition, match.Groups[2].Length).Insert(dotPosition, ".");
+			if (type.Success && TryReplaceInstanceReference(ref replaced, FindMembersForType(type.Groups[1].Value, type.Groups[2].Value), match.Groups[1].Value, ref start, ref dotPosition, out _))
+				code = replaced;
+		}
+	}
 }
 
 /// <summary>
@@ -37,7 +61,7 @@ internal static class ConversionData
 				// a method as the replacement takes the arguments that Arguments lists (a1, a2, ... the original ones).
 				members = source.ToDictionary(pair => pair.Key, pair => pair.Value.Select(member => new ConversionMemberInfo(member.OriginalName, member.OriginalInstance,
 					member.OriginalMethod, member.OriginalConstructor, member.OriginalArgumentCount, member.ReplacementMember, member.IsInstance, member.IsMethod,
-					member.IsConstructor, member.StaticClass, member.PositionOfArgBecomingInstance, false, member.Arguments)).ToList());
+					member.IsConstructor, member.StaticClass, member.PositionOfArgBecomingInstance, member.IncludeCommentedOriginalStatement, member.Arguments)).ToList());
 			}
 			return members;
 		}
@@ -150,13 +174,14 @@ internal static class ReferenceLocator
 }
 
 /// <summary>
-/// The helper code that a replacement calls is needed in the output.
+/// A replacement whose option includes the original statement as a comment: the line as it was read, written as a
+/// comment before the converted line (with the line's notes).
 /// </summary>
 internal static class SupportCode
 {
-	public static bool Required;
+	public static string OriginalStatement;
 
-	public static void MarkRequired() => Required = true;
+	public static void MarkRequired() => OriginalStatement = CPlusPlusToCSharpConverter.App._g15.Trim();
 }
 
 internal static partial class ConversionSettings
