@@ -9,14 +9,8 @@ internal static partial class StringUtils
     /// <summary>
     /// True when find stands at start, after any white space when sentenceCase (skip white space) is set; permitEqualSign is the match-case flag.
     /// </summary>
-    public static bool Copyright_LorriVik_g3031(string text, int start, string find, bool sentenceCase, bool permitEqualSign, bool ignoreCase)
-    {
-        while (sentenceCase && start < text.Length && char.IsWhiteSpace(text[start]))
-        {
-            start++;
-        }
-        return MatchesAt(text, start, find, permitEqualSign, false, ignoreCase);
-    }
+    public static bool Copyright_LorriVik_g3031(string text, int start, string find, bool sentenceCase, bool permitEqualSign, bool ignoreCase) =>
+        MatchesAt(text, start, find, sentenceCase, permitEqualSign, ignoreCase);
 
     public static bool Copyright_LorriVik_g3031(string text, int start, char find, bool skipWhiteSpace) =>
         Copyright_LorriVik_g3031(text, start, find.ToString(), skipWhiteSpace, true, true);

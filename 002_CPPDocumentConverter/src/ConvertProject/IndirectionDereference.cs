@@ -4,7 +4,7 @@ using System.Text;
 
 namespace ConvertProject
 {
-internal static class IndirectionDereference
+internal static partial class IndirectionDereference
 {
 	public const string Indirection = "Indirection";
 	public const string Dereference = "Dereference";
@@ -1825,58 +1825,6 @@ internal static class IndirectionDereference
 		}
 
 		return result;
-	}
-
-	/// <summary>
-	/// Folds a chain of directly nested namespace blocks into one "namespace A::B" header. The
-	/// inner brace lines and inner header are marked "ignore" rather than removed, so line indexes
-	/// held by callers stay valid.
-	/// </summary>
-	public static void CombineNestedNamespaces(ref string text, List<string> lines, int lineNumber, ref string namespaceName)
-	{
-		if (Options.Current.CombineNestedNamespaces)
-		{
-			int searchStart = lineNumber + 1;
-			while (true)
-			{
-				if (App.IsCanceled)
-					return;
-
-				int braceLine = ExpressionHelper.NextCodeLineIndex(lines, searchStart, true);
-				if (braceLine <= -1 || !StringHelper.MatchesAt(lines[braceLine], 0, '{', true))
-					break;
-
-				int innerNamespaceLine = ExpressionHelper.NextCodeLineIndex(lines, braceLine + 1, true);
-				if (innerNamespaceLine <= -1 || !StringHelper.MatchesAt(lines[innerNamespaceLine], 0, "namespace ", true, true, true) || braceLine <= -1)
-					break;
-
-				int closingBraceLine = BlockHelper.FindClosingBraceLine(lines, braceLine);
-				if (closingBraceLine <= -1)
-					break;
-
-				namespaceName = namespaceName + "::" + CodeAnalysis.GetNamespaceName(lines[innerNamespaceLine]);
-				text = StringHelper.GetLeadingWhitespace(text) + "namespace " + namespaceName;
-
-				int innerIndentLength = StringHelper.GetLeadingWhitespace(lines[innerNamespaceLine]).Length;
-				// Unindents the inner block only if it is indented further than the outer header
-				// and by at least one indent unit, so a flat nested body is not unindented
-				// further.
-				if (innerIndentLength > StringHelper.GetLeadingWhitespace(text).Length && innerIndentLength >= CodeFormatting.IndentString.Length)
-				{
-					for (int i = braceLine + 1; i < closingBraceLine; i++)
-					{
-						string line = lines[i];
-						line = StringHelper.Unindent(line, CodeFormatting.IndentString.Length);
-						lines[i] = line;
-					}
-				}
-
-				searchStart = innerNamespaceLine + 1;
-				lines[innerNamespaceLine] = "ignore";
-				lines[braceLine] = "ignore";
-				lines[closingBraceLine] = "ignore";
-			}
-		}
 	}
 
 	/// <summary>

@@ -113,15 +113,6 @@ internal static partial class Copyright_LorriVik_g1011
 {
     private static readonly string[] NotOverloadable = { "=", "&&", "||", "->*", ",", "[]", "new", "new[]", "delete", "delete[]", "+=", "-=", "*=", "/=", "%=", "&=", "|=", "^=", "<<=", ">>=" };
 
-    /// <summary>
-    /// "namespace A::B" is "namespace A.B".
-    /// </summary>
-    public static void _g1018(ref string line, List<string> lines, int index, ref string namespaceName)
-    {
-        namespaceName = namespaceName.Replace("::", ".");
-        line = line.Replace("::", ".");
-    }
-
     public static bool _g1020(string operatorSymbol) => !NotOverloadable.Contains(operatorSymbol);
 
     /// <summary>
@@ -211,7 +202,7 @@ namespace Options
 
     internal static partial class _g233
     {
-        public static string _g242 => "";
+        public static string _g242 => ConverterOptions.AddToTopOfFiles;
 
         public const string _g248 = "Dorbevo Process Only Start";
         public const string _g250 = "Dorbevo Process Only End";

@@ -35,7 +35,7 @@ internal static partial class StringUtils
         {
             end--;
         }
-        return MatchesAt(text, end + 1 - find.Length, find, permitEqualSign, false, ignoreCase);
+        return MatchesAt(text, end + 1 - find.Length, find, false, permitEqualSign, ignoreCase);
     }
 
     /// <summary>

@@ -1,11 +1,11 @@
 namespace Options
 {
     /// <summary>
-    /// What the converter reads: the extensions of the C++ source and header files.
+    /// What the converter reads: the extensions of the C++ source and header files (Miscellaneous Options).
     /// </summary>
     public static class Input
     {
-        public static string[] SourceFileExtensions => new[] { ".cpp", ".h", ".hpp", ".c", ".cc", ".cxx", ".hh", ".hxx", ".inl" };
+        public static string[] SourceFileExtensions => CppConversionOptions.FileExtensionArray;
     }
 
     /// <summary>

@@ -92,7 +92,7 @@ internal static partial class StringUtils
 
 	public static bool EndsWith(string text, int end, string find, bool skipWhiteSpace, bool permitEqualSign, bool ignoreCase) => _g3032(text, end, find, skipWhiteSpace, permitEqualSign, ignoreCase);
 
-	public static bool HasAtIndex(string text, int index, string find, bool matchCase, bool exact, bool ordinal) => MatchesAt(text, index, find, matchCase, exact, ordinal);
+	public static bool HasAtIndex(string text, int index, string find, bool skipWhiteSpace, bool matchCase, bool ordinal) => MatchesAt(text, index, find, skipWhiteSpace, matchCase, ordinal);
 
 	public static string ReplaceAll(string text, string find, string replacement, bool matchCase, bool wholeWord) => Replace(text, find, replacement, matchCase, wholeWord, true);
 

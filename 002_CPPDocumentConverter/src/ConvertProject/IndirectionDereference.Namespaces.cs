@@ -1,0 +1,115 @@
+// The one piece of IndirectionDereference (whose other members stay out of the build, see build.props) that the line
+// pass calls: it calls CombineNestedNamespaces as Copyright_LorriVik_g1011._g1018. The names that it calls are given
+// below, over the line pass's own helpers.
+global using ExpressionHelper = _g3179;
+global using CodeAnalysis = _g607;
+global using CodeFormatting = _g3767;
+using System;
+using System.Collections.Generic;
+
+namespace ConvertProject
+{
+internal static partial class IndirectionDereference
+{
+	/// <summary>
+	/// Folds a chain of directly nested namespace blocks into one "namespace A::B" header. The
+	/// inner brace lines and inner header are marked "ignore" rather than removed, so line indexes
+	/// held by callers stay valid.
+	/// </summary>
+	public static void CombineNestedNamespaces(ref string text, List<string> lines, int lineNumber, ref string namespaceName)
+	{
+		if (Options.Current.CombineNestedNamespaces)
+		{
+			int searchStart = lineNumber + 1;
+			while (true)
+			{
+				if (App.IsCanceled)
+					return;
+
+				int braceLine = ExpressionHelper.NextCodeLineIndex(lines, searchStart, true);
+				if (braceLine <= -1 || !StringHelper.MatchesAt(lines[braceLine], 0, '{', true))
+					break;
+
+				int innerNamespaceLine = ExpressionHelper.NextCodeLineIndex(lines, braceLine + 1, true);
+				if (innerNamespaceLine <= -1 || !StringHelper.MatchesAt(lines[innerNamespaceLine], 0, "namespace ", true, true, true) || braceLine <= -1)
+					break;
+
+				int closingBraceLine = BlockHelper.FindClosingBraceLine(lines, braceLine);
+				if (closingBraceLine <= -1)
+					break;
+
+				namespaceName = namespaceName + "::" + CodeAnalysis.GetNamespaceName(lines[innerNamespaceLine]);
+				text = StringHelper.GetLeadingWhitespace(text) + "namespace " + namespaceName;
+
+				int innerIndentLength = StringHelper.GetLeadingWhitespace(lines[innerNamespaceLine]).Length;
+				// Unindents the inner block only if it is indented further than the outer header
+				// and by at least one indent unit, so a flat nested body is not unindented
+				// further.
+				if (innerIndentLength > StringHelper.GetLeadingWhitespace(text).Length && innerIndentLength >= CodeFormatting.IndentString.Length)
+				{
+					for (int i = braceLine + 1; i < closingBraceLine; i++)
+					{
+						string line = lines[i];
+						line = StringHelper.Unindent(line, CodeFormatting.IndentString.Length);
+						lines[i] = line;
+					}
+				}
+
+				searchStart = innerNamespaceLine + 1;
+				lines[innerNamespaceLine] = "ignore";
+				lines[braceLine] = "ignore";
+				lines[closingBraceLine] = "ignore";
+			}
+		}
+	}
+}
+}
+
+internal static partial class Copyright_LorriVik_g1011
+{
+	public static void _g1018(ref string line, List<string> lines, int index, ref string namespaceName) =>
+		ConvertProject.IndirectionDereference.CombineNestedNamespaces(ref line, lines, index, ref namespaceName);
+}
+
+internal static partial class _g3179
+{
+	public static int NextCodeLineIndex(List<string> lines, int start, bool skipDirectives) => _g3233(lines, start, skipDirectives);
+}
+
+internal static partial class _g607
+{
+	public static string GetNamespaceName(string line) => _g632(line);
+}
+
+internal static partial class BracketHelper
+{
+	public static int FindClosingBraceLine(List<string> lines, int open) => Copyright_LorriVik_g1076._g1082(lines, open);
+}
+
+internal static partial class StringUtils
+{
+	public static bool MatchesAt(string text, int start, char find, bool skipWhiteSpace) => Copyright_LorriVik_g3031(text, start, find, skipWhiteSpace);
+
+	public static string GetLeadingWhitespace(string line) => _g3023(line);
+
+	/// <summary>
+	/// The line with up to length spaces of its indentation taken off.
+	/// </summary>
+	public static string Unindent(string line, int length) => line.Substring(Math.Min(length, line.Length - line.TrimStart(' ').Length));
+}
+
+namespace Options
+{
+	internal static partial class Current
+	{
+		public static bool CombineNestedNamespaces => CSharpStructureOptions.CombineNestedNamespaces;
+	}
+}
+
+namespace CPlusPlusToCSharpConverter
+{
+	public static partial class App
+	{
+		public static bool IsCanceled => CancelRequested;
+	}
+}
