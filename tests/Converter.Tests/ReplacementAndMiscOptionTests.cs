@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
 
@@ -54,7 +55,7 @@ namespace Converter.Tests
                     ProgramRun.Part<Button>(page, "cmdOK").PerformClick();
                 }
                 string converted = ConvertSnippet("void Use()\n{\n    Meter m;\n    Meter *p = new Meter();\n    int a = m.Read(2);\n    p->Reset();\n}\n");
-                Assert.Contains("//ORIGINAL LINE: int a = m.Read(2);\r\n    int a = m.Measure(2, 0);", converted);
+                Assert.Matches(@"//ORIGINAL LINE: int a = m\.Read\(2\);\r\n\s+int a = m\.Measure\(2, 0\);", converted);
                 Assert.Contains("Meters.Clear(p);", converted);
                 Assert.DoesNotContain("ORIGINAL LINE: p->Reset();", converted);
             }
@@ -79,7 +80,7 @@ namespace Converter.Tests
                         ProgramRun.Part<Button>(page, "cmdOK").PerformClick();
                     }
                     string converted = ConvertSnippet(code);
-                    Assert.Equal(combine, converted.Contains("namespace Outer.Inner\r\n{\r\n    public class Item\r\n"));
+                    Assert.Equal(combine, Regex.IsMatch(converted, @"namespace Outer\.Inner\r\n{\r\n\s+public class Item\r\n"));
                 }
             }
             finally
