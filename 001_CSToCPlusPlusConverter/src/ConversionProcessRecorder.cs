@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 namespace CSharpToCPlusPlus;
 
-public static class ConversionProcessRecorder
+public static partial class ConversionProcessRecorder
 {
     #region Private Fields
 

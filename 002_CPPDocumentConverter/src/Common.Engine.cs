@@ -62,14 +62,17 @@ internal static partial class MsgBox
     public static void _g3653() => Information("The folder conversion is complete.");
 }
 
-internal static partial class Tracer
+namespace CSharpToCPlusPlus
 {
-    /// <summary>
-    /// Whether each line and each pass's time is written to the trace.
-    /// </summary>
-    public static bool _g1205 => UserSettings.GetValue("trace_conversion_progress", false);
+    public static partial class ConversionProcessRecorder
+    {
+        /// <summary>
+        /// Whether the passes hand their lines and times to the recorder (Diagnostic Options).
+        /// </summary>
+        public static bool _g1205 => RecordConversionProcess || RecordLastLinesParsed;
 
-    public static void _g1207(string line, string pass, string fileName, bool done) => Write(pass + " " + fileName + ": " + line);
+        public static void _g1207(string line, string context, string fileName, bool recursive) => RecordLineParsed(line, context, fileName, recursive);
 
-    public static void Copyright_LorriVik_g1206(string fileName, int milliseconds, string pass) => Write(pass + " " + fileName + ": " + milliseconds + " ms");
+        public static void Copyright_LorriVik_g1206(string fileName, int milliseconds, string description) => RecordConversionTime(fileName, milliseconds, description);
+    }
 }

@@ -177,10 +177,10 @@ namespace CPlusPlusToCSharpConverter
         internal static string CurrentRegCode => PreviousRegCode;
         internal static bool TargetSupportsProperties => DestinationIsCSharp || DestinationIsVB;
         // The diagnostics that the Diagnostic Options page turns on, and the files they are recorded in.
-        internal static bool recordProcessByFileAndTime { get => DiagnosticOptions.RecordProcessByFile; set => DiagnosticOptions.RecordProcessByFile = value; }
-        internal static bool recordLastLinesParsed { get => DiagnosticOptions.RecordLastLinesParsed; set => DiagnosticOptions.RecordLastLinesParsed = value; }
-        internal static string destFileProcessFilePath => DiagnosticOptions.ProcessByFileLog;
-        internal static string sourceClippedLinesFilePath => DiagnosticOptions.LastLinesParsedFile;
+        internal static bool recordProcessByFileAndTime { get => CSharpToCPlusPlus.ConversionProcessRecorder.RecordConversionProcess; set => CSharpToCPlusPlus.ConversionProcessRecorder.RecordConversionProcess = value; }
+        internal static bool recordLastLinesParsed { get => CSharpToCPlusPlus.ConversionProcessRecorder.RecordLastLinesParsed; set => CSharpToCPlusPlus.ConversionProcessRecorder.RecordLastLinesParsed = value; }
+        internal static string destFileProcessFilePath => CSharpToCPlusPlus.ConversionProcessRecorder.ConversionProcessFilePath;
+        internal static string sourceClippedLinesFilePath => CSharpToCPlusPlus.ConversionProcessRecorder.LastLinesFilePath;
         // The target families whose files the Additions and Omissions page words its examples for.
         internal static bool IsTargetCpp => DestinationIsCPlus;
         internal static bool UsesDeclarationAndImplementationFiles => DestinationIsCPlus;

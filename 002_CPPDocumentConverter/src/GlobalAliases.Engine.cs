@@ -2,7 +2,7 @@
 global using _g3622 = Common;
 global using Copyright_LorriVik_g3646 = MsgBox;
 global using _g1224 = Utils;
-global using _g1189 = Tracer;
+global using _g1189 = CSharpToCPlusPlus.ConversionProcessRecorder;
 global using Copyright_LorriVik_g3001 = StringUtils;
 global using _g2979 = StringUtils;
 global using _g2389 = StringUtils;

@@ -62,19 +62,9 @@ internal static class Copyright_LorriVik_g2356
     public static bool _g2373(string filePathName) => notFound.Contains(filePathName);
 
     /// <summary>
-    /// A header that the options say to bypass.
+    /// A header that the conversion skips: one checked or added on the System Headers page.
     /// </summary>
-    public static bool _g2383(string baseName)
-    {
-        foreach (string header in WelvaRex.SystemHeaders)
-        {
-            if (StringUtils._g3030(header, baseName) || StringUtils._g3030(Path.GetFileNameWithoutExtension(header), baseName))
-            {
-                return true;
-            }
-        }
-        return WelvaRex.AddedSystemHeaders.Contains(baseName);
-    }
+    public static bool _g2383(string baseName) => IncludeProcessing.ShouldSkipInclude(baseName);
 
     public static bool Copyright_LorriVik_g2386(string path) => Array.Exists(SystemFolderNames, name => path.IndexOf(name, StringComparison.OrdinalIgnoreCase) > -1);
 

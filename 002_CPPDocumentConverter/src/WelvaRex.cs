@@ -205,7 +205,7 @@ public static partial class WelvaRex
     
     #region simple options
     [DebuggerHidden]
-    public static string GetString(string key, string defaultValue) { if (_global._simpleOptions.TryGetValue(key, out string value)) return value; else return defaultValue; }
+    public static string GetString(string key, string defaultValue) { if (_global._simpleOptions.TryGetValue(key.CleanseXmlTag(), out string value)) return value; else return defaultValue; }
     [DebuggerHidden]
     public static bool GetBool(string key, bool defaultValue) { return Convert.ToBoolean(GetString(key, defaultValue ? "true" : "false")); }
     [DebuggerHidden]
@@ -236,6 +236,7 @@ public static partial class WelvaRex
     [DebuggerHidden]
     public static void SetString(string key, string value)
     {
+        key = key.CleanseXmlTag();
         if (_global._simpleOptions.ContainsKey(key))
         {
             _global._simpleOptions[key] = value;
@@ -264,6 +265,7 @@ public static partial class WelvaRex
     [DebuggerHidden]
     public static void DeleteFromSimpleOptions(string key)
     {
+        key = key.CleanseXmlTag();
         if (_global._simpleOptions.ContainsKey(key))
         {
             _global._simpleOptions.Remove(key);
@@ -273,7 +275,7 @@ public static partial class WelvaRex
     [DebuggerHidden]
     internal static bool ContainsSimpleOption(string key)
     {
-        return _global._simpleOptions.ContainsKey(key);
+        return _global._simpleOptions.ContainsKey(key.CleanseXmlTag());
     }
 
 
@@ -290,8 +292,8 @@ public static partial class WelvaRex
 
             foreach (string key in keysList)
             {
-                // The cleansed key is written, so a key changed by CleanseXmlTag reads back under
-                // its cleansed name.
+                // Keys are kept cleansed (GetString and SetString cleanse theirs too), so a key
+                // changed by CleanseXmlTag reads back under the name it was set by.
                 string cleansedKey = key.CleanseXmlTag();
                 // Values are written raw; a value holding its own closing tag would cut the value
                 // short on import.

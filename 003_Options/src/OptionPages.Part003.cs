@@ -53,23 +53,13 @@ public static partial class WelvaRex
 }
 
 /// <summary>
-/// What the diagnostics record during a conversion, and where.
-/// </summary>
-internal static class DiagnosticOptions
-{
-    public static bool RecordProcessByFile { get => WelvaRex.GetBool("record_process_by_file", false); set => WelvaRex.SetBool("record_process_by_file", value); }
-    public static bool RecordLastLinesParsed { get => WelvaRex.GetBool("record_last_lines_parsed", false); set => WelvaRex.SetBool("record_last_lines_parsed", value); }
-    public static string ProcessByFileLog => System.IO.Path.Combine(App.DataFolder, "process_by_file.txt");
-    public static string LastLinesParsedFile => System.IO.Path.Combine(App.DataFolder, "last_lines_parsed.txt");
-}
-
-/// <summary>
-/// The encoding that converted files are written in.
+/// File Encoding Options: the code page of source files with no byte order mark (each converted
+/// file is written in its source's encoding), and the UTF-8 byte order mark (FileHelper's).
 /// </summary>
 internal static partial class Settings
 {
-    public static int FileEncodingCodePage { get => WelvaRex.GetInt("file_encoding_code_page", 65001); set => WelvaRex.SetInt("file_encoding_code_page", value); }
-    public static bool IncludeByteOrderMark { get => WelvaRex.GetBool("include_byte_order_mark", true); set => WelvaRex.SetBool("include_byte_order_mark", value); }
+    public static int FileEncodingCodePage { get => FileHelper.InputFileEncodingDefault; set => FileHelper.InputFileEncodingDefault = value; }
+    public static bool IncludeByteOrderMark { get => FileHelper.IncludeUTF8BOM; set => FileHelper.IncludeUTF8BOM = value; }
 }
 
 public static partial class SupportInfo

@@ -61,11 +61,13 @@ namespace CPlusPlusToCSharpConverter
         public static bool CancelRequested => WantsToStop;
 
         /// <summary>
-        /// Asks the running conversion to stop; it is hung when it is still running a second later.
+        /// Asks the running conversion to stop, with the last lines it parsed recorded when Diagnostic
+        /// Options asks for them; it is hung when it is still running a second later.
         /// </summary>
         public static void CancelConversion(out bool isHung)
         {
             SetWantsToStop();
+            CSharpToCPlusPlus.ConversionProcessRecorder.WriteLastLines();
             DateTime start = DateTime.Now;
             while (Common.IsBusy && (DateTime.Now - start).TotalSeconds < 1)
             {
@@ -106,13 +108,15 @@ namespace CPlusPlusToCSharpConverter
     }
 
     /// <summary>
-    /// Readies each conversion: a stop asked for by an earlier one no longer applies.
+    /// Readies each conversion: a stop asked for by an earlier one no longer applies, and the
+    /// processing that an earlier one recorded is deleted.
     /// </summary>
     internal static class ConversionCallManager
     {
         public static void PrepareForConversion()
         {
             App.ClearWantsToStop();
+            CSharpToCPlusPlus.ConversionProcessRecorder.DeleteConversionProcessFile();
         }
     }
 }

@@ -7,17 +7,14 @@ using System.Windows.Forms;
 namespace CPlusPlusToCSharpConverter
 {
     /// <summary>
-    /// Writing a converted file: its folder is made when missing.
+    /// Writing a converted file: FileHelper's writer (its folder made when missing, a UTF-8 file
+    /// with the byte order mark of File Encoding Options).
     /// </summary>
     internal static class FileWriter
     {
-        public static bool WriteUtf8ByteOrderMark => WelvaRex.GetBool("write_utf8_byte_order_mark", true);
+        public static bool WriteUtf8ByteOrderMark => FileHelper.IncludeUTF8BOM;
 
-        public static void WriteCodeToFile(string path, string contents, Encoding encoding)
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, Options.Output.LineFeedsOnly ? contents.Replace("\r\n", "\n") : contents, encoding);
-        }
+        public static void WriteCodeToFile(string path, string contents, Encoding encoding) => FileHelper.WriteFile(path, contents, encoding);
     }
 
     internal static class NewlineHelper

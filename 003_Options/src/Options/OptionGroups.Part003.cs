@@ -25,9 +25,9 @@ namespace Options
         public static bool BypassRenewalNotification { get => ConverterOptions.BypassUpgradeNotification; set => ConverterOptions.BypassUpgradeNotification = value; }
         public static string CopyUnconvertedTokens { get => global::WelvaRex.GetString("copy_unconverted", ""); set => global::WelvaRex.SetString("copy_unconverted", value); }
         public static string OmitFromConversionTokens { get => global::WelvaRex.GetString("omit_from_conversion_tag", ""); set => global::WelvaRex.SetString("omit_from_conversion_tag", value); }
-        public static bool bEmbedAllNonSystemHeaderFiles { get => global::WelvaRex.GetBool("embed_all_non_system_header_files", false); set => global::WelvaRex.SetBool("embed_all_non_system_header_files", value); }
-        public static bool bEmbedAllNonSystemHeaderFilesInQuotes { get => global::WelvaRex.GetBool("embed_all_non_system_header_files_in_quotes", false); set => global::WelvaRex.SetBool("embed_all_non_system_header_files_in_quotes", value); }
-        public static bool bMissingHeaderPromtForLocation { get => global::WelvaRex.GetBool("missing_header_prompt_for_location", false); set => global::WelvaRex.SetBool("missing_header_prompt_for_location", value); }
+        public static bool bEmbedAllNonSystemHeaderFiles { get => CppConversionOptions.EmbedAllHeaderFiles; set => CppConversionOptions.EmbedAllHeaderFiles = value; }
+        public static bool bEmbedAllNonSystemHeaderFilesInQuotes { get => CppConversionOptions.EmbedAllNonAngleBracketHeaderFiles; set => CppConversionOptions.EmbedAllNonAngleBracketHeaderFiles = value; }
+        public static bool bMissingHeaderPromtForLocation { get => CppConversionOptions.PromptForHeaderFiles; set => CppConversionOptions.PromptForHeaderFiles = value; }
     }
     internal static partial class Formatting
     {
