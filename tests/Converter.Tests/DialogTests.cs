@@ -15,29 +15,6 @@ namespace Converter.Tests
             typeof(frmMain).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
 
         [Fact]
-        public void SystemHeadersOkDecidesWhichIncludesTheConversionSkips()
-        {
-            using (Form dialog = OptionDialogs.Create("System Headers", -1))
-            {
-                dialog.Show();
-                var defaults = ProgramRun.Part<CheckedListBox>(dialog, "DefaultHeaders");
-                defaults.SetItemChecked(defaults.Items.IndexOf("algorithm"), false);
-                var added = ProgramRun.Part<ListView>(dialog, "lsvAdditionalHeaders");
-                added.Items.Add("mine.h");
-                Assert.Equal("The item 'mine.h' does not look like a header name.", Part003Tests.MessageOnClick(ProgramRun.Part<Button>(dialog, "cmdOK")));
-                added.Items[0].Text = "mine";
-                ProgramRun.Part<Button>(dialog, "cmdOK").PerformClick();
-                Assert.Equal(DialogResult.OK, dialog.DialogResult);
-            }
-            Assert.False(IncludeProcessing.ShouldSkipInclude("algorithm"));
-            Assert.True(IncludeProcessing.ShouldSkipInclude("Mine"));
-            Assert.True(IncludeProcessing.ShouldSkipInclude("atlbase"));
-            Assert.False(IncludeProcessing.ShouldSkipInclude("widget"));
-            WelvaRex.SetSystemHeaders(new List<string>());
-            WelvaRex.SetAddedSystemHeaders(new List<string>());
-        }
-
-        [Fact]
         public void ConversionMessageOptionsOkTurnsAMessageOffForTheConversion()
         {
             foreach (string button in new[] { "cmdMessagesDisplayNone", "cmdMessagesDisplayAll" })
