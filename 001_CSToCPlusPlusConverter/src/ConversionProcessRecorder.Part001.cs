@@ -6,7 +6,6 @@ global using Copyright_LorriVik_g3466 = StringUtils;
 global using Copyright_LorriVik_g321 = _g127;
 global using _g1870 = Utils;
 using System.IO;
-using System.Linq;
 using System.Text;
 
 public static partial class DorbevoUser
@@ -18,7 +17,7 @@ public static partial class DorbevoUser
 internal static partial class StringUtils
 {
     public static bool _g1087(string text, char start) => StartsWith(text, start);
-    public static string _g3543(int count, string text) => string.Concat(Enumerable.Repeat(text, count));
+    public static string _g3543(int count, string text) => _g3078(count, text);
 }
 
 internal static partial class _g127

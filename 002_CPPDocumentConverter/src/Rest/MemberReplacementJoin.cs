@@ -34,9 +34,11 @@ public static partial class ConversionMemberReplacer
 		{
 			DeclaredVariable variable = ConversionState.Variables.GetVariableInfo(match.Groups[1].Value);
 			Match type = Regex.Match(variable?.VariableType.TypeString ?? "", @"^([^<]+?)\s*(<.*>)?$");
+			if (!type.Success)
+				continue;
 			int start = match.Index, dotPosition = match.Groups[2].Index;
 			string replaced = code.Remove(dotPosition, match.Groups[2].Length).Insert(dotPosition, ".");
-			if (type.Success && TryReplaceInstanceReference(ref replaced, FindMembersForType(type.Groups[1].Value, type.Groups[2].Value), match.Groups[1].Value, ref start, ref dotPosition, out _))
+			if (TryReplaceInstanceReference(ref replaced, FindMembersForType(type.Groups[1].Value, type.Groups[2].Value), match.Groups[1].Value, ref start, ref dotPosition, out _))
 				code = replaced;
 		}
 	}
