@@ -14,32 +14,6 @@ namespace Converter.Tests
     [Collection("Program")]
     public class ReplacementAndMiscOptionTests
     {
-        /// <summary>
-        /// The snippet of the main window converted behind the evaluation check.
-        /// </summary>
-        private static string ConvertSnippet(string code)
-        {
-            DorbevoUser.TermsAccepted = true;
-            Utils.TranslationRequested = true;
-            CPlusPlusToCSharpConverter.App.SetIsEvaluationMode(false);
-            try
-            {
-                using (frmMain form = ProgramRun.StartMainWindow())
-                {
-                    Common.CommandLineMode = true;
-                    form.OriginalCode = code;
-                    SnippetConversion.Convert("", "", true);
-                    string converted = form.ConvertedCode;
-                    form.Close();
-                    return converted;
-                }
-            }
-            finally
-            {
-                CPlusPlusToCSharpConverter.App.SetIsEvaluationMode(true);
-            }
-        }
-
         [Fact]
         public void TypeAndMemberReplacementsOkReplacesInstanceMembersAndKeepsTheOriginalStatementAsAComment()
         {
@@ -54,7 +28,7 @@ namespace Converter.Tests
                         new MemberReplacement("Reset", true, true, false, 0, "Clear", false, true, false, "Meters", 0, false, "instance") };
                     ProgramRun.Part<Button>(page, "cmdOK").PerformClick();
                 }
-                string converted = ConvertSnippet("void Use()\n{\n    Meter m;\n    Meter *p = new Meter();\n    int a = m.Read(2);\n    p->Reset();\n}\n");
+                string converted = ProgramRun.ConvertSnippetBehindTheEvaluationCheck("void Use()\n{\n    Meter m;\n    Meter *p = new Meter();\n    int a = m.Read(2);\n    p->Reset();\n}\n");
                 Assert.Matches(@"//ORIGINAL LINE: int a = m\.Read\(2\);\r\n\s+int a = m\.Measure\(2, 0\);", converted);
                 Assert.Contains("Meters.Clear(p);", converted);
                 Assert.DoesNotContain("ORIGINAL LINE: p->Reset();", converted);
@@ -79,7 +53,7 @@ namespace Converter.Tests
                         ProgramRun.Part<CheckBox>(page, "chkCombineNamespaces").Checked = combine;
                         ProgramRun.Part<Button>(page, "cmdOK").PerformClick();
                     }
-                    string converted = ConvertSnippet(code);
+                    string converted = ProgramRun.ConvertSnippetBehindTheEvaluationCheck(code);
                     Assert.Equal(combine, Regex.IsMatch(converted, @"namespace Outer\.Inner\r\n{\r\n\s+public class Item\r\n"));
                 }
             }

@@ -21,34 +21,23 @@ namespace Converter.Tests
         /// </summary>
         private static string ConvertAfterOk(Action<Form> setPage)
         {
-            DorbevoUser.TermsAccepted = true;
-            Utils.TranslationRequested = true;
             string options = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".opt");
             WelvaRex.Save(options);
-            using (frmMain form = ProgramRun.StartMainWindow())
+            try
             {
-                Common.CommandLineMode = true;
-                CPlusPlusToCSharpConverter.App.SetIsEvaluationMode(false);
-                try
+                using (var page = new WhiteSpaceFormattingForm(-1))
                 {
-                    using (var page = new WhiteSpaceFormattingForm(-1))
-                    {
-                        page.Show();
-                        ProgramRun.Part<RadioButton>(page, "optSpaces").Checked = true;
-                        ProgramRun.Part<NumericUpDown>(page, "numTabSize").Value = 4;
-                        setPage(page);
-                        ProgramRun.Part<Button>(page, "cmdOK").PerformClick();
-                    }
-                    form.OriginalCode = Code;
-                    SnippetConversion.Convert("", "", true);
-                    return form.ConvertedCode;
+                    page.Show();
+                    ProgramRun.Part<RadioButton>(page, "optSpaces").Checked = true;
+                    ProgramRun.Part<NumericUpDown>(page, "numTabSize").Value = 4;
+                    setPage(page);
+                    ProgramRun.Part<Button>(page, "cmdOK").PerformClick();
                 }
-                finally
-                {
-                    CPlusPlusToCSharpConverter.App.SetIsEvaluationMode(true);
-                    WelvaRex.Load(options);
-                    form.Close();
-                }
+                return ProgramRun.ConvertSnippetBehindTheEvaluationCheck(Code);
+            }
+            finally
+            {
+                WelvaRex.Load(options);
             }
         }
 
