@@ -13,7 +13,9 @@ namespace CSharpToCPlusPlus;
 public sealed class AssemblyManager
 {
     private List<BaseAssemblyInfo> _assembliesToLookup;
-    private bool _assemblySearchDone;
+    private volatile bool _assemblySearchDone;
+    private readonly object _searchLock = new object();
+    private int _activeSearches;
 
     private readonly List<BaseAssemblyInfo> _mandatoryAssemblyInfo = new List<BaseAssemblyInfo>();
     /// <summary>
@@ -426,6 +428,11 @@ public sealed class AssemblyManager
             _assembliesToLookup = assembliesToLookup;
             // Each call starts a new thread. Nothing here joins or waits for it, so callers poll
             // IsAssemblySearchComplete.
+            lock (_searchLock)
+            {
+                _activeSearches++;
+                _assemblySearchDone = false;
+            }
             Thread assembliesLookup = new Thread(new ThreadStart(FindAllReferences));
             assembliesLookup.Start();
             return;
@@ -437,8 +444,7 @@ public sealed class AssemblyManager
 
     private void FindAllReferences()
     {
-        // Set on the worker thread, so a poll made just after the start can still see true from an
-        // earlier search.
+        // Also cleared before the thread starts, so a poll made just after the start sees false.
         _assemblySearchDone = false;
         try
         {
@@ -467,7 +473,13 @@ public sealed class AssemblyManager
         {
             // Runs on the early return and when an exception is caught as well, so pollers never
             // wait forever.
-            _assemblySearchDone = true;
+            lock (_searchLock)
+            {
+                if (--_activeSearches == 0)
+                {
+                    _assemblySearchDone = true;
+                }
+            }
         }
     }
 }

@@ -86,6 +86,7 @@ public sealed class FileManager
     /// </summary>
     public void BeginAssemblyFilesLookup()
     {
+        _assemblySearchDone = false;
         Thread assembliesLookup = new Thread(new ThreadStart(FindAllReferences));
         assembliesLookup.Start();
     }
