@@ -64,6 +64,7 @@ internal abstract class AssemblyManagerBase
         {
             AssemblyName = Assembly.Name.Name;
             IsUserAssembly = isUserAssembly;
+            IsValid = true;
             isValid = true;
             return;
         }
