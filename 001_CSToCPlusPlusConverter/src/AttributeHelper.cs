@@ -51,7 +51,7 @@ internal static class AttributeHelper
 
 				// TrimStart above lets blocks separated only by whitespace still count as
 				// consecutive.
-				if (StringHelper.CharAt(code, 0) != '<')
+				if (StringHelper.CharAt(code, indexStart) != '<')
 				{
 					break;
 				}
@@ -76,7 +76,7 @@ internal static class AttributeHelper
 				collected.Add(code.Substring(indexStart, 1 + indexEnd - indexStart));
 				code = code.Substring(0, indexStart) + code.Substring(indexEnd + 1).TrimStart();
 
-				if (StringHelper.CharAt(code, 0) != '[')
+				if (StringHelper.CharAt(code, indexStart) != '[')
 				{
 					break;
 				}

@@ -48,7 +48,7 @@ internal static class GenericsHelper
 
                 GenericsList.Add(input.Substring(start, 1 + end - start));
                 input = input.Substring(0, start) + input.Substring(end + 1).TrimStart();
-                if (StringUtilities.characterAt(input, 0) != '<')
+                if (StringUtilities.characterAt(input, start) != '<')
                 {
                     break;
                 }
@@ -73,7 +73,7 @@ internal static class GenericsHelper
 
                 GenericsList.Add(input.Substring(start, 1 + end - start));
                 input = input.Substring(0, start) + input.Substring(end + 1).TrimStart();
-                if (StringUtilities.characterAt(input, 0) != '[')
+                if (StringUtilities.characterAt(input, start) != '[')
                 {
                     break;
                 }
