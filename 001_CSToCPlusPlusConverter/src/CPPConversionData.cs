@@ -1044,7 +1044,7 @@ internal sealed class CPPConversionData : ConversionData
 
         // Checks the operator after the occurrence first. A match here returns, so ".value()" is
         // never added twice.
-        switch (TextHelper.CharAt(text, stoppingIndex))
+        switch (TextHelper.SafeCharAt(text, stoppingIndex))
         {
             case '%':
             case '*':
