@@ -444,6 +444,13 @@ internal class ConvertedType : ConvertedTypeBase {
                     return;
                 }
                 HasIndexer = true;
+                // A map such as Dictionary<K,V> is indexed by K and yields V.
+                if (isMap) {
+                    string[] mapArguments = StringScanner.SplitOutsideBrackets(Brackets.GetContents(arguments, 0), ',', false);
+                    if (mapArguments.Length == 2) {
+                        elementType = mapArguments[1].Trim();
+                    }
+                }
                 string elementName, elementArguments, elementRank;
                 CollectionTypes.SplitTypeName(elementType, out elementName, out elementArguments, out elementRank);
                 string elementCppName = TypeNames.ToCppName(elementName);

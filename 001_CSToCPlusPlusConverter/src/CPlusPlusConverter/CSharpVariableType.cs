@@ -558,13 +558,21 @@ namespace CPlusPlusConverter
                         return;
                     }
 
-                    // Every generic collection that gets this far is treated as indexable through
-                    // its first type argument. For a Dictionary<K,V> the element type built below
-                    // is therefore K, not V.
+                    // Every generic collection that gets this far is treated as indexable. For a
+                    // map such as Dictionary<K,V> the element type built below is V; otherwise it
+                    // is the first type argument.
                     HasIndexer = true;
 
+                    string elementTypeArgument = firstTypeArgument;
+                    if (this.IsMapClass)
+                    {
+                        string[] mapTypeArguments = ParseHelper.SplitOutsideBrackets(BracketHelper.GetContents(typeArguments, 0), ',', false);
+                        if (mapTypeArguments.Length == 2)
+                            elementTypeArgument = mapTypeArguments[1].Trim();
+                    }
+
                     string elementTypeName, elementTypeArguments, elementArraySizes;
-                    TypeStringHelper.SplitTypeString(firstTypeArgument, out elementTypeName, out elementTypeArguments, out elementArraySizes);
+                    TypeStringHelper.SplitTypeString(elementTypeArgument, out elementTypeName, out elementTypeArguments, out elementArraySizes);
                     string cppElementTypeName = CppTypeNames.GetCppTypeName(elementTypeName);
                     this.GenericElementType = new CSharpVariableType(elementTypeName, cppElementTypeName, elementTypeArguments, elementArraySizes, false, false, false, false, new ReadWriteStatus(), PropertyHasBeenDiscovered, false);
                     return;
