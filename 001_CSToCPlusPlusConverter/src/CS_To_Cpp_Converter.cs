@@ -42,6 +42,7 @@ internal static class ConversionRunner
 					System.Windows.Forms.Application.DoEvents();
 					System.Threading.Thread.Sleep(10);
 				}
+				conversionTask.GetAwaiter().GetResult();
 			}
 		}
 		finally
@@ -103,7 +104,10 @@ internal static class ConversionRunner
 			// In split mode the source is converted again, keyed to the header's base name,
 			// instead of using the results text passed in.
 			string baseName = _g1870._g1894(fileName);
-			RunConversion(new _g4335(sourceCode, false, baseName, "", true));
+			_g4335 splitConversion = new _g4335(sourceCode, false, baseName, "", true);
+			RunConversion(splitConversion);
+			headerText = splitConversion._g4338;
+			sourceText = splitConversion._g4339;
 		}
 		string headerContent;
 		if (splitFiles)
@@ -445,7 +449,7 @@ internal sealed class MemberSymbol : Copyright_LorriVik_g1066
 	}
 	public bool ConvertReferenceAt(ref string code, string memberName, int startIndex, string scopeText, bool isStatement, System.Collections.Generic.List<string> lines, int lineIndex, ref int currentLine, _g4504.Copyright_LorriVik_g4506 context)
 	{
-		if (Copyright_LorriVik_g461 && _g554.Length > 0)
+		if (!Copyright_LorriVik_g461 && _g554.Length > 0)
 		{
 			int position = Copyright_LorriVik_g3466._g3519(code, memberName, startIndex, false, true);
 			string qualifier;

@@ -30,7 +30,7 @@ internal static class UIRoutines_MainDialog_Convert_Backend
                 UIRoutines_MainDialog.MainDialog.SetTotalFilesToConvert(_converter.NumberOfFilesToConvert);
                 // The conversion runs on a worker task while this loop pumps messages, keeping the
                 // dialog responsive and letting progress callbacks run. An exception in the task
-                // is not rethrown here.
+                // is rethrown once it ends.
                 Task task = new Task(_converter.ConvertAndSave);
                 task.Start();
                 while (!task.IsCompleted)
@@ -38,6 +38,7 @@ internal static class UIRoutines_MainDialog_Convert_Backend
                     Application.DoEvents();
                     Thread.Sleep(10);
                 }
+                task.GetAwaiter().GetResult();
             }
         }
         finally 

@@ -50,6 +50,7 @@ internal static class SourceConverter
 				Application.DoEvents();
 				Thread.Sleep(10);
 			}
+			conversion_Task.GetAwaiter().GetResult();
 		}
 		finally
 		{
