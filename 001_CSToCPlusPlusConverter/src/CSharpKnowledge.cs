@@ -1513,8 +1513,8 @@ internal sealed class CSharpKnowledge : KnowledgeBase
             isSharedPointer = false;
         string convertedType = TypeConverter.ConvertTypeName(typeName);
 
-        // AddField already adds the field to the type and name tables, and the code after this
-        // adds it again.
+        // AddField already adds the field to the type and name tables; the code after this adds
+        // it only where it is not yet present.
         VariableKnowledge field = AddField(member.MemberName, false, declaringTypeName, convertedType, false, member.IsStatic, false, false,
             genericArguments, typeSuffix, false, member.IsPrivate, isSharedPointer, typeName);
         field.SetDeclaringType(member.DeclaringType);
@@ -1522,7 +1522,10 @@ internal sealed class CSharpKnowledge : KnowledgeBase
         string currentTypeFullName = ConversionState.Instance.CurrentTypeFullName;
         List<VariableKnowledge> typeFields;
         if (FieldsByType.TryGetValue(currentTypeFullName, out typeFields))
-            typeFields.Add(field);
+        {
+            if (!typeFields.Contains(field))
+                typeFields.Add(field);
+        }
         else
             FieldsByType.Add(currentTypeFullName, new List<VariableKnowledge>() { field });
 
@@ -1530,7 +1533,10 @@ internal sealed class CSharpKnowledge : KnowledgeBase
         {
             List<VariableKnowledge> sameNameFields;
             if (FieldsByName.TryGetValue(member.MemberName, out sameNameFields))
-                sameNameFields.Add(field);
+            {
+                if (!sameNameFields.Contains(field))
+                    sameNameFields.Add(field);
+            }
             else
                 FieldsByName.Add(member.MemberName, new List<VariableKnowledge>() { field });
         }
