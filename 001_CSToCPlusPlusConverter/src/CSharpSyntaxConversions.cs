@@ -49,10 +49,12 @@ internal static class CSharpSyntaxConversions
 		if (declarators.Length > 1) // more than one declarator
 		{
 			line = declarators[0].Trim();
-			string firstName = Identifiers.GetLastIdentifier(line, -1);
+			int firstEqualsIndex = CodeText.IndexOfCode(line, "=", 0, false, true);
+			string firstDeclaratorName = firstEqualsIndex > -1 ? line.Substring(0, firstEqualsIndex).TrimEnd() : line;
+			string firstName = Identifiers.GetLastIdentifier(firstDeclaratorName, -1);
 			// The type is whatever precedes the first declarator's name; for "int a" the name is
 			// "a" and the type is "int".
-			string declarationType = line.Substring(0, line.Length - firstName.Length).Trim();
+			string declarationType = firstDeclaratorName.Substring(0, firstDeclaratorName.Length - firstName.Length).Trim();
 
 			// Runs backwards because each line is inserted at the same position right after the
 			// current line; reverse insertion leaves the declarators in their source order.
@@ -162,7 +164,7 @@ internal static class CSharpSyntaxConversions
 								code = TextUtil.ReplaceRange(code, targetIndex, target.Length, candidate.StaticCallName);
 								// Moves the scan past the dot just handled so the next search
 								// cannot find it again.
-								dotIndex++;
+								dotIndex += candidate.StaticCallName.Length - target.Length + 1;
 							}
 						}
 						if (converted)
@@ -301,11 +303,12 @@ internal static class CSharpSyntaxConversions
 				// nearest occurrence of that text.
 				int leftIndex = TextUtil.LastIndexOfText(code, leftOperand, shiftIndex);
 
-				string unsignedOperand = "";
+				string unsignedOperand = leftOperand;
 				string resultCast = "";
 
-				// When the target is neither VB nor C++, both strings stay empty and only the
-				// extra ">" is removed, plus a ")" added after the right operand.
+				// When the target is neither VB nor C++, no casts are added: the left operand is
+				// kept inside a "(", the extra ">" is removed, and a ")" is added after the right
+				// operand.
 				if (App.TargetIsVb)
 				{
 					switch (leftType)

@@ -510,7 +510,7 @@ internal static class JavaConstructConverter
             bool isNegative = TextSearch.StartsWithChar(leftOperand, '-');
             string typeName = TypeResolver.GetTypeName(leftOperand, false);
             int leftIndex = TextSearch.LastIndexOfText(line, leftOperand, position);
-            string unsignedOperand = "";
+            string unsignedOperand = leftOperand;
             string signedCast = "";
             if (App.TargetIsCSharp)
             {
