@@ -409,9 +409,9 @@ internal abstract class ProjectBase
 
                     string newRelativeFolder;
                     if (relativeFolder.Length > 0)
-                        newRelativeFolder = relativeFolder;
+                        newRelativeFolder = relativeFolder + System.IO.Path.DirectorySeparatorChar;
                     else
-                        newRelativeFolder = selectedFolder;
+                        newRelativeFolder = "";
 
                     int i = -1;
                     // Include values are re-rooted on the projitems folder. A
@@ -425,11 +425,11 @@ internal abstract class ProjectBase
                         if (Strings.StartsWith(afterInclude, "$(MSBuildThisFileDirectory)"))
                         {
                             projItemsText = projItemsText.Remove(ii, "$(MSBuildThisFileDirectory)".Length);
-                            projItemsText = projItemsText.Insert(ii, newRelativeFolder + System.IO.Path.DirectorySeparatorChar);
+                            projItemsText = projItemsText.Insert(ii, newRelativeFolder);
                         }
                         else if (!(Strings.StartsWith(afterInclude, "..") || Strings.StartsWith(afterInclude, "$")))
                         {
-                            projItemsText = projItemsText.Insert(ii, newRelativeFolder + System.IO.Path.DirectorySeparatorChar);
+                            projItemsText = projItemsText.Insert(ii, newRelativeFolder);
                         }
                     }
 
@@ -592,7 +592,7 @@ internal abstract class ProjectBase
                     else if (localFilename.Contains("*"))
                     {
                         // A wildcard without "**" searches only that one folder.
-                        var rFiles = System.IO.Directory.GetFiles(localFolder, localFilename);
+                        var rFiles = System.IO.Directory.Exists(localFolder) ? System.IO.Directory.GetFiles(localFolder, localFilename) : new string[0];
                         files.AddRange(rFiles);
 
                         for (int i2 = 0; i2 < files.Count; i2++)

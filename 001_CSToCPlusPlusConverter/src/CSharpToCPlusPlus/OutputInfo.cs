@@ -368,10 +368,10 @@ namespace CSharpToCPlusPlus
                         // left as they are.
                         if (subFolder.Length > 0)
                         {
-                            folderBase = subFolder;
+                            folderBase = subFolder + System.IO.Path.DirectorySeparatorChar;
                         }
                         else
-                            folderBase = baseFolder;
+                            folderBase = "";
                         int fileIndex2 = -1;
                         // Each Insert or Remove shifts the text, but the search always resumes one
                         // character after the current "Include=\"" match, so the inserted prefix
@@ -383,10 +383,10 @@ namespace CSharpToCPlusPlus
                             if (substring.StartsWith("$(MSBuildThisFileDirectory)"))
                             {
                                 contents2 = contents2.Remove(fileIndex3, "$(MSBuildThisFileDirectory)".Length);
-                                contents2 = contents2.Insert(fileIndex3, folderBase + System.IO.Path.DirectorySeparatorChar);
+                                contents2 = contents2.Insert(fileIndex3, folderBase);
                             }
                             else if (!substring.StartsWith("..") && !substring.StartsWith("$"))
-                                contents2 = contents2.Insert(fileIndex3, folderBase + System.IO.Path.DirectorySeparatorChar);
+                                contents2 = contents2.Insert(fileIndex3, folderBase);
                         }
                         // The recursive call works on the rewritten shared-items text with the
                         // same output lists, so its items collect alongside those of the main
@@ -559,7 +559,8 @@ namespace CSharpToCPlusPlus
                         }
                         else if (containingFolder.EndsWith("\\*") || containingFolder.EndsWith("/*"))
                         {
-                            var subFolders = Directory.GetDirectories(containingFolder.Substring(0, containingFolder.Length - "\\*".Length));
+                            string wildcardParent = containingFolder.Substring(0, containingFolder.Length - "\\*".Length);
+                            var subFolders = Directory.Exists(wildcardParent) ? Directory.GetDirectories(wildcardParent) : new string[0];
                             foreach (var subFolder in subFolders)
                             {
                                 string[] subFolderFiles = Directory.GetFiles(subFolder, fileName);
@@ -578,7 +579,7 @@ namespace CSharpToCPlusPlus
                         }
                         else if (fileName.IndexOf('*') > -1)
                         {
-                            string[] fileMatchesInFolder = Directory.GetFiles(containingFolder, fileName);
+                            string[] fileMatchesInFolder = Directory.Exists(containingFolder) ? Directory.GetFiles(containingFolder, fileName) : new string[0];
                             fileNameMatches.AddRange(fileMatchesInFolder);
                             for (int ij = 0; ij < fileNameMatches.Count; ij++)
                             {
