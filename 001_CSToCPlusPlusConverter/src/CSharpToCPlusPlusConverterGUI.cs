@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 namespace CSharpToCPlusPlus;
 
@@ -388,6 +389,7 @@ internal sealed class ProjectConverter : ProjectConverterBase
 		ReadProjectFile(sourceFolder, projectFile, out projectFolder, out projectText, out projectEncoding, codeFiles, otherFiles, references, projectReferences, contentFiles, otherItems, out cancelled);
 		if (cancelled)
 		{
+			ResetProjectState();
 			return;
 		}
 		string userFile = projectFile + ".user";
@@ -396,10 +398,12 @@ internal sealed class ProjectConverter : ProjectConverterBase
 		WriteProjectFile(sourceFolder, targetFolder, projectName, projectText, userFileExists, userFile, overwriteExisting, projectFile, out writeFailed);
 		if (writeFailed)
 		{
+			ResetProjectState();
 			return;
 		}
 		if (!CopyProjectFiles(targetFolder, codeFiles, sourceFolder, otherFiles))
 		{
+			ResetProjectState();
 			return;
 		}
 		if (!UserInterface.IsConsoleMode)
@@ -466,12 +470,18 @@ class SnippetConverter
 internal static class SnippetConverter
 {
 	private static readonly BackgroundWorker worker;
+	private static Exception workerError;
 	static SnippetConverter()
 	{
 		worker = new BackgroundWorker();
 		worker.WorkerReportsProgress = true;
 		worker.WorkerSupportsCancellation = true;
 		worker.DoWork += new DoWorkEventHandler(DoWork);
+		worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(WorkerCompleted);
+	}
+	private static void WorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+	{
+		workerError = e.Error;
 	}
 	/// <summary>
 	/// Runs the collection passes in a fixed order, with types first, then base classes, members,
@@ -553,12 +563,17 @@ internal static class SnippetConverter
 			}
 			else
 			{
+				workerError = null;
 				worker.RunWorkerAsync(request);
 				while (worker.IsBusy)
 				{
 					// Because events are processed here, user input can run code while a
 					// conversion is in progress.
 					Application.DoEvents();
+				}
+				if (workerError != null)
+				{
+					ExceptionDispatchInfo.Capture(workerError).Throw();
 				}
 			}
 			convertedCode = request.ConvertedCode;

@@ -176,6 +176,7 @@ internal static class EntryPoint
     /// A single worker is shared by all calls, so only one conversion can run on it at a time.
     /// </summary>
     private static readonly global::System.ComponentModel.BackgroundWorker bw;
+    private static System.Exception workerError;
 
     static EntryPoint()
     {
@@ -183,6 +184,7 @@ internal static class EntryPoint
         bw.WorkerReportsProgress = true;
         bw.WorkerSupportsCancellation = true;
         bw.DoWork += Bw_DoWork;
+        bw.RunWorkerCompleted += (sender, e) => workerError = e.Error;
     }
 
     private sealed class MyArg
@@ -296,6 +298,7 @@ internal static class EntryPoint
             }
             else
             {
+                workerError = null;
                 bw.RunWorkerAsync(arg);
                 // DoEvents keeps the window responsive while the worker runs. This busy-wait can
                 // also re-enter UI event handlers.
@@ -303,6 +306,8 @@ internal static class EntryPoint
                 {
                     global::System.Windows.Forms.Application.DoEvents();
                 }
+                if (workerError != null)
+                    System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(workerError).Throw();
             }
             return arg.Result;
         }

@@ -3,12 +3,14 @@ internal static class CSharpToPythonCode {
   /// One shared worker; RunWorkerAsync throws if a second conversion starts while it is still busy.
   /// </summary>
   private static readonly System.ComponentModel.BackgroundWorker BackgroundWorker_Convert;
+  private static System.Exception workerError;
 
   static CSharpToPythonCode() {
     BackgroundWorker_Convert = new System.ComponentModel.BackgroundWorker();
     BackgroundWorker_Convert.WorkerReportsProgress = true;
     BackgroundWorker_Convert.WorkerSupportsCancellation = true;
     BackgroundWorker_Convert.DoWork += new System.ComponentModel.DoWorkEventHandler(BackgroundWorker_Convert_DoWork);
+    BackgroundWorker_Convert.RunWorkerCompleted += (sender, e) => workerError = e.Error;
   }
 
   private static void BackgroundWorker_Convert_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e) {
@@ -85,6 +87,7 @@ internal static class CSharpToPythonCode {
         // message pump are not needed.
         BackgroundWorker_Convert_DoWork(null, new System.ComponentModel.DoWorkEventArgs(ConvertArgs));
       } else {
+        workerError = null;
         BackgroundWorker_Convert.RunWorkerAsync(ConvertArgs);
 
         // DoEvents keeps pumping UI messages while the worker runs, so the form stays responsive
@@ -92,6 +95,8 @@ internal static class CSharpToPythonCode {
         while (BackgroundWorker_Convert.IsBusy) {
           System.Windows.Forms.Application.DoEvents();
         }
+        if (workerError != null)
+          System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(workerError).Throw();
       }
 
       return ConvertArgs.PythonCode;

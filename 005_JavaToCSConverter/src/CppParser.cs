@@ -8,6 +8,7 @@ internal static class CppParser
 	/// There is one shared worker, so only one parse can run at a time.
 	/// </summary>
 	private static readonly BackgroundWorker worker;
+	private static System.Exception workerError;
 
 	static CppParser()
 	{
@@ -15,6 +16,7 @@ internal static class CppParser
 		worker.WorkerReportsProgress = true;
 		worker.WorkerSupportsCancellation = true;
 		worker.DoWork += Worker_DoWork;
+		worker.RunWorkerCompleted += (sender, e) => workerError = e.Error;
 	}
 
 	private static void Worker_DoWork(object sender, DoWorkEventArgs e)
@@ -120,6 +122,7 @@ internal static class CppParser
 			}
 			else
 			{
+				workerError = null;
 				worker.RunWorkerAsync(arg);
 				// Keeps the window responsive by pumping messages while the worker runs. Parse
 				// does not return until the worker is done, so the caller still sees a call that
@@ -128,6 +131,8 @@ internal static class CppParser
 				{
 					Application.DoEvents();
 				}
+				if (workerError != null)
+					System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(workerError).Throw();
 			}
 
 			result = arg.Result;
