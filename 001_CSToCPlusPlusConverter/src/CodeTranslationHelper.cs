@@ -195,9 +195,9 @@ internal static class CodeTranslationHelper
 							string typeArgs = code.Substring(startIndex, 1 + colonIndex - startIndex);
 							// typeArgs already includes its brackets, so "Dictionary<K,
 							// V>.Enumerator" becomes
-							// "System.Collections.Generic.IEnumerator<System.Collections.DictionaryEntry<K,
+							// "System.Collections.Generic.IEnumerator<System.Collections.Generic.KeyValuePair<K,
 							// V>>".
-							code = code.ReplaceRange(matchIndex, endIndex - matchIndex, "System.Collections.Generic.IEnumerator" + startSymbol + "System.Collections.DictionaryEntry" + typeArgs + endSymbol);
+							code = code.ReplaceRange(matchIndex, endIndex - matchIndex, "System.Collections.Generic.IEnumerator" + startSymbol + "System.Collections.Generic.KeyValuePair" + typeArgs + endSymbol);
 						}
 					}
 				}
