@@ -167,8 +167,7 @@ internal abstract class CSharpConversionBase : _g840
             foreach (string key in aliases.Keys)
             {
                 int tempIndex = -1;
-                // Searching restarts one past the last hit, so a replacement that contains its own
-                // key is found again.
+                // Searching restarts just past the inserted text of the last hit.
                 while ((tempIndex = Copyright_LorriVik_g3466._g3520(line, key, tempIndex + 1, true)) > -1)
                 {
                     // Matches failing the _g4060 check are skipped and left in place.
@@ -183,6 +182,7 @@ internal abstract class CSharpConversionBase : _g840
                         }
 
                         line = _g1083._g1085(line, tempIndex, key.Length, aliases[key]);
+                        tempIndex += aliases[key].Length - 1;
                     }
                 }
             }

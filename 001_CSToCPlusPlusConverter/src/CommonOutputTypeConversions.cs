@@ -130,8 +130,8 @@ internal abstract class CommonOutputTypeConversions : TypeConversionsBase
         foreach (string key in replacements.Keys)
         {
             int index = -1;
-            // The search starts again one character past the last match, and the line may have
-            // changed in length by then.
+            // The search starts again just past the inserted text of the last match, and the line
+            // may have changed in length by then.
             while ((index = StringHelper.IndexOfWord(line, key, index + 1, true)) > -1)
             {
                 if (WordBoundary.IsWholeWordAt(line, index, key, false))
@@ -142,6 +142,7 @@ internal abstract class CommonOutputTypeConversions : TypeConversionsBase
                     if (afterKey < line.Length && StringHelper.MatchesAt(line, afterKey, "::", false, true, true))
                         line = StringHelper.ReplaceAt(line, afterKey, "::".Length, ".");
                     line = StringHelper.ReplaceAt(line, index, key.Length, replacements[key]);
+                    index += replacements[key].Length - 1;
                 }
             }
         }

@@ -214,6 +214,7 @@ abstract class _g2386 : _g2827
                     continue;
 
                 code = _g2749._g2790(code, index, key.Length, replacements[key]);
+                index += replacements[key].Length - 1;
             }
         }
     }
