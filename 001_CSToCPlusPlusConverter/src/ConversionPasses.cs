@@ -1859,6 +1859,7 @@ internal static class ConversionPasses
             bool joinToPrevious = false;
             bool isEnumBody = false;
             string trailingComment = "";
+            string templateFollower = "";
             try
             {
                 bool isComment = false;
@@ -1948,13 +1949,13 @@ internal static class ConversionPasses
                                     continue;
                                 }
                                 // A template line and the line it applies to are written together.
-                                // The next line is written now and marked "ignore", so it is not
-                                // processed a second time.
+                                // The next line is written right after this one and marked "ignore",
+                                // so it is not processed a second time.
                                 if (TextUtility.StartsWithAt(line, 0, "template", true, false, true) && lineIndex + 1 < lines.Count && CppHelpers.IsTemplateContinuation(lines[lineIndex + 1]))
                                 {
                                     string nextLine = lines[lineIndex + 1].TrimEnd('\r');
                                     nextLine = TextUtility.NormalizeLine(nextLine);
-                                    output.Append("\r\n" + nextLine);
+                                    templateFollower = nextLine;
                                     lines[lineIndex + 1] = "ignore";
                                 }
                                 OperatorConverter.Convert(ref line);
@@ -2057,6 +2058,10 @@ internal static class ConversionPasses
                 {
                     output.Append(" " + pendingComment);
                     pendingComment = "";
+                }
+                if (templateFollower.Length > 0)
+                {
+                    output.Append("\r\n" + templateFollower);
                 }
             }
             catch (Exception)

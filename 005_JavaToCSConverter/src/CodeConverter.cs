@@ -1084,6 +1084,7 @@ internal static class CodeConverter
 			bool joinWithPrevious = false;
 			bool isNamespaceLine = false;
 			string trailingComment = "";
+			string templateFollower = "";
 			try
 			{
 				bool isComment = false;
@@ -1191,13 +1192,13 @@ internal static class CodeConverter
 								// to the C++ "->".
 								line = TextUtils.ReplaceToken(line, "=>", "->", true, false, true);
 								// A template line followed by its continuation has the
-								// continuation written straight to output and the continuation
+								// continuation written right after it and the continuation
 								// line set to "ignore", so it is not processed twice.
 								if (TextUtils.StartsWithToken(line, 0, "template", true, false, true) && index + 1 < lines.Count && ConversionHelpers.IsTemplateContinuation(lines[index + 1]))
 								{
 									string nextLine = lines[index + 1].TrimEnd('\r');
 									nextLine = TextUtils.ConvertLeadingWhitespace(nextLine);
-									output.Append("\r\n" + nextLine);
+									templateFollower = nextLine;
 									lines[index + 1] = "ignore";
 								}
 								TemplateSyntax.Convert(ref line);
@@ -1315,6 +1316,10 @@ internal static class CodeConverter
 				{
 					output.Append(" " + pendingComment);
 					pendingComment = "";
+				}
+				if (templateFollower.Length > 0)
+				{
+					output.Append("\r\n" + templateFollower);
 				}
 			}
 			catch
