@@ -45,6 +45,7 @@ internal static class ConversionRunner
                     Application.DoEvents();
                     Thread.Sleep(10);
                 }
+                task.GetAwaiter().GetResult();
             }
         }
         finally
