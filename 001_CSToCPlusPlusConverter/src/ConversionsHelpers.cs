@@ -225,6 +225,10 @@ internal static partial class ConversionsHelpers
 		{
 			int openParen = code.IndexOf('(', end);
 			int closeParen = Brackets.FindMatchingClose(code, openParen);
+			if (closeParen == -1)
+			{
+				return;
+			}
 			string argument = Brackets.Contents(code, openParen, closeParen);
 			if (argument.Length > 0)
 			{
@@ -374,10 +378,10 @@ internal static partial class ConversionsHelpers
 	{
 		code = StringHelper.ReplaceWord(code, "::Enumerator", "::const_iterator", true, false, !App.IsVisualBasic);
 
-		ReplaceTypeName(ref code, "IntPtr", "std::intptr_t");
 		ReplaceTypeName(ref code, "System::IntPtr", "std::intptr_t");
-		ReplaceTypeName(ref code, "UIntPtr", "std::uintptr_t");
+		ReplaceTypeName(ref code, "IntPtr", "std::intptr_t");
 		ReplaceTypeName(ref code, "System::UIntPtr", "std::uintptr_t");
+		ReplaceTypeName(ref code, "UIntPtr", "std::uintptr_t");
 
 		foreach (string key in _g1705.Keys)
 		{
