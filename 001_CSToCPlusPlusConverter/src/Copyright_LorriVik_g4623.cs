@@ -482,11 +482,11 @@ class EnumTypeInfo : _g990
 					variableName, lines, ref lineOffset, 
 					state._g4373, _g397);
 			}
-			// NestedDeclaration is read here without a null check, so this branch assumes the enum
-			// has a nested declaration.
-			if(!NestedDeclaration._g4509 || Options._g828._g838)
+			// An enum without a nested declaration has its type name qualified with no further
+			// checks.
+			if(NestedDeclaration == null || !NestedDeclaration._g4509 || Options._g828._g838)
 			{
-				if (!NestedDeclaration._g3769 || _g719._g724(code, typeName, index))
+				if (NestedDeclaration == null || !NestedDeclaration._g3769 || _g719._g724(code, typeName, index))
 				{
 					string _TypePrefix;
 					if (QualifyTypeNames)
