@@ -590,7 +590,7 @@ internal static class DeclarationConverter
 	{
 		converted = "";
 
-		if (CodeText.ContainsOutsideStrings(line, 0, '(', true))
+		if (CodeText.ContainsOutsideStrings(line, 0, '(', true) && !(TextUtils.StartsWith(line.TrimStart(), "var") && CodeText.CharAfterWhitespace(line.TrimStart(), "var".Length) == '('))
 		{
 			int openParen = line.IndexOf('(');
 			int closeParen = Brackets.FindClosingParen(line, openParen);
