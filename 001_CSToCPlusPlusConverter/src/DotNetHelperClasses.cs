@@ -253,19 +253,20 @@ public:
 #include <sstream>
 #include <vector>
 #include <algorithm>
+#include <cwctype>
 
 class {StringHelperClassName}
 {{
 public:
 	static std::wstring toLower(std::wstring source)
 	{{
-		std::transform(source.begin(), source.end(), source.begin(), [](unsigned char c){{ return std::tolower(c); }});
+		std::transform(source.begin(), source.end(), source.begin(), [](wchar_t c){{ return static_cast<wchar_t>(std::towlower(c)); }});
 		return source;
 	}}
 
 	static std::wstring toUpper(std::wstring source)
 	{{
-		std::transform(source.begin(), source.end(), source.begin(), [](unsigned char c){{ return std::toupper(c); }});
+		std::transform(source.begin(), source.end(), source.begin(), [](wchar_t c){{ return static_cast<wchar_t>(std::towupper(c)); }});
 		return source;
 	}}
 
@@ -501,6 +502,7 @@ public:
 #include <vector>
 #include <stdexcept>
 #include <cctype>
+#include <cwctype>
 #include <algorithm>
 #include <codecvt>
 #include <locale>
@@ -510,13 +512,13 @@ class {StringHelperClassName}
 public:
 	static std::u16string toLower(std::u16string source)
 	{{
-		std::transform(source.begin(), source.end(), source.begin(), [](unsigned char c){{ return std::tolower(c); }});
+		std::transform(source.begin(), source.end(), source.begin(), [](char16_t c){{ return static_cast<char16_t>(std::towlower(c)); }});
 		return source;
 	}}
 
 	static std::u16string toUpper(std::u16string source)
 	{{
-		std::transform(source.begin(), source.end(), source.begin(), [](unsigned char c){{ return std::toupper(c); }});
+		std::transform(source.begin(), source.end(), source.begin(), [](char16_t c){{ return static_cast<char16_t>(std::towupper(c)); }});
 		return source;
 	}}
 
@@ -592,7 +594,8 @@ public:
 	template<typename T>
 	static T fromString(const std::u16string &subject)
 	{{
-		std::istringstream ss(subject);
+		std::wstring_convert<std::codecvt_utf8_utf16<char16_t>, char16_t> convert;
+		std::istringstream ss(convert.to_bytes(subject));
 		T target;
 		ss >> target;
 		return target;
@@ -632,6 +635,7 @@ public:
 #include <vector>
 #include <stdexcept>
 #include <cctype>
+#include <cwctype>
 #include <algorithm>
 #include <codecvt>
 #include <locale>
@@ -641,13 +645,13 @@ class {StringHelperClassName}
 public:
 	static std::u32string toLower(std::u32string source)
 	{{
-		std::transform(source.begin(), source.end(), source.begin(), [](unsigned char c){{ return std::tolower(c); }});
+		std::transform(source.begin(), source.end(), source.begin(), [](char32_t c){{ return static_cast<char32_t>(std::towlower(c)); }});
 		return source;
 	}}
 
 	static std::u32string toUpper(std::u32string source)
 	{{
-		std::transform(source.begin(), source.end(), source.begin(), [](unsigned char c){{ return std::toupper(c); }});
+		std::transform(source.begin(), source.end(), source.begin(), [](char32_t c){{ return static_cast<char32_t>(std::towupper(c)); }});
 		return source;
 	}}
 
@@ -723,7 +727,8 @@ public:
 	template<typename T>
 	static T fromString(const std::u32string &subject)
 	{{
-		std::istringstream ss(subject);
+		std::wstring_convert<std::codecvt_utf8<char32_t>, char32_t> convert;
+		std::istringstream ss(convert.to_bytes(subject));
 		T target;
 		ss >> target;
 		return target;
@@ -853,7 +858,7 @@ public:
 	template<typename T>
 	static T fromString(const std::u8string &subject)
 	{{
-		std::istringstream ss(subject);
+		std::istringstream ss(std::string(subject.begin(), subject.end()));
 		T target;
 		ss >> target;
 		return target;

@@ -180,18 +180,19 @@ internal static class HelperClasses
                    "#include <string>" + '\r' +
                    "#include <sstream>" + '\r' +
                    "#include <vector>" + '\r' +
-                   "#include <algorithm>" + '\r' + '\r' +
+                   "#include <algorithm>" + '\r' +
+                   "#include <cwctype>" + '\r' + '\r' +
                    "class " + StringHelperClassName + '\r' +
                    "{" + '\r' +
                    "public:" + '\r' +
                    "\t" + "static std::wstring toLower(std::wstring source)" + '\r' +
                    "\t" + "{" + '\r' +
-                   "\t\t" + "std::transform(source.begin(), source.end(), source.begin(), [](unsigned char c){ return std::tolower(c); });" + '\r' +
+                   "\t\t" + "std::transform(source.begin(), source.end(), source.begin(), [](wchar_t c){ return static_cast<wchar_t>(std::towlower(c)); });" + '\r' +
                    "\t\t" + "return source;" + '\r' +
                    "\t" + "}" + '\r' + '\r' +
                    "\t" + "static std::wstring toUpper(std::wstring source)" + '\r' +
                    "\t" + "{" + '\r' +
-                   "\t\t" + "std::transform(source.begin(), source.end(), source.begin(), [](unsigned char c){ return std::toupper(c); });" + '\r' +
+                   "\t\t" + "std::transform(source.begin(), source.end(), source.begin(), [](wchar_t c){ return static_cast<wchar_t>(std::towupper(c)); });" + '\r' +
                    "\t\t" + "return source;" + '\r' +
                    "\t" + "}" + '\r' + '\r' +
                    "\t" + "static std::wstring trimStart(std::wstring source, const std::wstring &trimChars = L\" \\t\\n\\r\\v\\f\")" + '\r' +
