@@ -1650,7 +1650,7 @@ internal static class DotNetLibraryConversion
 		if (nextPos < editedLine.Length && LineParser.IsTokenAt(editedLine, nextPos, ".Contains(", false, true, true))
 		{
 			int openParenthPos = editedLine.IndexOf('(', nextPos);
-			int closeParenthPos = editedLine.IndexOf(')', nextPos);
+			int closeParenthPos = Brackets.GetCloseParenthPos(editedLine, openParenthPos);
 			if (closeParenthPos > -1)
 			{
 				string item = Brackets.GetInside(editedLine, openParenthPos, closeParenthPos);
@@ -1695,7 +1695,7 @@ internal static class DotNetLibraryConversion
 		if (nextPos < editedLine.Length && LineParser.IsTokenAt(editedLine, nextPos, ".ForEach(", false, true, true))
 		{
 			int openParenthPos = editedLine.IndexOf('(', nextPos);
-			int closeParenthPos = editedLine.IndexOf(')', nextPos);
+			int closeParenthPos = Brackets.GetCloseParenthPos(editedLine, openParenthPos);
 			if (closeParenthPos > -1)
 			{
 				string action = Brackets.GetInside(editedLine, openParenthPos, closeParenthPos);
@@ -3635,6 +3635,10 @@ internal static class DotNetLibraryConversion
 						replacement += " << std::nouppercase";
 					}
 					currentPlaceholderNum++;
+				}
+				if (formatString.Length > 0)
+				{
+					replacement = replacement + " << \"" + formatString + "\"";
 				}
 				if (is_System_Console_WriteLine)
 				{
