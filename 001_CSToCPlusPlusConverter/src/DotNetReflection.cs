@@ -467,10 +467,10 @@ public static class DotNetReflection
                 {
                     string newestVersionFolderPath = FindLatestVersionFolderPathInSdkFolder(directoryPath);
 
-                    // A framework folder with no version sub-folder stops the scan and returns
-                    // what was gathered so far; later frameworks are not listed.
+                    // A framework folder with no version sub-folder is skipped; later frameworks
+                    // are still listed.
                     if (newestVersionFolderPath.Length == 0)
-                        return packagesFolderPaths;
+                        continue;
 
                     if (packagesFolderPaths.Count > 0 && StringHelper.EndsWithOrdinal(directoryPath, Microsoft_NetCore_App_Name))
                         packagesFolderPaths.Insert(0, newestVersionFolderPath);
