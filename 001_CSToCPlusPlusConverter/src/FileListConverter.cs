@@ -5,6 +5,7 @@ namespace CSharpToCPlusPlus;
 internal static class FileListConverter
 {
 	private static readonly System.ComponentModel.BackgroundWorker worker = new System.ComponentModel.BackgroundWorker();
+	private static Exception workerError;
 
 	static FileListConverter()
 	{
@@ -12,6 +13,12 @@ internal static class FileListConverter
 		worker.WorkerSupportsCancellation = true;
 		worker.DoWork += new System.ComponentModel.DoWorkEventHandler(Worker_DoWork);
 		worker.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(Worker_ProgressChanged);
+		worker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(Worker_RunWorkerCompleted);
+	}
+
+	private static void Worker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+	{
+		workerError = e.Error;
 	}
 
 	public static void Refresh()
@@ -366,6 +373,7 @@ internal static class FileListConverter
 			}
 			else
 			{
+				workerError = null;
 				worker.RunWorkerAsync(job);
 				// Blocks until the worker finishes while pumping messages, so progress events and
 				// the cancel control still reach the form and the job's error count is final when
@@ -373,6 +381,10 @@ internal static class FileListConverter
 				while (worker.IsBusy)
 				{
 					System.Windows.Forms.Application.DoEvents(); // keep the user interface responsive
+				}
+				if (workerError != null)
+				{
+					throw workerError;
 				}
 			}
 

@@ -14,6 +14,7 @@ static class BackgroundRoutines
     /// it is still busy.
     /// </summary>
     private static readonly System.ComponentModel.BackgroundWorker worker;
+    private static System.Exception workerError;
     /// <summary>
     /// Set just before the worker starts, because DoWork takes no argument and reads the project
     /// from here.
@@ -26,6 +27,7 @@ static class BackgroundRoutines
         worker.WorkerReportsProgress = true;
         worker.WorkerSupportsCancellation = true;
         worker.DoWork += BackgroundWorker_DoWork;
+        worker.RunWorkerCompleted += (sender, e) => workerError = e.Error;
         worker.ProgressChanged += BackgroundWorker_ProgressChanged;
     }
 
@@ -116,6 +118,7 @@ static class BackgroundRoutines
                 // The form is given the file list before the worker starts so that the first
                 // reports have something to update.
                 ConverterMain.ProgressForm.initializeProgress(projectToConvert.originalSourceCodeFiles);
+                workerError = null;
                 worker.RunWorkerAsync();
                 // Keeps the message loop running so that ProgressChanged can be delivered while
                 // this method waits. The 1 ms sleep stops the wait from using a full processor
@@ -125,6 +128,8 @@ static class BackgroundRoutines
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(1);
                 }
+                if (workerError != null)
+                    System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(workerError).Throw();
             }
         }
         finally

@@ -8,12 +8,14 @@ using System.Windows.Forms;
 internal static class ConversionRunner
 {
 	static readonly BackgroundWorker Worker;
+	private static System.Exception workerError;
 	static ConversionRunner()
 	{
 		Worker = new BackgroundWorker();
 		Worker.WorkerReportsProgress = true;
 		Worker.WorkerSupportsCancellation = true;
 		Worker.DoWork += Worker_DoWork;
+		Worker.RunWorkerCompleted += (sender, e) => workerError = e.Error;
 		Worker.ProgressChanged += Worker_ProgressChanged;
 	}
 
@@ -342,12 +344,15 @@ internal static class ConversionRunner
 			}
 			else
 			{
+				workerError = null;
 				Worker.RunWorkerAsync(arguments);
 
 				while (Worker.IsBusy)
 				{
 					Application.DoEvents();
 				}
+				if (workerError != null)
+					System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(workerError).Throw();
 			}
 			errorCount = arguments.ErrorCount;
 		}

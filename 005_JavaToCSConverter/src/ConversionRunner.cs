@@ -9,6 +9,7 @@ using System.Windows.Forms;
 internal static class ConversionRunner
 {
 	private static readonly System.ComponentModel.BackgroundWorker worker;
+	private static System.Exception workerError;
 
 	/// <summary>
 	/// The worker is created once per process and reused for every conversion, so the handlers
@@ -21,6 +22,7 @@ internal static class ConversionRunner
 		worker.WorkerReportsProgress = true;
 		worker.WorkerSupportsCancellation = true;
 		worker.DoWork += Worker_DoWork;
+		worker.RunWorkerCompleted += (sender, e) => workerError = e.Error;
 		worker.ProgressChanged += Worker_ProgressChanged;
 	}
 
@@ -120,6 +122,7 @@ internal static class ConversionRunner
 				// first progress report has a valid range.
 				Program.MainForm.BeginProgress(currentJob.FileCount);
 
+				workerError = null;
 				worker.RunWorkerAsync();
 
 				// Pumps the message loop until the worker finishes so ProgressChanged, which is
@@ -130,6 +133,8 @@ internal static class ConversionRunner
 					System.Windows.Forms.Application.DoEvents();
 					System.Threading.Thread.Sleep(1);
 				}
+				if (workerError != null)
+					System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(workerError).Throw();
 			}
 		}
 		finally
