@@ -133,7 +133,7 @@ public static class FileSystem
 			string dir = Path.GetDirectoryName(filePath);
 			// Path.GetDirectoryName gives an empty string for a bare file name, and
 			// Directory.CreateDirectory throws on empty.
-			if(!Directory.Exists(dir))
+			if(!string.IsNullOrEmpty(dir) && !Directory.Exists(dir))
 			{
 				Directory.CreateDirectory(dir);
 			}
