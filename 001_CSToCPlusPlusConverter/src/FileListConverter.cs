@@ -551,8 +551,7 @@ internal static class FileListConverter
 							targetName = fileName.Substring(0, fileName.Length - App.SourceExtension.Length) + ".h";
 						}
 						// Without keepStructure and with no relative folder, all files go straight
-						// into the output directory, so identical file names map to the same key
-						// and the later file replaces the earlier one.
+						// into the output directory, so identical file names map to the same path.
 						targetPath = OutputDirectory + System.IO.Path.DirectorySeparatorChar + targetName;
 					}
 				}
@@ -577,8 +576,15 @@ internal static class FileListConverter
 				string content;
 				System.Text.Encoding encoding;
 				FileIO.ReadFile(sourceFiles[index], out content, out encoding);
-				// Keyed by target path, so two sources mapping to the same target leave only the
-				// last one read.
+				// Keyed by target path; when a target is already taken a number is appended.
+				string extension = System.IO.Path.GetExtension(targetPath);
+				string basePath = targetPath.Substring(0, targetPath.Length - extension.Length);
+				int copy = 1;
+				while (codeFiles.ContainsKey(targetPath))
+				{
+					copy++;
+					targetPath = basePath + " - " + copy + extension;
+				}
 				codeFiles[targetPath] = new CodeFile(content, encoding, sourceFiles[index], targetPath, OutputDirectory);
 			}
 		}

@@ -83,8 +83,15 @@ public class FolderConverter
 			string text;
 			Encoding encoding;
 			FileIO.ReadFile(sourceFiles[i], out text, out encoding);
-			// Keyed by target path, so two sources that map to the same target leave only the one
-			// loaded last.
+			// Keyed by target path; when a target is already taken a number is appended, as for
+			// extracted types.
+			string basePath = targetPath.Substring(0, targetPath.Length - extension.Length);
+			int copy = 1;
+			while (files.ContainsKey(targetPath))
+			{
+				copy++;
+				targetPath = basePath + " - " + copy + extension;
+			}
 			files[targetPath] = new ConversionFile(text, encoding, sourceFiles[i], targetPath, targetFolder);
 		}
 	}

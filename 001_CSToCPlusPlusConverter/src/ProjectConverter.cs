@@ -85,6 +85,15 @@ public sealed class ProjectConverter
 
             FileHelper.ReadFile(_sourceFiles[i], out code, out encoding);
 
+            // When a target is already taken a number is appended, as for extracted types.
+            string extension = Path.GetExtension(targetPath);
+            string basePath = targetPath.Substring(0, targetPath.Length - extension.Length);
+            int suffix = 1;
+            while (files.ContainsKey(targetPath))
+            {
+                suffix++;
+                targetPath = basePath + " - " + suffix.ToString() + extension;
+            }
             files[targetPath] = new ConversionFile(code, encoding, _sourceFiles[i], targetPath, _targetFolder);
         }
     }
