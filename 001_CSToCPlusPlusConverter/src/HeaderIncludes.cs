@@ -259,7 +259,7 @@ internal static class HeaderIncludes
 			{
 				if (ConversionSettings.UseModules)
 				{
-					headers += "import " + filename + ";\r\n";
+					headers += "import " + NamespaceClassFilePath.ModuleName(filename) + ";\r\n";
 				}
 				else
 				{

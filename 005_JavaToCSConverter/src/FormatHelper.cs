@@ -220,7 +220,7 @@ static class FormatHelper
 			{
 				if (FolderConversion.UseCppModules)
 				{
-					fileIncludes += "import " + include + ";\r\n";
+					fileIncludes += "import " + FileUtility.ToModuleName(include) + ";\r\n";
 				}
 				else
 				{

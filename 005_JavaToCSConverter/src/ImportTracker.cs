@@ -224,9 +224,9 @@ internal static class ImportTracker {
             {
                 if (Copyright_LorriVik_g136._g144)
                 {
-                    // In the import-style output the path is used as written, with no relative
-                    // adjustment, unlike the source imports below.
-                    imports += "import " + path + ";\r\n";
+                    // In the import-style output the module name of the path is used, with no
+                    // relative adjustment, unlike the source imports below.
+                    imports += "import " + Copyright_LorriVik_g1126._g1135(path) + ";\r\n";
                 }
                 else
                 {
