@@ -249,7 +249,7 @@ internal static class IncludeManager
             {
                 if (OutputSettings.UseModules)
                 {
-                    includeFiles += "import " + header + ";\r\n";
+                    includeFiles += "import " + PathHelper.GetModuleName(header) + ";\r\n";
                 }
                 else
                 {
