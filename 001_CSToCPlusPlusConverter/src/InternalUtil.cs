@@ -661,7 +661,7 @@ internal static class InternalUtil
         for (int j = startIndex; j < statements.Count; j++)
         {
             var next = statements[j].Trim();
-            if (next.Length > 0 && !StringUtil.StartsWithText(next, StatementUtil.CommentMarker))
+            if (next.Length > 0 && next != IgnoredStatement && !StringUtil.StartsWithText(next, StatementUtil.CommentMarker))
             {
                 string comment;
                 StatementUtil.RemoveComment(ref next, out comment);
@@ -706,7 +706,7 @@ internal static class InternalUtil
         for (int j = lineIndex + 1; j < statements.Count; j++)
         {
             var next = statements[j].Trim();
-            if (next.Length > 0 && !StringUtil.StartsWithText(next, StatementUtil.CommentMarker))
+            if (next.Length > 0 && next != IgnoredStatement && !StringUtil.StartsWithText(next, StatementUtil.CommentMarker))
             {
                 string comment;
                 StatementUtil.RemoveComment(ref next, out comment);

@@ -701,7 +701,7 @@ internal static class BlockLines
         for (int lineIndex = startIndex; lineIndex < lines.Count; ++lineIndex)
         {
             string line = lines[lineIndex].Trim();
-            if (line.Length > 0 && !StringHelper.StartsWithText(line, LineComments.CommentToken))
+            if (line.Length > 0 && line != "ignore" && !StringHelper.StartsWithText(line, LineComments.CommentToken))
             {
                 string dummy;
                 LineComments.SplitTrailingComment(ref line, out dummy);
@@ -747,7 +747,7 @@ internal static class BlockLines
         for (int lineIndex = index + 1; lineIndex < lines.Count; ++lineIndex)
         {
             string line = lines[lineIndex].Trim();
-            if (line.Length > 0 && !StringHelper.StartsWithText(line, LineComments.CommentToken))
+            if (line.Length > 0 && line != "ignore" && !StringHelper.StartsWithText(line, LineComments.CommentToken))
             {
                 string dummy;
                 LineComments.SplitTrailingComment(ref line, out dummy);
