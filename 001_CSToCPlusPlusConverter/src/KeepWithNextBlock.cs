@@ -318,9 +318,9 @@ public sealed class KeepWithNextBlock
             }
             else if (App.ConvertCToVB)
             {
-                // The last closing pairs with the first popped namespace and is skipped when a
-                // root namespace is set. This assumes that namespace was the skipped root.
-                if (i != namespaceCount || ConversionSession.Current.RootNamespace.Length <= 0)
+                // The last closing is skipped when a root namespace was skipped while opening, so
+                // the closings match the namespaces actually written.
+                if (i != namespaceCount || handled == namespaceCount)
                     sb.Append("\r\n" + tabsClose + "End Namespace");
             }
         }
