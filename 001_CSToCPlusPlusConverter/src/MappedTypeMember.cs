@@ -135,6 +135,7 @@ internal sealed class MappedTypeMember : MemberMapping
                 if (!(UsesConstructorArguments &&
                       TextSearch.ContainsAt(code, position, CodeHelper.GetConstructorArguments(Name), false, true, true)))
                 {
+                    originalDeclarationStart = declarationStart;
                     ConvertedType.ApplyDeclaration(newDeclaration, ref code, ref declarationStart, ref declarationEnd, lines, lineIndex, ref lineOffset, output, formatContext);
                     position += declarationStart - originalDeclarationStart;
                 }
