@@ -281,10 +281,10 @@ internal abstract class MemberData_____WithAttributes
                             if (usesAnonymousMethod)
                                 return false;
 
-                            // Once overloads are known, a method whose parameter text still
-                            // matches the searched signature is rejected here, leaving the
+                            // Once overloads are known, a method whose parameter text does not
+                            // match the searched signature is rejected here, leaving the
                             // decision to the overload-specific entry.
-                            if (OverrideDetected && MemberAttributeFunctions.MatchParamSignatures(TextParser.SplitParameters(parameterText, ',', false), NumberOfParams, MethodDataToLookFor, ParamDataList))
+                            if (OverrideDetected && !MemberAttributeFunctions.MatchParamSignatures(TextParser.SplitParameters(parameterText, ',', false), NumberOfParams, MethodDataToLookFor, ParamDataList))
                                 return false;
                         }
                     }
