@@ -97,8 +97,6 @@ internal static class Methods
         switch (methodName)
         {
             case "Count":
-            case "Sum":
-                // Sum is given int here whatever the element type is.
                 returnType = Variable.DataType(EnumDataType.Int);
                 return true;
 
@@ -171,6 +169,7 @@ internal static class Methods
                     case "Min":
                     case "Single":
                     case "SingleOrDefault":
+                    case "Sum":
                         returnType = sequenceType;
                         return true;
                     default:
@@ -405,9 +404,9 @@ internal static class Methods
     public static void  AddParametersIfNotExist(string methodClassName, string parameters, int currentFileIndex)
     {
 
-    // The method info list is cloned, so the parameters added below change the copies and not the
-    // stored entries.
-    List<MethodInfo> methodClassInfo = ListFunctions.Clone<MethodInfo>(GetMethodInfoForTemplateArguments(methodClassName, currentFileIndex), null);
+    // The method info list is used directly, so the parameters added below change the stored
+    // entries.
+    List<MethodInfo> methodClassInfo = GetMethodInfoForTemplateArguments(methodClassName, currentFileIndex);
     if (methodClassInfo != null)
     {
         foreach (MethodInfo mi in methodClassInfo)

@@ -949,8 +949,6 @@ public abstract class TypeLookupBase
         switch (methodName)
         {
             case "Count":
-            // Sum is always mapped to the Int keyword, whatever the element type is.
-            case "Sum":
             {
                 resultType = LanguageText.GetTypeKeyword(BuiltInType.Int);
                 return true;
@@ -1029,6 +1027,7 @@ public abstract class TypeLookupBase
             case "FirstOrDefault":
             case "Last":
             case "ElementAtOrDefault":
+            case "Sum":
             {
                 // Element-returning methods give back the element type without its suffix.
                 resultType = elementType;

@@ -109,8 +109,6 @@ internal static class MemberReferenceScanner
         switch (methodName)
         {
             case "Count":
-            case "Sum":
-                // Sum is mapped to int regardless of the element type.
                 returnType = LanguageTypes.GetLanguageType(LanguagePrimitiveType.Int);
                 return true;
             case "LongCount":
@@ -175,6 +173,7 @@ internal static class MemberReferenceScanner
             case "Min":
             case "Single":
             case "SingleOrDefault":
+            case "Sum":
             {
                 returnType = itemTypeName;
                 return true;
