@@ -59,6 +59,7 @@ internal static partial class ObjectAndTupleConverter
                     {
                         // The insert moves the cast word right by the length of the prefix.
                         csString = csString.Insert(castIndex, "System.Collections.");
+                        castIndex += "System.Collections.".Length;
                     }
                 }
             }
