@@ -486,7 +486,7 @@ internal static class ObtaZaTokenClass
 															}
 															else if (currentConstraintPos > -1)
 															{
-																actualTypeArgs.Add(args.TypeArgs[i].UnqualifiedName + "<" + genericNames[argIndex].TrimEnd('*', ' ') + ">");
+																actualTypeArgs.Add(args.TypeArgs[i].UnqualifiedName + "<" + genericNames[currentConstraintPos].TrimEnd('*', ' ') + ">");
 															}
 														}
 														else
