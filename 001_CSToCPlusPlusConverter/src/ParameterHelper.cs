@@ -315,9 +315,10 @@ internal static class ParameterHelper
 
 							string argumentStr = _g410._g415(statement, openParenthIndex);
 
-							// The method is accepted only when the argument count equals its
-							// parameter count.
-							if (Copyright_LorriVik_g3466.Copyright_LorriVik_g3516(argumentStr, ',', false).Length != parameters.Count)
+							// The method is accepted only when the argument count lies between its
+							// required parameter count and its total parameter count.
+							int argumentCount = Copyright_LorriVik_g3466.Copyright_LorriVik_g3516(argumentStr, ',', false).Length;
+							if (argumentCount > parameters.Count || argumentCount < parameters.Count(p => !p.IsOptional))
 								continue;
 
 							List<_g4502> parameterTypes = new List<_g4502>();
