@@ -29,10 +29,10 @@ internal static partial class PreProcessor
 		// matched for any source language.
 		if (StringHelper.FindWord(line, "Double.NaN", 0, true) > -1 || StringHelper.FindWord(line, "System.Double.NaN", 0, true) > -1 || (App.IsCSharpSource && StringHelper.FindWord(line, "double.NaN", 0, true) > -1))
 		{
-			// "System.Double.NaN" ends with the word "Double.NaN", so this replacement may already
-			// cover it and the next call then finds nothing.
-			line = StringHelper.ReplaceWord(line, "Double.NaN", "NAN", true, true);
+			// "System.Double.NaN" ends with the word "Double.NaN", so the longer form is replaced
+			// first and no namespace is left in front of NAN.
 			line = StringHelper.ReplaceWord(line, "System.Double.NaN", "NAN", true, true);
+			line = StringHelper.ReplaceWord(line, "Double.NaN", "NAN", true, true);
 			if (App.IsCSharpSource)
 			{
 				line = StringHelper.ReplaceWord(line, "double.NaN", "NAN", true, true);
@@ -42,8 +42,8 @@ internal static partial class PreProcessor
 
 		if (StringHelper.FindWord(line, "Single.NaN", 0, true) > -1 || StringHelper.FindWord(line, "System.Single.NaN", 0, true) > -1 || (App.IsCSharpSource && StringHelper.FindWord(line, "float.NaN", 0, true) > -1))
 		{
-			line = StringHelper.ReplaceWord(line, "Single.NaN", "NAN", true, true);
 			line = StringHelper.ReplaceWord(line, "System.Single.NaN", "NAN", true, true);
+			line = StringHelper.ReplaceWord(line, "Single.NaN", "NAN", true, true);
 			if (App.IsCSharpSource)
 			{
 				line = StringHelper.ReplaceWord(line, "float.NaN", "NAN", true, true);
@@ -53,8 +53,8 @@ internal static partial class PreProcessor
 
 		if (StringHelper.FindWord(line, "Double.IsNaN", 0, true) > -1 || StringHelper.FindWord(line, "System.Double.IsNaN", 0, true) > -1 || (App.IsCSharpSource && StringHelper.FindWord(line, "double.IsNaN", 0, true) > -1))
 		{
-			line = StringHelper.ReplaceWord(line, "Double.IsNaN", "std::isnan", true, true);
 			line = StringHelper.ReplaceWord(line, "System.Double.IsNaN", "std::isnan", true, true);
+			line = StringHelper.ReplaceWord(line, "Double.IsNaN", "std::isnan", true, true);
 			if (App.IsCSharpSource)
 			{
 				line = StringHelper.ReplaceWord(line, "double.IsNaN", "std::isnan", true, true);
@@ -64,8 +64,8 @@ internal static partial class PreProcessor
 
 		if (StringHelper.FindWord(line, "Single.IsNaN", 0, true) > -1 || StringHelper.FindWord(line, "System.Single.IsNaN", 0, true) > -1 || (App.IsCSharpSource && StringHelper.FindWord(line, "float.IsNaN", 0, true) > -1))
 		{
-			line = StringHelper.ReplaceWord(line, "Single.IsNaN", "std::isnan", true, true);
 			line = StringHelper.ReplaceWord(line, "System.Single.IsNaN", "std::isnan", true, true);
+			line = StringHelper.ReplaceWord(line, "Single.IsNaN", "std::isnan", true, true);
 			if (App.IsCSharpSource)
 			{
 				line = StringHelper.ReplaceWord(line, "float.IsNaN", "std::isnan", true, true);
@@ -75,8 +75,8 @@ internal static partial class PreProcessor
 
 		if (StringHelper.FindWord(line, "Double.IsInfinity", 0, true) > -1 || StringHelper.FindWord(line, "System.Double.IsInfinity", 0, true) > -1 || (App.IsCSharpSource && StringHelper.FindWord(line, "double.IsInfinity", 0, true) > -1))
 		{
-			line = StringHelper.ReplaceWord(line, "Double.IsInfinity", "std::isinf", true, true);
 			line = StringHelper.ReplaceWord(line, "System.Double.IsInfinity", "std::isinf", true, true);
+			line = StringHelper.ReplaceWord(line, "Double.IsInfinity", "std::isinf", true, true);
 			if (App.IsCSharpSource)
 			{
 				line = StringHelper.ReplaceWord(line, "double.IsInfinity", "std::isinf", true, true);
@@ -86,8 +86,8 @@ internal static partial class PreProcessor
 
 		if (StringHelper.FindWord(line, "Single.IsInfinity", 0, true) > -1 || StringHelper.FindWord(line, "System.Single.IsInfinity", 0, true) > -1 || (App.IsCSharpSource && StringHelper.FindWord(line, "float.IsInfinity", 0, true) > -1))
 		{
-			line = StringHelper.ReplaceWord(line, "Single.IsInfinity", "std::isinf", true, true);
 			line = StringHelper.ReplaceWord(line, "System.Single.IsInfinity", "std::isinf", true, true);
+			line = StringHelper.ReplaceWord(line, "Single.IsInfinity", "std::isinf", true, true);
 			if (App.IsCSharpSource)
 			{
 				line = StringHelper.ReplaceWord(line, "float.IsInfinity", "std::isinf", true, true);
@@ -738,6 +738,11 @@ internal static partial class PreProcessor
 					}
 
 					argPlaceHolderNumber++;
+				}
+
+				if (workingString.Length > 0)
+				{
+					newString += " << \"" + workingString + "\"";
 				}
 
 				if (isWriteLine)
