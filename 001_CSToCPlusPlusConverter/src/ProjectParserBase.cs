@@ -389,11 +389,11 @@ public abstract class ProjectParserBase
 					string includeFolder;
 					if (relativeFolder.Length > 0)
 					{
-						includeFolder = relativeFolder;
+						includeFolder = relativeFolder + System.IO.Path.DirectorySeparatorChar;
 					}
 					else
 					{
-						includeFolder = projectFolder;
+						includeFolder = "";
 					}
 					// Include values in the shared-items file are rewritten to be relative to the
 					// project folder. "$(MSBuildThisFileDirectory)" becomes the projitems folder.
@@ -411,11 +411,11 @@ public abstract class ProjectParserBase
 							// After an insert, the next search resumes one past the same Include,
 							// which now starts with the folder prefix, so the value is not
 							// prefixed twice.
-							projItemsText = projItemsText.Insert(valueStart, includeFolder + System.IO.Path.DirectorySeparatorChar);
+							projItemsText = projItemsText.Insert(valueStart, includeFolder);
 						}
 						else if (!_g1010._g1014(valueText, "..") && !_g1010._g1014(valueText, "$"))
 						{
-							projItemsText = projItemsText.Insert(valueStart, includeFolder + System.IO.Path.DirectorySeparatorChar);
+							projItemsText = projItemsText.Insert(valueStart, includeFolder);
 						}
 					}
 
@@ -603,7 +603,7 @@ public abstract class ProjectParserBase
 					}
 					else if (itemFileName.IndexOf('*') > -1) // wildcard filter
 					{
-						string[] matches = System.IO.Directory.GetFiles(itemFolder, itemFileName);
+						string[] matches = System.IO.Directory.Exists(itemFolder) ? System.IO.Directory.GetFiles(itemFolder, itemFileName) : new string[0];
 
 						files.AddRange(matches);
 
