@@ -68,7 +68,7 @@ namespace Scripting
                                         // ownership; other templated calls are.
                                         if (CodeText.PreviousNonSpaceChar(line, conditionStart - 1) == '>')
                                         {
-                                            int templateStart = line.LastIndexOf('>', nameStart - 1);
+                                            int templateStart = line.LastIndexOf('>', conditionStart - 1);
 
                                             int templateNameEnd = Brackets.FindOpeningAngle(line, templateStart);
 
