@@ -233,10 +233,6 @@ namespace Scripting
                     {
                         if (isClass)
                         {
-                            AddInclude(includes, key, deferred, declarations);
-                        }
-                        else
-                        {
                             // Only one forward declaration is kept per key. The first object to
                             // register wins.
                             if (key.Length > 0 && !declarations.ContainsKey(key))
