@@ -897,7 +897,7 @@ public abstract class TypeLookupBase
         // treated as the element type and suffix of a LINQ call.
         if (result == null && fileNamespace != null && fileNamespace.Length > 0 && scopeFileName != null && scopeFileName.Length > 0)
         {
-            if (this.TryGetLinqMethodType(memberName, fileNamespace, scopeFileName, out typeReference, out typeParameterList, out namespaceName))
+            if (this.TryGetLinqMethodType(memberName, fileNamespace, scopeFileName, out typeReference, out namespaceName, out typeParameterList))
                 return true;
         }
 
