@@ -78,6 +78,7 @@ internal sealed class TypeNameReplacer
         		if (nextChar == '.' || nextChar == ':')
         			continue;
         		text = _g1083._g1085(text, startSearchIndex, cppToken.Length, replacementText);
+        		startSearchIndex += replacementText.Length - 1;
         		if (App.ElvaLin_g6)
         			_g313.ElvaLin_g316(replacementText);
         	}
