@@ -676,7 +676,7 @@ internal abstract class TypesMap
                     return false;
                 }
             }
-            else if (secondName.Length > firstName.Length && !TypeHelper.NamesMatch(firstName, secondName))
+            else if (secondName.Length == firstName.Length || !TypeHelper.NamesMatch(firstName, secondName))
             {
                 return false;
             }
@@ -1626,8 +1626,8 @@ internal abstract class TypesMap
                 }
                 else
                 {
-                    typeName = method.Type.TypeName;
-                    typeArguments = method.Type.TypeArguments;
+                    typeName = method.Type.ConvertedTypeName;
+                    typeArguments = method.Type.ConvertedTypeArguments;
                     arraySuffix = method.Type.ArraySuffix;
                 }
             }

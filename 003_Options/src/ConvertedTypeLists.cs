@@ -463,8 +463,7 @@ internal abstract class ConvertedTypeLists
 			}
 		}
 
-		// Specifiers that differ but have equal length are accepted here, unlike in
-		// DeclaratorsMatch, which rejects them.
+		// Specifiers that differ but have equal length are rejected, as in DeclaratorsMatch.
 		if (dclSpecs != dclSpecs2)
 		{
 			// The non-blank one must be a reference type (pointer or reference).
@@ -478,6 +477,8 @@ internal abstract class ConvertedTypeLists
 				if (!TypeConversion.IsCompatibleType(dclSpecs, dclSpecs2))
 					return false;
 			}
+			else
+				return false;
 		}
 
 		return true;
