@@ -412,8 +412,8 @@ namespace CSharpToCPlusPlus;
 		{
 			bool isAutoProperty = StringHelper.StartsWithAt(statement, 0, "auto ", true, true, true);
 
-			// Reads lines[index + 2]; the bounds check covers only index + 1.
-			if (MiscStringFunctions.EndsWith(statement, ">()") == true && index + 1 < lines.Count && StringHelper.StartsWithAt(lines[index + 1], 0, '{', true) == true && StringHelper.StartsWithAt(lines[index + 2], 0, '{', true))
+			// Reads lines[index + 2]; the bounds check covers index + 2.
+			if (MiscStringFunctions.EndsWith(statement, ">()") == true && index + 2 < lines.Count && StringHelper.StartsWithAt(lines[index + 1], 0, '{', true) == true && StringHelper.StartsWithAt(lines[index + 2], 0, '{', true))
 			{
 				// remove extraneous ()
 				statement = statement.Substring(0, statement.Length - "()".Length);
