@@ -2709,9 +2709,9 @@ internal static class _g1290
 			genericArguments = "<" + Copyright_LorriVik_g3466._g3543(rank - 1, "std::vector<") + type + genericArguments + pointer + Copyright_LorriVik_g3466._g3543(rank - 1, ">") + ">";
 
 			if (App._g17)
-				originalGenericArguments = "<" + Copyright_LorriVik_g3466._g3543(rank - 1, "ArrayList<") + originalType + genericArguments + pointer + Copyright_LorriVik_g3466._g3543(rank - 1, ">") + ">";
+				originalGenericArguments = "<" + Copyright_LorriVik_g3466._g3543(rank - 1, "ArrayList<") + originalType + originalGenericArguments + Copyright_LorriVik_g3466._g3543(rank - 1, ">") + ">";
 			else
-				originalGenericArguments = "<" + Copyright_LorriVik_g3466._g3543(rank - 1, "List<") + originalType + genericArguments + pointer + Copyright_LorriVik_g3466._g3543(rank - 1, ">") + ">";
+				originalGenericArguments = "<" + Copyright_LorriVik_g3466._g3543(rank - 1, "List<") + originalType + originalGenericArguments + Copyright_LorriVik_g3466._g3543(rank - 1, ">") + ">";
 		}
 
 		arrayPart = "";
@@ -3251,7 +3251,10 @@ internal static class _g1290
 			if (Options._g1402._g1400 == _g1400.StdWString)
 				line = line.Insert(index, "L");
 			else if (Options._g1402._g1400 == _g1400.StdU8String)
+			{
 				line = line.Insert(index, "u8");
+				closeQuote++;
+			}
 			else if (Options._g1402._g1400 == _g1400.StdU16String)
 				line = line.Insert(index, "u");
 			else if (Options._g1402._g1400 == _g1400.StdU32String)
