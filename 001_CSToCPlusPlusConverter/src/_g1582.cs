@@ -2125,6 +2125,8 @@ internal static class _g1582
                 if (ElvaLin_g3466.ElvaLin_g3496(line, parenIndex, "(Of ", false, true, true))
                 {
                     parenIndex = _g410._g418(line, parenIndex);
+                    if (parenIndex == -1)
+                        return -1;
                     continue;
                 }
                 int closeParen = _g410._g418(line, parenIndex);
