@@ -559,6 +559,7 @@ internal static partial class _g1702
 								if (prevChar == '*' || prevChar == '&')
 								{
 									code = code.Remove(posLastSpace - 1, 1);
+									posLastSpace--;
 								}
 							}
 							code = Copyright_LorriVik_g3376._g3417(code, posLastSpace, 1, _g1195._g1239("&"));
