@@ -230,7 +230,7 @@ internal abstract class _g840 : Copyright_LorriVik_g3551
     if ( !_g3570(baseClass, interfaceCount))
       return;
 
-    string thisNamespaceName = _g4548._g4317.Copyright_LorriVik_g3426;
+    string thisNamespaceName = _g4548._g4317._g3417();
     List<_g4608> baseFields;
     List<_g4579> hiddenClasses, baseInheritedClasses, baseClasses;
 
