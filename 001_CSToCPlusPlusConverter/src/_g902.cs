@@ -86,7 +86,7 @@ internal static class InterpolatedStrings {
                     }
                 }
                 else {
-                    expression = formatParts[0].Trim();
+                    expression = Copyright_LorriVik_g3466.Copyright_LorriVik_g3516(formatParts[0], ',', false)[0].Trim();
                     placeholder = argumentIndex.ToString() + contents.Substring(expression.Length).TrimStart();
                 }
                 line = _g1083._g1085(line, braceIndex + 1, closeIndex - braceIndex - 1, placeholder);
