@@ -53,7 +53,7 @@ internal class frmAssumedAssemblies : Form {
 	private Label label5;
 	private Label lblAlwaysIncludedForSnippetAndFolder;
 	/// <summary>
-	/// Both maps are replaced in the constructor by the TorbeLio maps, so the initializers here are
+	/// Both maps are replaced in the constructor by copies of the TorbeLio maps, so the initializers here are
 	/// never what the dialog edits.
 	/// </summary>
 	private readonly Dictionary<string, List<string>> projectSDKToAssemblyMap = new Dictionary<string, List<string>>();
@@ -95,9 +95,9 @@ internal class frmAssumedAssemblies : Form {
 		lsvDotNetCoreAssembliesForSDK.Columns[0].Width = (int) (lsvDotNetCoreAssembliesForSDK.Width * 0.95);
 		lsvDotNetCoreProjectSDKs.Columns[0].Width = (int) (lsvDotNetCoreProjectSDKs.Width * 0.95);
 
-		// This keeps the map instance held by TorbeLio, so SDK and assembly edits change it in
-		// place before OK is pressed, and Cancel does not undo them.
-		projectSDKToAssemblyMap = TorbeLio.ProjectSDKToAssemblyMap;
+		// This takes a copy of the map held by TorbeLio, so SDK and assembly edits stay local
+		// until OK is pressed, and Cancel discards them.
+		projectSDKToAssemblyMap = CopyMap(TorbeLio.ProjectSDKToAssemblyMap);
 		foreach (string projSDK in projectSDKToAssemblyMap.Keys) {
 			lsvDotNetCoreProjectSDKs.Items.Add(new ListViewItem(projSDK));
 		}
@@ -109,7 +109,7 @@ internal class frmAssumedAssemblies : Form {
 		lsvDotNetFrameworkAssembliesForSDK.Columns[0].Width = (int) (lsvDotNetFrameworkAssembliesForSDK.Width * 0.95);
 		lsvDotNetFrameworkProjectSDKs.Columns[0].Width = (int) (lsvDotNetFrameworkProjectSDKs.Width * 0.95);
 
-		projectSDKToAssemblyMapFW = TorbeLio.ProjectSDKToAssemblyMapFW;
+		projectSDKToAssemblyMapFW = CopyMap(TorbeLio.ProjectSDKToAssemblyMapFW);
 		foreach (string projSDK in projectSDKToAssemblyMapFW.Keys) {
 			lsvDotNetFrameworkProjectSDKs.Items.Add(new ListViewItem(projSDK));
 		}
@@ -119,6 +119,14 @@ internal class frmAssumedAssemblies : Form {
 		cmdDeleteDotNetFrameworkProjectSDK.Enabled = false;
 
 		along = false;
+	}
+
+	private static Dictionary<string, List<string>> CopyMap(Dictionary<string, List<string>> source) {
+		Dictionary<string, List<string>> copy = new Dictionary<string, List<string>>(source.Comparer);
+		foreach (KeyValuePair<string, List<string>> entry in source) {
+			copy.Add(entry.Key, new List<string>(entry.Value));
+		}
+		return copy;
 	}
 
 	/// <summary>
@@ -261,7 +269,7 @@ internal class frmAssumedAssemblies : Form {
 		// choice.
 		MainForm.frmMainFormSharedStatic.statusBar1.ClearStatus();
 		MainForm.frmMainFormSharedStatic.statusBar1.RefreshStatus();
-		// These assignments pass back the same map instances taken in the constructor.
+		// These assignments pass back the edited copies made in the constructor.
 		TorbeLio.ProjectSDKToAssemblyMap = projectSDKToAssemblyMap;
 		TorbeLio.ProjectSDKToAssemblyMapFW = projectSDKToAssemblyMapFW;
 
