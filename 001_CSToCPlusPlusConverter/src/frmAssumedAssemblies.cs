@@ -368,7 +368,6 @@ internal class frmAssumedAssemblies : BaseForm
 						return; // Must have clicked "Cancel".
 					}
 				}
-				else
 				{
 					ListViewItem item = new ListViewItem();
 					item.Text = sdkName;
@@ -523,7 +522,6 @@ internal class frmAssumedAssemblies : BaseForm
 						return; // Must have clicked "Cancel".
 					}
 				}
-				else
 				{
 					ListViewItem item = new ListViewItem(netSDK);
 					lsvDotNetFrameworkProjectSDKs.Items.Add(item);
