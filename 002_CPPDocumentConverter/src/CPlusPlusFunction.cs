@@ -319,7 +319,7 @@ internal sealed class CPlusPlusFunction : CPlusPlusMember
             {
                 // The argument list is split on top-level commas only, so commas inside nested
                 // calls or templates stay within their argument. Argument i is matched to
-                // Parameters[i], so there must not be more arguments than parameters.
+                // Parameters[i]; arguments past the declared parameters are kept as they are.
                 string[] arguments = TextSearch.SplitTopLevel(argumentText, ',', false);
                 string newArguments = "";
                 int oldCloseParen;
@@ -329,6 +329,12 @@ internal sealed class CPlusPlusFunction : CPlusPlusMember
                         newArguments += ", ";
 
                     string argument = arguments[index].Trim();
+                    if (index >= Parameters.Count)
+                    {
+                        newArguments += argument;
+                        continue;
+                    }
+
                     ArgumentConverter converter;
                     string typeName = Parameters[index].TypeName;
                     string indirection = Parameters[index].Indirection;

@@ -336,8 +336,13 @@ internal class ObjectVariable : Variable
 							newList += ", ";
 						}
 						string inputArg = argList[p].Trim();
-						// Parameters is indexed by argument position, so a call with more
-						// arguments than Parameters holds would fail here.
+						// Parameters is indexed by argument position; arguments past the declared
+						// parameters are kept as they are.
+						if (p >= Parameters.Count)
+						{
+							newList += inputArg;
+							continue;
+						}
 						ArgumentConverter currentVar = Parameters[p].FindConverter(className, templateArguments);
 						if (currentVar != null)
 						{
