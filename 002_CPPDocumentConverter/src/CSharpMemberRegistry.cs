@@ -449,7 +449,7 @@ sealed class CSharpMemberRegistry : MemberRegistryBase
 
 		// Enum members are registered as global, non-public constants of the enum type with no
 		// name conflict.
-		var enumMember = new FieldEntry(name, true, memberName, enumFullName, false, false, enumFullName, true, false, false, MemberKind.EnumType, 0, "", "", false, true, new SourceInfo(), false, NameConflict.None, newName);
+		var enumMember = new FieldEntry(name, true, memberName, enumFullName, false, false, enumFullName, true, false, false, MemberKind.EnumType, 0, "", "", false, false, new SourceInfo(), false, NameConflict.None, newName);
 
 		if (!this.FieldsByTypeName.ContainsKey(enumFullName))
 			this.FieldsByTypeName.Add(enumFullName, new List<FieldEntry>());
