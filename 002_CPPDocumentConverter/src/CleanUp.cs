@@ -706,41 +706,40 @@ public static partial class CleanUp
 									bool isLongLong = false;
 									bool isLong = false;
 
-									if (arithmetic)
+									if (arithmetic || (macroBody.Length > 0 && (char.IsDigit(macroBody[0]) || macroBody[0] == '-' || macroBody[0] == '.' || macroBody[0] == '(')))
 									{
-										isExpression = CodeAnalyzer.IsFloatingPointExpression(macroBody);
+										isExpression = arithmetic && CodeAnalyzer.IsFloatingPointExpression(macroBody);
 
 										if (!isExpression)
 										{
 											// Each suffix rule strips the suffix and picks a wider
-											// type, but only when what remains is not a plain
-											// signed number; for example "-1.5F" gives false here
-											// and stays in the macro path.
-											if (Parser.IsMatchEndingAtPosition(macroBody, -1, "F", false, true, false) && !Parser.AreAll(macroBody.Substring(0, macroBody.Length - 1), "-.0123456789"))
+											// type, but only when what remains is a plain signed
+											// number; for example "10UL" becomes "10" as uint.
+											if (Parser.IsMatchEndingAtPosition(macroBody, -1, "F", false, true, false) && Parser.AreAll(macroBody.Substring(0, macroBody.Length - 1), "-.0123456789"))
 											{
 												isFloat = true;
 											}
-											else if (Parser.IsMatchEndingAtPosition(macroBody, -1, "ULL", false, true, false) && !Parser.AreAll(macroBody.Substring(0, macroBody.Length - 3), "-.0123456789"))
+											else if (Parser.IsMatchEndingAtPosition(macroBody, -1, "ULL", false, true, false) && Parser.AreAll(macroBody.Substring(0, macroBody.Length - 3), "-.0123456789"))
 											{
 												isUnsignedLong = true;
 												macroBody = macroBody.Substring(0, macroBody.Length - 3);
 											}
-											else if ((Parser.IsMatchEndingAtPosition(macroBody, -1, "UL", false, true, false) || Parser.IsMatchEndingAtPosition(macroBody, -1, "LU", false, true, false)) && !Parser.AreAll(macroBody.Substring(0, macroBody.Length - 2), "-.0123456789"))
+											else if ((Parser.IsMatchEndingAtPosition(macroBody, -1, "UL", false, true, false) || Parser.IsMatchEndingAtPosition(macroBody, -1, "LU", false, true, false)) && Parser.AreAll(macroBody.Substring(0, macroBody.Length - 2), "-.0123456789"))
 											{
 												isUnsignedInt = true;
 												macroBody = macroBody.Substring(0, macroBody.Length - 2);
 											}
-											else if (Parser.IsMatchEndingAtPosition(macroBody, -1, "U", false, true, false) && !Parser.AreAll(macroBody.Substring(0, macroBody.Length - 1), "-.0123456789"))
+											else if (Parser.IsMatchEndingAtPosition(macroBody, -1, "U", false, true, false) && Parser.AreAll(macroBody.Substring(0, macroBody.Length - 1), "-.0123456789"))
 											{
 												isUnsignedInt = true;
 												macroBody = macroBody.Substring(0, macroBody.Length - 1);
 											}
-											else if (Parser.IsMatchEndingAtPosition(macroBody, -1, "LL", false, true, false) && !Parser.AreAll(macroBody.Substring(0, macroBody.Length - 2), "-.0123456789"))
+											else if (Parser.IsMatchEndingAtPosition(macroBody, -1, "LL", false, true, false) && Parser.AreAll(macroBody.Substring(0, macroBody.Length - 2), "-.0123456789"))
 											{
 												isLongLong = true;
 												macroBody = macroBody.Substring(0, macroBody.Length - 2);
 											}
-											else if (Parser.IsMatchEndingAtPosition(macroBody, -1, "L", false, true, false) && !Parser.AreAll(macroBody.Substring(0, macroBody.Length - 1), "-.0123456789"))
+											else if (Parser.IsMatchEndingAtPosition(macroBody, -1, "L", false, true, false) && Parser.AreAll(macroBody.Substring(0, macroBody.Length - 1), "-.0123456789"))
 											{
 												isLong = true;
 												macroBody = macroBody.Substring(0, macroBody.Length - 1);
@@ -748,13 +747,13 @@ public static partial class CleanUp
 											else if (StringHelper.StartsWithChar(macroBody, '('))
 											{
 												// Casts with integral types are stripped only when
-												// the rest is not a plain signed integer; the
+												// the rest is a plain signed integer; the
 												// macroBody != test keeps a bare cast from leaving
 												// an empty body.
 												if (StringHelper.StartsWithOrdinal(macroBody, "(unsigned long long)") && macroBody != "(unsigned long long)")
 												{
 													string stripped = macroBody.Substring("(unsigned long long)".Length);
-													if (!Parser.AreAll(stripped, "-0123456789"))
+													if (Parser.AreAll(stripped, "-0123456789"))
 													{
 														isUnsignedLong = true;
 														macroBody = stripped;
@@ -763,7 +762,7 @@ public static partial class CleanUp
 												else if (StringHelper.StartsWithOrdinal(macroBody, "(unsigned long)") && macroBody != "(unsigned long)")
 												{
 													string stripped = macroBody.Substring("(unsigned long)".Length);
-													if (!Parser.AreAll(stripped, "-0123456789"))
+													if (Parser.AreAll(stripped, "-0123456789"))
 													{
 														isUnsignedInt = true;
 														macroBody = stripped;
@@ -772,7 +771,7 @@ public static partial class CleanUp
 												else if (StringHelper.StartsWithOrdinal(macroBody, "(unsigned)") && macroBody != "(unsigned)")
 												{
 													string stripped = macroBody.Substring("(unsigned)".Length);
-													if (!Parser.AreAll(stripped, "-0123456789"))
+													if (Parser.AreAll(stripped, "-0123456789"))
 													{
 														isUnsignedInt = true;
 														macroBody = stripped;
@@ -781,7 +780,7 @@ public static partial class CleanUp
 												else if (StringHelper.StartsWithOrdinal(macroBody, "(long long)") && macroBody != "(long long)")
 												{
 													string stripped = macroBody.Substring("(long long)".Length);
-													if (!Parser.AreAll(stripped, "-0123456789"))
+													if (Parser.AreAll(stripped, "-0123456789"))
 													{
 														isLongLong = true;
 														macroBody = stripped;
@@ -790,7 +789,7 @@ public static partial class CleanUp
 												else if (StringHelper.StartsWithOrdinal(macroBody, "(long)") && macroBody != "(long)")
 												{
 													string stripped = macroBody.Substring("(long)".Length);
-													if (!Parser.AreAll(stripped, "-0123456789"))
+													if (Parser.AreAll(stripped, "-0123456789"))
 													{
 														isLong = true;
 														macroBody = stripped;
