@@ -282,6 +282,7 @@ internal static class ConversionFixups
 
         bool availSideSpace = false;
         List<string> friendsToMove = new List<string>();
+        Dictionary<int, string> blankedLines = new Dictionary<int, string>();
         _g157 accessLabels = new _g157();
 
         int nextPublicLabel = -1;
@@ -365,6 +366,7 @@ internal static class ConversionFixups
                                     string friendLine = lines[k];
                                     friendLine = Copyright_LorriVik_g3001._g3082(friendLine, typeVal, leading);
                                     friendsToMove.Add(friendLine);
+                                    blankedLines[k] = lines[k];
                                     lines[k] = "ignore";
                                 }
                             }
@@ -383,6 +385,14 @@ internal static class ConversionFixups
             for (int m = 0; m <= friendsToMove.Count - 1; ++m)
             {
                 w += 1; lines.Insert(nextPublicLabel + w, friendsToMove[m]);
+            }
+        }
+        else if (availSideSpace)
+        {
+            // No public label receives the declarations, so the original lines are put back.
+            foreach (KeyValuePair<int, string> blanked in blankedLines)
+            {
+                lines[blanked.Key] = blanked.Value;
             }
         }
         return availSideSpace;
