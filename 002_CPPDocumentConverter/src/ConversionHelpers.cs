@@ -243,7 +243,7 @@ internal static partial class ConversionHelpers
                                 line = line.Insert(startIndex, "(");
                                 startIndex = startIndex + 1;
                                 endIndex = endIndex + 1;
-                                line = line.Insert(operandIndex + operand.Length, ").getValue()");
+                                line = line.Insert(operandIndex + 1 + operand.Length, ").getValue()");
                             }
                             else
                             {

@@ -100,7 +100,7 @@ internal static partial class StatementConversions
                                 statement = statement.Insert(start, "(");
                                 start = start + 1;
                                 position = position + 1;
-                                statement = statement.Insert(operandPosition + operand.Length, ").getValue()");
+                                statement = statement.Insert(operandPosition + 1 + operand.Length, ").getValue()");
                                 return;
                             }
                             statement = statement.Insert(operandPosition + operand.Length, ".getValue()");
