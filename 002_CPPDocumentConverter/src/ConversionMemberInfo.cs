@@ -431,15 +431,19 @@ public sealed class ConversionMemberInfo
 				{
 					return false;
 				}
+				openParen = code.IndexOf('(', angleClose + 1);
 			}
 			else if (!StringSearch.MatchesAt(code, dotPosition, "." + OriginalName + "(", false, true, true))
 			{
 				return false;
 			}
 
-			// This assumes the '(' comes right after the name, which holds for the plain ".Name("
-			// form.
-			openParen = dotPosition + 1 + OriginalName.Length;
+			// For the plain ".Name(" form the '(' comes right after the name; the generic form
+			// has already set it after the closing '>'.
+			if (openParen == -1)
+			{
+				openParen = dotPosition + 1 + OriginalName.Length;
+			}
 			arguments = Brackets.GetArgumentText(code, openParen);
 			if (arguments.Length == 0)
 			{
