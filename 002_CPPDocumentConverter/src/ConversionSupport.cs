@@ -18,9 +18,10 @@ internal static class ConversionSupport
 		int issuesError;
 		s = CPPToCSConverter.convertLocalSource(slLines, out issuesError, options.blnPerformSymbolTableValidation, options.numberPasses, null);
 		// When a stop is requested, the method returns before the finally block is set up, so
-		// UserInterface.converting stays true and later convert calls return at once.
+		// UserInterface.converting is cleared here before returning.
 		if (App.stopWork)
 		{
+			UserInterface.converting = false;
 			return;
 		}
 
@@ -47,6 +48,7 @@ internal static class ConversionSupport
 					System.Windows.Forms.Application.DoEvents();
 					System.Threading.Thread.Sleep(10);
 				}
+				thread.GetAwaiter().GetResult();
 			}
 		}
 		finally
