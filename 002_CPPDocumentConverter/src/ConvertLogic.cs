@@ -16,6 +16,7 @@ internal static class ConvertLogic
         // This is set before try, so every path that reaches try, including a throw, clears it in
         // finally.
         Program.Converting = true;
+        bool writingSucceeded = false;
 
         try
         {
@@ -53,13 +54,16 @@ internal static class ConvertLogic
 
                 # endregion
             }
+
+            writingFilesTask.GetAwaiter().GetResult();
+            writingSucceeded = true;
         }
         finally
         {
             // This is in finally so the flag is reset even if conversion or writing throws.
             Program.Converting = false;
 
-            if (!Program.CancelRequested)
+            if (!Program.CancelRequested && writingSucceeded)
                 Program.MainForm.CreateOutputFiles();
         }
     }
