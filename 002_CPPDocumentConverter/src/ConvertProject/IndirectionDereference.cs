@@ -609,9 +609,9 @@ internal static partial class IndirectionDereference
 	}
 
 	/// <summary>
-	/// Maps a three-argument range compare call to the five-argument String.Compare form. An
+	/// Maps a three-argument range compare call to the six-argument String.Compare form. An
 	/// argument written as arr[i] splits into array and start index; otherwise the start is 0. For
-	/// example, (a, b[2], n) becomes (a, 0, b, 2, n) with case sensitivity left at its default.
+	/// example, (a, b[2], n) becomes (a, 0, b, 2, n, true), which ignores case.
 	/// </summary>
 	public static void ConvertCaseInsensitiveRangeCompare(ref string text, string functionName)
 	{
@@ -655,11 +655,11 @@ internal static partial class IndirectionDereference
 							string functionArguments = array1 + ", " + index1 + ", " + array2 + ", " + index2 + ", " + argumentsArray[2].Trim();
 							if (App.IsVisualBasic)
 							{
-								text = StringHelper.ReplaceAt(text, index, 1 + statementEndIndex - index, @"String.Compare(" + functionArguments + ")");
+								text = StringHelper.ReplaceAt(text, index, 1 + statementEndIndex - index, @"String.Compare(" + functionArguments + ", True)");
 							}
 							else
 							{
-								text = StringHelper.ReplaceAt(text, index, 1 + statementEndIndex - index, @"string.Compare(" + functionArguments + ")");
+								text = StringHelper.ReplaceAt(text, index, 1 + statementEndIndex - index, @"string.Compare(" + functionArguments + ", true)");
 							}
 						}
 					}
@@ -1057,7 +1057,7 @@ internal static partial class IndirectionDereference
 				if (parameters.Length == 0)
 					return;
 				string[] parametersArray = StringHelper.SplitTopLevel(parameters, ',', false);
-				if (sprintfName == @"sprintf")
+				if (sprintfName == @"sprintf" || sprintfName == @"std::sprintf")
 				{
 					// A two-argument sprintf with no specifiers is a plain copy, so it becomes a
 					// simple assignment of the second argument to the buffer.
@@ -1115,7 +1115,7 @@ internal static partial class IndirectionDereference
 				if (expectsFormatString)
 				{
 					string formatArgument;
-					if (sprintfName == @"sprintf")
+					if (sprintfName == @"sprintf" || sprintfName == @"std::sprintf")
 					{
 						formatArgument = parametersArray[1].Trim();
 					}
@@ -1163,7 +1163,7 @@ internal static partial class IndirectionDereference
 					{
 						// For the sized variants, index 2 is the format itself and has already
 						// been emitted as newFormatSpecifier, so it is skipped.
-						if ((sprintfName == @"sprintf") || i != 2)
+						if ((sprintfName == @"sprintf") || (sprintfName == @"std::sprintf") || i != 2)
 						{
 							string parameter = parametersArray[i].Trim();
 							// Bare integer literals are treated as character codes, as printf %c
@@ -1183,7 +1183,7 @@ internal static partial class IndirectionDereference
 					newParameters = "";
 					for (int i = 1; i < parametersArray.Length; ++i)
 					{
-						if ((sprintfName == @"sprintf") || i != 1)
+						if ((sprintfName == @"sprintf") || (sprintfName == @"std::sprintf") || i != 1)
 						{
 							string parameter = parametersArray[i].Trim();
 							if (NumberHelper.IsNumber(parameter) && parameter.IndexOf('.') == -1)
@@ -1376,6 +1376,41 @@ internal static partial class IndirectionDereference
 	}
 
 	/// <summary>
+	/// Converts a one-argument character write call to Console.Write, passing the argument as a
+	/// character so that an int value is written as its character.
+	/// </summary>
+	private static bool ConvertPutchar(ref string text, string functionName)
+	{
+		text = StringHelper.ReplaceWholeWord(text, "std::" + functionName, functionName, true, true);
+
+		bool result = false;
+		int index = -1;
+		while ((index = StringHelper.IndexOfCode(text, functionName, index + 1, true)) > -1)
+		{
+			if (App.IsCanceled)
+				return false;
+
+			if (StringHelper.NextNonSpaceChar(text, index + functionName.Length) == '(')
+			{
+				int leftParenthIndex = text.IndexOf('(', index);
+				int rightParenthIndex = BracketHelper.FindMatchingParenthesis(text, leftParenthIndex);
+				if (rightParenthIndex > -1)
+				{
+					string argument = BracketHelper.GetBracketContents(text, leftParenthIndex, rightParenthIndex);
+					if (argument.Length > 0 && StringHelper.SplitTopLevel(argument, ',', false).Length == 1)
+					{
+						text = StringHelper.ReplaceAt(text, leftParenthIndex + 1, rightParenthIndex - leftParenthIndex - 1, @"System.Convert.ToChar(" + argument.Trim() + ")");
+						text = StringHelper.ReplaceAt(text, index, functionName.Length, @"System.Console.Write");
+						result = true;
+					}
+				}
+			}
+		}
+
+		return result;
+	}
+
+	/// <summary>
 	/// Tries every console I/O mapping on one statement and returns whether any rewrite happened.
 	/// Unqualified names are converted only when the source brings std into scope; each mapping is
 	/// skipped if the user defines a function of the same name and arity.
@@ -1503,9 +1538,9 @@ internal static partial class IndirectionDereference
 		}
 		if (!UserDefinitions.IsUserDefinedFunction(@"putchar", @"std", 1))
 		{
-			if (unqualifiedStdNames && MemberHelper.ReplaceFunctionCall(ref text, @"putchar", @"System.Console.Write", 1))
+			if (unqualifiedStdNames && ConvertPutchar(ref text, @"putchar"))
 				result = true;
-			if (MemberHelper.ReplaceFunctionCall(ref text, @"std::putchar", @"System.Console.Write", 1))
+			if (ConvertPutchar(ref text, @"std::putchar"))
 				result = true;
 		}
 		if (!UserDefinitions.IsUserDefinedFunction(@"putwchar", @"std", 1))
