@@ -30,6 +30,7 @@ public static class ConverterBase
 		CodeModel.Current.Initialize();
 		TypeLibrary.InitializeNonstaticVariables();
 		ControlFlowGotoStatements.InitializeNonstaticVariables();
+		ObjectInstanceNew.InitializeNonstaticVariables();
 		DelimiterLibrary.Initialize();
 		DelimiterLibrary.ResetState();
 		CodeMarkers.ResetState();
