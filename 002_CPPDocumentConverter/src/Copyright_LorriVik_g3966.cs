@@ -1004,6 +1004,12 @@ internal class Copyright_LorriVik_g3966 : _g2753
         // was inserted before it. Example: "s<t" becomes "s <t" with end = 1 and op "<", so
         // afterOperator = 3 ('t'), and a space is inserted there.
         int afterOperator = end + 1 + op.Length;
+        // An operator that ends the line has its right operand on the next line, so the
+        // comparison is left as written.
+        if (afterOperator >= line.Length)
+        {
+          return false;
+        }
         if (line[afterOperator] != ' ')
         {
           line = line.Insert(afterOperator, " ");

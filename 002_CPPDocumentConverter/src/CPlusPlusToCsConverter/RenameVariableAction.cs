@@ -990,6 +990,12 @@ namespace CPlusPlusToCsConverter
 					}
 					// A space is ensured after the operator before the right operand is read.
 					int searchStart = declarationEnd + 1 + operatorString.Length;
+					// An operator that ends the line has its right operand on the next line, so
+					// the comparison is left as written.
+					if (searchStart >= inOutString.Length)
+					{
+						return false;
+					}
 					if (inOutString[searchStart] != ' ')
 					{
 						inOutString = inOutString.Insert(searchStart, " ");
