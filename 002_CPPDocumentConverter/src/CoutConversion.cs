@@ -583,6 +583,8 @@ internal static partial class CoutConversion {
 							// Leading '*' and spaces are stripped from the operand, so a
 							// dereference such as *p is written as p.
 							lines.Insert(lineIndex + insertOffset, indent + "System.Console.Write(" + format + ", " + item.TrimStart(new char[] { '*', ' ' }) + ");");
+							// A width covers only the next value written.
+							width = 0;
 						}
 						else if (item.TrimStart(new char[] { '*', ' ' }) == "\"\\n\"" || item.TrimStart(new char[] { '*', ' ' }) == "'\\n'") {
 							lines.Insert(lineIndex + insertOffset, indent + "System.Console.WriteLine();");
