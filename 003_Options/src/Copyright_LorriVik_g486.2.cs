@@ -176,11 +176,9 @@ static partial class Copyright_LorriVik_g486
     {
         if (App.Conversion_Is_From_Cpp_To_Java || App.Conversion_Is_From_Cpp_To_Python)
         {
-            // The position check uses "@assert".Length, which equals the length of "ASSERT" plus
-            // one. For the uppercase form it therefore looks one character past the name.
-            if ((line.Word_Is_At(0, "@assert", true, true, true) ||
+            if ((line.Word_Is_At(0, "assert", true, true, true) ||
                  line.Word_Is_At(0, "assert".ToUpper(), true, true, true)) &&
-                 line.TrimStart().GetCharAtIndex("@assert".Length) == '(')
+                 line.TrimStart().GetCharAtIndex("assert".Length) == '(')
             {
                 int openParenthesisIndex = line.IndexOf('(');
                 int closeParenthesisIndex = Common.Get_Closing_Bracket_Index(line, openParenthesisIndex);
@@ -624,10 +622,10 @@ static partial class Copyright_LorriVik_g486
                 int startIndex = index + "(*".Length;
                 string operand = line.Substring(startIndex, closingBracketIndex - startIndex).Trim();
 
-                // Handling stops on the first parenthesized operand that ends with ')', so later
-                // "(*" groups on the same line are not examined.
+                // A parenthesized operand that ends with ')' is passed over; later "(*" groups on
+                // the same line are still examined.
                 if (operand.EndsWithCharacter(')'))
-                    return;
+                    continue;
 
                 if (CPP_Line_Syntax.Is_Identifier_With_Member_Access(operand))
                 {

@@ -208,7 +208,7 @@ static partial class Copyright_LorriVik_g486
 			if (openParen == -1)
 				return;
 			string compact = _g3044._g3045(line);
-			if (_g3044._g3048(compact, "if(") || _g3044._g3048(compact, "else if(") || _g3044._g3048(compact, "while(") || _g3044._g3048(compact, "}while("))
+			if (_g3044._g3048(compact, "if(") || _g3044._g3048(compact, "elseif(") || _g3044._g3048(compact, "while(") || _g3044._g3048(compact, "}while("))
 			{
 				// The condition is everything between the first '(' on the line and its matching
 				// ')'.
@@ -381,7 +381,12 @@ static partial class Copyright_LorriVik_g486
 					if (Copyright_LorriVik_g4136._g4015._g3185(typeName))
 					{
 						if (App._g23 || App._g45)
-							expression = "(int)" + expression + " != 0";
+						{
+							if (_g3245._g3319(expression))
+								expression = "(int)(" + expression + ") != 0";
+							else
+								expression = "(int)" + expression + " != 0";
+						}
 						else if (App._g25)
 							expression = "CInt(" + expression + ") != 0";
 						else if (App._g24)

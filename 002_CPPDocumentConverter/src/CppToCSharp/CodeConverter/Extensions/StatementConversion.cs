@@ -13,7 +13,7 @@ internal static partial class StatementConversion
     {
         if (App.TargetIsJava || App.TargetIsPython)
         {
-            if ((line.MatchesAt(0, "@assert", true, true) || line.MatchesAt(0, "assert".ToUpper(), true, true)) && line.TrimStart().CharAt("@assert".Length) == '(')
+            if ((line.MatchesAt(0, "assert", true, true) || line.MatchesAt(0, "assert".ToUpper(), true, true)) && line.TrimStart().CharAt("assert".Length) == '(')
             {
                 int openParenPos = line.IndexOf('(');
                 int closeParenPos = ParenthesisHelper.FindClosingParenthesis(line, openParenPos);
@@ -463,7 +463,6 @@ internal static partial class StatementConversion
                     if (innerOpenParenPos <= -1)
                         break;
                     dereferenced = inner.Substring(0, innerOpenParenPos).TrimEnd();
-                    return;
                 }
                 else
                     dereferenced = inner;
@@ -792,7 +791,7 @@ internal static partial class StatementConversion
                 return;
 
             string compactLine = line.RemoveWhitespace();
-            if (compactLine.StartsWithText("if(") || compactLine.StartsWithText("else if(") || compactLine.StartsWithText("while(") || compactLine.StartsWithText("}while("))
+            if (compactLine.StartsWithText("if(") || compactLine.StartsWithText("elseif(") || compactLine.StartsWithText("while(") || compactLine.StartsWithText("}while("))
             {
                 int closeParenPos = ParenthesisHelper.FindClosingParenthesis(line, openParenPos);
                 if (closeParenPos > -1)
@@ -960,7 +959,12 @@ internal static partial class StatementConversion
                     if (TypeDatabase.Instance.IsEnum(exprType))
                     {
                         if (App.TargetIsCSharp)
-                            expression = "(int)" + expression + " != 0";
+                        {
+                            if (ExpressionHelper.IsCompoundExpression(expression))
+                                expression = "(int)(" + expression + ") != 0";
+                            else
+                                expression = "(int)" + expression + " != 0";
+                        }
                         else if (App.TargetIsJava)
                         {
                             if (ExpressionHelper.IsCompoundExpression(expression))
