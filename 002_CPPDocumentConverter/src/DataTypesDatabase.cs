@@ -329,8 +329,8 @@ abstract class DataTypesDatabase
     }
 
     /// <summary>
-    /// Compares two written types recursively. Unlike ParametersMatch, names of equal length that
-    /// differ fall through to true here.
+    /// Compares two written types recursively. Like ParametersMatch, names of equal length that
+    /// differ never match.
     /// </summary>
     private bool TypesMatch(string type, string otherType)
     {
@@ -370,6 +370,8 @@ abstract class DataTypesDatabase
                 if (!TypeHelper.IsQualifiedMatch(name, otherName))
                     return false;
             }
+            else
+                return false;
         }
 
         return true;
