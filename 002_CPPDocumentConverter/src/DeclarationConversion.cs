@@ -102,11 +102,11 @@ internal static partial class DeclarationConversion
 						usesArgc = true;
 					}
 				}
-				if (!returnsValue)
+				if (!returnsValue && returnsInt)
 				{
 					// This is reached both when every return was "return 0" and when the body has
 					// no return at all.
-					line = TextScanner.ReplaceAll(line, intType, "void", false, true);
+					line = TextScanner.ReplaceFirst(line, intType, "void", false, false, true);
 				}
 				// The argc parameter is removed only when it is the first of several parameters,
 				// matched by its trailing comma, and the body never reads it.
@@ -800,6 +800,7 @@ internal static partial class DeclarationConversion
 			elementType = Brackets.GetTemplateArgument(declaredType, 0);
 			string vectorName = CollectionMapping.GetTargetName(CollectionKind.STLVector);
 			line = line.Replace("std::initializer_list", vectorName);
+			line = TextScanner.ReplaceAll(line, "initializer_list", vectorName, true, true);
 			typeName = vectorName;
 			return true;
 		}

@@ -29,6 +29,7 @@ internal static partial class Copyright_LorriVik_g486
 			// Every occurrence of std::initializer_list on the line is replaced with the vector
 			// type, and typeName is changed to match.
 			line = line.Replace("std::initializer_list", type);
+			line = Copyright_LorriVik_g3076._g3119(line, "initializer_list", type, true, true);
 			typeName = type;
 
 			return true;
