@@ -2201,7 +2201,7 @@ internal static partial class IndirectionDereference
 			if (membersByClassMap.ContainsKey(className))
 				members = membersByClassMap[className];
 			else
-				return;
+				members = new List<ClassMemberInfo>();
 
 			for (int i = 0; i < members.Count; ++i)
 			{

@@ -432,7 +432,7 @@ namespace Dorbevo.CppConversion
                 if (staticFields.ContainsKey(lookupKey))
                     fields = staticFields[lookupKey];
                 else
-                    return;
+                    fields = new List<FieldData>();
 
                 for (int i = 0; i < fields.Count; i++)
                 {
