@@ -40,7 +40,7 @@ namespace Dorbevo.CppConversion
                 int newIndex1 = CSharpConverter.IndexOfCaseInsens(lineCode, "new", 0, true);
                 // Applies only when the first "new" is not at the start of the line and the
                 // nearest non-space character to its left is '='.
-                if (newIndex1 > 0 && CSharpConverter.GetCharAtFirstNonwhitespaceIndexRight(lineCode, newIndex1 - 1) == '=')
+                if (newIndex1 > 0 && lineCode.Substring(0, newIndex1).TrimEnd().EndsWith("="))
                 {
                     int bracketIndex = lineCode.IndexOf('(', newIndex1);
                     if (bracketIndex > -1)
@@ -80,7 +80,7 @@ namespace Dorbevo.CppConversion
                 case VarType.String:
                     return "null";
                 case VarType.Double:
-                    if (App.TargetCSharp7OrHigher)
+                    if (App.IsVisualBasic)
                         return "0R";
                     return "0D";
                 case VarType.Float:
