@@ -348,7 +348,7 @@ namespace Dorbevo_C__to_C__Converter
 											line = ElvaLin_g3001._g3049(line, "uint64", "unsigned long long", true, true);
 											line = ElvaLin_g3001._g3049(line, "std::float16_t", "float", true, true);
 											line = ElvaLin_g3001._g3049(line, "std::float32_t", "float", true, true);
-											line = ElvaLin_g3001._g3049(line, "std::float64_t", "float", true, true);
+											line = ElvaLin_g3001._g3049(line, "std::float64_t", "double", true, true);
 											line = ElvaLin_g3001._g3049(line, "std::float128_t", "float", true, true);
 											line = ElvaLin_g3001._g3049(line, "std::bfloat16_t", "float", true, true);
 											// A plain Replace, applied anywhere in the line.
