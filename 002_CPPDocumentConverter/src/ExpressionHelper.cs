@@ -92,6 +92,11 @@ internal static class ExpressionHelper
 		{
 			multiplicativeOperators.AddRange(new List<string>() { "*", "/", "%" });
 		}
+		vbIntegerDivisionOperators.AddRange(multiplicativeOperators);
+		vbIntegerDivisionOperators.Add("\\");
+		vbModulusOperators.AddRange(vbIntegerDivisionOperators);
+		vbModulusOperators.AddRange(new List<string>() { "Mod", "%" });
+		
 		additiveOperators.AddRange(multiplicativeOperators);
 		additiveOperators.AddRange(new List<string>() { "+", "-" });
 		
@@ -157,7 +162,7 @@ internal static class ExpressionHelper
 				return;
 			}
 			
-			if (start > 2 && line[start - 1] == '(' && line[end + 1] == ')')
+			if (start > 2 && end + 1 < line.Length && line[start - 1] == '(' && line[end + 1] == ')')
 			{
 				char before = StringHelper.PreviousNonSpaceChar(line, start - 2);
 				if (!IdentifierHelper.IsIdentifierChar(before) && before != ']' && before != '>' && before != ')')
@@ -548,7 +553,7 @@ internal static class ExpressionHelper
 				{
 					pos = BracketHelper.FindClosing(text, pos);
 				}
-				if (pos >= text.Length)
+				if (pos < 0 || pos >= text.Length)
 				{
 					break;
 				}

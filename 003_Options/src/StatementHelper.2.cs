@@ -38,6 +38,10 @@ internal static partial class StatementHelper
             MultiplicativeOperators.AddRange(["*", "/", @"\", "%"]);
         else
             MultiplicativeOperators.AddRange(["*", "/", "%"]);
+        VbIntegerDivisionOperators.AddRange(MultiplicativeOperators);
+        VbIntegerDivisionOperators.Add(@"\");
+        VbModulusOperators.AddRange(VbIntegerDivisionOperators);
+        VbModulusOperators.AddRange(["Mod", "%"]);
         AdditiveOperators.AddRange(MultiplicativeOperators);
         AdditiveOperators.AddRange(["+", "-"]);
         ShiftOperators.AddRange(AdditiveOperators);
@@ -414,7 +418,7 @@ internal static partial class StatementHelper
                     else if (ch == '{')
                         index = Brackets.FindClosing(code, index);
 
-                    if (index >= code.Length)
+                    if (index < 0 || index >= code.Length)
                         break;
                     
                     searchingStart = index;
