@@ -46,6 +46,10 @@ internal sealed class CPlusPlusClass : CPlusPlusTypeBase
             // "operator *" is a dereference only when its parameter list is empty. With one
             // parameter it is multiplication and is not recorded.
             int operatorIndex = StringHelper.FindIndex(declaration, "operator *");
+            if (operatorIndex < 0)
+                operatorIndex = declaration.IndexOf("operator");
+            if (operatorIndex < 0)
+                operatorIndex = 0;
             int openParen = declaration.IndexOf('(', operatorIndex);
             if (openParen > -1 && Brackets.GetInnerText(declaration, openParen).Length == 0)
             {

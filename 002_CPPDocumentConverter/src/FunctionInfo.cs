@@ -36,6 +36,10 @@ internal class FunctionInfo : FunctionBase
 		{
 			// Ignore the multiplication operator.
 			int pos = StringUtil.IndexOfWord(declaration, "operator *");
+			if (pos < 0)
+				pos = declaration.IndexOf("operator");
+			if (pos < 0)
+				pos = 0;
 			int parens = declaration.IndexOf('(', pos);
 			// Only the zero-parameter operator * counts as dereference; an operator * with
 			// parameters is treated as multiplication.
