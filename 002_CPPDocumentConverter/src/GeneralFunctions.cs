@@ -650,6 +650,11 @@ internal static partial class GeneralFunctions
 								{
 									break;
 								}
+								if (NumberFunctions.IsNumeric(chars[i].Trim()))
+								{
+									literal += "\\u" + NumberFunctions.ToInt(chars[i].Trim()).ToString("x4");
+									continue;
+								}
 								literal += chars[i].Trim().Substring(1, chars[i].Trim().Length - 2);
 							}
 							literal += "\"";

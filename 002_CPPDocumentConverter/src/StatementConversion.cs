@@ -586,6 +586,11 @@ internal static class StatementConversion
 								{
 									break;
 								}
+								if (int.TryParse(characters[n].Trim(), out int code))
+								{
+									stringLiteral += "\\u" + code.ToString("x4");
+									continue;
+								}
 								stringLiteral += characters[n].Trim().Substring(1, characters[n].Trim().Length - 2);
 							}
 							stringLiteral += "\"";
