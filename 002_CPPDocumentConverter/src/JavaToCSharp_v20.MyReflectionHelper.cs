@@ -420,7 +420,7 @@ internal static partial class TypeNameMatcher
         NormalizeName(ref name);
         NormalizeCandidate(ref candidate);
 
-        if (name == candidate)
+        if (App._g40 ? Copyright_LorriVik_g3001._g3030(name, candidate) : name == candidate)
             return true;
         if (MatchesWithNamespace(name, candidate, _g3983._g3984._g2797))
             return true;
