@@ -1354,7 +1354,7 @@ public static class LibraryCallConverter
 						{
 							if (App._g35)
 							{
-								line = _g2979.Copyright_LorriVik_g2981(line, index, 1 + closeParen - index, arguments[0].Trim() + " = " + source + ".substring(" + offset + ", " + arguments[2].Trim() + ")");
+								line = _g2979.Copyright_LorriVik_g2981(line, index, 1 + closeParen - index, arguments[0].Trim() + " = " + source + ".substring(" + offset + ", " + offset + " + (" + arguments[2].Trim() + "))");
 							}
 							else if (App._g34)
 							{
@@ -1669,6 +1669,11 @@ public static class LibraryCallConverter
 					_g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToStdFormatCenterAlignment);
 					return "";
 				}
+				else if (spec[0] == '<' || spec[0] == '>')
+				{
+					alignment = spec[0] == '<' ? Alignment.LeftAligned : Alignment.RightAligned;
+					spec = spec.Substring(1);
+				}
 			}
 
 			// A '-' sign option is std::format's default behaviour and is simply dropped. '+' and
@@ -1688,11 +1693,11 @@ public static class LibraryCallConverter
 				_g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToStdFormatAlternateForm);
 				return "";
 			}
-			// A leading '0' flag turns into zero fill only if an alignment was already given.
+			// A leading '0' flag turns into zero fill only if no alignment was given.
 			// Otherwise it is just removed.
 			if (_g2979._g2983(spec, '0'))
 			{
-				if (alignment != Alignment.DefaultAligned)
+				if (alignment == Alignment.DefaultAligned)
 				{
 					fillChar = '0';
 				}

@@ -634,9 +634,8 @@ static partial class _g730
                             if (App._g24)
                             {
                                 // With source "b + 2" and count 5, the result is "a =
-                                // b.substring(2, 5)". The second substring argument is the count,
-                                // used as it stands.
-                                code = Copyright_LorriVik_g3076._g3117(code, start, closeParen + 1 - start, argumentList[0].Trim() + " = " + source + ".substring(" + offset + ", " + argumentList[2].Trim() + ")");
+                                // b.substring(2, 2 + (5))": Java's second argument is the end index.
+                                code = Copyright_LorriVik_g3076._g3117(code, start, closeParen + 1 - start, argumentList[0].Trim() + " = " + source + ".substring(" + offset + ", " + offset + " + (" + argumentList[2].Trim() + "))");
                             }
                             else if (App._g49)
                             {
