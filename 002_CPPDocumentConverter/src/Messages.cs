@@ -181,8 +181,8 @@ public static partial class Messages
 			count = 0;
 			return;
 		}
-		// The count starts at the number of queued messages and grows by one per inserted line.
-		count = _messages.Count;
+		// The count starts at zero and grows by one per inserted line.
+		count = 0;
 		for (int i = 0; i < _messages.Count; i++)
 		{
 			count = count + 1;
