@@ -164,6 +164,10 @@ internal static class ObtaZaTokenClass
 											ConversionHelper.MakeTernaryOperatorsWithoutQuestionMarkEasierToConvert(ref l2, lines, k);
 											EncapsulateStatement(ref l2, lines, k, ref bracketDepthOffset, conversionState);
 										}
+										else if (l2.Length > 0)
+										{
+											continue;
+										}
 
 										line += l2.TrimStart();
 

@@ -138,6 +138,11 @@ internal static class ObtaZa
                                             MiscConversion.ConvertMisc(ref StrippedFindSemicolonCode, Lines, FindSemicolonIndex, ToMerge, MergedCode, ref MergeIndex);
                                             FindLambdas(ref StrippedFindSemicolonCode, Lines, FindSemicolonIndex, ref MergeIndex, ToMerge, MergedCode);
                                         }
+                                        else if (StrippedFindSemicolonCode.Length > 0)
+                                        {
+                                            FindSemicolonIndex++;
+                                            continue;
+                                        }
                                         Code = Code + StrippedFindSemicolonCode.TrimStart();
                                         Lines.RemoveAt(FindSemicolonIndex);
                                         if (StringHelper.EndsWith(StrippedFindSemicolonCode, ';'))

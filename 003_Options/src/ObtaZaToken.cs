@@ -150,6 +150,11 @@ internal static class ObtaZaTokenizer
 	
 											replaceLambdasWithTokens(ref currentLine2, Lines, j, ref numLinesRemoved, reservations, outputLines);
 										}
+										else if (currentLine2.Length > 0)
+										{
+											j++;
+											continue;
+										}
 	
 										nextLine = nextLine + currentLine2.TrimStart();
 										Lines.RemoveAt(j);
