@@ -1182,7 +1182,7 @@ internal static partial class ConversionProcess
 		}
 		else if (Options._g807._g833 || Options._g807._g835 || referencingFileName.Length == 0)
 		{
-		  if ((includedFileNamesKnown != null) && includedFileNamesKnown.Contains(sourceFileName.ToUpper()))
+		  if ((includedFileNamesKnown != null) && includedFileNamesKnown.Contains(includeFileName.ToUpper()))
 		  {
 			ignoreFile = true;
 		  }
