@@ -197,7 +197,7 @@ internal static class RefAndStarHelper
 
 				int indexOfStar = result.LastIndexOf('*', occurrence);
 				if (IsNonMemberPointerToVariable(result, indexOfStar))
-					return false;
+					continue;
 
 				result = result.Remove(indexOfStar, 1);
 				HandleStarVariableUsageForAddition(ref result, indexOfStar, pointerArgument);
