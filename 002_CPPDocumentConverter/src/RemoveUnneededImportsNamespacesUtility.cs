@@ -18,8 +18,8 @@ internal sealed class RemoveUnneededImportsNamespacesUtility
     private static bool _systemLinqNeeded;
 
     /// <summary>
-    /// Only one of the three settings gets a namespace list; if none applies the list stays null
-    /// and later calls that walk it will throw.
+    /// Only one of the three settings gets a namespace list; if none applies the list is left
+    /// empty.
     /// </summary>
     public RemoveUnneededImportsNamespacesUtility()
     {
@@ -96,6 +96,10 @@ internal sealed class RemoveUnneededImportsNamespacesUtility
                 new ImportsNamespace("System.Diagnostics.Contracts", new List<string> { "Contract" }),
                 new ImportsNamespace("System.Numerics", new List<string> { "Complex" })
             };
+        }
+        else
+        {
+            _importsNamespaces = new List<ImportsNamespace>();
         }
     }
 
