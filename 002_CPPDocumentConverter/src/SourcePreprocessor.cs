@@ -117,12 +117,14 @@ public static partial class SourcePreprocessor
 						if (line[start - 1] == ' ')
 						{
 							line = line.Remove(start - 1, 1);
+							start--;
 						}
 					}
 					else if (line.Length > 0 && line[0] == ' ')
 					{
 						line = line.Remove(0, 1);
 					}
+					start--;
 				}
 			}
 		}

@@ -753,12 +753,14 @@ internal static partial class _g368
                         if (line[index - 1] == ' ')
                         {
                             line = line.Remove(index - 1, 1);
+                            index--;
                         }
                     }
                     else if (line.Length > 0 && line[0] == ' ')
                     {
                         line = line.Remove(0, 1);
                     }
+                    index--;
                 }
             }
         }
