@@ -26,8 +26,8 @@ static partial class StandardOutputIntoTerminal
 		// cin and std::cin.
 		data = StringFunctions.ReplaceWord(data, "wcin", "cin", true, true);
 		data = StringFunctions.ReplaceWord(data, "std::wcin", "cin", true, true);
-		Preprocessor.Replace(ref data, "cin.get", "System.Console.Read", 0);
 		Preprocessor.Replace(ref data, "std::cin.get", "System.Console.Read", 0);
+		Preprocessor.Replace(ref data, "cin.get", "System.Console.Read", 0);
 		MiscellaneousOtherLibraryFunctions.GetMiscellaneousOtherLibraryFunctionData(ref data);
 
 		// setf, unsetf and flags produce no code; they only change state or add messages.
@@ -343,6 +343,8 @@ static partial class StandardOutputIntoTerminal
 				{
 					if (App.TargetIsCSharp)
 						assignment = operand + " = ConsoleInput.ReadToWhiteSpace(" + skipWhiteSpaceText + ")[0]";
+					else if (App.TargetIsJava)
+						assignment = operand + " = ConsoleInput.ReadToWhiteSpace(" + skipWhiteSpaceText + ").charAt(0)";
 					else
 						assignment = operand + " = ConsoleInput.ReadToWhiteSpace(" + skipWhiteSpaceText + ").Chars(0)";
 				}

@@ -17,8 +17,8 @@ internal static class ConsoleInputConverter
 		line = StringHelper.ReplaceWholeWord(line, "wcin", "cin", true, true); // C++ wide character cin, which isn't supported here.
 		line = StringHelper.ReplaceWholeWord(line, "std::wcin", "cin", true, true);
 		// The argument 0 is passed unchanged to the call replacer.
-		MethodCallReplacer.ReplaceCall(ref line, "cin.get", "System.in.read", 0);
 		MethodCallReplacer.ReplaceCall(ref line, "std::cin.get", "System.in.read", 0);
+		MethodCallReplacer.ReplaceCall(ref line, "cin.get", "System.in.read", 0);
 		// Aliases are mapped to cin before the checks below, which only look for cin.
 		StreamVariables.ReplaceCinAliases(ref line);
 
