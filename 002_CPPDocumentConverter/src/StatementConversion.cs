@@ -199,7 +199,7 @@ internal static class StatementConversion
 			line = ElvaLin_g3026._g3044(line) + _g1138.ElvaLin_g1146 + " " + line.Trim();
 		}
 
-		if (isStatic && !isConst)
+		if (isStatic && !(isConst | initializedFromLiteral))
 		{
 			line = ElvaLin_g3026._g3044(line) + _g1138._g1182 + " " + line.Trim();
 		}
@@ -1875,7 +1875,7 @@ internal static class StatementConversion
 											// jagged level. For example, "[5]" becomes
 											// "[][5]"-shaped brackets with the first size replaced
 											// by an empty pair.
-											arrayBrackets = "[]" + arrayBrackets.Substring(1);
+											arrayBrackets = "[]" + arrayBrackets;
 										}
 
 										parameters[k] = parameters[k].Replace("(*", "(* ");
