@@ -127,7 +127,7 @@ internal static partial class StatementConverterGlobalMethods
 			return false;
 		}
 		string namespaces = ConversionState.Current.NamespaceList.Replace(".", "::");
-		string outerScopes = (enclosingClassName.Length > 0 ? enclosingClassName + "::" : "") + namespaces;
+		string outerScopes = (enclosingClassName.Length > 0 && namespaces.Length > 0 ? enclosingClassName + "::" : enclosingClassName) + namespaces;
 		string qualifiedNameWithClass;
 		if (outerScopes.Length > 0)
 		{
@@ -475,7 +475,7 @@ internal static partial class StatementConverterGlobalMethods
 		}
 		// Guards the modulo operations below: a zero length after the first would otherwise divide
 		// by zero.
-		if (totalNumOfDims == 0)
+		if (totalNumOfDims == 0 || intLengths[numArrayDims - 1] == 0)
 		{
 			return;
 		}
