@@ -25,7 +25,11 @@ internal static partial class TypeHelper
         }
 
         if (resultType == VariableTypeEnum.UnsignedInt)
+        {
+            if (operandType == VariableTypeEnum.SByte || operandType == VariableTypeEnum.Short || operandType == VariableTypeEnum.Int)
+                resultType = VariableTypeEnum.Long;
             return;
+        }
 
         if (operandType == VariableTypeEnum.UnsignedInt)
         {

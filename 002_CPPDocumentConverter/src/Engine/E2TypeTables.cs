@@ -121,8 +121,12 @@ internal static partial class _g3489
         return _g212.Int;
     }
 
-    private static void Copyright_LorriVik_g3546(_g212 operandType, ref _g212 commonType) =>
-        commonType = commonType == _g212.None ? operandType : _g3547(commonType, operandType);
+    private static void Copyright_LorriVik_g3546(_g212 operandType, ref _g212 commonType)
+    {
+        _g212 wider = commonType == _g212.None ? operandType : _g3547(commonType, operandType);
+        // A signed operand with UnsignedInt widens to Long, whichever side it is on.
+        commonType = wider == _g212.UnsignedInt && (commonType is _g212.SByte or _g212.Short or _g212.Int || operandType is _g212.SByte or _g212.Short or _g212.Int) ? _g212.Long : wider;
+    }
 
     /// <summary>
     /// A numeric type, nullable or not.

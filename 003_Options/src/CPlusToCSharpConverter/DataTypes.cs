@@ -119,7 +119,11 @@ namespace CPlusToCSharpConverter
             }
 
             if (resultDataType == ParserDataTypes.UnsignedInt)
+            {
+                if (dataType == ParserDataTypes.SByte || dataType == ParserDataTypes.Short || dataType == ParserDataTypes.Int)
+                    resultDataType = ParserDataTypes.Long;
                 return;
+            }
 
             if (dataType == ParserDataTypes.UnsignedInt)
             {
