@@ -568,7 +568,7 @@ internal static partial class _g3489
 					Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
 				// The guard keeps Add from throwing on a key that is already present.
 				if (!_g3519.ContainsKey(fullExpr))
-					_g3519.Add(fullExpr, match_valueType);
+					_g3519.Add(fullExpr, (!App._g44 && foundPrefixUnaryOp && Copyright_LorriVik_g3551(match_valueType)) ? _g212.Int : match_valueType);
 				return true;
 			}
 
