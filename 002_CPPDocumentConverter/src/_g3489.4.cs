@@ -604,7 +604,7 @@ internal static partial class _g3489
         if (isQuery)
         {
             bool isQueryToSkip = false;
-            int displayClosingIdx = _g165._g173(expression, expression.Length - 1);
+            int displayClosingIdx = _g165._g178(expression, expression.Length - 1);
             if (displayClosingIdx > -1)
             {
                 string method = _g2389._g2395(expression, displayClosingIdx - 1);
