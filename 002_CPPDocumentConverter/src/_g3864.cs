@@ -1344,7 +1344,7 @@ internal static class _g3864
 										// marked per directive.
 										foreach (string define in deferredDefines)
 										{
-											string definedName = _g2414._g2423(define.Substring("#define ".Length), 0);
+											string definedName = _g2414._g2423(define.Substring(define.StartsWith("#undef ") ? "#undef ".Length : "#define ".Length), 0);
 											if (ElvaLin_g3026._g3073(condition, definedName, 0, true) > -1 && !usedDefines.Contains(define))
 											{
 												usedDefines.Add(define);
@@ -2136,7 +2136,7 @@ internal static class _g3864
 			}
 			if (currentTypeInfo._g2934 && !currentTypeInfo._g2950 && _g2994._g3003(line, "IDisposable") == -1)
 			{
-				if (baseTypes.Count == 0)
+				if (baseTypes.Count == 0 && !currentTypeInfo._g2933)
 				{
 					line = line + " : System.IDisposable";
 				}

@@ -2300,7 +2300,7 @@ internal static partial class _g3930
             // line already mentions IDisposable.
             if (typeInfo._g2919 && !typeInfo._g2935 && _g2979._g2990(line, "IDisposable") == -1)
             {
-                if (baseTypes.Count == 0)
+                if (baseTypes.Count == 0 && !typeInfo._g2918)
                     line = line + " : System.IDisposable";
                 else
                     line = line + ", System.IDisposable";
