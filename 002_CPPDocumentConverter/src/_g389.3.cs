@@ -453,13 +453,13 @@ public static partial class _g389
 			{
 				if (text.IndexOf(':') > -1)
 				{
-					text = ElvaLin_g3001._g3049(text, "std::intptr_t", "short", true, true);
-					text = ElvaLin_g3001._g3049(text, "std::uintptr_t", "unsigned short", true, true);
+					text = ElvaLin_g3001._g3049(text, "std::intptr_t", "templong", true, true);
+					text = ElvaLin_g3001._g3049(text, "std::uintptr_t", "unsigned long long", true, true);
 				}
 				if (replaceUnqualified)
 				{
-					text = ElvaLin_g3001._g3049(text, "intptr_t", "short", true, true);
-					text = ElvaLin_g3001._g3049(text, "uintptr_t", "unsigned short", true, true);
+					text = ElvaLin_g3001._g3049(text, "intptr_t", "templong", true, true);
+					text = ElvaLin_g3001._g3049(text, "uintptr_t", "unsigned long long", true, true);
 				}
 			}
 			if (text.IndexOf(':') > -1)
