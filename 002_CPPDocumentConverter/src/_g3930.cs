@@ -1411,7 +1411,7 @@ internal static partial class _g3930
                                     // because of the break after the first match.
                                     foreach (var define in defines)
                                     {
-                                        string defineName = _g2389._g2398(define.Substring("#define ".Length), 0);
+                                        string defineName = _g2389._g2398(define.Substring(Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(define, 0, "#undef ", true, true, true) ? "#undef ".Length : "#define ".Length), 0);
                                         if (Copyright_LorriVik_g3001._g3055(condition, defineName, 0, true) > -1 && !usedDefines.Contains(define))
                                         {
                                             usedDefines.Add(define);
