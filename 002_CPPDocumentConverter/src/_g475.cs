@@ -472,9 +472,9 @@ internal static partial class _g475
 			int elementFieldCount;
 			if (_g527(typeName, values, suffix, out elementFields, out elementFieldCount))
 			{
-				// Values that start with "{{" are already grouped per element and are not split
+				// Values that start with '{' are already grouped per element and are not split
 				// flat.
-				if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(values, 0, '{', true) && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(values, 0, "{{", true, true, true))
+				if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(values, 0, '{', true) || Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(values, 0, "{{", true, true, true))
 					return;
 
 				string[] elementValues = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(values, ',', false);
@@ -518,7 +518,7 @@ internal static partial class _g475
 		if (typeInfo != null)
 		{
 			fields = typeInfo.Copyright_LorriVik_g2916;
-			if (fields != null || fields.Count == 0)
+			if (fields != null && fields.Count != 0)
 			{
 				fieldCount = _g528(fields);
 				return true;
@@ -568,6 +568,8 @@ internal static partial class _g475
 				result += "new[" + fields[k].Copyright_LorriVik_g146 + "] { ";
 				for (int m = 0; m < fields[k]._g869; m++)
 				{
+					if (cursor + 1 == values.Length)
+						break;
 					if (m > 0)
 						result += ", ";
 					cursor++;
@@ -603,6 +605,8 @@ internal static partial class _g475
 				result += fields[k]._g402 + " = new[] { ";
 				for (int m = 0; m < fields[k]._g869; m++)
 				{
+					if (cursor + 1 == values.Length)
+						break;
 					if (m > 0)
 						result += ", ";
 					cursor++;
