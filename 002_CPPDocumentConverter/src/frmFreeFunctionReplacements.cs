@@ -123,6 +123,8 @@ class frmFreeFunctionReplacements : Form
 			listViewItem.SubItems.Add("Not applicable");
 		}
 
+		listViewItem.Tag = replacementToAdd;
+
 		// The list view sorts ascending, so the new row may not appear at the end.
 		lsvFunctionReplacements.Items.Add(listViewItem);
 	}
@@ -131,10 +133,9 @@ class frmFreeFunctionReplacements : Form
 	{
 		if (lsvFunctionReplacements.SelectedItems.Count > 0)
 		{
-			// Rows are matched back to rules by name, namespace and minimum arguments, read from
-			// the first three columns. Changing the column order in AddReplacementToList would
-			// break this lookup.
-			RemoveReplacementFromList(lsvFunctionReplacements.SelectedItems[0].Text, lsvFunctionReplacements.SelectedItems[0].SubItems[1].Text, Convert.ToInt32(lsvFunctionReplacements.SelectedItems[0].SubItems[2].Text));
+			// Rows are matched back to rules through the rule stored in each row's Tag by
+			// AddReplacementToList.
+			mReplacements.Remove((FreeFunctionReplacement)lsvFunctionReplacements.SelectedItems[0].Tag);
 			lsvFunctionReplacements.SelectedItems[0].Remove();
 
 			AdjustDeletionEditingButtonsStatus();
@@ -155,10 +156,8 @@ class frmFreeFunctionReplacements : Form
 		// Check if an item is selected
 		if (lsvFunctionReplacements.SelectedItems.Count > 0)
 		{
-			// Returns null when no rule matches the selected row, and the edit dialog is then
-			// given null.
-			FreeFunctionReplacement replacementToEdit = FreeFunctionReplacementForName(lsvFunctionReplacements.SelectedItems[0].Text, 
-				lsvFunctionReplacements.SelectedItems[0].SubItems[1].Text, Convert.ToInt32(lsvFunctionReplacements.SelectedItems[0].SubItems[2].Text));
+			// The rule shown in the selected row is stored in the row's Tag.
+			FreeFunctionReplacement replacementToEdit = (FreeFunctionReplacement)lsvFunctionReplacements.SelectedItems[0].Tag;
 
 			using (frmFFRreEditing frmEditing = new frmFFRreEditing(replacementToEdit, mReplacements))
 			{

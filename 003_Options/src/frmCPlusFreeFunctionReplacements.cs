@@ -105,8 +105,7 @@ internal class frmCPlusFreeFunctionReplacements : frmFormBase
 	}
 
 	/// <summary>
-	/// Column order here must match the designer column order, because edit and delete read name,
-	/// namespace and minimum arguments back from sub-items 0, 1 and 2.
+	/// Each row keeps its rule in its Tag, which edit and delete read back.
 	/// </summary>
 	private void AddFunctionReplacementToUI(FreeFunctionReplacement objFFR)
 	{
@@ -132,6 +131,7 @@ internal class frmCPlusFreeFunctionReplacements : frmFormBase
 			objListViewItem.SubItems.Add(objFFR.sStaticMemberClass);
 			objListViewItem.SubItems.Add("Not applicable");
 		}
+		objListViewItem.Tag = objFFR;
 		lsvFunctionReplacements.Items.Add(objListViewItem);
 	}
 
@@ -144,9 +144,7 @@ internal class frmCPlusFreeFunctionReplacements : frmFormBase
 	{
 		if (lsvFunctionReplacements.SelectedItems.Count > 0)
 		{
-			// The minimum argument text is parsed back to int to rebuild the key; this relies on
-			// AddFunctionReplacementToUI having written it with ToString.
-			RemoveFunctionReplacementFromUIList(lsvFunctionReplacements.SelectedItems[0].Text, lsvFunctionReplacements.SelectedItems[0].SubItems[1].Text, System.Convert.ToInt32(lsvFunctionReplacements.SelectedItems[0].SubItems[2].Text));
+			moFreeFunctionReplacements.Remove((FreeFunctionReplacement)lsvFunctionReplacements.SelectedItems[0].Tag);
 			lsvFunctionReplacements.SelectedItems[0].Remove();
 			EnableFunctionReplacementEditingControls();
 		}
@@ -167,7 +165,7 @@ internal class frmCPlusFreeFunctionReplacements : frmFormBase
 		{
 			return;
 		}
-		FreeFunctionReplacement freeFunctionReplacement = GetFreeFunctionReplacement(lsvFunctionReplacements.SelectedItems[0].Text, lsvFunctionReplacements.SelectedItems[0].SubItems[1].Text, System.Convert.ToInt32(lsvFunctionReplacements.SelectedItems[0].SubItems[2].Text));
+		FreeFunctionReplacement freeFunctionReplacement = (FreeFunctionReplacement)lsvFunctionReplacements.SelectedItems[0].Tag;
 		// The existing rule and the full list are passed to the child dialog along with the rule
 		// being edited.
 		using (frmCPlusFreeFunctionReplacement objFSR = new frmCPlusFreeFunctionReplacement(freeFunctionReplacement, moFreeFunctionReplacements))
