@@ -1431,6 +1431,7 @@ internal partial class frmMain : BaseForm
             {
                 optConvertProject.Checked = true;
                 launchPath = destinationNode;
+                destinationPath = Path.GetDirectoryName(destinationNode);
                 linkLaunchConvertedProject.Enabled = true;
                 linkViewTargetFolder.Enabled = true;
                 linkCompare.Enabled = true;
