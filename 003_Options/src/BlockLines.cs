@@ -74,7 +74,7 @@ internal static class BlockLines
         BraceCounter braces = new BraceCounter();
         for (int lineIndex = index + 1; lineIndex < lines.Count; ++lineIndex)
         {
-            string line = lines[lineIndex].Trim();
+            string line = LineComments.Uncomment(lines[lineIndex]).Trim();
             if (line.Length > 0 && !StringHelper.StartsWithText(line, LineComments.CommentToken))
             {
                 if (line == "ignore")
