@@ -1279,7 +1279,7 @@ internal static class ScopeHelper
 						// Pairs count as a chain only when the next non-space character after a
 						// closer is the same opener; scopesFound reports how many pairs were
 						// reached if the chain stops before the Nth.
-						if ((text.Length > endScopePosition + 1 && ParseUtilities.NextNonSpaceChar(text, endScopePosition + 1) == openingScopeChar))
+						if ((endScopePosition > -1 && text.Length > endScopePosition + 1 && ParseUtilities.NextNonSpaceChar(text, endScopePosition + 1) == openingScopeChar))
 						{
 							position = text.IndexOf(openingScopeChar, endScopePosition + 1); // next scope
 						}

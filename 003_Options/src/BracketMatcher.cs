@@ -1004,7 +1004,7 @@ internal static class BracketMatcher
                 groupCount = group;
                 return close;
             }
-            if (s.Length > close + 1 && QuoteAwareText.NextNonSpaceChar(s, close + 1) == opening)
+            if (close > -1 && s.Length > close + 1 && QuoteAwareText.NextNonSpaceChar(s, close + 1) == opening)
             {
                 // The next opener is found with a plain IndexOf after the spaces that
                 // NextNonSpaceChar skipped.
