@@ -526,7 +526,7 @@ internal static partial class _g475
 			{
 				return;
 			}
-			string rightSide = line.Substring(equalsIndex + 1).TrimStart().TrimEnd(';', ' ').TrimStart('*', ' ');
+			string rightSide = line.Substring(equalsIndex + 1).TrimStart().TrimEnd(';', ' ');
 			// A right side that already starts with the _g2497 keyword is left unchanged.
 			if (_g2979._g2985(rightSide, Copyright_LorriVik_g2461._g2497 + " "))
 			{
@@ -537,6 +537,7 @@ internal static partial class _g475
 			if (_g2979._g2983(rightSide, '*') || _g2979._g2985(rightSide, "(*"))
 			{
 				isPointerExpression = true;
+				rightSide = rightSide.TrimStart('*', ' ');
 			}
 			else if (rightSide.Length > variableName.Length && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(rightSide, 0, variableName, false, false, true))
 			{

@@ -229,9 +229,9 @@ static partial class CPlusFullWordsAndPhrasesCleanup
 			{
 				return;
 			}
-			// The assigned value, with the terminator and any leading dereference stars and spaces
-			// removed.
-			string assignValue = line.Substring(equalsIdx + 1).TrimStart().TrimEnd(';', ' ').TrimStart('*', ' ');
+			// The assigned value, with the terminator removed. Leading dereference stars and
+			// spaces are removed once a pointer value has been detected.
+			string assignValue = line.Substring(equalsIdx + 1).TrimStart().TrimEnd(';', ' ');
 			// A value that is already a new-expression is left as it is.
 			if (TextHelper.StartsWithText(assignValue, TargetKeywords.New + " "))
 			{
@@ -242,6 +242,7 @@ static partial class CPlusFullWordsAndPhrasesCleanup
 			if (TextHelper.StartsWithChar(assignValue, '*') || TextHelper.StartsWithText(assignValue, "(*"))
 			{
 				pointer = true;
+				assignValue = assignValue.TrimStart('*', ' ');
 			}
 			else if (assignValue.Length > typeName.Length && StringUtility.HasWordAt(assignValue, 0, typeName, false, false, true))
 			{
