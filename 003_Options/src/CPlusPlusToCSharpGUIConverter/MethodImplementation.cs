@@ -206,7 +206,7 @@ namespace CPlusPlusToCSharpGUIConverter
 			}
 			else
 			{
-				methodName = tagText;
+				methodName = tagText.Trim();
 				namespaceName = "";
 			}
 
