@@ -1586,11 +1586,11 @@ public static class LibraryCallConverter
 			// "{1}" is rejected below rather than renumbered.
 			if (isFirst)
 			{
-				if (colonIndex == -1)
+				if (colonIndex == -1 && spec.Trim().Length == 0)
 				{
 					autoNumbering = true;
 				}
-				else if (spec.Substring(0, colonIndex).Trim().Length == 0)
+				else if (colonIndex > -1 && spec.Substring(0, colonIndex).Trim().Length == 0)
 				{
 					autoNumbering = true;
 				}
@@ -1613,8 +1613,8 @@ public static class LibraryCallConverter
 			}
 			else
 			{
-				// In indexed mode a placeholder without a colon is rejected, even a bare "{1}",
-				// because only the text before a colon is read as the index.
+				// In indexed mode the index is the text before a colon, or the whole text of a
+				// bare "{1}"; an empty placeholder is rejected.
 				if (colonIndex > -1)
 				{
 					string explicitIndex = spec.Substring(0, colonIndex).Trim();
@@ -1629,6 +1629,11 @@ public static class LibraryCallConverter
 						argumentNumber++;
 					}
 					spec = spec.Substring(colonIndex + 1);
+				}
+				else if (spec.Trim().Length > 0)
+				{
+					argumentNumber = _g2653._g2680(spec.Trim());
+					spec = "";
 				}
 				else
 				{
@@ -1810,14 +1815,15 @@ public static class LibraryCallConverter
 			}
 
 			// For integer types, zero fill with a width is written as a precision equal to that
-			// width. Example: "{:05d}" becomes "{0:d5}" in C#, which pads 42 to 00042.
+			// width. Example: "{:05d}" becomes "{0:d5}" in C#, which pads 42 to 00042. Java uses
+			// the '0' flag instead.
 			if (fillChar != '\0')
 			{
 				if (IsIntegerFormatType(type))
 				{
 					if (fillChar == '0')
 					{
-						if (precision.Length == 0)
+						if (precision.Length == 0 && App._g34)
 						{
 							precision = width;
 						}
@@ -1889,6 +1895,10 @@ public static class LibraryCallConverter
 					if (alignment == Alignment.LeftAligned)
 					{
 						javaPlaceholder += "-";
+					}
+					else if (fillChar == '0' && IsIntegerFormatType(type))
+					{
+						javaPlaceholder += "0";
 					}
 					javaPlaceholder += width;
 				}

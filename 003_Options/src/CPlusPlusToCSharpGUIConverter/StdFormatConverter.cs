@@ -142,15 +142,15 @@ namespace CPlusPlusToCSharpGUIConverter
 
 				int colon = spec.IndexOf(':');
 
-				// The first field decides the numbering mode for the whole string: an empty id
-				// before the colon, or no colon at all, means automatic numbering.
+				// The first field decides the numbering mode for the whole string: an empty id,
+				// before a colon or with no colon, means automatic numbering.
 				if (firstField)
 				{
-					if (colon == -1)
+					if (colon == -1 && spec.Trim().Length == 0)
 					{
 						automaticNumbering = true;
 					}
-					else if (spec.Substring(0, colon).Trim().Length == 0)
+					else if (colon > -1 && spec.Substring(0, colon).Trim().Length == 0)
 					{
 						automaticNumbering = true;
 					}
@@ -185,6 +185,11 @@ namespace CPlusPlusToCSharpGUIConverter
 						++argumentNumber;
 					}
 					spec = spec.Substring(colon + 1);
+				}
+				else if (spec.Trim().Length > 0)
+				{
+					argumentNumber = Copyright_LorriVik_g2736._g2763(spec.Trim());
+					spec = "";
 				}
 				else
 				{
@@ -246,11 +251,11 @@ namespace CPlusPlusToCSharpGUIConverter
 					return "";
 				}
 
-				// A leading '0' means zero padding; it only becomes the fill character when an
+				// A leading '0' means zero padding; it only becomes the fill character when no
 				// explicit alignment was given, otherwise it is just stripped.
 				if (_g3044.Copyright_LorriVik_g3046(spec, '0'))
 				{
-					if (alignment != Alignment.DefaultAligned)
+					if (alignment == Alignment.DefaultAligned)
 					{
 						fillChar = '0';
 					}
@@ -361,10 +366,11 @@ namespace CPlusPlusToCSharpGUIConverter
 					if (IsIntegralFormatType(type))
 					{
 						// For integral types zero padding is produced through the precision, so
-						// "{:08d}" with no precision becomes precision "8", giving "{0:d8}".
+						// "{:08d}" with no precision becomes precision "8", giving "{0:d8}". Java
+						// uses the '0' flag instead.
 						if (fillChar == '0')
 						{
-							if (precision.Length == 0)
+							if (precision.Length == 0 && App._g49)
 							{
 								precision = width;
 							}
@@ -435,6 +441,10 @@ namespace CPlusPlusToCSharpGUIConverter
 						if (alignment == Alignment.LeftAligned)
 						{
 							specifier += "-";
+						}
+						else if (fillChar == '0' && IsIntegralFormatType(type))
+						{
+							specifier += "0";
 						}
 						specifier += width;
 					}
