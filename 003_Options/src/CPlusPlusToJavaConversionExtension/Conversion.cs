@@ -397,8 +397,8 @@ namespace CPlusPlusToJavaConversionExtension
         /// <summary>
         /// Converts or strips C++ "[[...]]" attributes on a line. When moveToLineStart is set, an
         /// attribute that appears after other text is moved to just after the leading whitespace
-        /// before it is converted. The scan restarts from attributeStart+1 after each change, so
-        /// removed attributes do not cause later ones to be skipped.
+        /// before it is converted. After a removal the scan resumes where the next attribute may
+        /// now start, so removed attributes do not cause later ones to be skipped.
         /// </summary>
         private static void ConvertAttributes(ref string line, bool moveToLineStart)
         {
@@ -478,6 +478,7 @@ namespace CPlusPlusToJavaConversionExtension
                             // for them.
                             ErrorHandling.AddConversionIssue(ConvertedMessages.ContractAttributesNotConverted);
                             line = line.Remove(attributeStart, 1 + attributeEnd - attributeStart);
+                            attributeStart = Math.Max(attributeStart - 1, -1);
                             converted = true;
                         }
                     }
@@ -497,6 +498,7 @@ namespace CPlusPlusToJavaConversionExtension
                         {
                             line = line.Remove(0, 1);
                         }
+                        attributeStart = Math.Max(attributeStart - 2, -1);
                     }
                 }
             }
