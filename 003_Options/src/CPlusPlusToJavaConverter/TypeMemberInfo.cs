@@ -146,7 +146,7 @@ namespace CPlusPlusToJavaConverter
 					{
 						if (minArgumentCount > 0)
 							return false;
-						reference = text.Substring(startIndex, dotIndex - startIndex);
+						reference = text.Substring(startIndex, afterName - startIndex);
 					}
 
 					if (TypeRegistry.Instance.IsKnownExpression(reference))
