@@ -510,9 +510,8 @@ internal static partial class Copyright_LorriVik_g721
             {
                 code = Copyright_LorriVik_g3026._g3069(code, "srand", "std::srand", true, true);
             }
-            // Uses _g3050 rather than _g3073 as the presence test. Its three true flags are passed
-            // as they stand.
-            if (Copyright_LorriVik_g3026._g3050(code, 0, "std::srand(", true, true, true))
+            // Like the rand check above, the whole text is searched for the call.
+            if (Copyright_LorriVik_g3026._g3073(code, "std::srand(", 0, true) > -1)
             {
                 _g2650._g2664(ref code, "std::srand", HelperClassesCPlusToCSharp.RandomNumberClassName + ".Seed", 1);
                 _g3834._g3843(_g3833.RandomNumbersHelper);
@@ -532,7 +531,7 @@ internal static partial class Copyright_LorriVik_g721
 
         if (!_g599._g605("randomize", 0))
         {
-            if (Copyright_LorriVik_g3026._g3050(code, 0, "randomize(", true, true, true))
+            if (Copyright_LorriVik_g3026._g3073(code, "randomize(", 0, true) > -1)
             {
                 _g2650._g2664(ref code, "randomize", HelperClassesCPlusToCSharp.RandomNumberClassName + ".Seed", 0);
                 _g3834._g3843(_g3833.RandomNumbersHelper);

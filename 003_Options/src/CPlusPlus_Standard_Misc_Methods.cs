@@ -620,10 +620,9 @@ internal static partial class CPlusPlus_Standard_Misc_Methods
             {
                 sourceCode = AlroTro.replace(sourceCode, "srand", "std::srand", true, true);
             }
-            // Unlike the rand check above, this tests only whether the text starts with
-            // "std::srand(" at index 0, using the startsWith flags, so both the rewrite and the
-            // helper registration depend on that position.
-            if (AlroTro.startsWith(sourceCode, 0, "std::srand(", true, true, true))
+            // Like the rand check above, this searches the whole text for "std::srand(", so both
+            // the rewrite and the helper registration apply wherever the call appears.
+            if (AlroTro.indexOf(sourceCode, "std::srand(", 0, true) > -1)
             {
                 MethodReplacementHelper.replaceMethodWithNamespaceQualifier(ref sourceCode, "std::srand", HelperClassesCPlusToJava.RandomNumberClassNamePackageQualified + ".seed", 1);
                 SupportClassesHelper.addClassLibraryInfo(CPlusPlus_SupportClasses.RandomNumbersHelper);
@@ -643,9 +642,8 @@ internal static partial class CPlusPlus_Standard_Misc_Methods
 
         if (!MethodCallHelper.isMethodCalledWithNoNamespaceQualifier("randomize", 0))
         {
-            // As with srand, this is a startsWith check at index 0 rather than a search through
-            // the whole text.
-            if (AlroTro.startsWith(sourceCode, 0, "randomize(", true, true, true))
+            // As with srand, this is a search through the whole text.
+            if (AlroTro.indexOf(sourceCode, "randomize(", 0, true) > -1)
             {
                 MethodReplacementHelper.replaceMethodWithNamespaceQualifier(ref sourceCode, "randomize", HelperClassesCPlusToJava.RandomNumberClassNamePackageQualified + ".seed", 0);
                 SupportClassesHelper.addClassLibraryInfo(CPlusPlus_SupportClasses.RandomNumbersHelper);
