@@ -750,7 +750,7 @@ internal static partial class TypeHelper
                 if (language == CodeLanguage.VBCode)
                     return "SByte";
                 if (language == CodeLanguage.JavaCode)
-                    return "sbyte";
+                    return "byte";
                 if (language == CodeLanguage.CPlusCode)
                     return "signed char";
                 return "sbyte";

@@ -867,7 +867,7 @@ namespace CPlusToCSharpConverter
                     if (language == CodeLanguage.VBCode)
                         return "SByte";
                     if (language == CodeLanguage.JavaCode)
-                        return "sbyte";
+                        return "byte";
                     if (language == CodeLanguage.CPlusCode)
                         return "signed char";
                     return "sbyte";
