@@ -361,6 +361,7 @@ namespace CPlusToJavaConversion
                 if (typeArguments.Length == 0 || StringHelper.StartsWith(typeArguments, '<') && StringHelper.EndsWith(typeArguments, '>'))
                 {
                     bool blockFound = false;
+                    bool unbraced = false;
                     int blockStart = -1;
                     int blockEnd = -1;
                     if (BlockHelper.HasBracedBlock(line, lines, lineIndex))
@@ -386,6 +387,7 @@ namespace CPlusToJavaConversion
                         blockStart = StatementHelper.GetNextStatementLine(lines, lineIndex + 1, true);
                         blockEnd = blockStart;
                         blockFound = true;
+                        unbraced = true;
                     }
 
                     if (blockFound)
@@ -436,9 +438,19 @@ namespace CPlusToJavaConversion
 
                             // The "current = it.next()" declaration is inserted at blockStart only
                             // after the references have been rewritten, so the new line is never
-                            // itself scanned or altered. The insert shifts later lines down by
-                            // one, so blockEnd is stale from here on.
+                            // itself scanned or altered. The insert shifts later lines down, so
+                            // blockEnd is stale from here on. A loop without braces gets braces
+                            // around the declaration and its statement.
+                            if (unbraced)
+                            {
+                                lines.Insert(blockEnd + 1, StringFunctions.GetIndentation(line) + "}");
+                            }
+
                             lines.Insert(blockStart, StringFunctions.Indent + JavaOutput.LocalVariablePrefix + currentType + " current = " + iteratorName + ".next();");
+                            if (unbraced)
+                            {
+                                lines.Insert(blockStart, StringFunctions.GetIndentation(line) + "{");
+                            }
                         }
                     }
                 }
