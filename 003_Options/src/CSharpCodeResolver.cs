@@ -663,6 +663,7 @@ public static class CSharpCodeResolver
                     value = IdiomaticNaming.UpperCamelCase;
                 }
                 TorbeLio.SetStringFromEnum<IdiomaticNaming>(constPrivateFieldIdiomaticNaming, value);
+                TorbeLio.SetStringFromEnum<IdiomaticNaming>(constFieldIdiomaticNaming, value);
 
                 return value;
             }
