@@ -337,7 +337,7 @@ internal static partial class _g475
 	                {
 	                    // With the body gone, the directive that closed the definition's
 	                    // conditional block is resolved from here. #endif is dropped because its
-	                    // #if moved away. #elif becomes #if. #else becomes "#if ! condition", so
+	                    // #if moved away. #elif becomes #if. #else becomes "#if !(condition)", so
 	                    // any remaining branch still compiles under the opposite test.
 	                    int directiveLine = _g3179.Copyright_LorriVik_g3231(lines, bodyIndex);
 	                    if (directiveLine > -1)
@@ -357,7 +357,7 @@ internal static partial class _g475
 	                        else if (_g2979._g2985(directive, "#else"))
 	                        {
 	                            conditionalAdjusted = true;
-	                            lines[directiveLine] = Copyright_LorriVik_g3001._g3023(lines[directiveLine]) + "#if ! " + ifCondition;
+	                            lines[directiveLine] = Copyright_LorriVik_g3001._g3023(lines[directiveLine]) + "#if !(" + ifCondition + ")";
 	                        }
 	                    }
 	                    ifCondition = "";

@@ -20,9 +20,9 @@ internal static partial class CSharpMemberFunctions
 			// The configured namespace is written with dots, so it is turned into "::" form to
 			// match qualified names in the source lines.
 			string standardNamespace = ConversionSettings.Current.standardNamespace.Replace(".", "::");
-			string containingClassWithNamespace = (namespaceName.Length > 0 ? namespaceName + "::" : "") + standardNamespace;
+			string containingClassWithNamespace = (namespaceName.Length > 0 ? namespaceName + "::" : "") + containingClass;
 			currentFunction = containingClassWithNamespace.Length > 0 ? containingClassWithNamespace + "::" + functionName : functionName;
-			singleLineExternalFunction = standardNamespace.Length > 0 ? standardNamespace + "::" + functionName : functionName;
+			singleLineExternalFunction = containingClass.Length > 0 ? containingClass + "::" + functionName : functionName;
 		}
 		else
 		{
@@ -393,8 +393,8 @@ internal static partial class CSharpMemberFunctions
 
 						// The directive that opened the block has already been dropped. The next
 						// directive therefore becomes an opening one: #endif is dropped, #elif
-						// becomes #if, and #else becomes "#if !" plus the saved condition. For
-						// example, "#else" after "#if DEBUG" becomes "#if ! DEBUG".
+						// becomes #if, and #else becomes "#if !" plus the saved condition in
+						// parentheses. For example, "#else" after "#if DEBUG" becomes "#if !(DEBUG)".
 						if (movedFromConditional && restOfLineEnd < convertedLines.Count)
 						{
 							int potentialClosingPreprocessorLocation = LineNavigator.getNextCodeLineIndex(convertedLines, restOfLineEnd);
@@ -422,12 +422,12 @@ internal static partial class CSharpMemberFunctions
 								else if (!App.LanguageIsVB && TextFunctions.startsWith(potentialClosingPreprocessor, "#else"))
 								{
 									preprocessorBlockClosed = true;
-									convertedLines[potentialClosingPreprocessorLocation] = StringFunctions.leadingWhitespace(convertedLines[potentialClosingPreprocessorLocation]) + "#if ! " + condition;
+									convertedLines[potentialClosingPreprocessorLocation] = StringFunctions.leadingWhitespace(convertedLines[potentialClosingPreprocessorLocation]) + "#if !(" + condition + ")";
 								}
 								else if (App.LanguageIsVB && TextFunctions.startsWith(potentialClosingPreprocessor, "#Else"))
 								{
 									preprocessorBlockClosed = true;
-									convertedLines[potentialClosingPreprocessorLocation] = StringFunctions.leadingWhitespace(convertedLines[potentialClosingPreprocessorLocation]) + "#If Not " + condition;
+									convertedLines[potentialClosingPreprocessorLocation] = StringFunctions.leadingWhitespace(convertedLines[potentialClosingPreprocessorLocation]) + "#If Not (" + condition + ")";
 								}
 							}
 
