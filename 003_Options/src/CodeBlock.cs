@@ -68,6 +68,9 @@ internal class CodeBlock
 			if (ScopeIndex > -1)
 			{
 				string ConstantName = Line.Substring(ScopeIndex + "::".Length).TrimEnd(':', ' ');
+				int InnerScopeIndex = ConstantName.LastIndexOf("::", StringComparison.Ordinal);
+				if (InnerScopeIndex > -1)
+					ConstantName = ConstantName.Substring(InnerScopeIndex + "::".Length);
 				string Replacement;
 				if (Renames.TryGetReplacement(ConstantName, out Replacement))
 					ConstantName = Replacement;
