@@ -356,13 +356,13 @@ static class CodeColorizer
 			}
 
 			int quoteIndex = -1;
-			// The loop runs only while the match is past offset 0, so a quote at the very start of
-			// the text is never treated as opening a string.
-			while ((quoteIndex = RichTextBoxText.IndexOf('"', (quoteIndex + 1))) > 0)
+			// The loop runs while a quote is found, including a quote at the very start of the
+			// text.
+			while ((quoteIndex = RichTextBoxText.IndexOf('"', (quoteIndex + 1))) > -1)
 			{
 				// A quote after a backslash or after a single quote, as in '"', does not open a
 				// string. VB has no backslash escapes, so every quote there is a candidate.
-				if (language == Language.VBCode || ((RichTextBoxText[quoteIndex - 1] != '\'') && (RichTextBoxText[quoteIndex - 1] != '\\')))
+				if (language == Language.VBCode || quoteIndex == 0 || ((RichTextBoxText[quoteIndex - 1] != '\'') && (RichTextBoxText[quoteIndex - 1] != '\\')))
 				{
 					myRichTextBox.Select(quoteIndex, 1);
 					// Quotes that already have the comment color are skipped, so text inside
