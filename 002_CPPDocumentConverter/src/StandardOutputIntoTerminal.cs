@@ -371,10 +371,8 @@ static partial class StandardOutputIntoTerminal
 				else
 				{
 					codeLines.Insert(statementIndex + lineOffset, indentation + assignment + ";");
+					lineOffset++;
 				}
-				// Also increments in the condition case, where nothing was inserted; the offset
-				// then just moves the closing brace further down.
-				lineOffset++;
 			}
 		}
 

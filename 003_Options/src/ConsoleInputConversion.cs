@@ -27,9 +27,9 @@ internal static class ConsoleInputConversion
         ignoreStatement = false;
         statement = TextTools.ReplaceToken(statement, "wcin", "cin", true, true);
         statement = TextTools.ReplaceToken(statement, "std::wcin", "cin", true, true);
-        // The unqualified pattern runs before the std:: form.
-        StringEdits.ReplaceAll(ref statement, "cin.get", "System.in.read", 0);
+        // The std:: form runs before the unqualified pattern.
         StringEdits.ReplaceAll(ref statement, "std::cin.get", "System.in.read", 0);
+        StringEdits.ReplaceAll(ref statement, "cin.get", "System.in.read", 0);
         Conversion.ReplaceCinCinClearToClearCin(ref statement);
         if (HandledSetfCin(statement))
         {
@@ -452,7 +452,7 @@ internal static class ConsoleInputConversion
                                         exArg = args[0].Trim();
                                     }
 
-                                    if (StringChecks.Contains(arg, "setiosflags") || StringChecks.Contains(arg, "std::setiosflags"))
+                                    if ((StringChecks.Contains(arg, "setiosflags") || StringChecks.Contains(arg, "std::setiosflags")) && !StringChecks.Contains(arg, "resetiosflags"))
                                     {
                                         ProcessPossibleCinSetfArguments(exArg, true);
                                     }
@@ -567,8 +567,8 @@ internal static class ConsoleInputConversion
                             // A standalone read becomes its own assignment statement, inserted in
                             // order.
                             stdCharactersToErase.Insert(startIndexOfChanges + openBraceInsertOffset, nsIndication + prefix + ";");
+                            openBraceInsertOffset++;
                         }
-                        openBraceInsertOffset++;
                     }
                 }
             }

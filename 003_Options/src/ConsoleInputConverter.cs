@@ -515,10 +515,8 @@ internal static class ConsoleInputConverter
 						else
 						{
 							lines.Insert(lineIndex + insertOffset, sIndent + sReadObject + ";");
+							insertOffset++;
 						}
-						// Also incremented for condition operands, which insert nothing, so later
-						// inserts can leave a gap only in position counting, not in content.
-						insertOffset++;
 					}
 				}
 			}
