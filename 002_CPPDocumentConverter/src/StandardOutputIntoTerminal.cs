@@ -361,12 +361,14 @@ static partial class StandardOutputIntoTerminal
 				// (cin >> a >> b)" becomes two Length > 0 tests.
 				if (isCondition)
 				{
+					// A char or a parsed number has no length, so its text is tested instead.
+					bool textRead = type != PrimitiveType.Char && PrimitiveLibrary.GetParseMethod(type).Length == 0;
 					if (conditions.Length > 0)
 						conditions += " && ";
 					if (App.TargetIsJava)
-						conditions = conditions + "(" + assignment + ").length() > 0";
+						conditions = conditions + (textRead ? "(" + assignment + ").length() > 0" : "String.valueOf(" + assignment + ").length() > 0");
 					else
-						conditions = conditions + "(" + assignment + ").Length > 0";
+						conditions = conditions + (textRead ? "(" + assignment + ").Length > 0" : "(" + assignment + ").ToString().Length > 0");
 				}
 				else
 				{

@@ -503,13 +503,14 @@ internal static class ConsoleInputConverter
 									sParens += " && ";
 								}
 							}
+							bool bTextRead = eType != VariableType.Char && ParseMethods.GetParseMethod(eType).Length == 0;
 							if (App.UsesJavaSyntax)
 							{
-								sParens += "(" + sReadObject + ").length() > 0";
+								sParens += bTextRead ? "(" + sReadObject + ").length() > 0" : "String.valueOf(" + sReadObject + ").length() > 0";
 							}
 							else
 							{
-								sParens += "(" + sReadObject + ").Length > 0";
+								sParens += bTextRead ? "(" + sReadObject + ").Length > 0" : "(" + sReadObject + ").ToString().Length > 0";
 							}
 						}
 						else
