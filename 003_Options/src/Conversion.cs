@@ -31,6 +31,8 @@ internal static class Conversion
             // LoadSampleCodeAndConvert and ConvertingCode check this flag and return at once, so
             // re-entrant clicks raised through DoEvents cannot start a second conversion.
             MainForm._converstionIsRunning = true;
+            try
+            {
             if (App._useDevLocalTest)
             {
                 LocalTest.AfterConversionTestMarkersToUse = LocalTest.TestMarkersToUse;
@@ -53,6 +55,12 @@ internal static class Conversion
             }
 
             converter.SetConvertedResult(result);
+            }
+            catch
+            {
+                MainForm._converstionIsRunning = false;
+                throw;
+            }
 
 		try
 		{
