@@ -5,6 +5,7 @@
 internal static class ConversionRunner {
     private static readonly System.ComponentModel.BackgroundWorker worker = new System.ComponentModel.BackgroundWorker();
     private static _g0 converter;
+    private static System.Exception workerError;
     static ConversionRunner() {
         worker.WorkerReportsProgress = true;
         worker.WorkerSupportsCancellation = true;
@@ -12,7 +13,11 @@ internal static class ConversionRunner {
         worker.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(Worker_ProgressChanged);
     }
     private static void Worker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e) {
-        converter.ElvaLin_g11();
+        try {
+            converter.ElvaLin_g11();
+        } catch (System.Exception ex) {
+            workerError = ex;
+        }
     }
     /// <summary>
     /// Progress codes: an int payload carries a new maximum; -1 with a string starts a new pass; -2
@@ -68,12 +73,18 @@ internal static class ConversionRunner {
                 worker.ReportProgress(-1, newMax);
             };
             _g3622._g3624._g1907(converter._g10);
+            workerError = null;
             worker.RunWorkerAsync();
             // Pumps the message loop while the worker runs, so the progress events are delivered
             // and the window stays responsive while this call blocks.
             while (worker.IsBusy) {
                 System.Windows.Forms.Application.DoEvents();
                 System.Threading.Thread.Sleep(1);
+            }
+            System.Exception error = workerError;
+            workerError = null;
+            if (error != null) {
+                throw error;
             }
         } finally {
             _g3622._g3635 = false;
@@ -140,6 +151,11 @@ internal static class ConversionRunner {
                 string targetFolder = targetPath;
                 System.Collections.Generic.List<string> sourceFiles, targetFiles;
                 GetFilesToCompare(sourceFolder, targetFolder, out sourceFiles, out targetFiles);
+                if (sourceFiles.Count > 0) {
+                    using (_g1735 comparisonForm = new _g1735(sourceFiles, targetFiles)) {
+                        comparisonForm.ShowDialog((System.Windows.Forms.IWin32Window)_g3622._g3624);
+                    }
+                }
                 return;
             }
         } else if (App._g48) {
