@@ -296,7 +296,7 @@ internal static class Convert_Object_Instantiation_Args_File
 			Str += "\r\n\t\tfor (T element : array)";
 			Str += "\r\n\t\t{";
 			Str += "\r\n\t\t\tif (element != null)";
-			Str += "\r\n\t\t\t\telement.close();";
+			Str += "\r\n\t\t\t\ttry { element.close(); } catch (java.io.IOException e) { throw new RuntimeException(e); }";
 			Str += "\r\n\t\t}";
 			Str += "\r\n\t}";
 
