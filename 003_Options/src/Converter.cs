@@ -424,6 +424,9 @@ internal static class OperatorOverloadConversion
 				return "indirection";
 			case OperatorRedefType.OpDereference:
 				return "dereference";
+			case OperatorRedefType.OpFunctorMethod:
+				// The name that calls of a functor are given (_g730._g732), so they still match.
+				return _g730._g732;
 			default:
 				return "";
 		}
@@ -550,7 +553,9 @@ internal static class OperatorOverloadConversion
 
 			foreach (ExpressionToMethodInvocationConversion conversion in convList)
 			{
-				conversion.convert(ref methodName, expressionNameEx, expressionName, fromOpPtr, out possiblePointerAssignment, convList, postStatements, ref endOfPrecedingStatement, ref oldStartOfExpression, ref oldEndOfExpression);
+				bool conversionPointerAssignment;
+				conversion.convert(ref methodName, expressionNameEx, expressionName, fromOpPtr, out conversionPointerAssignment, convList, postStatements, ref endOfPrecedingStatement, ref oldStartOfExpression, ref oldEndOfExpression);
+				possiblePointerAssignment = possiblePointerAssignment || conversionPointerAssignment;
 			}
 
 
