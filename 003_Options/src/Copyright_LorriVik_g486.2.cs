@@ -234,11 +234,12 @@ static partial class Copyright_LorriVik_g486
         if (takeReferenceToClassItself)
             return;
 
+        string enteredClassName = memberClassName;
         for (int i = 0; i < classMembers.Count; i++)
         {
             string classMemberVarClassName = classMembers[i].className;
             string classMemberVarClassNameSubclasses = classMembers[i].classNameSubclasses;
-            if (classMemberVarClassName == memberClassName)
+            if (classMemberVarClassName == enteredClassName)
                 continue;
 
             // memberClassName is overwritten per member so the recursive call below skips members
@@ -422,9 +423,9 @@ static partial class Copyright_LorriVik_g486
                 {
                     line = line.Replace(index, prefix.Length, Target_Syntax.This_Reference + ".");
 
-                    // VB needs "AddressOf" when a method or field is used as a value at the end of
+                    // VB needs "AddressOf" when a method is used as a value at the end of
                     // the line rather than called. The check runs on the already rewritten text.
-                    if (App.Conversion_Is_From_Cpp_To_VB && line.EndsWithOrdinal(Target_Syntax.This_Reference + "." + variableOrFunctionName))
+                    if (App.Conversion_Is_From_Cpp_To_VB && Project.Current.Is_Method(variableOrFunctionName, className) && line.EndsWithOrdinal(Target_Syntax.This_Reference + "." + variableOrFunctionName))
                         line = line.Insert(index, "AddressOf ");
                 }
                 else if (i == 1)
