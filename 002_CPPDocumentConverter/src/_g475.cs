@@ -287,6 +287,8 @@ internal static partial class _g475
 		if (App._g73)
 			return;
 
+		if (Copyright_LorriVik_g3001._g3070(line, pos + "sizeof".Length) != '(')
+			continue;
 		// Second pass: "sizeof(a)/sizeof(b)" is the element count of array a and becomes a length
 		// expression in the target language.
 		int firstOpen = line.IndexOf('(', pos);

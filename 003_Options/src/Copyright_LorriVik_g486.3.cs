@@ -703,6 +703,8 @@ static partial class Copyright_LorriVik_g486
 		{
 			if (App._g83)
 				return;
+			if (Copyright_LorriVik_g3076._g3138(line, position + "sizeof".Length) != '(')
+				continue;
 			int openParen = line.IndexOf('(', position);
 			int closeParen = Copyright_LorriVik_g181._g189(line, openParen);
 			if (Copyright_LorriVik_g3076._g3138(line, closeParen + 1) == '/')

@@ -364,8 +364,10 @@ internal static partial class DeclarationConverter
 			if (App.Canceled)
 				return;
 
-			// These searches rely on the first pass; if no '(' is found, the indices below become
-			// -1.
+			// These searches rely on the first pass; a sizeof that it left without '(' is skipped.
+			if (TSTextTools.NextNonSpaceChar(line, sizeOfIndex + "sizeof".Length) != '(')
+				continue;
+
 			int openIndex = line.IndexOf('(', sizeOfIndex);
 			int closeIndex = TSParameterTools.FindClosingBracket(line, openIndex);
 
