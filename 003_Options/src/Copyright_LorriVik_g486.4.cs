@@ -115,9 +115,9 @@ internal static partial class Copyright_LorriVik_g486
 			else if (_g534(typeName, value, genericArguments, out List<_g915> recordMembersTypes, out int recordMemberListCount))
 				// The array is being initialized with an initialization list of objects.
 			{
-				// Returns when the value begins with "{{", so nested braces are not read as an
+				// Returns when the value begins with '{', so nested braces are not read as an
 				// array of objects.
-				if (Copyright_LorriVik_g3076._g3100(value, 0, '{', true) && Copyright_LorriVik_g3076._g3100(value, 0, "{{", true, true, true))
+				if (Copyright_LorriVik_g3076._g3100(value, 0, '{', true) || Copyright_LorriVik_g3076._g3100(value, 0, "{{", true, true, true))
 					// We'll assume a statement such as the following is NOT intended to initialize an array of objects:
 					// C x{{0},{0}};
 				{
@@ -227,19 +227,23 @@ internal static partial class Copyright_LorriVik_g486
 			{
 				if (recordMembers[i].Copyright_LorriVik_g916 > 0)
 				{
+					if (valueIndex + 1 >= values.Length)
+					{
+						break;
+					}
 					if (i > 0)
 					{
 						objectInitialization += ", ";
 					}
 					objectInitialization += "new[" + recordMembers[i]._g164 + "] { ";
-					for (int j = 0;j < recordMembers[i].Copyright_LorriVik_g916;j ++)
+					for (int j = 0;j < recordMembers[i].Copyright_LorriVik_g916 && valueIndex + 1 < values.Length;j ++)
 					{
 						if (j > 0)
 						{
 							objectInitialization += ", ";
 						}
-						// Array members always take their full length from the values, so the
-						// values must hold at least that many entries.
+						// Array members take their values in order and stop when the values
+						// run out.
 						valueIndex ++;
 						objectInitialization += values[valueIndex].Trim();
 					}
@@ -248,9 +252,8 @@ internal static partial class Copyright_LorriVik_g486
 				else
 				{
 					valueIndex ++;
-					// When the values run out, the remaining scalar members are left out, so a
-					// shorter brace list builds a partial initializer. Array members read their
-					// full length without this check.
+					// When the values run out, the remaining members are left out, so a
+					// shorter brace list builds a partial initializer.
 					if (valueIndex == values.Length)
 					{
 						break;
@@ -272,12 +275,16 @@ internal static partial class Copyright_LorriVik_g486
 			{
 				if (recordMembers[i].Copyright_LorriVik_g916 > 0)
 				{
+					if (valueIndex + 1 >= values.Length)
+					{
+						break;
+					}
 					if (i > 0)
 					{
 						objectInitialization += ", ";
 					}
 					objectInitialization += recordMembers[i].Copyright_LorriVik_g411 + " = new[] { ";
-					for (int j = 0;j < recordMembers[i].Copyright_LorriVik_g916;j ++)
+					for (int j = 0;j < recordMembers[i].Copyright_LorriVik_g916 && valueIndex + 1 < values.Length;j ++)
 					{
 						if (j > 0)
 						{
@@ -312,12 +319,16 @@ internal static partial class Copyright_LorriVik_g486
 			{
 				if (recordMembers[i].Copyright_LorriVik_g916 > 0)
 				{
+					if (valueIndex + 1 >= values.Length)
+					{
+						break;
+					}
 					if (i > 0)
 					{
 						objectInitialization += ", ";
 					}
 					objectInitialization += "." + recordMembers[i].Copyright_LorriVik_g411 + " = { ";
-					for (int j = 0;j < recordMembers[i].Copyright_LorriVik_g916;j ++)
+					for (int j = 0;j < recordMembers[i].Copyright_LorriVik_g916 && valueIndex + 1 < values.Length;j ++)
 					{
 						if (j > 0)
 						{

@@ -581,7 +581,7 @@ internal static partial class DeclarationConverter
 				if (TryGetStructFields(typeName, values, dimensions, out fields, out valueCount))
 				{
 					// Values that already hold nested braces are left as they are.
-					if (TSTextTools.StartsWith(values, 0, '{', true) && TSTextTools.StartsWith(values, 0, "{{", true, true, true))
+					if (TSTextTools.StartsWith(values, 0, '{', true) || TSTextTools.StartsWith(values, 0, "{{", true, true, true))
 						return;
 
 					string[] valueList = TSTextTools.Split(values, ',', false);
