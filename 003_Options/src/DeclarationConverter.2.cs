@@ -639,7 +639,7 @@ internal static partial class DeclarationConverter
 			{
 				fields = typeInfo.Fields;
 
-				if (fields != null || fields.Count == 0)
+				if (fields != null && fields.Count != 0)
 				{
 					valueCount = CountFieldValues(fields);
 
