@@ -458,7 +458,7 @@ internal static partial class DeclarationConversion
 				string simpleName = DeclarationParser.GetSimpleName(typeName);
 				int argCount = TemplateArguments.Count(templateArgs);
 				string mappedName = TypeMapper.MapTypeName(typeName, argCount);
-				TypeInfo typeInfo = TypeCatalog.Current.FindType(baseText, argCount);
+				TypeInfo typeInfo = TypeCatalog.Current.FindType(typeName, argCount);
 				bool isInterface = typeInfo != null && typeInfo.IsInterface;
 
 				BaseTypeInfo baseType = new BaseTypeInfo(simpleName, typeName, mappedName, templateArgs);

@@ -104,7 +104,7 @@ internal static partial class DeclarationConverter
 				// word in the header becomes "void".
 				if (!hasReturnStatement)
 				{
-					line = StringHelper.ReplaceWord(line, mainType, "void", false, true);
+					line = StringHelper.ReplaceFirst(line, mainType, "void", false, false, true);
 				}
 				// The argc parameter is dropped only when the body never names it and it appears
 				// exactly as "<int type> argc," in the header; other spellings are left as they
@@ -132,10 +132,11 @@ internal static partial class DeclarationConverter
 		{
 			line = StringHelper.ReplaceFirst(line, "explicit ", "", false, false, true);
 		}
-		// Destructors are matched only when the trimmed line starts with '~' or "virtual ~"; once
+		// Destructors are matched only when the trimmed line starts with '~' or "virtual ~", or,
+		// in a source file, holds a class-qualified "::~"; once
 		// matched, the header is fully rewritten per target language and the method returns early,
 		// skipping the constructor checks below.
-		if (StringHelper.StartsWithAt(line, 0, '~', true) || StringHelper.StartsWithAt(line, 0, Keywords.Virtual + " ~", true, true, true))
+		if (StringHelper.StartsWithAt(line, 0, '~', true) || StringHelper.StartsWithAt(line, 0, Keywords.Virtual + " ~", true, true, true) || (isSourceFile && StringHelper.IndexOfCode(line, "::~", 0, false, true) > -1))
 		{
 			isDestructor = true;
 			bool isVirtual = StringHelper.StartsWithAt(line, 0, Keywords.Virtual, true, true, true);
@@ -490,7 +491,7 @@ internal static partial class DeclarationConverter
 				string superClassName = CodeHelper.GetSimpleName(superClass);
 				int tParamsIndex = TemplateHelper.CountParameters(templateParams);
 				string javaSuperClass = TypeMapper.MapClassName(superClass, tParamsIndex);
-				ClassInfo hanlder = ClassRegistry.Current.FindClass(superClassList, tParamsIndex);
+				ClassInfo hanlder = ClassRegistry.Current.FindClass(superClass, tParamsIndex);
 				bool foundSuperClass = hanlder != null && hanlder.IsKnown;
 				BaseClassEntry cd = new BaseClassEntry(superClassName, superClass, javaSuperClass, templateParams);
 				cd.SetIsClass(foundSuperClass);
