@@ -313,6 +313,7 @@ public static class DefineConstantsRegistry
 
 					var value = declaration.Substring(equalsPos + 1).TrimStart().TrimEnd(';', ' ');
 					code = StringUtility.ReplaceChars(code, pos, name.Length, value);
+					pos += value.Length - 1;
 				}
 			}
 		}

@@ -97,8 +97,8 @@ public static class DefineConstants
 			if (alDefinedConstantsUnderCreation[strDefinedPlatform].Count == 1)
 			{
 				int intIndex = -1;
-				// The search resumes just after the start of the replaced text. A value that
-				// contains the name itself would be found again and loop forever.
+				// The search resumes just after the end of the replaced text, so a value that
+				// contains the name itself is not searched again.
 				while ((intIndex = StringUtilities.IndexOfWord(inputValue, strDefinedPlatform, intIndex + 1, false, true)) > -1)
 				{
 					string strConstantValue = alDefinedConstantsUnderCreation[strDefinedPlatform][0].DeclarationStatement;
@@ -107,6 +107,7 @@ public static class DefineConstants
 					// "5". Without '=', IndexOf returns -1 and the whole statement is used.
 					string strOutputValueTrimmed = strConstantValue.Substring(intEqIndex + 1).TrimStart().TrimEnd(';', ' ');
 					inputValue = StringUtilities.OverwriteAtIndex(inputValue, intIndex, strDefinedPlatform.Length, strOutputValueTrimmed);
+					intIndex += strOutputValueTrimmed.Length - 1;
 				}
 			}
 		}
