@@ -22,7 +22,7 @@ public static partial class ExpressionsPostProcess3
         // parenthesis the method returns false.
         if ((Location + text_to_place_parentheses_around.Length < sProjectContent.Length) && (MiscFunctions.CharAtIndex(sProjectContent, Location + text_to_place_parentheses_around.Length) == '('))
         {
-            int openingBraceLocation = (int) (sProjectContent.IndexOf('('));
+            int openingBraceLocation = (int) (sProjectContent.IndexOf('(', Location + text_to_place_parentheses_around.Length));
             int closingBraceLocation = (int) (BraceFunctions.GetEndingIndexBrace(sProjectContent, openingBraceLocation));
 
             if (closingBraceLocation > -1)
