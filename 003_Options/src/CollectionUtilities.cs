@@ -84,6 +84,6 @@ internal static class CollectionUtilities
 			return null;
 		}
 		// Shallow copy that keeps the source's key comparer; values are shared, not copied.
-		return new System.Collections.Generic.Dictionary<TKey, TValue>(source);
+		return new System.Collections.Generic.Dictionary<TKey, TValue>(source, source.Comparer);
 	}
 }

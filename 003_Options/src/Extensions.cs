@@ -82,6 +82,6 @@ static class Extensions
         if (original == null)
             return null;
 
-        return new System.Collections.Generic.Dictionary<TKey, TValue>(original);
+        return new System.Collections.Generic.Dictionary<TKey, TValue>(original, original.Comparer);
     }
 }
