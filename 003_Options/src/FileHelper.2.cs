@@ -127,7 +127,7 @@ internal static class FileHelper
         {
             string directory = Path.GetDirectoryName(path);
             
-            if (!Directory.Exists(directory))
+            if (directory.Length > 0 && !Directory.Exists(directory))
             {
                 Directory.CreateDirectory(directory);
             }       
@@ -414,9 +414,9 @@ internal static class FileHelper
         
         // Remembers the chosen folder so the next save dialog opens there.
         _g204.ElvaLin_g206 = Path.GetDirectoryName(path);
-        // The results are trimmed, and LF is replaced with CRLF; any text that already has CRLF
-        // ends up with "\r\r\n".
-        WriteFile(path, results.Trim().Replace('\n'.ToString(), "\r\n"), new UTF8Encoding(IncludeUtf8Bom));
+        // The results are trimmed, and every line ending is written as CRLF; text that already
+        // has CRLF keeps a single CRLF.
+        WriteFile(path, results.Trim().Replace("\r\n", "\n").Replace('\n'.ToString(), "\r\n"), new UTF8Encoding(IncludeUtf8Bom));
 
         if (_g3608._g3627)
         {
@@ -513,8 +513,13 @@ internal static class FileHelper
             }
         }
 
-        // When relativePath had no ".." at all, folder is still empty, so the result starts with a
-        // separator rather than basePath.
+        // When relativePath had no ".." at all, folder is still empty, so basePath is used as the
+        // starting folder.
+        if (folder.Length == 0)
+        {
+            folder = basePath;
+        }
+
         if (relativePath.Length == 0)
         {
             return folder;
