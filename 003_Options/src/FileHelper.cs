@@ -107,7 +107,7 @@ public static class FileHelper
 		{
 			// Missing parent folders are created only when the file does not exist yet.
 			var folder = System.IO.Path.GetDirectoryName(path);
-			if(!System.IO.Directory.Exists(folder))
+			if(!string.IsNullOrEmpty(folder) && !System.IO.Directory.Exists(folder))
 				System.IO.Directory.CreateDirectory(folder);
 		}
 		Encoding outputEncoding;
@@ -366,6 +366,8 @@ public static class FileHelper
 			if(parent != null)
 				resolvedPath = parent.FullName;
 		}
+		if(resolvedPath.Length == 0)
+			resolvedPath = basePath;
 		if(relativePath.Length == 0)
 			return resolvedPath;
 		return resolvedPath + Path.DirectorySeparatorChar + relativePath;
@@ -474,9 +476,9 @@ public static class FileHelper
 		// When both paths end at their first folder, they count as sharing one without comparing
 		// names.
 		if(nextSeparator1 == -1 && nextSeparator2 == -1) return true;
-		// When only one path has a second separator, the other's index is -1 and Substring throws.
-		var folder1 = rest1.Substring(0, nextSeparator1).Trim();
-		var folder2 = rest2.Substring(0, nextSeparator2).Trim();
+		// When only one path has a second separator, the other's folder runs to the end of its path.
+		var folder1 = rest1.Substring(0, nextSeparator1 == -1 ? rest1.Length : nextSeparator1).Trim();
+		var folder2 = rest2.Substring(0, nextSeparator2 == -1 ? rest2.Length : nextSeparator2).Trim();
 		if(StringUtility.EqualsIgnoreCase(folder1, folder2)) return true;
 		return false;
 	}
