@@ -495,8 +495,8 @@ public static partial class _g389
 				text = ElvaLin_g3001._g3049(text, "uint_fast64_t", "unsigned long long", true, true);
 			}
 		}
-		// size_t and ssize_t map to the signed Int name under _g35 or _g36, and to UnsignedInt
-		// under every other setting.
+		// size_t and ssize_t map to the signed Int name under _g35 or _g36; under every other
+		// setting size_t maps to UnsignedInt and the signed ssize_t to Int.
 		if (App._g35 || App.ElvaLin_g36)
 		{
 			if (text.IndexOf('_') > -1)
@@ -530,7 +530,7 @@ public static partial class _g389
 					}
 				}
 			}
-			text = ElvaLin_g3001._g3049(text, "ssize_t", _g3489._g3569(_g212.UnsignedInt), true, true);
+			text = ElvaLin_g3001._g3049(text, "ssize_t", _g3489._g3569(_g212.Int), true, true);
 		}
 		text = ElvaLin_g3001._g3049(text, "u_char", _g3489._g3569(_g212.Byte), true, true);
 		text = ElvaLin_g3001._g3049(text, "unsigned char", _g3489._g3569(_g212.Byte), true, true);

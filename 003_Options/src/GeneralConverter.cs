@@ -92,7 +92,7 @@ public static partial class GeneralConverter
             }
 
             // On .NET targets, pointer-sized integers map to IntPtr/UIntPtr. Other targets get a
-            // short-sized integer.
+            // 64-bit integer.
             if (App.IsDotNetTarget)
             {
                 if (typeText.IndexOf(':') > -1)
@@ -110,15 +110,15 @@ public static partial class GeneralConverter
             {
                 if (typeText.IndexOf(':') > -1)
                 {
-                    typeText = StringHelper.ReplaceWholeWord(typeText, "std::intptr_t", "short", true, true);
-                    typeText = StringHelper.ReplaceWholeWord(typeText, "std::uintptr_t", "unsigned short", true, true);
+                    typeText = StringHelper.ReplaceWholeWord(typeText, "std::intptr_t", "templong", true, true);
+                    typeText = StringHelper.ReplaceWholeWord(typeText, "std::uintptr_t", "unsigned long long", true, true);
                 }
                 if (isCSource)
                 {
                     // intptr_t is replaced before uintptr_t. Whole-word matching leaves
                     // "uintptr_t" for its own rule.
-                    typeText = StringHelper.ReplaceWholeWord(typeText, "intptr_t", "short", true, true);
-                    typeText = StringHelper.ReplaceWholeWord(typeText, "uintptr_t", "unsigned short", true, true);
+                    typeText = StringHelper.ReplaceWholeWord(typeText, "intptr_t", "templong", true, true);
+                    typeText = StringHelper.ReplaceWholeWord(typeText, "uintptr_t", "unsigned long long", true, true);
                 }
             }
             if (typeText.IndexOf(':') > -1)
@@ -183,8 +183,8 @@ public static partial class GeneralConverter
                     if (!SourceText.IsInStringOrComment(typeText, index) && TypeUsage.IsTypeReference(typeText, index, "size_t", false))
                         typeText = StringHelper.ReplaceAt(typeText, index, "size_t".Length, TargetTypes.GetName(PrimitiveType.UnsignedInt));
             }
-            // ssize_t is mapped here to the unsigned int name, the same as size_t, in this branch.
-            typeText = StringHelper.ReplaceWholeWord(typeText, "ssize_t", TargetTypes.GetName(PrimitiveType.UnsignedInt), true, true);
+            // ssize_t is mapped here to the signed int name, unlike size_t, in this branch.
+            typeText = StringHelper.ReplaceWholeWord(typeText, "ssize_t", TargetTypes.GetName(PrimitiveType.Int), true, true);
         }
 
         typeText = StringHelper.ReplaceWholeWord(typeText, "u_char", TargetTypes.GetName(PrimitiveType.Byte), true, true);

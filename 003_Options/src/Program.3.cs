@@ -377,7 +377,7 @@ internal static partial class MethodBodyProcessor
                     }
                 }
 
-                varType = varType.ReplaceFast("ssize_t", LanguageConverter.WriteDataType(CSharpVarType.UnsignedInt), true, true);
+                varType = varType.ReplaceFast("ssize_t", LanguageConverter.WriteDataType(CSharpVarType.Int), true, true);
             }
         }
 
