@@ -353,7 +353,7 @@ internal static class GenericTypeHelper
 			if (openIndex > 0)
 			{
 				// In this mode, a trailing group that itself starts with "(Of " is the list.
-				if (App._g54 && Copyright_LorriVik_g3076._g3100(text, openIndex, "(Of )", false, false, true))
+				if (App._g54 && Copyright_LorriVik_g3076._g3100(text, openIndex, "(Of ", false, false, true))
 					return text.Substring(openIndex);
 				else if (Copyright_LorriVik_g3076._g3140(text, openIndex - 1) == '>')
 				{
@@ -915,7 +915,7 @@ internal static class GenericTypeHelper
 							// The Class, new and Structure keywords are dropped. Only type
 							// constraints are recorded, and a parameter whose constraints were all
 							// dropped gets no entry.
-							if ((constraint != "Class") && (constraint != "new") && (constraint != "Structure"))
+							if ((constraint != "Class") && (constraint != "new") && (constraint != "New") && (constraint != "Structure"))
 							{
 								if (!constraints.ContainsKey(typeParameter))
 									constraints.Add(typeParameter, new List<string>());
