@@ -90,7 +90,7 @@ internal static class GenericsHelper
     {
         List<string> GenericsList = new List<string>();
 
-        if (App.UseNewSyntax)
+        if (App.UseAngleBracketGenerics)
         {
             int start = -1;
             while ((start = input.IndexOf('<', start + 1)) > -1)
