@@ -253,7 +253,7 @@ internal static class HelperClassesCPlusToJava
 				"\t}\r\n" +
 
 				"\r\n" +
-				"\tpublic static String readToWhiteSpace(boolean skipLeadingWhiteSpace)\r\n" +
+				"\tpublic static String readToWhiteSpace(boolean skipLeadingWhiteSpace) throws java.io.IOException\r\n" +
 				"\t{\r\n" +
 					"\t\tString input = \"\";\r\n" +
 					"\t\tchar nextChar;\r\n" +
@@ -270,7 +270,7 @@ internal static class HelperClassesCPlusToJava
 
 					"\r\n" +
 					"\t\t//accumulate characters until white space is reached:\r\n" +
-					"\t\twhile (!Character.isWhitespace(nextChar = (char)System.in.read()))\r\n" +
+					"\t\twhile ((nextChar = (char)System.in.read()) != (char)-1 && !Character.isWhitespace(nextChar))\r\n" +
 					"\t\t{\r\n" +
 						"\t\t\tinput += nextChar;\r\n" +
 					"\t\t}\r\n" +
@@ -281,19 +281,19 @@ internal static class HelperClassesCPlusToJava
 				"\t}\r\n" +
 
 				"\r\n" +
-				"\tpublic static String scanfRead()\r\n" +
+				"\tpublic static String scanfRead() throws java.io.IOException\r\n" +
 				"\t{\r\n" +
 					"\t\treturn scanfRead(null, -1);\r\n" +
 				"\t}\r\n" +
 
 				"\r\n" +
-				"\tpublic static String scanfRead(String unwantedSequence)\r\n" +
+				"\tpublic static String scanfRead(String unwantedSequence) throws java.io.IOException\r\n" +
 				"\t{\r\n" +
 					"\t\treturn scanfRead(unwantedSequence, -1);\r\n" +
 				"\t}\r\n" +
 
 				"\r\n" +
-				"\tpublic static String scanfRead(String unwantedSequence, int maxFieldLength)\r\n" +
+				"\tpublic static String scanfRead(String unwantedSequence, int maxFieldLength) throws java.io.IOException\r\n" +
 				"\t{\r\n" +
 					"\t\tString input = \"\";\r\n" +
 
@@ -327,7 +327,7 @@ internal static class HelperClassesCPlusToJava
 					"\t\t}\r\n" +
 
 					"\r\n" +
-					"\t\twhile (!Character.isWhitespace(nextChar = (char)System.in.read()))\r\n" +
+					"\t\twhile ((nextChar = (char)System.in.read()) != (char)-1 && !Character.isWhitespace(nextChar))\r\n" +
 					"\t\t{\r\n" +
 						"\t\t\tinput += nextChar;\r\n" +
 						"\t\t\tif (maxFieldLength == input.length())\r\n" +
