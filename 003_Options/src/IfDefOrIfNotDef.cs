@@ -209,7 +209,7 @@ public static class IfDefOrIfNotDef
 					}
 					else
 					{
-						intEndRange = intEnd;
+						intEndRange = rejected ? intEnd : intEnd - 1;
 					}
 					for (int loopVariable = intElseIf; loopVariable <= intEndRange; loopVariable++)
 					{
@@ -231,7 +231,7 @@ public static class IfDefOrIfNotDef
 					}
 					else
 					{
-						intEndRange = intEnd;
+						intEndRange = rejected ? intEnd : intEnd - 1;
 					}
 					for (int loopVariable = intElse; loopVariable <= intEndRange; loopVariable++)
 					{
@@ -448,9 +448,9 @@ public static class IfDefOrIfNotDef
 		{
 			return;
 		}
-		if (StringUtilities.StartsWithAtIndex(inputValue, 0, StandardCharacters.RarelyOccurringMarker + MarkAsIgnoredBeginning, true, true, true))
+		if (StringUtilities.StartsWithAtIndex(inputValue, 0, StandardCharacters.OneOfEachRarelyOccurringCharacters + MarkAsIgnoredBeginning, true, true, true))
 		{
-			inputValue = inputValue.Replace(StandardCharacters.RarelyOccurringMarker + MarkAsIgnoredBeginning, "");
+			inputValue = inputValue.Replace(StandardCharacters.OneOfEachRarelyOccurringCharacters + MarkAsIgnoredBeginning, "");
 			StandardCharacters.UpdateOutput(ref inputValue, out outputValue);
 		}
 	}
