@@ -2289,7 +2289,10 @@ internal static partial class JavaConversionHelpers
 						int dotIndex = statement.IndexOf('.', index + namespaceName.Length);
 						String memberName = ElvaLin_g2356.ElvaLin_g2366(statement, dotIndex + 1);
 						if (memberName.Length > 0 && ElvaLin_g4136._g4015._g3173(_g4014._g4015._g2875 + "." + namespaceName + "." + memberName))
+						{
 							statement = ElvaLin_g3076._g3117(statement, index, namespaceName.Length, _g4014._g4015._g2875 + "." + namespaceName);
+							index += _g4014._g4015._g2875.Length + 1;
+						}
 					}
 				}
 			}
@@ -2427,6 +2430,8 @@ internal static partial class JavaConversionHelpers
 					varIndex = ElvaLin_g3076._g3123(statement, varName, leftOperandIndex, true);
 					varEnd = varIndex + varName.Length;
 				}
+				else
+					return false;
 
 				if (notEqualsOperator)
 				{
