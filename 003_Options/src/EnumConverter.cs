@@ -50,10 +50,12 @@ internal class EnumConverter
 
         if (line.IndexOf(':') > -1)
         {
-            int i = line.LastIndexOf(':');
+            int i = line.IndexOf(':');
+            while (i > -1 && i + 1 < line.Length && line[i + 1] == ':')
+                i = line.IndexOf(':', i + 2);
             // A second ':' just before means a namespace separator "::", not the start of an
             // underlying type.
-            if (line[i - 1] != ':') //don't interpret the :: in the namespace
+            if (i > 0 && line[i - 1] != ':') //don't interpret the :: in the namespace
             {
                 // The underlying type is kept for FinishEnum and cut from the header.
                 underlyingType = line.Substring(i + 1).Trim();

@@ -39,10 +39,12 @@ class JavaProcessing
 		line = StringUtils.ReplaceCppTypesWithJavaTypes(line, Keywords.EnumKeyword + " " + Keywords.StructKeyword, Keywords.EnumKeyword, false, false, true);
 		if (line.IndexOf(':') > -1)
 		{
-			int colonPosition = line.LastIndexOf(':');
+			int colonPosition = line.IndexOf(':');
+			while (colonPosition > -1 && colonPosition + 1 < line.Length && line[colonPosition + 1] == ':')
+				colonPosition = line.IndexOf(':', colonPosition + 2);
 			// A colon preceded by another colon is a scope operator, not an underlying-type
 			// clause, so the header is left intact.
-			if ((line[colonPosition - 1] != ':'))
+			if (colonPosition > 0 && (line[colonPosition - 1] != ':'))
 			{
 				// Text after the single colon is the C++ underlying type; it is kept apart and
 				// removed from the header, because Java enums have no base type clause.
