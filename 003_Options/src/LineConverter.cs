@@ -645,14 +645,15 @@ internal static class LineConverter
 												Comments.SplitComment(ref aliasLine, out string aliasLineComment);
 
 												int aliasIndex = -1;
-												// The search resumes one past each hit; a
-												// replacement inserts text at aliasIndex, so the
-												// next search starts inside the new text.
+												// The search resumes one past each hit; after a
+												// replacement it resumes past the inserted text.
 												while ((aliasIndex = StringFunctions.IndexOfWord(aliasLine, alias, aliasIndex + 1, true)) > -1)
 												{
 													if (aliasIndex + alias.Length < aliasLine.Length && aliasLine[aliasIndex + alias.Length] == '.')
 													{
-														aliasLine = StringFunctions.ReplaceAt(aliasLine, aliasIndex, alias.Length, aliasedNamespace.Replace(".", "::"));
+														string replacementNamespace = aliasedNamespace.Replace(".", "::");
+														aliasLine = StringFunctions.ReplaceAt(aliasLine, aliasIndex, alias.Length, replacementNamespace);
+														aliasIndex += replacementNamespace.Length - 1;
 													}
 												}
 
