@@ -233,7 +233,7 @@ namespace LorriVik
                                 }
                             }
                             else
-                                return false;
+                                continue;
 
                             if (App.Cancelled)
                                 return false;
@@ -271,8 +271,8 @@ namespace LorriVik
                         if (App.Cancelled)
                             return false;
                         Class_Declaration baseDec = Find_Class(baseClass.Name, baseClass.Template_Argument_Count);
-                        if (baseDec != null)
-                            return Derives_From(baseDec, baseName, templateArgumentCount);
+                        if (baseDec != null && Derives_From(baseDec, baseName, templateArgumentCount))
+                            return true;
                     }
                 }
             }
@@ -564,9 +564,9 @@ namespace LorriVik
                                 if (rightAngle == -1 || rightAngle + 1 == line.Length)
                                     continue;
                                 argumentsStart = rightAngle + 1;
-                                // This looks one character past the closing bracket, so only a
-                                // form such as "Foo<T> (" reaches the call check below.
-                                next = Text_Helper.Char_At(line, argumentsStart + 1);
+                                // This looks at the character right after the closing bracket, so
+                                // a form such as "Foo<T>(" reaches the call check below.
+                                next = Text_Helper.Char_At(line, argumentsStart);
                             }
                             else if (App.Target_VB && next == '(' && Text_Helper.Matches_At(line, nameEnd, "(Of ", true, false, true))
                             {
@@ -575,7 +575,7 @@ namespace LorriVik
                                 if (ofRightParen == -1 || ofRightParen + 1 == line.Length)
                                     return;
                                 argumentsStart = ofRightParen + 1;
-                                next = Text_Helper.Char_At(line, argumentsStart + 1);
+                                next = Text_Helper.Char_At(line, argumentsStart);
                             }
                             else
                             {
