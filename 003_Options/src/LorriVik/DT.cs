@@ -73,7 +73,7 @@ namespace LorriVik
                             // example "static int a, b;" becomes "a" now and "static int b;" next.
                             for (int d = declarators.Length - 1; d > 0; d--)
                             {
-                                string extra = Text_Helper.Get_Indentation(line) + Cpp_Keywords.Static + " " + type + " " + declarators[d];
+                                string extra = Text_Helper.Get_Indentation(line) + Cpp_Keywords.Static + " " + baseType + " " + declarators[d];
                                 if (!String_Utils.Ends_With(extra, ';'))
                                     extra += ";";
                                 initialized_lines.Insert(i + 1, extra);
