@@ -872,9 +872,9 @@ static class MemberConversion
 		if (App.IsCaseInsensitive)
 		{
 			string expression = ExpressionParser.GetExpressionBefore(text, openBracket, ExpressionOptions.None);
-			// In case-insensitive languages, a line made only of the indexed expression is a call
-			// statement, not an assignment.
-			if (text.Substring(0, openBracket).Trim() == expression)
+			// In case-insensitive languages, only an indexed expression at the start of the line
+			// can be an assignment target. Anywhere else, '=' is a comparison.
+			if (text.Substring(0, openBracket).Trim() != expression)
 			{
 				return false;
 			}
@@ -1333,7 +1333,7 @@ static class MemberConversion
 						// again.
 						found++;
 					}
-					else if (App.IsJavaTarget || App.IsCSharpTarget || App.IsVBTarget)
+					else if (closeParen > -1 && (App.IsJavaTarget || App.IsCSharpTarget || App.IsVBTarget))
 					{
 						if (!ExpressionParser.RequiresParentheses(Brackets.GetBracketContents(text, openParen, closeParen)))
 						{
