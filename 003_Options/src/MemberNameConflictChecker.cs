@@ -18,7 +18,10 @@ internal class MemberNameConflictChecker
 		string value;
 		// The current method name is mapped to its converted form before comparison; an empty
 		// mapped value never matches.
-		_g2369._g2410(methodFunctionName, out value);
+		if (!_g2369._g2410(methodFunctionName, out value))
+		{
+			value = methodFunctionName;
+		}
 		// A leading '@' is ignored on both sides, so "@name" and "name" compare equal.
 		if (value.Length > 0 && name.TrimStart('@') == value.TrimStart('@'))
 		{

@@ -22,7 +22,8 @@ namespace CPPDocumentConverter.Translation.DeclarationParsing
 			if (enclosingTypeName.Length == 0)
 				return false;
 			string temp;
-			FieldAndMethodUniqueNameTable.GetOriginalName(enclosingTypeName, out temp);
+			if (!FieldAndMethodUniqueNameTable.GetOriginalName(enclosingTypeName, out temp))
+				temp = enclosingTypeName;
 			// An empty original name never matches.
 			if (temp.Length > 0 && name.TrimStart('@') == temp.TrimStart('@'))
 				return true;
