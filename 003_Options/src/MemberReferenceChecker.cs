@@ -126,13 +126,7 @@ static class MemberReferenceChecker
 		bool hasPrecedingDot = IdentifierHelper.HasPrecedingDot(line, position);
 		if (hasPrecedingDot)
 		{
-			if (scope == MemberScope.Global)
-			{
-				qualifier = "";
-				return false;
-			}
-			else
-				qualifier = ExpressionParser.GetQualifier(line, position);
+			qualifier = ExpressionParser.GetQualifier(line, position);
 		}
 		else
 		{
@@ -654,8 +648,8 @@ static class MemberReferenceChecker
 
 
 			// The call shape must fit the member. A field-like member cannot be called with '('. A
-			// method cannot appear without parentheses. A parenthesised field-like use must have
-			// an empty argument list.
+			// method cannot appear without parentheses. A method without parameters must have an
+			// empty argument list.
 			if (member.SkipInvocationCheck == false)
 			{
 				if (nextChar == '(')
@@ -666,7 +660,7 @@ static class MemberReferenceChecker
 					}
 
 					int openPos = line.IndexOf('(', position);
-					if (BracketHelper.GetParenContents(line, openPos).Length > 0)
+					if (member.MaxParameterCount == 0 && BracketHelper.GetParenContents(line, openPos).Length > 0)
 					{
 						return true;
 					}
@@ -978,7 +972,7 @@ static class MemberReferenceChecker
 
 					// For a cast receiver such as "(Foo)bar", keep only the cast operand "bar".
 					// The type the member is looked up on is the operand's, not the cast text.
-					if (precedingExpression[0] == '(' && TextScanner.NextNonSpaceChar(precedingExpression, 0) != '(') // It was a preceding cast
+					if (precedingExpression[0] == '(' && TextScanner.NextNonSpaceChar(precedingExpression, 1) != '(') // It was a preceding cast
 					{
 						// Get the preceding expression that was cast:
 						int closePos = BracketHelper.FindClosingParen(precedingExpression, 0);
