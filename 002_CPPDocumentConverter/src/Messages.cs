@@ -395,7 +395,7 @@ public static partial class Messages
 
 		IncreaseMessageCount(Messages.MessagesList[number].Type);
 		lines.Add(CommentStrings.CSConversionComment + " " + Messages.MessagesList[number].Text);
-		if (Messages.MessagesList[number].IncludeOriginalLine)
+		if (Messages.MessagesList[number].IncludeOriginalLine && App.CurrentLineBeingConverted != null)
 		{
 			string origLine = App.CurrentLineBeingConverted;
 			CommentHelper.RemoveTripleForwardSlashComments(ref origLine);
@@ -503,7 +503,7 @@ public static partial class Messages
 
 	internal static void AddOriginalLineMessage(StringBuilder sb)
 	{
-		if (App.IsUnitTesting)
+		if (App.IsUnitTesting || App.CurrentLineBeingConverted == null)
 		{
 			return;
 		}

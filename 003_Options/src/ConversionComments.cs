@@ -344,9 +344,9 @@ internal static class ConversionComments
 		// This overload uses the definition text as is, with no "..." substitution and no prefix.
 		list.Add(App.CommentMarker + commentDefinitions[comment].Text);
 
-		if (commentDefinitions[comment].IncludeOriginalLine)
+		if (commentDefinitions[comment].IncludeOriginalLine && App.CurrentLine != null)
 		{
-			// Unlike AddOriginalLine, this does not check for a null current line or set the
+			// Like AddOriginalLine, a null current line adds nothing, but this does not set the
 			// once-per-line flag, so every call adds the line again.
 			string line = App.CurrentLine;
 			LineCleaner.Clean(ref line);
@@ -469,7 +469,7 @@ internal static class ConversionComments
 
 	public static void AppendOriginalLine(StringBuilder sb)
 	{
-		if (App.NoComments)
+		if (App.NoComments || App.CurrentLine == null)
 			return;
 
 		if (sb.Length > 0)
@@ -477,8 +477,8 @@ internal static class ConversionComments
 			sb.Append(Environment.NewLine);
 		}
 
-		// This does not check for a null current line and ignores the once-per-line flag, so each
-		// call writes the line again.
+		// A null current line adds nothing; the once-per-line flag is ignored, so each call
+		// writes the line again.
 		string line = App.CurrentLine;
 		LineCleaner.Clean(ref line);
 

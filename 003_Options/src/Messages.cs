@@ -357,7 +357,7 @@ public static partial class Messages
 		message.Add(Literals.PREPEND_TO_COMMENT + messages[message_value]._messageText);
 
 		// The current line is added only if the message is flagged for it
-		if (messages[message_value]._includeCurrentLine == true)
+		if (messages[message_value]._includeCurrentLine == true && App.CurrentLine != null)
 		{
 			string currentLine = App.CurrentLine;
 
@@ -480,10 +480,13 @@ public static partial class Messages
 		if (App.SuppressOutputMessages)
 			return;
 
+		if (App.CurrentLine == null)
+			return;
+
 		if (text.Length > 0)
 			text.Append("\r\n");
 
-		// Unlike AddCurrentLine(), this does not check for null, and the output is not limited to
+		// Like AddCurrentLine(), a null current line adds nothing, but the output is not limited to
 		// once.
 		string currentLine = App.CurrentLine;
 
