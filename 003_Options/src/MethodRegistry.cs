@@ -11,12 +11,11 @@ internal sealed class MethodRegistry : SymbolRegistryBase {
     }
 
     /// <summary>
-    /// Returns null both when no list has been pushed and when the top list is empty, so callers
-    /// cannot tell the two cases apart.
+    /// Returns null when no list has been pushed.
     /// </summary>
     public List<RegisteredMethod> CurrentMethodList {
         get {
-            if (methodListStack.Count > 0 && methodListStack.Peek().Count > 0) {
+            if (methodListStack.Count > 0) {
                 return methodListStack.Peek();
             }
             return null;
@@ -51,8 +50,8 @@ internal sealed class MethodRegistry : SymbolRegistryBase {
         MethodBodyReplacements methodBodyReplacements = new MethodBodyReplacements(className,
             classIdentifier);
 
-        RegisteredMethod newMethod = new RegisteredMethod(name, false, "", "", false, false, className, false,
-            isPrivate, isShared, memberType, depth, appendsToBuilder, classIdentifier, xmlComments, keepAsIs, methodBodyReplacements, baseCall, methodConflictType, convertedIdentifier);
+        RegisteredMethod newMethod = new RegisteredMethod(name, false, "", "", isPrivate, false, className, isShared,
+            false, false, memberType, depth, appendsToBuilder, classIdentifier, xmlComments, keepAsIs, methodBodyReplacements, baseCall, methodConflictType, convertedIdentifier);
 
         // This reorders the existing list when a parent method has this name, so it must come
         // before the add; the new method always goes to the end.
