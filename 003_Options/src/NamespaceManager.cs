@@ -130,6 +130,7 @@ internal static class NamespaceManager {
                     }
                     if (NamespaceManager.NamespaceContainsType(typeName.Replace("::", "."), fullName)) {
                         line = ElvaLin_g3076._g3117(line, index, partialName.Replace(".", "::").Length, fullName.Replace(".", "::"));
+                        index += fullName.Replace(".", "::").Length - 1;
                     }
                 }
             }
