@@ -229,7 +229,9 @@ namespace Options {
                     // keeps the existing whitespace characters.
                     if (IndentBraces) {
                         if ((whitespace.Length == openingWhitespace.Length)) {
-                            strippedLine = (Indentation.IndentString + strippedLine);
+                            if (!isClosingBrace) {
+                                strippedLine = (Indentation.IndentString + strippedLine);
+                            }
                         }
                         else {
                             strippedLine = (openingWhitespace + (Indentation.IndentString + strippedLine.TrimStart()));
@@ -413,7 +415,7 @@ namespace Options {
                             
                         }
                         else {
-                            if (!StringHelper.StartsWithAt(str, 0, CommentHelper.LineCommentToken + " ", true, true, true)) {
+                            if (!str.Substring(commentPos).StartsWith(CommentHelper.LineCommentToken + " ", StringComparison.Ordinal)) {
                                 return str.Insert((commentPos 
                                                 + CommentHelper.LineCommentToken.Length), " ");
                             }

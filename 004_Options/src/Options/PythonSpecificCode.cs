@@ -17,8 +17,8 @@ namespace CSharpToPython.Options
         public static bool UseSpaceAfterCommentToken_ { get => OptionsStorage.GetBool(UseSpaceAfterCommentToken, false); set => OptionsStorage.SetBool(UseSpaceAfterCommentToken, value); }
         /// <summary>
         /// Returns str unchanged when the option is off or no '#' is found. Otherwise it puts one
-        /// space after the first '#', so "#note" becomes "# note". Text that already starts with "#
-        /// " is returned as it is.
+        /// space after the first '#', so "#note" becomes "# note". Text whose first "#" is
+        /// already followed by a space is returned as it is.
         /// </summary>
         public static string AddSpaceAfterCommentTokenIfNeeded(string str)
         {
@@ -27,7 +27,7 @@ namespace CSharpToPython.Options
                 int position = CodeHelpers.IndexOf(str, "#");
                 if (position > -1)
                 {
-                    if (!StringHelpers.StartsWith(str, 0, "# ", true, true, true))
+                    if (!str.Substring(position).StartsWith("# ", StringComparison.Ordinal))
                         return str.Insert(position + "#".Length, " ");
                 }
             }
