@@ -62,6 +62,7 @@ public static class OtherConversionsWriter
                         // they do not leak into the next file.
                         classShown = false;
                         javaLines.Clear();
+                        importImportLines.Clear();
                         firstImportLine = false;
                         javaLines.Add(line2);
                         wasImport = true;
