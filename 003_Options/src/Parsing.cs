@@ -52,6 +52,7 @@ class ReplacementLocations {
     /// </summary>
     public void ClearSecondFileReplacementFlag() {
         this.SecondReplacementStart = -1;
+        this.SecondReplacementEnd = -1;
     }
 
     /// <summary>
