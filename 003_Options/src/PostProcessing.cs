@@ -215,14 +215,17 @@ public static partial class PostProcessing
                 if (line[quotationIndex - 1] == 'L')
                 {
                     line = line.Remove(quotationIndex - 1, 1);
+                    quotationIndex -= 1;
                 }
                 else if (line[quotationIndex - 1] == 'u')
                 {
                     line = line.Remove(quotationIndex - 1, 1);
+                    quotationIndex -= 1;
                 }
                 else if (StringHelper.regionMatchesEndingAt(line, quotationIndex - 1, "u8", false, false, true))
                 {
                     line = line.Remove(quotationIndex - 2, 2);
+                    quotationIndex -= 2;
                 }
             }
 

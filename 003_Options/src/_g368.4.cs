@@ -841,13 +841,14 @@ internal static partial class _g368
 
 			if (index > 0)
 			{
-				// "u8" ends in '8', so only the third branch can match it.
+				// "u8" ends in '8', so only the third branch can match it. index moves back with
+				// the removed prefix, so it still points at the opening quote.
 				if (line[index - 1] == 'L')
-					line = line.Remove(index - 1, 1);
+					line = line.Remove(--index, 1);
 				else if (line[index - 1] == 'u') // u""
-					line = line.Remove(index - 1, 1);
+					line = line.Remove(--index, 1);
 				else if (_g3055._g3079(line, index - 1, "u8", false, false, true))
-					line = line.Remove(index - 2, 2);
+					line = line.Remove(index -= 2, 2);
 			}
 
 			int indexClose = _g3055._g3112(line, index);
