@@ -1095,7 +1095,7 @@ static class PreprocessorPass
 				{
 				// Compared in upper case because mustRetain is filled with upper-cased base names
 				// during the scan at the start of PreprocessFiles.
-				if (mustRetain != null && mustRetain.Contains(prepocBasename.ToUpper()))
+				if (mustRetain != null && mustRetain.Contains(headerBaseName.ToUpper()))
 					{
 					dorbevoOnlyProcess = true;
 					}
