@@ -656,7 +656,7 @@ public sealed class MacroRegistry
 							ConversionNotes.Warn(Messages.DefineMacroDefinedInPreprocessorConditionalAndCannotBeReplaced, name);
 						}
 					}
-					else if (macros[name].Count > 0)
+					else if (macros[name].Count > 0 && macros[name][0].Active)
 					{
 						ReplaceMacro(ref code, name, macros[name][0].Value, isDefine, out hasReplaced);
 					}
@@ -710,7 +710,7 @@ public sealed class MacroRegistry
 								ConversionNotes.Warn(Messages.DefineMacroDefinedInPreprocessorConditionalAndCannotBeReplaced, name);
 							}
 						}
-						else if (macrosWithParameters[name].Count > 0)
+						else if (macrosWithParameters[name].Count > 0 && macrosWithParameters[name][0].Active)
 						{
 							ReplaceMacroWithArguments(ref code, name, macrosWithParameters[name][0], defPos, out hasReplaced);
 						}

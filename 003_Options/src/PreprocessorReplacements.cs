@@ -226,7 +226,7 @@ public class PreprocessorReplacements
                     else
                         Message.OutputMessage(MessageStrings.DefineMacroDefinedInPreprocessorConditionalAndCannotBeReplaced, macroName);
                 }
-                else if (this.macroDefinitionReplacements[macroName].Count > 0)
+                else if (this.macroDefinitionReplacements[macroName].Count > 0 && this.macroDefinitionReplacements[macroName][0].Valid)
                     ReplaceMacro(ref text, macroName, this.macroDefinitionReplacements[macroName][0].ReplacementString, isDefine, out replacedText);
 
                 if (replacedText)
@@ -271,7 +271,7 @@ public class PreprocessorReplacements
                         else
                             Message.OutputMessage(MessageStrings.DefineMacroDefinedInPreprocessorConditionalAndCannotBeReplaced, macroCall);
                     }
-                    else if (this.macroCallReplacements[macroCall].Count > 0)
+                    else if (this.macroCallReplacements[macroCall].Count > 0 && this.macroCallReplacements[macroCall][0].Valid)
                         ReplaceMacroCall(ref text, macroCall, this.macroCallReplacements[macroCall][0], defineIndex, out replacedText);
 
                     if (replacedText)
