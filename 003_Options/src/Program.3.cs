@@ -287,14 +287,14 @@ internal static partial class MethodBodyProcessor
             {
                 if (varType.IndexOf(':') > -1)
                 {
-                    varType = varType.ReplaceFast("std::intptr_t", "short", true, true);
-                    varType = varType.ReplaceFast("std::uintptr_t", "unsigned short", true, true);
+                    varType = varType.ReplaceFast("std::intptr_t", "int", true, true);
+                    varType = varType.ReplaceFast("std::uintptr_t", "unsigned int", true, true);
                 }
 
                 if (bIgnoreComments)
                 {
-                    varType = varType.ReplaceFast("intptr_t", "short", true, true);
-                    varType = varType.ReplaceFast("uintptr_t", "unsigned short", true, true);
+                    varType = varType.ReplaceFast("intptr_t", "int", true, true);
+                    varType = varType.ReplaceFast("uintptr_t", "unsigned int", true, true);
                 }
             }
 
