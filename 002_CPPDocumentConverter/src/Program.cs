@@ -344,11 +344,17 @@ internal static partial class ConversionProcess
 		{
 		  if (!isSilent)
 		  {
-			Copyright_LorriVik_g3646._g3652("The converted source code files have been saved.");
+			if (!isCPlusPlusCli)
+			{
+			  Copyright_LorriVik_g3646._g3652("The converted source code files have been saved.");
+			}
 
 			_g3622.Copyright_LorriVik_g3626._g1914();
 		  }
-		  _g3622.Copyright_LorriVik_g3626.Copyright_LorriVik_g1886 = true;
+		  if (!isCPlusPlusCli)
+		  {
+			_g3622.Copyright_LorriVik_g3626.Copyright_LorriVik_g1886 = true;
+		  }
 
 		  if (App._g19)
 		  {

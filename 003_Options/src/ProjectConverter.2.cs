@@ -7,6 +7,7 @@ using System.Windows.Forms;
 internal static class ProjectConverter
 {
     private static readonly System.ComponentModel.BackgroundWorker secondPassWorker;
+    private static Exception secondPassError;
 
     static ProjectConverter()
     {
@@ -15,12 +16,13 @@ internal static class ProjectConverter
         secondPassWorker.WorkerSupportsCancellation = true;
         secondPassWorker.DoWork += SecondPassWorker_DoWork;
         secondPassWorker.ProgressChanged += SecondPassWorker_ProgressChanged;
+        secondPassWorker.RunWorkerCompleted += SecondPassWorker_RunWorkerCompleted;
     }
 
     public static void ConvertFromCommandLine(string[] args, bool skipFirstArgument)
     {
-        // When the executable's own name occupies the first slot, one argument fewer counts, yet
-        // args[0] is still read as the source.
+        // A trailing options file is not a path to convert, so one argument fewer counts; the
+        // source and output are still args[0] and args[1].
         int argumentCount;
         if (skipFirstArgument)
             argumentCount = args.Length - 1;
@@ -527,10 +529,12 @@ internal static class ProjectConverter
 			// marked as available.
 			if (!fromCommandLine)
 			{
-				Program.ShowMessage("The converted source code files have been saved.");
+				if (!stopped)
+					Program.ShowMessage("The converted source code files have been saved.");
 				Program.MainForm.OnConversionFinished();
 			}
-			Program.MainForm.ResultsAvailable = true;
+			if (!stopped)
+				Program.MainForm.ResultsAvailable = true;
 
             if (App.CloseAfterConversion)
                 App.Exit();
@@ -650,6 +654,11 @@ internal static class ProjectConverter
 			return;
 		}
         Program.MainForm.ReportFileProgress((string)e.UserState, e.ProgressPercentage);
+	}
+
+	private static void SecondPassWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
+	{
+		secondPassError = e.Error;
 	}
 
 	private static void SecondPassWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
@@ -946,9 +955,12 @@ internal static class ProjectConverter
 				// The UI thread pumps messages until the worker finishes, keeping the window
 				// responsive while the call still behaves synchronously; cancel requests are
 				// handled during this loop.
+				secondPassError = null;
 				secondPassWorker.RunWorkerAsync(argSecondPassWorker_DoWork_args);
 				while (secondPassWorker.IsBusy)
 					System.Windows.Forms.Application.DoEvents();
+				if (secondPassError != null)
+					System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(secondPassError).Throw();
 			}
 		}
 		finally
