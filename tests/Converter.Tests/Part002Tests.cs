@@ -221,11 +221,14 @@ namespace Converter.Tests
         public void LinePassWritesCoutAsConsoleOutputWithTheNotesTexts()
         {
             CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
-            string code = "void Show(int n, double d)\n{\n    cout << \"n = \" << n << endl;\n    cout << fixed << setprecision(2) << d;\n    cout.put('x');\n    cout << boolalpha << b;\n}\n";
+            string code = "void Show(int n, double d)\n{\n    cout << \"n = \" << n << endl;\n    cout << fixed << setprecision(2) << d;\n    cout << setw(8) << d;\n    cout << d * 2;\n    cout.put('x');\n    cout << boolalpha << b;\n}\n";
             string converted = _g3930.FindTypes(code, false, false, false, false, "show.cpp", new HashSet<string>(), null, null);
             Assert.DoesNotContain("cout <<", converted);
             Assert.Contains("System.Console.Write(\"n = \");", converted);
             Assert.Contains("System.Console.Write(\"{0:F2}\", d);", converted);
+            // setw covers only the next value, also when that value ends the statement.
+            Assert.Contains("System.Console.Write(\"{0,8:F2}\", d);", converted);
+            Assert.Contains("System.Console.Write(\"{0:F2}\", d * 2);", converted);
             Assert.Contains("System.Console.Write('x');", converted);
             Assert.Contains("TASK: The cout 'boolalpha' manipulator is not converted by", converted);
         }
