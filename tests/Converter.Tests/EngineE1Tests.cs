@@ -38,6 +38,10 @@ namespace Converter.Tests
             Assert.Contains("for (int i = 0; i < values.Count; i++)", converted);
             Assert.Contains("{\r\n            sum += values[i];\r\n        }", converted);
             Assert.DoesNotContain("};", converted);
+
+            // The #else of a definition moved out of its conditional negates the whole condition.
+            converted = _g3930.FindTypes("class A\n{\npublic:\n    void F();\n};\n#if X && Y\nvoid A::F()\n{\n    g();\n}\n#else\nint z;\n#endif\n", false, false, false, false, "a.cpp", new HashSet<string>(), null, null);
+            Assert.Contains("#if !(X && Y)", converted);
         }
 
         [Fact]
