@@ -14,11 +14,13 @@ namespace Converter.Tests
         {
             CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
             _g198._g80();
-            string code = "void Read()\n{\n    std::string s, t;\n    std::cin >> s >> std::noskipws >> t;\n    if (cin)\n        s = t;\n}\n";
+            string code = "void Read()\n{\n    std::string s, t;\n    std::cin >> s >> std::noskipws >> t;\n    if (cin)\n        s = t;\n    int n;\n    while (cin >> n)\n        n--;\n}\n";
             string converted = _g3930.FindTypes(code, false, false, false, false, "read.cpp", new HashSet<string>(), null, null);
             Assert.Contains("s = ConsoleInput.ReadToWhiteSpace(true);", converted);
             Assert.Contains("t = ConsoleInput.ReadToWhiteSpace(false);", converted);
             Assert.Contains("if (ConsoleInput.LastReadWasGood)", converted);
+            // A number read in a condition has no length, so its text is tested.
+            Assert.Contains("while ((n = int.Parse(ConsoleInput.ReadToWhiteSpace(false))).ToString().Length > 0)", converted);
         }
 
         [Fact]
