@@ -60,6 +60,13 @@ namespace Converter.Tests
     
 
         [Fact]
+        public void SnippetGivesTheSignedSizeTypeASignedInt()
+        {
+            string converted = ProgramRun.ConvertSnippetBehindTheEvaluationCheck("void Use(int fd, char *buf)\n{\n    ssize_t n = read(fd, buf, 10);\n}\n");
+            Assert.Contains("\tint n = read(fd, buf, 10);", converted);
+        }
+
+        [Fact]
         public void FolderConversionWritesAFileForEachSourceFile()
         {
             string source = Path.Combine(Path.GetTempPath(), "enginee1-" + Guid.NewGuid().ToString("N"));
