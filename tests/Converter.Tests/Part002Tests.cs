@@ -237,6 +237,19 @@ namespace Converter.Tests
         public void LinePassAppliesTheLibraryFreeFunctionReplacementsOfTheOptions()
         {
             List<FunctionReplacement> saved = WelvaRex.FunctionReplacementsClone;
+            // Delete removes the selected row's own rule, also where another rule has its name, namespace and minimum.
+            WelvaRex.SetFunctionReplacements(new List<FunctionReplacement> {
+                new FunctionReplacement("abs", "std", 1, 1, false, true, "Abs", "Math", 0),
+                new FunctionReplacement("abs", "std", 1, 2, false, true, "Abs", "Math", 0) });
+            using (System.Windows.Forms.Form page = OptionDialogs.Create("Library Free Function Replacements", -1))
+            {
+                page.Show();
+                var rows = ProgramRun.Part<System.Windows.Forms.ListView>(page, "lsvFunctionReplacements");
+                rows.Items.Cast<System.Windows.Forms.ListViewItem>().Single(row => row.SubItems[3].Text == "2").Selected = true;
+                ProgramRun.Part<System.Windows.Forms.Button>(page, "cmdDeleteFunctionReplacement").PerformClick();
+                ProgramRun.Part<System.Windows.Forms.Button>(page, "cmdOK").PerformClick();
+            }
+            Assert.Equal(1, WelvaRex.FunctionReplacementsClone.Single().MaximumArguments);
             WelvaRex.SetFunctionReplacements(new List<FunctionReplacement> {
                 new FunctionReplacement("strlen", "std", 1, 1, true, false, "Length", "", 1),
                 new FunctionReplacement("abs", "std", 1, 1, false, true, "Abs", "Math", 0) });
