@@ -476,7 +476,7 @@ internal static partial class _g475
 			{
 				// Values that start with '{' are already grouped per element and are not split
 				// flat.
-				if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(values, 0, '{', true) || Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(values, 0, "{{", true, true, true))
+				if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(values, 0, '{', true))
 					return;
 
 				string[] elementValues = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(values, ',', false);
