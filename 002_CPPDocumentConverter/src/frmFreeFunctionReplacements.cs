@@ -57,29 +57,6 @@ class frmFreeFunctionReplacements : Form
 		}
 	}
 
-	/// <summary>
-	/// Removes only the first rule that matches all three key fields. Rules that differ only by
-	/// maximum arguments share a key.
-	/// </summary>
-	private void RemoveReplacementFromList(string nameOfFunctionToReplace, string nameSpaceOfFunctionToReplace, int minimumArguments)
-	{
-		for (int i = 0; i < mReplacements.Count; i++)
-			if (mReplacements[i].NameOfFunctionToReplace == nameOfFunctionToReplace && mReplacements[i].NameSpaceOfFunctionToReplace == nameSpaceOfFunctionToReplace && mReplacements[i].MinimumArguments == minimumArguments)
-			{
-				mReplacements.RemoveAt(i);
-				break;
-			}
-	}
-
-	private FreeFunctionReplacement FreeFunctionReplacementForName(string nameOfFunctionToReplace, string nameSpaceOfFunctionToReplace, int minimumArguments)
-	{
-		for (int i = 0; i < mReplacements.Count; i++)
-			if (mReplacements[i].NameOfFunctionToReplace == nameOfFunctionToReplace && mReplacements[i].NameSpaceOfFunctionToReplace == nameSpaceOfFunctionToReplace && mReplacements[i].MinimumArguments == minimumArguments)
-				return mReplacements[i];
-
-		return null;
-	}
-
 	private void AddReplacementToList(FreeFunctionReplacement replacementToAdd)
 	{
 		ListViewItem listViewItem = new ListViewItem(replacementToAdd.NameOfFunctionToReplace);

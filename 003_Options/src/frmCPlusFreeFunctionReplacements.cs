@@ -74,37 +74,6 @@ internal class frmCPlusFreeFunctionReplacements : frmFormBase
 	}
 
 	/// <summary>
-	/// A rule is identified by name, namespace and minimum argument count together; only the first
-	/// match is removed.
-	/// </summary>
-	private void RemoveFunctionReplacementFromUIList(string sFreeFunctionName, string sFunctionNamespace, int iFreeFunctionMinArguments)
-	{
-		for (int i = 0; i < moFreeFunctionReplacements.Count; i++)
-		{
-			if (moFreeFunctionReplacements[i].sFreeFunctionName == sFreeFunctionName && moFreeFunctionReplacements[i].sFunctionNamespace == sFunctionNamespace && moFreeFunctionReplacements[i].iFreeFunctionMinArguments == iFreeFunctionMinArguments)
-			{
-				moFreeFunctionReplacements.RemoveAt(i);
-				break;
-			}
-		}
-	}
-
-	/// <summary>
-	/// Uses the same three-part key as the removal method; returns null when no rule matches.
-	/// </summary>
-	private FreeFunctionReplacement GetFreeFunctionReplacement(string sFreeFunctionName, string sFunctionNamespace, int iFreeFunctionMinArguments)
-	{
-		for (int i = 0; i < moFreeFunctionReplacements.Count; i++)
-		{
-			if (moFreeFunctionReplacements[i].sFreeFunctionName == sFreeFunctionName && moFreeFunctionReplacements[i].sFunctionNamespace == sFunctionNamespace && moFreeFunctionReplacements[i].iFreeFunctionMinArguments == iFreeFunctionMinArguments)
-			{
-				return moFreeFunctionReplacements[i];
-			}
-		}
-		return null;
-	}
-
-	/// <summary>
 	/// Each row keeps its rule in its Tag, which edit and delete read back.
 	/// </summary>
 	private void AddFunctionReplacementToUI(FreeFunctionReplacement objFFR)
