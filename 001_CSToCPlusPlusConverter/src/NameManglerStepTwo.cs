@@ -344,20 +344,20 @@ public sealed class StepTwoFuncDataForScope
                 // below is never applied to an assignment target.
                 if (CallSiteParser.IsAssignedTo(text, funcName, offset, out assignmentOperator, out assignedValue))
                 {
-                    PropertyConverter.ReplaceAssignmentWithSetter(ref text, funcName, offset, assignedValue, assignmentOperator,
-                        ClassName + colonColon + AccessorPrefix.Set + this.NewFuncName + NameManglerStepTwo.DorbevoNameManglePostfix);
+                    String setterName = ClassName + colonColon + AccessorPrefix.Set + this.NewFuncName + NameManglerStepTwo.DorbevoNameManglePostfix;
+                    PropertyConverter.ReplaceAssignmentWithSetter(ref text, funcName, offset, assignedValue, assignmentOperator, setterName);
                     if (HiddenBaseArgument.Length > 0)
                     {
                         // ReplaceAssignmentWithSetter has just produced a setter call. Its
-                        // argument list is found from the last ')' in the text, and the hidden
+                        // argument list is the first '(' after the setter name, and the hidden
                         // argument is put before the assigned value. For example,
                         // "SetXDorbevoNameManglePostfix(v)" becomes
                         // "SetXDorbevoNameManglePostfix(base, v)" when HiddenBaseArgument is
                         // "base".
-                        int closeRndBracket = text.LastIndexOf(')');
-                        if (closeRndBracket > -1)
+                        int setterIndex = text.IndexOf(setterName, offset, StringComparison.Ordinal);
+                        if (setterIndex > -1)
                         {
-                            int openRndBracket = CurlyBrackets.IndexOfPrecedingOpenRoundBracket(text, closeRndBracket);
+                            int openRndBracket = text.IndexOf('(', setterIndex + setterName.Length);
                             if (openRndBracket > -1)
                             {
                                 text = text.Insert(openRndBracket + 1, HiddenBaseArgument + ", ");
@@ -427,13 +427,15 @@ public sealed class StepTwoFuncDataForScope
                     return false;
                 if (closingBrackettIndexOfT + 1 >= text.Length || Common.charAt(text, closingBrackettIndexOfT + 1) != '(')
                     return false;
+                funcCallExpressionBracketOffset = closingBrackettIndexOfT + 1;
             }
             else if (!Common.Matches(text, csPos, "." + this.FuncName + "(", false, true, true))
                 return false;
 
-            // This is the index just past ".FuncName", where the '(' is expected for a non-generic
-            // call.
-            funcCallExpressionBracketOffset = csPos + 1 + FuncName.Length;
+            // For a non-generic call the '(' is expected just past ".FuncName"; a generic call
+            // has set it past the closing '>' above.
+            if (funcCallExpressionBracketOffset == -1)
+                funcCallExpressionBracketOffset = csPos + 1 + FuncName.Length;
             String argInfo = CurlyBrackets.GetTextInBalancedBracket(text, funcCallExpressionBracketOffset);
 
             // The argument count must equal Arity. An empty bracket counts as zero arguments, and
@@ -491,14 +493,14 @@ public sealed class StepTwoFuncDataForScope
                 String assignmentOperator, assignedValue;
                 if (CallSiteParser.IsAssignedTo(text, memberAccess, expressionStart, out assignmentOperator, out assignedValue))
                 {
-                    PropertyConverter.ReplaceAssignmentWithSetter(ref text, memberAccess, expressionStart, assignedValue, assignmentOperator,
-                        instanceName + arrow + AccessorPrefix.Set + NewFuncName + NameManglerStepTwo.DorbevoNameManglePostfix);
+                    String setterName = instanceName + arrow + AccessorPrefix.Set + NewFuncName + NameManglerStepTwo.DorbevoNameManglePostfix;
+                    PropertyConverter.ReplaceAssignmentWithSetter(ref text, memberAccess, expressionStart, assignedValue, assignmentOperator, setterName);
                     if (HiddenBaseArgument.Length > 0)
                     {
-                        int closeRndBracket = text.LastIndexOf(')');
-                        if (closeRndBracket > -1)
+                        int setterIndex = text.IndexOf(setterName, expressionStart, StringComparison.Ordinal);
+                        if (setterIndex > -1)
                         {
-                            int openRndBracket = CurlyBrackets.IndexOfPrecedingOpenRoundBracket(text, closeRndBracket);
+                            int openRndBracket = text.IndexOf('(', setterIndex + setterName.Length);
                             if (openRndBracket > -1)
                             {
                                 text = text.Insert(openRndBracket + 1, HiddenBaseArgument + ", ");
@@ -549,14 +551,14 @@ public sealed class StepTwoFuncDataForScope
                     String assignmentOperator, assignedValue;
                     if (CallSiteParser.IsAssignedTo(text, memberAccess, expressionStart, out assignmentOperator, out assignedValue))
                     {
-                        PropertyConverter.ReplaceAssignmentWithSetter(ref text, memberAccess, expressionStart, assignedValue, assignmentOperator,
-                            ClassName + colonColon + AccessorPrefix.Set + NewFuncName + NameManglerStepTwo.DorbevoNameManglePostfix);
+                        String setterName = ClassName + colonColon + AccessorPrefix.Set + NewFuncName + NameManglerStepTwo.DorbevoNameManglePostfix;
+                        PropertyConverter.ReplaceAssignmentWithSetter(ref text, memberAccess, expressionStart, assignedValue, assignmentOperator, setterName);
                         if (HiddenBaseArgument.Length > 0)
                         {
-                            int closeRndBracket = text.LastIndexOf(')');
-                            if (closeRndBracket > -1)
+                            int setterIndex = text.IndexOf(setterName, expressionStart, StringComparison.Ordinal);
+                            if (setterIndex > -1)
                             {
-                                int openRndBracket = CurlyBrackets.IndexOfPrecedingOpenRoundBracket(text, closeRndBracket);
+                                int openRndBracket = text.IndexOf('(', setterIndex + setterName.Length);
                                 if (openRndBracket > -1)
                                 {
                                     text = text.Insert(openRndBracket + 1, HiddenBaseArgument + ", ");

@@ -368,17 +368,18 @@ using System.Text;
 
 							if (AssignmentHelper.TryParseAssignment(code, match, start, out assignedValue, out assignmentOperator))
 							{
-								AssignmentHelper.ConvertAssignmentToSetter(ref code, match, start, assignmentOperator, assignedValue, this.ReplacementClass + staticAccess + AccessorPrefixes.Setter + this.NewName + "DorbevoNameManglePostfix");
+								string setterName = this.ReplacementClass + staticAccess + AccessorPrefixes.Setter + this.NewName + "DorbevoNameManglePostfix";
+								AssignmentHelper.ConvertAssignmentToSetter(ref code, match, start, assignmentOperator, assignedValue, setterName);
 
 								if (this.ArgumentTemplate.Length > 0)
 								{
-									// The setter call produced just above is taken to be the last
-									// ")" in the code, and the template is spliced in as its
-									// leading arguments, e.g. "setX(v)" becomes "setX(T, v)".
-									int closeIndex = code.LastIndexOf(')');
-									if (closeIndex > -1)
+									// The template is spliced in as the leading arguments of the
+									// setter call produced just above, e.g. "setX(v)" becomes
+									// "setX(T, v)".
+									int setterIndex = code.IndexOf(setterName, start, StringComparison.Ordinal);
+									if (setterIndex > -1)
 									{
-										int openIndex = BracketHelper.FindOpeningParenthesis(code, closeIndex);
+										int openIndex = code.IndexOf('(', setterIndex + setterName.Length);
 										if (openIndex > -1)
 										{
 											code = code.Insert(openIndex + 1, this.ArgumentTemplate + ", ");
@@ -476,15 +477,20 @@ using System.Text;
 					{
 						return false;
 					}
+
+					openIndex = code.IndexOf('(', closeAngleIndex + 1);
 				}
 				else if (!StringHelper.MatchesAt(code, end, "." + this.OriginalName + "(", false, true, true))
 				{
 					return false;
 				}
 
-				// openIndex points at the "(" only for the plain form "name(". For "name<...>(" it
-				// lands on "<", so the argument text read below starts from the angle bracket.
-				openIndex = end + 1 + this.OriginalName.Length;
+				// openIndex points at the "(": for "name<...>(" it was set past the closing angle
+				// bracket above, and for the plain form "name(" it follows the name.
+				if (openIndex == -1)
+				{
+					openIndex = end + 1 + this.OriginalName.Length;
+				}
 
 				arguments = BracketHelper.GetParenthesizedText(code, openIndex);
 
@@ -542,16 +548,17 @@ using System.Text;
 
 						if (AssignmentHelper.TryParseAssignment(code, fullName, start, out assignedValue, out assignmentOperator))
 						{
-							AssignmentHelper.ConvertAssignmentToSetter(ref code, fullName, start, assignmentOperator, assignedValue, qualifier + memberAccess + AccessorPrefixes.Setter + this.NewName + "DorbevoNameManglePostfix");
+							string setterName = qualifier + memberAccess + AccessorPrefixes.Setter + this.NewName + "DorbevoNameManglePostfix";
+							AssignmentHelper.ConvertAssignmentToSetter(ref code, fullName, start, assignmentOperator, assignedValue, setterName);
 
 							if (this.ArgumentTemplate.Length > 0)
 							{
-								// Same rule as for unqualified fields: the setter's closing
-								// parenthesis is located as the last ")" in the whole string.
-								int closeIndex = code.LastIndexOf(')');
-								if (closeIndex > -1)
+								// Same rule as for unqualified fields: the template goes into
+								// the setter call produced just above.
+								int setterIndex = code.IndexOf(setterName, start, StringComparison.Ordinal);
+								if (setterIndex > -1)
 								{
-									int argumentsStart = BracketHelper.FindOpeningParenthesis(code, closeIndex);
+									int argumentsStart = code.IndexOf('(', setterIndex + setterName.Length);
 									if (argumentsStart > -1)
 									{
 										code = code.Insert(argumentsStart + 1, this.ArgumentTemplate + ", ");
@@ -635,14 +642,15 @@ using System.Text;
 
 							if (AssignmentHelper.TryParseAssignment(code, fullName, start, out assignedValue, out assignmentOperator))
 							{
-								AssignmentHelper.ConvertAssignmentToSetter(ref code, fullName, start, assignmentOperator, assignedValue, this.ReplacementClass + staticAccess + AccessorPrefixes.Setter + this.NewName + "DorbevoNameManglePostfix");
+								string setterName = this.ReplacementClass + staticAccess + AccessorPrefixes.Setter + this.NewName + "DorbevoNameManglePostfix";
+								AssignmentHelper.ConvertAssignmentToSetter(ref code, fullName, start, assignmentOperator, assignedValue, setterName);
 
 								if (this.ArgumentTemplate.Length > 0)
 								{
-									int closeIndex = code.LastIndexOf(')');
-									if (closeIndex > -1)
+									int setterIndex = code.IndexOf(setterName, start, StringComparison.Ordinal);
+									if (setterIndex > -1)
 									{
-										int argumentsStart = BracketHelper.FindOpeningParenthesis(code, closeIndex);
+										int argumentsStart = code.IndexOf('(', setterIndex + setterName.Length);
 										if (argumentsStart > -1)
 										{
 											code = code.Insert(argumentsStart + 1, this.ArgumentTemplate + ", ");
