@@ -267,14 +267,14 @@ static class SpecialSymbols
                     if (App.OutputLanguageIsScala)
                     {
                         if (CPlusPlus)
-                            output = Utility.replace(output, "@function<", "std::@function<", true, true);
+                            output = Utility.replace(Utility.replace(output, "@function<", "std::@function<", true, true), "std::std::@function<", "std::@function<", true, true);
                     }
                     else
                     {
                         // Bare "function<" is first given the std:: prefix so that one loop below
                         // handles both spellings.
                         if (CPlusPlus)
-                            output = Utility.replace(output, "function<", "std::function<", true, true);
+                            output = Utility.replace(Utility.replace(output, "function<", "std::function<", true, true), "std::std::function<", "std::function<", true, true);
                     }
 
                     int indexOfMethod = -1;
@@ -330,7 +330,7 @@ static class SpecialSymbols
             if (App.OutputLanguageIsCSharp)
             {
                 if (CPlusPlus)
-                    output = Utility.replace(output, "complex<", "std::complex<", true, true);
+                    output = Utility.replace(Utility.replace(output, "complex<", "std::complex<", true, true), "std::std::complex<", "std::complex<", true, true);
 
                 int indexOfMethod = -1;
                 while ((indexOfMethod = Utility.contains(output, "std::complex<", indexOfMethod + 1, true)) > -1)
