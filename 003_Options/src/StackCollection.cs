@@ -43,18 +43,24 @@ internal abstract class StackCollection : StackCollectionBase
 
 	public void AddUsingNamespaces(List<UsingNamespaceInfo> usingNamespaceInfos)
 	{
+		AddUsingNamespaces(usingNamespaceInfos, new HashSet<NamespaceMemberInfo>());
+	}
+
+	private void AddUsingNamespaces(List<UsingNamespaceInfo> usingNamespaceInfos, HashSet<NamespaceMemberInfo> path)
+	{
 		if (_stackItemsGenerics.Count > 0 && usingNamespaceInfos != null && usingNamespaceInfos.Count > 0)
 		{
 			foreach (UsingNamespaceInfo usingNamespaceInfo in usingNamespaceInfos)
 			{
 				_stackItemsGenerics.Peek().UsingNamespaces.Add(usingNamespaceInfo.Namespace);
 				NamespaceMemberInfo memberInfo = NamespaceAndMemberDictionaries.Instance.LookupMember(usingNamespaceInfo.Namespace, usingNamespaceInfo.FollowingScopeResolutionName);
-				if (memberInfo != null)
+				if (memberInfo != null && path.Add(memberInfo))
 				{
 					// Recurses into namespaces reached through the member's own using directives
-					// and adds them to the same top entry. A cycle of usings would recurse without
-					// end.
-					AddUsingNamespaces(memberInfo.UsingNamespaceInfos);
+					// and adds them to the same top entry. A member already on the current path
+					// is not entered again.
+					AddUsingNamespaces(memberInfo.UsingNamespaceInfos, path);
+					path.Remove(memberInfo);
 				}
 			}
 		}
