@@ -381,7 +381,7 @@ internal abstract class StackCollectionBase
 					{
 						if (App.UseSquareBracketsInJavaGenerics)
 						{
-							_fullyQualifiedClassNameGenerics += "(Of ";
+							_fullyQualifiedClassNameGenerics += "[";
 						}
 						else
 						{
@@ -397,7 +397,7 @@ internal abstract class StackCollectionBase
 						}
 						if (App.UseSquareBracketsInJavaGenerics)
 						{
-							_fullyQualifiedClassNameGenerics += ")";
+							_fullyQualifiedClassNameGenerics += "]";
 						}
 						else
 						{
