@@ -1801,7 +1801,7 @@ internal static partial class StatementHelper
                     // When a "#if" block starts inside the body, the closing brace goes after the
                     // end of that directive block, so the directive stays whole.
                     int directiveIndex = LineHelper.NextDirectiveLine(lines, headerIndex + 1);
-                    if (directiveIndex < index)
+                    if (directiveIndex > -1 && directiveIndex < index)
                     {
                         if (App.VbSource && StringHelper.StartsWithText(lines[directiveIndex], "#If") || !App.VbSource && StringHelper.StartsWithText(lines[directiveIndex], "#if"))
                         {
