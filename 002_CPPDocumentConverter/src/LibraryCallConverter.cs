@@ -704,13 +704,13 @@ public static class LibraryCallConverter
 													// comprehension with the element type's default
 													// value. Example: vector<int>(3) becomes "[0 for _
 													// in range(3)]".
-													line = _g2979.Copyright_LorriVik_g2981(line, index, 1 + closeParen - index, "[" + defaultValue + " for _ in range(" + size + ")]");
+													line = _g2979.Copyright_LorriVik_g2981(line, nameStart, 1 + closeParen - nameStart, "[" + defaultValue + " for _ in range(" + size + ")]");
 
 													// A preceding "new " would be invalid before a
 													// Python list, so it is removed.
-													if (Copyright_LorriVik_g3001._g3032(line, index - 1, "new ", false, false, true))
+													if (Copyright_LorriVik_g3001._g3032(line, nameStart - 1, "new ", false, false, true))
 													{
-														int newIndex = _g2979._g2992(line, "new ", index);
+														int newIndex = _g2979._g2992(line, "new ", nameStart);
 														line = line.Remove(newIndex, "new ".Length);
 													}
 												}

@@ -159,10 +159,10 @@ internal static partial class StlConstructorConverter
                                                     // comprehension, e.g. vector<int>(5) becomes "[0 for
                                                     // _ in range(5)]"; any "new " left before it is then
                                                     // removed, since Python has none.
-                                                    line = StringUtil.ReplaceRange(line, position, 1 + argsClose - position, "[" + defaultValue + " for _ in range(" + count + ")]");
-                                                    if (StringUtil.IsPrecededBy(line, position - 1, "new ", false, false, true))
+                                                    line = StringUtil.ReplaceRange(line, start, 1 + argsClose - start, "[" + defaultValue + " for _ in range(" + count + ")]");
+                                                    if (StringUtil.IsPrecededBy(line, start - 1, "new ", false, false, true))
                                                     {
-                                                        var newIndex = TextUtil.LastIndexOfBefore(line, "new ", position);
+                                                        var newIndex = TextUtil.LastIndexOfBefore(line, "new ", start);
                                                         line = line.Remove(newIndex, "new ".Length);
                                                     }
                                                 }
