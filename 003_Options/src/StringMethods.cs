@@ -448,14 +448,14 @@ public static partial class StringMethods
                     return true;
                 }
 
-                if (!App.UsingCS && value[3] == '0') /// <summary>this could be an octal escape</summary>
+                if (!App.UsingCS && value[2] == '0') /// <summary>this could be an octal escape</summary>
                 {
                     return true;
                 }
 
                 if (!App.UsingJava)
                 {
-                    if (value[3] == 'x' || value[3] == 'U') /// <summary>this is a hex prefix</summary>
+                    if (value[2] == 'x' || value[2] == 'U') /// <summary>this is a hex prefix</summary>
                     {
                         return true;
                     }
@@ -522,11 +522,11 @@ public static partial class StringMethods
 
         if (App.UsingVB)
         {
-            if (value == "true")
+            if (EqualsIgnoreCase(value, "true"))
             {
                 return true;
             }
-            if (value == "false")
+            if (EqualsIgnoreCase(value, "false"))
             {
                 return true;
             }
