@@ -11,9 +11,9 @@ internal class TopLevelExceptionHandler
     [System.Diagnostics.DebuggerHidden]
     public void OnThreadException(object sender, ThreadExceptionEventArgs t)
     {
-        // Runs the command-line conversion step first when the program was not started as a
+        // Runs the command-line conversion step first when the program was started as a
         // command-line conversion.
-        if (!
+        if (
 
             CommandLineArgumentParser
 
