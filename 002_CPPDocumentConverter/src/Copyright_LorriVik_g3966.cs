@@ -336,6 +336,7 @@ internal class Copyright_LorriVik_g3966 : _g2753
         {
           case _g2970.STLVector:
           case _g2970.STLLinkedList:
+          case _g2970.STLDeque:
           case _g2970.STLStack:
           case _g2970.STLQueue:
           case _g2970.STLSet:

@@ -445,6 +445,7 @@ internal class TypeAndMemberUsage : TypeAndMemberUsageBase
 				{
 					case StlContainerType.STLVector:
 					case StlContainerType.STLLinkedList:
+					case StlContainerType.STLDeque:
 					case StlContainerType.STLStack:
 					case StlContainerType.STLQueue:
 					case StlContainerType.STLSet:

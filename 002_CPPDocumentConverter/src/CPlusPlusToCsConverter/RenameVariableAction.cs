@@ -367,6 +367,7 @@ namespace CPlusPlusToCsConverter
 					{
 						case StlClassType.STLVector:
 						case StlClassType.STLLinkedList:
+						case StlClassType.STLDeque:
 						case StlClassType.STLStack:
 						case StlClassType.STLQueue:
 						case StlClassType.STLSet:
