@@ -560,10 +560,7 @@ internal static partial class TypeNameMatcher
                     else
                     {
                         prefix = prefix + segments[i] + ".";
-                        string qualified = prefix + name;
-                        if (qualified == candidate)
-                            return true;
-                        if (_g2979._g2987(qualified, "." + candidate))
+                        if (MatchesQualified(prefix + name, candidate, null))
                             return true;
                     }
                 }

@@ -162,11 +162,21 @@ internal static partial class TypeConversionHelper
                         // "A.C" and then "A.B.C".
                         qualifierPart = qualifierPart + outerTypeNameParts[j] + ".";
                         string resolvedSuffix = qualifierPart + innerType;
-                        if (resolvedSuffix == resolvedInnerType)
-                            return true;
+                        if (App.CaseInsensitiveSource)
+                        {
+                            if (CSharpHelperMethods.QualifiedTypesMatchByName(resolvedSuffix, resolvedInnerType))
+                                return true;
+                            else if (CSharpHelperMethods.EndsWithXOutsideAnyGenericTypes(resolvedSuffix, -1, "." + resolvedInnerType, false, false, false))
+                                return true;
+                        }
+                        else
+                        {
+                            if (resolvedSuffix == resolvedInnerType)
+                                return true;
 
-                        if (ConversionHelperMethods.EndsWithXOutsideAnyGenericTypes(resolvedSuffix, "." + resolvedInnerType))
-                            return true;
+                            if (ConversionHelperMethods.EndsWithXOutsideAnyGenericTypes(resolvedSuffix, "." + resolvedInnerType))
+                                return true;
+                        }
                     }
                 }
             }
