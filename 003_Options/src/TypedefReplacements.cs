@@ -196,7 +196,7 @@ public class TypedefReplacements
                     {
                         Message.OutputMessage(MessageStrings.TypedefsDefinedInConditionalsCanOnlyBeReplacedWithinConditionalScope);
                         Message.OutputSourceInfo(typedefDefinitionReplacementsAdded);
-                        typedefDefinitionReplacementsAdded.Add(TextUtilities.NameWithoutTrailingBracket(text));
+                        typedefDefinitionReplacementsAdded.Add(TextUtilities.NameWithoutTrailingBracket(typedefToRemove));
                     }
                 }
 
