@@ -803,10 +803,14 @@ internal static partial class _g3489
 			typeName = "java.lang.Class";
 			return true;
 		}
-		if (App._g45 && _g2979._g2985(expression, "typeid("))
+		if (App._g45 && _g2979._g2984(expression, ')') && _g2979._g2985(expression, "typeid("))
 		{
-			typeName = "std::type_info";
-			return true;
+			int indexOfOpenParen = expression.IndexOf('(');
+			if (_g165._g173(expression, indexOfOpenParen) == expression.Length - 1)
+			{
+				typeName = "std::type_info";
+				return true;
+			}
 		}
 		return false;
 	}

@@ -430,9 +430,8 @@ internal static partial class _g3505
 
 		if (_g620._g718(expression, out dataType, out typeArguments, out arraySuffix))
 		{
-			// The array suffix from _g620 is not stored in the cache, so later cache hits return
-			// an empty suffix even if this call returned one.
-			cache.Add(originalExpression, new _g363(dataType, typeArguments, ""));
+			// The array suffix from _g620 is stored in the cache along with the type arguments.
+			cache.Add(originalExpression, new _g363(dataType, typeArguments, arraySuffix));
 			return true;
 		}
 
@@ -645,10 +644,14 @@ internal static partial class _g3505
 			return true;
 		}
 		
-		if (App._g40 && _g3044._g3048(expression, "typeid("))
+		if (App._g40 && _g3044._g3047(expression, ')') && _g3044._g3048(expression, "typeid("))
 		{
-			dataType = "std::type_info";
-			return true;
+			int openIndex = expression.IndexOf('(');
+			if (Copyright_LorriVik_g181._g189(expression, openIndex) == expression.Length - 1)
+			{
+				dataType = "std::type_info";
+				return true;
+			}
 		}
 
 		return false;
