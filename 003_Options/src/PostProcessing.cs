@@ -231,6 +231,8 @@ public static partial class PostProcessing
 
             // deal with a String literal suffix
             int quotation2ndIndex = StringHelper.forwardQuoteIgnoreCommentTags(line, quotationIndex);
+            if (quotation2ndIndex == -1)
+                break;
             // A closing quote at the last character has no suffix to test.
             if (quotation2ndIndex + 1 < line.Length)
             {

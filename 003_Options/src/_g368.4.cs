@@ -852,6 +852,8 @@ internal static partial class _g368
 			}
 
 			int indexClose = _g3055._g3112(line, index);
+			if (indexClose == -1)
+				break;
 			if (indexClose + 1 < line.Length && line[indexClose + 1] == 's') // remove the std::string literal suffix
 				line = line.Remove(indexClose + 1, 1);
 			index = indexClose;
