@@ -540,9 +540,9 @@ static partial class _g730
                     return;
 
                 int leftAngBracket = line.IndexOf('<', indx);
-                // The first '>' is taken as the end. This assumes the type argument contains no
-                // nested template.
-                int rightAngBracket = line.IndexOf('>', leftAngBracket + 1);
+                // The matching '>' is taken as the end, so a nested template in the type argument
+                // is kept whole.
+                int rightAngBracket = Copyright_LorriVik_g181.Copyright_LorriVik_g211(line, leftAngBracket);
                 if (rightAngBracket > -1)
                 {
                     string innerType = _g2430.Copyright_LorriVik_g2466(Copyright_LorriVik_g181._g187(line, leftAngBracket, rightAngBracket));
