@@ -389,7 +389,7 @@ internal static partial class StlMethodConversion
 			}
 			else if (App.ConvertingToPython)
 			{
-				line = StringFunctions.ReplaceSubstring(line, variableStart, (variableEnd + ".back()".Length) - variableStart, "[len(" + variableName + ") - 1]");
+				line = StringFunctions.ReplaceSubstring(line, variableEnd, ".back()".Length, "[len(" + variableName + ") - 1]");
 			}
 
 			return true;
