@@ -44,9 +44,9 @@ internal class frmCPlusFreeFunctionReplacements : frmFormBase
 		this.Text = "Library Free Function Replacements";
 		objListViewColumnResizer = new ListViewColumnResizer(lsvFunctionReplacements, this);
 		FormPlacement.Apply(this);
-		// The field holds the list returned by FreeFunctions, not a copy, so adds and removes here
-		// act on that list before OK is pressed.
-		moFreeFunctionReplacements = FreeFunctions.oFreeFunctionReplacements;
+		// The field holds a copy of the list returned by FreeFunctions, so adds and removes here
+		// reach the shared set only when OK is pressed.
+		moFreeFunctionReplacements = new List<FreeFunctionReplacement>(FreeFunctions.oFreeFunctionReplacements);
 		PopulateFunctionReplacementsList();
 	}
 
