@@ -1320,7 +1320,14 @@ internal class frmMain : BaseForm
 		// The value set here is replaced below; only the source and target text boxes are used.
 		string compareFolderPath = txtTarget.Text.Trim().TrimEnd('\\', '/', ' ');
 
-		fileName = txtFolderSource.Text.Trim().TrimEnd('\\', '/', ' ');
+		if (App.hasProjectConversion && radioButtonChoice == ConversionSourceType.ProjectOrSolutionSource)
+		{
+			fileName = projectSource;
+		}
+		else
+		{
+			fileName = txtFolderSource.Text.Trim().TrimEnd('\\', '/', ' ');
+		}
 
 		compareFolderPath = txtTarget.Text.Trim().TrimEnd('\\', '/', ' ');
 
@@ -1383,6 +1390,7 @@ internal class frmMain : BaseForm
 			{
 				optConvertProject.Checked = true;
 				lastProjectPath = srcToConvert;
+				lastFolderPath = Path.GetDirectoryName(srcToConvert);
 				linkLaunchConvertedProject.Enabled = true;
 				linkViewTargetFolder.Enabled = true;
 				linkCompare.Enabled = true;
@@ -1536,7 +1544,7 @@ internal class frmMain : BaseForm
 			{
 				if (StringHelper.endsWith(firstName, -1, ".sln", false, false, false) || StringHelper.endsWith(firstName, -1, App.sourceProjectExtension, false, false, false))
 				{
-					MainSettings.launchProject(firstName);
+					MainSettings.showFileOrFolderInExplorer(Path.GetDirectoryName(firstName));
 				}
 				else
 				{
