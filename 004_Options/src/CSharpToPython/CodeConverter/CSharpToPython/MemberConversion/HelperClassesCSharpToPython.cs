@@ -12,7 +12,7 @@ namespace CSharpToPython.CodeConverter.CSharpToPython.MemberConversion;
 /// </summary>
 static class HelperClassesCSharpToPython
 {
-	public static String DisposableInterfaceFileName { get { return "disposable_interface.h"; } }
+	public static String DisposableInterfaceFileName { get { return "disposable_interface" + App._PythonFileExtension; } }
 
 	public static String DisposableInterfaceClassName { get { return "Disposable"; } }
 
@@ -102,7 +102,7 @@ static class HelperClassesCSharpToPython
 				"    @staticmethod\r\n" +
 				"    def try_parse_bool(s, result):\r\n" +
 				"        try:\r\n" +
-				"            result.arg_value = bool(s)\r\n" +
+				"            result.arg_value = {'true': True, 'false': False}[s.strip().lower()]\r\n" +
 				"            return True\r\n" +
 				"        except:\r\n" +
 				"            return False";
