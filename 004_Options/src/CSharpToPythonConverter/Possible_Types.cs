@@ -802,7 +802,7 @@ namespace CSharpToPythonConverter
                 int equals = line.IndexOf('=', end);
                 // "==" is a comparison, not an assignment, so it is left alone. The caller has
                 // already made sure `end` is inside the line.
-                if (line[equals + 1] == '=')
+                if (equals + 1 < line.Length && line[equals + 1] == '=')
                 {
                     return false;
                 }

@@ -772,7 +772,7 @@ namespace ElvaLin.PythonConverter
             {
                 int equals = line.IndexOf('=', end);
                 // A second '=' means this is a comparison, not an assignment.
-                if (line[equals + 1] == '=')
+                if (equals + 1 < line.Length && line[equals + 1] == '=')
                 {
                     return false;
                 }
