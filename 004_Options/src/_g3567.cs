@@ -985,7 +985,7 @@ internal sealed class _g3567 : _g1278
     {
       foreach (_g3514 member in members)
       {
-        if (member._g802 == "this")
+        if (_g2112.Copyright_LorriVik_g2121(line, insertIndex) == member._g802)
         {
           line = line.Insert(insertIndex, "this.");
           member._g3520(ref line, flag, indentation, output, lines, lineIndex, ref lineOffset, option, localNames, memberNames, state);

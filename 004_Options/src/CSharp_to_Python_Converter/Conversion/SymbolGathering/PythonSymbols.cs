@@ -901,7 +901,7 @@ namespace CSharp_to_Python_Converter.Conversion.SymbolGathering
             {
                 foreach (VariableSymbol field in fields)
                 {
-                    if (field.Name == "this")
+                    if (InputValue.GetIdentifierAt(line, insertIndex) == field.Name)
                     {
                         // "this." is put in front temporarily so the field's own conversion sees a
                         // qualified access. If the prefix is still at insertIndex afterwards, it
