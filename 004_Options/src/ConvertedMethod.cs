@@ -319,6 +319,9 @@ internal class ConvertedMethod : _g872
             if (arguments.Length > 0)
             {
                 int argsLen = arguments.Length;
+                int occurrence = 0;
+                for (int p = _g2748._g2793(line, name, 0, false, true); p > -1 && p < position; p = _g2748._g2793(line, name, p + 1, false, true))
+                    occurrence++;
                 string newArgs = ConvertArguments(ref line, arguments, output, pendingLines, ref counter, firstCounts, secondCounts, qualifier, typeArguments, out bool openedBlock, out bool changedLine, out bool aborted, _g873._g409, blockState);
 
                 // Converting a by-reference argument opened an if block, so the current block is
@@ -334,10 +337,12 @@ internal class ConvertedMethod : _g872
                 if (aborted)
                     return false;
                 // Earlier lines were inserted or the line was rewritten, so every offset is stale;
-                // the call is searched again from index 0 and the first hit is taken.
+                // the call is searched again from index 0 and the hit with the same ordinal is taken.
                 if (openedBlock || changedLine)
                 {
                     position = _g2748._g2793(line, name, 0, false, true);
+                    for (int n = 0; n < occurrence && position > -1; n++)
+                        position = _g2748._g2793(line, name, position + 1, false, true);
                     if (position == -1)
                         return false;
                     openParen = _g2454._g2494(line, position, name, out _);

@@ -534,7 +534,12 @@ internal sealed class clsFieldOrLocalNode : clsMetadataNode
             // again before the replacement.
             if (isRefType | isRefStructure)
             {
+                int occurrence = 0;
+                for (int p = clsIndexOf.IndexOfOutsideLiterals(original, area, 0, false, true); p > -1 && p < position; p = clsIndexOf.IndexOfOutsideLiterals(original, area, p + 1, false, true))
+                    occurrence++;
                 position = clsIndexOf.IndexOfOutsideLiterals(line, area, 0, false, true);
+                for (int n = 0; n < occurrence && position > -1; n++)
+                    position = clsIndexOf.IndexOfOutsideLiterals(line, area, position + 1, false, true);
                 if (position == -1)
                 {
                     return false;

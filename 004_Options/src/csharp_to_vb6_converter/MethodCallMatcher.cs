@@ -253,7 +253,12 @@ internal class MethodCallMatcher
             }
             if (openedBlock || insertedLines)
             {
+                int occurrence = 0;
+                for (int p = _g2782._g2828(originalLine, methodName, 0, false, true); p > -1 && p < startIndex; p = _g2782._g2828(originalLine, methodName, p + 1, false, true))
+                    occurrence++;
                 startIndex = _g2782._g2828(line, methodName, 0, false, true);
+                for (int n = 0; n < occurrence && startIndex > -1; n++)
+                    startIndex = _g2782._g2828(line, methodName, startIndex + 1, false, true);
                 if (startIndex == -1)
                 {
                     return false;
