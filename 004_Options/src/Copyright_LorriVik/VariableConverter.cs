@@ -232,6 +232,7 @@ namespace Copyright_LorriVik
                     if (originalArguments.Length > 0)
                     {
                         int originalArgumentsLength = originalArguments.Length;
+                        int codeLengthBefore = code.Length;
                         string arguments = ConvertArguments(ref code, originalArguments, output, lines, ref position, qualifier, genericArguments, out bool foundOut, out bool foundRef, out bool memberError, Copyright_LorriVik_g170.Copyright_LorriVik_g174, context);
                         // Both an empty conversion result and a member error abort the rewrite of
                         // this call.
@@ -239,11 +240,11 @@ namespace Copyright_LorriVik
                         if (memberError) { return false; }
                         // When an out or ref argument was rewritten, the code string may have had
                         // text inserted before the call. The member and its argument list are then
-                        // searched for again from the start, so the indexes used for the splice
-                        // below still point at the right characters.
+                        // searched for again from the old index moved by the inserted length, so the
+                        // indexes used for the splice below still point at the right characters.
                         if (foundOut || foundRef)
                         {
-                            memberIndex = Copyright_LorriVik_g3372.Copyright_LorriVik_g3425(code, memberName, 0, false, true);
+                            memberIndex = Copyright_LorriVik_g3372.Copyright_LorriVik_g3425(code, memberName, memberIndex + (code.Length - codeLengthBefore), false, true);
                             if (memberIndex == -1) { return false; }
                             parametersAndArgsStart = Copyright_LorriVik_g3091.Copyright_LorriVik_g3128(code, memberIndex, memberName, out name);
                             endIndex = Copyright_LorriVik_g512.Copyright_LorriVik_g520(code, parametersAndArgsStart) + 1;
@@ -290,7 +291,7 @@ namespace Copyright_LorriVik
                 }
             }
 
-            if (Copyright_LorriVik_g564 && !skipConversion)
+            if (Copyright_LorriVik_g564 && !skipConversion && Copyright_LorriVik_g4036 != null)
             {
                 if (Copyright_LorriVik_g4034) { Copyright_LorriVik_g3867.Copyright_LorriVik_g3898(ref code, memberName, ref declarationIndex, ref memberIndex, ref endIndex, qualifier, Copyright_LorriVik_g4036.Copyright_LorriVik_g4089, Copyright_LorriVik_g4036.Copyright_LorriVik_g4090, lines, ref position, output, context); }
                 if (!Copyright_LorriVik_g4036.Copyright_LorriVik_g4085)
