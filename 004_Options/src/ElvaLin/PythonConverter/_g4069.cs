@@ -194,7 +194,7 @@ namespace ElvaLin.PythonConverter
                 // An array variable keeps a second instance for its non-array form, built with an
                 // empty array suffix. GetIndexedType returns it once indexing has consumed every
                 // dimension, for example after a[i][j] on a two-dimensional declaration.
-                arrayBaseType = new _g4069(_g493, typeArguments, "", this.ElvaLin_g1216, isDeclaration);
+                arrayBaseType = new _g4069(_g493, _g1133, "", this.ElvaLin_g1216, isDeclaration);
             }
             else
             {
