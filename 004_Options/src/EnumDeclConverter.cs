@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 
 /// <summary>
@@ -13,6 +14,12 @@ private string _EnumName = "";
 /// </summary>
 private string _LastValue = "-1";
 public EnumDeclConverter() {
+}
+private static string NextValue(string cValue) {
+  if (long.TryParse(cValue, NumberStyles.Integer, CultureInfo.InvariantCulture, out long lValue)) {
+    return (lValue + 1).ToString(CultureInfo.InvariantCulture);
+  }
+  return "(" + cValue + ") + 1";
 }
 public void Initialize() {
   _EnumName = "";
@@ -84,15 +91,15 @@ public void ProcessMemberLine(ref string InputLine, StringBuilder TrDestVersion,
         cLine = cName + " = " + _LastValue;
       }
       else if (boValuesSpecified) {
-        // Once any member has an explicit value, a member without one is written as 0 here, not as
-        // the previous value plus one.
-        _LastValue = "0";
-        cLine = cName + " = 0";
+        // Once any member has an explicit value, a member without one is written as the previous
+        // value plus one.
+        _LastValue = NextValue(_LastValue);
+        cLine = cName + " = " + _LastValue;
       }
       else if (_LastValue.Length > 0) {
-        // The previous value is handed to ParseLiteral and its result becomes the next base, so
-        // each implicit member feeds the next.
-        string cParsedLiteral = ExpressionParser.ParseLiteral(_LastValue);
+        // The previous value is handed to ParseLiteral, incremented, and the result becomes the
+        // next base, so each implicit member feeds the next.
+        string cParsedLiteral = NextValue(ExpressionParser.ParseLiteral(_LastValue));
         cLine = cName + " = " + cParsedLiteral;
         _LastValue = cParsedLiteral;
       }

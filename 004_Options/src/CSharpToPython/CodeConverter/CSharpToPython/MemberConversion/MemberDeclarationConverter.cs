@@ -106,7 +106,7 @@ namespace CSharpToPython.CodeConverter.CSharpToPython.MemberConversion
                 if (!bForceItemConstValue && p_Line.Contains(','))
                 {
                     // Looks ahead only to the closing brace; an '=' anywhere in the remaining
-                    // items means items without '=' on this line are written as "= 0".
+                    // items means items without '=' on this line get the previous value plus one.
                     for (int i = p_OffsetOfCurrentLine + 1; i < p_ListOfUnconvertedFileLines.Count; ++i)
                     {
                         if (p_ListOfUnconvertedFileLines[i].TrimStart().IndexOf('}') > -1) break;
@@ -146,8 +146,8 @@ namespace CSharpToPython.CodeConverter.CSharpToPython.MemberConversion
                     }
                     else if (bForceItemConstValue)
                     {
-                        _EnumItemVal="0";
-                        derv2 = enumItemName + " = 0";
+                        _EnumItemVal=ExpressionsAndStatements.ConvertAdditivePlusPlusMinusMinus(_EnumItemVal);
+                        derv2 = enumItemName + " = " + _EnumItemVal;
                     }
                     else if (_EnumItemVal.Length > 0)
                     {
