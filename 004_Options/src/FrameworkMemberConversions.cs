@@ -578,9 +578,9 @@ internal static class FrameworkMemberConversions
 						{
 							if (TextSearch.SplitOutsideBrackets(operand, ',', false).Length == 1)
 							{
-								// copysign(1, x) gives ±1.0 but 1.0 for 0, while Sign gives 0 for
-								// 0, so the two differ at zero.
-								code = TextEdit.ReplaceRange(code, searchIndex, 1 + signParenClose - searchIndex, "math.copysign(1, " + operand + ")");
+								// Sign gives -1, 0 or 1. The difference of the two comparisons
+								// gives the same values, including 0 for 0.
+								code = TextEdit.ReplaceRange(code, searchIndex, 1 + signParenClose - searchIndex, "(((" + operand + ") > 0) - ((" + operand + ") < 0))");
 							}
 						}
 					}
@@ -1479,7 +1479,7 @@ internal static class FrameworkMemberConversions
 						}
 						else
 						{
-							code = TextEdit.ReplaceRange(code, nameEnd, ".LastIndexOf".Length, ".rfind");
+							code = TextEdit.ReplaceRange(code, nameStart, 1 + closeParenMethodCall - nameStart, name + ".rfind(" + args[0].Trim() + ", 0, (" + args[1].Trim() + ") + 1)");
 							return;
 						}
 					}
@@ -1487,12 +1487,12 @@ internal static class FrameworkMemberConversions
 					{
 						if (args[2].Contains("StringComparison.OrdinalIgnoreCase"))
 						{
-							code = TextEdit.ReplaceRange(code, nameStart, 1 + closeParenMethodCall - nameStart, name + ".upper().rfind(" + args[0].Trim() + ".upper(), " + args[1].Trim() + ")");
+							code = TextEdit.ReplaceRange(code, nameStart, 1 + closeParenMethodCall - nameStart, name + ".upper().rfind(" + args[0].Trim() + ".upper(), 0, (" + args[1].Trim() + ") + 1)");
 							return;
 						}
 						else if (args[2].Contains("StringComparison.Ordinal"))
 						{
-							code = TextEdit.ReplaceRange(code, nameStart, 1 + closeParenMethodCall - nameStart, name + ".rfind(" + args[0].Trim() + ", " + args[1].Trim() + ")");
+							code = TextEdit.ReplaceRange(code, nameStart, 1 + closeParenMethodCall - nameStart, name + ".rfind(" + args[0].Trim() + ", 0, (" + args[1].Trim() + ") + 1)");
 						}
 					}
 				}

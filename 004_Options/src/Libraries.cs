@@ -597,8 +597,22 @@ internal class Libraries
         if (ReplaceMethodNameAndOrArgCountWithMethodName(ref csLine, end, "LastIndexOf", "rfind", 1))
             return;
 
-        if (ReplaceMethodNameAndOrArgCountWithMethodName(ref csLine, end, "LastIndexOf", "rfind", 2))
-            return;
+        // LastIndexOf searches backward from startIndex, while rfind takes its second argument as
+        // the lower bound, so startIndex becomes the end of the range that rfind searches.
+        if (end < csLine.Length && csLine.IsMatch(end, ".LastIndexOf(", false, true, true))
+        {
+            int openingParenthesisIndex = csLine.IndexOf('(', end);
+            int closingParenthesisIndex = StringHelper.IndexOfClosingParenthesisOfMethodCall(csLine, openingParenthesisIndex);
+            if (closingParenthesisIndex > -1)
+            {
+                string[] args = StringHelper.GetAllTextBetween(csLine, openingParenthesisIndex, closingParenthesisIndex).SplitMethodArgs();
+                if (args.Length == 2)
+                {
+                    csLine = csLine.Remove(end, 1 + closingParenthesisIndex - end).Insert(end, ".rfind(" + args[0].Trim() + ", 0, (" + args[1].Trim() + ") + 1)");
+                    return;
+                }
+            }
+        }
 
         if (end < csLine.Length)
         {
