@@ -99,7 +99,10 @@ public static string TryParseHelperText {
 "    @staticmethod\r" +
 "    def try_parse_bool(s, result):\r" +
 "        try:\r" +
-"            result.arg_value = bool(s)\r" +
+"            text = s.strip().lower()\r" +
+"            if text != 'true' and text != 'false':\r" +
+"                return False\r" +
+"            result.arg_value = text == 'true'\r" +
 "            return True\r" +
 "        except:\r" +
 "            return False";
