@@ -247,7 +247,7 @@ static class Inference
                 s1 = s1.Substring(endIndex + 1);
             }
         }
-        else if (!SpaceHelpers.allEmptySpace(s1, ' '))
+        else if (SpaceHelpers.allEmptySpace(s1, ' '))
         {
             return false;
         }
