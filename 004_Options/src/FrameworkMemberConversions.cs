@@ -629,11 +629,11 @@ internal static class FrameworkMemberConversions
 
 	public static void ConvertConsoleMethods(ref string code)
 	{
-		code = TextSearch.ReplaceWord(code, "Console.ReadLine()", "input()", true, true);
 		code = TextSearch.ReplaceWord(code, "System.Console.ReadLine()", "input()", true, true);
+		code = TextSearch.ReplaceWord(code, "Console.ReadLine()", "input()", true, true);
 
-		code = TextSearch.ReplaceWord(code, "Console.WriteLine", "python_print", true, true);
 		code = TextSearch.ReplaceWord(code, "System.Console.WriteLine", "python_print", true, true);
+		code = TextSearch.ReplaceWord(code, "Console.WriteLine", "python_print", true, true);
 
 		code = TextSearch.ReplaceWord(code, "System.Console.Write", "Console.Write", true, true);
 		// Only a statement that begins with Console.Write is handled, because the output is

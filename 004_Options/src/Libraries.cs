@@ -172,11 +172,11 @@ internal class Libraries
     /// </summary>
     public static void ConvertConsoleStuff(ref string csLine)
     {
-        csLine = csLine.ReplaceString("Console.ReadLine()", "input()");
         csLine = csLine.ReplaceString("System.Console.ReadLine()", "input()");
+        csLine = csLine.ReplaceString("Console.ReadLine()", "input()");
 
-        csLine = csLine.ReplaceString("Console.WriteLine", "python_print");
         csLine = csLine.ReplaceString("System.Console.WriteLine", "python_print");
+        csLine = csLine.ReplaceString("Console.WriteLine", "python_print");
 
         // Only "Write" calls can remain once WriteLine has been rewritten, so this turns the
         // qualified form into the spelling that the StartsWith test expects.
@@ -261,12 +261,9 @@ internal class Libraries
                             int startOfIdent = csLine.LastIndexOfOrdinal(ident, currentIndex);
                             if (ConversionHelper.IsString(ident, out string prefix, out string stringText, out string suffix, false, false))
                             {
-                                // An empty verbatim string literal on the left is compared with
-                                // ==. Every other receiver becomes an identity test with "is".
-                                if (stringText.Length == 0 && suffix.Length == 0 && ConversionHelper.IsVerbatimString(prefix))
-                                    csLine = csLine.Remove(startOfIdent, 1 + closingParenthesisIndex - startOfIdent).Insert(startOfIdent, ident + " == " + arguments);
-                                else
-                                    csLine = csLine.Remove(startOfIdent, 1 + closingParenthesisIndex - startOfIdent).Insert(startOfIdent, ident + " is " + arguments);
+                                // A string literal on the left is compared by value with ==.
+                                // Every other receiver becomes an identity test with "is".
+                                csLine = csLine.Remove(startOfIdent, 1 + closingParenthesisIndex - startOfIdent).Insert(startOfIdent, ident + " == " + arguments);
                             }
                             else
                             {
@@ -997,9 +994,9 @@ internal class Libraries
             if (formatSpecifierLetterCaseSensitive.Length > 0)
             {
                 if (rightJustify)
-                    formattingInBraces += "<";
-                else
                     formattingInBraces += ">";
+                else
+                    formattingInBraces += "<";
             }
             formattingInBraces += formatSpecifierLetterCaseSensitive;
 
