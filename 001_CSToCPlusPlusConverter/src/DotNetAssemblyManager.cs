@@ -83,7 +83,7 @@ public class DotNetAssemblyManager
 
     /// <summary>
     /// Every assembly is read before any types, so type reading can see all the assemblies.
-    /// Exceptions are swallowed, which can leave the reading partly done.
+    /// An exception stops the reading and is passed on to the caller.
     /// </summary>
     public void ReadAssemblies()
     {
@@ -106,7 +106,7 @@ public class DotNetAssemblyManager
         }
         catch (Exception)
         {
-            return;
+            throw;
         }
     }
 }

@@ -68,7 +68,7 @@ namespace LorriVik {
 		
 		public void ProcessAll() {
 			
-			// Any exception stops processing silently, which can leave later libraries unread.
+			// Any exception stops processing and is passed on to the caller.
 			try {
 				if (libraries == null || libraries.Count == 0) {
 					return;
@@ -84,6 +84,7 @@ namespace LorriVik {
 					library.ReadMembers();
 				}
 			} catch (System.Exception) {
+				throw;
 			}
 		}
 	}
