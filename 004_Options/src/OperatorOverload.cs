@@ -460,7 +460,7 @@ using System.Collections.Generic;
 
                                 if (IsStatic)
                                 {
-                                    line = CodeText.ReplaceAt(line, start, afterSymbol - start, className + "." + methodName + "(" + operand + ");");
+                                    line = CodeText.ReplaceAt(line, start, afterSymbol - start, className + "." + methodName + "(" + operand + ")");
 
                                     start = StringHelper.IndexOfWord(line, operand, start);
 
