@@ -14,6 +14,8 @@ internal static class OperatorOverloadConversion
 		//explicit cast (ex. operator bool, operator int, operator float, operator Obj, etc.)
 		if (OpRedefType == OperatorRedefType.OpExplicitCast)
 		{
+			if (CodeSearch.IndexOfCode(text, "operator ") < 0)
+				return;
 			// The explicit keyword is stripped first, so that the operator index and the type-name
 			// substring below are measured on the text without it.
 			text = StringUtil.ReplaceAll(text, "explicit ", "", false, true);

@@ -19,6 +19,8 @@ using System.Collections.Generic;
             if (operatorType == OperatorType.OpExplicitCast)
             {
                 const string explicitKeyword = "explicit";
+                if (CodeText.IndexOfCode(line, "operator ") < 0)
+                    return;
                 // For "public static explicit operator Foo(Bar b)" the keyword goes first, leaving
                 // "public static operator Foo(Bar b)".
                 line = StringHelper.ReplaceWord(line, explicitKeyword + " ", "", false, true);

@@ -16,6 +16,8 @@ internal static class OverloadedOperatorConverter
 		}
 		else if (operatorType == Cs2VbOperatorType.OpExplicitCast)
 		{
+			if (source.IndexOf(App.VBasic == true ? "Operator " : "operator ") < 0)
+				return;
 			// change return type and name from inside the parentheses to the outside
 			source = source.Replace((App.VBasic == true ? "Narrowing" : "explicit") + " ", "", false, true);
 
