@@ -1165,7 +1165,7 @@ namespace Options
 								}
 								else
 								{
-									lastCondition = indent + Indentation.IndentString + mid.Substring(operatorIndex + nextOperator.Length).TrimStart().TrimEnd();
+									lastCondition = indent + Indentation.IndentString + mid.Substring(operatorIndex + operatorStr.Length).TrimStart().TrimEnd();
 								}
 								// The closing "):" of the last condition is cut off and added back
 								// below, either on its own line or directly after the condition.
