@@ -15,13 +15,13 @@ namespace Options
         /// <summary>
         /// Keys must equal the enum member names so a saved value reads back as the same member.
         /// </summary>
-        private static readonly Dictionary<string, RegionConversion> RegionConversionValues =
-            new Dictionary<string, RegionConversion>() { { "CommentRegion", RegionConversion.CommentRegion }, { "RemoveRegion", RegionConversion.RemoveRegion } };
+        private static readonly Dictionary<string, global::RegionConversion> RegionConversionValues =
+            new Dictionary<string, global::RegionConversion>() { { "CommentRegion", global::RegionConversion.CommentRegion }, { "RemoveRegion", global::RegionConversion.RemoveRegion } };
 
         /// <summary>
         /// Defaults to CommentRegion, so regions are kept as comments unless removal is chosen.
         /// </summary>
-        public static RegionConversion RegionConversionSetting { get => TorbeLio.GetEnumSetting(RegionConversionSettingName, "CommentRegion", RegionConversionValues); set => TorbeLio.SaveEnumSetting(RegionConversionSettingName, value); }
+        public static global::RegionConversion RegionConversionSetting { get => TorbeLio.GetEnumSetting(RegionConversionSettingName, "CommentRegion", RegionConversionValues); set => TorbeLio.SaveEnumSetting(RegionConversionSettingName, value); }
 
         /// <summary>
         /// On by default, so converted programs get an entry point that calls the original Main.
