@@ -858,6 +858,27 @@ namespace CSharpToPythonConverter
                     else if (isLambda)
                     {
                         arrow = String_Extensions.Index_Of(line, "=>", parametersEnd);
+                        if (arrow > parametersEnd)
+                        {
+                            // Keeps only the parameter names, as for a lambda assigned directly.
+                            string parameters = line.Substring(parametersEnd, arrow - parametersEnd).Trim();
+                            if (parameters.Length > 1 && parameters[0] == '(' && parameters[parameters.Length - 1] == ')')
+                            {
+                                parameters = parameters.Substring(1, parameters.Length - 2).Trim();
+                            }
+                            if (parameters.Length > 0)
+                            {
+                                string[] parameterList = String_Helper.Split_Top_Level(parameters, ',', false);
+                                for (int index = 0; index < parameterList.Length; index++)
+                                {
+                                    if (index > 0)
+                                    {
+                                        lambdaParameters += ", ";
+                                    }
+                                    lambdaParameters += Identifier_Helper.Convert_Identifier(parameterList[index].Trim(), -1);
+                                }
+                            }
+                        }
                         if (bodyStart > -1)
                         {
                             hasBody = true;

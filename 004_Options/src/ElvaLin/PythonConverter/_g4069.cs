@@ -816,6 +816,23 @@ namespace ElvaLin.PythonConverter
                     else if (hasArgsBrackets)
                     {
                         lambdaPos = ElvaLin_g1281._g1292(line, "=>", argsStart);
+                        if (lambdaPos > argsStart)
+                        {
+                            // Keeps only the parameter names, as for a lambda assigned directly.
+                            string lamArgs = line.Substring(argsStart, lambdaPos - argsStart).Trim();
+                            if (lamArgs.Length > 1 && lamArgs[0] == '(' && lamArgs[lamArgs.Length - 1] == ')')
+                                lamArgs = lamArgs.Substring(1, lamArgs.Length - 2).Trim();
+                            if (lamArgs.Length > 0)
+                            {
+                                string[] lamArgList = _g3372._g3422(lamArgs, ',', false);
+                                for (int i = 0; i < lamArgList.Length; i++)
+                                {
+                                    if (i > 0)
+                                        lambdaArgs += ", ";
+                                    lambdaArgs += _g2635._g2642(lamArgList[i].Trim(), -1);
+                                }
+                            }
+                        }
                         if (argsEnd > -1)
                             isLambdaExpression = true;
                     }

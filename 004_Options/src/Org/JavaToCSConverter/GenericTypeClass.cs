@@ -925,6 +925,27 @@ namespace Org.JavaToCSConverter
                     else if (isLambda)
                     {
                         arrowIndex = StringFunctions.IndexOfWord(line, "=>", lambdaStart);
+                        if (arrowIndex > lambdaStart)
+                        {
+                            // Keeps only the parameter names, as for a lambda assigned directly.
+                            string lambdaParameterText = line.Substring(lambdaStart, arrowIndex - lambdaStart).Trim();
+                            if (lambdaParameterText.Length > 1 && lambdaParameterText[0] == '(' && lambdaParameterText[lambdaParameterText.Length - 1] == ')')
+                            {
+                                lambdaParameterText = lambdaParameterText.Substring(1, lambdaParameterText.Length - 2).Trim();
+                            }
+                            if (lambdaParameterText.Length > 0)
+                            {
+                                string[] parameters = UtilityFunctions.SplitOutsideBrackets(lambdaParameterText, ',', false);
+                                for (int i = 0; i < parameters.Length; i++)
+                                {
+                                    if (i > 0)
+                                    {
+                                        lambdaParameters += ", ";
+                                    }
+                                    lambdaParameters += WordFunctions.GetParameterName(parameters[i].Trim(), -1);
+                                }
+                            }
+                        }
                         if (lambdaEnd > -1)
                         {
                             hasLambdaBody = true;
