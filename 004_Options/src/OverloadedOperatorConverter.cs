@@ -180,7 +180,7 @@ internal static class OverloadedOperatorConverter
 			case Cs2VbOperatorType.OpDivision:
 				return "/";
 			case Cs2VbOperatorType.OpEquality:
-				return "==";
+				return App.VBasic == true ? "=" : "==";
 			case Cs2VbOperatorType.OpExclusiveOr:
 				return App.VBasic == true ? "Xor" : "^";
 			case Cs2VbOperatorType.OpGreaterThan:
