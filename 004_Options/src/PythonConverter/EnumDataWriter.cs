@@ -120,9 +120,9 @@ sealed internal class EnumDataWriter
                 else if (containsEquals)
                 {
                     // if current line has no equals, but one of the other lines has an equals sign - for example combined constant declarations:
-                    //  `A = 27, B, C = 55, D = 100` -> the way to handle is to reset value to 0.
-                    enumValue = "0";
-                    constant = constName + " = 0";
+                    //  `A = 27, B, C = 55, D = 100` -> the way to handle is to number it from the previous value.
+                    enumValue = Increment.IncrementValue(enumValue);
+                    constant = constName + " = " + enumValue;
                 }
                 else if (enumValue.Length > 0)
                 {
