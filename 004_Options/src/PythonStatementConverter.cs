@@ -1153,8 +1153,8 @@ internal static class PythonStatementConverter
             // The loop variable is registered one level deeper than the foreach line, because it
             // belongs to the loop body.
             Symbols.Current.AddLocal(names[0], generic, array, true, type, false, depth + 1, false);
+            line = StringUtil.GetIndentation(line) + "for " + names[0] + " in " + collection + ":";
         }
-        line = StringUtil.GetIndentation(line) + "for " + names[0] + " in " + collection + ":";
     }
     /// <summary>
     /// Turns "using (var r = Open(), s = ...)" into "with Open() as r, ... :". A resource that is
@@ -1960,7 +1960,7 @@ internal static class PythonStatementConverter
                 }
             }
             if (contents.Length == 0)
-                return;
+                continue;
             // Expansion needs every member to be "name = value", without nested braces and without
             // lambdas. Collection initializers fail this test and are left unchanged.
             bool allAssignments = true;

@@ -1372,9 +1372,9 @@ internal static class StatementConverter
             // The loop variable is registered one level deeper than the loop header, which is
             // where its body lives.
             _g3777._g3499._g3789(names[0], typeArguments, arrayRank, true, typeName, false, depth + 1, false);
-        }
 
-        line = _g3033._g3055(line) + "for " + names[0] + " in " + collection + ":";
+            line = _g3033._g3055(line) + "for " + names[0] + " in " + collection + ":";
+        }
     }
 
 
@@ -2333,7 +2333,7 @@ internal static class StatementConverter
             }
 
             if (initializerText.Length == 0)
-                return;
+                continue;
 
             bool allAssignments = true;
             List<string> assignments = new List<string>();
