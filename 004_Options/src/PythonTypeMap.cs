@@ -69,6 +69,7 @@ internal static class PythonTypeMap
                 break;
             default:
                 genericTypeString = "";
+                List<string> mappedArguments = new List<string>();
                 if (typeStringArgument.Length > 0)
                 {
                     // Each generic argument is mapped recursively with ignoreArray set, so nested
@@ -80,7 +81,9 @@ internal static class PythonTypeMap
                             genericTypeString += ", ";
                         string argumentType, argumentTypeString, argumentArrayDimensions;
                         TypeParser.ParseType(typeStringArguments[i], out argumentType, out argumentTypeString, out argumentArrayDimensions);
-                        genericTypeString += PythonTypeMap.GetTypeMap(argumentType, argumentTypeString, argumentArrayDimensions, imports, true);
+                        string mappedArgument = PythonTypeMap.GetTypeMap(argumentType, argumentTypeString, argumentArrayDimensions, imports, true);
+                        mappedArguments.Add(mappedArgument);
+                        genericTypeString += mappedArgument;
                     }
                 }
 
@@ -105,6 +108,12 @@ internal static class PythonTypeMap
                 {
                     typeMap = "Callable";
                     if (imports != null) imports.Typing.AddCallable();
+                    // Parameters go in an inner bracket list; the last argument is the return type,
+                    // which is None for an Action, whose arguments are all parameters.
+                    if (mappedArguments.Count > 0 && (type == "Action" || type == "System.Action"))
+                        mappedArguments.Add("None");
+                    if (mappedArguments.Count > 0)
+                        genericTypeString = "[" + string.Join(", ", mappedArguments.GetRange(0, mappedArguments.Count - 1)) + "], " + mappedArguments[mappedArguments.Count - 1];
                 }
                 else
                 {
