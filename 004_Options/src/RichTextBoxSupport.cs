@@ -604,6 +604,15 @@ internal static class RichTextBoxSupport
 					finalNull = finalNull + 1;
 				}
 
+				if (token != "null")
+				{
+					string identifier = ConversionHelper.GetIdentifier(theAssign);
+					if (identifier.Length > 0 && SymbolTable.Instance.HasEqualityOverload(identifier))
+					{
+						return;
+					}
+				}
+
 				successful = true;
 				if (replace.Length > 0)
 				{
@@ -625,15 +634,6 @@ internal static class RichTextBoxSupport
 
 				if (op == "!=")
 				{
-					if (token != "null")
-					{
-						string identifier = ConversionHelper.GetIdentifier(theAssign);
-						if (identifier.Length > 0 && SymbolTable.Instance.HasEqualityOverload(identifier))
-						{
-							return;
-						}
-					}
-
 					if (replace != "is not")
 					{
 						int replaceNot = StringSearch.FindLastIndex(line, theAssign, theEnd, true);
@@ -851,8 +851,11 @@ internal static class RichTextBoxSupport
 
 				// fmod keeps the sign of the dividend as the source remainder does, unlike the
 				// target's %, which follows the divisor: -7 % 3 gives -1 here, not 2. The int()
-				// keeps the result integral.
-				line = StringExtensions.ReplaceRange(line, startIntExpr, endIntExpr - startIntExpr, "int(math.fmod(" + precedingIntExpr.Trim() + ", " + followingIntExpr.Trim() + "))");
+				// keeps the result integral unless an operand has a known non-integral type.
+				string fmodCall = "math.fmod(" + precedingIntExpr.Trim() + ", " + followingIntExpr.Trim() + ")";
+				string leftType, leftArray, leftRemainder, rightType, rightArray, rightRemainder;
+				bool isReal = TypeHelper.ProcessRawWords(precedingIntExpr.Trim(), out leftType, out leftArray, out leftRemainder, false, false) && !TypeHelper.IsIntegralType(leftType) || TypeHelper.ProcessRawWords(followingIntExpr.Trim(), out rightType, out rightArray, out rightRemainder, false, false) && !TypeHelper.IsIntegralType(rightType);
+				line = StringExtensions.ReplaceRange(line, startIntExpr, endIntExpr - startIntExpr, isReal ? fmodCall : "int(" + fmodCall + ")");
 			}
 		}
 	}

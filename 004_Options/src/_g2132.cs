@@ -485,6 +485,17 @@ internal static class _g2132
                     keywordStart = keywordStart + 1;
                     keywordEnd = keywordEnd + 1;
                 }
+                if (keyword != "null")
+                {
+                    string dottedBehind = _g2540._g2628(currOperand);
+                    if (dottedBehind.Length > 0)
+                    {
+                        if (_g3567._g3238._g142(dottedBehind))
+                        {
+                            return;
+                        }
+                    }
+                }
                 modified = true;
                 if (replacement.Length > 0)
                 {
@@ -506,17 +517,6 @@ internal static class _g2132
                 }
                 if (op == "!=")
                 {
-                    if (keyword != "null")
-                    {
-                        string dottedBehind = _g2540._g2628(currOperand);
-                        if (dottedBehind.Length > 0)
-                        {
-                            if (_g3567._g3238._g142(dottedBehind))
-                            {
-                                return;
-                            }
-                        }
-                    }
                     if (replacement != "is not")
                     {
                         // The operand is found again backwards from the operator so that the "not
