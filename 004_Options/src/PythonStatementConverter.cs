@@ -2594,14 +2594,24 @@ internal static class PythonStatementConverter
                                             if (i > 0)
                                                 dictionary += ", ";
                                             string entry = entries[i].Trim();
-                                            // Each entry "{k, v}" becomes "k: v". Entries in any
-                                            // other form are left out of the result.
+                                            // Each entry "{k, v}" or "[k] = v" becomes "k: v". Entries
+                                            // in any other form are left out of the result.
                                             if (TextUtil.StartsWithChar(entry, '{') && TextUtil.EndsWithChar(entry, '}'))
                                             {
                                                 entry = entry.Substring(1, entry.Length - 2);
                                                 string[] pair = StringUtil.SplitTopLevel(entry, ',', false);
                                                 if (pair.Length == 2)
                                                     dictionary = dictionary + pair[0].Trim() + ": " + pair[1].Trim();
+                                            }
+                                            else if (TextUtil.StartsWithChar(entry, '['))
+                                            {
+                                                int keyClose = Brackets.FindClosing(entry, 0);
+                                                if (keyClose > -1)
+                                                {
+                                                    string afterKey = entry.Substring(keyClose + 1).Trim();
+                                                    if (TextUtil.StartsWithChar(afterKey, '='))
+                                                        dictionary = dictionary + entry.Substring(1, keyClose - 1).Trim() + ": " + afterKey.Substring(1).Trim();
+                                                }
                                             }
                                         }
                                         dictionary += " }";

@@ -2865,7 +2865,7 @@ internal static class StatementConverter
                 // registered against the helper's value field.
                 converted += (modifiers.Length > 0 ? modifiers + " " : "") + name;
 
-                if (defaultValue.Length > 0)
+                if (defaultValue.Length > 0 && !Options._g2362._g2368)
                     converted += " = " + defaultValue;
 
                 if (isRef || isOut)
@@ -2907,12 +2907,15 @@ internal static class StatementConverter
             else
                 result = result + ", " + converted;
 
-            // The annotation is added after each parameter, including any default value already
-            // written.
+            // The annotation is added after each parameter name, and any default value follows
+            // it.
             if (Options._g2362._g2368)
             {
                 string annotation = ": " + _g3810.ElvaLin_g3811(typeName, typeArguments, arrayRank, context, false);
                 result += annotation;
+
+                if (defaultValue.Length > 0 && !isParams && !isUntyped)
+                    result += " = " + defaultValue;
             }
         }
 
@@ -3143,8 +3146,8 @@ internal static class StatementConverter
                                             string entry = entries[entryIndex].Trim();
 
                                             // Only "{key, value}" entries with exactly two parts
-                                            // go into the dictionary literal. Other entries are
-                                            // dropped.
+                                            // and "[key] = value" entries go into the dictionary
+                                            // literal. Other entries are dropped.
                                             if (_g1128._g1132(entry, '{') && _g1128._g1133(entry, '}'))
                                             {
                                                 entry = entry.Substring(1, entry.Length - 2);
@@ -3153,6 +3156,16 @@ internal static class StatementConverter
 
                                                 if (keyAndValue.Length == 2)
                                                     dictionaryLiteral = dictionaryLiteral + keyAndValue[0].Trim() + ": " + keyAndValue[1].Trim();
+                                            }
+                                            else if (_g1128._g1132(entry, '['))
+                                            {
+                                                int keyClose = _g472._g500(entry, 0);
+                                                if (keyClose > -1)
+                                                {
+                                                    string afterKey = entry.Substring(keyClose + 1).Trim();
+                                                    if (_g1128._g1132(afterKey, '='))
+                                                        dictionaryLiteral = dictionaryLiteral + entry.Substring(1, keyClose - 1).Trim() + ": " + afterKey.Substring(1).Trim();
+                                                }
                                             }
                                         }
                                         dictionaryLiteral += " }";
