@@ -319,14 +319,17 @@ internal abstract class TypeLookupBase {
     /// <summary>Determines whether the given type is an existing type based on the referenced assemblies.</summary>
     public bool IsAssemblyMappedType(string name) {
         bool cached;
-        if (typeCache.TryGetValue(name, out cached))
-            return cached;
+        if (typeCache.TryGetValue(name, out cached) && !cached)
+            return false;
+        else if (assemblyTypeCache.TryGetValue(name, out cached) && cached)
+            return true;
         else {
             string simpleName = TypeNameHelper.GetSimpleName(name);
             foreach (LookupContext context in assemblyContexts.Contexts) {
                 string match;
                 if (context.TryMatchType(name, simpleName, out match)) {
-                    typeCache.Add(name, true);
+                    if (!typeCache.ContainsKey(name))
+                        typeCache.Add(name, true);
                     if (!assemblyTypeCache.ContainsKey(match))
                         assemblyTypeCache.Add(match, true);
                     return true;
