@@ -18,9 +18,9 @@ internal sealed class TypeBlockStack : BlockStack
 
 	public void AppendTypeStatement(string classTypeKeyword, List<string> modifiers, Dictionary<string, List<string>> varToCallArgs, DeclarationKind kind, int startIndex, bool isVBProperty, bool isDotNetStruct, bool isPartial, List<string> typeParameterNames, HashSet<Modifier> modifierSet)
 	{
-		// A keyword equal to the one already on top is not pushed again, so repeating the same
-		// declaration keyword does not nest a duplicate block.
-		if (ast.Count > 0 && ast.Peek().Keyword == classTypeKeyword)
+		// A declaration equal to the one already on top (same keyword and start index) is not
+		// pushed again, so repeating the same declaration does not nest a duplicate block.
+		if (ast.Count > 0 && ast.Peek().Keyword == classTypeKeyword && ((TypeBlock)ast.Peek()).startIndex == startIndex)
 		{
 			return;
 		}
@@ -118,6 +118,8 @@ internal sealed class TypeBlockStack : BlockStack
 
 		public readonly bool isPartial;
 
+		public readonly int startIndex;
+
 		public List<string> TypeParameterNames
 		{
 			get;
@@ -135,6 +137,7 @@ internal sealed class TypeBlockStack : BlockStack
 			this.isVBProperty = isVBProperty;
 			this.isDotNetStruct = isDotNetStruct;
 			this.isPartial = isPartial;
+			this.startIndex = startIndex;
 			Expressions = ConversionHelper.Instance.GetExpressions(Keyword, Keyword, startIndex);
 			TypeParameterNames = typeParameterNames;
 		}
