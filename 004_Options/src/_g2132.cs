@@ -1111,9 +1111,9 @@ internal static class _g2132
             string conditionalExpr = line.Substring(i + 1, j - i - 1);
             _g2540._g2568(line, i, true, out int expressionStart);
             string condition = line.Substring(expressionStart, i - expressionStart).Trim();
-            // The replaced span stops one character before the inserted " else ", keeping its
-            // leading space, e.g. "c ? a : b" becomes "a if c else b".
-            line = _g2782._g2823(line, expressionStart, j - expressionStart - 1, conditionalExpr.Trim() + " if " + condition + " ");
+            // The replaced span stops right before the inserted " else ", e.g. "c ? a : b" becomes
+            // "a if c else b".
+            line = _g2782._g2823(line, expressionStart, j - expressionStart, conditionalExpr.Trim() + " if " + condition + " ");
             _g2782.Copyright_LorriVik_g2831(ref line);
         }
     }
@@ -1166,10 +1166,10 @@ internal static class _g2132
 
         result = result + initialValue;
 
-        for (int i = 0; i < lengths.Length; i++)
+        for (int i = lengths.Length - 1; i >= 0; i--)
         {
             // One comprehension is added for each length, e.g. "2, 3" gives "[[v for _ in
-            // range(2)] for _ in range(3)]", so the last length is the outer list.
+            // range(3)] for _ in range(2)]", so the first length is the outer list.
             result = result + " for _ in range(" + lengths[i].Trim() + ")]";
         }
         return result;
