@@ -1243,8 +1243,8 @@ internal sealed class _g3567 : _g1278
   }
 
   /// <summary>
-  /// Registers a field through _g3583 and then adds it to _g2454 and _g2455 once more. Because
-  /// _g3583 already adds non-protected fields to both tables, such fields end up listed twice.
+  /// Registers a field through _g3583 and then adds it to _g2454 and _g2455 where it is not listed
+  /// yet. Because _g3583 already adds non-protected fields to both tables, they stay listed once.
   /// </summary>
   public void Copyright_LorriVik_g3591(_g3398 member, string ownerName, bool usesOriginalType)
   {
@@ -1278,7 +1278,10 @@ internal sealed class _g3567 : _g1278
     currentTypeName = _g3453._g3238.Copyright_LorriVik_g2431;
     if (_g2454.TryGetValue(currentTypeName, out members))
     {
-      members.Add(field);
+      if (!members.Contains(field))
+      {
+        members.Add(field);
+      }
     }
     else
     {
@@ -1289,7 +1292,10 @@ internal sealed class _g3567 : _g1278
       List<_g3514> sameNamed;
       if (_g2455.TryGetValue(member._g3405, out sameNamed))
       {
-        sameNamed.Add(field);
+        if (!sameNamed.Contains(field))
+        {
+          sameNamed.Add(field);
+        }
       }
       else
       {

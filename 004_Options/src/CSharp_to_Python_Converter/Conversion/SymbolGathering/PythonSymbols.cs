@@ -1127,8 +1127,8 @@ namespace CSharp_to_Python_Converter.Conversion.SymbolGathering
             if (isHidden)
                 isVisible = false;
 
-            // Reflected fields are added through AddField and then added again to both tables
-            // here, so a non-hidden public field can appear twice in each list.
+            // Reflected fields are added through AddField and then added here to both tables
+            // only where they are not listed yet, so each field appears once in each list.
             VariableSymbol field = AddField(member.Name, typeName, member.IsProtected ? "protected" : "public", typeArguments, member.IsStatic,
                 arraySuffix, member.IsProtected, dataType, false, isVisible);
 
@@ -1137,14 +1137,20 @@ namespace CSharp_to_Python_Converter.Conversion.SymbolGathering
             string currentType = CurrentFile.Instance.FullTypeName;
 
             if (FieldsByType.TryGetValue(currentType, out List<VariableSymbol> typeFields))
-                typeFields.Add(field);
+            {
+                if (!typeFields.Contains(field))
+                    typeFields.Add(field);
+            }
             else
                 FieldsByType.Add(currentType, new List<VariableSymbol>() { field });
 
             if (field.IsHidden == false)
             {
                 if (FieldsByName.TryGetValue(member.Name, out List<VariableSymbol> namedFields))
-                    namedFields.Add(field);
+                {
+                    if (!namedFields.Contains(field))
+                        namedFields.Add(field);
+                }
                 else
                     FieldsByName.Add(member.Name, new List<VariableSymbol>() { field });
             }
