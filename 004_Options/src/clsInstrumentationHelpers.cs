@@ -257,7 +257,7 @@ internal static class clsInstrumentationHelpers
         }
         // Only the first bracket group is taken as the array suffix, e.g. "int[] a" gives
         // arraySuffix "[]" and args " a".
-        if (clsIndexOf.ContainsOutsideLiterals(args, 0, '[', true))
+        if (clsStringHelpers.StartsWithChar(args.TrimStart(), '['))
         {
             int lastSquare = args.IndexOf('[');
 
