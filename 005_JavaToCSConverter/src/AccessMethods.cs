@@ -374,9 +374,9 @@ internal sealed class AccessMethods : MemberRegistry
 					if (hasDefaultValue)
 					{
 						hasDefaultArguments = true;
-						// The count becomes the index of the defaulted parameter. For (int a, int
+						// The count becomes the index of the first defaulted parameter. For (int a, int
 						// b = 1) there are 2 parameters and the required count is 1.
-						requiredParameterCount = i;
+						requiredParameterCount = Math.Min(requiredParameterCount, i);
 					}
 
 					ParameterType parameterType = new ParameterType(fullType, parameterTypeArguments);
@@ -434,9 +434,10 @@ internal sealed class AccessMethods : MemberRegistry
 
 	public void AddNameSpaceLevelMethodsToAccessList(string paramsLines, string fullyQualifiedName, string definitionText, int typeParameterCount)
 	{
-		if (!this._appliedAndExcludedMethodNames.ContainsKey(fullyQualifiedName))
+		string keyName = DataType_String.RemoveBraces(fullyQualifiedName);
+		if (!this._appliedAndExcludedMethodNames.ContainsKey(keyName))
 		{
-			this._appliedAndExcludedMethodNames.Add(fullyQualifiedName, new List<AppliedAndExcludedMethodNames>());
+			this._appliedAndExcludedMethodNames.Add(keyName, new List<AppliedAndExcludedMethodNames>());
 		}
 
 		List<string> replacementValues = new List<string>();
@@ -454,7 +455,7 @@ internal sealed class AccessMethods : MemberRegistry
 		}
 
 		AppliedAndExcludedMethodNames extendedAppliedAndExcludedMethodNames = new AppliedAndExcludedMethodNames(fullyQualifiedName, definitionText, replacementValues, typeParameterCount);
-		this._appliedAndExcludedMethodNames[fullyQualifiedName].Add(extendedAppliedAndExcludedMethodNames);
+		this._appliedAndExcludedMethodNames[keyName].Add(extendedAppliedAndExcludedMethodNames);
 	}
 
 	public void WriteSignatureOfAccessMethod(string methodName, string typeName, int typeParameterCount)

@@ -379,8 +379,9 @@ internal sealed class Java_to_CSharp_Converter : ConversionBase
     /// </summary>
     public void AddTypeHierarchy(string declaration, string className, string enclosingClassName, int level)
     {
-        if (!_typeHierarchies.ContainsKey(className))
-            _typeHierarchies.Add(className, new List<TypeHierarchyInfo>());
+        string key = TypeNameHelper.RemoveTypeArguments(className);
+        if (!_typeHierarchies.ContainsKey(key))
+            _typeHierarchies.Add(key, new List<TypeHierarchyInfo>());
 
         List<string> baseTypes = new List<string>();
         int extendsIndex = StringFunctions.IndexOfWord(declaration, JavaKeywords.EXTENDS, 0, true);
@@ -397,7 +398,7 @@ internal sealed class Java_to_CSharp_Converter : ConversionBase
         }
 
         TypeHierarchyInfo hierarchy = new TypeHierarchyInfo(className, enclosingClassName, baseTypes, level);
-        _typeHierarchies[className].Add(hierarchy);
+        _typeHierarchies[key].Add(hierarchy);
     }
 
     /// <summary>
