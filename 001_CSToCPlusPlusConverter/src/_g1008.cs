@@ -65,6 +65,10 @@ abstract class _g1008 : _g3919
 					if (_g1083._g1088(expression, ']'))
 					{
 						int intInsteadOf2 = _g410._g428(expression, expression.Length - 1);
+						while (intInsteadOf2 > 0 && expression[intInsteadOf2 - 1] == ']')
+						{
+							intInsteadOf2 = _g410._g428(expression, intInsteadOf2 - 1);
+						}
 
 						if (intInsteadOf2 > -1)
 						{

@@ -736,6 +736,8 @@ internal abstract class TypeChunk : TypeChunkBase
                     if (StringUtility.EndsWithChar(expression, ']'))
                     {
                         int openIndex = BracketMatcher.FindOpeningBracket(expression, expression.Length - 1);
+                        while (openIndex > 0 && expression[openIndex - 1] == ']')
+                            openIndex = BracketMatcher.FindOpeningBracket(expression, openIndex - 1);
                         if (openIndex > -1)
                         {
                             string indexText = expression.Substring(openIndex);
