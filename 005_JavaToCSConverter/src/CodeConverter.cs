@@ -650,11 +650,15 @@ internal static class CodeConverter
 																	DeclarationConverter.ConvertTryWithResources(line, lines, index, out resourceStatements, out _);
 																	CodeBlock tryBlock = new CodeBlock(BlockType.TryWithResourceManagementBlock, context, TextUtils.GetIndentation(line));
 																	context.Blocks.Push(tryBlock);
-																	// The block is marked opened here because the
-																	// opening brace line is skipped later in
-																	// HandleBraces; the resource declarations are
-																	// written in place of the try line.
-																	tryBlock.MarkOpened();
+																	// The block is marked opened here unless an
+																	// opening brace line follows, which HandleBraces
+																	// skips and marks opened; the resource declarations
+																	// are written in place of the try line.
+																	int tryBraceIndex = CodeScan.NextCodeLine(lines, index + 1);
+																	if (tryBraceIndex == -1 || !TextUtils.StartsWithToken(lines[tryBraceIndex], 0, '{', true))
+																	{
+																		tryBlock.MarkOpened();
+																	}
 																	Notes.Flush(context.Output);
 																	if (resourceStatements.Length > 0)
 																	{
@@ -1915,8 +1919,8 @@ internal static class CodeConverter
 			{
 				current = new CodeBlock(BlockType.UnknownBlock, context, TextUtils.GetIndentation(line));
 			}
-			// The brace after try-with-resources is dropped, since the block was already opened
-			// and its resource declarations written when the try line was handled.
+			// The brace after try-with-resources opens its block and is dropped, since its
+			// resource declarations were written when the try line was handled.
 			if (context.Blocks.Count > 0 && current.State != BraceState.WaitingForClosingBrace && current.Type == BlockType.TryWithResourceManagementBlock)
 			{
 				current.MarkOpened();
