@@ -306,7 +306,7 @@ internal static class AnonymousClassConverter
 				}
 				// The statement continues over several lines. Following lines are joined onto it
 				// and marked "ignore" until the text ends in ';'.
-				if (trailingText.Length > 0 && !_g650._g655(trailingText, ';'))
+				if (trailingText.Length > 0 && !_g650._g655(trailingText, ';') && !StartsCondition(line))
 				{
 					for (int j = nextLine; j < lines.Count; j++)
 					{
@@ -576,7 +576,7 @@ internal static class AnonymousClassConverter
 				_g3944.Copyright_LorriVik_g3831._g3958(capturedLocal._g142, true, className, capturedLocal._g148._g165, false, false, false, capturedLocal._g148._g3194, capturedLocal._g148.Copyright_LorriVik_g166, false, capturedLocal._g148._g3198);
 				_g3830.Copyright_LorriVik_g3831._g2692();
 				classLines.Add(_g3480._g3492 + "private " + capturedParameter + ";");
-				if (!constructorParameters.Contains(capturedParameter))
+				if (!capturedArguments.Contains(capturedLocal._g142))
 				{
 					if (constructorParameterList.Length > 0)
 					{
@@ -760,5 +760,14 @@ internal static class AnonymousClassConverter
 			}
 		}
 		return i;
+	}
+	private static bool StartsCondition(string line)
+	{
+		string head = line.TrimStart();
+		if (head.StartsWith("else ", StringComparison.Ordinal))
+		{
+			head = head.Substring(5).TrimStart();
+		}
+		return head.StartsWith("if ", StringComparison.Ordinal) || head.StartsWith("if(", StringComparison.Ordinal) || head.StartsWith("while ", StringComparison.Ordinal) || head.StartsWith("while(", StringComparison.Ordinal);
 	}
 }

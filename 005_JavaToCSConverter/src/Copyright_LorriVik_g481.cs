@@ -354,7 +354,7 @@ internal static class Copyright_LorriVik_g481
                 }
                 // An expression without a terminating ';' keeps absorbing following non-ignored
                 // lines until the text ends with ';'.
-                if (trailing.Length > 0 && !_g630._g633(trailing, ';'))
+                if (trailing.Length > 0 && !_g630._g633(trailing, ';') && !StartsCondition(line))
                 {
                     for (int j = nextLine; j < lines.Count; j++)
                     {
@@ -623,7 +623,7 @@ internal static class Copyright_LorriVik_g481
                 _g3893._g3778._g3898(local._g552, true, className, local.Copyright_LorriVik_g3821._g153, false, false, false, local.Copyright_LorriVik_g3821.Copyright_LorriVik_g3146, local.Copyright_LorriVik_g3821._g154, false, local.Copyright_LorriVik_g3821.Copyright_LorriVik_g3151);
                 _g3777._g3778.Copyright_LorriVik_g2701();
                 classLines.Add(_g3413._g3422 + "private " + declaration + ";");
-                if (!paramDeclarations.Contains(declaration))
+                if (!capturedArgs.Contains(local._g552))
                 {
                     if (ctorParams.Length > 0)
                     {
@@ -823,6 +823,16 @@ internal static class Copyright_LorriVik_g481
             }
         }
         return pos;
+    }
+
+    private static bool StartsCondition(string line)
+    {
+        string head = line.TrimStart();
+        if (head.StartsWith("else ", System.StringComparison.Ordinal))
+        {
+            head = head.Substring(5).TrimStart();
+        }
+        return head.StartsWith("if ", System.StringComparison.Ordinal) || head.StartsWith("if(", System.StringComparison.Ordinal) || head.StartsWith("while ", System.StringComparison.Ordinal) || head.StartsWith("while(", System.StringComparison.Ordinal);
     }
 
     private static readonly System.Collections.Generic.List<System.Collections.Generic.List<string>> pendingClasses = new System.Collections.Generic.List<System.Collections.Generic.List<string>>();
