@@ -78,6 +78,8 @@ internal static class CppOutputHelper
 			// The args form needs <string> and <vector> for the vector of strings built below.
 			MainFunctionCode += "#include <string>";
 			MainFunctionCode += "\r\n#include <vector>";
+			if (Options._g1402._g1400 != _g1400.StdString)
+				MainFunctionCode += "\r\n#include <locale>\r\n#include <codecvt>";
 			if (headerFile.Length > 0)
 				MainFunctionCode += "\r\n" + "#include \"" + headerFile + "\"";
 		}
@@ -109,15 +111,15 @@ internal static class CppOutputHelper
 		{
 			// Any other string option adds no args declaration, yet the call still passes args.
 			if (Options._g1402._g1400 == _g1400.StdWString)
-				MainFunctionCode += "\r\n" + indent + "std::vector<std::wstring> args(argv + 1, argv + argc);";
+				MainFunctionCode += ConvertedArgumentsCode(indent, "std::wstring", "std::wstring_convert<std::codecvt_utf8<wchar_t>, wchar_t>");
 			else if (Options._g1402._g1400 == _g1400.StdString)
 				MainFunctionCode += "\r\n" + indent + "std::vector<std::string> args(argv + 1, argv + argc);";
 			else if (Options._g1402._g1400 == _g1400.StdU8String)
 				MainFunctionCode += "\r\n" + indent + "std::vector<std::u8string> args(argv + 1, argv + argc);";
 			else if (Options._g1402._g1400 == _g1400.StdU16String)
-				MainFunctionCode += "\r\n" + indent + "std::vector<std::u16string> args(argv + 1, argv + argc);";
+				MainFunctionCode += ConvertedArgumentsCode(indent, "std::u16string", "std::wstring_convert<std::codecvt_utf8_utf16<char16_t>, char16_t>");
 			else if (Options._g1402._g1400 == _g1400.StdU32String)
-				MainFunctionCode += "\r\n" + indent + "std::vector<std::u32string> args(argv + 1, argv + argc);";
+				MainFunctionCode += ConvertedArgumentsCode(indent, "std::u32string", "std::wstring_convert<std::codecvt_utf8<char32_t>, char32_t>");
 			
 			MainFunctionCode += "\r\n" + indent + namespacePrefix + mainName + "(args);";
 		}
@@ -127,5 +129,14 @@ internal static class CppOutputHelper
 		// Snippet output ends at the closing brace without a trailing line break.
 		if (!App.ElvaLin_g6)
 			MainFunctionCode += "\r\n"; 
+	}
+
+	private static string ConvertedArgumentsCode(string indent, string stringType, string converterType)
+	{
+		string code = "\r\n" + indent + converterType + " converter;";
+		code += "\r\n" + indent + "std::vector<" + stringType + "> args;";
+		code += "\r\n" + indent + "for (int i = 1; i < argc; i++)";
+		code += "\r\n" + indent + indent + "args.push_back(converter.from_bytes(argv[i]));";
+		return code;
 	}
 }

@@ -86,6 +86,12 @@ internal static class CppOutputHelper
 			MainFunctionCode = MainFunctionCode + "#include <string>";
 			MainFunctionCode = MainFunctionCode + "\r\n" + "#include <vector>";
 
+			if (Options.StringOptions.StringClass != StringType.StdString)
+			{
+				MainFunctionCode = MainFunctionCode + "\r\n" + "#include <locale>";
+				MainFunctionCode = MainFunctionCode + "\r\n" + "#include <codecvt>";
+			}
+
 			if (headerName.Length > 0)
 			{
 				MainFunctionCode = MainFunctionCode + "\r\n" + "#include \"" + headerName + "\"";
@@ -135,7 +141,7 @@ internal static class CppOutputHelper
 		{
 			if (Options.StringOptions.StringClass == StringType.StdWString)
 			{
-				MainFunctionCode = MainFunctionCode + "\r\n" + indent + "std::vector<std::wstring> args(argv + 1, argv + argc);";
+				MainFunctionCode = MainFunctionCode + ConvertedArgumentsCode(indent, "std::wstring", "std::wstring_convert<std::codecvt_utf8<wchar_t>, wchar_t>");
 			}
 			else if (Options.StringOptions.StringClass == StringType.StdString)
 			{
@@ -143,11 +149,11 @@ internal static class CppOutputHelper
 			}
 			else if (Options.StringOptions.StringClass == StringType.StdU16String)
 			{
-				MainFunctionCode = MainFunctionCode + "\r\n" + indent + "std::vector<std::u16string> args(argv + 1, argv + argc);";
+				MainFunctionCode = MainFunctionCode + ConvertedArgumentsCode(indent, "std::u16string", "std::wstring_convert<std::codecvt_utf8_utf16<char16_t>, char16_t>");
 			}
 			else if (Options.StringOptions.StringClass == StringType.StdU32String)
 			{
-				MainFunctionCode = MainFunctionCode + "\r\n" + indent + "std::vector<std::u32string> args(argv + 1, argv + argc);";
+				MainFunctionCode = MainFunctionCode + ConvertedArgumentsCode(indent, "std::u32string", "std::wstring_convert<std::codecvt_utf8<char32_t>, char32_t>");
 			}
 
 			MainFunctionCode = MainFunctionCode + "\r\n" + indent + namespacePrefix + mainMethodName + "(args);";
@@ -164,5 +170,16 @@ internal static class CppOutputHelper
 		{
 			MainFunctionCode = MainFunctionCode + "\r\n";
 		}
+	}
+
+	private static string ConvertedArgumentsCode(string indent, string stringType, string converterType)
+	{
+		string code = "\r\n" + indent + converterType + " converter;";
+		code = code + "\r\n" + indent + "std::vector<" + stringType + "> args;";
+		code = code + "\r\n" + indent + "for (int i = 1; i < argc; i++)";
+		code = code + "\r\n" + indent + "{";
+		code = code + "\r\n" + indent + indent + "args.push_back(converter.from_bytes(argv[i]));";
+		code = code + "\r\n" + indent + "}";
+		return code;
 	}
 }
