@@ -751,10 +751,10 @@ internal static class ElvaLin_g2286
 
                                                 if (_g2333(enumLineContent))
                                                 {
-                                                    // This passes the enum header line and index, not
-                                                    // the nested type line, so a nested type header
-                                                    // inside the enum does not move enumLineIndex.
-                                                    _g343._g345(ref line, lines, index);
+                                                    // The nested type line and its block are handed on,
+                                                    // so its body is passed over and the rest of the
+                                                    // enum is still read.
+                                                    _g343._g345(ref enumLine, lines, enumLineIndex);
                                                 }
                                                 else
                                                 {
