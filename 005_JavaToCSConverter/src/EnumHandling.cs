@@ -20,7 +20,7 @@ internal sealed class EnumHandling
 			output.Append("\r\n" + firstIndent + "private:");
 			output.Append("\r\n" + firstIndent + Settings.IndentString + "static std::vector<std::pair<" + enumTypeName + ", std::wstring>> pairs()");
 			output.Append("\r\n" + firstIndent + Settings.IndentString + "{");
-			// For values A and B of type E this builds: return { {E::A, "A"}, {E::B, "B"} };
+			// For values A and B of type E this builds: return { {E::A, L"A"}, {E::B, L"B"} };
 			string pairsLine = "return { ";
 			for (int i = 0; i < enumValueNames.Count; i++)
 			{
@@ -29,7 +29,7 @@ internal sealed class EnumHandling
 					pairsLine += ", ";
 				}
 				string name = enumValueNames[i];
-				pairsLine += "{" + enumTypeName + "::" + name + ", \"" + name + "\"}";
+				pairsLine += "{" + enumTypeName + "::" + name + ", L\"" + name + "\"}";
 			}
 			pairsLine += " };";
 			output.Append("\r\n" + firstIndent + Settings.IndentString + Settings.IndentString + pairsLine);
