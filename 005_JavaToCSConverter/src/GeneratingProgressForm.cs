@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Windows.Forms;
 
@@ -18,12 +19,20 @@ internal static class GeneratingProgressForm
 	/// </summary>
 	private static readonly BackgroundWorker backgroundWorker = new BackgroundWorker();
 
+	private static Exception workerError;
+
 	static GeneratingProgressForm()
 	{
 		backgroundWorker.WorkerReportsProgress = true;
 		backgroundWorker.WorkerSupportsCancellation = true;
 		backgroundWorker.DoWork += new DoWorkEventHandler(backgroundWorker_DoWork);
 		backgroundWorker.ProgressChanged += new ProgressChangedEventHandler(backgroundWorker_ProgressChanged);
+		backgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(backgroundWorker_RunWorkerCompleted);
+	}
+
+	private static void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+	{
+		workerError = e.Error;
 	}
 
 	/// <summary>
@@ -347,11 +356,16 @@ internal static class GeneratingProgressForm
 			}
 			else
 			{
+				workerError = null;
 				backgroundWorker.RunWorkerAsync(parameters);
 
 				while (backgroundWorker.IsBusy)
 				{
 					Application.DoEvents();
+				}
+				if (workerError != null)
+				{
+					ExceptionDispatchInfo.Capture(workerError).Throw();
 				}
 			}
 			linesConverted = parameters.LinesConverted;
@@ -369,7 +383,7 @@ internal static class GeneratingProgressForm
 	}
 
 	/// <summary>
-	/// When called1stTime is true, files holds one extra leading entry, so only Length - 1 counts.
+	/// When called1stTime is true, files holds one extra trailing entry, so only Length - 1 counts.
 	/// Exactly two arguments (source, destination) are handled, and any other count does nothing.
 	/// </summary>
 	public static void GenerateFromDirectory(string[] files, bool called1stTime)
