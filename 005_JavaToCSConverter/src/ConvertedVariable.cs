@@ -143,11 +143,11 @@ internal class ConvertedVariable : VariableBase
 		}
 
 		string outerPrefix;
-		int originalStart = qualifierStart;
+		int originalEnd = qualifierEnd;
 		this.TypeInfo.AdjustQualifier(ref code, qualifier, ref qualifierStart, ref qualifierEnd, "");
-		// Shifts the reference position by however far AdjustQualifier moved the qualifier start,
+		// Shifts the reference position by however far AdjustQualifier moved the qualifier end,
 		// so position still points at this variable's name in the rewritten code.
-		position = position + (qualifierStart - originalStart);
+		position = position + (qualifierEnd - originalEnd);
 
 		// The name is checked again at the shifted position because the qualifier adjustment may
 		// have rewritten the text; no prefix is inserted unless the identifier is still there.

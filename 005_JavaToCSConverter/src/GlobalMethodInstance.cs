@@ -193,11 +193,11 @@ internal sealed class GlobalMethodInstance : MethodInstance
 			ResolvedTarget = Target;
 		}
 
-		int OriginalPrefixStart = PrefixStart;
+		int OriginalInstanceEnd = InstanceEnd;
 		CallTarget.Apply(ResolvedTarget, ref code, ref PrefixStart, ref InstanceEnd);
 		// Keeps InstanceStart on the same name after Apply inserts or removes text before it; e.g.
 		// a prefix growing from 3 to 10 characters moves the name 7 characters right.
-		InstanceStart = InstanceStart + (PrefixStart - OriginalPrefixStart);
+		InstanceStart = InstanceStart + (InstanceEnd - OriginalInstanceEnd);
 
 		// Apply may have rewritten the name itself, so the colon prefix is added only while the
 		// original name still sits at InstanceStart.
