@@ -235,7 +235,7 @@ internal static class JavaConstructConverter
                 // In C++ the message is joined with the comma operator inside extra parentheses.
                 // This keeps assert a single-argument macro while the message text appears in the
                 // failure output.
-                line = TextUtil.GetIndentation(line) + "assert((" + condition + ", " + message + "))";
+                line = TextUtil.GetIndentation(line) + "assert((" + message + ", " + condition + "))";
             }
             else if (!App.TargetIsPython)
             {
@@ -1031,6 +1031,10 @@ internal static class JavaConstructConverter
             {
                 int parenOpen = TextUtil.FindToken(line, '(', nameIndex);
                 int parenClose = Brackets.FindClose(line, parenOpen);
+                if (parenClose == -1)
+                {
+                    break;
+                }
                 attribute = line.Substring(nameIndex, 1 + parenClose - nameIndex).Trim();
                 droppedAny = true;
                 attribute = "";
