@@ -173,7 +173,11 @@ internal static class JavaLibraryConverter
 		if (Options._g3612._g3614)
 			AddTypeMapping("java.util.Optional", "std::optional");
 		else if (TypeMappings.ContainsKey("java.util.Optional"))
+		{
 			TypeMappings.Remove("java.util.Optional");
+			if (SimpleTypeNames.ContainsKey("Optional") && SimpleTypeNames["Optional"] == "java.util.Optional")
+				SimpleTypeNames.Remove("Optional");
+		}
 	}
 
 	public static void UpdateObjectMapping()
@@ -832,13 +836,13 @@ internal static class JavaLibraryConverter
 		if (line.IndexOf('.') == -1)
 			return;
 		
-		line = _g2749._g2792(line, "Character.SIZE", "sizeof(wchar_t)", true, true);
-		line = _g2749._g2792(line, "Double.SIZE", "sizeof(double)", true, true);
-		line = _g2749._g2792(line, "Float.SIZE", "sizeof(float)", true, true);
-		line = _g2749._g2792(line, "Byte.SIZE", "sizeof(ConverterCoreTempSignedChar)", true, true);
-		line = _g2749._g2792(line, "Integer.SIZE", "sizeof(int)", true, true);
-		line = _g2749._g2792(line, "Long.SIZE", "sizeof(ConverterCoreTempLong)", true, true);
-		line = _g2749._g2792(line, "Short.SIZE", "sizeof(short)", true, true);
+		line = _g2749._g2792(line, "Character.SIZE", "(sizeof(wchar_t) * 8)", true, true);
+		line = _g2749._g2792(line, "Double.SIZE", "(sizeof(double) * 8)", true, true);
+		line = _g2749._g2792(line, "Float.SIZE", "(sizeof(float) * 8)", true, true);
+		line = _g2749._g2792(line, "Byte.SIZE", "(sizeof(ConverterCoreTempSignedChar) * 8)", true, true);
+		line = _g2749._g2792(line, "Integer.SIZE", "(sizeof(int) * 8)", true, true);
+		line = _g2749._g2792(line, "Long.SIZE", "(sizeof(ConverterCoreTempLong) * 8)", true, true);
+		line = _g2749._g2792(line, "Short.SIZE", "(sizeof(short) * 8)", true, true);
 
 		_g2577.Copyright_LorriVik_g2591(ref line, "Thread.sleep", "delay", 1);
 		_g2577.Copyright_LorriVik_g2591(ref line, "System.exit", "exit", 1);
@@ -1761,7 +1765,7 @@ internal static class JavaLibraryConverter
 		if (end < line.Length && _g2749._g2773(line, end, ".contains(", false, true, true))
 		{
 			int openParen = line.IndexOf('(', end);
-			int closeParen = line.IndexOf(')', end);
+			int closeParen = _g167._g175(line, openParen);
 			if (closeParen > -1)
 			{
 				string argument = _g167._g173(line, openParen, closeParen);

@@ -666,13 +666,13 @@ internal static class LibraryConversions {
         if (line.IndexOf('.') == -1) {
             return;
         }
-        line = Strings.ReplaceWord(line, "Character.SIZE", "sizeof(wchar_t)", true, true);
-        line = Strings.ReplaceWord(line, "Double.SIZE", "sizeof(double)", true, true);
-        line = Strings.ReplaceWord(line, "Float.SIZE", "sizeof(float)", true, true);
-        line = Strings.ReplaceWord(line, "Byte.SIZE", "sizeof(DorbevoCoreTempSignedChar)", true, true);
-        line = Strings.ReplaceWord(line, "Integer.SIZE", "sizeof(int)", true, true);
-        line = Strings.ReplaceWord(line, "Long.SIZE", "sizeof(DorbevoCoreTempLong)", true, true);
-        line = Strings.ReplaceWord(line, "Short.SIZE", "sizeof(short)", true, true);
+        line = Strings.ReplaceWord(line, "Character.SIZE", "(sizeof(wchar_t) * 8)", true, true);
+        line = Strings.ReplaceWord(line, "Double.SIZE", "(sizeof(double) * 8)", true, true);
+        line = Strings.ReplaceWord(line, "Float.SIZE", "(sizeof(float) * 8)", true, true);
+        line = Strings.ReplaceWord(line, "Byte.SIZE", "(sizeof(DorbevoCoreTempSignedChar) * 8)", true, true);
+        line = Strings.ReplaceWord(line, "Integer.SIZE", "(sizeof(int) * 8)", true, true);
+        line = Strings.ReplaceWord(line, "Long.SIZE", "(sizeof(DorbevoCoreTempLong) * 8)", true, true);
+        line = Strings.ReplaceWord(line, "Short.SIZE", "(sizeof(short) * 8)", true, true);
 
         MethodReplacement.ReplaceStaticMethod(ref line, "Thread.sleep", "delay", 1);
         MethodReplacement.ReplaceStaticMethod(ref line, "System.exit", "exit", 1);
@@ -1554,9 +1554,7 @@ internal static class LibraryConversions {
         }
         if (end < line.Length && Strings.ContainsAt(line, end, ".contains(", false, true, true)) {
             int open = line.IndexOf('(', end);
-            // The first ')' after the variable is taken as the end of the call, so the argument
-            // must not contain parentheses for the match to be correct.
-            int close = line.IndexOf(')', end);
+            int close = Brackets.FindClosing(line, open);
             if (close > -1) {
                 string argument = Brackets.Between(line, open, close);
                 if (argument.Length > 0 && Strings.SplitTopLevel(argument, ',', false).Length == 1) {
