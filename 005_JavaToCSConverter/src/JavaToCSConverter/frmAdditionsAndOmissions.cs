@@ -21,13 +21,13 @@ namespace JavaToCSConverter
 			// same setting it is loaded from here, so the two pairings must change together.
 			if (App.blnCPlusPlus)
 			{
-				txtAddToTopOfFiles.Text = Options.JavaSetting.AddTextToImplementationFilesAbove;
+				txtAddToTopOfFiles.Text = Options.JavaSetting.AddTextToDeclarationFilesAbove;
 				txtAddToTopOfFiles.SelectionStart = 0;
 				lblAddToTopOfFiles.Text = "Add to the top of converted declaration files";
 
 				lblAddToTopExample.Text = "(e.g., #include statements or comments)";
 
-				txtAddToTopOfImplementationFiles.Text = Options.JavaSetting.AddTextToDeclarationFilesAbove;
+				txtAddToTopOfImplementationFiles.Text = Options.JavaSetting.AddTextToImplementationFilesAbove;
 
 				lblAddToTopOfImplementationFiles.Text = "Add to the top of converted implementation files";
                 lblAddToTopOfImplementationFilesExample.Text = "(e.g., #include statements or comments)";
@@ -87,8 +87,8 @@ namespace JavaToCSConverter
 		{
 			if (App.blnCPlusPlus)
 			{
-				Options.JavaSetting.AddTextToImplementationFilesAbove = txtAddToTopOfFiles.Text;
-				Options.JavaSetting.AddTextToDeclarationFilesAbove = txtAddToTopOfImplementationFiles.Text;
+				Options.JavaSetting.AddTextToDeclarationFilesAbove = txtAddToTopOfFiles.Text;
+				Options.JavaSetting.AddTextToImplementationFilesAbove = txtAddToTopOfImplementationFiles.Text;
 			}
 			else
 				Options.JavaSetting.AddTextToFilesAbove = txtAddToTopOfFiles.Text;
