@@ -166,6 +166,7 @@ namespace JavaToCPP.Conversion
                         {
                             condition = true;
                             type = SubstringReplace(type, i, currentTempLength, temp);
+                            postfixIndex += temp.Length - currentTempLength;
                         }
                     }
 
