@@ -385,6 +385,8 @@ internal sealed class Java_to_CSharp_Converter : ConversionBase
 
         List<string> baseTypes = new List<string>();
         int extendsIndex = StringFunctions.IndexOfWord(declaration, JavaKeywords.EXTENDS, 0, true);
+        while (extendsIndex > -1 && Brackets.IsInside(declaration, extendsIndex, BracketType.Angle))
+            extendsIndex = StringFunctions.IndexOfWord(declaration, JavaKeywords.EXTENDS, extendsIndex + 1, true);
         if (extendsIndex > -1)
         {
             // An "extends" inside angle brackets belongs to a type-parameter bound, not to the
