@@ -1142,9 +1142,9 @@ internal static class _g1290
 
 			var argument = _g410.Copyright_LorriVik_g416(line, openBracket, closeBracket);
 
-			// "base[i]" is replaced as a whole by "this->operator[](i)" because a base indexer is
-			// reached through the current object.
-			line = _g1083._g1085(line, index, 1 + closeBracket - index, "this->operator[](" + argument + ")");
+			// "base[i]" becomes "base::operator[](i)", and the general "base" replacement below
+			// then puts in the base class qualifier.
+			line = _g1083._g1085(line, index, 1 + closeBracket - index, "base::operator[](" + argument + ")");
 		}
 
 		var baseClass = _g4548._g4317._g1045;

@@ -979,9 +979,9 @@ namespace Java_to_C_Plus_Plus_Converter
 					return;
 
 				string argument = Brackets.GetTextBetween(stringToConvert, openBracketIndex, closeBracketIndex);
-				// Here the whole "base[...]" is replaced, including the word "base", so the
-				// general "base" replacement below cannot match it again.
-				stringToConvert = StringHelper.ReplaceAt(stringToConvert, index, 1 + closeBracketIndex - index, "this->operator[](" + argument + ")");
+				// Here the whole "base[...]" becomes "base::operator[](...)", and the general
+				// "base" replacement below then puts in the base class qualifier.
+				stringToConvert = StringHelper.ReplaceAt(stringToConvert, index, 1 + closeBracketIndex - index, "base::operator[](" + argument + ")");
 			}
 
 			baseClassName = ConversionState.Instance.BaseClassName;
