@@ -543,9 +543,10 @@ internal static class LineConverter {
                             } else if (_g2728._g2758(trimmedLine, 0, _g358._g410, true, false, true) && _g650.Copyright_LorriVik_g656(_g650.Copyright_LorriVik_g651(trimmedLine), _g358._g410 + "(")) {
                                 state.InsideMethod = true;
 
-                                // The try-with-resources block is pushed already open, and the
-                                // header line is dropped. The resource declarations are written
-                                // straight to Output in its place.
+                                // The try-with-resources block is pushed open unless a brace line
+                                // follows, which the brace handling then skips and marks opened;
+                                // the header line is dropped. The resource declarations are
+                                // written straight to Output in its place.
                                 if (_g343._g348(trimmedLine, sourceFileLines, num)) {
                                     string resourceDeclarations;
 
@@ -554,7 +555,10 @@ internal static class LineConverter {
                                     _g3624 resourceBlock = new _g3624(_g3623.TryWithResourceManagementBlock, state, _g2728._g2750(trimmedLine));
                                     state.Blocks.Push(resourceBlock);
 
-                                    resourceBlock._g3635();
+                                    int tryBraceIndex = _g2907._g2959(sourceFileLines, num + 1);
+                                    if (tryBraceIndex == -1 || !_g2728._g2758(sourceFileLines[tryBraceIndex], 0, '{', true)) {
+                                        resourceBlock._g3635();
+                                    }
 
                                     _g2517._g2533(state.Output);
 
@@ -1793,8 +1797,8 @@ internal static class LineConverter {
                 currentBlock = new _g3624(_g3623.UnknownBlock, state, _g2728._g2750(line));
             }
 
-            // A try-with-resources block that is already open consumes its own opening brace,
-            // because its header already wrote the opening.
+            // A try-with-resources block that is still waiting for its brace consumes it, because
+            // its header already wrote the opening.
             if (state.Blocks.Count > 0 && currentBlock._g3633 != _g1027.WaitingForClosingBrace && currentBlock._g3630 == _g3623.TryWithResourceManagementBlock) {
                 currentBlock._g3635();
                 skipLine = true;
