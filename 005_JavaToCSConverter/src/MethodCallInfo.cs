@@ -119,11 +119,11 @@ internal class MethodCallInfo
 								}
 							}
 
-							// Steps past the inserted qualifier. The step is the type name and
-							// suffix plus one separator character; any namespace part and the
-							// two-character "::" are not counted, so searching resumes inside the
-							// replaced text.
-							position = position + typeName.Length + typeSuffix.Length + 1;
+							// Steps past the inserted qualifier. The step is any namespace part,
+							// the type name and suffix, and each separator at its full length, so
+							// searching resumes at the member name after the qualifier.
+							int separatorLength = App.UseScopeResolution ? 2 : 1;
+							position = position + (namespaceName.Length > 0 ? namespaceName.Length + separatorLength : 0) + typeName.Length + typeSuffix.Length + separatorLength;
 						}
 					}
 				}
@@ -171,7 +171,7 @@ internal class MethodCallInfo
 							}
 						}
 
-						position = position + typeName.Length + typeSuffix.Length + 1;
+						position = position + (namespaceName.Length > 0 ? namespaceName.Length + 1 : 0) + typeName.Length + typeSuffix.Length + 1;
 					}
 				}
 			}
