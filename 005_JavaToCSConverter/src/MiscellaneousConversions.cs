@@ -169,8 +169,8 @@ internal static class MiscellaneousConversions
 
     /// <summary>
     /// Converts "assert cond;" and "assert cond : message;". With no message, the Python line is
-    /// returned as it was. In C++ the message is joined to the condition with the comma operator
-    /// inside double parentheses, so the macro still receives a single argument.
+    /// returned as it was. In C++ the message and then the condition are joined with the comma
+    /// operator inside double parentheses, so the macro still receives a single argument.
     /// </summary>
     public static void ConvertAssert(ref string line)
     {
@@ -193,7 +193,7 @@ internal static class MiscellaneousConversions
             string message = line.Substring(colon + 1).Trim().TrimEnd(';');
 
             if (App.TargetIsCpp)
-                line = CodeText.LeadingWhitespace(line) + "assert((" + condition + ", " + message + "));";
+                line = CodeText.LeadingWhitespace(line) + "assert((" + message + ", " + condition + "));";
             else if (App.TargetIsPython)
                 line = CodeText.LeadingWhitespace(line) + "assert " + condition + ", " + message;
             else if (App.TargetIsCSharp)
@@ -875,6 +875,8 @@ internal static class MiscellaneousConversions
             {
                 int open = CodeText.IndexOfCode(line, '(', nameStart);
                 int close = Brackets.FindClosing(line, open);
+                if (close == -1)
+                    break;
                 removedAnnotation = true;
                 // Annotations with arguments are always dropped, even ones that are known when
                 // written bare.
