@@ -150,7 +150,8 @@ internal static class NestedSwitchWithLambdaExpressionsConverter
                                             InsertFillerTokens(ref line, unprocessedStatements, lineNumber, ref start, switchInfo);
                                         }
 
-                                        innerStatement += line.TrimStart();
+                                        if (!TextUtilities.StartsWithToken(line, 0, CommentsAndStringLiteralsConverter.LineCommentMarker, true, true, true))
+                                            innerStatement += line.TrimStart();
                                         unprocessedStatements.RemoveAt(lineNumber);
 
                                         if (StringExtras.EndsWithChar(line, ';'))
