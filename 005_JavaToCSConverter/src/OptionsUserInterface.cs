@@ -11,6 +11,7 @@ internal static class OptionsUserInterface
 	{
 	private static readonly BackgroundWorker backgroundWorker = new BackgroundWorker();
 	private static SaveResultsParameters currentParameters;
+	private static Exception saveError;
 
 	static OptionsUserInterface()
 		{
@@ -21,7 +22,14 @@ internal static class OptionsUserInterface
 
 	private static void BackgroundWorkerDoWork(object sender, DoWorkEventArgs e)
 		{
-		currentParameters.Save();
+		try
+			{
+			currentParameters.Save();
+			}
+		catch (Exception ex)
+			{
+			saveError = ex;
+			}
 		}
 
 	public static void ExecuteSaveResults(SaveResultsParameters parameters)
@@ -40,6 +48,7 @@ internal static class OptionsUserInterface
 				}
 			else
 				{
+				saveError = null;
 				backgroundWorker.RunWorkerAsync();
 				// RunWorkerAsync returns at once. This loop blocks the caller until Save has
 				// finished, while Application.DoEvents keeps the window painting. Callers can
@@ -53,6 +62,8 @@ internal static class OptionsUserInterface
 					Application.DoEvents();
 					Thread.Sleep(1);
 					}
+				if (saveError != null)
+					throw saveError;
 				}
 			}
 		finally
@@ -221,9 +232,8 @@ internal static class OptionsUserInterface
 				for (int i = 0; i < lines.Count; i++)
 					{
 					string normalizedLine = lines[i].Trim();
-					// Lines that contain a double quote are skipped entirely, so a directive
-					// written with quoted attributes on the same line is not caught by this check.
-					if (normalizedLine.Length == 0 || TextSearch.Contains(normalizedLine, Delimiters.doubleQuote))
+					// Empty lines are skipped.
+					if (normalizedLine.Length == 0)
 						continue ;
 					string remainder;
 					Delimiters.RemoveQuotedText(ref normalizedLine, out remainder);
@@ -593,9 +603,9 @@ class MethodCallHandler : StatementExtensionHandler
 						if (isArray)
 							{
 							if (Options.General.useVectorForVarArgs)
-								newParameters = newParameters + "std::vector<" + currentMethodParameters[i].Name + "> { ";
+								newParameters = newParameters + "std::vector<" + currentMethodParameters[i].Type + "> { ";
 							else
-								newParameters = newParameters + CppKeywords.arrayKeyword + " " + currentMethodParameters[i].Name + "[] {";
+								newParameters = newParameters + CppKeywords.arrayKeyword + " " + currentMethodParameters[i].Type + "[] {";
 							wasUpdated = true;
 							}
 						// The element handler is taken from varArgsIndex, while the wrapping type
@@ -672,6 +682,8 @@ class MethodCallHandler : StatementExtensionHandler
 					index = index + (className + "->").Length;
 					}
 				}
+			if (updatedObjectName.Length > 0)
+				index = index + updatedObjectName.Length;
 			}
 		// This returns false only when the parameter list cannot be found. Every other path
 		// reports success, even if nothing was changed.
