@@ -47,6 +47,15 @@ internal abstract class ParsedType : TypeDescriptor // abstract class with enoug
 					if (StringEnds.EndsWithChar(wholeCast, ']'))
 					{
 						int brackIdx = Brackets.FindOpeningBracket(wholeCast, wholeCast.Length - 1);
+						while (brackIdx > 0 && wholeCast[brackIdx - 1] == ']')
+						{
+							int prevIdx = Brackets.FindOpeningBracket(wholeCast, brackIdx - 1);
+							if (prevIdx < 0)
+							{
+								break;
+							}
+							brackIdx = prevIdx;
+						}
 						if (brackIdx > -1)
 						{
 							string mc = wholeCast.Substring(brackIdx);
