@@ -48,8 +48,8 @@ internal sealed class QualifiedTypeNameReplacer
 
             // Process/replace the simple type name first (this could incorrectly replace the wrong type, ** however that is very unlikely **).
             int i = -1;
-            // Each search restarts one character after the last hit. A replacement that still
-            // contains the searched word is matched again inside its own text.
+            // After a replacement the search resumes past the inserted text, so a replacement
+            // that still contains the searched word is not matched again inside its own text.
             while ((i = TextUtilities.IndexOfWord(result, m_ValueToFind, i + 1, true)) > -1)
             {
                 if (App.IsCancelled)
@@ -61,6 +61,7 @@ internal sealed class QualifiedTypeNameReplacer
                 if (c != '.' && c != ':')
                 {
                     result = StringExtras.ReplaceRange(result, i, m_ValueToFind.Length, m_ReplacementForToken);
+                    i += m_ReplacementForToken.Length - 1;
                     if (App.IsAlternateEdition)
                         UsedTypeNames.Add(m_ReplacementForToken);
                 }
@@ -82,6 +83,7 @@ internal sealed class QualifiedTypeNameReplacer
                     if (c != '.' && c != ':')
                     {
                         result = StringExtras.ReplaceRange(result, j, valueToFind.Length, m_ReplacementForToken);
+                        j += m_ReplacementForToken.Length - 1;
                         if (App.IsAlternateEdition)
                             UsedTypeNames.Add(m_ReplacementForToken);
                     }
