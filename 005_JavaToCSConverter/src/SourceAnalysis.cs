@@ -741,7 +741,7 @@ internal static class SourceAnalysis {
                                                     // A nested type header inside the enum is handed to
                                                     // the call on this line, and then the scan moves on
                                                     // to the next member line.
-                                                    _g320._g322(ref line, lines, i);
+                                                    _g320._g322(ref memberLine, lines, j);
                                                     continue;
                                                 }
 
