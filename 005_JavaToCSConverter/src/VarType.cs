@@ -569,10 +569,10 @@ internal sealed class VarType : VarTypeBase
 
                     string lengthExpression = ArrayConverter.LengthExpression(expression);
                     // The whole "expr.length" text is replaced by the C++ length expression. The
-                    // expression is then searched for again from index 0, because the replacement
+                    // expression is then searched for again from start, because the replacement
                     // may have moved it.
                     code = StringHelper.ReplaceRange(code, start, end + ".length".Length - start, lengthExpression);
-                    start = ParseHelper.IndexOfIdentifier(code, expression, 0, true);
+                    start = ParseHelper.IndexOfIdentifier(code, expression, start, true);
                     end = start + expression.Length;
                     return;
                 }

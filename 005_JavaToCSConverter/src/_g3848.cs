@@ -526,7 +526,7 @@ internal class _g3848 : Copyright_LorriVik_g541
                     {
                         string sizeCall = _g795.Copyright_LorriVik_g891(variableName);
                         code = _g2749._g2790(code, start, (end + ".length".Length) - start, sizeCall);
-                        start = _g2749.Copyright_LorriVik_g2796(code, variableName, 0, true);
+                        start = _g2749.Copyright_LorriVik_g2796(code, variableName, start, true);
                         end = start + variableName.Length;
                         return;
                     }
