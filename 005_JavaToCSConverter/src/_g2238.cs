@@ -1818,11 +1818,11 @@ internal static class _g2238
             {
                 string text = lines[lineIndex].TrimEnd();
                 string indent = _g2728._g2750(text);
-                if (minimumIndent == -1)
+                if (text.Length > 0 && minimumIndent == -1)
                 {
                     minimumIndent = indent.Length;
                 }
-                else if (indent.Length < minimumIndent)
+                else if (text.Length > 0 && indent.Length < minimumIndent)
                 {
                     minimumIndent = indent.Length;
                 }
@@ -1895,11 +1895,10 @@ internal static class _g2238
                         }
                         else if (text[i] == '\\')
                         {
-                            // A backslash is always followed by at least one more character here,
-                            // since the run is bounded by lastIndex. When that character is the
-                            // closing quote, the run stops so the delimiter is not counted as
-                            // content.
-                            if (text[i + 1] == '"')
+                            // A backslash at the end of the line ends the run. When the next
+                            // character is the closing quote, the run stops so the delimiter is
+                            // not counted as content.
+                            if (i + 1 < text.Length && text[i + 1] == '"')
                             {
                                 if (i + 1 == closingIndex)
                                 {

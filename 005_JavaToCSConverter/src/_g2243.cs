@@ -2107,9 +2107,9 @@ internal static class _g2243
 
                 string indent = _g2749._g2767(text);
 
-                if (minIndent == -1)
+                if (text.Length > 0 && minIndent == -1)
                     minIndent = indent.Length;
-                else if (indent.Length < minIndent)
+                else if (text.Length > 0 && indent.Length < minIndent)
                     minIndent = indent.Length;
 
                 // Find the closing delimiter.
@@ -2239,8 +2239,7 @@ internal static class _g2243
                 string content = lines[blockLine].TrimEnd();
 
                 // Common indentation is removed only from lines indented at least minIndent.
-                // minIndent comes from the trimmed lines, so a blank line in the block counts as
-                // indent 0 and then nothing is removed.
+                // Blank lines do not count toward minIndent and are kept as they are.
                 if (_g2749._g2767(content).Length >= minIndent)
                     content = content.Substring(minIndent);
 
