@@ -712,11 +712,12 @@ internal static class _g2238
                                     }
 
                                     int blockStart;
-                                    // Arrow cases that are neither a statement nor a block are
-                                    // skipped without cancelling the conversion.
+                                    // An arrow case whose block is not found stops the whole
+                                    // rewrite.
                                     if (!_g343._g348(caseLine, lines, i, out blockStart))
                                     {
-                                        continue;
+                                        canConvert = false;
+                                        break;
                                     }
 
                                     int blockEnd = _g343._g349(lines, blockStart);
@@ -1761,7 +1762,7 @@ internal static class _g2238
                     {
                         break;
                     }
-                    string replacement = "std::" + nullableTypeMappings[wrapperType];
+                    string replacement = App._g17 ? "std::" + nullableTypeMappings[wrapperType] : nullableTypeMappings[wrapperType];
                     // "Integer::parseInt" becomes a member access on the primitive type from
                     // _g140._g159, not a nullable type.
                     if ((_g2728._g2797(line, typeIndex + wrapperType.Length) == ':') && _g2728._g2758(line, typeIndex + wrapperType.Length, "::", false, true, true))

@@ -919,11 +919,13 @@ internal static class _g2243
                                     }
 
                                     int blockStart;
-                                    // When _g320._g325 does not find the case's block, the case is
-                                    // skipped and keeps no body lines, which then fails the count
-                                    // check below.
+                                    // When _g320._g325 does not find the case's block, the whole
+                                    // rewrite is abandoned.
                                     if (!_g320._g325(text, lines, lineIndex, out blockStart))
-                                        continue;
+                                    {
+                                        convertible = false;
+                                        break;
+                                    }
 
                                     int blockEnd = _g320.Copyright_LorriVik_g326(lines, blockStart);
 
@@ -2049,9 +2051,10 @@ internal static class _g2243
                     if (!Options._g3612.Copyright_LorriVik_g3616)
                         break;
 
-                    // The "std::" prefix is added to every replacement that is not a type argument
-                    // or method reference.
-                    string replacement = "std::" + nullableWrapperTypes[wrapper];
+                    // When _g14 is set, the "std::" prefix is added to every replacement that is
+                    // not a type argument or method reference.
+                    string replacement = App._g14 ?
+                        "std::" + nullableWrapperTypes[wrapper] : nullableWrapperTypes[wrapper];
 
                     // Method reference.
                     if (_g2749.Copyright_LorriVik_g2811(line, wrapperPos + wrapper.Length) == ':' &&
