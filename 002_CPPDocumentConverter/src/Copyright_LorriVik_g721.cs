@@ -588,6 +588,28 @@ internal static partial class Copyright_LorriVik_g721
         }
     }
 
+    private static void ConvertToCompareTo(ref string code, string functionName)
+    {
+        int index = -1;
+        while ((index = Copyright_LorriVik_g3026._g3073(code, functionName, index + 1, true)) > -1)
+        {
+            if (App._g83)
+                return;
+
+            if (Copyright_LorriVik_g3026._g3088(code, index + functionName.Length) == '(')
+            {
+                int openIndex = code.IndexOf('(', index);
+                int closeIndex = _g172._g180(code, openIndex);
+                if (closeIndex > -1)
+                {
+                    string[] parts = Copyright_LorriVik_g3026.Copyright_LorriVik_g3071(_g172._g178(code, openIndex, closeIndex), ',', false);
+                    if (parts.Length == 2)
+                        code = Copyright_LorriVik_g3026._g3067(code, index, 1 + closeIndex - index, "String.valueOf(" + parts[0].Trim() + ").compareTo(String.valueOf(" + parts[1].Trim() + "))");
+                }
+            }
+        }
+    }
+
     /// <summary>
     /// Rewrites C string and character functions. Several of them map onto the string helper class,
     /// which is registered once at the end if any of them matched.
@@ -676,26 +698,26 @@ internal static partial class Copyright_LorriVik_g721
             }
         }
 
-        // For the _g24 target, strcmp is checked with an argument count of 1, while the _g25 and
-        // _g23 targets check 2. _g744 then builds a compareTo call rather than a plain rename.
+        // For the _g24 target, the two-argument strcmp becomes a compareTo call rather than a
+        // plain rename.
         if (App._g24)
         {
-            if (!_g599._g605("strcmp", "std", 1))
+            if (!_g599._g605("strcmp", "std", 2))
             {
                 if (usesStdNamespace)
                 {
-                    _g744(ref code, "strcmp", "compareTo", "String.valueOf", true);
+                    ConvertToCompareTo(ref code, "strcmp");
                 }
-                _g744(ref code, "std::strcmp", "compareTo", "String.valueOf", true);
+                ConvertToCompareTo(ref code, "std::strcmp");
             }
 
-            if (!_g599._g605("wcscmp", "std", 1))
+            if (!_g599._g605("wcscmp", "std", 2))
             {
                 if (usesStdNamespace)
                 {
-                    _g744(ref code, "wcscmp", "compareTo", "String.valueOf", true);
+                    ConvertToCompareTo(ref code, "wcscmp");
                 }
-                _g744(ref code, "std::wcscmp", "compareTo", "String.valueOf", true);
+                ConvertToCompareTo(ref code, "std::wcscmp");
             }
         }
         else if (App._g25)

@@ -84,21 +84,21 @@ static partial class _g730
         // a static Compare whose name differs only in the case of its class name.
         if (App._g24)
         {
-            if (!_g608._g614("strcmp", "std", 1))
+            if (!_g608._g614("strcmp", "std", 2))
             {
                 if (convertUnqualified)
                 {
-                    ConvertToMemberCall(ref code, "strcmp", "compareTo", "String.valueOf", true);
+                    ConvertToCompareTo(ref code, "strcmp");
                 }
-                ConvertToMemberCall(ref code, "std::strcmp", "compareTo", "String.valueOf", true);
+                ConvertToCompareTo(ref code, "std::strcmp");
             }
-            if (!_g608._g614("wcscmp", "std", 1))
+            if (!_g608._g614("wcscmp", "std", 2))
             {
                 if (convertUnqualified)
                 {
-                    ConvertToMemberCall(ref code, "wcscmp", "compareTo", "String.valueOf", true);
+                    ConvertToCompareTo(ref code, "wcscmp");
                 }
-                ConvertToMemberCall(ref code, "std::wcscmp", "compareTo", "String.valueOf", true);
+                ConvertToCompareTo(ref code, "std::wcscmp");
             }
         }
         else if (App._g25)
@@ -512,6 +512,28 @@ static partial class _g730
                             }
                         }
                     }
+                }
+            }
+        }
+    }
+    private static void ConvertToCompareTo(ref string code, string functionName)
+    {
+        int position = -1;
+        while ((position = Copyright_LorriVik_g3076._g3123(code, functionName, position + 1, true)) > -1)
+        {
+            if (App._g83)
+            {
+                return;
+            }
+            string matchedName;
+            int openParen = _g3245._g3284(code, position, functionName, out matchedName);
+            if (openParen > -1)
+            {
+                string[] argumentList = Copyright_LorriVik_g3076.Copyright_LorriVik_g3121(Copyright_LorriVik_g181._g187(code, openParen), ',', false);
+                if (argumentList.Length == 2)
+                {
+                    int closeParen = Copyright_LorriVik_g181._g189(code, openParen);
+                    code = Copyright_LorriVik_g3076._g3117(code, position, closeParen + 1 - position, "String.valueOf(" + argumentList[0].Trim() + ").compareTo(String.valueOf(" + argumentList[1].Trim() + "))");
                 }
             }
         }
