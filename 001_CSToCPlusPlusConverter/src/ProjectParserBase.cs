@@ -839,9 +839,8 @@ public abstract class ProjectParserBase
 					{
 						string targetFramework = projectText.Substring(valueStartIndex + 1, valueEndIndex - valueStartIndex - 1);
 
-						int netIndex = _g1010._g1018(targetFramework, "net");
-
-						// Only the first "net" in the value is checked, and it must start the
+						for (int netIndex = _g1010._g1018(targetFramework, "net"); netIndex > -1 && !_isNetCore; netIndex = _g1010._g1018(targetFramework, "net", netIndex + 1))
+						// Each "net" in the value is checked until one qualifies; it must start the
 						// value or follow a ';'. "net6.0" and "net10.0" qualify because a '.'
 						// follows one or two digits. "net48" does not, since no '.' follows within
 						// two digits.

@@ -127,7 +127,7 @@ internal abstract class ProjectBase
                     if (i3 > -1)
                     {
                         string framework = text.Substring(i2 + 1, i3 - i2 - 1);
-                        int i4 = Strings.IndexOf(framework, "net");
+                        for (int i4 = Strings.IndexOf(framework, "net"); i4 > -1 && !_isNetProject; i4 = Strings.IndexOf(framework, "net", i4 + 1))
                         // Worked cases: "net6.0" has '6' then '.', so it is .NET. "net10.0" has
                         // '1','0','.', so it is .NET. "net48" and "net472" have no '.' in the
                         // third place, so they stay Framework. "netstandard2.0" fails because 's'

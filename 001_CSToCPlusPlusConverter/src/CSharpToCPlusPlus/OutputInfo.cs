@@ -789,9 +789,9 @@ namespace CSharpToCPlusPlus
                             if (targetFramworkIndex3 > -1)
                             {
                                 string targetFramework = contents.Substring(targetFramworkIndex2 + 1, targetFramworkIndex3 - targetFramworkIndex2 - 1);
-                                int netIndex = targetFramework.IndexOf("net");
+                                for (int netIndex = targetFramework.IndexOf("net"); netIndex > -1 && !projectIsUsingNETCore; netIndex = targetFramework.IndexOf("net", netIndex + 1))
                                 // "net" counts only at the start of the value or right after ';'.
-                                // Only its first occurrence is tested.
+                                // Each occurrence is tested until one qualifies.
                                 if (netIndex == 0 || (netIndex > 0 && targetFramework[netIndex - 1] == ';'))
                                 {
                                     if (netIndex + "net".Length < targetFramework.Length)
