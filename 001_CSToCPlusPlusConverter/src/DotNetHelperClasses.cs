@@ -753,7 +753,7 @@ public:
 
 	/// <summary>
 	/// This is the std::u8string variant, for which char8_t needs C++20. It has the same structure
-	/// as the u16 and u32 variants, with the conversion facet instantiated for char8_t.
+	/// as the u16 and u32 variants, with the char8_t code units copied to and from std::string.
 	/// </summary>
 	public static string StringHelperClassTextForU8StringOption => $@"// ----------------------------------------------------------------------------------------
 // Copyright © {CopyrightInfo.CopyrightYearRange(App.ProductName)} Brightfield Code Labs
@@ -830,8 +830,7 @@ public:
 
 	static std::vector<std::u8string> split(const std::u8string &source, char8_t delimiter)
 	{{
-		std::wstring_convert<std::codecvt_utf8<char8_t>, char8_t> convert;
-		std::string stdstring = convert.to_bytes(source);
+		std::string stdstring(source.begin(), source.end());
 		std::vector<std::u8string> output;
 		std::istringstream ss(stdstring);
 		std::string nextItem;
@@ -839,7 +838,7 @@ public:
 
 		while (std::getline(ss, nextItem, charDelimiter))
 		{{
-			std::u8string convertedString = convert.from_bytes(nextItem);
+			std::u8string convertedString(nextItem.begin(), nextItem.end());
 			output.push_back(convertedString);
 		}}
 
@@ -851,8 +850,8 @@ public:
 	{{
 		std::ostringstream ss;
 		ss << subject;
-		std::wstring_convert<std::codecvt_utf8<char8_t>, char8_t> convert;
-		return convert.from_bytes(ss.str());
+		std::string str = ss.str();
+		return std::u8string(str.begin(), str.end());
 	}}
 
 	template<typename T>
@@ -2018,7 +2017,7 @@ private:
 
 	/// <summary>
 	/// This is the std::u8string variant. It needs C++20 for char8_t, and formatted values are
-	/// converted with codecvt_utf8&lt;char8_t&gt;.
+	/// copied unit by unit from the narrow stream.
 	/// </summary>
 	public static string StringBuilderHelperClassTextForU8StringOptionSmartPointerVersion => $@"// ----------------------------------------------------------------------------------------
 // Copyright © {CopyrightInfo.CopyrightYearRange(App.ProductName)} Brightfield Code Labs
@@ -2164,8 +2163,8 @@ private:
 	{{
 		std::ostringstream ss;
 		ss << subject;
-		std::wstring_convert<std::codecvt_utf8<char8_t>, char8_t> convert;
-		return convert.from_bytes(ss.str());
+		std::string str = ss.str();
+		return std::u8string(str.begin(), str.end());
 	}}
 }};";
 	#endregion StringBuilderHelperClass

@@ -495,7 +495,8 @@ internal static class HelperClasses
                    "\t" + "template<typename T>" + '\r' +
                    "\t" + "static T fromString(const std::u16string &subject)" + '\r' +
                    "\t" + "{" + '\r' +
-                   "\t\t" + "std::istringstream ss(subject);" + '\r' +
+                   "\t\t" + "std::wstring_convert<std::codecvt_utf8_utf16<char16_t>, char16_t> convert;" + '\r' +
+                   "\t\t" + "std::istringstream ss(convert.to_bytes(subject));" + '\r' +
                    "\t\t" + "T target;" + '\r' +
                    "\t\t" + "ss >> target;" + '\r' +
                    "\t\t" + "return target;" + '\r' +
@@ -618,7 +619,8 @@ internal static class HelperClasses
                    "\t" + "template<typename T>" + '\r' +
                    "\t" + "static T fromString(const std::u32string &subject)" + '\r' +
                    "\t" + "{" + '\r' +
-                   "\t\t" + "std::istringstream ss(subject);" + '\r' +
+                   "\t\t" + "std::wstring_convert<std::codecvt_utf8<char32_t>, char32_t> convert;" + '\r' +
+                   "\t\t" + "std::istringstream ss(convert.to_bytes(subject));" + '\r' +
                    "\t\t" + "T target;" + '\r' +
                    "\t\t" + "ss >> target;" + '\r' +
                    "\t\t" + "return target;" + '\r' +
@@ -646,7 +648,7 @@ internal static class HelperClasses
     /// variants, with char8_t as the element type, and includes &lt;codecvt&gt; and &lt;locale&gt;
     /// for std::wstring_convert. u8"" literals supply the default trim characters, so the defaults
     /// match the other variants character for character. split and toString pass through
-    /// std::string and convert with a char8_t codecvt_utf8 instantiation, and the delimiter is
+    /// std::string and copy the code units across, and the delimiter is
     /// narrowed to one char before splitting. Edge cases for empty input, all-blank trimming,
     /// trailing delimiters and an over-long startsWith or endsWith value are the same as in the
     /// wide variant.
@@ -719,15 +721,14 @@ internal static class HelperClasses
                    "\t" + "}" + '\r' + '\r' +
                    "\t" + "static std::vector<std::u8string> split(const std::u8string &source, char8_t delimiter)" + '\r' +
                    "\t" + "{" + '\r' +
-                   "\t\t" + "std::wstring_convert<std::codecvt_utf8<char8_t>, char8_t> convert;" + '\r' +
-                   "\t\t" + "std::string stdstring = convert.to_bytes(source);" + '\r' +
+                   "\t\t" + "std::string stdstring(source.begin(), source.end());" + '\r' +
                    "\t\t" + "std::vector<std::u8string> output;" + '\r' +
                    "\t\t" + "std::istringstream ss(stdstring);" + '\r' +
                    "\t\t" + "std::string nextItem;" + '\r' +
                    "\t\t" + "char charDelimiter(delimiter);" + '\r' + '\r' +
                    "\t\t" + "while (std::getline(ss, nextItem, charDelimiter))" + '\r' +
                    "\t\t" + "{" + '\r' +
-                   "\t\t\t" + "std::u8string convertedString = convert.from_bytes(nextItem);" + '\r' +
+                   "\t\t\t" + "std::u8string convertedString(nextItem.begin(), nextItem.end());" + '\r' +
                    "\t\t\t" + "output.push_back(convertedString);" + '\r' +
                    "\t\t" + "}" + '\r' + '\r' +
                    "\t\t" + "return output;" + '\r' +
@@ -737,13 +738,13 @@ internal static class HelperClasses
                    "\t" + "{" + '\r' +
                    "\t\t" + "std::ostringstream ss;" + '\r' +
                    "\t\t" + "ss << subject;" + '\r' +
-                   "\t\t" + "std::wstring_convert<std::codecvt_utf8<char8_t>, char8_t> convert;" + '\r' +
-                   "\t\t" + "return convert.from_bytes(ss.str());" + '\r' +
+                   "\t\t" + "std::string str = ss.str();" + '\r' +
+                   "\t\t" + "return std::u8string(str.begin(), str.end());" + '\r' +
                    "\t" + "}" + '\r' + '\r' +
                    "\t" + "template<typename T>" + '\r' +
                    "\t" + "static T fromString(const std::u8string &subject)" + '\r' +
                    "\t" + "{" + '\r' +
-                   "\t\t" + "std::istringstream ss(subject);" + '\r' +
+                   "\t\t" + "std::istringstream ss(std::string(subject.begin(), subject.end()));" + '\r' +
                    "\t\t" + "T target;" + '\r' +
                    "\t\t" + "ss >> target;" + '\r' +
                    "\t\t" + "return target;" + '\r' +
@@ -1635,7 +1636,7 @@ internal static class HelperClasses
 
     /// <summary>
     /// StringBuilder text for std::u8string. Formatted values go through a narrow ostringstream and
-    /// a char8_t codecvt_utf8 conversion. length and charAt work on char8_t code units, not
+    /// are then copied unit by unit into a std::u8string. length and charAt work on char8_t code units, not
     /// characters. For example, a two-byte character counts as length 2. Chaining still requires
     /// the builder to be owned by a std::shared_ptr, and remove and replace still take an end
     /// position rather than a count.
@@ -1733,8 +1734,8 @@ internal static class HelperClasses
                    "\t" + "{" + '\r' +
                    "\t\t" + "std::ostringstream ss;" + '\r' +
                    "\t\t" + "ss << subject;" + '\r' +
-                   "\t\t" + "std::wstring_convert<std::codecvt_utf8<char8_t>, char8_t> convert;" + '\r' +
-                   "\t\t" + "return convert.from_bytes(ss.str());" + '\r' +
+                   "\t\t" + "std::string str = ss.str();" + '\r' +
+                   "\t\t" + "return std::u8string(str.begin(), str.end());" + '\r' +
                    "\t" + "}" + '\r' +
                    "};";
         }

@@ -236,7 +236,8 @@ public:
 	template<typename T>
 	static T fromString(const std::u16string &subject)
 	{
-		std::istringstream ss(subject);
+		std::wstring_convert<std::codecvt_utf8_utf16<char16_t>, char16_t> convert;
+		std::istringstream ss(convert.to_bytes(subject));
 		T target;
 		ss >> target;
 		return target;
