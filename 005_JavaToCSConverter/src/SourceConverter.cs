@@ -205,10 +205,12 @@ internal static class SourceConverter
 				FileHelperMethods.Search_Directory(Original_Path, "*" + App.SourceFileExtension, Original_Files);
 				if (Original_Files.Count > 0)
 				{
-					// Translated files are matched by three extensions: .h, .cpp, and the
-					// configured additional target extension. Results accumulate in one list in
-					// that order.
-					string[] Translated_Extensions = new string[] { ".h", ".cpp", Options.File_Associations.Additional_Target_Extension };
+					// Translated files are matched by the target extensions (.h and .cpp for C++,
+					// otherwise the target file extension) and the configured additional target
+					// extension. Results accumulate in one list in that order.
+					string[] Translated_Extensions = App.CppProject
+						? new string[] { ".h", ".cpp", Options.File_Associations.Additional_Target_Extension }
+						: new string[] { App.TargetFileExtension, Options.File_Associations.Additional_Target_Extension };
 					for (int Extension_Index = 0; Extension_Index < Translated_Extensions.Length; Extension_Index++)
 					{
 						FileHelperMethods.Search_Directory(Translated_Path, "*" + Translated_Extensions[Extension_Index], Translated_Files);
