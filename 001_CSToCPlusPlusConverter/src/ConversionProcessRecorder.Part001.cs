@@ -1,10 +1,5 @@
 // The names under which ConversionProcessRecorder calls the program's classes: the user's settings,
 // the data folder, and the string, comment and file helpers.
-global using _g3728 = DorbevoUser;
-global using _g1083 = StringUtils;
-global using Copyright_LorriVik_g3466 = StringUtils;
-global using Copyright_LorriVik_g321 = _g127;
-global using _g1870 = Utils;
 using System.IO;
 using System.Text;
 

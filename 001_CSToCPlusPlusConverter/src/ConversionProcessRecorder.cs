@@ -29,11 +29,11 @@ public static partial class ConversionProcessRecorder
     {
         get
         {
-            return _g3728._g3752(RecordConversionProcessSetting, false);
+            return DorbevoUser._g3752(RecordConversionProcessSetting, false);
         }
         set
         {
-            _g3728._g3758(RecordConversionProcessSetting, value);
+            DorbevoUser._g3758(RecordConversionProcessSetting, value);
         }
     }
 
@@ -41,11 +41,11 @@ public static partial class ConversionProcessRecorder
     {
         get
         {
-            return _g3728._g3752(RecordLastLinesParsedSetting, false);
+            return DorbevoUser._g3752(RecordLastLinesParsedSetting, false);
         }
         set
         {
-            _g3728._g3758(RecordLastLinesParsedSetting, value);
+            DorbevoUser._g3758(RecordLastLinesParsedSetting, value);
         }
     }
 
@@ -90,7 +90,7 @@ public static partial class ConversionProcessRecorder
     /// </summary>
     public static void AddLogLine(string line)
     {
-        if (_g1083._g1087(line, '+'))
+        if (StringUtils._g1087(line, '+'))
         {
             _indentLevel++;
         }
@@ -99,14 +99,14 @@ public static partial class ConversionProcessRecorder
         // eight.
         if (_indentLevel > 1)
         {
-            _logLines.Add(Copyright_LorriVik_g3466._g3543(_indentLevel - 1, "    ") + line);
+            _logLines.Add(StringUtils._g3543(_indentLevel - 1, "    ") + line);
         }
         else
         {
             _logLines.Add(line);
         }
 
-        if (_g1083._g1087(line, '-'))
+        if (StringUtils._g1087(line, '-'))
         {
             _indentLevel--;
         }
@@ -133,7 +133,7 @@ public static partial class ConversionProcessRecorder
         {
             // An empty file name is logged as "snippet". The line is passed with an explicit CRLF
             // ending.
-            _g1870._g1883(ConversionProcessFilePath, ((fileName.Length > 0 ? fileName : "snippet") + " - " + description + " - " + milliseconds + " ms\r\n"), System.Text.Encoding.UTF8);
+            Utils._g1883(ConversionProcessFilePath, ((fileName.Length > 0 ? fileName : "snippet") + " - " + description + " - " + milliseconds + " ms\r\n"), System.Text.Encoding.UTF8);
         }
     }
 
@@ -172,11 +172,11 @@ public static partial class ConversionProcessRecorder
             {
                 text += "\r\n" + _lastLines[i];
             }
-            text += "\r\n" + Copyright_LorriVik_g321._g323 + _lastLineSource;
+            text += "\r\n" + _g127._g323 + _lastLineSource;
 
             // The buffer is cleared after writing, so the next write covers only lines parsed
             // since this one.
-            _g1870._g1882(LastLinesFilePath, text, System.Text.Encoding.UTF8);
+            Utils._g1882(LastLinesFilePath, text, System.Text.Encoding.UTF8);
             _lastLines.Clear();
         }
     }

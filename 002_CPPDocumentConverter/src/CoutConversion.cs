@@ -44,8 +44,8 @@ internal static partial class CoutConversion {
 
 		// wcout and std::wcout are folded into cout first, so every later check only has to match
 		// the narrow names.
-		line = Copyright_LorriVik_g3001._g3049(line, "wcout", "cout", true, true);
-		line = Copyright_LorriVik_g3001._g3049(line, "std::wcout", "cout", true, true);
+		line = StringUtils._g3049(line, "wcout", "cout", true, true);
+		line = StringUtils._g3049(line, "std::wcout", "cout", true, true);
 
 		if (App._g34) {
 			_g2632._g2643(ref line, "cout.put", "System.Console.Write", 1);
@@ -57,18 +57,18 @@ internal static partial class CoutConversion {
 		}
 		else if (App.Copyright_LorriVik_g36) {
 			if (_g607._g695(""))
-				line = Copyright_LorriVik_g3001._g3049(line, "cout.put", "std::cout.put", true, true);
+				line = StringUtils._g3049(line, "cout.put", "std::cout.put", true, true);
 
 			// In Python, put takes exactly one character, so end = "" is inserted just before the
 			// closing paren to stop the automatic newline. This happens only when the argument
 			// list is non-empty and has no top-level comma.
-			if (_g2979._g2985(line.TrimStart(), "std::cout.put(")) {
+			if (StringUtils._g2985(line.TrimStart(), "std::cout.put(")) {
 				int openParen = line.IndexOf('(');
 				int closeParen = _g165._g173(line, openParen);
 				if (closeParen > -1) {
 					string argumentText = _g165.Copyright_LorriVik_g171(line, openParen, closeParen);
-					if (argumentText.Length > 0 && Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(argumentText, ',', false).Length == 1) {
-						_g2979._g2990(line, "std::cout.put");
+					if (argumentText.Length > 0 && StringUtils.Copyright_LorriVik_g3051(argumentText, ',', false).Length == 1) {
+						StringUtils._g2990(line, "std::cout.put");
 						line = line.Insert(closeParen, ", end = \"\"");
 					}
 				}
@@ -92,7 +92,7 @@ internal static partial class CoutConversion {
 	/// all of them, so the last one in the list wins. Unknown names are ignored.
 	/// </summary>
 	private static void ApplyIosFlags(string flags, bool set) {
-		string[] flagList = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(flags, '|', false);
+		string[] flagList = StringUtils.Copyright_LorriVik_g3051(flags, '|', false);
 		foreach (string flag in flagList) {
 			switch(flag.Trim()) {
 				case "ios::boolalpha":
@@ -100,7 +100,7 @@ internal static partial class CoutConversion {
 					if (set)
 						ClearBaseFlags();
 
-					_g2578.Copyright_LorriVik_g2601(_g365.CoutBoolAlpha);
+					_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutBoolAlpha);
 					break;
 				case "ios::dec":
 				case "std::ios::dec":
@@ -125,7 +125,7 @@ internal static partial class CoutConversion {
 					break;
 				case "ios::internal":
 				case "std::ios::internal":
-					_g2578.Copyright_LorriVik_g2601(_g365.CoutInternal);
+					_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutInternal);
 					break;
 				case "std::ios::left":
 				case "ios::left":
@@ -136,7 +136,7 @@ internal static partial class CoutConversion {
 					if (set)
 						ClearBaseFlags();
 
-					_g2578.Copyright_LorriVik_g2601(_g365.CoutOct);
+					_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutOct);
 					break;
 				case "ios::right":
 				case "std::ios::right":
@@ -153,23 +153,23 @@ internal static partial class CoutConversion {
 					break;
 				case "ios::showbase":
 				case "std::ios::showbase":
-					_g2578.Copyright_LorriVik_g2601(_g365.CoutShowBase);
+					_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutShowBase);
 					break;
 				case "ios::showpoint":
 				case "std::ios::showpoint":
-					_g2578.Copyright_LorriVik_g2601(_g365.CoutShowPoint);
+					_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutShowPoint);
 					break;
 				case "ios::showpos":
 				case "std::ios::showpos":
-					_g2578.Copyright_LorriVik_g2601(_g365.CoutShowPos);
+					_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutShowPos);
 					break;
 				case "ios::unitbuf":
 				case "std::ios::unitbuf":
-					_g2578.Copyright_LorriVik_g2601(_g365.CoutUnitBuf);
+					_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutUnitBuf);
 					break;
 				case "ios::uppercase":
 				case "std::ios::uppercase":
-					_g2578.Copyright_LorriVik_g2601(_g365.CoutUppercase);
+					_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutUppercase);
 					// uppercase is both reported and tracked, because the hex output path reads
 					// uppercaseFlag to choose between 'X' and 'x'.
 					uppercaseFlag = set;
@@ -183,15 +183,15 @@ internal static partial class CoutConversion {
 	private static bool ConvertCoutMemberCall(string line) {
 		// The std:: prefix is stripped only on this local copy so a single "cout." search covers
 		// both spellings. The caller's line is unchanged.
-		line = Copyright_LorriVik_g3001._g3049(line, "std::cout", "cout", true, true);
+		line = StringUtils._g3049(line, "std::cout", "cout", true, true);
 
-		int memberStart = Copyright_LorriVik_g3001._g3055(line, "cout.", 0, true);
+		int memberStart = StringUtils._g3055(line, "cout.", 0, true);
 		if (memberStart == -1)
 			return false;
 
-		string memberName = _g2389._g2398(line, memberStart + "cout.".Length);
+		string memberName = StringUtils._g2398(line, memberStart + "cout.".Length);
 
-		int openParen = Copyright_LorriVik_g3001._g3054(line, '(', memberStart);
+		int openParen = StringUtils._g3054(line, '(', memberStart);
 		if (openParen == -1)
 			return false;
 
@@ -199,11 +199,11 @@ internal static partial class CoutConversion {
 		if (argumentText.Length == 0)
 			return false;
 
-		string[] arguments = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(argumentText, ',', false);
+		string[] arguments = StringUtils.Copyright_LorriVik_g3051(argumentText, ',', false);
 		// Two-argument setf (flags plus mask) is only reported. Returning false lets the line fall
 		// through to the insertion path.
 		if (arguments.Length == 2 && memberName == "setf") {
-			_g2578.Copyright_LorriVik_g2601(_g365.CallsToSetfUsingTwoArgs);
+			_g2578.Copyright_LorriVik_g2601(ConversionNote.CallsToSetfUsingTwoArgs);
 			return false;
 		}
 		if (arguments.Length != 1)
@@ -248,7 +248,7 @@ internal static partial class CoutConversion {
 				break;
 			}
 			case "fill":
-				_g2578.Copyright_LorriVik_g2601(_g365.CoutFillFunction);
+				_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutFillFunction);
 				break;
 			default:
 				return false;
@@ -276,8 +276,8 @@ internal static partial class CoutConversion {
 	/// at one indent level less.
 	/// </summary>
 	private static bool ConvertCoutInsertion(string line, List<string> lines, int lineIndex, bool addClosingBrace) {
-		if (_g2979._g2985(_g2979._g2980(line), "cout<<") || _g2979._g2985(_g2979._g2980(line), "std::cout<<")) {
-			string indent = Copyright_LorriVik_g3001.Copyright_LorriVik_g3026;
+		if (StringUtils._g2985(StringUtils._g2980(line), "cout<<") || StringUtils._g2985(StringUtils._g2980(line), "std::cout<<")) {
+			string indent = StringUtils.Copyright_LorriVik_g3026;
 			int position = -1;
 			string item;
 			int insertOffset = 1;
@@ -286,7 +286,7 @@ internal static partial class CoutConversion {
 
 			// Only "<<" outside parentheses starts an operand, so shifts inside call arguments
 			// stay part of their item.
-			while ((position = Copyright_LorriVik_g3001._g3054(line, "<<", position + 1, false, true)) > -1) {
+			while ((position = StringUtils._g3054(line, "<<", position + 1, false, true)) > -1) {
 				// The whole chain is abandoned as soon as this flag is set.
 				if (App._g73)
 					return false;
@@ -304,11 +304,11 @@ internal static partial class CoutConversion {
 					}
 				}
 
-				if (!_g165._g184(line, position, _g163.Round)) {
+				if (!_g165._g184(line, position, BracketType.Round)) {
 					int nextPosition = position;
 					// Skips past any "<<" nested in parentheses so the item reaches the next
 					// top-level insert, or the end of the line.
-					while ((nextPosition = Copyright_LorriVik_g3001._g3054(line, "<<", nextPosition + 1, false, true)) > -1 && _g165._g184(line, nextPosition, _g163.Round)) {
+					while ((nextPosition = StringUtils._g3054(line, "<<", nextPosition + 1, false, true)) > -1 && _g165._g184(line, nextPosition, BracketType.Round)) {
 						if (App._g73)
 							return false;
 					}
@@ -325,7 +325,7 @@ internal static partial class CoutConversion {
 						case "std::boolalpha":
 						case "std::cout.boolalpha":
 							ClearBaseFlags();
-							_g2578.Copyright_LorriVik_g2601(_g365.CoutBoolAlpha);
+							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutBoolAlpha);
 							break;
 						case "dec":
 						case "cout.dec":
@@ -363,7 +363,7 @@ internal static partial class CoutConversion {
 						case "cout.flush":
 						case "std::flush":
 						case "std::cout.flush":
-							_g2578.Copyright_LorriVik_g2601(_g365.CoutFlush);
+							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutFlush);
 							break;
 						case "hex":
 						case "cout.hex":
@@ -377,7 +377,7 @@ internal static partial class CoutConversion {
 						case "cout.internal":
 						case "std::internal":
 						case "std::cout.internal":
-							_g2578.Copyright_LorriVik_g2601(_g365.CoutInternal);
+							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutInternal);
 							break;
 						case "cout.left":
 						case "std::left":
@@ -390,37 +390,37 @@ internal static partial class CoutConversion {
 						case "cout.noboolalpha":
 						case "std::noboolalpha":
 						case "std::cout.noboolalpha":
-							_g2578.Copyright_LorriVik_g2601(_g365.CoutNoBoolAlpha);
+							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutNoBoolAlpha);
 							break;
 						case "noshowbase":
 						case "cout.noshowbase":
 						case "std::noshowbase":
 						case "std::cout.noshowbase":
-							_g2578.Copyright_LorriVik_g2601(_g365.CoutNoShowBase);
+							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutNoShowBase);
 							break;
 						case "noshowpoint":
 						case "cout.noshowpoint":
 						case "std::noshowpoint":
 						case "std::cout.noshowpoint":
-							_g2578.Copyright_LorriVik_g2601(_g365.CoutNoShowPoint);
+							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutNoShowPoint);
 							break;
 						case "noshowpos":
 						case "cout.noshowpos":
 						case "std::noshowpos":
 						case "std::cout.noshowpos":
-							_g2578.Copyright_LorriVik_g2601(_g365.CoutNoShowPos);
+							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutNoShowPos);
 							break;
 						case "nounitbuf":
 						case "cout.nounitbuf":
 						case "std::nounitbuf":
 						case "std::cout.nounitbuf":
-							_g2578.Copyright_LorriVik_g2601(_g365.CoutNoUnitBuf);
+							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutNoUnitBuf);
 							break;
 						case "nouppercase":
 						case "cout.nouppercase":
 						case "std::nouppercase":
 						case "std::cout.nouppercase":
-							_g2578.Copyright_LorriVik_g2601(_g365.CoutNoUppercase);
+							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutNoUppercase);
 							uppercaseFlag = false;
 							break;
 						case "oct":
@@ -428,7 +428,7 @@ internal static partial class CoutConversion {
 						case "std::oct":
 						case "std::cout.oct":
 							ClearBaseFlags();
-							_g2578.Copyright_LorriVik_g2601(_g365.CoutOct);
+							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutOct);
 							break;
 						case "right":
 						case "cout.right":
@@ -449,31 +449,31 @@ internal static partial class CoutConversion {
 						case "cout.showbase":
 						case "std::showbase":
 						case "std::cout.showbase":
-							_g2578.Copyright_LorriVik_g2601(_g365.CoutShowBase);
+							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutShowBase);
 							break;
 						case "showpoint":
 						case "cout.showpoint":
 						case "std::showpoint":
 						case "std::cout.showpoint":
-							_g2578.Copyright_LorriVik_g2601(_g365.CoutShowPoint);
+							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutShowPoint);
 							break;
 						case "showpos":
 						case "cout.showpos":
 						case "std::showpos":
 						case "std::cout.showpos":
-							_g2578.Copyright_LorriVik_g2601(_g365.CoutShowPos);
+							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutShowPos);
 							break;
 						case "unitbuf":
 						case "cout.unitbuf":
 						case "std::unitbuf":
 						case "std::cout.unitbuf":
-							_g2578.Copyright_LorriVik_g2601(_g365.CoutUnitBuf);
+							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutUnitBuf);
 							break;
 						case "uppercase":
 						case "cout.uppercase":
 						case "std::uppercase":
 						case "std::cout.uppercase":
-							_g2578.Copyright_LorriVik_g2601(_g365.CoutUppercase);
+							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutUppercase);
 							uppercaseFlag = true;
 							break;
 						default:
@@ -481,7 +481,7 @@ internal static partial class CoutConversion {
 							bool isFormatManipulator;
 							bool isSetBase = false;
 							bool isSetFill = false;
-							switch(_g2389._g2399(item, 0)) {
+							switch(StringUtils._g2399(item, 0)) {
 								case "setiosflags":
 								case "std::setiosflags":
 								case "resetiosflags":
@@ -508,16 +508,16 @@ internal static partial class CoutConversion {
 							}
 
 							if (isSetBase) {
-								_g2578.Copyright_LorriVik_g2601(_g365.CoutSetBase);
+								_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutSetBase);
 							} else if (isSetFill) {
-								_g2578.Copyright_LorriVik_g2601(_g365.CoutSetFill);
+								_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutSetFill);
 							} else if (isFormatManipulator) {
 								formattingActive = true;
 
 								string argument = "";
-								int parenIndex = Copyright_LorriVik_g3001._g3054(item, '(', 0);
+								int parenIndex = StringUtils._g3054(item, '(', 0);
 								if (parenIndex > -1) {
-									string[] arguments = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(_g165.Copyright_LorriVik_g171(item, parenIndex), ',', false);
+									string[] arguments = StringUtils.Copyright_LorriVik_g3051(_g165.Copyright_LorriVik_g171(item, parenIndex), ',', false);
 									// A manipulator with zero or several arguments is skipped
 									// entirely, with no state change and no output.
 									if (arguments.Length != 1)
@@ -526,15 +526,15 @@ internal static partial class CoutConversion {
 									argument = arguments[0].Trim();
 								}
 
-								if (_g2979._g2985(item, "setiosflags") || _g2979._g2985(item, "std::setiosflags"))
+								if (StringUtils._g2985(item, "setiosflags") || StringUtils._g2985(item, "std::setiosflags"))
 									ApplyIosFlags(argument, true);
-								else if (_g2979._g2985(item, "resetiosflags") || _g2979._g2985(item, "std::resetiosflags"))
+								else if (StringUtils._g2985(item, "resetiosflags") || StringUtils._g2985(item, "std::resetiosflags"))
 									ApplyIosFlags(argument, false);
-								else if (_g2979._g2985(item, "setprecision") || _g2979._g2985(item, "std::setprecision")) {
+								else if (StringUtils._g2985(item, "setprecision") || StringUtils._g2985(item, "std::setprecision")) {
 									int precisionValue;
 									if (int.TryParse(argument, out precisionValue))
 										precision = precisionValue;
-								} else if (_g2979._g2985(item, "setw") || _g2979._g2985(item, "std::setw")) {
+								} else if (StringUtils._g2985(item, "setw") || StringUtils._g2985(item, "std::setw")) {
 									int widthValue;
 									// widthSet is raised only for a literal width, so a setw with
 									// a non-literal argument never starts the one-operand reset.

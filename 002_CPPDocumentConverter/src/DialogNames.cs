@@ -1,13 +1,7 @@
 // The names under which 002's option pages call the classes and members that they use (the Type
 // and Member Replacements page _g2265 calls its type and member dialogs and the options store by
 // the numbers of the program's other family of names).
-global using _g2297 = frmTypeReplacement;
-global using _g1694 = frmMemberReplacement;
 global using MemberReplacementItem = MemberReplacement;
-global using ElvaLin_g2536 = MemberReplacement;
-global using ElvaLin_g3736 = ListViewColumnResizer;
-global using ElvaLin_g3646 = MsgBox;
-global using _g3750 = WindowSettings;
 global using MessageUtility = MsgBox;
 global using MemberReplacementList = MemberReplacements;
 global using Shadow = ListViewColumnResizer;
@@ -17,9 +11,7 @@ global using MessageDialog = MsgBox;
 global using Shared = Common;
 global using ApplyCurrentTheme = WindowSettings;
 global using LastPaths = RecentItemSearch;
-global using _g1333 = frmItemName;
 global using File_Ops = Utils;
-global using _g3655 = FontSettings;
 global using frmLicenseTerms = frmEUA;
 global using RegistrationMessages = LicenseText;
 global using lorriVik_URLs_and_Contact_Info = SupportInfo;
@@ -240,7 +232,7 @@ internal partial class frmItemName
 
 namespace ConverterHelpers
 {
-    // The System Headers page calls the include list under ElvaLin_g2356, part 003's name of this class.
+    // The System Headers page calls the include list under IdentifierHelper, part 003's name of this class.
     internal static partial class IdentifierHelper
     {
         public static IReadOnlyList<string> _g2369 => IncludeProcessing.StandardIncludes;

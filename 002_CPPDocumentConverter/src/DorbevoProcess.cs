@@ -156,12 +156,12 @@ public static partial class IncludeProcessing
 
         foreach (var include in _standardIncludes)
         {
-            if (_g2979._g2984(include, '*'))
+            if (StringUtils._g2984(include, '*'))
             {
                 // Strips the trailing '*' so the rest can be used as a prefix. For example, "afx*"
                 // becomes "afx".
                 string match = include.Substring(0, include.Length - 1);
-                if (_g2979._g2985(includeFilename, match))
+                if (StringUtils._g2985(includeFilename, match))
                 {
                     return true;
                 }
@@ -244,7 +244,7 @@ public static partial class IncludeProcessing
 
     public static bool IsHeaderFile(string fileName)
     {
-        if (ElvaLin_g3001._g3032(fileName, -1, ".h", false, false, false) || ElvaLin_g3001._g3032(fileName, -1, ".hpp", false, false, false) || ElvaLin_g3001._g3032(fileName, -1, ".inc", false, false, false) || ElvaLin_g3001._g3032(fileName, -1, ".hh", false, false, false) || ElvaLin_g3001._g3032(fileName, -1, ".hxx", false, false, false) || ElvaLin_g3001._g3032(fileName, -1, ".h++", false, false, false))
+        if (StringUtils._g3032(fileName, -1, ".h", false, false, false) || StringUtils._g3032(fileName, -1, ".hpp", false, false, false) || StringUtils._g3032(fileName, -1, ".inc", false, false, false) || StringUtils._g3032(fileName, -1, ".hh", false, false, false) || StringUtils._g3032(fileName, -1, ".hxx", false, false, false) || StringUtils._g3032(fileName, -1, ".h++", false, false, false))
         {
             return true;
         }
@@ -333,14 +333,14 @@ public static partial class IncludeProcessing
 
     public static bool IsStandardIncludeException(string includeName)
     {
-        foreach (string pattern in _g3329._g3445)
+        foreach (string pattern in WelvaRex._g3445)
         {
-            if (_g2979._g2984(pattern, '*'))
+            if (StringUtils._g2984(pattern, '*'))
             {
                 // A pattern ending in '*' matches by prefix. Other patterns must match exactly.
                 string prefix = pattern.Substring(0, pattern.Length - 1);
 
-                if (!_g2979._g2985(includeName, prefix))
+                if (!StringUtils._g2985(includeName, prefix))
                 {
                     continue;
                 }
@@ -359,13 +359,13 @@ public static partial class IncludeProcessing
 
     private static bool IsCustomSkippedInclude(string includeName)
     {
-        foreach (string pattern in _g3329._g3449)
+        foreach (string pattern in WelvaRex._g3449)
         {
-            if (_g2979._g2984(pattern, '*'))
+            if (StringUtils._g2984(pattern, '*'))
             {
                 string prefix = pattern.Substring(0, pattern.Length - 1);
 
-                if (!_g2979._g2985(includeName, prefix))
+                if (!StringUtils._g2985(includeName, prefix))
                 {
                     continue;
                 }
@@ -410,7 +410,7 @@ public static partial class IncludeProcessing
         path = path.Replace(System.IO.Path.DirectorySeparatorChar.ToString() + System.IO.Path.DirectorySeparatorChar.ToString(), System.IO.Path.DirectorySeparatorChar.ToString());
         subFolder = subFolder.Replace(System.IO.Path.DirectorySeparatorChar.ToString() + System.IO.Path.DirectorySeparatorChar.ToString(), System.IO.Path.DirectorySeparatorChar.ToString());
 
-        if (_g2979._g2987(path, subFolder))
+        if (StringUtils._g2987(path, subFolder))
         {
             return path;
         }
@@ -445,7 +445,7 @@ public static partial class IncludeProcessing
     public static string SplitPath(string path, out string folder)
     {
         int separatorIndex;
-        int backslashIndex = _g2979._g2992(path, "\\");
+        int backslashIndex = StringUtils._g2992(path, "\\");
         int slashIndex = path.LastIndexOf('/');
 
         // If the two indexes are equal, both must be -1, which means no separator was found.

@@ -6,7 +6,7 @@ public static partial class FunctionCallMapper {
 	/// Both bounds are inclusive.
 	/// </summary>
 	public static bool IsMappedFunction(string functionName, int argumentCount) {
-		foreach (_g873 entry in _g3329.Copyright_LorriVik_g601) {
+		foreach (FunctionReplacement entry in WelvaRex.FunctionCallMapper) {
 			if (entry._g874 == functionName && entry._g875 == "" && argumentCount >= entry.Copyright_LorriVik_g876 && argumentCount <= entry._g877)
 				return true;
 		}
@@ -15,7 +15,7 @@ public static partial class FunctionCallMapper {
 	}
 
 	public static bool IsMappedFunction(string functionName, string typeName, int argumentCount) {
-		foreach (_g873 entry in _g3329.Copyright_LorriVik_g601) {
+		foreach (FunctionReplacement entry in WelvaRex.FunctionCallMapper) {
 			if (entry._g874 == functionName && entry._g875 == typeName && argumentCount >= entry.Copyright_LorriVik_g876 && argumentCount <= entry._g877)
 				return true;
 		}
@@ -28,9 +28,9 @@ public static partial class FunctionCallMapper {
 	/// the arguments or the entry's type.
 	/// </summary>
 	public static void ReplaceMappedFunctionCalls(ref string line) {
-		foreach (_g873 entry in _g3329.Copyright_LorriVik_g601) {
+		foreach (FunctionReplacement entry in WelvaRex.FunctionCallMapper) {
 			int position = -1;
-			while ((position = Copyright_LorriVik_g3001._g3054(line, entry._g874 + "(", position + 1, false, true)) > -1) {
+			while ((position = StringUtils._g3054(line, entry._g874 + "(", position + 1, false, true)) > -1) {
 				if (App._g73)
 					return;
 
@@ -38,15 +38,15 @@ public static partial class FunctionCallMapper {
 				// When a type qualifier comes before the call, the entry must name that same type.
 				// The qualifier text is then removed so the rewrite starts where the qualifier
 				// began.
-				if (_g2389._g2397(line, position, out precedingIndex)) {
+				if (StringUtils._g2397(line, position, out precedingIndex)) {
 					if (entry._g875.Length == 0)
 						continue;
 
-					string precedingType = _g3179._g3242(line, precedingIndex, _g3177.None);
+					string precedingType = _g3179._g3242(line, precedingIndex, OperatorPrecedence.None);
 					if (precedingType != entry._g875)
 						continue; // type must be the same
 
-					int typeStart = _g2979._g2992(line, precedingType, position);
+					int typeStart = StringUtils._g2992(line, precedingType, position);
 					if (typeStart > -1) {
 						line = line.Remove(typeStart, position - typeStart);
 						position = typeStart;
@@ -66,7 +66,7 @@ public static partial class FunctionCallMapper {
 						continue;
 				}
 				else {
-					arguments = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(argumentText, ',', false);
+					arguments = StringUtils.Copyright_LorriVik_g3051(argumentText, ',', false);
 					if (arguments.Length < entry.Copyright_LorriVik_g876 || arguments.Length > entry._g877)
 						continue;
 				}
@@ -93,12 +93,12 @@ public static partial class FunctionCallMapper {
 							}
 						}
 
-						line = _g2979.Copyright_LorriVik_g2981(line, openParen + 1, closeParen - openParen - 1, remaining);
+						line = StringUtils.Copyright_LorriVik_g2981(line, openParen + 1, closeParen - openParen - 1, remaining);
 					}
 					else
 						line = line.Remove(openParen, 1 + closeParen - openParen);
 
-					line = _g2979.Copyright_LorriVik_g2981(line, position, entry._g874.Length, entry._g880);
+					line = StringUtils.Copyright_LorriVik_g2981(line, position, entry._g874.Length, entry._g880);
 
 					line = line.Insert(position, target + ".");
 				}
@@ -110,7 +110,7 @@ public static partial class FunctionCallMapper {
 						line = line.Remove(openParen, 1);
 					}
 
-					line = _g2979.Copyright_LorriVik_g2981(line, position, entry._g874.Length, entry._g880);
+					line = StringUtils.Copyright_LorriVik_g2981(line, position, entry._g874.Length, entry._g880);
 
 					line = line.Insert(position, entry.Copyright_LorriVik_g881 + ".");
 				}

@@ -1,21 +1,8 @@
 // The names that the conversion engine uses for classes that stand under other names.
-global using _g3622 = Common;
-global using Copyright_LorriVik_g3646 = MsgBox;
-global using _g1224 = Utils;
-global using _g1189 = CSharpToCPlusPlus.ConversionProcessRecorder;
-global using Copyright_LorriVik_g3001 = StringUtils;
-global using _g2979 = StringUtils;
-global using _g2389 = StringUtils;
-global using _g3269 = DorbevoUser;
-global using Copyright_LorriVik_g216 = RecentItemSearch;
-global using _g3329 = WelvaRex;
+global using ConversionProcessRecorder = CSharpToCPlusPlus.ConversionProcessRecorder;
 global using SettingsStore = WelvaRex;
-global using _g365 = ConversionNote;
-global using _g2577 = NoteCategory;
-global using _g1340 = frmCPPFileSelection;
-global using _g3993 = SnippetConversion;
-global using _g0 = CPlusPlusToCSharpConverter.ConversionLogic;
-global using _g840 = CPlusPlusToCSharpConverter.SecondPassRunner;
+global using ConversionLogic = CPlusPlusToCSharpConverter.ConversionLogic;
+global using SecondPassRunner = CPlusPlusToCSharpConverter.SecondPassRunner;
 global using FolderConversion = ConversionProcess;
 global using MessageBoxFx = MsgBox;
 global using TextFinder = CodeSearcher;

@@ -3,7 +3,6 @@ global using App = CPlusPlusToCSharpConverter.App;
 global using BaseForm = DorbevoCopyrightForm;
 global using HighDpiForm = DorbevoCopyrightForm;
 global using EditorHelpBase = DorbevoCopyrightForm;
-global using _g3268 = DorbevoCopyrightForm;
 global using UserSettings = DorbevoUser;
 global using RegKeyForThisApp = DorbevoUser;
 global using EmbeddedResources = DorbevoUser;

@@ -27,8 +27,8 @@ internal static partial class ConversionProcess
 		  string sourcePath = Path.GetFullPath(args[0].Trim());
 		  string dest = Path.GetFullPath(args[1].Trim());
 
-		  _g3622.Copyright_LorriVik_g3626._g1928 = sourcePath;
-		  _g3622.Copyright_LorriVik_g3626._g1929 = dest;
+		  Common.Copyright_LorriVik_g3626._g1928 = sourcePath;
+		  Common.Copyright_LorriVik_g3626._g1929 = dest;
 		  ConvertFolder(true);
 		}
 		else
@@ -43,11 +43,11 @@ internal static partial class ConversionProcess
 			_g855._g859 = Path.GetDirectoryName(sourceFile);
 
 			string sourceFileContents;
-			_g1224._g1235(sourceFile, out sourceFileContents);
-			_g3622.Copyright_LorriVik_g3626._g1937 = sourceFileContents;
+			Utils._g1235(sourceFile, out sourceFileContents);
+			Common.Copyright_LorriVik_g3626._g1937 = sourceFileContents;
 
-			_g3993._g3998(Path.GetFileName(sourceFile), Path.GetDirectoryName(sourceFile), false);
-			_g3993._g3994(dest, _g3622.Copyright_LorriVik_g3626._g1938);
+			SnippetConversion._g3998(Path.GetFileName(sourceFile), Path.GetDirectoryName(sourceFile), false);
+			SnippetConversion._g3994(dest, Common.Copyright_LorriVik_g3626._g1938);
 		  }
 		}
 	  }
@@ -55,75 +55,75 @@ internal static partial class ConversionProcess
 
 	public static void ConvertFolder(bool isSilent)
 	{
-	  _g3622.Copyright_LorriVik_g3626._g1999("");
+	  Common.Copyright_LorriVik_g3626._g1999("");
 
-	  if (_g3622._g3637)
+	  if (Common._g3637)
 	  {
 		return;
 	  }
 
-	  string selectedSourceFolder = _g3622.Copyright_LorriVik_g3626._g1928;
+	  string selectedSourceFolder = Common.Copyright_LorriVik_g3626._g1928;
 
 	  if (selectedSourceFolder.Length == 0)
 	  {
-		if (_g3622._g3628)
+		if (Common._g3628)
 		{
 		  Console.WriteLine("A folder was not specified for the C++ source files.");
 		}
 		else
 		{
-		  Copyright_LorriVik_g3646._g3647("Select a folder for the C++ source files.");
+		  MsgBox._g3647("Select a folder for the C++ source files.");
 
-		  _g3622.Copyright_LorriVik_g3626._g1925();
+		  Common.Copyright_LorriVik_g3626._g1925();
 		}
 		return;
 	  }
 
 	  if (!Directory.Exists(selectedSourceFolder))
 	  {
-		if (_g3622._g3628)
+		if (Common._g3628)
 		{
 		  Console.WriteLine("The C++ source folder specified could not be found.  The source specified was " + selectedSourceFolder + ".");
 		}
 		else
 		{
-		  Copyright_LorriVik_g3646._g3647("The C++ source folder specified could not be found.");
+		  MsgBox._g3647("The C++ source folder specified could not be found.");
 
-		  _g3622.Copyright_LorriVik_g3626._g1925();
+		  Common.Copyright_LorriVik_g3626._g1925();
 		}
 		return;
 	  }
 
-	  string selectedConvFolder = _g3622.Copyright_LorriVik_g3626._g1929;
+	  string selectedConvFolder = Common.Copyright_LorriVik_g3626._g1929;
 
-	  bool keepPrevConvRecord = _g3622._g3640(selectedConvFolder, selectedSourceFolder);
+	  bool keepPrevConvRecord = Common._g3640(selectedConvFolder, selectedSourceFolder);
 
 	  if (!keepPrevConvRecord)
 	  {
-		_g3622.Copyright_LorriVik_g3626.Copyright_LorriVik_g1926();
+		Common.Copyright_LorriVik_g3626.Copyright_LorriVik_g1926();
 		return;
 	  }
 
-	  if (!_g3622._g3628)
+	  if (!Common._g3628)
 	  {
-		_g3622.Copyright_LorriVik_g3626._g1860 = false;
+		Common.Copyright_LorriVik_g3626._g1860 = false;
 	  }
 
-	  if (!_g3622._g3628)
+	  if (!Common._g3628)
 	  {
-		_g3622.Copyright_LorriVik_g3631();
+		Common.Copyright_LorriVik_g3631();
 	  }
 
 	  try
 	  {
-		_g3622._g3637 = true;
+		Common._g3637 = true;
 
-		_g3622.Copyright_LorriVik_g3626._g1999(selectedConvFolder);
+		Common.Copyright_LorriVik_g3626._g1999(selectedConvFolder);
 
-		if (!_g3622._g3628)
+		if (!Common._g3628)
 		{
-		  Copyright_LorriVik_g216.Copyright_LorriVik_g226 = selectedConvFolder;
-		  Copyright_LorriVik_g216._g224 = selectedSourceFolder;
+		  RecentItemSearch.Copyright_LorriVik_g226 = selectedConvFolder;
+		  RecentItemSearch._g224 = selectedSourceFolder;
 		}
 
 		_g2578._g2592();
@@ -134,20 +134,20 @@ internal static partial class ConversionProcess
 
 		for (int i = 0; i < wildCards.Length; i++)
 		{
-		  _g1224._g1240(selectedSourceFolder, "*" + wildCards[i], sourceFiles);
+		  Utils._g1240(selectedSourceFolder, "*" + wildCards[i], sourceFiles);
 		}
 
 		if (sourceFiles.Count == 0)
 		{
-		  if (_g3622._g3628)
+		  if (Common._g3628)
 		  {
 			Console.WriteLine("No C++ source files were found in the folder specified.  The source specified was " + selectedSourceFolder + ".");
 		  }
 		  else
 		  {
-			Copyright_LorriVik_g3646._g3647("No C++ source files were found in the folder specified.");
+			MsgBox._g3647("No C++ source files were found in the folder specified.");
 
-			_g3622.Copyright_LorriVik_g3626._g1925();
+			Common.Copyright_LorriVik_g3626._g1925();
 		  }
 		  return;
 		}
@@ -163,11 +163,11 @@ internal static partial class ConversionProcess
 		  return;
 		}
 
-		_g3622.Copyright_LorriVik_g3626.Copyright_LorriVik_g1886 = false;
+		Common.Copyright_LorriVik_g3626.Copyright_LorriVik_g1886 = false;
 
 		List<string> activeProjectRelativeFileNames = new List<string>();
 
-		_g1224._g1243(selectedSourceFolder, selectedConvFolder, selectedSourceFolder, selectedConvFolder, activeProjectRelativeFileNames);
+		Utils._g1243(selectedSourceFolder, selectedConvFolder, selectedSourceFolder, selectedConvFolder, activeProjectRelativeFileNames);
 
 		_g855._g857 = selectedSourceFolder;
 
@@ -183,7 +183,7 @@ internal static partial class ConversionProcess
 			if (!Copyright_LorriVik_g2356._g2380(sourceFile)) // file is not a header file
 			{
 			  string sourceFileContents;
-			  _g1224._g1235(sourceFile, out sourceFileContents);
+			  Utils._g1235(sourceFile, out sourceFileContents);
 
 			  int includePos = -1;
 
@@ -191,7 +191,7 @@ internal static partial class ConversionProcess
 
 			  // The search restarts one past the last match, so each directive is visited once;
 			  // the loop ends when the search returns -1.
-			  while ((includePos = Copyright_LorriVik_g3001._g3055(sourceFileContents, "#include", includePos + 1, true)) > -1)
+			  while ((includePos = StringUtils._g3055(sourceFileContents, "#include", includePos + 1, true)) > -1)
 			  {
 				if (App._g73)
 				{
@@ -202,7 +202,7 @@ internal static partial class ConversionProcess
 
 				string fileName;
 
-				char fileNameStartChar = Copyright_LorriVik_g3001._g3070(sourceFileContents, fileNameStartPos);
+				char fileNameStartChar = StringUtils._g3070(sourceFileContents, fileNameStartPos);
 				if (fileNameStartChar == '<') // system header file format
 				{
 				  // With this option, angle-bracket includes are not considered.
@@ -246,7 +246,7 @@ internal static partial class ConversionProcess
 				  if (extPos > -1)
 				  {
 					sourceFileNameView = sourceFileNameNoExt.Substring(0, extPos);
-					if (Copyright_LorriVik_g3001._g3030(sourceFileNameView, fileName2))
+					if (StringUtils._g3030(sourceFileNameView, fileName2))
 					{
 					  includedFileNamesKnown.Add(fileName2.ToUpper());
 					}
@@ -278,19 +278,19 @@ internal static partial class ConversionProcess
 			Dictionary<string, string> headerFilesToConvert;
 			_g389._g472(filesWithUnsupportedCode, out headerFilesToConvert);
 
-			_g840._g842(new _g0(selectedSourceFolder, selectedConvFolder, filesWithUnsupportedCode, filesToEncodingsMap, headerFilesToConvert));
+			SecondPassRunner._g842(new ConversionLogic(selectedSourceFolder, selectedConvFolder, filesWithUnsupportedCode, filesToEncodingsMap, headerFilesToConvert));
 
-			_g1224._g1244(selectedConvFolder, activeProjectRelativeFileNames);
+			Utils._g1244(selectedConvFolder, activeProjectRelativeFileNames);
 		  }
 		}
 
 		if (App._g73)
 		{
-		  Copyright_LorriVik_g3646._g3652("The conversion was cancelled.");
+		  MsgBox._g3652("The conversion was cancelled.");
 		  return;
 		}
 
-		Copyright_LorriVik_g3646._g3654();
+		MsgBox._g3654();
 
 		if (!isCPlusPlusCli)
 		{
@@ -301,32 +301,32 @@ internal static partial class ConversionProcess
 		  _g2578._g2589(out vcxprojChangedCount, out vcxprojNotFoundCount, out projectFilesNotMarkedForRemovalCount);
 
 		  // create the VCXPROJ file
-		  _g3269.Copyright_LorriVik_g3316(selectedSourceFolder, selectedConvFolder, vcxprojChangedCount, vcxprojNotFoundCount, projectFilesNotMarkedForRemovalCount);
+		  DorbevoUser.Copyright_LorriVik_g3316(selectedSourceFolder, selectedConvFolder, vcxprojChangedCount, vcxprojNotFoundCount, projectFilesNotMarkedForRemovalCount);
 
 		  if (Options._g233.Copyright_LorriVik_g246)
 		  {
 			// copy all other files except project and solution files to the new directory
 
 			List<string> files = new List<string>();
-			_g1224._g1240(selectedSourceFolder, "*.*", files);
+			Utils._g1240(selectedSourceFolder, "*.*", files);
 			for (int i = 0; i < files.Count; i++)
 			{
 			  string fileFullName = files[i];
 			  // Source files are excluded because their converted versions were already written.
-			  if (!_g1224.Copyright_LorriVik_g1251(sourceFiles, fileFullName)) // source files are not copied
+			  if (!Utils.Copyright_LorriVik_g1251(sourceFiles, fileFullName)) // source files are not copied
 			  {
 				FileInfo fileInfo = new FileInfo(fileFullName);
-				if (!Copyright_LorriVik_g3001._g3030(fileInfo.Extension, ".vcxproj") && !Copyright_LorriVik_g3001._g3030(fileInfo.Extension, ".sln") && !Copyright_LorriVik_g3001._g3030(fileInfo.Extension, ".suo") && !Copyright_LorriVik_g3001._g3030(fileInfo.Extension, ".user") && !Copyright_LorriVik_g3001._g3030(fileInfo.Extension, ".filters"))
+				if (!StringUtils._g3030(fileInfo.Extension, ".vcxproj") && !StringUtils._g3030(fileInfo.Extension, ".sln") && !StringUtils._g3030(fileInfo.Extension, ".suo") && !StringUtils._g3030(fileInfo.Extension, ".user") && !StringUtils._g3030(fileInfo.Extension, ".filters"))
 				{
-				  string convFileFullName = Copyright_LorriVik_g3001._g3048(fileFullName, selectedSourceFolder, selectedConvFolder, false, true, true);
+				  string convFileFullName = StringUtils._g3048(fileFullName, selectedSourceFolder, selectedConvFolder, false, true, true);
 
 				  // When source and target folders coincide the path maps to itself and the copy
 				  // is skipped.
-				  if (!Copyright_LorriVik_g3001._g3030(convFileFullName, files[i])) // no reason to copy a file onto itself
+				  if (!StringUtils._g3030(convFileFullName, files[i])) // no reason to copy a file onto itself
 				  {
 					FileInfo convFileFullNamePathInfo = new FileInfo(convFileFullName);
 					convFileFullNamePathInfo.Directory.Create();
-					_g1224._g1238(fileFullName, convFileFullName);
+					Utils._g1238(fileFullName, convFileFullName);
 				  }
 				}
 			  }
@@ -334,7 +334,7 @@ internal static partial class ConversionProcess
 		  }
 		}
 
-		if (_g3622._g3628)
+		if (Common._g3628)
 		{
 		  Console.WriteLine(_g2578._g2609);
 
@@ -346,19 +346,19 @@ internal static partial class ConversionProcess
 		  {
 			if (!isCPlusPlusCli)
 			{
-			  Copyright_LorriVik_g3646._g3652("The converted source code files have been saved.");
+			  MsgBox._g3652("The converted source code files have been saved.");
 			}
 
-			_g3622.Copyright_LorriVik_g3626._g1914();
+			Common.Copyright_LorriVik_g3626._g1914();
 		  }
 		  if (!isCPlusPlusCli)
 		  {
-			_g3622.Copyright_LorriVik_g3626.Copyright_LorriVik_g1886 = true;
+			Common.Copyright_LorriVik_g3626.Copyright_LorriVik_g1886 = true;
 		  }
 
 		  if (App._g19)
 		  {
-			Copyright_LorriVik_g3646._g3653();
+			MsgBox._g3653();
 		  }
 		}
 	  }
@@ -366,16 +366,16 @@ internal static partial class ConversionProcess
 	  {
 		// Cleared in finally so a failed or cancelled run does not leave the busy flag set and
 		// block later runs.
-		_g3622._g3637 = false;
+		Common._g3637 = false;
 
-		if (!_g3622._g3628)
+		if (!Common._g3628)
 		{
-		  _g3622._g3632();
+		  Common._g3632();
 		}
 
-		if (!_g3622._g3628)
+		if (!Common._g3628)
 		{
-		  _g3622.Copyright_LorriVik_g3626._g1860 = true;
+		  Common.Copyright_LorriVik_g3626._g1860 = true;
 		}
 	  }
 	}
@@ -384,14 +384,14 @@ internal static partial class ConversionProcess
 	{
 	  stopConversion = false;
 
-	  if (_g3622._g3628)
+	  if (Common._g3628)
 	  {
 		Console.WriteLine("First pass...");
 	  }
 
 	  try
 	  {
-		_g3622.Copyright_LorriVik_g3626.Copyright_LorriVik_g1931(sourceFiles.Count);
+		Common.Copyright_LorriVik_g3626.Copyright_LorriVik_g1931(sourceFiles.Count);
 
 		for (int i = 0; i < sourceFiles.Count; i++)
 		{
@@ -418,13 +418,13 @@ internal static partial class ConversionProcess
 			}
 		  }
 
-		  _g3622.Copyright_LorriVik_g3626._g2(sourceFile);
+		  Common.Copyright_LorriVik_g3626._g2(sourceFile);
 
-		  _g3622.Copyright_LorriVik_g3626._g3(i + 1);
+		  Common.Copyright_LorriVik_g3626._g3(i + 1);
 
 		  string sourceFileContents;
 		  Encoding encoding;
-		  _g1224._g1235(sourceFile, out sourceFileContents, out encoding);
+		  Utils._g1235(sourceFile, out sourceFileContents, out encoding);
 
 		  // Dictionary.Add throws on a duplicate path, so each file must appear in sourceFiles
 		  // once.
@@ -439,14 +439,14 @@ internal static partial class ConversionProcess
 		  string indicatorLine;
 		  if (_g389._g429(sourceFileContents, out indicatorLine))
 		  {
-			Copyright_LorriVik_g3646._g3647((Form)_g3622.Copyright_LorriVik_g3626, "C++/CLI code is not handled by this converter.\r\n\r\nC++/CLI is indicated by the line: \r\n\t" + indicatorLine);
+			MsgBox._g3647((Form)Common.Copyright_LorriVik_g3626, "C++/CLI code is not handled by this converter.\r\n\r\nC++/CLI is indicated by the line: \r\n\t" + indicatorLine);
 			stopConversion = true;
 			return;
 		  }
 
 		  _g2993.Copyright_LorriVik_g2996(ref sourceFileContents);
 
-		  List<string> convertedSourceFileLines = new List<string>(Copyright_LorriVik_g3001._g3027(sourceFileContents));
+		  List<string> convertedSourceFileLines = new List<string>(StringUtils._g3027(sourceFileContents));
 
 		  _g389.Copyright_LorriVik_g431(convertedSourceFileLines);
 
@@ -469,9 +469,9 @@ internal static partial class ConversionProcess
 	  }
 	  finally
 	  {
-		if (!_g3622._g3628)
+		if (!Common._g3628)
 		{
-		  _g3622.Copyright_LorriVik_g3626._g1932();
+		  Common.Copyright_LorriVik_g3626._g1932();
 		}
 	  }
 	}
@@ -494,17 +494,17 @@ internal static partial class ConversionProcess
 	{
 	  cancelled = false;
 
-	  List<string> omitFiles = _g3269._g3308(sourceFolder);
+	  List<string> omitFiles = DorbevoUser._g3308(sourceFolder);
 
 	  RemoveFiles(sourceFiles, omitFiles);
 
-	  if (!_g3622._g3628)
+	  if (!Common._g3628)
 	  {
 		if (!isSilent)
 		{
-		  using (_g1340 filesToOmitForm = new _g1340(sourceFolder, sourceFiles, omitFiles))
+		  using (frmCPPFileSelection filesToOmitForm = new frmCPPFileSelection(sourceFolder, sourceFiles, omitFiles))
 		  {
-			filesToOmitForm.ShowDialog(_g3622.Copyright_LorriVik_g3626);
+			filesToOmitForm.ShowDialog(Common.Copyright_LorriVik_g3626);
 
 			// The user's choices replace the lists only when confirmed, but the omit list is saved
 			// either way before a cancel returns.
@@ -514,7 +514,7 @@ internal static partial class ConversionProcess
 			  omitFiles = filesToOmitForm.FilesToOmit;
 			}
 
-			_g3269._g3309(sourceFolder, omitFiles);
+			DorbevoUser._g3309(sourceFolder, omitFiles);
 
 			if (!filesToOmitForm.Copyright_LorriVik_g1346)
 			{
@@ -562,7 +562,7 @@ internal static partial class ConversionProcess
 
 	  bool lastLineWasMultilineMacro = false;
 
-	  bool isConversionProgress = _g1189._g1205;
+	  bool isConversionProgress = ConversionProcessRecorder._g1205;
 	  string line2 = "";
 
 	  int index = -1;
@@ -602,23 +602,23 @@ internal static partial class ConversionProcess
 
 		  if (isConversionProgress)
 		  {
-			_g1189._g1207(baseSourceFileLine, "PreprocessorPass", fileName, false);
+			ConversionProcessRecorder._g1207(baseSourceFileLine, "PreprocessorPass", fileName, false);
 		  }
 
 		  isProcessOnlyEnd = false;
 
 		  // Marker handling: Start begins an ignored region, Suspend Start/Suspend End pause and
 		  // resume it for a nested header, and End closes it after the current line is counted.
-		  if (!isProcessOnlyStart && (_g2979._g2987(baseSourceFileLine, "Dorbevo Process Only Start")))
+		  if (!isProcessOnlyStart && (StringUtils._g2987(baseSourceFileLine, "Dorbevo Process Only Start")))
 		  {
 			isProcessOnlyStart = true;
 		  }
-		  else if (isProcessOnlyStartSuspended && (_g2979._g2987(baseSourceFileLine, "Dorbevo Process Only Suspend End")))
+		  else if (isProcessOnlyStartSuspended && (StringUtils._g2987(baseSourceFileLine, "Dorbevo Process Only Suspend End")))
 		  {
 			isProcessOnlyStartSuspended = false;
 			isProcessOnlyStart = true;
 		  }
-		  else if (isProcessOnlyStart && (_g2979._g2987(baseSourceFileLine, "Dorbevo Process Only End")))
+		  else if (isProcessOnlyStart && (StringUtils._g2987(baseSourceFileLine, "Dorbevo Process Only End")))
 		  {
 			isProcessOnlyEnd = true;
 		  }
@@ -627,7 +627,7 @@ internal static partial class ConversionProcess
 			isProcessOnlyStart = false;
 			isProcessOnlyStartSuspended = true;
 		  }
-		  else if (_g2979._g2987(baseSourceFileLine, "Dorbevo Header File End"))
+		  else if (StringUtils._g2987(baseSourceFileLine, "Dorbevo Header File End"))
 		  {
 			if (callStackFiles.Count > 0)
 			{
@@ -643,7 +643,7 @@ internal static partial class ConversionProcess
 			guessLinesRemoved++;
 		  }
 
-		  if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(baseSourceFileLine, 0, _g127._g128, true, true, true)) // is a marker comment line
+		  if (StringUtils.Copyright_LorriVik_g3031(baseSourceFileLine, 0, _g127._g128, true, true, true)) // is a marker comment line
 		  {
 			markerLinesRemoved++;
 		  }
@@ -673,14 +673,14 @@ internal static partial class ConversionProcess
 			  bool isMultilineMacro = lastLineWasMultilineMacro;
 			  lastLineWasMultilineMacro = false;
 			  bool isErrorLine = false;
-			  if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(baseSourceFileLine, 0, '#', true)) // is a preprocessor line
+			  if (StringUtils.Copyright_LorriVik_g3031(baseSourceFileLine, 0, '#', true)) // is a preprocessor line
 			  {
-				while (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "# ", true, true, true)) // remove extra whitespace between # and preprocessor command
+				while (StringUtils.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "# ", true, true, true)) // remove extra whitespace between # and preprocessor command
 				{
-				  baseSourceFileLine = Copyright_LorriVik_g3001._g3048(baseSourceFileLine, "# ", "#", false, false, true);
+				  baseSourceFileLine = StringUtils._g3048(baseSourceFileLine, "# ", "#", false, false, true);
 				}
 
-				baseSourceFileLine = Copyright_LorriVik_g3001._g3049(baseSourceFileLine, "_DEBUG", "DEBUG", true, true);
+				baseSourceFileLine = StringUtils._g3049(baseSourceFileLine, "_DEBUG", "DEBUG", true, true);
 
 				// "#pragma once" lines are dropped.
 				if (baseSourceFileLine.Trim() == "#pragma once")
@@ -689,10 +689,10 @@ internal static partial class ConversionProcess
 				}
 
 				// check for possible multiple #define statements
-				while (Copyright_LorriVik_g3001._g3058(baseSourceFileLine.TrimStart(System.Array.Empty<char>()), "#define", -1, true) > 0)
+				while (StringUtils._g3058(baseSourceFileLine.TrimStart(System.Array.Empty<char>()), "#define", -1, true) > 0)
 				{
-				  int pos2 = Copyright_LorriVik_g3001._g3058(baseSourceFileLine, "#define", -1, true);
-				  lines.Insert(index + 1, Copyright_LorriVik_g3001._g3023(baseSourceFileLine) + baseSourceFileLine.Substring(pos2).Trim()); // place a copy of what's left to be processed as a new line
+				  int pos2 = StringUtils._g3058(baseSourceFileLine, "#define", -1, true);
+				  lines.Insert(index + 1, StringUtils._g3023(baseSourceFileLine) + baseSourceFileLine.Substring(pos2).Trim()); // place a copy of what's left to be processed as a new line
 				  baseSourceFileLine = baseSourceFileLine.Substring(0, pos2).TrimEnd(System.Array.Empty<char>());
 				  line2 = baseSourceFileLine;
 				}
@@ -716,10 +716,10 @@ internal static partial class ConversionProcess
 				  continue;
 				}
 
-				Copyright_LorriVik_g3001._g3057(ref baseSourceFileLine);
+				StringUtils._g3057(ref baseSourceFileLine);
 
 				// #include files processing
-				if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#include", true, true, true))
+				if (StringUtils.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#include", true, true, true))
 				{
 				  findEndifClass.Copyright_LorriVik_g2866(ref baseSourceFileLine, null, out _);
 				  findEndifClass._g2867(ref baseSourceFileLine, null, out _);
@@ -756,7 +756,7 @@ internal static partial class ConversionProcess
 				{
 				  _g127._g140(lines, index);
 				}
-				else if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#error", true, true, true))
+				else if (StringUtils.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#error", true, true, true))
 				{
 				  isErrorLine = true;
 				}
@@ -765,16 +765,16 @@ internal static partial class ConversionProcess
 				{
 				  // ifDefCount tracks nesting depth so defines can be tied to the conditional
 				  // block they appear in; #elif/#else/#endif close the current branch first.
-				  if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#if", true, true, true))
+				  if (StringUtils.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#if", true, true, true))
 				  {
 					ifDefCount++;
 				  }
-				  else if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#elif", true, true, true) || baseSourceFileLine.Trim() == "#else")
+				  else if (StringUtils.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#elif", true, true, true) || baseSourceFileLine.Trim() == "#else")
 				  {
 					findEndifClass._g2862(ifDefCount);
 					findEndifClass._g2863(ifDefCount);
 				  }
-				  else if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#endif", true, true, true))
+				  else if (StringUtils.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#endif", true, true, true))
 				  {
 					findEndifClass._g2862(ifDefCount);
 					findEndifClass._g2863(ifDefCount);
@@ -783,12 +783,12 @@ internal static partial class ConversionProcess
 				  }
 
 				  // #define files processing
-				  if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#define ", true, true, true))
+				  if (StringUtils.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#define ", true, true, true))
 				  {
-					int definePos = _g2979._g2990(baseSourceFileLine, "#define ");
+					int definePos = StringUtils._g2990(baseSourceFileLine, "#define ");
 					string defineConvLine = baseSourceFileLine.Substring(definePos + "#define ".Length).Trim();
 
-					string defineName = _g2389._g2399(defineConvLine, 0);
+					string defineName = StringUtils._g2399(defineConvLine, 0);
 					if (!_g389._g437(defineConvLine, defineName, findEndifClass, isProcessOnlyStart, ifDefCount, true))
 					{
 					  // A bare "#define NAME" is stored with an empty value; a name followed only
@@ -846,7 +846,7 @@ internal static partial class ConversionProcess
 		{
 		  if (!isProcessOnlyStart)
 		  {
-			_g2578._g2602(sb, _g2577.Task, "The following line could not be converted:"); // unable to convert.
+			_g2578._g2602(sb, NoteCategory.Task, "The following line could not be converted:"); // unable to convert.
 			sb.Append("\r\n" + line2);
 		  }
 		}
@@ -858,7 +858,7 @@ internal static partial class ConversionProcess
 
 	  if (isConversionProgress)
 	  {
-		_g1189.Copyright_LorriVik_g1206(fileName, Environment.TickCount - startTick, "PP");
+		ConversionProcessRecorder.Copyright_LorriVik_g1206(fileName, Environment.TickCount - startTick, "PP");
 	  }
 
 	  return sb.ToString();
@@ -868,7 +868,7 @@ internal static partial class ConversionProcess
 	{
 	  cancelled = false;
 
-	  if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "#include", true, true, true))
+	  if (StringUtils.Copyright_LorriVik_g3031(line, 0, "#include", true, true, true))
 	  {
 		string filePathName = line.Trim().Substring("#include".Length).Trim();
 
@@ -905,7 +905,7 @@ internal static partial class ConversionProcess
 
 		if (Copyright_LorriVik_g2356._g2373(filePathName))
 		{
-		  _g2578.Copyright_LorriVik_g2601(_g365.FollowingIncludeDirectiveIgnored);
+		  _g2578.Copyright_LorriVik_g2601(ConversionNote.FollowingIncludeDirectiveIgnored);
 		  line = _g127._g138(line);
 		  return;
 		}
@@ -925,7 +925,7 @@ internal static partial class ConversionProcess
 		  }
 		}
 
-		bool isSameName = Copyright_LorriVik_g3001._g3030(sourceFileName, includeFileName);
+		bool isSameName = StringUtils._g3030(sourceFileName, includeFileName);
 
 		string fileExt;
 		string fileNameNoExt = Copyright_LorriVik_g2356.Copyright_LorriVik_g2388(filePathName, out fileExt);
@@ -979,7 +979,7 @@ internal static partial class ConversionProcess
 		if (!foundFile)
 		{
 		  // relative path that has moved up (outside of the project folder)
-		  if ((sourceFolder.Length > 0) && _g2979._g2985(filePathName, ".."))
+		  if ((sourceFolder.Length > 0) && StringUtils._g2985(filePathName, ".."))
 		  {
 			string file2 = Path.GetFullPath(Path.Combine(sourceFolder, filePathName));
 			if ((file2.Length > 0) && File.Exists(file2))
@@ -992,18 +992,18 @@ internal static partial class ConversionProcess
 
 		if (!foundFile)
 		{
-		  foreach (string directory in _g3329.Copyright_LorriVik_g3441)
+		  foreach (string directory in WelvaRex.Copyright_LorriVik_g3441)
 		  {
 			string directory2 = directory.TrimEnd('\\').TrimEnd('/');
 
-			if (_g2979._g2985(directory2, ".."))
+			if (StringUtils._g2985(directory2, ".."))
 			{
 			  directory2 = Path.GetFullPath(Path.Combine(sourceFolder, directory2));
 			}
 			if (Directory.Exists(directory2))
 			{
 			  // relative path that has moved up (outside of the project folder)
-			  if (_g2979._g2985(filePathName, ".."))
+			  if (StringUtils._g2985(filePathName, ".."))
 			  {
 				string file2 = Path.GetFullPath(Path.Combine(directory2, filePathName));
 				if ((file2.Length > 0) && File.Exists(file2))
@@ -1050,7 +1050,7 @@ internal static partial class ConversionProcess
 		  // instead of prompting.
 		  if (!Options._g807.Copyright_LorriVik_g831)
 		  {
-			_g2578.Copyright_LorriVik_g2601(_g365.FollowingIncludeDirectiveIgnored);
+			_g2578.Copyright_LorriVik_g2601(ConversionNote.FollowingIncludeDirectiveIgnored);
 			line = _g127._g138(line);
 			return;
 		  }
@@ -1112,15 +1112,15 @@ internal static partial class ConversionProcess
 
 			string filter = fileNameNoExt + "|" + fileNameNoExt;
 
-			fullPath = _g3622._g3643(dialogTitle, filter, userFileExt, _g855.Copyright_LorriVik_g861, "", _g3622.Copyright_LorriVik_g3626);
+			fullPath = Common._g3643(dialogTitle, filter, userFileExt, _g855.Copyright_LorriVik_g861, "", Common.Copyright_LorriVik_g3626);
 			if (fullPath.Length > 0)
 			{
 			  FileInfo fileSelected = new FileInfo(fullPath);
-			  if (Copyright_LorriVik_g3001._g3030(fileSelected.Name, fileNameNoExt))
+			  if (StringUtils._g3030(fileSelected.Name, fileNameNoExt))
 			  {
 				if (Copyright_LorriVik_g2356.Copyright_LorriVik_g2386(fullPath))
 				{
-				  if (!Copyright_LorriVik_g3646._g3648(_g3622.Copyright_LorriVik_g3626, "The header file selected is located in a system header file folder (" + fullPath + ") and will be ignored.  Would you like to continue searching for a non-system version of " + fileNameNoExt + "?", true))
+				  if (!MsgBox._g3648(Common.Copyright_LorriVik_g3626, "The header file selected is located in a system header file folder (" + fullPath + ") and will be ignored.  Would you like to continue searching for a non-system version of " + fileNameNoExt + "?", true))
 				  {
 					line = "ignore";
 					return;
@@ -1136,18 +1136,18 @@ internal static partial class ConversionProcess
 			  }
 			  else
 			  {
-				Copyright_LorriVik_g3646._g3647("The header file selected (" + fileSelected.Name + ") does not match the include file you need to find (" + fileNameNoExt + ").");
+				MsgBox._g3647("The header file selected (" + fileSelected.Name + ") does not match the include file you need to find (" + fileNameNoExt + ").");
 			  }
 			}
 			else
 			{
-			  if (!Copyright_LorriVik_g3646._g3648(_g3622.Copyright_LorriVik_g3626, "Continue the conversion?", true))
+			  if (!MsgBox._g3648(Common.Copyright_LorriVik_g3626, "Continue the conversion?", true))
 			  {
 				cancelled = true;
 				return;
 			  }
 			  Copyright_LorriVik_g2356._g2372(filePathName); // record that user doesn't know where this is
-			  _g2578.Copyright_LorriVik_g2601(_g365.FollowingIncludeDirectiveIgnored);
+			  _g2578.Copyright_LorriVik_g2601(ConversionNote.FollowingIncludeDirectiveIgnored);
 			  line = _g127._g138(line);
 			  return;
 			}
@@ -1219,10 +1219,10 @@ internal static partial class ConversionProcess
 		callStackFiles.Push(fileNameFullPathInfo);
 
 		string sourceFileContents;
-		_g1224._g1235(fullPath, out sourceFileContents);
+		Utils._g1235(fullPath, out sourceFileContents);
 
 		_g2993.Copyright_LorriVik_g2996(ref sourceFileContents);
-		List<string> convertedSourceFileLines = new List<string>(Copyright_LorriVik_g3001._g3027(sourceFileContents));
+		List<string> convertedSourceFileLines = new List<string>(StringUtils._g3027(sourceFileContents));
 
 		_g389.Copyright_LorriVik_g431(convertedSourceFileLines);
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System;
 
 
-partial class _g2265 : _g3268
+partial class _g2265 : DorbevoCopyrightForm
 {
 
 	#region Constructors
@@ -37,18 +37,18 @@ partial class _g2265 : _g3268
 		lsvClasses.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 
 
-		classListColumns = new ElvaLin_g3736(lsvClasses, this);
-		memberListColumns = new ElvaLin_g3736(lsvMembers, this);
+		classListColumns = new ListViewColumnResizer(lsvClasses, this);
+		memberListColumns = new ListViewColumnResizer(lsvMembers, this);
 
 		#endregion
 
 
-		_g3750.ElvaLin_g3761(this);
+		WindowSettings.ElvaLin_g3761(this);
 
-		// These fields refer to whatever dictionaries _g3329 exposes, so edits here act on those
-		// objects directly; Cancel does not roll them back unless _g3329 hands out copies.
-		typeReplacements = _g3329._g3388;
-		memberReplacements = _g3329._g3385;
+		// These fields refer to whatever dictionaries WelvaRex exposes, so edits here act on those
+		// objects directly; Cancel does not roll them back unless WelvaRex hands out copies.
+		typeReplacements = WelvaRex._g3388;
+		memberReplacements = WelvaRex._g3385;
 		FillList();
 
 		// Nothing is selected yet, so every button that acts on a selection starts disabled; only
@@ -71,7 +71,7 @@ partial class _g2265 : _g3268
 	/// Keyed by original type name; each list holds that type's member replacements in the order
 	/// they were added or edited.
 	/// </summary>
-	private readonly Dictionary<string, List<ElvaLin_g2536>> memberReplacements;
+	private readonly Dictionary<string, List<MemberReplacement>> memberReplacements;
 	private readonly Dictionary<string, string> typeReplacements;
 
 	#endregion
@@ -100,7 +100,7 @@ partial class _g2265 : _g3268
 	{
 		base.OnHelpButtonClicked(e);
 
-		_g3622._g3634("type-and-member-replacements");
+		Common._g3634("type-and-member-replacements");
 
 		// Cancel the help request so the form does not enter context-help mode after the help
 		// topic has been opened.
@@ -118,8 +118,8 @@ partial class _g2265 : _g3268
 	/// </summary>
 	private void OnClick_OK(object sender, System.EventArgs e)
 	{
-		_g3329._g3389(typeReplacements);
-		_g3329.ElvaLin_g3386(memberReplacements);
+		WelvaRex._g3389(typeReplacements);
+		WelvaRex.ElvaLin_g3386(memberReplacements);
 
 		_g714._g724();
 
@@ -154,7 +154,7 @@ partial class _g2265 : _g3268
 
 	private void OnClick_AddClass(object sender, System.EventArgs e)
 	{
-		using (_g2297 f = new _g2297("", "", typeReplacements))
+		using (frmTypeReplacement f = new frmTypeReplacement("", "", typeReplacements))
 		{
 			if (f.ShowDialog(this) == DialogResult.OK)
 			{
@@ -178,7 +178,7 @@ partial class _g2265 : _g3268
 				// not lose its member replacements.
 				if (!memberReplacements.ContainsKey(newClassName))
 				{
-					memberReplacements.Add(newClassName, new List<ElvaLin_g2536>());
+					memberReplacements.Add(newClassName, new List<MemberReplacement>());
 				}
 			}
 		}
@@ -205,7 +205,7 @@ partial class _g2265 : _g3268
 			{
 				if (memberReplacements[className].Count > 0)
 				{
-					if (!ElvaLin_g3646._g3648(this, "There are replacements specified for this class - are you sure you want to delete it?", true))
+					if (!MsgBox._g3648(this, "There are replacements specified for this class - are you sure you want to delete it?", true))
 					{
 						return;
 					}
@@ -254,7 +254,7 @@ partial class _g2265 : _g3268
 				oldReplacementName = "";
 			}
 
-			using (_g2297 f = new _g2297(className, oldReplacementName, typeReplacements))
+			using (frmTypeReplacement f = new frmTypeReplacement(className, oldReplacementName, typeReplacements))
 			{
 				if (f.ShowDialog(this) == DialogResult.OK)
 				{
@@ -290,13 +290,13 @@ partial class _g2265 : _g3268
 						{
 							if (memberReplacements.ContainsKey(className))
 							{
-								List<ElvaLin_g2536> oldMemberList = memberReplacements[className];
+								List<MemberReplacement> oldMemberList = memberReplacements[className];
 								memberReplacements.Add(newClassName, oldMemberList);
 								memberReplacements.Remove(className);
 							}
 							else
 							{
-								memberReplacements.Add(newClassName, new List<ElvaLin_g2536>());
+								memberReplacements.Add(newClassName, new List<MemberReplacement>());
 							}
 						}
 						return true;
@@ -331,11 +331,11 @@ partial class _g2265 : _g3268
 		{
 			string className = lsvClasses.SelectedItems[0].Text;
 
-			using (_g1694 f = new _g1694(true, null, className, memberReplacements))
+			using (frmMemberReplacement f = new frmMemberReplacement(true, null, className, memberReplacements))
 			{
 				if (f.ShowDialog(this) == DialogResult.OK)
 				{
-					ElvaLin_g2536 newMemberData = f._g1699;
+					MemberReplacement newMemberData = f._g1699;
 
 					// The else branch covers types whose member list was never created, such as
 					// types loaded without an entry in the member map.
@@ -345,7 +345,7 @@ partial class _g2265 : _g3268
 					}
 					else
 					{
-						memberReplacements.Add(className, new List<ElvaLin_g2536>() { newMemberData });
+						memberReplacements.Add(className, new List<MemberReplacement>() { newMemberData });
 					}
 
 					AddMemberDataToList(newMemberData);
@@ -358,7 +358,7 @@ partial class _g2265 : _g3268
 	/// Tag holds the data object itself, so delete and edit find the list entry by reference rather
 	/// than by displayed text.
 	/// </summary>
-	private void AddMemberDataToList(ElvaLin_g2536 memberData)
+	private void AddMemberDataToList(MemberReplacement memberData)
 	{
 		ListViewItem item = new ListViewItem();
 		item.Text = memberData._g2537;
@@ -388,7 +388,7 @@ partial class _g2265 : _g3268
 			{
 				if (lsvMembers.SelectedItems.Count > 0)
 				{
-					ElvaLin_g2536 memberData = (ElvaLin_g2536)lsvMembers.SelectedItems[0].Tag;
+					MemberReplacement memberData = (MemberReplacement)lsvMembers.SelectedItems[0].Tag;
 					if (memberData != null)
 					{
 						memberReplacements[className].Remove(memberData);
@@ -424,7 +424,7 @@ partial class _g2265 : _g3268
 
 			if (memberReplacements.ContainsKey(className))
 			{
-				foreach (ElvaLin_g2536 memberData in memberReplacements[className])
+				foreach (MemberReplacement memberData in memberReplacements[className])
 				{
 					AddMemberDataToList(memberData);
 				}
@@ -444,17 +444,17 @@ partial class _g2265 : _g3268
 
 			// Assumes a member row is selected; the Edit button is enabled only then, but a
 			// double-click with no selection reaches this line too.
-			ElvaLin_g2536 selectedMember = (ElvaLin_g2536)lsvMembers.SelectedItems[0].Tag;
+			MemberReplacement selectedMember = (MemberReplacement)lsvMembers.SelectedItems[0].Tag;
 
 			int selectedMemberIndex = memberReplacements[className].IndexOf(selectedMember);
 
-			using (_g1694 f = new _g1694(false, selectedMember, className, memberReplacements))
+			using (frmMemberReplacement f = new frmMemberReplacement(false, selectedMember, className, memberReplacements))
 			{
 				if (f.ShowDialog(this) == DialogResult.OK)
 				{
 					memberReplacements[className].RemoveAt(selectedMemberIndex);
 
-					ElvaLin_g2536 newMemberData = f._g1699;
+					MemberReplacement newMemberData = f._g1699;
 
 					if (selectedMemberIndex == memberReplacements[className].Count)
 					{
@@ -510,8 +510,8 @@ partial class _g2265 : _g3268
 
 	#region Column Widget Settings
 
-	private readonly ElvaLin_g3736 classListColumns;
-	private readonly ElvaLin_g3736 memberListColumns;
+	private readonly ListViewColumnResizer classListColumns;
+	private readonly ListViewColumnResizer memberListColumns;
 
 	/// <summary>
 	/// Column widths are set here once at load, before any resize has been allowed to adjust them.
@@ -534,9 +534,9 @@ partial class _g2265 : _g3268
 	{
 		base.OnFormClosing(e);
 
-		// Called before the form closes so that the counterpart of the constructor's _g3750 call
+		// Called before the form closes so that the counterpart of the constructor's WindowSettings call
 		// runs on every close path, OK or Cancel.
-		_g3750._g3762(this);
+		WindowSettings._g3762(this);
 	}
 
 

@@ -45,34 +45,34 @@ internal static partial class _g3489
         }
         if (App._g48)
         {
-            _g3507.Add(new _g3524("int", _g212.Int, isProperty: false));
-            _g3507.Add(new _g3524("len", _g212.Int, isProperty: false));
-            _g3507.Add(new _g3524("find", _g212.Int, isProperty: true));
-            _g3507.Add(new _g3524("rfind", _g212.Int, isProperty: true));
+            _g3507.Add(new _g3524("int", PrimitiveType.Int, isProperty: false));
+            _g3507.Add(new _g3524("len", PrimitiveType.Int, isProperty: false));
+            _g3507.Add(new _g3524("find", PrimitiveType.Int, isProperty: true));
+            _g3507.Add(new _g3524("rfind", PrimitiveType.Int, isProperty: true));
         }
         if (_g3528)
         {
-            _g3507.Add(new _g3524("Count", _g212.Int, isProperty: true));
-            _g3507.Add(new _g3524("ToInt16", _g212.Short, isProperty: true));
-            _g3507.Add(new _g3524("ToInt32", _g212.Int, isProperty: true));
-            _g3507.Add(new _g3524("ToInt64", _g212.Long, isProperty: true));
-            _g3507.Add(new _g3524("ToUInt16", _g212.UnsignedShort, isProperty: true));
-            _g3507.Add(new _g3524("ToUInt32", _g212.UnsignedInt, isProperty: true));
-            _g3507.Add(new _g3524("ToUInt64", _g212.UnsignedLong, isProperty: true));
-            _g3507.Add(new _g3524("IndexOf", _g212.Int, isProperty: true));
-            _g3507.Add(new _g3524("IndexOfAny", _g212.Int, isProperty: true));
-            _g3507.Add(new _g3524("LastIndexOf", _g212.Int, isProperty: true));
-            _g3507.Add(new _g3524("LastIndexOfAny", _g212.Int, isProperty: true));
+            _g3507.Add(new _g3524("Count", PrimitiveType.Int, isProperty: true));
+            _g3507.Add(new _g3524("ToInt16", PrimitiveType.Short, isProperty: true));
+            _g3507.Add(new _g3524("ToInt32", PrimitiveType.Int, isProperty: true));
+            _g3507.Add(new _g3524("ToInt64", PrimitiveType.Long, isProperty: true));
+            _g3507.Add(new _g3524("ToUInt16", PrimitiveType.UnsignedShort, isProperty: true));
+            _g3507.Add(new _g3524("ToUInt32", PrimitiveType.UnsignedInt, isProperty: true));
+            _g3507.Add(new _g3524("ToUInt64", PrimitiveType.UnsignedLong, isProperty: true));
+            _g3507.Add(new _g3524("IndexOf", PrimitiveType.Int, isProperty: true));
+            _g3507.Add(new _g3524("IndexOfAny", PrimitiveType.Int, isProperty: true));
+            _g3507.Add(new _g3524("LastIndexOf", PrimitiveType.Int, isProperty: true));
+            _g3507.Add(new _g3524("LastIndexOfAny", PrimitiveType.Int, isProperty: true));
         }
         if (App._g40)
         {
-            _g3507.Add(new _g3524("Asc", _g212.Int, isProperty: false));
-            _g3507.Add(new _g3524("AscW", _g212.Int, isProperty: false));
-            _g3507.Add(new _g3524("Len", _g212.Int, isProperty: false));
-            _g3507.Add(new _g3524("InStr", _g212.Int, isProperty: false));
-            _g3507.Add(new _g3524("InStrRev", _g212.Int, isProperty: false));
-            _g3507.Add(new _g3524("LBound", _g212.Int, isProperty: false));
-            _g3507.Add(new _g3524("UBound", _g212.Int, isProperty: false));
+            _g3507.Add(new _g3524("Asc", PrimitiveType.Int, isProperty: false));
+            _g3507.Add(new _g3524("AscW", PrimitiveType.Int, isProperty: false));
+            _g3507.Add(new _g3524("Len", PrimitiveType.Int, isProperty: false));
+            _g3507.Add(new _g3524("InStr", PrimitiveType.Int, isProperty: false));
+            _g3507.Add(new _g3524("InStrRev", PrimitiveType.Int, isProperty: false));
+            _g3507.Add(new _g3524("LBound", PrimitiveType.Int, isProperty: false));
+            _g3507.Add(new _g3524("UBound", PrimitiveType.Int, isProperty: false));
         }
         if (App._g48)
         {
@@ -114,19 +114,19 @@ internal static partial class _g3489
         }
         if (App._g45)
         {
-            _g3507.Add(new _g3524("std.stoi", _g212.Int, isProperty: false));
-            _g3507.Add(new _g3524("std.stoll", _g212.Long, isProperty: false));
-            _g3507.Add(new _g3524("std.stoul", _g212.UnsignedInt, isProperty: false));
-            _g3507.Add(new _g3524("std.stoull", _g212.UnsignedLong, isProperty: false));
+            _g3507.Add(new _g3524("std.stoi", PrimitiveType.Int, isProperty: false));
+            _g3507.Add(new _g3524("std.stoll", PrimitiveType.Long, isProperty: false));
+            _g3507.Add(new _g3524("std.stoul", PrimitiveType.UnsignedInt, isProperty: false));
+            _g3507.Add(new _g3524("std.stoull", PrimitiveType.UnsignedLong, isProperty: false));
         }
         if (App.Copyright_LorriVik_g31)
         {
-            _g3507.Add(new _g3524("DateTimeHelperClass.CurrentUnixTimeMillis", _g212.Long, isProperty: false));
+            _g3507.Add(new _g3524("DateTimeHelperClass.CurrentUnixTimeMillis", PrimitiveType.Long, isProperty: false));
         }
         if (App._g37 || App._g34)
         {
-            _g3507.Add(new _g3524("length", _g212.Int, isProperty: true));
-            _g3507.Add(new _g3524("size", _g212.Int, isProperty: true));
+            _g3507.Add(new _g3524("length", PrimitiveType.Int, isProperty: true));
+            _g3507.Add(new _g3524("size", PrimitiveType.Int, isProperty: true));
         }
         // Everything below this return is registered only when the flag tested here is set.
         // Entries for any other language must be added above this line, or they are never
@@ -138,24 +138,24 @@ internal static partial class _g3489
         // substring goes into both string method lists, so the call counts as a string with or
         // without arguments.
         Copyright_LorriVik_g3506.Add("length");
-        _g3507.Add(new _g3524("length", _g212.Int, isProperty: true));
-        _g3507.Add(new _g3524("size", _g212.Int, isProperty: true));
-        _g3507.Add(new _g3524("getLength", _g212.Int, isProperty: true));
-        _g3507.Add(new _g3524("Integer.valueOf", _g212.Int, isProperty: false));
-        _g3507.Add(new _g3524("Short.valueOf", _g212.Short, isProperty: false));
-        _g3507.Add(new _g3524("Long.valueOf", _g212.Long, isProperty: false));
-        _g3507.Add(new _g3524("parseInt", _g212.Int, isProperty: true));
-        _g3507.Add(new _g3524("parseShort", _g212.Short, isProperty: true));
-        _g3507.Add(new _g3524("parseLong", _g212.Long, isProperty: true));
+        _g3507.Add(new _g3524("length", PrimitiveType.Int, isProperty: true));
+        _g3507.Add(new _g3524("size", PrimitiveType.Int, isProperty: true));
+        _g3507.Add(new _g3524("getLength", PrimitiveType.Int, isProperty: true));
+        _g3507.Add(new _g3524("Integer.valueOf", PrimitiveType.Int, isProperty: false));
+        _g3507.Add(new _g3524("Short.valueOf", PrimitiveType.Short, isProperty: false));
+        _g3507.Add(new _g3524("Long.valueOf", PrimitiveType.Long, isProperty: false));
+        _g3507.Add(new _g3524("parseInt", PrimitiveType.Int, isProperty: true));
+        _g3507.Add(new _g3524("parseShort", PrimitiveType.Short, isProperty: true));
+        _g3507.Add(new _g3524("parseLong", PrimitiveType.Long, isProperty: true));
         // The unsigned parse names are added only when this second flag is set as well.
         if (App.Copyright_LorriVik_g46)
         {
-            _g3507.Add(new _g3524("parseUInt", _g212.UnsignedInt, isProperty: true));
-            _g3507.Add(new _g3524("parseUShort", _g212.UnsignedShort, isProperty: true));
-            _g3507.Add(new _g3524("parseULong", _g212.UnsignedLong, isProperty: true));
+            _g3507.Add(new _g3524("parseUInt", PrimitiveType.UnsignedInt, isProperty: true));
+            _g3507.Add(new _g3524("parseUShort", PrimitiveType.UnsignedShort, isProperty: true));
+            _g3507.Add(new _g3524("parseULong", PrimitiveType.UnsignedLong, isProperty: true));
         }
-        _g3507.Add(new _g3524("indexOf", _g212.Int, isProperty: true));
-        _g3507.Add(new _g3524("lastIndexOf", _g212.Int, isProperty: true));
+        _g3507.Add(new _g3524("indexOf", PrimitiveType.Int, isProperty: true));
+        _g3507.Add(new _g3524("lastIndexOf", PrimitiveType.Int, isProperty: true));
         _g3509.Add("trim");
         _g3509.Add("toLowerCase");
         _g3509.Add("toUpperCase");
@@ -188,7 +188,7 @@ internal static partial class _g3489
     {
         // The parse runs with negation and the false form both disallowed. A character needs the
         // parsed type to map to Char with no modifiers and no suffix left over.
-        if (_g3120(expression, out var result, out var modifiers, out var suffix, permitNegation: false, permitFalse: false) && _g3564(result) == _g212.Char && modifiers.Length == 0 && suffix.Length == 0)
+        if (_g3120(expression, out var result, out var modifiers, out var suffix, permitNegation: false, permitFalse: false) && _g3564(result) == PrimitiveType.Char && modifiers.Length == 0 && suffix.Length == 0)
         {
             return true;
         }
@@ -202,25 +202,25 @@ internal static partial class _g3489
     /// </summary>
     private static bool _g3537(string expression)
     {
-        if (Copyright_LorriVik_g3001._g3033(expression))
+        if (StringUtils._g3033(expression))
         {
             return true;
         }
         if (App._g49)
         {
-            if (Copyright_LorriVik_g3001._g3034(expression))
+            if (StringUtils._g3034(expression))
             {
                 return true;
             }
             // Case must match under App._g40 and is ignored otherwise. The qualified forms need a
             // '.' and must be strictly longer than the qualified name, so the name alone does not
             // count.
-            if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(expression, 0, "ChrW", sentenceCase: false, permitEqualSign: false, ignoreCase: !App._g40) || (expression.IndexOf('.') > -1 && expression.Length > "Microsoft.VisualBasic.Strings.ChrW".Length && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(expression, 0, "Microsoft.VisualBasic.Strings.ChrW", sentenceCase: false, permitEqualSign: false, !App._g40)) || (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(expression, 0, "Chr", sentenceCase: false, permitEqualSign: false, !App._g40) || (expression.IndexOf('.') > -1 && expression.Length > "Microsoft.VisualBasic.Strings.Chr".Length && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(expression, 0, "Microsoft.VisualBasic.Strings.Chr", sentenceCase: false, permitEqualSign: false, !App._g40))))
+            if (StringUtils.Copyright_LorriVik_g3031(expression, 0, "ChrW", sentenceCase: false, permitEqualSign: false, ignoreCase: !App._g40) || (expression.IndexOf('.') > -1 && expression.Length > "Microsoft.VisualBasic.Strings.ChrW".Length && StringUtils.Copyright_LorriVik_g3031(expression, 0, "Microsoft.VisualBasic.Strings.ChrW", sentenceCase: false, permitEqualSign: false, !App._g40)) || (StringUtils.Copyright_LorriVik_g3031(expression, 0, "Chr", sentenceCase: false, permitEqualSign: false, !App._g40) || (expression.IndexOf('.') > -1 && expression.Length > "Microsoft.VisualBasic.Strings.Chr".Length && StringUtils.Copyright_LorriVik_g3031(expression, 0, "Microsoft.VisualBasic.Strings.Chr", sentenceCase: false, permitEqualSign: false, !App._g40))))
             {
                 return true;
             }
         }
-        if (_g2979._g2984(expression, ']') || (App._g40 && _g2979._g2984(expression, ')')))
+        if (StringUtils._g2984(expression, ']') || (App._g40 && StringUtils._g2984(expression, ')')))
         {
             // num marks where the final bracket group opens. A value of 0 or less is refused,
             // since the indexed text before it would be empty.
@@ -240,7 +240,7 @@ internal static partial class _g3489
                     {
                         foreach (string item in _g3509)
                         {
-                            if (Copyright_LorriVik_g3001._g3032(p, -1, "." + item, sentenceCase: false, ignoreCase: false, permitEqualSign: false))
+                            if (StringUtils._g3032(p, -1, "." + item, sentenceCase: false, ignoreCase: false, permitEqualSign: false))
                             {
                                 return false;
                             }
@@ -256,13 +256,13 @@ internal static partial class _g3489
             {
                 // A ControlChars member followed by .ToString() is a string. It is refused before
                 // the prefix test below would call it a character.
-                if (_g2979._g2987(expression, ".ToString()"))
+                if (StringUtils._g2987(expression, ".ToString()"))
                 {
                     return false;
                 }
                 // CrLf and NewLine hold two characters, so they are strings, and _g3542 reports
                 // them as such. Every other ControlChars member counts as a character.
-                if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(expression, 0, "Microsoft.VisualBasic.ControlChars.", sentenceCase: false, permitEqualSign: false, ignoreCase: false) && !Copyright_LorriVik_g3001._g3030(expression, "Microsoft.VisualBasic.ControlChars.CrLf") && !Copyright_LorriVik_g3001._g3030(expression, "Microsoft.VisualBasic.ControlChars.NewLine"))
+                if (StringUtils.Copyright_LorriVik_g3031(expression, 0, "Microsoft.VisualBasic.ControlChars.", sentenceCase: false, permitEqualSign: false, ignoreCase: false) && !StringUtils._g3030(expression, "Microsoft.VisualBasic.ControlChars.CrLf") && !StringUtils._g3030(expression, "Microsoft.VisualBasic.ControlChars.NewLine"))
                 {
                     return true;
                 }
@@ -272,7 +272,7 @@ internal static partial class _g3489
                 int num2 = _g165._g178(expression, expression.Length - 1);
                 // num2 - 1 is the last position before the opening bracket, so ".Chars" must end
                 // exactly there.
-                if (num2 > -1 && Copyright_LorriVik_g3001._g3032(expression, num2 - 1, ".Chars", ignoreCase: true, sentenceCase: true, permitEqualSign: true))
+                if (num2 > -1 && StringUtils._g3032(expression, num2 - 1, ".Chars", ignoreCase: true, sentenceCase: true, permitEqualSign: true))
                 {
                     return true;
                 }
@@ -282,11 +282,11 @@ internal static partial class _g3489
                 int num3 = _g165._g178(expression, expression.Length - 1);
                 if (num3 > -1)
                 {
-                    if (App.Copyright_LorriVik_g51 && Copyright_LorriVik_g3001._g3032(expression, num3 - 1, ".charAt", ignoreCase: true, sentenceCase: true, permitEqualSign: true))
+                    if (App.Copyright_LorriVik_g51 && StringUtils._g3032(expression, num3 - 1, ".charAt", ignoreCase: true, sentenceCase: true, permitEqualSign: true))
                     {
                         return true;
                     }
-                    if (App._g49 && Copyright_LorriVik_g3001._g3032(expression, num3 - 1, ".Chars", ignoreCase: true, sentenceCase: true, permitEqualSign: true))
+                    if (App._g49 && StringUtils._g3032(expression, num3 - 1, ".Chars", ignoreCase: true, sentenceCase: true, permitEqualSign: true))
                     {
                         return true;
                     }
@@ -294,15 +294,15 @@ internal static partial class _g3489
                 if (_g3528 && expression.IndexOf('(') > -1)
                 {
                     bool flag = false;
-                    if (_g2979._g2985(expression, "System.Char.ToUpper(") || _g2979._g2985(expression, "System.Char.ToLower("))
+                    if (StringUtils._g2985(expression, "System.Char.ToUpper(") || StringUtils._g2985(expression, "System.Char.ToLower("))
                     {
                         flag = true;
                     }
-                    else if (_g2979._g2985(expression, "char.ToUpper(") || _g2979._g2985(expression, "char.ToLower("))
+                    else if (StringUtils._g2985(expression, "char.ToUpper(") || StringUtils._g2985(expression, "char.ToLower("))
                     {
                         flag = true;
                     }
-                    else if (_g2979._g2985(expression, "Char.ToUpper(") || _g2979._g2985(expression, "Char.ToLower(") || _g2979._g2985(expression, "Character.ToUpper(") || _g2979._g2985(expression, "Character.ToLower("))
+                    else if (StringUtils._g2985(expression, "Char.ToUpper(") || StringUtils._g2985(expression, "Char.ToLower(") || StringUtils._g2985(expression, "Character.ToUpper(") || StringUtils._g2985(expression, "Character.ToLower("))
                     {
                         flag = true;
                     }
@@ -333,7 +333,7 @@ internal static partial class _g3489
         while (_g3179._g3252(expression))
         {
             expression = expression.Substring(1, expression.Length - 2).Trim();
-            if (App._g45 && _g2979._g2983(expression, '*'))
+            if (App._g45 && StringUtils._g2983(expression, '*'))
             {
                 expression = expression.TrimStart('*', ' ');
             }
@@ -352,13 +352,13 @@ internal static partial class _g3489
         {
             return true;
         }
-        if (App._g40 && (_g2979._g2985(expression, "IsNothing(") || _g2979._g2985(expression, "IsDBNull(") || _g2979._g2985(expression, "IsNumeric(") || _g2979._g2985(expression, "IsError(") || _g2979._g2985(expression, "IsDate(") || _g2979._g2985(expression, "IsArray(") || _g2979._g2985(expression, "IsReference(")))
+        if (App._g40 && (StringUtils._g2985(expression, "IsNothing(") || StringUtils._g2985(expression, "IsDBNull(") || StringUtils._g2985(expression, "IsNumeric(") || StringUtils._g2985(expression, "IsError(") || StringUtils._g2985(expression, "IsDate(") || StringUtils._g2985(expression, "IsArray(") || StringUtils._g2985(expression, "IsReference(")))
         {
             return true;
         }
         if (!ignoreOperators)
         {
-            if (App._g49 && _g2979._g2985(expression, "TypeOf "))
+            if (App._g49 && StringUtils._g2985(expression, "TypeOf "))
             {
                 return true;
             }
@@ -368,7 +368,7 @@ internal static partial class _g3489
                 // The search loops run while the hit index is above 0, so a word at position 0
                 // ends the search: a binary operator needs a left operand. A hit at the last
                 // character has no right operand and is skipped.
-                while ((num = Copyright_LorriVik_g3001._g3054(expression, "is", num + 1, sentenceCase: false)) > 0)
+                while ((num = StringUtils._g3054(expression, "is", num + 1, sentenceCase: false)) > 0)
                 {
                     if (num >= expression.Length - 1)
                     {
@@ -380,7 +380,7 @@ internal static partial class _g3489
                     // whole yields its branches. The operator itself must not sit inside round
                     // brackets. Under App._g48, no "else" may be found from the operator on, since
                     // that marks a conditional expression.
-                    if ((num2 <= -1 || _g165._g184(expression, num2, _g163.Round)) && !_g165._g184(expression, num, _g163.Round) && (!App._g48 || Copyright_LorriVik_g3001._g3055(expression, "else", num, sentenceCase: true) == -1))
+                    if ((num2 <= -1 || _g165._g184(expression, num2, BracketType.Round)) && !_g165._g184(expression, num, BracketType.Round) && (!App._g48 || StringUtils._g3055(expression, "else", num, sentenceCase: true) == -1))
                     {
                         return true;
                     }
@@ -389,34 +389,34 @@ internal static partial class _g3489
             if (App.Copyright_LorriVik_g51)
             {
                 int num3 = -1;
-                while ((num3 = Copyright_LorriVik_g3001._g3054(expression, "instanceof", num3 + 1, sentenceCase: false)) > 0)
+                while ((num3 = StringUtils._g3054(expression, "instanceof", num3 + 1, sentenceCase: false)) > 0)
                 {
                     if (num3 >= expression.Length - 1)
                     {
                         continue;
                     }
                     int num4 = expression.IndexOf('?', num3 + 1);
-                    if ((num4 <= -1 || _g165._g184(expression, num4, _g163.Round)) && !_g165._g184(expression, num3, _g163.Round))
+                    if ((num4 <= -1 || _g165._g184(expression, num4, BracketType.Round)) && !_g165._g184(expression, num3, BracketType.Round))
                     {
                         return true;
                     }
                 }
             }
-            if (App._g48 && _g2979._g2985(expression, "isinstance("))
+            if (App._g48 && StringUtils._g2985(expression, "isinstance("))
             {
                 return true;
             }
             if (App._g30)
             {
                 int num5 = -1;
-                while ((num5 = Copyright_LorriVik_g3001._g3054(expression, "is @not", num5 + 1, sentenceCase: false)) > 0)
+                while ((num5 = StringUtils._g3054(expression, "is @not", num5 + 1, sentenceCase: false)) > 0)
                 {
                     if (num5 >= expression.Length - 1)
                     {
                         continue;
                     }
                     int index = expression.IndexOf('?', num5 + 1);
-                    if ((index <= -1 || _g165._g184(expression, index, _g163.Round)) && !_g165._g184(expression, num5, _g163.Round))
+                    if ((index <= -1 || _g165._g184(expression, index, BracketType.Round)) && !_g165._g184(expression, num5, BracketType.Round))
                     {
                         return true;
                     }
@@ -425,14 +425,14 @@ internal static partial class _g3489
             else if (App._g52 || App._g48)
             {
                 int num6 = -1;
-                while ((num6 = Copyright_LorriVik_g3001._g3054(expression, "is not", num6 + 1, sentenceCase: false)) > 0)
+                while ((num6 = StringUtils._g3054(expression, "is not", num6 + 1, sentenceCase: false)) > 0)
                 {
                     if (num6 >= expression.Length - 1)
                     {
                         continue;
                     }
                     int num7 = expression.IndexOf('?', num6 + 1);
-                    if ((num7 <= -1 || _g165._g184(expression, num7, _g163.Round)) && !_g165._g184(expression, num6, _g163.Round) && (!App._g48 || Copyright_LorriVik_g3001._g3055(expression, "else", num6, sentenceCase: true) == -1))
+                    if ((num7 <= -1 || _g165._g184(expression, num7, BracketType.Round)) && !_g165._g184(expression, num6, BracketType.Round) && (!App._g48 || StringUtils._g3055(expression, "else", num6, sentenceCase: true) == -1))
                     {
                         return true;
                     }
@@ -441,14 +441,14 @@ internal static partial class _g3489
             if (App._g48)
             {
                 int num8 = -1;
-                while ((num8 = Copyright_LorriVik_g3001._g3054(expression, "in", num8 + 1, sentenceCase: false)) > 0)
+                while ((num8 = StringUtils._g3054(expression, "in", num8 + 1, sentenceCase: false)) > 0)
                 {
                     if (num8 >= expression.Length - 1)
                     {
                         continue;
                     }
                     int num9 = expression.IndexOf('?', num8 + 1);
-                    if ((num9 <= -1 || _g165._g184(expression, num9, _g163.Round)) && !_g165._g184(expression, num8, _g163.Round) && Copyright_LorriVik_g3001._g3055(expression, "else", num8, sentenceCase: true) == -1)
+                    if ((num9 <= -1 || _g165._g184(expression, num9, BracketType.Round)) && !_g165._g184(expression, num8, BracketType.Round) && StringUtils._g3055(expression, "else", num8, sentenceCase: true) == -1)
                     {
                         return true;
                     }
@@ -457,27 +457,27 @@ internal static partial class _g3489
             if (App._g49)
             {
                 int num10 = -1;
-                while ((num10 = Copyright_LorriVik_g3001._g3054(expression, "Is", num10 + 1, sentenceCase: false)) > 0)
+                while ((num10 = StringUtils._g3054(expression, "Is", num10 + 1, sentenceCase: false)) > 0)
                 {
                     if (num10 >= expression.Length - 1)
                     {
                         continue;
                     }
                     int num11 = expression.IndexOf('?', num10 + 1);
-                    if ((num11 <= -1 || _g165._g184(expression, num11, _g163.Round)) && !_g165._g184(expression, num10, _g163.Round))
+                    if ((num11 <= -1 || _g165._g184(expression, num11, BracketType.Round)) && !_g165._g184(expression, num10, BracketType.Round))
                     {
                         return true;
                     }
                 }
                 num10 = -1;
-                while ((num10 = Copyright_LorriVik_g3001._g3054(expression, "IsNot", num10 + 1, sentenceCase: false)) > 0)
+                while ((num10 = StringUtils._g3054(expression, "IsNot", num10 + 1, sentenceCase: false)) > 0)
                 {
                     if (num10 >= expression.Length - 1)
                     {
                         continue;
                     }
                     int num12 = expression.IndexOf('?', num10 + 1);
-                    if ((num12 <= -1 || _g165._g184(expression, num12, _g163.Round)) && !_g165._g184(expression, num10, _g163.Round))
+                    if ((num12 <= -1 || _g165._g184(expression, num12, BracketType.Round)) && !_g165._g184(expression, num10, BracketType.Round))
                     {
                         return true;
                     }
@@ -486,7 +486,7 @@ internal static partial class _g3489
             if (App._g40)
             {
                 int num13 = -1;
-                while ((num13 = Copyright_LorriVik_g3001._g3054(expression, '=', num13 + 1)) > 0)
+                while ((num13 = StringUtils._g3054(expression, '=', num13 + 1)) > 0)
                 {
                     // ':=' and '=>' contain '=' but are not comparisons, and an '=' inside curly
                     // braces is passed over too. Reading num13 - 1 stays in range because the loop
@@ -496,7 +496,7 @@ internal static partial class _g3489
                         continue;
                     }
                     int num14 = expression.IndexOf('?', num13 + 1);
-                    if ((num14 <= -1 || _g165._g184(expression, num14, _g163.Round)) && !_g165._g184(expression, num13, _g163.Round) && !_g165._g184(expression, num13, _g163.Curly))
+                    if ((num14 <= -1 || _g165._g184(expression, num14, BracketType.Round)) && !_g165._g184(expression, num13, BracketType.Round) && !_g165._g184(expression, num13, BracketType.Curly))
                     {
                         return true;
                     }
@@ -505,34 +505,34 @@ internal static partial class _g3489
             else
             {
                 int num15 = -1;
-                while ((num15 = Copyright_LorriVik_g3001._g3054(expression, "==", num15 + 1, sentenceCase: false)) > 0)
+                while ((num15 = StringUtils._g3054(expression, "==", num15 + 1, sentenceCase: false)) > 0)
                 {
                     if (num15 >= expression.Length - 1)
                     {
                         continue;
                     }
                     int num16 = expression.IndexOf('?', num15 + 1);
-                    if ((num16 <= -1 || _g165._g184(expression, num16, _g163.Round)) && !_g165._g184(expression, num15, _g163.Round))
+                    if ((num16 <= -1 || _g165._g184(expression, num16, BracketType.Round)) && !_g165._g184(expression, num15, BracketType.Round))
                     {
                         return true;
                     }
                 }
                 num15 = -1;
-                while ((num15 = Copyright_LorriVik_g3001._g3054(expression, "!=", num15 + 1, sentenceCase: false)) > 0)
+                while ((num15 = StringUtils._g3054(expression, "!=", num15 + 1, sentenceCase: false)) > 0)
                 {
                     if (num15 >= expression.Length - 1)
                     {
                         continue;
                     }
                     int num17 = expression.IndexOf('?', num15 + 1);
-                    if ((num17 <= -1 || _g165._g184(expression, num17, _g163.Round)) && !_g165._g184(expression, num15, _g163.Round))
+                    if ((num17 <= -1 || _g165._g184(expression, num17, BracketType.Round)) && !_g165._g184(expression, num15, BracketType.Round))
                     {
                         return true;
                     }
                 }
             }
             int num18 = -1;
-            while ((num18 = Copyright_LorriVik_g3001._g3054(expression, '<', num18 + 1)) > 0)
+            while ((num18 = StringUtils._g3054(expression, '<', num18 + 1)) > 0)
             {
                 if (num18 >= expression.Length - 1)
                 {
@@ -547,13 +547,13 @@ internal static partial class _g3489
                     continue;
                 }
                 int num19 = expression.IndexOf('?', num18 + 1);
-                if ((num19 <= -1 || _g165._g184(expression, num19, _g163.Round)) && !_g165._g184(expression, num18, _g163.Round) && _g165._g195(expression, num18) == -1)
+                if ((num19 <= -1 || _g165._g184(expression, num19, BracketType.Round)) && !_g165._g184(expression, num18, BracketType.Round) && _g165._g195(expression, num18) == -1)
                 {
                     return true;
                 }
             }
             int num20 = -1;
-            while ((num20 = Copyright_LorriVik_g3001._g3054(expression, '>', num20 + 1)) > 0)
+            while ((num20 = StringUtils._g3054(expression, '>', num20 + 1)) > 0)
             {
                 if (num20 >= expression.Length - 1)
                 {
@@ -570,7 +570,7 @@ internal static partial class _g3489
                     continue;
                 }
                 int num21 = expression.IndexOf('?', num20 + 1);
-                if ((num21 <= -1 || _g165._g184(expression, num21, _g163.Round)) && !_g165._g184(expression, num20, _g163.Round) && _g165.Copyright_LorriVik_g196(expression, num20) == -1)
+                if ((num21 <= -1 || _g165._g184(expression, num21, BracketType.Round)) && !_g165._g184(expression, num20, BracketType.Round) && _g165.Copyright_LorriVik_g196(expression, num20) == -1)
                 {
                     return true;
                 }
@@ -578,7 +578,7 @@ internal static partial class _g3489
         }
         // This test is reached also when ignoreOperators is set; in that case only the leading
         // '!', the Is... calls and this test apply.
-        if (Copyright_LorriVik_g3001._g3035(expression))
+        if (StringUtils._g3035(expression))
         {
             return true;
         }
@@ -617,13 +617,13 @@ internal static partial class _g3489
                 {
                     if (App._g40)
                     {
-                        if (!Copyright_LorriVik_g3001._g3032(p, -1, "." + item, sentenceCase: false, ignoreCase: false, permitEqualSign: false))
+                        if (!StringUtils._g3032(p, -1, "." + item, sentenceCase: false, ignoreCase: false, permitEqualSign: false))
                         {
                             continue;
                         }
                         return true;
                     }
-                    if (_g2979._g2987(p, "." + item))
+                    if (StringUtils._g2987(p, "." + item))
                     {
                         return true;
                     }
@@ -636,7 +636,7 @@ internal static partial class _g3489
             {
                 // Skip unless the expression ends in '.' plus this name. Under App._g40 this is
                 // tested through _g3032 with case kept, otherwise by _g2987.
-                if ((!App._g40 || !Copyright_LorriVik_g3001._g3032(expression, -1, "." + item2, sentenceCase: false, ignoreCase: false, permitEqualSign: false)) && (App._g40 || !_g2979._g2987(expression, "." + item2)))
+                if ((!App._g40 || !StringUtils._g3032(expression, -1, "." + item2, sentenceCase: false, ignoreCase: false, permitEqualSign: false)) && (App._g40 || !StringUtils._g2987(expression, "." + item2)))
                 {
                     continue;
                 }
@@ -655,7 +655,7 @@ internal static partial class _g3489
 
     public static bool Copyright_LorriVik_g3541(string expression)
     {
-        if (_g3120(expression, out var result, out var modifiers, out var suffix, permitNegation: false, permitFalse: false) && _g3564(result) == _g212.String && modifiers.Length == 0 && suffix.Length == 0)
+        if (_g3120(expression, out var result, out var modifiers, out var suffix, permitNegation: false, permitFalse: false) && _g3564(result) == PrimitiveType.String && modifiers.Length == 0 && suffix.Length == 0)
         {
             return true;
         }
@@ -668,23 +668,23 @@ internal static partial class _g3489
     /// </summary>
     private static bool _g3542(string expression)
     {
-        if (Copyright_LorriVik_g3001._g3037(expression))
+        if (StringUtils._g3037(expression))
         {
             return true;
         }
-        if (App._g48 && _g2979._g2985(expression, "str("))
+        if (App._g48 && StringUtils._g2985(expression, "str("))
         {
             return true;
         }
         // '::' is read as '.', so "std::string(" and "std.string(" both match; the expression must
         // end in ')'.
-        if (App._g45 && _g2979._g2984(expression, ')') && (_g2979._g2985(expression.Replace("::", "."), "std.string(") || _g2979._g2985(expression.Replace("::", "."), "std.wstring(")))
+        if (App._g45 && StringUtils._g2984(expression, ')') && (StringUtils._g2985(expression.Replace("::", "."), "std.string(") || StringUtils._g2985(expression.Replace("::", "."), "std.wstring(")))
         {
             return true;
         }
         if (App._g30)
         {
-            if (_g2979._g2985(expression, "NameOf("))
+            if (StringUtils._g2985(expression, "NameOf("))
             {
                 // NameOf counts only when its bracket closes at the last character, so the call
                 // spans the whole expression.
@@ -695,7 +695,7 @@ internal static partial class _g3489
                 }
             }
         }
-        else if (App._g29 && _g2979._g2985(expression, "nameof("))
+        else if (App._g29 && StringUtils._g2985(expression, "nameof("))
         {
             int num2 = expression.IndexOf('(');
             if (_g165._g173(expression, num2) == expression.Length - 1)
@@ -703,25 +703,25 @@ internal static partial class _g3489
                 return true;
             }
         }
-        if (_g2979._g2984(expression, ')') && _g2979._g2985(expression, HelperClasses.StringFunctionsClassName))
+        if (StringUtils._g2984(expression, ')') && StringUtils._g2985(expression, HelperClasses.StringFunctionsClassName))
         {
-            if (_g2979._g2985(expression, HelperClasses.StringFunctionsClassName + ".ChangeCharacter("))
+            if (StringUtils._g2985(expression, HelperClasses.StringFunctionsClassName + ".ChangeCharacter("))
             {
                 return true;
             }
-            if (_g2979._g2985(expression, HelperClasses.StringFunctionsClassName + ".StrChr("))
+            if (StringUtils._g2985(expression, HelperClasses.StringFunctionsClassName + ".StrChr("))
             {
                 return true;
             }
-            if (_g2979._g2985(expression, HelperClasses.StringFunctionsClassName + ".StrRChr("))
+            if (StringUtils._g2985(expression, HelperClasses.StringFunctionsClassName + ".StrRChr("))
             {
                 return true;
             }
-            if (_g2979._g2985(expression, HelperClasses.StringFunctionsClassName + ".StrStr("))
+            if (StringUtils._g2985(expression, HelperClasses.StringFunctionsClassName + ".StrStr("))
             {
                 return true;
             }
-            if (_g2979._g2985(expression, HelperClasses.StringFunctionsClassName + ".StrTok("))
+            if (StringUtils._g2985(expression, HelperClasses.StringFunctionsClassName + ".StrTok("))
             {
                 return true;
             }
@@ -730,14 +730,14 @@ internal static partial class _g3489
         {
             if (expression.IndexOf('.') == -1)
             {
-                if (Copyright_LorriVik_g3001._g3030(expression, "vbCrLf") || Copyright_LorriVik_g3001._g3030(expression, "vbNewLine") || Copyright_LorriVik_g3001._g3030(expression, "vbLf") || Copyright_LorriVik_g3001._g3030(expression, "vbCr") || Copyright_LorriVik_g3001._g3030(expression, "vbFormFeed") || Copyright_LorriVik_g3001._g3030(expression, "vbBack") || Copyright_LorriVik_g3001._g3030(expression, "vbNullChar") || Copyright_LorriVik_g3001._g3030(expression, "vbTab") || Copyright_LorriVik_g3001._g3030(expression, "vbVerticalTab"))
+                if (StringUtils._g3030(expression, "vbCrLf") || StringUtils._g3030(expression, "vbNewLine") || StringUtils._g3030(expression, "vbLf") || StringUtils._g3030(expression, "vbCr") || StringUtils._g3030(expression, "vbFormFeed") || StringUtils._g3030(expression, "vbBack") || StringUtils._g3030(expression, "vbNullChar") || StringUtils._g3030(expression, "vbTab") || StringUtils._g3030(expression, "vbVerticalTab"))
                 {
                     return true;
                 }
             }
             else
             {
-                if (_g2979._g2985(expression, "My.MyApplication"))
+                if (StringUtils._g2985(expression, "My.MyApplication"))
                 {
                     switch (expression)
                     {
@@ -753,11 +753,11 @@ internal static partial class _g3489
                             return true;
                     }
                 }
-                if (_g2979._g2985(expression, "Microsoft.VisualBasic."))
+                if (StringUtils._g2985(expression, "Microsoft.VisualBasic."))
                 {
-                    if (_g2979._g2985(expression, "Microsoft.VisualBasic.Strings."))
+                    if (StringUtils._g2985(expression, "Microsoft.VisualBasic.Strings."))
                     {
-                        switch (_g2389._g2398(expression.Substring("Microsoft.VisualBasic.Strings.".Length)))
+                        switch (StringUtils._g2398(expression.Substring("Microsoft.VisualBasic.Strings.".Length)))
                         {
                             case "Left":
                             case "Trim":
@@ -772,11 +772,11 @@ internal static partial class _g3489
                     }
                     // These are the two ControlChars members that the character test leaves out;
                     // here they are taken as strings.
-                    if (Copyright_LorriVik_g3001._g3030(expression, "Microsoft.VisualBasic.ControlChars.CrLf") || Copyright_LorriVik_g3001._g3030(expression, "Microsoft.VisualBasic.ControlChars.NewLine"))
+                    if (StringUtils._g3030(expression, "Microsoft.VisualBasic.ControlChars.CrLf") || StringUtils._g3030(expression, "Microsoft.VisualBasic.ControlChars.NewLine"))
                     {
                         return true;
                     }
-                    if (_g2979._g2985(expression, "Microsoft.VisualBasic.Constants.") && (Copyright_LorriVik_g3001._g3030(expression, "Microsoft.VisualBasic.Constants.vbCrLf") || Copyright_LorriVik_g3001._g3030(expression, "Microsoft.VisualBasic.Constants.vbNewLine") || Copyright_LorriVik_g3001._g3030(expression, "Microsoft.VisualBasic.Constants.vbLf") || Copyright_LorriVik_g3001._g3030(expression, "Microsoft.VisualBasic.Constants.vbCr") || Copyright_LorriVik_g3001._g3030(expression, "Microsoft.VisualBasic.Constants.vbFormFeed") || Copyright_LorriVik_g3001._g3030(expression, "Microsoft.VisualBasic.Constants.vbBack") || Copyright_LorriVik_g3001._g3030(expression, "Microsoft.VisualBasic.Constants.vbNullChar") || Copyright_LorriVik_g3001._g3030(expression, "Microsoft.VisualBasic.Constants.vbTab") || Copyright_LorriVik_g3001._g3030(expression, "Microsoft.VisualBasic.Constants.vbVerticalTab")))
+                    if (StringUtils._g2985(expression, "Microsoft.VisualBasic.Constants.") && (StringUtils._g3030(expression, "Microsoft.VisualBasic.Constants.vbCrLf") || StringUtils._g3030(expression, "Microsoft.VisualBasic.Constants.vbNewLine") || StringUtils._g3030(expression, "Microsoft.VisualBasic.Constants.vbLf") || StringUtils._g3030(expression, "Microsoft.VisualBasic.Constants.vbCr") || StringUtils._g3030(expression, "Microsoft.VisualBasic.Constants.vbFormFeed") || StringUtils._g3030(expression, "Microsoft.VisualBasic.Constants.vbBack") || StringUtils._g3030(expression, "Microsoft.VisualBasic.Constants.vbNullChar") || StringUtils._g3030(expression, "Microsoft.VisualBasic.Constants.vbTab") || StringUtils._g3030(expression, "Microsoft.VisualBasic.Constants.vbVerticalTab")))
                     {
                         return true;
                     }
@@ -807,7 +807,7 @@ internal static partial class _g3489
         }
         // These two names end in ".Text", which is in _g3508. They are refused here, before the
         // property test below would report them as strings.
-        if ((App._g43 || App._g40) && _g2979._g2985(expression, "System") && (expression == "System.Text" || expression == "System.Drawing.Text"))
+        if ((App._g43 || App._g40) && StringUtils._g2985(expression, "System") && (expression == "System.Text" || expression == "System.Drawing.Text"))
         {
             return false;
         }
@@ -816,19 +816,19 @@ internal static partial class _g3489
             // These are argument-less calls to _g3509 names; calls with arguments are matched
             // against _g3510 further down. Trim, TrimEnd, TrimStart and ToString are in both
             // lists, so either call form is found.
-            if (_g2979._g2987(expression, "()"))
+            if (StringUtils._g2987(expression, "()"))
             {
                 foreach (string item in _g3509)
                 {
                     if (App._g40)
                     {
-                        if (!Copyright_LorriVik_g3001._g3032(expression, -1, "." + item + "()", sentenceCase: false, ignoreCase: false, permitEqualSign: false))
+                        if (!StringUtils._g3032(expression, -1, "." + item + "()", sentenceCase: false, ignoreCase: false, permitEqualSign: false))
                         {
                             continue;
                         }
                         return true;
                     }
-                    if (_g2979._g2987(expression, "." + item + "()"))
+                    if (StringUtils._g2987(expression, "." + item + "()"))
                     {
                         return true;
                     }
@@ -855,13 +855,13 @@ internal static partial class _g3489
                 {
                     if (App._g40)
                     {
-                        if (!Copyright_LorriVik_g3001._g3032(text, -1, "." + item2, sentenceCase: false, ignoreCase: false, permitEqualSign: false))
+                        if (!StringUtils._g3032(text, -1, "." + item2, sentenceCase: false, ignoreCase: false, permitEqualSign: false))
                         {
                             continue;
                         }
                         return true;
                     }
-                    if (_g2979._g2987(text, "." + item2))
+                    if (StringUtils._g2987(text, "." + item2))
                     {
                         return true;
                     }
@@ -872,7 +872,7 @@ internal static partial class _g3489
         {
             foreach (string item3 in _g3508)
             {
-                if ((!App._g40 || !Copyright_LorriVik_g3001._g3032(expression, -1, "." + item3, sentenceCase: false, ignoreCase: false, permitEqualSign: false)) && (App._g40 || !_g2979._g2987(expression, "." + item3)))
+                if ((!App._g40 || !StringUtils._g3032(expression, -1, "." + item3, sentenceCase: false, ignoreCase: false, permitEqualSign: false)) && (App._g40 || !StringUtils._g2987(expression, "." + item3)))
                 {
                     continue;
                 }
@@ -922,9 +922,9 @@ internal static partial class _g3489
     /// Finds an integer type from a shift operator outside brackets, or failing that from _g2657.
     /// For empty input it returns false with foundType None.
     /// </summary>
-    private static bool _g3545(string expression, bool ignoreShifts, ref _g212 overallType, out _g212 foundType)
+    private static bool _g3545(string expression, bool ignoreShifts, ref PrimitiveType overallType, out PrimitiveType foundType)
     {
-        foundType = _g212.None;
+        foundType = PrimitiveType.None;
         if (expression.Length == 0)
         {
             return false;
@@ -937,9 +937,9 @@ internal static partial class _g3489
                 // Unlike the operator loops in _g3539, this loop also accepts a hit at index 0.
                 // Pairs inside round or square brackets belong to a sub-expression and are passed
                 // over.
-                while ((num = Copyright_LorriVik_g3001._g3054(expression, ">>", num + 1, sentenceCase: false)) > -1)
+                while ((num = StringUtils._g3054(expression, ">>", num + 1, sentenceCase: false)) > -1)
                 {
-                    if (_g165._g184(expression, num, _g163.Round) || _g165._g184(expression, num, _g163.Square) || _g165.Copyright_LorriVik_g196(expression, num) != -1)
+                    if (_g165._g184(expression, num, BracketType.Round) || _g165._g184(expression, num, BracketType.Square) || _g165.Copyright_LorriVik_g196(expression, num) != -1)
                     {
                         continue;
                     }
@@ -954,10 +954,10 @@ internal static partial class _g3489
                             return false;
                         }
                     }
-                    foundType = _g212.Int;
+                    foundType = PrimitiveType.Int;
                     // overallType keeps the first type any call reported; later calls only fill
                     // foundType.
-                    if (overallType == _g212.None)
+                    if (overallType == PrimitiveType.None)
                     {
                         overallType = foundType;
                     }
@@ -967,14 +967,14 @@ internal static partial class _g3489
             if (expression.IndexOf('<') > -1)
             {
                 int num2 = -1;
-                while ((num2 = Copyright_LorriVik_g3001._g3054(expression, "<<", num2 + 1, sentenceCase: false)) > -1)
+                while ((num2 = StringUtils._g3054(expression, "<<", num2 + 1, sentenceCase: false)) > -1)
                 {
-                    if (_g165._g184(expression, num2, _g163.Round) || _g165._g184(expression, num2, _g163.Square) || _g165._g195(expression, num2) != -1)
+                    if (_g165._g184(expression, num2, BracketType.Round) || _g165._g184(expression, num2, BracketType.Square) || _g165._g195(expression, num2) != -1)
                     {
                         continue;
                     }
-                    foundType = _g212.Int;
-                    if (overallType == _g212.None)
+                    foundType = PrimitiveType.Int;
+                    if (overallType == PrimitiveType.None)
                     {
                         overallType = foundType;
                     }
@@ -984,7 +984,7 @@ internal static partial class _g3489
         }
         if (_g2653._g2657(expression, out foundType))
         {
-            if (overallType == _g212.None)
+            if (overallType == PrimitiveType.None)
             {
                 overallType = foundType;
             }

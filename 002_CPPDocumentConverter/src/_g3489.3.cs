@@ -10,32 +10,32 @@ internal static partial class _g3489
 	/// Checks run in a fixed order and the first match wins. For example, "Math.PI" returns Double
 	/// before the generic Math call handling is tried.
 	/// </summary>
-	private static _g212 Copyright_LorriVik_g3586(string expression, bool isQueryExpression)
+	private static PrimitiveType Copyright_LorriVik_g3586(string expression, bool isQueryExpression)
 	{
 		if (_g3539(expression, isQueryExpression))
-			return _g212.Boolean;
+			return PrimitiveType.Boolean;
 		if (_g3542(expression))
-			return _g212.String;
+			return PrimitiveType.String;
 		if (_g3537(expression))
-			return _g212.Char;
-		_g212 valueType = _g212.None;
-		if (_g3545(expression, isQueryExpression, ref valueType, out _g212 _))
+			return PrimitiveType.Char;
+		PrimitiveType valueType = PrimitiveType.None;
+		if (_g3545(expression, isQueryExpression, ref valueType, out PrimitiveType _))
 			return valueType;
-		_g212 valueType2;
+		PrimitiveType valueType2;
 		if (_g2653._g2655(expression, out valueType2))
 		{
-			if (valueType2 != _g212.None)
+			if (valueType2 != PrimitiveType.None)
 				return valueType2;
 			return Copyright_LorriVik_g3571(expression);
 		}
 		// IndexOf('.') > 0 requires text before the dot. Only the exact IntPtr and UIntPtr forms
 		// are mapped; other ".Zero" members fall through.
-		if (_g3555 && expression.IndexOf('.') > 0 && _g2979._g2987(expression, ".Zero"))
+		if (_g3555 && expression.IndexOf('.') > 0 && StringUtils._g2987(expression, ".Zero"))
 		{
 			if (expression == "IntPtr.Zero" || expression == "System.IntPtr.Zero")
-				return _g212.IntPtr;
+				return PrimitiveType.IntPtr;
 			if (expression == "UIntPtr.Zero" || expression == "System.UIntPtr.Zero")
-				return _g212.UIntPtr;
+				return PrimitiveType.UIntPtr;
 		}
 		if (App._g43 || App._g40)
 		{
@@ -43,10 +43,10 @@ internal static partial class _g3489
 			{
 				foreach (string s in _g3575)
 				{
-					if (_g2979._g2985(expression, s + "."))
+					if (StringUtils._g2985(expression, s + "."))
 					{
 						if (expression == s + ".E" || expression == s + ".Pi")
-							return _g212.Double;
+							return PrimitiveType.Double;
 						// A call counts only when the text contains '(' and ends with ')'. Its
 						// type is the one tied to this prefix list when the member name is in the
 						// list that follows.
@@ -54,129 +54,129 @@ internal static partial class _g3489
 						{
 							foreach (string m in _g3515)
 							{
-								if (_g2979._g2985(expression, s + "." + m + "("))
-									return _g212.Double;
+								if (StringUtils._g2985(expression, s + "." + m + "("))
+									return PrimitiveType.Double;
 							}
 						}
 					}
 				}
 				foreach (string s in Copyright_LorriVik_g3576)
 				{
-					if (_g2979._g2985(expression, s + "."))
+					if (StringUtils._g2985(expression, s + "."))
 					{
 						if (expression == s + ".E" || expression == s + ".Pi")
-							return _g212.Float;
+							return PrimitiveType.Float;
 						if (expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 						{
 							foreach (string m in _g3515)
 							{
-								if (_g2979._g2985(expression, s + "." + m + "("))
-									return _g212.Float;
+								if (StringUtils._g2985(expression, s + "." + m + "("))
+									return PrimitiveType.Float;
 							}
 						}
 					}
 				}
 				foreach (string s in _g3577)
 				{
-					if (_g2979._g2985(expression, s + "."))
+					if (StringUtils._g2985(expression, s + "."))
 					{
 						if (expression == s + ".One" || expression == s + ".Zero" || expression == s + ".MinusOne")
-							return _g212.Decimal;
+							return PrimitiveType.Decimal;
 						if (expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 						{
 							foreach (string m in Copyright_LorriVik_g3516)
 							{
-								if (_g2979._g2985(expression, s + "." + m + "("))
-									return _g212.Decimal;
+								if (StringUtils._g2985(expression, s + "." + m + "("))
+									return PrimitiveType.Decimal;
 							}
 						}
 					}
 				}
 				foreach (string s in _g3578)
 				{
-					if (_g2979._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
 						foreach (string m in _g3517)
 						{
-							if (_g2979._g2985(expression, s + "." + m + "("))
-								return _g212.SByte;
+							if (StringUtils._g2985(expression, s + "." + m + "("))
+								return PrimitiveType.SByte;
 						}
 					}
 				}
 				foreach (string s in _g3579)
 				{
-					if (_g2979._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
 						foreach (string m in _g3517)
 						{
-							if (_g2979._g2985(expression, s + "." + m + "("))
-								return _g212.Short;
+							if (StringUtils._g2985(expression, s + "." + m + "("))
+								return PrimitiveType.Short;
 						}
 					}
 				}
 				foreach (string s in _g3580)
 				{
-					if (_g2979._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
 						foreach (string m in _g3517)
 						{
-							if (_g2979._g2985(expression, s + "." + m + "("))
-								return _g212.Int;
+							if (StringUtils._g2985(expression, s + "." + m + "("))
+								return PrimitiveType.Int;
 						}
 					}
 				}
 				foreach (string s in Copyright_LorriVik_g3581)
 				{
-					if (_g2979._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
 						foreach (string m in _g3517)
 						{
-							if (_g2979._g2985(expression, s + "." + m + "("))
-								return _g212.Long;
+							if (StringUtils._g2985(expression, s + "." + m + "("))
+								return PrimitiveType.Long;
 						}
 					}
 				}
 				foreach (string s in _g3582)
 				{
-					if (_g2979._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
 						foreach (string m in _g3518)
 						{
-							if (_g2979._g2985(expression, s + "." + m + "("))
-								return _g212.Byte;
+							if (StringUtils._g2985(expression, s + "." + m + "("))
+								return PrimitiveType.Byte;
 						}
 					}
 				}
 				foreach (string s in _g3583)
 				{
-					if (_g2979._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
 						foreach (string m in _g3518)
 						{
-							if (_g2979._g2985(expression, s + "." + m + "("))
-								return _g212.UnsignedShort;
+							if (StringUtils._g2985(expression, s + "." + m + "("))
+								return PrimitiveType.UnsignedShort;
 						}
 					}
 				}
 				foreach (string s in _g3584)
 				{
-					if (_g2979._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
 						foreach (string m in _g3518)
 						{
-							if (_g2979._g2985(expression, s + "." + m + "("))
-								return _g212.UnsignedInt;
+							if (StringUtils._g2985(expression, s + "." + m + "("))
+								return PrimitiveType.UnsignedInt;
 						}
 					}
 				}
 				foreach (string s in _g3585)
 				{
-					if (_g2979._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
 						foreach (string m in _g3518)
 						{
-							if (_g2979._g2985(expression, s + "." + m + "("))
-								return _g212.UnsignedLong;
+							if (StringUtils._g2985(expression, s + "." + m + "("))
+								return PrimitiveType.UnsignedLong;
 						}
 					}
 				}
@@ -184,15 +184,15 @@ internal static partial class _g3489
 		}
 		if (_g3528 && expression.IndexOf('.') > -1)
 		{
-			if (_g2979._g2985(expression, "Math.") || _g2979._g2985(expression, "System.Math."))
+			if (StringUtils._g2985(expression, "Math.") || StringUtils._g2985(expression, "System.Math."))
 			{
 				if (expression == "Math.E" || expression == "System.Math.E" || expression == "Math.PI" || expression == "System.Math.PI")
-					return _g212.Double;
+					return PrimitiveType.Double;
 				if (expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 				{
 					foreach (string s in _g3513)
 					{
-						if (_g2979._g2985(expression, "Math." + s + "(") || _g2979._g2985(expression, "System.Math." + s + "("))
+						if (StringUtils._g2985(expression, "Math." + s + "(") || StringUtils._g2985(expression, "System.Math." + s + "("))
 						{
 							int indexOfOpenParen = expression.IndexOf('(');
 							int lastCloseParen = _g165._g173(expression, indexOfOpenParen);
@@ -205,7 +205,7 @@ internal static partial class _g3489
 								// The result type follows the first argument, so Math.Max(a, b)
 								// yields the type found for "a".
 								if (parameterList.Length > 0)
-									return _g3573(Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(parameterList, ',', false)[0]);
+									return _g3573(StringUtils.Copyright_LorriVik_g3051(parameterList, ',', false)[0]);
 							}
 						}
 					}
@@ -216,24 +216,24 @@ internal static partial class _g3489
 		{
 			if (expression.IndexOf('.') > -1)
 			{
-				if (_g2979._g2985(expression, "MathF.") || _g2979._g2985(expression, "System.MathF."))
+				if (StringUtils._g2985(expression, "MathF.") || StringUtils._g2985(expression, "System.MathF."))
 				{
 					if (expression == "MathF.E" || expression == "System.MathF.E" || expression == "MathF.PI" || expression == "System.MathF.PI")
-						return _g212.Float;
+						return PrimitiveType.Float;
 					if (expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
 						// Sign and ILogB return int. SinCos returns a pair, so no single type is
 						// reported. Any other MathF call ending in ')' is taken as Float.
-						if ((_g2979._g2985(expression, "MathF.Sign(") || _g2979._g2985(expression, "System.MathF.Sign(")) || (_g2979._g2985(expression, "MathF.ILogB(") || _g2979._g2985(expression, "System.MathF.ILogB(")))
-							return _g212.Int;
-						if (_g2979._g2985(expression, "MathF.SinCos(") || _g2979._g2985(expression, "System.MathF.SinCos("))
-							return _g212.None;
-						return _g212.Float;
+						if ((StringUtils._g2985(expression, "MathF.Sign(") || StringUtils._g2985(expression, "System.MathF.Sign(")) || (StringUtils._g2985(expression, "MathF.ILogB(") || StringUtils._g2985(expression, "System.MathF.ILogB(")))
+							return PrimitiveType.Int;
+						if (StringUtils._g2985(expression, "MathF.SinCos(") || StringUtils._g2985(expression, "System.MathF.SinCos("))
+							return PrimitiveType.None;
+						return PrimitiveType.Float;
 					}
 				}
 			}
 		}
-		return _g212.None;
+		return PrimitiveType.None;
 	}
 
 	/// <summary>
@@ -266,7 +266,7 @@ internal static partial class _g3489
 		// fullExpr is the trimmed text before unary operators are stripped, so "-x" and "x" are
 		// cached under separate keys.
 		string fullExpr = _p0;
-		_g215 convertVal;
+		SourceLanguage convertVal;
 		if (App._g53)
 		{
 			if (permitFalse)
@@ -283,9 +283,9 @@ internal static partial class _g3489
 				return false;
 		}
 		bool foundOnlyInFirstDict_variableType = false;
-		if (_g3519.TryGetValue(fullExpr, out _g212 valueType))
+		if (_g3519.TryGetValue(fullExpr, out PrimitiveType valueType))
 		{
-			if (valueType != _g212.None)
+			if (valueType != PrimitiveType.None)
 			{
 				Copyright_LorriVik_p1 = _g3570(valueType, convertVal);
 				return true;
@@ -329,11 +329,11 @@ internal static partial class _g3489
 		bool foundSuffixUnaryOp;
 		bool found_from = false; // for from clause in LINQ
 		bool found_new_parentheses;
-		_g212 match_valueType;
+		PrimitiveType match_valueType;
 
 		// When a '!' or '~' sits before a parenthesized tail ending the text, the type is fixed
 		// without looking inside. For example, "!(a && b)" gives Boolean and "~(m)" gives Int.
-		if (_g2979._g2984(_p0, ')'))
+		if (StringUtils._g2984(_p0, ')'))
 		{
 			int indexOfOpenParen = _g165._g178(_p0, _p0.Length - 1);
 			if (indexOfOpenParen > 0)
@@ -341,12 +341,12 @@ internal static partial class _g3489
 				string isMaybeCall = _p0.Substring(0, indexOfOpenParen).TrimEnd();
 				if (isMaybeCall == "!")
 				{
-					Copyright_LorriVik_p1 = _g3570(_g212.Boolean, convertVal);
+					Copyright_LorriVik_p1 = _g3570(PrimitiveType.Boolean, convertVal);
 					return true;
 				}
 				else if (isMaybeCall == "~")
 				{
-					Copyright_LorriVik_p1 = _g3570(_g212.Int, convertVal);
+					Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
 					return true;
 				}
 			}
@@ -354,7 +354,7 @@ internal static partial class _g3489
 
 		if (_p0[0] == '+')
 		{
-			if (_g2979._g2985(_p0, "++"))
+			if (StringUtils._g2985(_p0, "++"))
 				_p0 = _p0.Substring(2).TrimStart();
 			else
 			{
@@ -367,7 +367,7 @@ internal static partial class _g3489
 		}
 		else if (_p0[0] == '-')
 		{
-			if (_g2979._g2985(_p0, "--"))
+			if (StringUtils._g2985(_p0, "--"))
 				_p0 = _p0.Substring(2).TrimStart();
 			else
 			{
@@ -386,7 +386,7 @@ internal static partial class _g3489
 			foundPrefixUnaryOp = true;
 			_g3538(ref _p0);
 		}
-		else if (App._g49 && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(_p0, 0, "Not", false, false, true))
+		else if (App._g49 && StringUtils.Copyright_LorriVik_g3031(_p0, 0, "Not", false, false, true))
 		{
 			_p0 = _p0.Substring("Not".Length).TrimStart();
 			_g3538(ref _p0);
@@ -408,7 +408,7 @@ internal static partial class _g3489
 		// operator then yields Int.
 		if (App._g40)
 			foundSuffixUnaryOp = false;
-		else if (_g2979._g2987(_p0, "++"))
+		else if (StringUtils._g2987(_p0, "++"))
 		{
 			// TrimEnd removes every trailing '+', so "x+++" becomes "x".
 			_p0 = _p0.TrimEnd('+');
@@ -416,7 +416,7 @@ internal static partial class _g3489
 				return false;
 			foundSuffixUnaryOp = true;
 		}
-		else if (_g2979._g2987(_p0, "--"))
+		else if (StringUtils._g2987(_p0, "--"))
 		{
 			_p0 = _p0.TrimEnd('-');
 			if (_p0.Length == 0)
@@ -429,7 +429,7 @@ internal static partial class _g3489
 		if (App._g43 || App._g29)
 		{
 			// handle default being used with arg
-			if (_p0.IndexOf('(') > -1 && _g2979._g2985(_p0, "default("))
+			if (_p0.IndexOf('(') > -1 && StringUtils._g2985(_p0, "default("))
 			{
 				int indexOfOpenParen = _p0.IndexOf('(');
 				string args = _g165.Copyright_LorriVik_g171(_p0, indexOfOpenParen);
@@ -446,13 +446,13 @@ internal static partial class _g3489
 			if (!App._g44 && _p2.Length == 0 && _p3.Length == 0)
 			{
 				if (foundPrefixUnaryOp && Copyright_LorriVik_g3551(Copyright_LorriVik_p1))
-					Copyright_LorriVik_p1 = _g3570(_g212.Int, convertVal);
+					Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
 			}
 			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
 			return true;
 		}
 
-		if ((_g2979._g2985(_p0, "new ") && !_g2979._g2985(_p0, "new {")) || (App._g44 && _g2979._g2985(_p0, "New ") && !_g2979._g2985(_p0, "New {")))
+		if ((StringUtils._g2985(_p0, "new ") && !StringUtils._g2985(_p0, "new {")) || (App._g44 && StringUtils._g2985(_p0, "New ") && !StringUtils._g2985(_p0, "New {")))
 		{
 			if (_g3598(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
 			{
@@ -463,8 +463,8 @@ internal static partial class _g3489
 
 		if (App._g50)
 		{
-			string potentialRegExpr = _g2389._g2399(_p0, 0);
-			if (potentialRegExpr.Length > 0 && _p0.Length > potentialRegExpr.Length && Copyright_LorriVik_g3001._g3070(_p0, potentialRegExpr.Length) == '(')
+			string potentialRegExpr = StringUtils._g2399(_p0, 0);
+			if (potentialRegExpr.Length > 0 && _p0.Length > potentialRegExpr.Length && StringUtils._g3070(_p0, potentialRegExpr.Length) == '(')
 			{
 				int indexOfOpenParen = _p0.IndexOf('(', potentialRegExpr.Length);
 				if (_g165._g173(_p0, indexOfOpenParen) == _p0.Length - 1)
@@ -501,22 +501,22 @@ internal static partial class _g3489
 		}
 
 		found_new_parentheses = false;
-		if (_g2979._g2984(_p0, ')'))
+		if (StringUtils._g2984(_p0, ')'))
 		{
 			int indexOfOpenParen = _g165._g178(_p0, _p0.Length - 1);
 			if (indexOfOpenParen > 0)
 			{
 				string isMaybeNewPart = _p0.Substring(0, indexOfOpenParen).TrimEnd();
-				if (isMaybeNewPart.Length > 0 && isMaybeNewPart.TrimStart(new char[] {'!', ' '}) == _g3179._g3242(_p0, indexOfOpenParen, _g3177.None))
+				if (isMaybeNewPart.Length > 0 && isMaybeNewPart.TrimStart(new char[] {'!', ' '}) == _g3179._g3242(_p0, indexOfOpenParen, OperatorPrecedence.None))
 					found_new_parentheses = true;
 			}
 		}
 
 		found_from = false;
 		if (App._g40)
-			found_from = Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(_p0, 0, "from ", false, false, false) || Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(_p0, 0, "aggregate ", false, false, false);
+			found_from = StringUtils.Copyright_LorriVik_g3031(_p0, 0, "from ", false, false, false) || StringUtils.Copyright_LorriVik_g3031(_p0, 0, "aggregate ", false, false, false);
 		else if (App._g43)
-			found_from = _g2979._g2985(_p0, "from ");
+			found_from = StringUtils._g2985(_p0, "from ");
 
 		// Query expressions and whole-expression parenthesized forms never reach the '?' handling.
 		// A lambda-parameter result is cached as a failure.
@@ -546,7 +546,7 @@ internal static partial class _g3489
 
 		// True when no '=' is found in the text. Only then does a bare increment, decrement or
 		// unary operator default to Int near the end.
-		bool maybeArrayElementAccess = Copyright_LorriVik_g3001._g3054(_p0, '=', 0) == -1;
+		bool maybeArrayElementAccess = StringUtils._g3054(_p0, '=', 0) == -1;
 		if (!found_from && !found_new_parentheses && _g3594(_p0, convertVal, ref maybeArrayElementAccess, out Copyright_LorriVik_p1, out _p2, out _p3, permitNegation))
 		{
 			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, "", ""));
@@ -558,22 +558,22 @@ internal static partial class _g3489
 		if (!foundOnlyInFirstDict_variableType)
 		{
 			match_valueType = Copyright_LorriVik_g3586(_p0, found_from);
-			if (match_valueType != _g212.None)
+			if (match_valueType != PrimitiveType.None)
 			{
 				if (App._g44)
 					Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
 				else if (foundPrefixUnaryOp && Copyright_LorriVik_g3551(match_valueType))
-					Copyright_LorriVik_p1 = _g3570(_g212.Int, convertVal);
+					Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
 				else
 					Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
 				// The guard keeps Add from throwing on a key that is already present.
 				if (!_g3519.ContainsKey(fullExpr))
-					_g3519.Add(fullExpr, (!App._g44 && foundPrefixUnaryOp && Copyright_LorriVik_g3551(match_valueType)) ? _g212.Int : match_valueType);
+					_g3519.Add(fullExpr, (!App._g44 && foundPrefixUnaryOp && Copyright_LorriVik_g3551(match_valueType)) ? PrimitiveType.Int : match_valueType);
 				return true;
 			}
 
 			if (!_g3519.ContainsKey(fullExpr))
-				_g3519.Add(fullExpr, _g212.None);
+				_g3519.Add(fullExpr, PrimitiveType.None);
 		}
 
 		if (App._g43 || App._g40)
@@ -599,7 +599,7 @@ internal static partial class _g3489
 			if (!App._g44 && _p2.Length == 0 && _p3.Length == 0)
 			{
 				if (foundPrefixUnaryOp && Copyright_LorriVik_g3551(Copyright_LorriVik_p1))
-					Copyright_LorriVik_p1 = _g3570(_g212.Int, convertVal);
+					Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
 			}
 			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
 			return true;
@@ -624,19 +624,19 @@ internal static partial class _g3489
 			// bools.
 			if ((App._g40 & foundPrefixUnaryOp) || (!App._g40 && (foundPrefixUnaryOp | foundSuffixUnaryOp)))
 			{
-				Copyright_LorriVik_p1 = _g3570(_g212.Int, convertVal);
+				Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
 				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, "", ""));
 				return true;
 			}
 		}
 
 		match_valueType = _g3574(_p0);
-		if (match_valueType != _g212.None)
+		if (match_valueType != PrimitiveType.None)
 		{
 			if (App._g44)
 				Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
 			else if (foundPrefixUnaryOp && Copyright_LorriVik_g3551(match_valueType))
-				Copyright_LorriVik_p1 = _g3570(_g212.Int, convertVal);
+				Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
 			else
 				Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
 			return true;
@@ -646,7 +646,7 @@ internal static partial class _g3489
 		return false;
 	}
 
-	private static bool _g3587(string expression, _g215 convertTo, out string typeName, out string typeModifier, out string arrayIndices)
+	private static bool _g3587(string expression, SourceLanguage convertTo, out string typeName, out string typeModifier, out string arrayIndices)
 	{
 		typeName = "";
 		typeModifier = "";
@@ -657,13 +657,13 @@ internal static partial class _g3489
 			{
 				if (App._g42)
 				{
-					if (_g2979._g2987(expression, ".toByteArray()"))
+					if (StringUtils._g2987(expression, ".toByteArray()"))
 					{
 						typeName = "byte";
 						arrayIndices = "[]";
 						return true;
 					}
-					if (_g2979._g2987(expression, ".toCharArray()"))
+					if (StringUtils._g2987(expression, ".toCharArray()"))
 					{
 						typeName = "char";
 						arrayIndices = "[]";
@@ -676,9 +676,9 @@ internal static partial class _g3489
 					string methodCall = expression.Substring(0, indexOfDot).Trim();
 					// Element types for ToDictionary, ToList and ToArray are not inferred, so
 					// Object is used in the generic syntax of the target.
-					if (_g2389._g2394(methodCall) || _g3179._g3242(expression, indexOfDot, _g3177.None).Trim() == methodCall)
+					if (StringUtils._g2394(methodCall) || _g3179._g3242(expression, indexOfDot, OperatorPrecedence.None).Trim() == methodCall)
 					{
-						if (_g2979._g2987(methodCall, ".ToDictionary"))
+						if (StringUtils._g2987(methodCall, ".ToDictionary"))
 						{
 							typeName = "Dictionary";
 							if (App._g47 || App._g48)
@@ -689,7 +689,7 @@ internal static partial class _g3489
 								typeModifier = "<Object, Object>";
 							return true;
 						}
-						if (_g2979._g2987(methodCall, ".ToList"))
+						if (StringUtils._g2987(methodCall, ".ToList"))
 						{
 							typeName = "List";
 							if (App._g47 || App._g48)
@@ -700,9 +700,9 @@ internal static partial class _g3489
 								typeModifier = "<Object>";
 							return true;
 						}
-						if (_g2979._g2987(methodCall, ".ToArray"))
+						if (StringUtils._g2987(methodCall, ".ToArray"))
 						{
-							typeName = _g3570(_g212.Object, convertTo);
+							typeName = _g3570(PrimitiveType.Object, convertTo);
 							// The "()" array suffix goes with the "(Of ...)" generic form above,
 							// and "[]" is used otherwise.
 							if (App._g44)
@@ -716,7 +716,7 @@ internal static partial class _g3489
 			}
 			else if (App._g40) // when no final parentheses pair on the expression
 			{
-				if (_g2979._g2987(expression, ".ToDictionary"))
+				if (StringUtils._g2987(expression, ".ToDictionary"))
 				{
 					typeName = "Dictionary";
 					if (App._g29)
@@ -725,7 +725,7 @@ internal static partial class _g3489
 						typeModifier = "<Object, Object>";
 					return true;
 				}
-				if (_g2979._g2987(expression, ".ToList"))
+				if (StringUtils._g2987(expression, ".ToList"))
 				{
 					typeName = "List";
 					if (App._g29)
@@ -734,9 +734,9 @@ internal static partial class _g3489
 						typeModifier = "<Object>";
 					return true;
 				}
-				if (_g2979._g2987(expression, ".ToArray"))
+				if (StringUtils._g2987(expression, ".ToArray"))
 				{
-					typeName = _g3570(_g212.Object, convertTo);
+					typeName = _g3570(PrimitiveType.Object, convertTo);
 					arrayIndices = "[]";
 					return true;
 				}
@@ -748,14 +748,14 @@ internal static partial class _g3489
 	private static bool _g3588(string expression, out string typeName)
 	{
 		typeName = "";
-		if (App._g40 && _g2979._g2987(expression, ".GetType"))
+		if (App._g40 && StringUtils._g2987(expression, ".GetType"))
 		{
 			typeName = "System.Type";
 			return true;
 		}
 		if (App._g43 || App._g40)
 		{
-			if (_g2979._g2984(expression, ')'))
+			if (StringUtils._g2984(expression, ')'))
 			{
 				int indexOfDot = _g165._g178(expression, expression.Length - 1);
 				// Only an empty argument list counts, so "x.GetType()" matches but a GetType call
@@ -763,7 +763,7 @@ internal static partial class _g3489
 				if (indexOfDot > -1 && _g165.Copyright_LorriVik_g171(expression, indexOfDot, expression.Length - 1).Length == 0)
 				{
 					string methodCall = expression.Substring(0, indexOfDot).Trim();
-					if (_g2979._g2987(methodCall, ".GetType") || methodCall == "GetType")
+					if (StringUtils._g2987(methodCall, ".GetType") || methodCall == "GetType")
 					{
 						typeName = "System.Type";
 						return true;
@@ -771,7 +771,7 @@ internal static partial class _g3489
 				}
 			}
 		}
-		if (App._g49 && _g2979._g2984(expression, ')') && _g2979._g2985(expression, "GetType("))
+		if (App._g49 && StringUtils._g2984(expression, ')') && StringUtils._g2985(expression, "GetType("))
 		{
 			int indexOfOpenParen = expression.IndexOf('(');
 			int indexOfCloseParen = _g165._g173(expression, indexOfOpenParen);
@@ -780,14 +780,14 @@ internal static partial class _g3489
 				string args = _g165.Copyright_LorriVik_g171(expression, indexOfOpenParen, indexOfCloseParen);
 				// GetType(...) counts only with exactly one argument whose closing ')' ends the
 				// text.
-				if (args.Length > 0 && Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(args, ',', false).Length == 1)
+				if (args.Length > 0 && StringUtils.Copyright_LorriVik_g3051(args, ',', false).Length == 1)
 				{
 					typeName = "System.Type";
 					return true;
 				}
 			}
 		}
-		if (App._g52 && _g2979._g2984(expression, ')') && _g2979._g2985(expression, "typeof("))
+		if (App._g52 && StringUtils._g2984(expression, ')') && StringUtils._g2985(expression, "typeof("))
 		{
 			int indexOfOpenParen = expression.IndexOf('(');
 			// typeof counts only when its ')' ends the text, so "typeof(A) == b" is not taken as a
@@ -798,12 +798,12 @@ internal static partial class _g3489
 				return true;
 			}
 		}
-		if (App.Copyright_LorriVik_g51 && _g2979._g2987(expression, ".class"))
+		if (App.Copyright_LorriVik_g51 && StringUtils._g2987(expression, ".class"))
 		{
 			typeName = "java.lang.Class";
 			return true;
 		}
-		if (App._g45 && _g2979._g2984(expression, ')') && _g2979._g2985(expression, "typeid("))
+		if (App._g45 && StringUtils._g2984(expression, ')') && StringUtils._g2985(expression, "typeid("))
 		{
 			int indexOfOpenParen = expression.IndexOf('(');
 			if (_g165._g173(expression, indexOfOpenParen) == expression.Length - 1)
@@ -815,14 +815,14 @@ internal static partial class _g3489
 		return false;
 	}
 
-	private static bool _g3589(string expression, _g215 convertTo, out string typeName, out string typeModifier, out string arrayIndices)
+	private static bool _g3589(string expression, SourceLanguage convertTo, out string typeName, out string typeModifier, out string arrayIndices)
 	{
 		typeName = "";
 		typeModifier = "";
 		arrayIndices = "";
 		// The second form is an array creation with a '[' followed by a brace initializer. Its
 		// bracket must close, and '{' must come right after it.
-		if (expression[0] == '{' || (App._g43 && expression.IndexOf('[') > -1 && _g2979._g2985(_g2979._g2980(expression), Copyright_LorriVik_g2461._g2497 + "[")))
+		if (expression[0] == '{' || (App._g43 && expression.IndexOf('[') > -1 && StringUtils._g2985(StringUtils._g2980(expression), Copyright_LorriVik_g2461._g2497 + "[")))
 		{
 			string argsMaybe;
 			bool foundArraySearch = false;
@@ -835,11 +835,11 @@ internal static partial class _g3489
 					if (indexOfCloseBracket == -1)
 						return false;
 					argsMaybe = expression.Substring(indexOfCloseBracket + 1).TrimStart();
-					if (!_g2979._g2983(argsMaybe, '{'))
+					if (!StringUtils._g2983(argsMaybe, '{'))
 						return false;
 					// When the text after the bracketed part ends in ']', the initializer is being
 					// indexed, so no array suffix is added to the element type.
-					foundArraySearch = _g2979._g2984(argsMaybe, ']');
+					foundArraySearch = StringUtils._g2984(argsMaybe, ']');
 				}
 				else
 					argsMaybe = expression;
@@ -864,8 +864,8 @@ internal static partial class _g3489
 			string fullArg = _g165.Copyright_LorriVik_g171(argsMaybe, openCurlyBracketIndex);
 			if (fullArg.Length > 0)
 			{
-				string firstPart = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(fullArg, ',', false)[0].Trim();
-				if (!App._g40 || !_g2979._g2985(firstPart, "new With"))
+				string firstPart = StringUtils.Copyright_LorriVik_g3051(fullArg, ',', false)[0].Trim();
+				if (!App._g40 || !StringUtils._g2985(firstPart, "new With"))
 				{
 					if (App._g73)
 						return false;
@@ -881,16 +881,16 @@ internal static partial class _g3489
 					}
 					else
 					{
-						typeName = _g3570(_g212.Object, convertTo);
+						typeName = _g3570(PrimitiveType.Object, convertTo);
 					}
 					if (!foundArraySearch)
 					{
 						// The rank comes from the count of leading braces: two braces add one
 						// comma, giving "[,]" (or "(,)"). A single brace adds "[]".
 						if (App._g40)
-							arrayIndices = arrayIndices + "(" + Copyright_LorriVik_g3001._g3078(totalBracketsFound - 1, ",") + ")";
+							arrayIndices = arrayIndices + "(" + StringUtils._g3078(totalBracketsFound - 1, ",") + ")";
 						else
-							arrayIndices = arrayIndices + "[" + Copyright_LorriVik_g3001._g3078(totalBracketsFound - 1, ",") + "]";
+							arrayIndices = arrayIndices + "[" + StringUtils._g3078(totalBracketsFound - 1, ",") + "]";
 					}
 					return true;
 				}

@@ -4,7 +4,7 @@ internal static partial class _g3489
     /// Types a call that begins with "If(", or under App._g40 with "IIf(" or the fully qualified
     /// IIf, from its second and third arguments. Returns false when the text is not such a call.
     /// </summary>
-    private static bool _g3590(string expression, _g215 target, out string resultType, out string resultSubtypes, out string resultNullable)
+    private static bool _g3590(string expression, SourceLanguage target, out string resultType, out string resultSubtypes, out string resultNullable)
     {
         resultType = "";
         resultSubtypes = "";
@@ -13,13 +13,13 @@ internal static partial class _g3489
         if (expression.IndexOf('(') > -1)
         {
             bool first = false;
-            if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(expression, 0, "If(", false, false, App._g44))
+            if (StringUtils.Copyright_LorriVik_g3031(expression, 0, "If(", false, false, App._g44))
                 first = true;
             else if (App._g40)
             {
-                if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(expression, 0, "IIf(", false, false, false))
+                if (StringUtils.Copyright_LorriVik_g3031(expression, 0, "IIf(", false, false, false))
                     first = true;
-                else if (expression.IndexOf('.') > -1 && expression.Length > "Microsoft.VisualBasic.Interaction.IIf(".Length && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(expression, 0, "Microsoft.VisualBasic.Interaction.IIf(", false, false, false))
+                else if (expression.IndexOf('.') > -1 && expression.Length > "Microsoft.VisualBasic.Interaction.IIf(".Length && StringUtils.Copyright_LorriVik_g3031(expression, 0, "Microsoft.VisualBasic.Interaction.IIf(", false, false, false))
                     first = true;
             }
             if (first)
@@ -29,7 +29,7 @@ internal static partial class _g3489
                 // c).ToString()" or "If(a, b, c) + 1" is not typed here.
                 if (_g165._g173(expression, openParenIdx) == expression.Length - 1)
                 {
-                    string[] args = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(_g165.Copyright_LorriVik_g171(expression, openParenIdx, expression.Length - 1), ',', false);
+                    string[] args = StringUtils.Copyright_LorriVik_g3051(_g165.Copyright_LorriVik_g171(expression, openParenIdx, expression.Length - 1), ',', false);
 
                     // Only the three-argument form is handled. args[0] is the condition and is
                     // never typed; any other argument count returns false.
@@ -43,12 +43,12 @@ internal static partial class _g3489
                         string trueResultType, trueResultTypeSub, nullable;
                         bool first2 = _g3120(args[1].Trim(), out trueResultType, out trueResultTypeSub, out nullable, false, false);
 
-                        _g212 trueResultTypeCode = _g3564(trueResultType);
+                        PrimitiveType trueResultTypeCode = _g3564(trueResultType);
                         // An Object branch decides the result at once, before the other branch is
                         // resolved, and its nullable marker is passed on.
-                        if (trueResultTypeCode == _g212.Object)
+                        if (trueResultTypeCode == PrimitiveType.Object)
                         {
-                            resultType = _g3570(_g212.Object, target);
+                            resultType = _g3570(PrimitiveType.Object, target);
                             resultNullable = nullable;
                             return true;
                         }
@@ -59,10 +59,10 @@ internal static partial class _g3489
                         string falseResultType, falseResultTypeSub, outerNullable2;
                         bool second = _g3120(args[2].Trim(), out falseResultType, out falseResultTypeSub, out outerNullable2, false, false);
 
-                        _g212 falseResultTypeCode = _g3564(falseResultType);
-                        if (falseResultTypeCode == _g212.Object)
+                        PrimitiveType falseResultTypeCode = _g3564(falseResultType);
+                        if (falseResultTypeCode == PrimitiveType.Object)
                         {
-                            resultType = _g3570(_g212.Object, target);
+                            resultType = _g3570(PrimitiveType.Object, target);
                             resultNullable = outerNullable2;
                             return true;
                         }
@@ -70,26 +70,26 @@ internal static partial class _g3489
                         // The numeric merge applies only when both branches resolved to a known
                         // code and carry the same nullable marker. Otherwise the true branch's
                         // type is used as is, then the false branch's.
-                        if (first2 && second && trueResultTypeCode != _g212.None && falseResultTypeCode != _g212.None && nullable == outerNullable2)
+                        if (first2 && second && trueResultTypeCode != PrimitiveType.None && falseResultTypeCode != PrimitiveType.None && nullable == outerNullable2)
                         {
                             bool trueResultTypeIsNumber = _g3550(trueResultTypeCode), falseResultTypeIsNumber = _g3550(falseResultTypeCode);
                             // Double is tested before Float, so a pair that passes both tests
                             // yields Double.
-                            if (trueResultTypeIsNumber && falseResultTypeCode == _g212.Double || falseResultTypeIsNumber && trueResultTypeCode == _g212.Double)
+                            if (trueResultTypeIsNumber && falseResultTypeCode == PrimitiveType.Double || falseResultTypeIsNumber && trueResultTypeCode == PrimitiveType.Double)
                             {
-                                resultType = _g3570(_g212.Double, target);
+                                resultType = _g3570(PrimitiveType.Double, target);
                                 resultNullable = nullable;
                                 return true;
                             }
-                            if (trueResultTypeIsNumber && falseResultTypeCode == _g212.Float || falseResultTypeIsNumber && trueResultTypeCode == _g212.Float)
+                            if (trueResultTypeIsNumber && falseResultTypeCode == PrimitiveType.Float || falseResultTypeIsNumber && trueResultTypeCode == PrimitiveType.Float)
                             {
-                                resultType = _g3570(_g212.Float, target);
+                                resultType = _g3570(PrimitiveType.Float, target);
                                 resultNullable = nullable;
                                 return true;
                             }
                             if (trueResultTypeIsNumber && falseResultTypeIsNumber)
                             {
-                                _g212 resultTypeCode = _g3547(trueResultTypeCode, falseResultTypeCode);
+                                PrimitiveType resultTypeCode = _g3547(trueResultTypeCode, falseResultTypeCode);
                                 resultType = _g3570(resultTypeCode, target);
                                 resultNullable = nullable;
                                 return true;
@@ -99,7 +99,7 @@ internal static partial class _g3489
                                 // Two different non-numeric types have no common type here, so
                                 // Object is used. Equal non-numeric types fall through and take
                                 // the true branch's type.
-                                resultType = _g3570(_g212.Object, target);
+                                resultType = _g3570(PrimitiveType.Object, target);
                                 resultNullable = nullable;
                                 return true;
                             }
@@ -120,7 +120,7 @@ internal static partial class _g3489
                             return true;
                         }
 
-                        resultType = _g3570(_g212.Object, target);
+                        resultType = _g3570(PrimitiveType.Object, target);
                         return true;
                     }
                 }
@@ -140,7 +140,7 @@ internal static partial class _g3489
         resultSubtypes = "";
         resultNullable = "";
         unresolved = false;
-        int questionMarkIdx = Copyright_LorriVik_g3001._g3054(expression, '?', 0);
+        int questionMarkIdx = StringUtils._g3054(expression, '?', 0);
         if (questionMarkIdx > -1)
         {
             int colonIdx = _g3179._g3207(expression, questionMarkIdx);
@@ -183,10 +183,10 @@ internal static partial class _g3489
                 string falseResult = expression.Substring(colonIdx + 1).Trim();
                 string trueResultType = "", falseResultType = "", nullable = "", outerNullable2 = "", trueResultTypeSub = "", falseResultTypeSub = "";
                 bool first = _g3120(trueResult, out trueResultType, out trueResultTypeSub, out nullable, false, false);
-                if (_g3564(trueResultType) == _g212.Object)
+                if (_g3564(trueResultType) == PrimitiveType.Object)
                 {
                     // The Object name is built for App._g100 rather than for a target passed in.
-                    resultType = _g3570(_g212.Object, App._g100);
+                    resultType = _g3570(PrimitiveType.Object, App._g100);
                     resultNullable = nullable;
                     return true;
                 }
@@ -198,7 +198,7 @@ internal static partial class _g3489
                 // group around the whole conditional, so they are trimmed one at a time. The loop
                 // stops at the first ')' that does match. For "(a ? b : f(2))" the branch text
                 // "f(2))" becomes "f(2)".
-                while (_g2979._g2984(falseResult, ')'))
+                while (StringUtils._g2984(falseResult, ')'))
                 {
                     if (_g165._g178(falseResult, falseResult.Length - 1) != -1)
                         break;
@@ -206,9 +206,9 @@ internal static partial class _g3489
                 }
 
                 bool second = _g3120(falseResult, out falseResultType, out falseResultTypeSub, out outerNullable2, false, false);
-                if (_g3564(falseResultType) == _g212.Object)
+                if (_g3564(falseResultType) == PrimitiveType.Object)
                 {
-                    resultType = _g3570(_g212.Object, App._g100);
+                    resultType = _g3570(PrimitiveType.Object, App._g100);
                     resultNullable = outerNullable2;
                     return true;
                 }
@@ -251,13 +251,13 @@ internal static partial class _g3489
         resultType = "";
         resultSubtypes = "";
         resultNullable = "";
-        int doubleQuestionMarkIdx = Copyright_LorriVik_g3001._g3054(expression, "??", 0, false, true);
+        int doubleQuestionMarkIdx = StringUtils._g3054(expression, "??", 0, false, true);
         if (doubleQuestionMarkIdx > -1 && doubleQuestionMarkIdx + "??".Length < expression.Length)
         {
             string falseResult = expression.Substring(doubleQuestionMarkIdx + "??".Length).Trim();
             // Same trimming as for the conditional: a trailing ')' with no '(' in the right-hand
             // text is dropped, and a balanced one stops the loop.
-            while (_g2979._g2984(falseResult, ')'))
+            while (StringUtils._g2984(falseResult, ')'))
             {
                 if (_g165._g178(falseResult, falseResult.Length - 1) != -1)
                     break;
@@ -279,7 +279,7 @@ internal static partial class _g3489
     /// gives Boolean. Otherwise the operators are tried in list order and the first one whose
     /// operands yield a type decides. Returns false when none does.
     /// </summary>
-    private static bool _g3594(string expression, _g215 target, ref bool flag, out string resultType, out string resultSubtypes, out string resultNullable, bool option)
+    private static bool _g3594(string expression, SourceLanguage target, ref bool flag, out string resultType, out string resultSubtypes, out string resultNullable, bool option)
     {
         resultType = "";
         resultSubtypes = "";
@@ -293,7 +293,7 @@ internal static partial class _g3489
             int index = -1;
             while ((index = expression.IndexOf(negator, index + 1)) > 0)
             {
-                switch (Copyright_LorriVik_g3001._g3072(expression, index - 1))
+                switch (StringUtils._g3072(expression, index - 1))
                 {
                     case '*':
                     case '+':
@@ -307,26 +307,26 @@ internal static partial class _g3489
 
         // Under App._g44 a text that starts with "&H" and has more after it is typed Int before
         // any operator split, so its '&' is never read as an operator.
-        if (App._g44 && expression.Length > 2 && _g2979._g2985(expression, "&H"))
+        if (App._g44 && expression.Length > 2 && StringUtils._g2985(expression, "&H"))
         {
-            resultType = _g3570(_g212.Int, target);
+            resultType = _g3570(PrimitiveType.Int, target);
             return true;
         }
 
         // This runs before the single-character pass, so "&&" and "||" are never split on '&' or
         // '|'.
-        int doubleAmpersandIdx = Copyright_LorriVik_g3001._g3054(expression, "&&", 0, false, true);
-        if (doubleAmpersandIdx > -1 && !_g165._g184(expression, doubleAmpersandIdx, _g163.Round))
+        int doubleAmpersandIdx = StringUtils._g3054(expression, "&&", 0, false, true);
+        if (doubleAmpersandIdx > -1 && !_g165._g184(expression, doubleAmpersandIdx, BracketType.Round))
         {
-            resultType = _g3570(_g212.Boolean, target);
+            resultType = _g3570(PrimitiveType.Boolean, target);
             return true;
         }
         else
         {
-            int doublePipeIdx = Copyright_LorriVik_g3001._g3054(expression, "||", 0, false, true);
-            if (doublePipeIdx > -1 && !_g165._g184(expression, doublePipeIdx, _g163.Round))
+            int doublePipeIdx = StringUtils._g3054(expression, "||", 0, false, true);
+            if (doublePipeIdx > -1 && !_g165._g184(expression, doublePipeIdx, BracketType.Round))
             {
-                resultType = _g3570(_g212.Boolean, target);
+                resultType = _g3570(PrimitiveType.Boolean, target);
                 return true;
             }
             else
@@ -347,9 +347,9 @@ internal static partial class _g3489
                     // When an operator's first occurrence is at index 0, that operator is skipped.
                     // With App._g48 set, a '-' right after "if" or "else" is not taken as
                     // subtraction.
-                    if (operIdx > 0 && (!App._g48 || oper != '-' || (!Copyright_LorriVik_g3001._g3032(expression, operIdx - 1, "if", true, false, true) && !Copyright_LorriVik_g3001._g3032(expression, operIdx - 1, "else", true, false, true))))
+                    if (operIdx > 0 && (!App._g48 || oper != '-' || (!StringUtils._g3032(expression, operIdx - 1, "if", true, false, true) && !StringUtils._g3032(expression, operIdx - 1, "else", true, false, true))))
                     {
-                        string[] operands = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(expression, oper, false);
+                        string[] operands = StringUtils.Copyright_LorriVik_g3051(expression, oper, false);
                         if (operands.Length > 1)
                         {
                             // After splitting on '-', an operand that begins with '>' shows the
@@ -360,7 +360,7 @@ internal static partial class _g3489
                                 bool shouldSkip = false;
                                 for (int k = 1; k < operands.Length; k++)
                                 {
-                                    if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(operands[k], 0, '>', true))
+                                    if (StringUtils.Copyright_LorriVik_g3031(operands[k], 0, '>', true))
                                     {
                                         shouldSkip = true;
                                         break;
@@ -388,7 +388,7 @@ internal static partial class _g3489
                             // empty, is typed Int.
                             if (emptyOperand && App._g44 && oper == '&' && operands.Length == 2)
                             {
-                                resultType = _g3570(_g212.Int, target);
+                                resultType = _g3570(PrimitiveType.Int, target);
                                 return true;
                             }
 
@@ -412,7 +412,7 @@ internal static partial class _g3489
                             bool unknownOperand = false;
                             bool isFloat = false, isDouble = false, isDecimal = false, isSigned = false, isUnsignedLong = false;
                             int numChars = 0;
-                            _g212 commonType = _g212.None;
+                            PrimitiveType commonType = PrimitiveType.None;
                             for (int operand = 0; operand < operands.Length; operand++)
                             {
                                 if (App._g73)
@@ -425,26 +425,26 @@ internal static partial class _g3489
                                 // as unknown.
                                 if (known && resultSubtypes.Length == 0 && resultNullable.Length == 0)
                                 {
-                                    _g212 operandTypeCode = _g3564(resultType);
+                                    PrimitiveType operandTypeCode = _g3564(resultType);
                                     // These early returns keep the operand's own type string as
                                     // _g3120 wrote it, without going through _g3570. A String
                                     // operand of '+' or '&' types the whole expression, and so
                                     // does any Boolean operand.
-                                    if (operandTypeCode == _g212.String && (oper == '+' || oper == '&'))
+                                    if (operandTypeCode == PrimitiveType.String && (oper == '+' || oper == '&'))
                                         return true;
-                                    else if (operandTypeCode == _g212.Boolean)
+                                    else if (operandTypeCode == PrimitiveType.Boolean)
                                         return true;
-                                    else if (operandTypeCode == _g212.Double)
+                                    else if (operandTypeCode == PrimitiveType.Double)
                                     {
                                         isDouble = true;
                                         continue;
                                     }
-                                    else if (operandTypeCode == _g212.Float)
+                                    else if (operandTypeCode == PrimitiveType.Float)
                                     {
                                         isFloat = true;
                                         continue;
                                     }
-                                    else if (operandTypeCode == _g212.Decimal)
+                                    else if (operandTypeCode == PrimitiveType.Decimal)
                                     {
                                         isDecimal = true;
                                         continue;
@@ -461,28 +461,28 @@ internal static partial class _g3489
                                         Copyright_LorriVik_g3546(operandTypeCode, ref commonType);
                                         switch (operandTypeCode)
                                         {
-                                            case _g212.SByte:
-                                            case _g212.Short:
-                                            case _g212.Int:
-                                            case _g212.Long:
+                                            case PrimitiveType.SByte:
+                                            case PrimitiveType.Short:
+                                            case PrimitiveType.Int:
+                                            case PrimitiveType.Long:
                                                 isSigned = true;
                                                 break;
-                                            case _g212.UnsignedLong:
+                                            case PrimitiveType.UnsignedLong:
                                                 isUnsignedLong = true;
                                                 break;
                                         }
                                     }
-                                    else if (operandTypeCode == _g212.Char)
+                                    else if (operandTypeCode == PrimitiveType.Char)
                                     {
                                         if (App._g40)
                                         {
-                                            resultType = _g3570(_g212.String, target);
+                                            resultType = _g3570(PrimitiveType.String, target);
                                             return true;
                                         }
                                         else
                                             numChars++;
                                     }
-                                    else if ((App._g40 && !isFloat && !isDouble && !isDecimal && commonType == _g212.None) || (!App._g40 && numChars == 0 && !isFloat && !isDouble && !isDecimal && commonType == _g212.None))
+                                    else if ((App._g40 && !isFloat && !isDouble && !isDecimal && commonType == PrimitiveType.None) || (!App._g40 && numChars == 0 && !isFloat && !isDouble && !isDecimal && commonType == PrimitiveType.None))
                                         return true;
                                     else
                                     {
@@ -505,12 +505,12 @@ internal static partial class _g3489
                             {
                                 if (isDouble)
                                 {
-                                    resultType = _g3570(_g212.Double, target);
+                                    resultType = _g3570(PrimitiveType.Double, target);
                                     return true;
                                 }
                                 if (!isIntegral)
                                     break;
-                                resultType = _g3570(_g212.Int, target);
+                                resultType = _g3570(PrimitiveType.Int, target);
                                 return true;
                             }
 
@@ -519,33 +519,33 @@ internal static partial class _g3489
                             // matches, the next operator is tried.
                             if (isDouble)
                             {
-                                resultType = _g3570(_g212.Double, target);
+                                resultType = _g3570(PrimitiveType.Double, target);
                                 return true;
                             }
                             else if (isFloat)
                             {
-                                resultType = _g3570(_g212.Float, target);
+                                resultType = _g3570(PrimitiveType.Float, target);
                                 return true;
                             }
                             else if (isDecimal)
                             {
-                                resultType = _g3570(_g212.Decimal, target);
+                                resultType = _g3570(PrimitiveType.Decimal, target);
                                 return true;
                             }
-                            else if (App._g40 && isFloatingPoint && commonType != _g212.None)
+                            else if (App._g40 && isFloatingPoint && commonType != PrimitiveType.None)
                             {
                                 // Under App._g40, '/' on integer operands gives Double.
-                                resultType = _g3570(_g212.Double, target);
+                                resultType = _g3570(PrimitiveType.Double, target);
                                 return true;
                             }
                             else if (App._g40 && isUnsignedLong && isSigned)
                             {
                                 // Under App._g40, mixing UnsignedLong with a signed integer type
                                 // gives Decimal.
-                                resultType = _g3570(_g212.Decimal, target);
+                                resultType = _g3570(PrimitiveType.Decimal, target);
                                 return true;
                             }
-                            else if (commonType != _g212.None)
+                            else if (commonType != PrimitiveType.None)
                             {
                                 resultType = _g3570(commonType, target);
                                 return true;
@@ -553,7 +553,7 @@ internal static partial class _g3489
                             else if (!App._g40 && numChars == operands.Length)
                             {
                                 // Outside App._g40, operands that are all Char give Int.
-                                resultType = _g3570(_g212.Int, target);
+                                resultType = _g3570(PrimitiveType.Int, target);
                                 return true;
                             }
                         }
@@ -574,11 +574,11 @@ internal static partial class _g3489
         resultType = "";
         resultSubtypes = "";
         resultArray = "";
-        int groupIdx = App._g40 ? Copyright_LorriVik_g3001._g3055(expression, "group", 0, false) : Copyright_LorriVik_g3001._g3055(expression, "group", 0, true);
+        int groupIdx = App._g40 ? StringUtils._g3055(expression, "group", 0, false) : StringUtils._g3055(expression, "group", 0, true);
         // A trailing '}' or a "group" not followed by '.' gives a sequence of unknown element
         // type. It is spelled "(Of unknown)" under App._g44 and "<unknown>" under App._g47, and is
         // false otherwise.
-        if (_g2979._g2984(expression, '}') || (groupIdx > -1 && groupIdx + "group".Length < expression.Length && expression[groupIdx + "group".Length] != '.'))
+        if (StringUtils._g2984(expression, '}') || (groupIdx > -1 && groupIdx + "group".Length < expression.Length && expression[groupIdx + "group".Length] != '.'))
         {
             if (App._g44)
             {
@@ -595,9 +595,9 @@ internal static partial class _g3489
             return false;
         }
 
-        bool isFrom = Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(expression, 0, "from", false, false, !App._g40);
+        bool isFrom = StringUtils.Copyright_LorriVik_g3031(expression, 0, "from", false, false, !App._g40);
         // The text must also end with ')' so the call applied to the query can be read.
-        bool isQuery = !isFrom && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(expression, 0, "(from", false, false, !App._g40) && _g2979._g2984(expression, ')');
+        bool isQuery = !isFrom && StringUtils.Copyright_LorriVik_g3031(expression, 0, "(from", false, false, !App._g40) && StringUtils._g2984(expression, ')');
         bool isParallelQuery = false, isQueryable = false;
         bool isFirstElement = false, isArray = false, isList = false;
 
@@ -607,7 +607,7 @@ internal static partial class _g3489
             int displayClosingIdx = _g165._g178(expression, expression.Length - 1);
             if (displayClosingIdx > -1)
             {
-                string method = _g2389._g2395(expression, displayClosingIdx - 1);
+                string method = StringUtils._g2395(expression, displayClosingIdx - 1);
                 if (method.Length > 0)
                 {
                     // The trailing method decides the shape. Count and LongCount give Int and
@@ -617,17 +617,17 @@ internal static partial class _g3489
                     switch (method)
                     {
                         case "Count":
-                            resultType = _g3569(_g212.Int);
+                            resultType = _g3569(PrimitiveType.Int);
                             return true;
                         case "LongCount":
-                            resultType = _g3569(_g212.Long);
+                            resultType = _g3569(PrimitiveType.Long);
                             return true;
                         case "All":
                         case "Any":
                         case "Contains":
                         case "Equals":
                         case "SequenceEqual":
-                            resultType = _g3569(_g212.Boolean);
+                            resultType = _g3569(PrimitiveType.Boolean);
                             return true;
                         case "AsParallel":
                             isParallelQuery = true;
@@ -688,20 +688,20 @@ internal static partial class _g3489
             // "From" is used only for its length, 4, the position just after the keyword in either
             // spelling.
             int fromIdx = "From".Length;
-            string var = _g2389._g2399(expression, fromIdx);
+            string var = StringUtils._g2399(expression, fromIdx);
             if (var.Length > 0)
             {
-                int inIdx = _g2979._g2990(expression, var, fromIdx) + var.Length;
+                int inIdx = StringUtils._g2990(expression, var, fromIdx) + var.Length;
                 int inKeyIdx;
                 if (App._g40)
-                    inKeyIdx = Copyright_LorriVik_g3001._g3055(expression, "In", inIdx, true);
+                    inKeyIdx = StringUtils._g3055(expression, "In", inIdx, true);
                 else
-                    inKeyIdx = Copyright_LorriVik_g3001._g3055(expression, "in", inIdx, true);
+                    inKeyIdx = StringUtils._g3055(expression, "in", inIdx, true);
 
                 if (inKeyIdx > -1)
                 {
                     int collectionIdx = inKeyIdx + "In".Length;
-                    var substr = _g3179._g3243(expression, collectionIdx, _g3177.None);
+                    var substr = _g3179._g3243(expression, collectionIdx, OperatorPrecedence.None);
                     string type, subtypes, nullable;
                     if (_g3120(substr, out type, out subtypes, out nullable, false, false))
                     {
@@ -783,71 +783,71 @@ internal static partial class _g3489
     /// _g3559(targetType) both hold. Every other pair returns true, including any target not named
     /// below. Long to Int is always false.
     /// </summary>
-    public static bool Copyright_LorriVik_g3596(_g212 sourceType, _g212 targetType)
+    public static bool Copyright_LorriVik_g3596(PrimitiveType sourceType, PrimitiveType targetType)
     {
         if (_g3560(sourceType) && _g3559(targetType))
             return false;
-        if (targetType == _g212.SByte)
+        if (targetType == PrimitiveType.SByte)
         {
             switch (sourceType)
             {
-                case _g212.Int:
-                case _g212.Long:
-                case _g212.Short:
-                case _g212.Byte:
-                case _g212.UnsignedInt:
-                case _g212.UnsignedLong:
-                case _g212.UnsignedShort:
+                case PrimitiveType.Int:
+                case PrimitiveType.Long:
+                case PrimitiveType.Short:
+                case PrimitiveType.Byte:
+                case PrimitiveType.UnsignedInt:
+                case PrimitiveType.UnsignedLong:
+                case PrimitiveType.UnsignedShort:
                     return false;
             }
         }
-        else if (targetType == _g212.Byte)
+        else if (targetType == PrimitiveType.Byte)
         {
             switch (sourceType)
             {
-                case _g212.UnsignedInt:
-                case _g212.UnsignedLong:
-                case _g212.UnsignedShort:
+                case PrimitiveType.UnsignedInt:
+                case PrimitiveType.UnsignedLong:
+                case PrimitiveType.UnsignedShort:
                     return false;
             }
         }
-        else if (targetType == _g212.Short)
+        else if (targetType == PrimitiveType.Short)
         {
             switch (sourceType)
             {
-                case _g212.Int:
-                case _g212.Long:
-                case _g212.UnsignedInt:
-                case _g212.UnsignedLong:
-                case _g212.UnsignedShort:
+                case PrimitiveType.Int:
+                case PrimitiveType.Long:
+                case PrimitiveType.UnsignedInt:
+                case PrimitiveType.UnsignedLong:
+                case PrimitiveType.UnsignedShort:
                     return false;
             }
         }
-        else if (targetType == _g212.UnsignedShort)
+        else if (targetType == PrimitiveType.UnsignedShort)
         {
             switch (sourceType)
             {
-                case _g212.UnsignedInt:
-                case _g212.UnsignedLong:
+                case PrimitiveType.UnsignedInt:
+                case PrimitiveType.UnsignedLong:
                     return false;
             }
         }
-        else if (targetType == _g212.Int)
+        else if (targetType == PrimitiveType.Int)
         {
             switch (sourceType)
             {
-                case _g212.Long:
-                case _g212.UnsignedLong:
-                case _g212.UnsignedInt:
+                case PrimitiveType.Long:
+                case PrimitiveType.UnsignedLong:
+                case PrimitiveType.UnsignedInt:
                     return false;
             }
         }
-        else if (targetType == _g212.UnsignedInt)
+        else if (targetType == PrimitiveType.UnsignedInt)
         {
-            if (sourceType == _g212.UnsignedLong)
+            if (sourceType == PrimitiveType.UnsignedLong)
                 return false;
         }
-        else if (targetType == _g212.Long && sourceType == _g212.UnsignedLong)
+        else if (targetType == PrimitiveType.Long && sourceType == PrimitiveType.UnsignedLong)
             return false;
         return true;
     }
@@ -856,7 +856,7 @@ internal static partial class _g3489
     /// Types indexing into a DataTable. Square brackets become round ones first, so "t.Rows[0]" and
     /// "t.Rows(0)" are handled alike. The expression must not be empty.
     /// </summary>
-    private static bool _g3597(string expression, _g215 target, out string resultType)
+    private static bool _g3597(string expression, SourceLanguage target, out string resultType)
     {
         resultType = "";
 
@@ -873,7 +873,7 @@ internal static partial class _g3489
                 // Two index groups, as in "t.Rows(0)(1)" or "t.Rows(0).Item(1)", read a cell typed
                 // Object. ".Rows" or ".AsEnumerable().ElementAtOrDefault" is stripped so the table
                 // itself gets typed.
-                if (_g2979._g2984(toCheck, ')') || _g2979._g2987(toCheck, ").Item"))
+                if (StringUtils._g2984(toCheck, ')') || StringUtils._g2987(toCheck, ").Item"))
                 {
                     int closeParenIdx = toCheck.LastIndexOf(')');
                     int openParen2Idx = _g165._g178(toCheck, closeParenIdx);
@@ -881,9 +881,9 @@ internal static partial class _g3489
                         return false;
                     string toCheckPart = toCheck.Substring(0, openParen2Idx);
                     string toCheckIgnoringRows;
-                    if (_g2979._g2987(toCheckPart, ".Rows"))
+                    if (StringUtils._g2987(toCheckPart, ".Rows"))
                         toCheckIgnoringRows = toCheckPart.Substring(0, toCheckPart.Length - ".Rows".Length);
-                    else if (_g2979._g2987(toCheckPart, ".AsEnumerable().ElementAtOrDefault"))
+                    else if (StringUtils._g2987(toCheckPart, ".AsEnumerable().ElementAtOrDefault"))
                         toCheckIgnoringRows = toCheckPart.Substring(0, toCheckPart.Length - ".AsEnumerable().ElementAtOrDefault".Length);
                     else
                         toCheckIgnoringRows = toCheckPart;
@@ -891,7 +891,7 @@ internal static partial class _g3489
                     string typePart = _g3118(toCheckIgnoringRows, true);
                     if (typePart == "DataTable" || typePart == "System.Data.DataTable")
                     {
-                        resultType = _g3570(_g212.Object, target);
+                        resultType = _g3570(PrimitiveType.Object, target);
                         return true;
                     }
                 }
@@ -921,16 +921,16 @@ internal static partial class _g3489
         resultSubtypes = "";
         resultArray = "";
         int spaceIdx = declaration.IndexOf(' ');
-        resultType = _g2389._g2399(declaration, spaceIdx + 1);
+        resultType = StringUtils._g2399(declaration, spaceIdx + 1);
         if (resultType.Length == 0 && !App._g43)
             return false;
 
-        int endIdx = _g2979._g2990(declaration, resultType, spaceIdx) + resultType.Length;
+        int endIdx = StringUtils._g2990(declaration, resultType, spaceIdx) + resultType.Length;
         int subscriptIdx = endIdx;
 
         if (endIdx < declaration.Length)
         {
-            char nextChar = Copyright_LorriVik_g3001._g3070(declaration, endIdx);
+            char nextChar = StringUtils._g3070(declaration, endIdx);
 
             if (nextChar == '<')
             {
@@ -945,9 +945,9 @@ internal static partial class _g3489
                     return true;
 
                 subscriptIdx = closeType + 1;
-                nextChar = Copyright_LorriVik_g3001._g3070(declaration, subscriptIdx);
+                nextChar = StringUtils._g3070(declaration, subscriptIdx);
             }
-            else if (App._g49 && nextChar == '(' && (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(declaration, endIdx, "(Of ", true, true, true)))
+            else if (App._g49 && nextChar == '(' && (StringUtils.Copyright_LorriVik_g3031(declaration, endIdx, "(Of ", true, true, true)))
             {
                 // The "(Of …)" form under App._g49 is handled the same way, storing the whole
                 // parenthesized text.
@@ -961,7 +961,7 @@ internal static partial class _g3489
                     return true;
 
                 subscriptIdx = closeType + 1;
-                nextChar = Copyright_LorriVik_g3001._g3070(declaration, subscriptIdx);
+                nextChar = StringUtils._g3070(declaration, subscriptIdx);
             }
 
             if (nextChar == '[')
@@ -970,7 +970,7 @@ internal static partial class _g3489
                 int closeSubscript = _g165._g193(declaration, openSubscript);
                 if (closeSubscript > -1)
                 {
-                    if (closeSubscript + 1 < declaration.Length && Copyright_LorriVik_g3001._g3070(declaration, closeSubscript + 1) == '{')
+                    if (closeSubscript + 1 < declaration.Length && StringUtils._g3070(declaration, closeSubscript + 1) == '{')
                     {
                         int openInit = declaration.IndexOf('{', closeSubscript + 1);
                         int closeInit = _g165._g173(declaration, openInit);
@@ -979,24 +979,24 @@ internal static partial class _g3489
 
                         // An initializer followed by '[' means the new array is indexed at once,
                         // so false is returned.
-                        if (Copyright_LorriVik_g3001._g3070(declaration, closeInit + 1) == '[')
+                        if (StringUtils._g3070(declaration, closeInit + 1) == '[')
                             return false;
                     }
                     string subscripts = declaration.Substring(openSubscript, 1 + closeSubscript - openSubscript);
-                    resultArray = Copyright_LorriVik_g3001._g3042(subscripts, "[],");
+                    resultArray = StringUtils._g3042(subscripts, "[],");
                     if (App._g43)
                     {
                         // Under App._g43 with no type name, the type of the first initializer
                         // element is used. Without an initializer the method returns false.
                         if (resultType.Length == 0)
                         {
-                            if (closeSubscript + 1 < declaration.Length && Copyright_LorriVik_g3001._g3070(declaration, closeSubscript + 1) == '{')
+                            if (closeSubscript + 1 < declaration.Length && StringUtils._g3070(declaration, closeSubscript + 1) == '{')
                             {
                                 int openInit = declaration.IndexOf('{', closeSubscript + 1);
                                 string inside = _g165.Copyright_LorriVik_g171(declaration, openInit);
                                 if (inside.Length > 0)
                                 {
-                                    _g3120(Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(inside, ',', false)[0].Trim(), out resultType, out _, out _, false, false);
+                                    _g3120(StringUtils.Copyright_LorriVik_g3051(inside, ',', false)[0].Trim(), out resultType, out _, out _, false, false);
                                     return true;
                                 }
                                 else
@@ -1017,19 +1017,19 @@ internal static partial class _g3489
                     // '.' is a member access on the new object and returns false.
                     if (closeInit == declaration.Length - 1)
                         return true;
-                    else if (Copyright_LorriVik_g3001._g3070(declaration, closeInit + 1) == '.')
+                    else if (StringUtils._g3070(declaration, closeInit + 1) == '.')
                         return false;
-                    else if (App._g49 && _g2979._g2984(declaration, '}') && closeInit + 1 < declaration.Length && Copyright_LorriVik_g3001._g3070(declaration, closeInit + 1) == '{')
+                    else if (App._g49 && StringUtils._g2984(declaration, '}') && closeInit + 1 < declaration.Length && StringUtils._g3070(declaration, closeInit + 1) == '{')
                     {
                         int openInitialization = declaration.IndexOf('{', closeInit + 1), closeInitialization = declaration.Length - 1;
                         string initialization = _g165._g170(declaration, openInitialization, closeInitialization);
                         // Under App._g49, an initializer that splitting on '=' leaves in one part
                         // holds values, so the parenthesized part becomes resultArray. With '='
                         // resultArray stays empty.
-                        if (initialization.Length == 0 || Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(initialization, '=', false).Length == 1)
+                        if (initialization.Length == 0 || StringUtils.Copyright_LorriVik_g3051(initialization, '=', false).Length == 1)
                         {
                             string typeArgs = declaration.Substring(openInit, 1 + closeInit - openInit);
-                            resultArray = Copyright_LorriVik_g3001._g3042(typeArgs, "(),");
+                            resultArray = StringUtils._g3042(typeArgs, "(),");
                         }
                     }
                 }

@@ -13,14 +13,14 @@ internal static partial class _g3489
 	 {
 		// Every alias table is allocated even though at most one of each pair is filled below. A
 		// lookup on the unfilled one finds nothing instead of hitting null.
-		_g3498 = new Dictionary<string, _g212>();
-        _g3499 = new Dictionary<string, _g212>();
-        _g3500 = new Dictionary<string, _g212>();
-        Copyright_LorriVik_g3501 = new Dictionary<string, _g212>();
-        _g3502 = new Dictionary<string, _g212>();
-        _g3503 = new Dictionary<string, _g212>();
-        _g3504 = new Dictionary<string, _g212>();
-        _g3505 = new Dictionary<string, _g212>();
+		_g3498 = new Dictionary<string, PrimitiveType>();
+        _g3499 = new Dictionary<string, PrimitiveType>();
+        _g3500 = new Dictionary<string, PrimitiveType>();
+        Copyright_LorriVik_g3501 = new Dictionary<string, PrimitiveType>();
+        _g3502 = new Dictionary<string, PrimitiveType>();
+        _g3503 = new Dictionary<string, PrimitiveType>();
+        _g3504 = new Dictionary<string, PrimitiveType>();
+        _g3505 = new Dictionary<string, PrimitiveType>();
 
         Copyright_LorriVik_g3506 = new List<string>();
         _g3507 = new List<_g3524>();
@@ -37,14 +37,14 @@ internal static partial class _g3489
         Copyright_LorriVik_g3516 = new HashSet<string>() { "Abs", "CopySign", "Floor", "Max", "Min", "Round", "Truncate" };
         _g3517 = new HashSet<string>() { "Abs", "CopySign", "Log2", "Max", "Min" };
         _g3518 = new HashSet<string>() { "Log2", "Max", "Min" };
-        _g3519 = new Dictionary<string, _g212>();
+        _g3519 = new Dictionary<string, PrimitiveType>();
         _g3520 = new Dictionary<string, _g355>();
         Copyright_LorriVik_g3521 = new Dictionary<string, _g355>();
         _g3522 = new Dictionary<string, _g355>();
         _g3523 = new Dictionary<string, _g355>();
         // Keys are only the System-qualified names, so "Int32" or "int" miss. Two kinds differ
         // from their type name: "System.Single" gives Float and "System.DateTime" gives Date.
-        _g3565 = new Dictionary<string, _g212>() { { "System.Int32", _g212.Int }, { "System.Int64", _g212.Long }, { "System.Int16", _g212.Short }, { "System.Byte", _g212.Byte }, { "System.SByte", _g212.SByte }, { "System.Double", _g212.Double }, { "System.Single", _g212.Float }, { "System.Decimal", _g212.Decimal }, { "System.Char", _g212.Char }, { "System.String", _g212.String }, { "System.Boolean", _g212.Boolean }, { "System.DateTime", _g212.Date }, { "System.Object", _g212.Object }, { "System.UInt32", _g212.UnsignedInt }, { "System.UInt64", _g212.UnsignedLong }, { "System.UInt16", _g212.UnsignedShort }, { "System.IntPtr", _g212.IntPtr }, { "System.UIntPtr", _g212.UIntPtr } };
+        _g3565 = new Dictionary<string, PrimitiveType>() { { "System.Int32", PrimitiveType.Int }, { "System.Int64", PrimitiveType.Long }, { "System.Int16", PrimitiveType.Short }, { "System.Byte", PrimitiveType.Byte }, { "System.SByte", PrimitiveType.SByte }, { "System.Double", PrimitiveType.Double }, { "System.Single", PrimitiveType.Float }, { "System.Decimal", PrimitiveType.Decimal }, { "System.Char", PrimitiveType.Char }, { "System.String", PrimitiveType.String }, { "System.Boolean", PrimitiveType.Boolean }, { "System.DateTime", PrimitiveType.Date }, { "System.Object", PrimitiveType.Object }, { "System.UInt32", PrimitiveType.UnsignedInt }, { "System.UInt64", PrimitiveType.UnsignedLong }, { "System.UInt16", PrimitiveType.UnsignedShort }, { "System.IntPtr", PrimitiveType.IntPtr }, { "System.UIntPtr", PrimitiveType.UIntPtr } };
         // Each list holds one type's keyword, qualified name and short name, in that order. For
         // example, the next line holds "float", "System.Single" and "Single".
         _g3575 = new List<string>() { "double", "System.Double", "Double" };
@@ -72,46 +72,46 @@ internal static partial class _g3489
 		// one already listed.
 		if (App._g48)
 		{
-			_g3499.Add("int", _g212.Int);
-			_g3499.Add("long", _g212.Long);
-			_g3499.Add("short", _g212.Short);
+			_g3499.Add("int", PrimitiveType.Int);
+			_g3499.Add("long", PrimitiveType.Long);
+			_g3499.Add("short", PrimitiveType.Short);
 			// "str" and "String" both give String. Keys are case-sensitive, so "string" is not a
 			// key in this table.
-			_g3499.Add("str", _g212.String);
-			_g3499.Add("String", _g212.String);
-			_g3499.Add("char", _g212.Char);
-			_g3499.Add("bool", _g212.Boolean);
-			_g3499.Add("double", _g212.Double);
-			_g3499.Add("float", _g212.Float);
-			_g3499.Add("byte", _g212.Byte);
-			_g3499.Add("sbyte", _g212.SByte);
-			_g3499.Add("uint", _g212.UnsignedInt);
-			_g3499.Add("ulong", _g212.UnsignedLong);
-			_g3499.Add("ushort", _g212.UnsignedShort);
-			_g3499.Add("object", _g212.Object);
+			_g3499.Add("str", PrimitiveType.String);
+			_g3499.Add("String", PrimitiveType.String);
+			_g3499.Add("char", PrimitiveType.Char);
+			_g3499.Add("bool", PrimitiveType.Boolean);
+			_g3499.Add("double", PrimitiveType.Double);
+			_g3499.Add("float", PrimitiveType.Float);
+			_g3499.Add("byte", PrimitiveType.Byte);
+			_g3499.Add("sbyte", PrimitiveType.SByte);
+			_g3499.Add("uint", PrimitiveType.UnsignedInt);
+			_g3499.Add("ulong", PrimitiveType.UnsignedLong);
+			_g3499.Add("ushort", PrimitiveType.UnsignedShort);
+			_g3499.Add("object", PrimitiveType.Object);
 		}
 		else if (App._g45)
 		{
-			_g3498.Add("int", _g212.Int);
-			_g3498.Add("long", _g212.Long);
+			_g3498.Add("int", PrimitiveType.Int);
+			_g3498.Add("long", PrimitiveType.Long);
 			// Several keys share one kind here. "long" and "DorbevoCoreTempLong" both give Long,
 			// and "char" and "wchar_t" both give Char.
-			_g3498.Add("DorbevoCoreTempLong", _g212.Long);
-			_g3498.Add("short", _g212.Short);
-			_g3498.Add("char", _g212.Char);
-			_g3498.Add("wchar_t", _g212.Char);
-			_g3498.Add("string", _g212.String);
-			_g3498.Add("std.string", _g212.String);
-			_g3498.Add("std.wstring", _g212.String);
-			_g3498.Add("bool", _g212.Boolean);
-			_g3498.Add("std.any", _g212.Object);
-			_g3498.Add("float", _g212.Float);
-			_g3498.Add("double", _g212.Double);
-			_g3498.Add("DorbevoCoreTempUnsignedChar", _g212.Byte);
-			_g3498.Add("DorbevoCoreTempSignedChar", _g212.SByte);
-			_g3498.Add("DorbevoCoreTempUnsignedInt", _g212.UnsignedInt);
-			_g3498.Add("DorbevoCoreTempUnsignedLong", _g212.UnsignedLong);
-			_g3498.Add("DorbevoCoreTempUnsignedShort", _g212.UnsignedShort);
+			_g3498.Add("DorbevoCoreTempLong", PrimitiveType.Long);
+			_g3498.Add("short", PrimitiveType.Short);
+			_g3498.Add("char", PrimitiveType.Char);
+			_g3498.Add("wchar_t", PrimitiveType.Char);
+			_g3498.Add("string", PrimitiveType.String);
+			_g3498.Add("std.string", PrimitiveType.String);
+			_g3498.Add("std.wstring", PrimitiveType.String);
+			_g3498.Add("bool", PrimitiveType.Boolean);
+			_g3498.Add("std.any", PrimitiveType.Object);
+			_g3498.Add("float", PrimitiveType.Float);
+			_g3498.Add("double", PrimitiveType.Double);
+			_g3498.Add("DorbevoCoreTempUnsignedChar", PrimitiveType.Byte);
+			_g3498.Add("DorbevoCoreTempSignedChar", PrimitiveType.SByte);
+			_g3498.Add("DorbevoCoreTempUnsignedInt", PrimitiveType.UnsignedInt);
+			_g3498.Add("DorbevoCoreTempUnsignedLong", PrimitiveType.UnsignedLong);
+			_g3498.Add("DorbevoCoreTempUnsignedShort", PrimitiveType.UnsignedShort);
 		}
 
 		// Alias lists grouped by spelling family. A spelling may appear in more than one list,
@@ -179,42 +179,42 @@ internal static partial class _g3489
             // the _int loop runs before the _long loop.
             foreach (string s in _int)
                 if (!_g3502.ContainsKey(s))
-                    _g3502.Add(s, _g212.Int);
+                    _g3502.Add(s, PrimitiveType.Int);
             foreach (string s in _short)
                 if (!_g3502.ContainsKey(s))
-                    _g3502.Add(s, _g212.Short);
+                    _g3502.Add(s, PrimitiveType.Short);
             foreach (string s in _long)
                 if (!_g3502.ContainsKey(s))
-                    _g3502.Add(s, _g212.Long);
+                    _g3502.Add(s, PrimitiveType.Long);
             foreach (string s in _char)
                 if (!_g3502.ContainsKey(s))
-                    _g3502.Add(s, _g212.Char);
+                    _g3502.Add(s, PrimitiveType.Char);
             foreach (string s in _BigDecimal)
                 if (!_g3502.ContainsKey(s))
-                    _g3502.Add(s, _g212.Decimal);
+                    _g3502.Add(s, PrimitiveType.Decimal);
             foreach (string s in _String)
                 if (!_g3502.ContainsKey(s))
-                    _g3502.Add(s, _g212.String);
+                    _g3502.Add(s, PrimitiveType.String);
             foreach (string s in _boolean)
                 if (!_g3502.ContainsKey(s))
-                    _g3502.Add(s, _g212.Boolean);
+                    _g3502.Add(s, PrimitiveType.Boolean);
             foreach (string s in _Object)
                 if (!_g3502.ContainsKey(s))
-                    _g3502.Add(s, _g212.Object);
+                    _g3502.Add(s, PrimitiveType.Object);
             foreach (string s in _float)
                 if (!_g3502.ContainsKey(s))
-                    _g3502.Add(s, _g212.Float);
+                    _g3502.Add(s, PrimitiveType.Float);
             foreach (string s in _double)
                 if (!_g3502.ContainsKey(s))
-                    _g3502.Add(s, _g212.Double);
+                    _g3502.Add(s, PrimitiveType.Double);
             foreach (string s in _byte)
                 if (!_g3502.ContainsKey(s))
-                    _g3502.Add(s, _g212.Byte);
+                    _g3502.Add(s, PrimitiveType.Byte);
             // "Date" and "LocalDateTime" both give Date, in their short forms and with their
             // java.util and java.time prefixes.
             foreach (string s in _DATE)
                 if (!_g3502.ContainsKey(s))
-                    _g3502.Add(s, _g212.Date);
+                    _g3502.Add(s, PrimitiveType.Date);
 		}
 		else if (App.Copyright_LorriVik_g46)
 		{
@@ -222,52 +222,52 @@ internal static partial class _g3489
             // "ushort". Neither table gets IntPtr or UIntPtr.
             foreach (string s in _int)
                 if (!_g3503.ContainsKey(s))
-                    _g3503.Add(s, _g212.Int);
+                    _g3503.Add(s, PrimitiveType.Int);
             foreach (string s in _short)
                 if (!_g3503.ContainsKey(s))
-                    _g3503.Add(s, _g212.Short);
+                    _g3503.Add(s, PrimitiveType.Short);
             foreach (string s in _long)
                 if (!_g3503.ContainsKey(s))
-                    _g3503.Add(s, _g212.Long);
+                    _g3503.Add(s, PrimitiveType.Long);
             foreach (string s in _char)
                 if (!_g3503.ContainsKey(s))
-                    _g3503.Add(s, _g212.Char);
+                    _g3503.Add(s, PrimitiveType.Char);
             foreach (string s in _BigDecimal)
                 if (!_g3503.ContainsKey(s))
-                    _g3503.Add(s, _g212.Decimal);
+                    _g3503.Add(s, PrimitiveType.Decimal);
             foreach (string s in _String)
                 if (!_g3503.ContainsKey(s))
-                    _g3503.Add(s, _g212.String);
+                    _g3503.Add(s, PrimitiveType.String);
             foreach (string s in _boolean)
                 if (!_g3503.ContainsKey(s))
-                    _g3503.Add(s, _g212.Boolean);
+                    _g3503.Add(s, PrimitiveType.Boolean);
             foreach (string s in _Object)
                 if (!_g3503.ContainsKey(s))
-                    _g3503.Add(s, _g212.Object);
+                    _g3503.Add(s, PrimitiveType.Object);
             foreach (string s in _float)
                 if (!_g3503.ContainsKey(s))
-                    _g3503.Add(s, _g212.Float);
+                    _g3503.Add(s, PrimitiveType.Float);
             foreach (string s in _double)
                 if (!_g3503.ContainsKey(s))
-                    _g3503.Add(s, _g212.Double);
+                    _g3503.Add(s, PrimitiveType.Double);
             foreach (string s in _byte)
                 if (!_g3503.ContainsKey(s))
-                    _g3503.Add(s, _g212.Byte);
+                    _g3503.Add(s, PrimitiveType.Byte);
             foreach (string s in _sbyte)
                 if (!_g3503.ContainsKey(s))
-                    _g3503.Add(s, _g212.SByte);
+                    _g3503.Add(s, PrimitiveType.SByte);
             foreach (string s in _uint)
                 if (!_g3503.ContainsKey(s))
-                    _g3503.Add(s, _g212.UnsignedInt);
+                    _g3503.Add(s, PrimitiveType.UnsignedInt);
             foreach (string s in _ulong)
                 if (!_g3503.ContainsKey(s))
-                    _g3503.Add(s, _g212.UnsignedLong);
+                    _g3503.Add(s, PrimitiveType.UnsignedLong);
             foreach (string s in _ushort)
                 if (!_g3503.ContainsKey(s))
-                    _g3503.Add(s, _g212.UnsignedShort);
+                    _g3503.Add(s, PrimitiveType.UnsignedShort);
             foreach (string s in _DATE)
                 if (!_g3503.ContainsKey(s))
-                    _g3503.Add(s, _g212.Date);
+                    _g3503.Add(s, PrimitiveType.Date);
 		}
 
 		// This chain is independent of the one above, so one table from each chain can be filled
@@ -277,60 +277,60 @@ internal static partial class _g3489
 		{
 			foreach (string s in _int32)
 				if (!_g3500.ContainsKey(s))
-					_g3500.Add(s, _g212.Int);
+					_g3500.Add(s, PrimitiveType.Int);
 			foreach (string s in _Long)
 				if (!_g3500.ContainsKey(s))
-					_g3500.Add(s, _g212.Long);
+					_g3500.Add(s, PrimitiveType.Long);
 			foreach (string s in _Short)
 				if (!_g3500.ContainsKey(s))
-					_g3500.Add(s, _g212.Short);
+					_g3500.Add(s, PrimitiveType.Short);
 			foreach (string s in _Char)
 				if (!_g3500.ContainsKey(s))
-					_g3500.Add(s, _g212.Char);
+					_g3500.Add(s, PrimitiveType.Char);
 			foreach (string s in _decimal)
 				if (!_g3500.ContainsKey(s))
-					_g3500.Add(s, _g212.Decimal);
+					_g3500.Add(s, PrimitiveType.Decimal);
 			foreach (string s in _string)
 				if (!_g3500.ContainsKey(s))
-					_g3500.Add(s, _g212.String);
+					_g3500.Add(s, PrimitiveType.String);
 			foreach (string s in _Boolean)
 				if (!_g3500.ContainsKey(s))
-					_g3500.Add(s, _g212.Boolean);
+					_g3500.Add(s, PrimitiveType.Boolean);
 			foreach (string s in _object)
 				if (!_g3500.ContainsKey(s))
-					_g3500.Add(s, _g212.Object);
+					_g3500.Add(s, PrimitiveType.Object);
 			foreach (string s in _Float)
 				if (!_g3500.ContainsKey(s))
-					_g3500.Add(s, _g212.Float);
+					_g3500.Add(s, PrimitiveType.Float);
 			foreach (string s in _Double)
 				if (!_g3500.ContainsKey(s))
-					_g3500.Add(s, _g212.Double);
+					_g3500.Add(s, PrimitiveType.Double);
 			foreach (string s in _Byte)
 				if (!_g3500.ContainsKey(s))
-					_g3500.Add(s, _g212.Byte);
+					_g3500.Add(s, PrimitiveType.Byte);
 			foreach (string s in _SByte)
 				if (!_g3500.ContainsKey(s))
-					_g3500.Add(s, _g212.SByte);
+					_g3500.Add(s, PrimitiveType.SByte);
 			foreach (string s in _UInt)
 				if (!_g3500.ContainsKey(s))
-					_g3500.Add(s, _g212.UnsignedInt);
+					_g3500.Add(s, PrimitiveType.UnsignedInt);
 			foreach (string s in _ULong)
 				if (!_g3500.ContainsKey(s))
-					_g3500.Add(s, _g212.UnsignedLong);
+					_g3500.Add(s, PrimitiveType.UnsignedLong);
 			foreach (string s in _UShort)
 				if (!_g3500.ContainsKey(s))
-					_g3500.Add(s, _g212.UnsignedShort);
+					_g3500.Add(s, PrimitiveType.UnsignedShort);
 			// Only "DateTime" and "System.DateTime" give Date here. "Date" is not a key in this
 			// table, unlike _g3504 and _g3505.
 			foreach (string s in _DateTime)
 				if (!_g3500.ContainsKey(s))
-					_g3500.Add(s, _g212.Date);
+					_g3500.Add(s, PrimitiveType.Date);
 			foreach (string s in _IntPtr)
 				if (!_g3500.ContainsKey(s))
-					_g3500.Add(s, _g212.IntPtr);
+					_g3500.Add(s, PrimitiveType.IntPtr);
 			foreach (string s in _UIntPtr)
 				if (!_g3500.ContainsKey(s))
-					_g3500.Add(s, _g212.UIntPtr);
+					_g3500.Add(s, PrimitiveType.UIntPtr);
 		}
 		else if (App._g47)
 		{
@@ -338,58 +338,58 @@ internal static partial class _g3489
 			// same change here to keep the two tables alike.
 			foreach (string s in _int32)
 				if (!Copyright_LorriVik_g3501.ContainsKey(s))
-					Copyright_LorriVik_g3501.Add(s, _g212.Int);
+					Copyright_LorriVik_g3501.Add(s, PrimitiveType.Int);
 			foreach (string s in _Long)
 				if (!Copyright_LorriVik_g3501.ContainsKey(s))
-					Copyright_LorriVik_g3501.Add(s, _g212.Long);
+					Copyright_LorriVik_g3501.Add(s, PrimitiveType.Long);
 			foreach (string s in _Short)
 				if (!Copyright_LorriVik_g3501.ContainsKey(s))
-					Copyright_LorriVik_g3501.Add(s, _g212.Short);
+					Copyright_LorriVik_g3501.Add(s, PrimitiveType.Short);
 			foreach (string s in _Char)
 				if (!Copyright_LorriVik_g3501.ContainsKey(s))
-					Copyright_LorriVik_g3501.Add(s, _g212.Char);
+					Copyright_LorriVik_g3501.Add(s, PrimitiveType.Char);
 			foreach (string s in _decimal)
 				if (!Copyright_LorriVik_g3501.ContainsKey(s))
-					Copyright_LorriVik_g3501.Add(s, _g212.Decimal);
+					Copyright_LorriVik_g3501.Add(s, PrimitiveType.Decimal);
 			foreach (string s in _string)
 				if (!Copyright_LorriVik_g3501.ContainsKey(s))
-					Copyright_LorriVik_g3501.Add(s, _g212.String);
+					Copyright_LorriVik_g3501.Add(s, PrimitiveType.String);
 			foreach (string s in _Boolean)
 				if (!Copyright_LorriVik_g3501.ContainsKey(s))
-					Copyright_LorriVik_g3501.Add(s, _g212.Boolean);
+					Copyright_LorriVik_g3501.Add(s, PrimitiveType.Boolean);
 			foreach (string s in _object)
 				if (!Copyright_LorriVik_g3501.ContainsKey(s))
-					Copyright_LorriVik_g3501.Add(s, _g212.Object);
+					Copyright_LorriVik_g3501.Add(s, PrimitiveType.Object);
 			foreach (string s in _Float)
 				if (!Copyright_LorriVik_g3501.ContainsKey(s))
-					Copyright_LorriVik_g3501.Add(s, _g212.Float);
+					Copyright_LorriVik_g3501.Add(s, PrimitiveType.Float);
 			foreach (string s in _Double)
 				if (!Copyright_LorriVik_g3501.ContainsKey(s))
-					Copyright_LorriVik_g3501.Add(s, _g212.Double);
+					Copyright_LorriVik_g3501.Add(s, PrimitiveType.Double);
 			foreach (string s in _Byte)
 				if (!Copyright_LorriVik_g3501.ContainsKey(s))
-					Copyright_LorriVik_g3501.Add(s, _g212.Byte);
+					Copyright_LorriVik_g3501.Add(s, PrimitiveType.Byte);
 			foreach (string s in _SByte)
 				if (!Copyright_LorriVik_g3501.ContainsKey(s))
-					Copyright_LorriVik_g3501.Add(s, _g212.SByte);
+					Copyright_LorriVik_g3501.Add(s, PrimitiveType.SByte);
 			foreach (string s in _UInt)
 				if (!Copyright_LorriVik_g3501.ContainsKey(s))
-					Copyright_LorriVik_g3501.Add(s, _g212.UnsignedInt);
+					Copyright_LorriVik_g3501.Add(s, PrimitiveType.UnsignedInt);
 			foreach (string s in _ULong)
 				if (!Copyright_LorriVik_g3501.ContainsKey(s))
-					Copyright_LorriVik_g3501.Add(s, _g212.UnsignedLong);
+					Copyright_LorriVik_g3501.Add(s, PrimitiveType.UnsignedLong);
 			foreach (string s in _UShort)
 				if (!Copyright_LorriVik_g3501.ContainsKey(s))
-					Copyright_LorriVik_g3501.Add(s, _g212.UnsignedShort);
+					Copyright_LorriVik_g3501.Add(s, PrimitiveType.UnsignedShort);
 			foreach (string s in _DateTime)
 				if (!Copyright_LorriVik_g3501.ContainsKey(s))
-					Copyright_LorriVik_g3501.Add(s, _g212.Date);
+					Copyright_LorriVik_g3501.Add(s, PrimitiveType.Date);
 			foreach (string s in _IntPtr)
 				if (!Copyright_LorriVik_g3501.ContainsKey(s))
-					Copyright_LorriVik_g3501.Add(s, _g212.IntPtr);
+					Copyright_LorriVik_g3501.Add(s, PrimitiveType.IntPtr);
 			foreach (string s in _UIntPtr)
 				if (!Copyright_LorriVik_g3501.ContainsKey(s))
-					Copyright_LorriVik_g3501.Add(s, _g212.UIntPtr);
+					Copyright_LorriVik_g3501.Add(s, PrimitiveType.UIntPtr);
 		}
 
 		// A third independent chain. Only one of _g3504 and _g3505 is filled.
@@ -399,118 +399,118 @@ internal static partial class _g3489
             // 16-bit names. The case-sensitive comparer needs each spelling listed separately.
             foreach (string s in _Int)
                 if (!_g3504.ContainsKey(s))
-                    _g3504.Add(s, _g212.Int);
+                    _g3504.Add(s, PrimitiveType.Int);
             foreach (string s in _LONG)
                 if (!_g3504.ContainsKey(s))
-                    _g3504.Add(s, _g212.Long);
+                    _g3504.Add(s, PrimitiveType.Long);
             foreach (string s in _SHORT)
                 if (!_g3504.ContainsKey(s))
-                    _g3504.Add(s, _g212.Short);
+                    _g3504.Add(s, PrimitiveType.Short);
             foreach (string s in _CHAR)
                 if (!_g3504.ContainsKey(s))
-                    _g3504.Add(s, _g212.Char);
+                    _g3504.Add(s, PrimitiveType.Char);
             foreach (string s in _Decimal)
                 if (!_g3504.ContainsKey(s))
-                    _g3504.Add(s, _g212.Decimal);
+                    _g3504.Add(s, PrimitiveType.Decimal);
             foreach (string s in _STRING)
                 if (!_g3504.ContainsKey(s))
-                    _g3504.Add(s, _g212.String);
+                    _g3504.Add(s, PrimitiveType.String);
             foreach (string s in _BOOLEAN)
                 if (!_g3504.ContainsKey(s))
-                    _g3504.Add(s, _g212.Boolean);
+                    _g3504.Add(s, PrimitiveType.Boolean);
             foreach (string s in _OBJECT)
                 if (!_g3504.ContainsKey(s))
-                    _g3504.Add(s, _g212.Object);
+                    _g3504.Add(s, PrimitiveType.Object);
             foreach (string s in _FLOAT)
                 if (!_g3504.ContainsKey(s))
-                    _g3504.Add(s, _g212.Float);
+                    _g3504.Add(s, PrimitiveType.Float);
             foreach (string s in _DOUBLE)
                 if (!_g3504.ContainsKey(s))
-                    _g3504.Add(s, _g212.Double);
+                    _g3504.Add(s, PrimitiveType.Double);
             foreach (string s in _BYTE)
                 if (!_g3504.ContainsKey(s))
-                    _g3504.Add(s, _g212.Byte);
+                    _g3504.Add(s, PrimitiveType.Byte);
             foreach (string s in _SBYTE)
                 if (!_g3504.ContainsKey(s))
-                    _g3504.Add(s, _g212.SByte);
+                    _g3504.Add(s, PrimitiveType.SByte);
             foreach (string s in _UInteger)
                 if (!_g3504.ContainsKey(s))
-                    _g3504.Add(s, _g212.UnsignedInt);
+                    _g3504.Add(s, PrimitiveType.UnsignedInt);
             foreach (string s in _ULONG)
                 if (!_g3504.ContainsKey(s))
-                    _g3504.Add(s, _g212.UnsignedLong);
+                    _g3504.Add(s, PrimitiveType.UnsignedLong);
             foreach (string s in _USHORT)
                 if (!_g3504.ContainsKey(s))
-                    _g3504.Add(s, _g212.UnsignedShort);
+                    _g3504.Add(s, PrimitiveType.UnsignedShort);
             // "Date", "DateTime" and "datetime" all give Date. The lower-case key matters because
             // lookups are case-sensitive.
             foreach (string s in _DATETIME)
                 if (!_g3504.ContainsKey(s))
-                    _g3504.Add(s, _g212.Date);
+                    _g3504.Add(s, PrimitiveType.Date);
             foreach (string s in _INTPTR)
                 if (!_g3504.ContainsKey(s))
-                    _g3504.Add(s, _g212.IntPtr);
+                    _g3504.Add(s, PrimitiveType.IntPtr);
             foreach (string s in _UINTPTR)
                 if (!_g3504.ContainsKey(s))
-                    _g3504.Add(s, _g212.UIntPtr);
+                    _g3504.Add(s, PrimitiveType.UIntPtr);
 		}
 		else if (App._g44)
 		{
             // Uses the same lists and kinds as the _g3504 block, so changes to one belong in both.
             foreach (string s in _Int)
                 if (!_g3505.ContainsKey(s))
-                    _g3505.Add(s, _g212.Int);
+                    _g3505.Add(s, PrimitiveType.Int);
             foreach (string s in _LONG)
                 if (!_g3505.ContainsKey(s))
-                    _g3505.Add(s, _g212.Long);
+                    _g3505.Add(s, PrimitiveType.Long);
             foreach (string s in _SHORT)
                 if (!_g3505.ContainsKey(s))
-                    _g3505.Add(s, _g212.Short);
+                    _g3505.Add(s, PrimitiveType.Short);
             foreach (string s in _CHAR)
                 if (!_g3505.ContainsKey(s))
-                    _g3505.Add(s, _g212.Char);
+                    _g3505.Add(s, PrimitiveType.Char);
             foreach (string s in _Decimal)
                 if (!_g3505.ContainsKey(s))
-                    _g3505.Add(s, _g212.Decimal);
+                    _g3505.Add(s, PrimitiveType.Decimal);
             foreach (string s in _STRING)
                 if (!_g3505.ContainsKey(s))
-                    _g3505.Add(s, _g212.String);
+                    _g3505.Add(s, PrimitiveType.String);
             foreach (string s in _BOOLEAN)
                 if (!_g3505.ContainsKey(s))
-                    _g3505.Add(s, _g212.Boolean);
+                    _g3505.Add(s, PrimitiveType.Boolean);
             foreach (string s in _OBJECT)
                 if (!_g3505.ContainsKey(s))
-                    _g3505.Add(s, _g212.Object);
+                    _g3505.Add(s, PrimitiveType.Object);
             foreach (string s in _FLOAT)
                 if (!_g3505.ContainsKey(s))
-                    _g3505.Add(s, _g212.Float);
+                    _g3505.Add(s, PrimitiveType.Float);
             foreach (string s in _DOUBLE)
                 if (!_g3505.ContainsKey(s))
-                    _g3505.Add(s, _g212.Double);
+                    _g3505.Add(s, PrimitiveType.Double);
             foreach (string s in _BYTE)
                 if (!_g3505.ContainsKey(s))
-                    _g3505.Add(s, _g212.Byte);
+                    _g3505.Add(s, PrimitiveType.Byte);
             foreach (string s in _SBYTE)
                 if (!_g3505.ContainsKey(s))
-                    _g3505.Add(s, _g212.SByte);
+                    _g3505.Add(s, PrimitiveType.SByte);
             foreach (string s in _UInteger)
                 if (!_g3505.ContainsKey(s))
-                    _g3505.Add(s, _g212.UnsignedInt);
+                    _g3505.Add(s, PrimitiveType.UnsignedInt);
             foreach (string s in _ULONG)
                 if (!_g3505.ContainsKey(s))
-                    _g3505.Add(s, _g212.UnsignedLong);
+                    _g3505.Add(s, PrimitiveType.UnsignedLong);
             foreach (string s in _USHORT)
                 if (!_g3505.ContainsKey(s))
-                    _g3505.Add(s, _g212.UnsignedShort);
+                    _g3505.Add(s, PrimitiveType.UnsignedShort);
             foreach (string s in _DATETIME)
                 if (!_g3505.ContainsKey(s))
-                    _g3505.Add(s, _g212.Date);
+                    _g3505.Add(s, PrimitiveType.Date);
             foreach (string s in _INTPTR)
                 if (!_g3505.ContainsKey(s))
-                    _g3505.Add(s, _g212.IntPtr);
+                    _g3505.Add(s, PrimitiveType.IntPtr);
             foreach (string s in _UINTPTR)
                 if (!_g3505.ContainsKey(s))
-                    _g3505.Add(s, _g212.UIntPtr);
+                    _g3505.Add(s, PrimitiveType.UIntPtr);
 		}
 	 }
 }

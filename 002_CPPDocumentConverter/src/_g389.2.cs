@@ -71,7 +71,7 @@ public static partial class _g389
 		string trimmed = line.TrimStart();
 		if (trimmed == "{")
 		{
-			indents.Push(Copyright_LorriVik_g3001._g3023(line));
+			indents.Push(StringUtils._g3023(line));
 			return;
 		}
 		if (trimmed == "}" || trimmed == "};")
@@ -82,13 +82,13 @@ public static partial class _g389
 			}
 			return;
 		}
-		if (_g2979._g2983(trimmed, '{'))
+		if (StringUtils._g2983(trimmed, '{'))
 		{
-			indents.Push(Copyright_LorriVik_g3001._g3023(line));
+			indents.Push(StringUtils._g3023(line));
 			splitIndex = line.IndexOf('{');
 			return;
 		}
-		if (_g2979._g2983(trimmed, '}'))
+		if (StringUtils._g2983(trimmed, '}'))
 		{
 			if (indents.Count > 0)
 			{
@@ -99,14 +99,14 @@ public static partial class _g389
 			{
 				// Checks the character at position 1, right after the leading '}'. "};" splits
 				// after the ';'.
-				if (Copyright_LorriVik_g3001._g3070(trimmed, 1) == ';')
+				if (StringUtils._g3070(trimmed, 1) == ';')
 				{
 					splitIndex = closingBrace + 1;
 					return;
 				}
 				// A '}' followed by "while" stays on one line. Any other trailing text is split
 				// after the brace.
-				if (!Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line.Substring(closingBrace + 1).TrimStart(), 0, "while", false, false, true))
+				if (!StringUtils.Copyright_LorriVik_g3031(line.Substring(closingBrace + 1).TrimStart(), 0, "while", false, false, true))
 				{
 					splitIndex = closingBrace;
 					return;
@@ -115,17 +115,17 @@ public static partial class _g389
 		}
 		if (inBraceInitializer)
 		{
-			int initializerEnd = Copyright_LorriVik_g3001._g3054(line, '}', 0);
+			int initializerEnd = StringUtils._g3054(line, '}', 0);
 			if (initializerEnd > -1)
 			{
 				splitIndex = initializerEnd - 1;
 				return;
 			}
-			if (_g2979._g2984(trimmed, ','))
+			if (StringUtils._g2984(trimmed, ','))
 			{
-				if (!_g2979._g2983(trimmed, '[') || !_g165._g184(trimmed, trimmed.Length - 1, _g163.Square))
+				if (!StringUtils._g2983(trimmed, '[') || !_g165._g184(trimmed, trimmed.Length - 1, BracketType.Square))
 				{
-					if (_g2979._g2983(nextLine, '}'))
+					if (StringUtils._g2983(nextLine, '}'))
 					{
 						// Drops the trailing comma of the last element before the closing brace: "
 						// 1," before "}" becomes "  1".
@@ -136,16 +136,16 @@ public static partial class _g389
 			}
 			else
 			{
-				if (_g2979._g2983(nextLine, '}'))
+				if (StringUtils._g2983(nextLine, '}'))
 				{
 					return;
 				}
-				if (_g2979._g2983(nextLine, ','))
+				if (StringUtils._g2983(nextLine, ','))
 				{
 					line = line + ",";
 					// Moves a leading comma from the next line up to this one. "  a" followed by "
 					// , b" becomes "  a," and "  b", keeping the next line's indent.
-					lines[nextLineIndex] = Copyright_LorriVik_g3001._g3023(lines[nextLineIndex]) + lines[nextLineIndex].TrimStart().TrimStart(',');
+					lines[nextLineIndex] = StringUtils._g3023(lines[nextLineIndex]) + lines[nextLineIndex].TrimStart().TrimStart(',');
 					return;
 				}
 			}
@@ -153,29 +153,29 @@ public static partial class _g389
 
 		int keywordLength = 0;
 		bool hasCondition = false;
-		string firstWord = _g2389._g2399(trimmed, 0);
-		if (firstWord == _g1127._g1138)
+		string firstWord = StringUtils._g2399(trimmed, 0);
+		if (firstWord == Keywords._g1138)
 		{
-			keywordLength = _g1127._g1138.Length;
+			keywordLength = Keywords._g1138.Length;
 		}
-		else if (firstWord == _g1127._g1179)
+		else if (firstWord == Keywords._g1179)
 		{
-			keywordLength = _g1127._g1179.Length;
+			keywordLength = Keywords._g1179.Length;
 		}
-		else if (firstWord == _g1127._g1139)
+		else if (firstWord == Keywords._g1139)
 		{
-			if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(trimmed, _g1127._g1139.Length, _g1127.Copyright_LorriVik_g1151, true, false, true))
+			if (StringUtils.Copyright_LorriVik_g3031(trimmed, Keywords._g1139.Length, Keywords.Copyright_LorriVik_g1151, true, false, true))
 			{
 				hasCondition = true;
 			}
 			else
 			{
-				keywordLength = _g1127._g1139.Length;
+				keywordLength = Keywords._g1139.Length;
 			}
 		}
-		else if (firstWord == _g1127.Copyright_LorriVik_g1151)
+		else if (firstWord == Keywords.Copyright_LorriVik_g1151)
 		{
-			if (_g2979._g2985(trimmed, "if consteval"))
+			if (StringUtils._g2985(trimmed, "if consteval"))
 			{
 				int constevalBrace = line.IndexOf('{');
 				if (constevalBrace > -1)
@@ -188,7 +188,7 @@ public static partial class _g389
 			}
 			hasCondition = true;
 		}
-		else if (firstWord == _g1127._g1147 || firstWord == _g1127._g1185 || firstWord == _g1127._g1174 || firstWord == _g1127._g1133)
+		else if (firstWord == Keywords._g1147 || firstWord == Keywords._g1185 || firstWord == Keywords._g1174 || firstWord == Keywords._g1133)
 		{
 			hasCondition = true;
 		}
@@ -208,10 +208,10 @@ public static partial class _g389
 			}
 			// If a requires clause follows the header, the split goes after the clause: after its
 			// parentheses, after its constraint name, or after that name's template arguments.
-			if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, templateClose + 1, "requires ", true, true, true) || Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, templateClose + 1, "requires(", true, true, true))
+			if (StringUtils.Copyright_LorriVik_g3031(line, templateClose + 1, "requires ", true, true, true) || StringUtils.Copyright_LorriVik_g3031(line, templateClose + 1, "requires(", true, true, true))
 			{
-				int afterRequires = _g2979._g2990(line, "requires", templateClose + 1) + "requires".Length;
-				if (Copyright_LorriVik_g3001._g3070(line, afterRequires) == '(')
+				int afterRequires = StringUtils._g2990(line, "requires", templateClose + 1) + "requires".Length;
+				if (StringUtils._g3070(line, afterRequires) == '(')
 				{
 					int requiresOpen = line.IndexOf('(', afterRequires);
 					int requiresClose = _g165._g173(line, requiresOpen);
@@ -223,9 +223,9 @@ public static partial class _g389
 				}
 				else
 				{
-					string constraint = _g2389._g2399(line, afterRequires);
-					int constraintEnd = _g2979._g2990(line, constraint, afterRequires) + constraint.Length;
-					if (Copyright_LorriVik_g3001._g3070(line, constraintEnd) == '<')
+					string constraint = StringUtils._g2399(line, afterRequires);
+					int constraintEnd = StringUtils._g2990(line, constraint, afterRequires) + constraint.Length;
+					if (StringUtils._g3070(line, constraintEnd) == '<')
 					{
 						int argumentsOpen = line.IndexOf('<', constraintEnd);
 						int argumentsClose = _g165._g195(line, argumentsOpen);
@@ -248,12 +248,12 @@ public static partial class _g389
 				return;
 			}
 		}
-		else if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(trimmed, 0, _g1127._g1132, false, false, true))
+		else if (StringUtils.Copyright_LorriVik_g3031(trimmed, 0, Keywords._g1132, false, false, true))
 		{
 			int labelColon = -1;
 			// The first search starts at index 1. A "::" pair is stepped over by searching again
 			// from two past its first colon. A colon that ends the line leaves the line whole.
-			while ((labelColon = Copyright_LorriVik_g3001._g3054(line, ':', labelColon + 2)) > -1)
+			while ((labelColon = StringUtils._g3054(line, ':', labelColon + 2)) > -1)
 			{
 				if (labelColon == line.Length - 1)
 				{
@@ -271,7 +271,7 @@ public static partial class _g389
 		}
 		else if (line.IndexOf(':') > -1)
 		{
-			int colon = Copyright_LorriVik_g3001._g3054(trimmed, ':', 0);
+			int colon = StringUtils._g3054(trimmed, ':', 0);
 			if (colon > -1)
 			{
 				int question = trimmed.IndexOf('?');
@@ -286,13 +286,13 @@ public static partial class _g389
 						// The word "import" before a colon is never taken as a label.
 						if (label != "import")
 						{
-							if (_g2389._g2394(label))
+							if (StringUtils._g2394(label))
 							{
 								keywordLength = colon + 1;
 							}
-							else if (_g2979._g2985(label, _g1127._g1165 + " ") || _g2979._g2985(label, _g1127._g1163 + " ") || _g2979._g2985(label, _g1127._g1164 + " "))
+							else if (StringUtils._g2985(label, Keywords._g1165 + " ") || StringUtils._g2985(label, Keywords._g1163 + " ") || StringUtils._g2985(label, Keywords._g1164 + " "))
 							{
-								if (_g2979._g2987(label, " " + _g1127._g1165) || _g2979._g2987(label, " " + _g1127._g1163) || _g2979._g2987(label, " " + _g1127._g1164))
+								if (StringUtils._g2987(label, " " + Keywords._g1165) || StringUtils._g2987(label, " " + Keywords._g1163) || StringUtils._g2987(label, " " + Keywords._g1164))
 								{
 									keywordLength = colon + 1;
 								}
@@ -319,7 +319,7 @@ public static partial class _g389
 				return;
 			}
 			// A condition keyword with no '(' and no ending ';' is joined with the next line.
-			if (!_g2979._g2984(line, ';'))
+			if (!StringUtils._g2984(line, ';'))
 			{
 				isIncomplete = true;
 				return;
@@ -332,7 +332,7 @@ public static partial class _g389
 				// keywordLength is measured on the trimmed text, so the indent length is added
 				// back. With a 4-character indent and a 4-character keyword, splitIndex is 7, the
 				// keyword's last character.
-				splitIndex = Copyright_LorriVik_g3001._g3023(line).Length + keywordLength - 1;
+				splitIndex = StringUtils._g3023(line).Length + keywordLength - 1;
 			}
 			return;
 		}
@@ -349,7 +349,7 @@ public static partial class _g389
 
 			if (line[pos] == '"')
 			{
-				pos = Copyright_LorriVik_g3001.Copyright_LorriVik_g3066(line, pos);
+				pos = StringUtils.Copyright_LorriVik_g3066(line, pos);
 				if (pos == -1)
 				{
 					isIncomplete = true;
@@ -358,7 +358,7 @@ public static partial class _g389
 			}
 			else if (line[pos] == '\'')
 			{
-				int charLiteralEnd = Copyright_LorriVik_g3001._g3065(line, pos);
+				int charLiteralEnd = StringUtils._g3065(line, pos);
 				if (charLiteralEnd > -1)
 				{
 					pos = charLiteralEnd;
@@ -376,7 +376,7 @@ public static partial class _g389
 			{
 				// A '}' followed by _g1185 stays together. Otherwise the split goes before the
 				// brace.
-				if (pos < line.Length - 1 && !Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, pos + 1, _g1127._g1185, true, false, true))
+				if (pos < line.Length - 1 && !StringUtils.Copyright_LorriVik_g3031(line, pos + 1, Keywords._g1185, true, false, true))
 				{
 					splitIndex = pos - 1;
 					return;
@@ -390,7 +390,7 @@ public static partial class _g389
 					splitIndex = pos - 1;
 					return;
 				}
-				if (needsMarker && !Copyright_LorriVik_g3001._g3032(line, pos - 1, _g395, true, true, true))
+				if (needsMarker && !StringUtils._g3032(line, pos - 1, _g395, true, true, true))
 				{
 					line = line.Insert(pos, _g395);
 					// Advances past the inserted marker so pos points at the '{' again before
@@ -448,7 +448,7 @@ public static partial class _g389
 
 					int captureClose = _g165._g173(line, lambdaStart);
 					int bodyStart;
-					if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, captureClose + 1, '(', true))
+					if (StringUtils.Copyright_LorriVik_g3031(line, captureClose + 1, '(', true))
 					{
 						int parametersOpen = line.IndexOf('(', captureClose + 1);
 						int parametersClose = _g165._g173(line, parametersOpen);
@@ -463,11 +463,11 @@ public static partial class _g389
 						bodyStart = captureClose + 1;
 					}
 
-					char nextChar = Copyright_LorriVik_g3001._g3070(line, bodyStart);
+					char nextChar = StringUtils._g3070(line, bodyStart);
 					if (nextChar == '{')
 					{
 						int callOpen;
-						if (_g165._g184(line, pos - 1, _g163.Round, out callOpen))
+						if (_g165._g184(line, pos - 1, BracketType.Round, out callOpen))
 						{
 							int calleeEnd = _g165._g178(line, callOpen);
 							if (calleeEnd > -1)
@@ -477,7 +477,7 @@ public static partial class _g389
 								int labelColon = line.LastIndexOf(':', calleeEnd - 1);
 								if (labelColon > 0 && line[labelColon - 1] != ':')
 								{
-									if (_g2389._g2394(line.Substring(labelColon + 1, calleeEnd - labelColon - 1).Trim()))
+									if (StringUtils._g2394(line.Substring(labelColon + 1, calleeEnd - labelColon - 1).Trim()))
 									{
 										continue;
 									}
@@ -487,7 +487,7 @@ public static partial class _g389
 						splitIndex = line.IndexOf('{', bodyStart) - 1;
 						return;
 					}
-					if (nextChar == '-' && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, bodyStart, "->", true, false, true))
+					if (nextChar == '-' && StringUtils.Copyright_LorriVik_g3031(line, bodyStart, "->", true, false, true))
 					{
 						splitIndex = line.IndexOf('{', bodyStart) - 1;
 						return;
@@ -499,12 +499,12 @@ public static partial class _g389
 		// No ';' was found. The line is complete only when the next line opens a brace that
 		// IsInitializer accepts, or closes a brace while this line has no '{'. In every other case
 		// the line is joined with the next one.
-		if (_g2979._g2983(nextLine, '{'))
+		if (StringUtils._g2983(nextLine, '{'))
 		{
 			bool markerNeeded;
 			if (!IsInitializer(line, trimmed, lines, lineIndex, out markerNeeded))
 			{
-				if (markerNeeded && !_g2979._g2987(line, _g395))
+				if (markerNeeded && !StringUtils._g2987(line, _g395))
 				{
 					line = line + _g395;
 				}
@@ -512,7 +512,7 @@ public static partial class _g389
 				return;
 			}
 		}
-		else if (_g2979._g2983(nextLine, '}'))
+		else if (StringUtils._g2983(nextLine, '}'))
 		{
 			if (line.IndexOf('{') > -1)
 			{
@@ -545,10 +545,10 @@ public static partial class _g389
 		{
 			return false;
 		}
-		if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(textBeforeBrace, 0, _g1127._g1168, true, true, true))
+		if (StringUtils.Copyright_LorriVik_g3031(textBeforeBrace, 0, Keywords._g1168, true, true, true))
 		{
-			int keywordPos = _g2979._g2990(textBeforeBrace, _g1127._g1168);
-			if (Copyright_LorriVik_g3001._g3070(textBeforeBrace, keywordPos + _g1127._g1168.Length) != '[')
+			int keywordPos = StringUtils._g2990(textBeforeBrace, Keywords._g1168);
+			if (StringUtils._g3070(textBeforeBrace, keywordPos + Keywords._g1168.Length) != '[')
 			{
 				return false;
 			}
@@ -566,7 +566,7 @@ public static partial class _g389
 			int bracketOpen = _g165._g183(textBeforeBrace, textBeforeBrace.Length - 1);
 			if (bracketOpen > 0)
 			{
-				if (Copyright_LorriVik_g3001._g3072(textBeforeBrace, bracketOpen - 1) == ')')
+				if (StringUtils._g3072(textBeforeBrace, bracketOpen - 1) == ')')
 				{
 					return true;
 				}
@@ -581,7 +581,7 @@ public static partial class _g389
 				}
 			}
 		}
-		else if (_g2389._g2392(lastChar) || char.IsDigit(lastChar) || lastChar == '_')
+		else if (StringUtils._g2392(lastChar) || char.IsDigit(lastChar) || lastChar == '_')
 		{
 			int parenOpen = textBeforeBrace.IndexOf('(', 0);
 			if (parenOpen > -1)
@@ -591,7 +591,7 @@ public static partial class _g389
 				{
 					// A parenthesis group followed by ':', as in "A(int a) : b", keeps the brace
 					// and asks for the marker.
-					if (Copyright_LorriVik_g3001._g3070(textBeforeBrace, parenClose + 1) == ':')
+					if (StringUtils._g3070(textBeforeBrace, parenClose + 1) == ':')
 					{
 						needsMarker = true;
 						return false;
@@ -601,7 +601,7 @@ public static partial class _g389
 			}
 			if (parenOpen == -1)
 			{
-				string lastWord = _g2389.Copyright_LorriVik_g2396(textBeforeBrace, -1);
+				string lastWord = StringUtils.Copyright_LorriVik_g2396(textBeforeBrace, -1);
 				if (lastWord.Length > 0)
 				{
 					// A lone word before the brace, a trailing qualifier, or any class, struct,
@@ -618,7 +618,7 @@ public static partial class _g389
 					{
 						return true;
 					}
-					else if (Copyright_LorriVik_g3001._g3055(textBeforeBrace, "class", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(textBeforeBrace, "struct", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(textBeforeBrace, "enum", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(textBeforeBrace, "union", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(textBeforeBrace, "namespace", 0, true) > -1) //unrecognized object before '{'
+					else if (StringUtils._g3055(textBeforeBrace, "class", 0, true) > -1 || StringUtils._g3055(textBeforeBrace, "struct", 0, true) > -1 || StringUtils._g3055(textBeforeBrace, "enum", 0, true) > -1 || StringUtils._g3055(textBeforeBrace, "union", 0, true) > -1 || StringUtils._g3055(textBeforeBrace, "namespace", 0, true) > -1) //unrecognized object before '{'
 					{
 						return true;
 					}
@@ -653,9 +653,9 @@ public static partial class _g389
 		for (int index = startIndex; index < lines.Count; index++)
 		{
 			string trimmedLine = lines[index].Trim();
-			if (trimmedLine.Length >= 2 && !_g2979._g2985(trimmedLine, _g127._g130))
+			if (trimmedLine.Length >= 2 && !StringUtils._g2985(trimmedLine, _g127._g130))
 			{
-				if (Copyright_LorriVik_g3001._g3055(trimmedLine, structName, 0, true) > -1)
+				if (StringUtils._g3055(trimmedLine, structName, 0, true) > -1)
 				{
 					if (Copyright_LorriVik_g1076.Copyright_LorriVik_g1081(trimmedLine, lines, index))
 					{
@@ -669,7 +669,7 @@ public static partial class _g389
 					{
 						string comment;
 						_g127.Copyright_LorriVik_g136(ref trimmedLine, out comment);
-						if (_g2979._g2984(trimmedLine, ';') && _g607._g648(trimmedLine, "", false))
+						if (StringUtils._g2984(trimmedLine, ';') && _g607._g648(trimmedLine, "", false))
 						{
 							foundIndex = index;
 							isVariableDeclaration = true;
@@ -691,10 +691,10 @@ public static partial class _g389
 		for (int index = startIndex; index < lines.Count; index++)
 		{
 			string trimmedLine = lines[index].Trim();
-			if (trimmedLine.Length >= 2 && !_g2979._g2985(trimmedLine, _g127._g130))
+			if (trimmedLine.Length >= 2 && !StringUtils._g2985(trimmedLine, _g127._g130))
 			{
-				int namePos = Copyright_LorriVik_g3001._g3054(trimmedLine, structName, 0, false, true);
-				if (namePos > -1 && _g2389._g2397(trimmedLine, namePos))
+				int namePos = StringUtils._g3054(trimmedLine, structName, 0, false, true);
+				if (namePos > -1 && StringUtils._g2397(trimmedLine, namePos))
 				{
 					if (Copyright_LorriVik_g1076.Copyright_LorriVik_g1081(trimmedLine, lines, index))
 					{
@@ -713,7 +713,7 @@ public static partial class _g389
 	private static void InsertSpaceBeforeOperator(ref string line, char operatorChar)
 	{
 		int pos = -1;
-		while ((pos = Copyright_LorriVik_g3001._g3054(line, operatorChar, pos + 1)) > -1)
+		while ((pos = StringUtils._g3054(line, operatorChar, pos + 1)) > -1)
 		{
 			if (App._g73)
 			{
@@ -725,9 +725,9 @@ public static partial class _g389
 			// loop ends.
 			if (pos - 1 > 0 && pos + 1 < line.Length)
 			{
-				if (_g2389._g2392(line[pos - 1]) || char.IsDigit(line[pos - 1]) || line[pos - 1] == '_')
+				if (StringUtils._g2392(line[pos - 1]) || char.IsDigit(line[pos - 1]) || line[pos - 1] == '_')
 				{
-					if (_g2389._g2390(line[pos + 1]) || char.IsDigit(line[pos + 1]))
+					if (StringUtils._g2390(line[pos + 1]) || char.IsDigit(line[pos + 1]))
 					{
 						line = line.Insert(pos, " ");
 					}
@@ -741,7 +741,7 @@ public static partial class _g389
 		// Each entry is rewritten as its pointer form: "PDWORD p" becomes "DWORD * p".
 		for (int index = 0; index < PointerTypedefs.GetLength(0); index++)
 		{
-			line = Copyright_LorriVik_g3001._g3049(line, PointerTypedefs[index, 0], PointerTypedefs[index, 1], true, true);
+			line = StringUtils._g3049(line, PointerTypedefs[index, 0], PointerTypedefs[index, 1], true, true);
 		}
 	}
 
@@ -755,7 +755,7 @@ public static partial class _g389
 		foreach (string keyword in _g452.Keys)
 		{
 			int pos = -1;
-			while ((pos = Copyright_LorriVik_g3001._g3055(line, keyword, pos + 1, true)) > -1)
+			while ((pos = StringUtils._g3055(line, keyword, pos + 1, true)) > -1)
 			{
 				if (App._g73)
 				{
@@ -765,7 +765,7 @@ public static partial class _g389
 				int afterKeyword = pos + keyword.Length;
 				if (afterKeyword < line.Length)
 				{
-					char nextChar = Copyright_LorriVik_g3001._g3070(line, afterKeyword);
+					char nextChar = StringUtils._g3070(line, afterKeyword);
 					switch (nextChar)
 					{
 						case '(':
@@ -779,7 +779,7 @@ public static partial class _g389
 				}
 				if (pos > 0)
 				{
-					char previousChar = Copyright_LorriVik_g3001._g3072(line, pos - 1);
+					char previousChar = StringUtils._g3072(line, pos - 1);
 					switch (previousChar)
 					{
 						case '(':
@@ -815,7 +815,7 @@ public static partial class _g389
 				// A keyword at the start of the line, or after whitespace only, is never replaced.
 				if (pos != 0 && line.Substring(0, pos).Trim().Length != 0)
 				{
-					line = _g2979.Copyright_LorriVik_g2981(line, pos, keyword.Length, _g452[keyword]);
+					line = StringUtils.Copyright_LorriVik_g2981(line, pos, keyword.Length, _g452[keyword]);
 				}
 			}
 		}
@@ -832,9 +832,9 @@ public static partial class _g389
 			return;
 		}
 
-		if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "STDMETHOD(", true, true, true))
+		if (StringUtils.Copyright_LorriVik_g3031(line, 0, "STDMETHOD(", true, true, true))
 		{
-			int macroStart = _g2979._g2990(line, "STDMETHOD(");
+			int macroStart = StringUtils._g2990(line, "STDMETHOD(");
 			int argumentsOpen = line.IndexOf('(');
 			int argumentsClose = _g165._g173(line, argumentsOpen);
 			if (argumentsClose > -1)
@@ -842,14 +842,14 @@ public static partial class _g389
 				string methodName = _g165._g170(line, argumentsOpen, argumentsClose);
 				if (methodName.Length > 0)
 				{
-					line = _g2979.Copyright_LorriVik_g2981(line, macroStart, 1 + argumentsClose - macroStart, "virtual HRESULT STDMETHODCALLTYPE " + methodName);
+					line = StringUtils.Copyright_LorriVik_g2981(line, macroStart, 1 + argumentsClose - macroStart, "virtual HRESULT STDMETHODCALLTYPE " + methodName);
 					return;
 				}
 			}
 		}
-		else if (line.IndexOf('_') > -1 && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "STDMETHOD_(", true, true, true))
+		else if (line.IndexOf('_') > -1 && StringUtils.Copyright_LorriVik_g3031(line, 0, "STDMETHOD_(", true, true, true))
 		{
-			int macroStart = _g2979._g2990(line, "STDMETHOD_(");
+			int macroStart = StringUtils._g2990(line, "STDMETHOD_(");
 			int argumentsOpen = line.IndexOf('(');
 			int argumentsClose = _g165._g173(line, argumentsOpen);
 			if (argumentsClose > -1)
@@ -857,20 +857,20 @@ public static partial class _g389
 				string arguments = _g165.Copyright_LorriVik_g171(line, argumentsOpen, argumentsClose);
 				if (arguments.Length > 0)
 				{
-					string[] parts = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(arguments, ',', false);
+					string[] parts = StringUtils.Copyright_LorriVik_g3051(arguments, ',', false);
 					if (parts.Length == 2)
 					{
 						string returnType = parts[0].Trim();
 						string methodName = parts[1].Trim();
-						line = _g2979.Copyright_LorriVik_g2981(line, macroStart, 1 + argumentsClose - macroStart, "virtual " + returnType + " STDMETHODCALLTYPE " + methodName);
+						line = StringUtils.Copyright_LorriVik_g2981(line, macroStart, 1 + argumentsClose - macroStart, "virtual " + returnType + " STDMETHODCALLTYPE " + methodName);
 						return;
 					}
 				}
 			}
 		}
-		else if (line.IndexOf('_') > -1 && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "STDMETHODIMP_(", true, true, true))
+		else if (line.IndexOf('_') > -1 && StringUtils.Copyright_LorriVik_g3031(line, 0, "STDMETHODIMP_(", true, true, true))
 		{
-			int macroStart = _g2979._g2990(line, "STDMETHODIMP_(");
+			int macroStart = StringUtils._g2990(line, "STDMETHODIMP_(");
 			int argumentsOpen = line.IndexOf('(');
 			int argumentsClose = _g165._g173(line, argumentsOpen);
 			if (argumentsClose > -1)
@@ -878,11 +878,11 @@ public static partial class _g389
 				string arguments = _g165.Copyright_LorriVik_g171(line, argumentsOpen, argumentsClose);
 				if (arguments.Length > 0)
 				{
-					string[] parts = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(arguments, ',', false);
+					string[] parts = StringUtils.Copyright_LorriVik_g3051(arguments, ',', false);
 					if (parts.Length == 1)
 					{
 						string returnType = parts[0].Trim();
-						line = _g2979.Copyright_LorriVik_g2981(line, macroStart, 1 + argumentsClose - macroStart, returnType + " STDMETHODCALLTYPE");
+						line = StringUtils.Copyright_LorriVik_g2981(line, macroStart, 1 + argumentsClose - macroStart, returnType + " STDMETHODCALLTYPE");
 					}
 				}
 			}

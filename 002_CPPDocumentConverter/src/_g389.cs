@@ -15,53 +15,53 @@ public static partial class _g389
 		{
 			// Two-space variants follow the no-space ones so that "a  ==true" first becomes "a
 			// == true" is not left; order within each group matters for collapsing doubled spaces.
-			line = Copyright_LorriVik_g3001._g3048(line, "==true", " == true", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, "  == true", " == true", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, " ==true", " == true", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, "!=true", " != true", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, "  != true", " != true", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, " !=true", " != true", true, true, true);
+			line = StringUtils._g3048(line, "==true", " == true", true, true, true);
+			line = StringUtils._g3048(line, "  == true", " == true", true, true, true);
+			line = StringUtils._g3048(line, " ==true", " == true", true, true, true);
+			line = StringUtils._g3048(line, "!=true", " != true", true, true, true);
+			line = StringUtils._g3048(line, "  != true", " != true", true, true, true);
+			line = StringUtils._g3048(line, " !=true", " != true", true, true, true);
 
-			line = Copyright_LorriVik_g3001._g3048(line, "==false", " == false", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, "  == false", " == false", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, " ==false", " == false", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, "!=false", " != false", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, "  != false", " != false", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, " !=false", " != false", true, true, true);
+			line = StringUtils._g3048(line, "==false", " == false", true, true, true);
+			line = StringUtils._g3048(line, "  == false", " == false", true, true, true);
+			line = StringUtils._g3048(line, " ==false", " == false", true, true, true);
+			line = StringUtils._g3048(line, "!=false", " != false", true, true, true);
+			line = StringUtils._g3048(line, "  != false", " != false", true, true, true);
+			line = StringUtils._g3048(line, " !=false", " != false", true, true, true);
 
-			line = Copyright_LorriVik_g3001._g3048(line, "==nullptr", " == nullptr", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, "  == nullptr", " == nullptr", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, " ==nullptr", " == nullptr", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, "!=nullptr", " != nullptr", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, "  != nullptr", " != nullptr", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, " !=nullptr", " != nullptr", true, true, true);
+			line = StringUtils._g3048(line, "==nullptr", " == nullptr", true, true, true);
+			line = StringUtils._g3048(line, "  == nullptr", " == nullptr", true, true, true);
+			line = StringUtils._g3048(line, " ==nullptr", " == nullptr", true, true, true);
+			line = StringUtils._g3048(line, "!=nullptr", " != nullptr", true, true, true);
+			line = StringUtils._g3048(line, "  != nullptr", " != nullptr", true, true, true);
+			line = StringUtils._g3048(line, " !=nullptr", " != nullptr", true, true, true);
 
-			line = Copyright_LorriVik_g3001._g3048(line, "size()==0", "size() == 0", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, "size() ==0", "size() == 0", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, "size()== 0", "size() == 0", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, "size()!=0", "size() != 0", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, "size() !=0", "size() != 0", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, "size()!= 0", "size() != 0", true, true, true);
+			line = StringUtils._g3048(line, "size()==0", "size() == 0", true, true, true);
+			line = StringUtils._g3048(line, "size() ==0", "size() == 0", true, true, true);
+			line = StringUtils._g3048(line, "size()== 0", "size() == 0", true, true, true);
+			line = StringUtils._g3048(line, "size()!=0", "size() != 0", true, true, true);
+			line = StringUtils._g3048(line, "size() !=0", "size() != 0", true, true, true);
+			line = StringUtils._g3048(line, "size()!= 0", "size() != 0", true, true, true);
 		}
 
 		if (line.IndexOf('>') > -1)
 		{
-			line = Copyright_LorriVik_g3001._g3048(line, "size()>0", "size() > 0", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, "size() >0", "size() > 0", true, true, true);
-			line = Copyright_LorriVik_g3001._g3048(line, "size()> 0", "size() > 0", true, true, true);
+			line = StringUtils._g3048(line, "size()>0", "size() > 0", true, true, true);
+			line = StringUtils._g3048(line, "size() >0", "size() > 0", true, true, true);
+			line = StringUtils._g3048(line, "size()> 0", "size() > 0", true, true, true);
 		}
 
 		// The member form ".shared_from_this()" is dropped first; otherwise the bare replacement
 		// below would leave a stray dot before the substituted text.
-		line = Copyright_LorriVik_g3001._g3048(line, ".shared_from_this()", "", true, false, true);
-		line = Copyright_LorriVik_g3001._g3048(line, "shared_from_this()", _g1127._g1175, true, false, true);
+		line = StringUtils._g3048(line, ".shared_from_this()", "", true, false, true);
+		line = StringUtils._g3048(line, "shared_from_this()", Keywords._g1175, true, false, true);
 
 		// Casts in _g397 become either a plain parenthesised expression or a declaration with
 		// pointer marks, depending on what follows the closing angle bracket.
 		foreach (string castName in _g397)
 		{
 			int i = -1;
-			while ((i = Copyright_LorriVik_g3001._g3055(line, castName, i + 1, true)) > -1)
+			while ((i = StringUtils._g3055(line, castName, i + 1, true)) > -1)
 			{
 				if (App._g73)
 				{
@@ -70,7 +70,7 @@ public static partial class _g389
 				// Only a cast name directly followed by '<' is handled; any other occurrence is
 				// left and the search resumes one character later.
 				int end = i + castName.Length;
-				if (Copyright_LorriVik_g3001._g3070(line, end) == '<')
+				if (StringUtils._g3070(line, end) == '<')
 				{
 					int closeI = line.IndexOf('<', end);
 					int closeEnd = _g165._g195(line, closeI);
@@ -81,7 +81,7 @@ public static partial class _g389
 						// convert, so it is left untouched.
 						if (closeEnd < line.Length - 1)
 						{
-							if (Copyright_LorriVik_g3001._g3070(line, closeEnd + 1) == '(')
+							if (StringUtils._g3070(line, closeEnd + 1) == '(')
 							{
 								int start = line.IndexOf('(', closeEnd + 1);
 								int endI = _g165._g173(line, start);
@@ -91,7 +91,7 @@ public static partial class _g389
 									// For cast<T>(expr) the whole span from the cast name to the
 									// closing parenthesis is replaced by the inner expression
 									// only; the type is discarded.
-									line = _g2979.Copyright_LorriVik_g2981(line, i, 1 + endI - i, exp);
+									line = StringUtils.Copyright_LorriVik_g2981(line, i, 1 + endI - i, exp);
 								}
 							}
 							else
@@ -99,12 +99,12 @@ public static partial class _g389
 								// Otherwise the text after '>' is treated as a declaration: a name
 								// followed by '(' is a constructor-style initialiser, anything
 								// else is a list of declared names.
-								string word = _g2389._g2399(line, closeEnd + 1);
+								string word = StringUtils._g2399(line, closeEnd + 1);
 								if (word.Length > 0)
 								{
-									int wordStart = Copyright_LorriVik_g3001._g3054(line, word, closeEnd + 1, false, true);
+									int wordStart = StringUtils._g3054(line, word, closeEnd + 1, false, true);
 									int wordEnd = wordStart + word.Length;
-									if (wordEnd < line.Length - 1 && Copyright_LorriVik_g3001._g3070(line, wordEnd) == '(')
+									if (wordEnd < line.Length - 1 && StringUtils._g3070(line, wordEnd) == '(')
 									{
 										int parenStart = line.IndexOf('(', wordEnd);
 										int parenEnd = _g165._g173(line, parenStart);
@@ -114,7 +114,7 @@ public static partial class _g389
 											// Only initialisers starting with "new " are rewritten
 											// to "name = new Type(args)"; others keep their
 											// parentheses.
-											if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(expression, 0, "new ", false, false, true))
+											if (StringUtils.Copyright_LorriVik_g3031(expression, 0, "new ", false, false, true))
 											{
 												// "new T" without arguments gets "()" appended, and
 												// parenEnd is shifted by the same two characters so
@@ -136,7 +136,7 @@ public static partial class _g389
 													int newLength = "new ".Length;
 													string typeName = expression.Substring(newLength, openParen - newLength);
 													string arguments = _g165.Copyright_LorriVik_g171(expression, openParen, closeParen);
-													line = _g2979.Copyright_LorriVik_g2981(line, parenStart, parenEnd - parenStart + 1, " = new " + typeName + "(" + arguments + ")");
+													line = StringUtils.Copyright_LorriVik_g2981(line, parenStart, parenEnd - parenStart + 1, " = new " + typeName + "(" + arguments + ")");
 												}
 											}
 										}
@@ -144,7 +144,7 @@ public static partial class _g389
 										// The cast prefix is replaced last, because the offsets
 										// used above were measured before this span changes
 										// length.
-										line = _g2979.Copyright_LorriVik_g2981(line, i, 1 + closeEnd - i, close);
+										line = StringUtils.Copyright_LorriVik_g2981(line, i, 1 + closeEnd - i, close);
 									}
 									else
 									{
@@ -152,7 +152,7 @@ public static partial class _g389
 										// advanced by one for the inserted character.
 										line = line.Insert(wordStart, "*");
 										wordEnd++;
-										if (wordEnd < line.Length && Copyright_LorriVik_g3001._g3070(line, wordEnd) == ',')
+										if (wordEnd < line.Length && StringUtils._g3070(line, wordEnd) == ',')
 										{
 											// Walks a comma-separated declarator list; stops at
 											// the first name not followed by ',', ';' or '=', or
@@ -164,18 +164,18 @@ public static partial class _g389
 													return;
 												}
 												int commaIndex = line.IndexOf(',', wordEnd);
-												string name = _g2389._g2398(line.Substring(commaIndex + 1).TrimStart(System.Array.Empty<char>()), 0);
+												string name = StringUtils._g2398(line.Substring(commaIndex + 1).TrimStart(System.Array.Empty<char>()), 0);
 												if (name.Length == 0)
 												{
 													break;
 												}
-												wordStart = _g2979._g2990(line, name, commaIndex + 1);
+												wordStart = StringUtils._g2990(line, name, commaIndex + 1);
 												wordEnd = wordStart + name.Length;
 												if (wordEnd == line.Length)
 												{
 													break;
 												}
-												char nextChar = Copyright_LorriVik_g3001._g3070(line, wordEnd);
+												char nextChar = StringUtils._g3070(line, wordEnd);
 												if (nextChar != ',' && nextChar != ';' && nextChar != '=')
 												{
 													break;
@@ -193,14 +193,14 @@ public static partial class _g389
 											}
 										}
 	
-										line = _g2979.Copyright_LorriVik_g2981(line, i, 1 + closeEnd - i, close);
+										line = StringUtils.Copyright_LorriVik_g2981(line, i, 1 + closeEnd - i, close);
 									}
 								}
 								else
 								{
 									// No name after '>' means a bare type use, so the type gets a
 									// trailing '*'.
-									line = _g2979.Copyright_LorriVik_g2981(line, i, 1 + closeEnd - i, close + "*");
+									line = StringUtils.Copyright_LorriVik_g2981(line, i, 1 + closeEnd - i, close + "*");
 								}
 							}
 						}
@@ -213,21 +213,21 @@ public static partial class _g389
 		foreach (string castName in _g398)
 		{
 			int castIndex = -1;
-			while ((castIndex = Copyright_LorriVik_g3001._g3055(line, castName, castIndex + 1, true)) > -1)
+			while ((castIndex = StringUtils._g3055(line, castName, castIndex + 1, true)) > -1)
 			{
 				if (App._g73)
 				{
 					return;
 				}
 				int end = castIndex + castName.Length;
-				if (Copyright_LorriVik_g3001._g3070(line, end) == '<')
+				if (StringUtils._g3070(line, end) == '<')
 				{
 					int closeI = line.IndexOf('<', end);
 					int closeEnd = _g165._g195(line, closeI);
 					if (closeEnd > -1)
 					{
 						string close = _g165.Copyright_LorriVik_g171(line, closeI, closeEnd);
-						line = _g2979.Copyright_LorriVik_g2981(line, castIndex, 1 + closeEnd - castIndex, "new " + close);
+						line = StringUtils.Copyright_LorriVik_g2981(line, castIndex, 1 + closeEnd - castIndex, "new " + close);
 					}
 				}
 			}
@@ -237,7 +237,7 @@ public static partial class _g389
 		index = -1;
 		// Removes a "(string)" cast directly before a string literal; the search then continues
 		// from the index returned by _g3066, and stops when it returns -1.
-		while ((index = Copyright_LorriVik_g3001._g3054(line, "(string)\"", index + 1, false, false)) > -1)
+		while ((index = StringUtils._g3054(line, "(string)\"", index + 1, false, false)) > -1)
 		{
 			if (App._g73)
 			{
@@ -245,73 +245,73 @@ public static partial class _g389
 			}
 			line = line.Remove(index, "(string)".Length);
 
-			index = Copyright_LorriVik_g3001.Copyright_LorriVik_g3066(line, index);
+			index = StringUtils.Copyright_LorriVik_g3066(line, index);
 			if (index == -1)
 			{
 				break;
 			}
 		}
 
-		line = Copyright_LorriVik_g3001._g3048(line, "* *", "**", true, false, true);
+		line = StringUtils._g3048(line, "* *", "**", true, false, true);
 
-		line = Copyright_LorriVik_g3001._g3049(line, "new struct ", "new ", true, true);
-		line = Copyright_LorriVik_g3001._g3049(line, "new class ", "new ", true, true);
+		line = StringUtils._g3049(line, "new struct ", "new ", true, true);
+		line = StringUtils._g3049(line, "new class ", "new ", true, true);
 
 		// The '_' check is only a fast filter; these macros are not replaced, only reported once
 		// per line.
 		if (line.IndexOf('_') > -1)
 		{
-			if (Copyright_LorriVik_g3001._g3055(line, "__LINE__", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, "__FILE__", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, "__DATE__", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, "__TIME__", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, "__TIMESTAMP__", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, "__STDC__", 0, true) > -1)
+			if (StringUtils._g3055(line, "__LINE__", 0, true) > -1 || StringUtils._g3055(line, "__FILE__", 0, true) > -1 || StringUtils._g3055(line, "__DATE__", 0, true) > -1 || StringUtils._g3055(line, "__TIME__", 0, true) > -1 || StringUtils._g3055(line, "__TIMESTAMP__", 0, true) > -1 || StringUtils._g3055(line, "__STDC__", 0, true) > -1)
 			{
-				_g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToTheFollowingMacro);
+				_g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToTheFollowingMacro);
 			}
-			else if (Copyright_LorriVik_g3001._g3055(line, "__cplusplus", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, "__AVX__", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, "__COUNTER__", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, "__FUNCSIG__", 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, "__FUNCDNAME__", 0, true) > -1)
+			else if (StringUtils._g3055(line, "__cplusplus", 0, true) > -1 || StringUtils._g3055(line, "__AVX__", 0, true) > -1 || StringUtils._g3055(line, "__COUNTER__", 0, true) > -1 || StringUtils._g3055(line, "__FUNCSIG__", 0, true) > -1 || StringUtils._g3055(line, "__FUNCDNAME__", 0, true) > -1)
 			{
-				_g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToTheFollowingMacro);
+				_g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToTheFollowingMacro);
 			}
 
-			if (Copyright_LorriVik_g3001._g3055(line, "__FUNCTION__", 0, true) > -1)
+			if (StringUtils._g3055(line, "__FUNCTION__", 0, true) > -1)
 			{
 				// __FUNCTION__ is replaced with a reflection call only when App._g34 is set;
 				// otherwise it is reported like the other macros.
 				if (App._g34)
 				{
-					line = Copyright_LorriVik_g3001._g3049(line, "__FUNCTION__", "System.Reflection.MethodBase.GetCurrentMethod().Name", true, true);
+					line = StringUtils._g3049(line, "__FUNCTION__", "System.Reflection.MethodBase.GetCurrentMethod().Name", true, true);
 				}
 				else
 				{
-					_g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToTheFollowingMacro);
+					_g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToTheFollowingMacro);
 				}
 			}
 		}
 
-		line = Copyright_LorriVik_g3001._g3048(line, _g1127.Copyright_LorriVik_g1156 + " far ", _g1127.Copyright_LorriVik_g1156 + " ", true, false, true);
-		line = Copyright_LorriVik_g3001._g3048(line, _g1127.Copyright_LorriVik_g1156 + " FAR ", _g1127.Copyright_LorriVik_g1156 + " ", true, false, true);
-		line = Copyright_LorriVik_g3001._g3048(line, _g1127.Copyright_LorriVik_g1156 + " near ", _g1127.Copyright_LorriVik_g1156 + " ", true, false, true);
-		line = Copyright_LorriVik_g3001._g3048(line, _g1127.Copyright_LorriVik_g1156 + " NEAR ", _g1127.Copyright_LorriVik_g1156 + " ", true, false, true);
+		line = StringUtils._g3048(line, Keywords.Copyright_LorriVik_g1156 + " far ", Keywords.Copyright_LorriVik_g1156 + " ", true, false, true);
+		line = StringUtils._g3048(line, Keywords.Copyright_LorriVik_g1156 + " FAR ", Keywords.Copyright_LorriVik_g1156 + " ", true, false, true);
+		line = StringUtils._g3048(line, Keywords.Copyright_LorriVik_g1156 + " near ", Keywords.Copyright_LorriVik_g1156 + " ", true, false, true);
+		line = StringUtils._g3048(line, Keywords.Copyright_LorriVik_g1156 + " NEAR ", Keywords.Copyright_LorriVik_g1156 + " ", true, false, true);
 
-		if (_g2979._g2985(line, "typename "))
+		if (StringUtils._g2985(line, "typename "))
 		{
-			line = Copyright_LorriVik_g3001._g3048(line, "typename ", "", false, false, true);
+			line = StringUtils._g3048(line, "typename ", "", false, false, true);
 		}
 
 		if (line.IndexOf('_') > -1)
 		{
-			line = Copyright_LorriVik_g3001._g3049(line, "__super", Copyright_LorriVik_g2461._g2500, true, true);
+			line = StringUtils._g3049(line, "__super", Copyright_LorriVik_g2461._g2500, true, true);
 		}
 
-		line = Copyright_LorriVik_g3001._g3049(line, "S\"", "\"", true, true);
+		line = StringUtils._g3049(line, "S\"", "\"", true, true);
 
 		if (line.IndexOf('(') > -1)
 		{
 			// Casts to the _g1184 type are removed. After '=', '(' or ',' the whole cast goes;
 			// elsewhere only the type is cut, leaving "()" in place, e.g. "f(x)" style stays "()".
-			string datatype = "(" + _g1127._g1184 + ")";
-			line = Copyright_LorriVik_g3001._g3048(line, "( " + _g1127._g1184 + " )", datatype, true, false, true);
+			string datatype = "(" + Keywords._g1184 + ")";
+			line = StringUtils._g3048(line, "( " + Keywords._g1184 + " )", datatype, true, false, true);
 
 			int i;
 			i = -1;
-			while ((i = Copyright_LorriVik_g3001._g3054(line, datatype, i + 1, false, true)) > -1)
+			while ((i = StringUtils._g3054(line, datatype, i + 1, false, true)) > -1)
 			{
 				if (App._g73)
 				{
@@ -321,7 +321,7 @@ public static partial class _g389
 				// next search starts at the same shortened position.
 				if (i > 0)
 				{
-					char c = Copyright_LorriVik_g3001._g3072(line, i - 1);
+					char c = StringUtils._g3072(line, i - 1);
 					if (c == '=' || c == '(' || c == ',')
 					{
 						line = line.Remove(i, datatype.Length);
@@ -336,30 +336,30 @@ public static partial class _g389
 
 		// nullptr and __nullptr are rewritten after the comparison spacing above, which relied on
 		// the literal "nullptr".
-		line = Copyright_LorriVik_g3001._g3049(line, "endl", "\"\\n\"", true, true);
-		line = Copyright_LorriVik_g3001._g3049(line, "nullptr", Copyright_LorriVik_g2461._g2503, true, true);
-		line = Copyright_LorriVik_g3001._g3049(line, "__nullptr", Copyright_LorriVik_g2461._g2503, true, true);
+		line = StringUtils._g3049(line, "endl", "\"\\n\"", true, true);
+		line = StringUtils._g3049(line, "nullptr", Copyright_LorriVik_g2461._g2503, true, true);
+		line = StringUtils._g3049(line, "__nullptr", Copyright_LorriVik_g2461._g2503, true, true);
 
 		// Moves the null literal to the right of "==": "NULL == x" becomes "x == NULL", taking the
 		// operand read after "==".
 		if (line.Contains("=="))
 		{
 			int nullIndex = -1;
-			while ((nullIndex = Copyright_LorriVik_g3001._g3055(line, Copyright_LorriVik_g2461._g2503, nullIndex + 1, true)) > -1)
+			while ((nullIndex = StringUtils._g3055(line, Copyright_LorriVik_g2461._g2503, nullIndex + 1, true)) > -1)
 			{
 				if (App._g73)
 				{
 					return;
 				}
 				int afterNull = nullIndex + Copyright_LorriVik_g2461._g2503.Length;
-				if (afterNull < line.Length && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, afterNull, "==", true, true, true))
+				if (afterNull < line.Length && StringUtils.Copyright_LorriVik_g3031(line, afterNull, "==", true, true, true))
 				{
-					int equalsIndex = _g2979._g2990(line, "==", afterNull);
-					string operand = _g3179._g3243(line, equalsIndex + 1, _g3177.None).Trim();
+					int equalsIndex = StringUtils._g2990(line, "==", afterNull);
+					string operand = _g3179._g3243(line, equalsIndex + 1, OperatorPrecedence.None).Trim();
 
 					// The operand is located again in the line because it was trimmed; its end
 					// marks the text removed after the literal.
-					int operandEnd = _g2979._g2990(line, operand, equalsIndex + 1) + operand.Length;
+					int operandEnd = StringUtils._g2990(line, operand, equalsIndex + 1) + operand.Length;
 					line = line.Remove(afterNull, operandEnd - afterNull);
 					line = line.Insert(nullIndex, operand + " == ");
 				}
@@ -368,14 +368,14 @@ public static partial class _g389
 
 		// Removes the placement argument "(nothrow)" in its four spacing forms, then lets _g3057
 		// tidy the line.
-		if (line.IndexOf('(') > -1 && Copyright_LorriVik_g3001._g3055(line, "nothrow", 0, true) > -1)
+		if (line.IndexOf('(') > -1 && StringUtils._g3055(line, "nothrow", 0, true) > -1)
 		{
-			line = Copyright_LorriVik_g3001._g3049(line, _g1127.Copyright_LorriVik_g1156 + " ( nothrow )", _g1127.Copyright_LorriVik_g1156 + " ", true, true);
-			line = Copyright_LorriVik_g3001._g3049(line, _g1127.Copyright_LorriVik_g1156 + " (nothrow)", _g1127.Copyright_LorriVik_g1156 + " ", true, true);
-			line = Copyright_LorriVik_g3001._g3049(line, _g1127.Copyright_LorriVik_g1156 + "( nothrow )", _g1127.Copyright_LorriVik_g1156 + " ", true, true);
-			line = Copyright_LorriVik_g3001._g3049(line, _g1127.Copyright_LorriVik_g1156 + "(nothrow)", _g1127.Copyright_LorriVik_g1156 + " ", true, true);
+			line = StringUtils._g3049(line, Keywords.Copyright_LorriVik_g1156 + " ( nothrow )", Keywords.Copyright_LorriVik_g1156 + " ", true, true);
+			line = StringUtils._g3049(line, Keywords.Copyright_LorriVik_g1156 + " (nothrow)", Keywords.Copyright_LorriVik_g1156 + " ", true, true);
+			line = StringUtils._g3049(line, Keywords.Copyright_LorriVik_g1156 + "( nothrow )", Keywords.Copyright_LorriVik_g1156 + " ", true, true);
+			line = StringUtils._g3049(line, Keywords.Copyright_LorriVik_g1156 + "(nothrow)", Keywords.Copyright_LorriVik_g1156 + " ", true, true);
 
-			Copyright_LorriVik_g3001._g3057(ref line);
+			StringUtils._g3057(ref line);
 		}
 
 		// Inside angle brackets, trailing _g1184 arguments are dropped: "<A, B, auto>" becomes
@@ -384,16 +384,16 @@ public static partial class _g389
 		{
 			int autoIndex;
 			autoIndex = -1;
-			while ((autoIndex = Copyright_LorriVik_g3001._g3055(line, _g1127._g1184, autoIndex + 1, true)) > -1)
+			while ((autoIndex = StringUtils._g3055(line, Keywords._g1184, autoIndex + 1, true)) > -1)
 			{
 				if (App._g73)
 				{
 					return;
 				}
 
-				if (_g165._g184(line, autoIndex, _g163.Angle))
+				if (_g165._g184(line, autoIndex, BracketType.Angle))
 				{
-					int openAngle = _g165._g172(line, autoIndex, _g163.Angle);
+					int openAngle = _g165._g172(line, autoIndex, BracketType.Angle);
 					if (openAngle > -1)
 					{
 						int closeAngle = _g165._g195(line, openAngle);
@@ -401,7 +401,7 @@ public static partial class _g389
 						{
 							// A list closing at end of line on a line containing _g1134 or _g1172
 							// stops this pass entirely.
-							if (closeAngle == line.Length - 1 && (Copyright_LorriVik_g3001._g3055(line, _g1127._g1134, 0, true) > -1 || Copyright_LorriVik_g3001._g3055(line, _g1127._g1172, 0, true) > -1))
+							if (closeAngle == line.Length - 1 && (StringUtils._g3055(line, Keywords._g1134, 0, true) > -1 || StringUtils._g3055(line, Keywords._g1172, 0, true) > -1))
 							{
 								break;
 							}
@@ -412,11 +412,11 @@ public static partial class _g389
 							bool seenAuto = false;
 							bool toRemove = false;
 							bool seenNonAuto = false;
-							string[] parts = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(datatype, ',', false);
+							string[] parts = StringUtils.Copyright_LorriVik_g3051(datatype, ',', false);
 							for (int partIndex = 0; partIndex < parts.Length; partIndex++)
 							{
 								string stPart = parts[partIndex].Trim();
-								if (stPart == _g1127._g1184)
+								if (stPart == Keywords._g1184)
 								{
 									seenAuto = true;
 									if (partIndex == 0)
@@ -447,7 +447,7 @@ public static partial class _g389
 								}
 								else
 								{
-									line = _g2979.Copyright_LorriVik_g2981(line, openAngle + 1, closeAngle - openAngle - 1, newDatatype);
+									line = StringUtils.Copyright_LorriVik_g2981(line, openAngle + 1, closeAngle - openAngle - 1, newDatatype);
 								}
 							}
 						}
@@ -464,8 +464,8 @@ public static partial class _g389
 	/// </summary>
 	private static void _g443(ref string line, System.Text.StringBuilder output)
 	{
-		int declspecIndex = Copyright_LorriVik_g3001._g3055(line, "__declspec", 0, true);
-		if (declspecIndex > -1 && Copyright_LorriVik_g3001._g3070(line, declspecIndex + "__declspec".Length) == '(')
+		int declspecIndex = StringUtils._g3055(line, "__declspec", 0, true);
+		if (declspecIndex > -1 && StringUtils._g3070(line, declspecIndex + "__declspec".Length) == '(')
 		{
 			int openParen = line.IndexOf('(', declspecIndex);
 			int closeParen = _g165._g173(line, openParen);
@@ -481,7 +481,7 @@ public static partial class _g389
 				bool handled = false;
 				int declspecLength = 1 + closeParen - declspecIndex;
 
-				string specifier = _g2389._g2399(line, openParen + 1);
+				string specifier = StringUtils._g2399(line, openParen + 1);
 				// Import/export on explicit template instantiations needs no output; the line is
 				// passed through _g127._g138 and the method returns either way.
 				if (line.Substring(0, declspecIndex).Trim() == "template class")
@@ -489,12 +489,12 @@ public static partial class _g389
 					line = _g127._g138(line);
 					if (specifier == "dllimport")
 					{
-						_g2578.Copyright_LorriVik_g2601(_g365.NoNeedToImportTemplateClasses);
+						_g2578.Copyright_LorriVik_g2601(ConversionNote.NoNeedToImportTemplateClasses);
 						return;
 					}
 					else if (specifier == "dllexport")
 					{
-						_g2578.Copyright_LorriVik_g2601(_g365.NoNeedToExportTemplateClasses);
+						_g2578.Copyright_LorriVik_g2601(ConversionNote.NoNeedToExportTemplateClasses);
 					}
 					return;
 				}
@@ -502,19 +502,19 @@ public static partial class _g389
 				{
 					// dllimport is converted only on lines containing ';' that _g607._g648
 					// accepts; otherwise it falls to the generic removal below.
-					if (_g2979._g2984(line, ';'))
+					if (StringUtils._g2984(line, ';'))
 					{
 						string withoutDeclspec = line.Remove(declspecIndex, declspecLength);
 						if (_g607._g648(withoutDeclspec, "", false))
 						{
-							_g2578.Copyright_LorriVik_g2601(_g365.EnterTheDllNameInTheAttribute);
-							if (Copyright_LorriVik_g3001._g3055(line, _g1127.Copyright_LorriVik_g1171, 0, true) > -1)
+							_g2578.Copyright_LorriVik_g2601(ConversionNote.EnterTheDllNameInTheAttribute);
+							if (StringUtils._g3055(line, Keywords.Copyright_LorriVik_g1171, 0, true) > -1)
 							{
-								line = Copyright_LorriVik_g3001._g3023(line) + "[DllImport(<dll file name>)]" + withoutDeclspec.TrimStart(System.Array.Empty<char>());
+								line = StringUtils._g3023(line) + "[DllImport(<dll file name>)]" + withoutDeclspec.TrimStart(System.Array.Empty<char>());
 							}
 							else
 							{
-								line = Copyright_LorriVik_g3001._g3023(line) + "[DllImport(<dll file name>)]" + _g1127.Copyright_LorriVik_g1171 + " " + withoutDeclspec.TrimStart(System.Array.Empty<char>());
+								line = StringUtils._g3023(line) + "[DllImport(<dll file name>)]" + Keywords.Copyright_LorriVik_g1171 + " " + withoutDeclspec.TrimStart(System.Array.Empty<char>());
 							}
 							handled = true;
 						}
@@ -535,20 +535,20 @@ public static partial class _g389
 					{
 						message = "";
 					}
-					line = Copyright_LorriVik_g3001._g3023(line) + "[Obsolete(" + message + ")]" + line.Remove(declspecIndex, declspecLength);
+					line = StringUtils._g3023(line) + "[Obsolete(" + message + ")]" + line.Remove(declspecIndex, declspecLength);
 				}
 				else if (specifier == "property")
 				{
 					// The property name is the last word once trailing ';', spaces and brackets
 					// are trimmed, so array-style declarations still yield the name.
-					string propertyName = _g2389.Copyright_LorriVik_g2396(line.TrimEnd(new char[]{';', ' ', ']', '['}), -1);
+					string propertyName = StringUtils.Copyright_LorriVik_g2396(line.TrimEnd(new char[]{';', ' ', ']', '['}), -1);
 					if (propertyName.Length > 0)
 					{
 						int argumentsParen = line.IndexOf('(', openParen + 1);
-						string arguments = _g2979._g2980(_g165._g170(line, argumentsParen));
+						string arguments = StringUtils._g2980(_g165._g170(line, argumentsParen));
 
-						int getIndex = _g2979._g2990(arguments, "get=");
-						int putIndex = _g2979._g2990(arguments, "put=");
+						int getIndex = StringUtils._g2990(arguments, "get=");
+						int putIndex = StringUtils._g2990(arguments, "put=");
 						// A property with neither get= nor put= is not recorded and falls through
 						// to the generic removal.
 						if (getIndex > -1 || putIndex > -1)
@@ -556,7 +556,7 @@ public static partial class _g389
 							string getter;
 							if (getIndex > -1)
 							{
-								getter = _g2389._g2399(arguments.Substring(getIndex + "get=".Length), 0);
+								getter = StringUtils._g2399(arguments.Substring(getIndex + "get=".Length), 0);
 							}
 							else
 							{
@@ -566,7 +566,7 @@ public static partial class _g389
 							string setter;
 							if (putIndex > -1)
 							{
-								setter = _g2389._g2399(arguments.Substring(putIndex + "put=".Length), 0);
+								setter = StringUtils._g2399(arguments.Substring(putIndex + "put=".Length), 0);
 							}
 							else
 							{
@@ -586,7 +586,7 @@ public static partial class _g389
 					App.Copyright_LorriVik_g16(line);
 					line = line.Remove(declspecIndex, declspecLength);
 
-					_g2578.Copyright_LorriVik_g2601(_g365.MostDeclSpecModifiersCannotBeConverted);
+					_g2578.Copyright_LorriVik_g2601(ConversionNote.MostDeclSpecModifiersCannotBeConverted);
 				}
 			}
 		}

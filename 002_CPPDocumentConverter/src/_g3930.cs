@@ -35,7 +35,7 @@ internal static partial class _g3930
     /// body; a top-level call also adds the header and any trailer.
     /// </summary>
     public static string _g3962(string source, bool isNested, bool updateIndent, bool insideMethod,
-        bool applyDefaultAccess, string fileName, HashSet<string> partialClasses, Copyright_LorriVik_g2871 lineFilter, Copyright_LorriVik_g2846 macroScope)
+        bool applyDefaultAccess, string fileName, HashSet<string> partialClasses, NamespaceNeededTypes lineFilter, Copyright_LorriVik_g2846 macroScope)
     {
         int startTicks = Environment.TickCount;
         Stack<string> includeOrigins = new Stack<string>();
@@ -56,7 +56,7 @@ internal static partial class _g3930
         Stack<_g3983> conditionClasses = new Stack<_g3983>();
         var pendingLines = new List<string>();
         var header = new StringBuilder();
-        var lines = new List<string>(Copyright_LorriVik_g3001._g3027(source));
+        var lines = new List<string>(StringUtils._g3027(source));
         // Shared conversion state is reset and prepared only for a top-level pass; nested calls
         // must keep what the surrounding pass has already built up.
         if (!isNested)
@@ -68,7 +68,7 @@ internal static partial class _g3930
             _g787.Copyright_LorriVik_g776();
             _g389._g447(lines);
         }
-        bool tracing = _g1189._g1205;
+        bool tracing = ConversionProcessRecorder._g1205;
         // The index starts at -1 and is advanced at the top of each iteration, so a "continue"
         // always moves on to the next line, and "index--; continue" reprocesses the same line.
         int index = -1;
@@ -110,10 +110,10 @@ internal static partial class _g3930
                     App._g18(line);
 
                 if (tracing)
-                    _g1189._g1207(line, "MainPass", fileName, isNested);
+                    ConversionProcessRecorder._g1207(line, "MainPass", fileName, isNested);
 
                 if (!isNested || updateIndent)
-                    Copyright_LorriVik_g3001.Copyright_LorriVik_g3026 = Copyright_LorriVik_g3001._g3023(line);
+                    StringUtils.Copyright_LorriVik_g3026 = StringUtils._g3023(line);
 
                 App.Copyright_LorriVik_g16(line);
                 bool skipLine;
@@ -149,10 +149,10 @@ internal static partial class _g3930
                     }
 
                     _g787._g802(ref line);
-                    _g2562._g2572(ref line, lines, index);
-                    _g2562.Copyright_LorriVik_g2571(ref line);
+                    ConversionMemberReplacer._g2572(ref line, lines, index);
+                    ConversionMemberReplacer.Copyright_LorriVik_g2571(ref line);
                     _g3460._g3468(ref line, false);
-                    Copyright_LorriVik_g601._g603(ref line);
+                    FunctionCallMapper._g603(ref line);
                     bool keepFiltered;
                     if (lineFilter != null && lineFilter._g2888(ref line, pendingLines, (conditionStates.Count > 0), out keepFiltered) && !keepFiltered)
                         continue;
@@ -161,7 +161,7 @@ internal static partial class _g3930
                     // PREPROCESSOR
                     // ------------------------------------------------------------------------------
 
-                    if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, '#', true))
+                    if (StringUtils.Copyright_LorriVik_g3031(line, 0, '#', true))
                     {
                         App.Copyright_LorriVik_g16(line);
 
@@ -174,8 +174,8 @@ internal static partial class _g3930
                             // a whole conditional group is written out together.
                             if (pendingLines.Count > 0)
                             {
-                                if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "#endif", true, true, true)
-                                    || Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "#endregion", true, true, true))
+                                if (StringUtils.Copyright_LorriVik_g3031(line, 0, "#endif", true, true, true)
+                                    || StringUtils.Copyright_LorriVik_g3031(line, 0, "#endregion", true, true, true))
                                 {
                                     _g475.Copyright_LorriVik_g561(pendingLines, target, _g767.Copyright_LorriVik_g781(target), ref insertPosition);
                                 }
@@ -191,7 +191,7 @@ internal static partial class _g3930
 
                     if (_g607._g663(line))
                     {
-                        _g2578.Copyright_LorriVik_g2601(_g365._g3173);
+                        _g2578.Copyright_LorriVik_g2601(ConversionNote._g3173);
                         line = _g127._g138(line);
                     }
                     else
@@ -200,7 +200,7 @@ internal static partial class _g3930
                         {
                             // An explicit specialization ("template<>") is skipped without
                             // recording any template state.
-                            if (!_g2979._g2985(_g2979._g2980(line), "template<>"))
+                            if (!StringUtils._g2985(StringUtils._g2980(line), "template<>"))
                             {
                                 _g607._g704(line, out state._g3954, out state._g2765, out state.Copyright_LorriVik_g3946);
 
@@ -228,7 +228,7 @@ internal static partial class _g3930
                             continue;
                         }
 
-                        if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, '[', true))
+                        if (StringUtils.Copyright_LorriVik_g3031(line, 0, '[', true))
                         {
                             App.Copyright_LorriVik_g16(line);
 
@@ -254,7 +254,7 @@ internal static partial class _g3930
 
                             // event_source and event_receiver attributes are dropped and never
                             // written to the output.
-                            if (_g2979._g2990(attributes, "event_source") > -1 || _g2979._g2990(attributes, "event_receiver") > -1)
+                            if (StringUtils._g2990(attributes, "event_source") > -1 || StringUtils._g2990(attributes, "event_receiver") > -1)
                             {
                                 // leave these - nothing will be done with them
                                 attributes = "";
@@ -288,7 +288,7 @@ internal static partial class _g3930
                             if (wasInMethod && !state._g3959)
                                 _g1040._g1063(ref line, out labelFound);
                         }
-                        else if (_g2979._g2984(line, ';') && line.Trim() == ";")
+                        else if (StringUtils._g2984(line, ';') && line.Trim() == ";")
                         {
                             // A lone ";" outside a method is removed; inside a method it stays as
                             // an empty statement.
@@ -342,33 +342,33 @@ internal static partial class _g3930
                             else
                                 isFunctionPointer = _g607._g623(line);
 
-                            Copyright_LorriVik_g606 statementType;
+                            DeclarationKind statementType;
 
                             // Inside a method body every statement is "Other" unless it is a
                             // function pointer, so headers and fields are only recognized at type
                             // or namespace level.
                             if (state._g3959 && !isFunctionPointer)
-                                statementType = Copyright_LorriVik_g606.Other;
+                                statementType = DeclarationKind.Other;
                             else
                             {
                                 if (isFunctionPointer)
-                                    statementType = Copyright_LorriVik_g606.FunctionPointer;
+                                    statementType = DeclarationKind.FunctionPointer;
                                 else
                                     statementType = _g607._g617(line, isMethodBody, _g3983._g3984._g2788(), lines, index, (state._g3947.Length > 0), attributes);
 
                                 // The value carried in _g3947 survives only across consecutive
                                 // field declarations; any other kind of statement clears it.
-                                if (statementType != Copyright_LorriVik_g606.FieldDeclaration)
+                                if (statementType != DeclarationKind.FieldDeclaration)
                                     state._g3947 = "";
 
                                 switch (statementType)
                                 {
-                                    case Copyright_LorriVik_g606.APIDeclaration:
-                                    case Copyright_LorriVik_g606.FunctionPointer:
-                                    case Copyright_LorriVik_g606.DeclspecProperty:
-                                    case Copyright_LorriVik_g606.AbstractMethodHeader:
-                                    case Copyright_LorriVik_g606.MethodHeader:
-                                    case Copyright_LorriVik_g606.MethodHeaderDeclaration:
+                                    case DeclarationKind.APIDeclaration:
+                                    case DeclarationKind.FunctionPointer:
+                                    case DeclarationKind.DeclspecProperty:
+                                    case DeclarationKind.AbstractMethodHeader:
+                                    case DeclarationKind.MethodHeader:
+                                    case DeclarationKind.MethodHeaderDeclaration:
                                         if (_g475._g577(ref line, lines, index))
                                             goto Insert_Sb_Into_Destination;
 
@@ -435,9 +435,9 @@ internal static partial class _g3930
                                             continue;
                                         }
                                         break;
-                                    case Copyright_LorriVik_g606.ClassHeader:
-                                    case Copyright_LorriVik_g606.StructureHeader:
-                                    case Copyright_LorriVik_g606.UnionHeader:
+                                    case DeclarationKind.ClassHeader:
+                                    case DeclarationKind.StructureHeader:
+                                    case DeclarationKind.UnionHeader:
                                         target = output;
                                         _g198._g200();
                                         ConvertTypeHeader(ref line, state, statementType, lines, index, partialClasses);
@@ -451,9 +451,9 @@ internal static partial class _g3930
                                             // as C++ lines right after the opening brace, so they
                                             // go through normal conversion.
                                             int insertIndex = _g3179.Copyright_LorriVik_g3231(lines, index + 1);
-                                            if (insertIndex > -1 && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(lines[insertIndex], 0, '{', true))
+                                            if (insertIndex > -1 && StringUtils.Copyright_LorriVik_g3031(lines[insertIndex], 0, '{', true))
                                             {
-                                                string indent = Copyright_LorriVik_g3001._g3023(line) + _g3767._g3779;
+                                                string indent = StringUtils._g3023(line) + _g3767._g3779;
                                                 // When the type sits inside a namespace, one indent
                                                 // level is removed from the inserted lines.
                                                 if (_g3983._g3984._g2784 > 0 && indent.Length > _g3767._g3779.Length)
@@ -482,24 +482,24 @@ internal static partial class _g3930
                                             }
                                         }
                                         break;
-                                    case Copyright_LorriVik_g606.EnumHeader:
+                                    case DeclarationKind.EnumHeader:
                                         target = output;
                                         state._g3957 = true;
-                                        if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "export ", true, true, true))
+                                        if (StringUtils.Copyright_LorriVik_g3031(line, 0, "export ", true, true, true))
                                         {
-                                            line = Copyright_LorriVik_g3001._g3049(line, "export ", "", false, true);
+                                            line = StringUtils._g3049(line, "export ", "", false, true);
                                         }
                                         if (_g3983._g3984._g2780 == 0)
                                         {
-                                            if (!_g1033.Copyright_LorriVik_g1036(line))
-                                                line = Copyright_LorriVik_g3001._g3023(line) + _g1127._g1165 + " " + line.Trim();
+                                            if (!StatementHelper.Copyright_LorriVik_g1036(line))
+                                                line = StringUtils._g3023(line) + Keywords._g1165 + " " + line.Trim();
                                         }
                                         else
                                         {
                                             _g475._g493(ref line, state._g3939, _g3983._g3984._g2810, false);
                                         }
-                                        line = Copyright_LorriVik_g3001._g3048(line, _g1127.Copyright_LorriVik_g1141 + " " + _g1127._g1134, _g1127.Copyright_LorriVik_g1141, false, false, true);
-                                        line = Copyright_LorriVik_g3001._g3048(line, _g1127.Copyright_LorriVik_g1141 + " " + _g1127._g1172, _g1127.Copyright_LorriVik_g1141, false, false, true);
+                                        line = StringUtils._g3048(line, Keywords.Copyright_LorriVik_g1141 + " " + Keywords._g1134, Keywords.Copyright_LorriVik_g1141, false, false, true);
+                                        line = StringUtils._g3048(line, Keywords.Copyright_LorriVik_g1141 + " " + Keywords._g1172, Keywords.Copyright_LorriVik_g1141, false, false, true);
                                         state._g382 = _g607._g633(line);
 
                                         // An enum without a name gets a generated name, made
@@ -509,61 +509,61 @@ internal static partial class _g3930
                                         {
                                             state._g382 = "AnonymousEnum";
                                             _g4084._g3984._g933(ref state._g382);
-                                            _g2578.Copyright_LorriVik_g2601(_g365.EnumsMustBeNamed);
-                                            line = Copyright_LorriVik_g3001._g3048(line, _g1127.Copyright_LorriVik_g1141, _g1127.Copyright_LorriVik_g1141 + " " + state._g382, false, false, true);
+                                            _g2578.Copyright_LorriVik_g2601(ConversionNote.EnumsMustBeNamed);
+                                            line = StringUtils._g3048(line, Keywords.Copyright_LorriVik_g1141, Keywords.Copyright_LorriVik_g1141 + " " + state._g382, false, false, true);
                                         }
 
-                                        state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(_g3840.EnumBlock, state._g382));
+                                        state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.EnumBlock, state._g382));
                                         ConversionState.EnumNames.Add(state._g382);
                                         if (Options._g807._g823 && includeOrigins.Count > 0)
                                             comment = "Type originates from: " + includeOrigins.Peek();
                                         string replacement;
                                         if (_g2402._g2443(state._g382, out replacement))
                                         {
-                                            line = Copyright_LorriVik_g3001._g3049(line, state._g382, replacement, false, true);
+                                            line = StringUtils._g3049(line, state._g382, replacement, false, true);
                                         }
                                         break;
-                                    case Copyright_LorriVik_g606.AccessRedeclaration:
-                                        _g2578.Copyright_LorriVik_g2601(_g365.AccessDeclarations);
+                                    case DeclarationKind.AccessRedeclaration:
+                                        _g2578.Copyright_LorriVik_g2601(ConversionNote.AccessDeclarations);
                                         line = _g127._g138(line);
                                         goto Insert_Sb_Into_Destination;
-                                    case Copyright_LorriVik_g606.FieldDeclaration:
+                                    case DeclarationKind.FieldDeclaration:
                                         // A pending template header cannot be applied to a
                                         // variable; it is dropped and a warning is reported.
                                         if (state._g3954.Length > 0)
                                         {
                                             state._g3954 = "";
-                                            _g2578.Copyright_LorriVik_g2601(_g365.TemplateOnVariable);
+                                            _g2578.Copyright_LorriVik_g2601(ConversionNote.TemplateOnVariable);
                                         }
                                         if (applyDefaultAccess && _g3983._g3984._g2780 == 0 && !state._g3938)
                                             _g767._g780(ref target);
 
                                         // handle extern variables
-                                        if (Copyright_LorriVik_g3001._g3054(line, _g1127._g1143, 0, false, true) > -1)
+                                        if (StringUtils._g3054(line, Keywords._g1143, 0, false, true) > -1)
                                         {
-                                            _g2578.Copyright_LorriVik_g2601(_g365.ExternVariableDeclarations);
+                                            _g2578.Copyright_LorriVik_g2601(ConversionNote.ExternVariableDeclarations);
                                             line = _g127._g138(line);
                                             goto Insert_Sb_Into_Destination;
                                         }
 
-                                        bool hasModifier = Copyright_LorriVik_g3001._g3055(line, _g1127.Copyright_LorriVik_g1171, 0, true) > -1;
+                                        bool hasModifier = StringUtils._g3055(line, Keywords.Copyright_LorriVik_g1171, 0, true) > -1;
                                         isFieldDeclaration = true;
 
                                         string unusedType;
                                         _g3850._g3852(ref line, lines, index, ref currentIndex, _g3983._g3984._g2788(), state._g3947, out declaredVariable, state._g3939, _g604.None, out unusedType);
                                         // A field written to the side target gets a modifier
                                         // unless it already has one.
-                                        if (!hasModifier && Copyright_LorriVik_g3001._g3055(line, _g1127._g1135, 0, true) == -1 && _g767.Copyright_LorriVik_g781(target))
+                                        if (!hasModifier && StringUtils._g3055(line, Keywords._g1135, 0, true) == -1 && _g767.Copyright_LorriVik_g781(target))
                                         {
-                                            line = Copyright_LorriVik_g3001._g3023(line) + _g1127.Copyright_LorriVik_g1171 + " " + line.TrimStart();
+                                            line = StringUtils._g3023(line) + Keywords.Copyright_LorriVik_g1171 + " " + line.TrimStart();
                                         }
 
                                         if (_g767.Copyright_LorriVik_g781(target))
                                         {
                                             if (hasModifier)
-                                                _g475._g493(ref line, _g1127._g1154, _g3983._g3984._g2810, false);
+                                                _g475._g493(ref line, Keywords._g1154, _g3983._g3984._g2810, false);
                                             else
-                                                _g475._g493(ref line, _g1127._g1165, _g3983._g3984._g2810, false);
+                                                _g475._g493(ref line, Keywords._g1165, _g3983._g3984._g2810, false);
                                         }
                                         else
                                         {
@@ -573,12 +573,12 @@ internal static partial class _g3930
                                         state._g3947 = "";
 
                                         break;
-                                    case Copyright_LorriVik_g606.NamespaceAlias:
+                                    case DeclarationKind.NamespaceAlias:
                                         target = output;
-                                        line = Copyright_LorriVik_g3001._g3048(line, "namespace", "using", false, false, true);
+                                        line = StringUtils._g3048(line, "namespace", "using", false, false, true);
                                         line = line.Replace("::", ".");
                                         goto Insert_Sb_Into_Destination;
-                                    case Copyright_LorriVik_g606.NamespaceStatement:
+                                    case DeclarationKind.NamespaceStatement:
                                         target = output;
                                         string namespaceName = _g607._g632(line);
 
@@ -588,11 +588,11 @@ internal static partial class _g3930
                                         // surrounding namespace block.
                                         if (namespaceName.Length == 0)
                                         {
-                                            _g2578.Copyright_LorriVik_g2601(_g365.AnonymousNamespace);
+                                            _g2578.Copyright_LorriVik_g2601(ConversionNote.AnonymousNamespace);
                                             line = _g127._g138(line);
 
                                             int openIndex = _g3179._g3233(lines, index + 1, true);
-                                            if (openIndex > -1 && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(lines[openIndex], 0, '{', true))
+                                            if (openIndex > -1 && StringUtils.Copyright_LorriVik_g3031(lines[openIndex], 0, '{', true))
                                             {
                                                 int closeIndex = Copyright_LorriVik_g1076._g1082(lines, openIndex);
                                                 if (closeIndex > -1)
@@ -611,7 +611,7 @@ internal static partial class _g3930
                                         if (namespaceName.Contains("::"))
                                             line = line.Replace("::", ".");
 
-                                        state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(_g3840.NamespaceBlock));
+                                        state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.NamespaceBlock));
                                         _g3983._g3984._g2785(state._g3943);
 
                                         if (_g2402._g2414 == Copyright_LorriVik_g2401.None)
@@ -626,15 +626,15 @@ internal static partial class _g3930
                                         if (Copyright_LorriVik_g1076.Copyright_LorriVik_g1081(line, lines, index))
                                         {
                                             state._g3959 = true;
-                                            _g3840 blockType;
+                                            CodeBlockType blockType;
 
-                                            blockType = _g3840.MethodBlock;
+                                            blockType = CodeBlockType.MethodBlock;
 
                                             state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(blockType));
-                                            _g2578.Copyright_LorriVik_g2601(_g365.MethodFormatNotRecognized);
+                                            _g2578.Copyright_LorriVik_g2601(ConversionNote.MethodFormatNotRecognized);
                                             goto Insert_Sb_Into_Destination;
                                         }
-                                        _g2578.Copyright_LorriVik_g2601(_g365.StatementNotRecognized);
+                                        _g2578.Copyright_LorriVik_g2601(ConversionNote.StatementNotRecognized);
                                         goto Insert_Sb_Into_Destination;
                                 }
                             }
@@ -642,7 +642,7 @@ internal static partial class _g3930
                             //
                             // LINE
                             //
-                            if (statementType == Copyright_LorriVik_g606.Other)
+                            if (statementType == DeclarationKind.Other)
                             {
                                 state._g3947 = "";
                                 if (_g475._g567(ref line, state._g3959, lines, index))
@@ -654,21 +654,21 @@ internal static partial class _g3930
                                 if (state._g3959 && _g3179._g3250(line, out isMemberPointer, out isRValueReference))
                                 {
                                     // handle extern variables
-                                    if (Copyright_LorriVik_g3001._g3054(line, _g1127._g1143, 0, false, true) > -1)
+                                    if (StringUtils._g3054(line, Keywords._g1143, 0, false, true) > -1)
                                     {
-                                        _g2578.Copyright_LorriVik_g2601(_g365.ExternVariableDeclarations);
+                                        _g2578.Copyright_LorriVik_g2601(ConversionNote.ExternVariableDeclarations);
                                         line = _g127._g138(line);
                                         goto Insert_Sb_Into_Destination;
                                     }
                                     if (isMemberPointer)
                                     {
-                                        _g2578.Copyright_LorriVik_g2601(_g365.DataMemberPointer);
+                                        _g2578.Copyright_LorriVik_g2601(ConversionNote.DataMemberPointer);
                                         line = _g127._g138(line);
                                         goto Insert_Sb_Into_Destination;
                                     }
                                     if (isRValueReference)
                                     {
-                                        _g2578.Copyright_LorriVik_g2601(_g365.RValueReference);
+                                        _g2578.Copyright_LorriVik_g2601(ConversionNote.RValueReference);
                                         goto Insert_Sb_Into_Destination;
                                     }
                                     _g3850._g3854(ref line, lines, index, ref currentIndex, true, state.Copyright_LorriVik_g3936.Count, out declaredVariable);
@@ -683,21 +683,21 @@ internal static partial class _g3930
                                     // A single-line if with its body on the same line is expanded
                                     // into separate lines; moving the index back one makes the
                                     // rewritten line be converted from the start.
-                                    _g607._g683(line, lines, index, _g3178.IfBlock, out expandedIf);
+                                    _g607._g683(line, lines, index, CodeBlockType.IfBlock, out expandedIf);
                                     if (expandedIf)
                                     {
                                         // reprocess the line with the interior block
                                         index--;
                                         continue;
                                     }
-                                    state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(_g3840.IfBlock));
+                                    state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.IfBlock));
                                 }
                                 else if (_g1040._g1059(line))
                                 {
                                     state._g3959 = true;
                                     // check to see if it's an entire "else if"
                                     bool expandedElseIf;
-                                    _g607._g683(line, lines, index, _g3178.ElseIfBlock, out expandedElseIf);
+                                    _g607._g683(line, lines, index, CodeBlockType.ElseIfBlock, out expandedElseIf);
                                     if (expandedElseIf)
                                     {
                                         // reprocess the line with the interior block
@@ -705,7 +705,7 @@ internal static partial class _g3930
                                         continue;
                                     }
 
-                                    state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(_g3840.ElseIfBlock));
+                                    state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.ElseIfBlock));
                                 }
                                 else if (_g1040.Copyright_LorriVik_g1061(line))
                                 {
@@ -714,14 +714,14 @@ internal static partial class _g3930
                                     bool replaceFor;
                                     string forLine;
                                     _g3850._g3863(ref line, lines, index, ref currentIndex, output, state, out declaredVariable, out replaceFor, out forLine);
-                                    _g3917._g3919(ref line, lines, index, replaceFor);
+                                    MelteRex._g3919(ref line, lines, index, replaceFor);
 
                                     if (replaceFor)
                                     {
                                         line = forLine;
                                     }
 
-                                    Copyright_LorriVik_g3841 forBlock = new Copyright_LorriVik_g3841(_g3840.ForBlock);
+                                    Copyright_LorriVik_g3841 forBlock = new Copyright_LorriVik_g3841(CodeBlockType.ForBlock);
                                     state.Copyright_LorriVik_g3936.Push(forBlock);
                                 }
                                 else
@@ -733,37 +733,37 @@ internal static partial class _g3930
                                         if (isWhile)
                                         {
                                             bool expandedWhile;
-                                            _g607._g683(line, lines, index, _g3178.WhileBlock, out expandedWhile);
+                                            _g607._g683(line, lines, index, CodeBlockType.WhileBlock, out expandedWhile);
                                             if (expandedWhile)
                                             {
                                                 index--;
                                                 continue;
                                             }
 
-                                            _g3917._g3918(ref line, lines, index);
+                                            MelteRex._g3918(ref line, lines, index);
                                             // A "while (...);" that has an empty body is split:
                                             // the ";" moves to its own indented line so the while
                                             // keeps its own line.
-                                            if (_g2979._g2984(line, ';'))
+                                            if (StringUtils._g2984(line, ';'))
                                             {
-                                                lines.Insert(index + 1, Copyright_LorriVik_g3001._g3023(line) + _g3767._g3779 + ";");
+                                                lines.Insert(index + 1, StringUtils._g3023(line) + _g3767._g3779 + ";");
                                                 line = line.TrimEnd(';');
                                             }
 
                                             _g1040._g1072(lines, index);
-                                            state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(_g3840.WhileBlock));
+                                            state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.WhileBlock));
                                         }
-                                        else if (isDoWhileEnd && state.Copyright_LorriVik_g3936.Count > 0 && state.Copyright_LorriVik_g3936.Peek()._g3843 == _g3840.DoWhileBlock)
+                                        else if (isDoWhileEnd && state.Copyright_LorriVik_g3936.Count > 0 && state.Copyright_LorriVik_g3936.Peek()._g3843 == CodeBlockType.DoWhileBlock)
                                         {
                                             closesDoWhile = true;
                                         }
                                     }
-                                    else if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, _g1127._g1133, true, false, true))
+                                    else if (StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords._g1133, true, false, true))
                                     {
                                         // "catch(...)" becomes a bare catch.
-                                        if (_g2979._g2980(line) == _g1127._g1133 + "(...)")
+                                        if (StringUtils._g2980(line) == Keywords._g1133 + "(...)")
                                         {
-                                            line = Copyright_LorriVik_g3001._g3023(line) + _g1127._g1133;
+                                            line = StringUtils._g3023(line) + Keywords._g1133;
                                         }
                                         else
                                         {
@@ -781,51 +781,51 @@ internal static partial class _g3930
                                                 {
                                                     string parameterDeclaration = parameter + ";";
                                                     _g3850._g3854(ref parameterDeclaration, lines, index, ref currentIndex, false, state.Copyright_LorriVik_g3936.Count, out declaredVariable);
-                                                    line = _g2979.Copyright_LorriVik_g2981(line, openParen + 1, closeParen - openParen - 1, parameterDeclaration.TrimEnd(';'));
+                                                    line = StringUtils.Copyright_LorriVik_g2981(line, openParen + 1, closeParen - openParen - 1, parameterDeclaration.TrimEnd(';'));
                                                 }
                                                 else
                                                 {
-                                                    line = _g2979.Copyright_LorriVik_g2981(line, openParen + 1, closeParen - openParen - 1, parameter);
+                                                    line = StringUtils.Copyright_LorriVik_g2981(line, openParen + 1, closeParen - openParen - 1, parameter);
                                                 }
                                             }
                                         }
-                                        state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(_g3840.CatchBlock));
+                                        state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.CatchBlock));
                                     }
                                     else
                                     {
-                                        if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "__except", true, true, true))
+                                        if (StringUtils.Copyright_LorriVik_g3031(line, 0, "__except", true, true, true))
                                         {
-                                            _g2578.Copyright_LorriVik_g2601(_g365.ExceptBlocks);
-                                            state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(_g3840.ExceptBlock));
+                                            _g2578.Copyright_LorriVik_g2601(ConversionNote.ExceptBlocks);
+                                            state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.ExceptBlock));
                                             goto Insert_Sb_Into_Destination;
                                         }
-                                        if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, _g1127._g1132, true, false, true))
+                                        if (StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords._g1132, true, false, true))
                                         {
                                             state._g3959 = true;
                                             if (_g1040._g1049(line, lines, index))
                                             {
-                                                _g2578.Copyright_LorriVik_g2601(_g365.FallThroughFromNonEmptyCase);
+                                                _g2578.Copyright_LorriVik_g2601(ConversionNote.FallThroughFromNonEmptyCase);
                                             }
                                         }
-                                        else if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, _g1127._g1174, true, false, true))
+                                        else if (StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords._g1174, true, false, true))
                                         {
                                             state._g3959 = true;
                                             bool expandedSwitch;
-                                            _g607._g683(line, lines, index, _g3178.SwitchBlock, out expandedSwitch);
+                                            _g607._g683(line, lines, index, CodeBlockType.SwitchBlock, out expandedSwitch);
                                             if (expandedSwitch)
                                             {
                                                 index--;
                                                 continue;
                                             }
 
-                                            state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(_g3840.SwitchBlock));
+                                            state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.SwitchBlock));
                                         }
-                                        else if (_g2979._g2980(line) == _g1127._g1137 + ":")
+                                        else if (StringUtils._g2980(line) == Keywords._g1137 + ":")
                                         {
                                             state._g3959 = true;
                                             if (_g1040._g1049(line, lines, index))
                                             {
-                                                _g2578.Copyright_LorriVik_g2601(_g365.FallThroughFromNonEmptyCase);
+                                                _g2578.Copyright_LorriVik_g2601(ConversionNote.FallThroughFromNonEmptyCase);
                                             }
                                         }
                                         else if (_g607._g673(line))
@@ -844,13 +844,13 @@ internal static partial class _g3930
                                 // ConvertMethodHeader).
                                 if (state._g3958)
                                 {
-                                    line = Copyright_LorriVik_g3001._g3049(line, "this", ImpliedObjectName, true, true);
+                                    line = StringUtils._g3049(line, "this", ImpliedObjectName, true, true);
                                     _g4084._g3984.Copyright_LorriVik_g1021(ref line, ImpliedObjectName, isLocalDeclaration);
                                 }
 
                                 if (_g475._g534(ref line, lines, index))
                                 {
-                                    state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(_g3840.ConvertedLockBlock));
+                                    state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.ConvertedLockBlock));
                                     goto Insert_Sb_Into_Destination;
                                 }
 
@@ -866,11 +866,11 @@ internal static partial class _g3930
                                 _g475._g499(ref line);
                                 _g475._g500(ref line);
 
-                                _g372._g375(ref line, target, lines, index, closesDoWhile, out lineHandled);
+                                StandardOutputIntoTerminal._g375(ref line, target, lines, index, closesDoWhile, out lineHandled);
                                 if (lineHandled)
                                     continue;
 
-                                _g583.Copyright_LorriVik_g596(ref line, target, lines, index, closesDoWhile, out lineHandled);
+                                CoutConversion.Copyright_LorriVik_g596(ref line, target, lines, index, closesDoWhile, out lineHandled);
                                 if (lineHandled)
                                     continue;
 
@@ -915,40 +915,40 @@ internal static partial class _g3930
                             // Add comments? Do this last
                             switch (statementType)
                             {
-                                case Copyright_LorriVik_g606.Other:
-                                case Copyright_LorriVik_g606.MethodHeader:
-                                case Copyright_LorriVik_g606.FieldDeclaration:
-                                    _g379._g387(ref line, statementType == Copyright_LorriVik_g606.MethodHeader, state._g3943, "");
+                                case DeclarationKind.Other:
+                                case DeclarationKind.MethodHeader:
+                                case DeclarationKind.FieldDeclaration:
+                                    _g379._g387(ref line, statementType == DeclarationKind.MethodHeader, state._g3943, "");
                                     break;
                             }
 
                             // For a return statement in a method that has return-value info, the
                             // returned expression may be rewritten; the line is rebuilt as indent
                             // + keyword + value + ";".
-                            if (statementType == Copyright_LorriVik_g606.Other && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, _g1127._g1168, true, false, true) && state._g3950 != null)
+                            if (statementType == DeclarationKind.Other && StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords._g1168, true, false, true) && state._g3950 != null)
                             {
-                                int returnIndex = _g2979._g2990(line, _g1127._g1168);
+                                int returnIndex = StringUtils._g2990(line, Keywords._g1168);
                                 if (returnIndex > -1)
                                 {
-                                    string returnValue = line.Substring(returnIndex + _g1127._g1168.Length).TrimStart().TrimEnd(';', ' ');
+                                    string returnValue = line.Substring(returnIndex + Keywords._g1168.Length).TrimStart().TrimEnd(';', ' ');
                                     if (state._g3950._g3980(ref returnValue, false))
                                     {
-                                        line = Copyright_LorriVik_g3001._g3023(line) + _g1127._g1168 + " " + returnValue + ";";
+                                        line = StringUtils._g3023(line) + Keywords._g1168 + " " + returnValue + ";";
                                     }
                                 }
                             }
 
                             _g475._g509(ref line);
                             _g883._g885(ref line, state._g3935);
-                            _g883.Copyright_LorriVik_g886(ref line, _g1127._g1175);
-                            if (statementType == Copyright_LorriVik_g606.Other || statementType == Copyright_LorriVik_g606.FieldDeclaration)
+                            _g883.Copyright_LorriVik_g886(ref line, Keywords._g1175);
+                            if (statementType == DeclarationKind.Other || statementType == DeclarationKind.FieldDeclaration)
                             {
                                 _g883._g890(ref line);
                                 if (App.Copyright_LorriVik_g21)
                                 {
                                     _g119._g124(line);
                                     _g119._g125(line);
-                                    if (statementType == Copyright_LorriVik_g606.Other)
+                                    if (statementType == DeclarationKind.Other)
                                         _g119.Copyright_LorriVik_g126(line);
                                 }
                                 _g959._g987(ref line);
@@ -956,7 +956,7 @@ internal static partial class _g3930
                                 _g475._g508(ref line, state._g3940);
                             }
 
-                            if (statementType == Copyright_LorriVik_g606.Other || statementType == Copyright_LorriVik_g606.FieldDeclaration)
+                            if (statementType == DeclarationKind.Other || statementType == DeclarationKind.FieldDeclaration)
                             {
                                 // Member conversions run in two passes, one before and one after
                                 // the changes made through _g512 in between; either pass can blank
@@ -967,21 +967,21 @@ internal static partial class _g3930
                                     ApplyMemberConversions(ref line, state, statementType, isLocalDeclaration, out ignoreFirst, true);
                                     if (ignoreFirst)
                                         continue;
-                                    if (!state._g3938 && statementType == Copyright_LorriVik_g606.Other)
+                                    if (!state._g3938 && statementType == DeclarationKind.Other)
                                         ApplyMemberReplacements(ref line, statementType, isLocalDeclaration, state._g3935, true);
                                 }
                             }
 
                             _g475._g512(ref line);
 
-                            if (statementType == Copyright_LorriVik_g606.Other || statementType == Copyright_LorriVik_g606.FieldDeclaration)
+                            if (statementType == DeclarationKind.Other || statementType == DeclarationKind.FieldDeclaration)
                             {
                                 Copyright_LorriVik_g956._g957(ref line, state.Copyright_LorriVik_g3941, state._g3953);
                                 bool ignoreSecond;
                                 ApplyMemberConversions(ref line, state, statementType, isLocalDeclaration, out ignoreSecond, false);
                                 if (line == "ignore")
                                     continue;
-                                if (!state._g3938 && statementType == Copyright_LorriVik_g606.Other)
+                                if (!state._g3938 && statementType == DeclarationKind.Other)
                                     ApplyMemberReplacements(ref line, statementType, isLocalDeclaration, state._g3935, false);
                                 _g475._g517(ref line);
                                 _g475.Copyright_LorriVik_g486(ref line);
@@ -994,7 +994,7 @@ internal static partial class _g3930
                             _g475._g514(ref line, state.Copyright_LorriVik_g3956);
                             _g714._g742(ref line);
 
-                            if (statementType == Copyright_LorriVik_g606.Other)
+                            if (statementType == DeclarationKind.Other)
                             {
                                 _g475._g532(ref line);
                                 if (_g959.Copyright_LorriVik_g1001(ref line, target))
@@ -1003,7 +1003,7 @@ internal static partial class _g3930
                             }
 
                             if ((isLocalDeclaration || isFieldDeclaration) && Options._g912._g914)
-                                _g1033._g1035(ref line);
+                                StatementHelper._g1035(ref line);
 
                             // Enum members that were not handled jump here, so they still receive
                             // the last per-statement rewrites.
@@ -1020,7 +1020,7 @@ internal static partial class _g3930
                 Insert_Sb_Into_Destination:
                 // final cleanup
                 // =============================================================================================
-                if (line.Length > 0 && !Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, _g127._g129, true, true, true))
+                if (line.Length > 0 && !StringUtils.Copyright_LorriVik_g3031(line, 0, _g127._g129, true, true, true))
                 {
                     _g959._g1000(ref line);
                     Copyright_LorriVik_g2956._g2978(ref line);
@@ -1042,9 +1042,9 @@ internal static partial class _g3930
                     foreach (var attributeLine in _g154.Copyright_LorriVik_g156(attributes))
                     {
                         if (_g767.Copyright_LorriVik_g781(target))
-                            target.Append("\r\n" + _g3767._g3779 + Copyright_LorriVik_g3001._g3023(line) + attributeLine);
+                            target.Append("\r\n" + _g3767._g3779 + StringUtils._g3023(line) + attributeLine);
                         else
-                            target.Append("\r\n" + Copyright_LorriVik_g3001._g3023(line) + attributeLine);
+                            target.Append("\r\n" + StringUtils._g3023(line) + attributeLine);
                     }
                 }
 
@@ -1073,7 +1073,7 @@ internal static partial class _g3930
                 if (closesDoWhile && state.Copyright_LorriVik_g3936.Count > 0)
                 {
                     bool closedMethod, closedClass, closedBlock, closedEnum, closedNamespace;
-                    _g3847._g3849(state, lines, index, false, out closedMethod, out closedClass, out closedBlock, out closedEnum, out closedNamespace);
+                    BracketHelper._g3849(state, lines, index, false, out closedMethod, out closedClass, out closedBlock, out closedEnum, out closedNamespace);
 
                     _g4084._g3984._g1064(state.Copyright_LorriVik_g3936.Count + 1);
                 }
@@ -1098,7 +1098,7 @@ internal static partial class _g3930
         }
 
         if (tracing)
-            _g1189.Copyright_LorriVik_g1206(fileName, Environment.TickCount - startTicks, "MP");
+            ConversionProcessRecorder.Copyright_LorriVik_g1206(fileName, Environment.TickCount - startTicks, "MP");
 
         if (isNested)
             return output.ToString();
@@ -1173,9 +1173,9 @@ internal static partial class _g3930
     /// remaining class-wide replacements. The declaration flag is set for local declarations and
     /// for fields.
     /// </summary>
-    private static void ApplyMemberReplacements(ref string line, Copyright_LorriVik_g606 statementType, bool isLocalDeclaration, Dictionary<string, List<int>> usages, bool firstPass)
+    private static void ApplyMemberReplacements(ref string line, DeclarationKind statementType, bool isLocalDeclaration, Dictionary<string, List<int>> usages, bool firstPass)
     {
-        _g4084._g3984._g4010(ref line, _g3983._g3984._g2788(), false, (isLocalDeclaration || statementType == Copyright_LorriVik_g606.FieldDeclaration), usages, firstPass);
+        _g4084._g3984._g4010(ref line, _g3983._g3984._g2788(), false, (isLocalDeclaration || statementType == DeclarationKind.FieldDeclaration), usages, firstPass);
         if (_g3983._g3984._g2788().Length > 0)
         {
             var classNames = _g4084._g3984._g3172;
@@ -1183,13 +1183,13 @@ internal static partial class _g3930
             {
                 foreach (var className in classNames)
                 {
-                    _g4084._g3984._g4010(ref line, className, true, isLocalDeclaration || statementType == Copyright_LorriVik_g606.FieldDeclaration, usages, firstPass);
+                    _g4084._g3984._g4010(ref line, className, true, isLocalDeclaration || statementType == DeclarationKind.FieldDeclaration, usages, firstPass);
                 }
             }
         }
-        _g4084._g3984.Copyright_LorriVik_g4011(ref line, _g3983._g3984._g2788(), isLocalDeclaration || statementType == Copyright_LorriVik_g606.FieldDeclaration, usages, firstPass);
-        _g4084._g3984._g4092(ref line, _g3983._g3984._g2788(), _g3983._g3984._g2808, (isLocalDeclaration || statementType == Copyright_LorriVik_g606.FieldDeclaration), usages, firstPass);
-        _g4084._g3984._g4093(ref line, _g3983._g3984._g2788(), isLocalDeclaration || statementType == Copyright_LorriVik_g606.FieldDeclaration, usages, firstPass);
+        _g4084._g3984.Copyright_LorriVik_g4011(ref line, _g3983._g3984._g2788(), isLocalDeclaration || statementType == DeclarationKind.FieldDeclaration, usages, firstPass);
+        _g4084._g3984._g4092(ref line, _g3983._g3984._g2788(), _g3983._g3984._g2808, (isLocalDeclaration || statementType == DeclarationKind.FieldDeclaration), usages, firstPass);
+        _g4084._g3984._g4093(ref line, _g3983._g3984._g2788(), isLocalDeclaration || statementType == DeclarationKind.FieldDeclaration, usages, firstPass);
     }
 
     /// <summary>
@@ -1197,10 +1197,10 @@ internal static partial class _g3930
     /// into the "ignore" marker.
     /// </summary>
     private static void ApplyMemberConversions(ref string line, _g3932 state,
-        Copyright_LorriVik_g606 statementType, bool isLocalDeclaration, out bool ignoreLine, bool firstPass)
+        DeclarationKind statementType, bool isLocalDeclaration, out bool ignoreLine, bool firstPass)
     {
         _g4084._g3984._g4028(ref line, _g3983._g3984._g2788(), false,
-            isLocalDeclaration || statementType == Copyright_LorriVik_g606.FieldDeclaration, firstPass);
+            isLocalDeclaration || statementType == DeclarationKind.FieldDeclaration, firstPass);
         if (_g3983._g3984._g2788().Length > 0)
         {
             var classNames = _g4084._g3984._g3172;
@@ -1208,15 +1208,15 @@ internal static partial class _g3930
             {
                 foreach (var className in classNames)
                 {
-                    _g4084._g3984._g4028(ref line, className, true, isLocalDeclaration || statementType == Copyright_LorriVik_g606.FieldDeclaration, firstPass);
+                    _g4084._g3984._g4028(ref line, className, true, isLocalDeclaration || statementType == DeclarationKind.FieldDeclaration, firstPass);
                 }
             }
         }
         _g4084._g3984._g4029(ref line, _g3983._g3984._g2788(),
-            isLocalDeclaration || statementType == Copyright_LorriVik_g606.FieldDeclaration, firstPass);
+            isLocalDeclaration || statementType == DeclarationKind.FieldDeclaration, firstPass);
         _g4084._g3984.Copyright_LorriVik_g4101(ref line, _g3983._g3984._g2788(),
-            isLocalDeclaration || statementType == Copyright_LorriVik_g606.FieldDeclaration, firstPass);
-        if (statementType == Copyright_LorriVik_g606.Other)
+            isLocalDeclaration || statementType == DeclarationKind.FieldDeclaration, firstPass);
+        if (statementType == DeclarationKind.Other)
         {
             _g4084._g3984._g4030(ref line, _g3983._g3984._g2788(), isLocalDeclaration, firstPass);
         }
@@ -1251,14 +1251,14 @@ internal static partial class _g3930
         var defines = new HashSet<string>();  // accumulated #defines
         var usedDefines = new HashSet<string>();  // #defines used by #if conditions
         int conditionDepth = 0;
-        var lines = new List<string>(Copyright_LorriVik_g3001._g3027(source));
+        var lines = new List<string>(StringUtils._g3027(source));
         IgnoreEmptyNamespaces(lines);
         _g389.RemoveProcessOnlyBlocks(lines);
         bool namespaceFound = false;
         bool namespaceAdded = false;
         int lineCount = 0;
 
-        bool tracing = _g1189._g1205;
+        bool tracing = ConversionProcessRecorder._g1205;
         int index = -1;
 
         while (index < (lines.Count - 1) || (App.Copyright_LorriVik_g21 && Copyright_LorriVik_g746._g757))
@@ -1283,7 +1283,7 @@ internal static partial class _g3930
                 continue;
 
             if (tracing)
-                _g1189._g1207(line, "FinalPass", fileName, false);
+                ConversionProcessRecorder._g1207(line, "FinalPass", fileName, false);
 
             _g2578._g2593();
 
@@ -1307,9 +1307,9 @@ internal static partial class _g3930
 
                             if (notFound)
                             {
-                                _g2578.Copyright_LorriVik_g2601(_g365.MethodImplementationNotFound);
+                                _g2578.Copyright_LorriVik_g2601(ConversionNote.MethodImplementationNotFound);
                                 _g2578._g2594(output);
-                                line = Copyright_LorriVik_g3001.Copyright_LorriVik_g3081(line);
+                                line = StringUtils.Copyright_LorriVik_g3081(line);
                                 goto Append_Line;
                             }
                         }
@@ -1327,7 +1327,7 @@ internal static partial class _g3930
                             goto Append_Line;
                         }
 
-                        if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, _g127._g129, true, true, true))
+                        if (StringUtils.Copyright_LorriVik_g3031(line, 0, _g127._g129, true, true, true))
                         {
                             if (_g1040._g1062(lines, line, index))
                             {
@@ -1350,10 +1350,10 @@ internal static partial class _g3930
                             App.Copyright_LorriVik_g16(line);
 
                             if (line.IndexOf('#') > -1 &&
-                                Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, '#', true))
+                                StringUtils.Copyright_LorriVik_g3031(line, 0, '#', true))
                             {
-                                var isDefine = Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "#define ", true, true, true);
-                                var isUndef = (!isDefine && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "#undef ", true, true, true));
+                                var isDefine = StringUtils.Copyright_LorriVik_g3031(line, 0, "#define ", true, true, true);
+                                var isUndef = (!isDefine && StringUtils.Copyright_LorriVik_g3031(line, 0, "#undef ", true, true, true));
                                 if (isDefine || isUndef)
                                 {
                                     // Only #define/#undef at conditional depth 0 are collected. If
@@ -1365,13 +1365,13 @@ internal static partial class _g3930
                                         var usedBefore = false;
                                         string macroName;
                                         if (isDefine)
-                                            macroName = _g2389._g2398(line.TrimStart().Substring("#define ".Length), 0);
+                                            macroName = StringUtils._g2398(line.TrimStart().Substring("#define ".Length), 0);
                                         else
-                                            macroName = _g2389._g2398(line.TrimStart().Substring("#undef ".Length), 0);
+                                            macroName = StringUtils._g2398(line.TrimStart().Substring("#undef ".Length), 0);
 
                                         foreach (var existing in conditions)
                                         {
-                                            if (Copyright_LorriVik_g3001._g3055(existing, macroName, 0, true) > -1)
+                                            if (StringUtils._g3055(existing, macroName, 0, true) > -1)
                                             {
                                                 usedBefore = true;
                                                 break;
@@ -1380,7 +1380,7 @@ internal static partial class _g3930
 
                                         if (usedBefore)
                                         {
-                                            _g2578.Copyright_LorriVik_g2601(_g365.TestForThisDefineOccursBeforeTheDefine);
+                                            _g2578.Copyright_LorriVik_g2601(ConversionNote.TestForThisDefineOccursBeforeTheDefine);
                                             _g2578._g2594(output);
                                         }
                                         else
@@ -1395,7 +1395,7 @@ internal static partial class _g3930
                                         }
                                     }
                                 }
-                                else if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "#if ", true, true, true) || Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "#elif ", true, true, true))
+                                else if (StringUtils.Copyright_LorriVik_g3031(line, 0, "#if ", true, true, true) || StringUtils.Copyright_LorriVik_g3031(line, 0, "#elif ", true, true, true))
                                 {
                                     int spaceIndex = line.TrimStart().IndexOf(' ');
                                     string condition = line.TrimStart().Substring(spaceIndex + 1).Trim();
@@ -1404,27 +1404,27 @@ internal static partial class _g3930
 
                                     // Only #if increases the depth; #elif adds a condition at the
                                     // same depth.
-                                    if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "#if ", true, true, true))
+                                    if (StringUtils.Copyright_LorriVik_g3031(line, 0, "#if ", true, true, true))
                                         conditionDepth = conditionDepth + 1;
 
                                     // At most one new define is recorded for each condition,
                                     // because of the break after the first match.
                                     foreach (var define in defines)
                                     {
-                                        string defineName = _g2389._g2398(define.Substring(Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(define, 0, "#undef ", true, true, true) ? "#undef ".Length : "#define ".Length), 0);
-                                        if (Copyright_LorriVik_g3001._g3055(condition, defineName, 0, true) > -1 && !usedDefines.Contains(define))
+                                        string defineName = StringUtils._g2398(define.Substring(StringUtils.Copyright_LorriVik_g3031(define, 0, "#undef ", true, true, true) ? "#undef ".Length : "#define ".Length), 0);
+                                        if (StringUtils._g3055(condition, defineName, 0, true) > -1 && !usedDefines.Contains(define))
                                         {
                                             usedDefines.Add(define);
                                             break;
                                         }
                                     }
                                 }
-                                else if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "#endif", true, true, true) && conditionDepth > 0)
+                                else if (StringUtils.Copyright_LorriVik_g3031(line, 0, "#endif", true, true, true) && conditionDepth > 0)
                                 {
                                     conditionDepth = conditionDepth - 1;
                                 }
 
-                                line = Copyright_LorriVik_g3001.Copyright_LorriVik_g3081(line);
+                                line = StringUtils.Copyright_LorriVik_g3081(line);
                                 goto Append_Line;
                             }
 
@@ -1434,11 +1434,11 @@ internal static partial class _g3930
                             if (Options._g1023._g1032.Length > 0 && !namespaceFound)
                             {
                                 var trimmed = line.TrimStart();
-                                if (_g2979._g2985(trimmed, "namespace "))
+                                if (StringUtils._g2985(trimmed, "namespace "))
                                 {
                                     namespaceFound = true;
                                 }
-                                else if (_g2979._g2990(trimmed, " class ") > -1 || _g2979._g2990(trimmed, " struct ") > -1 || _g2979._g2990(trimmed, " interface ") > -1 || _g2979._g2990(trimmed, " enum ") > -1 || _g2979._g2990(trimmed, " delegate ") > -1)
+                                else if (StringUtils._g2990(trimmed, " class ") > -1 || StringUtils._g2990(trimmed, " struct ") > -1 || StringUtils._g2990(trimmed, " interface ") > -1 || StringUtils._g2990(trimmed, " enum ") > -1 || StringUtils._g2990(trimmed, " delegate ") > -1)
                                 {
                                     output.Append("\r\n" + "namespace " + Options._g1023._g1032);
                                     output.Append("\r\n" + "{");
@@ -1463,7 +1463,7 @@ internal static partial class _g3930
 
                             _g475._g512(ref line);
 
-                            _g2562._g2565(ref line);
+                            ConversionMemberReplacer._g2565(ref line);
 
                             if (_g3179._g3223(line, lines, ref cursor, comment))
                             {
@@ -1480,7 +1480,7 @@ internal static partial class _g3930
                     if (!isComment)
                         Options.Copyright_LorriVik_g1091.Copyright_LorriVik_g1106(ref line, lines, index, false);
 
-                    line = Copyright_LorriVik_g3001.Copyright_LorriVik_g3081(line);
+                    line = StringUtils.Copyright_LorriVik_g3081(line);
                     if (!isComment && Options.Copyright_LorriVik_g3871._g3875)
                     {
                         int quoteStart = -1;
@@ -1488,12 +1488,12 @@ internal static partial class _g3930
                         // turns into "\" and "\"" into "\"\"". For example, "a\\b" becomes @"a\b".
                         // After a rewrite the scan goes on after the new literal, so its doubled
                         // quotes are not scanned again.
-                        while ((quoteStart = Copyright_LorriVik_g3001._g3054(line, '"', quoteStart + 1)) > -1)
+                        while ((quoteStart = StringUtils._g3054(line, '"', quoteStart + 1)) > -1)
                         {
                             if (App._g73)
                                 return "";
 
-                            int quoteEnd = Copyright_LorriVik_g3001.Copyright_LorriVik_g3066(line, quoteStart);
+                            int quoteEnd = StringUtils.Copyright_LorriVik_g3066(line, quoteStart);
 
                             // An unterminated quote stops the literal scan for this line.
                             if (quoteEnd <= -1)
@@ -1501,13 +1501,13 @@ internal static partial class _g3930
 
                             bool verbatim = false;
                             string text = line.Substring(quoteStart + 1, (quoteEnd - quoteStart - 1));
-                            if (_g2979._g2990(text, "\\\\") > -1)
+                            if (StringUtils._g2990(text, "\\\\") > -1)
                             {
                                 verbatim = true;
                                 text = text.Replace("\\\\", "\\");
                             }
 
-                            if (_g2979._g2990(text, "\\\"") > -1)
+                            if (StringUtils._g2990(text, "\\\"") > -1)
                             {
                                 verbatim = true;
                                 text = text.Replace("\\\"", "\"\"");
@@ -1536,7 +1536,7 @@ internal static partial class _g3930
 
                 _g3850._g3870(ref line);
 
-                if (!isComment && !Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, '#', true))
+                if (!isComment && !StringUtils.Copyright_LorriVik_g3031(line, 0, '#', true))
                 {
                     if (Options.Copyright_LorriVik_g1091._g1099)
                         Options.Copyright_LorriVik_g1091._g1100(line, lines, index);
@@ -1553,7 +1553,7 @@ internal static partial class _g3930
                 // prefix cannot contain it.
                 if (line.IndexOf('.') > -1 && line.Length > "DorbevoGlobalScope".Length)
                 {
-                    line = Copyright_LorriVik_g3001._g3049(line, "DorbevoGlobalScope.", "Globals.", true, true);
+                    line = StringUtils._g3049(line, "DorbevoGlobalScope.", "Globals.", true, true);
                 }
 
                 if (output.Length == 0 || joinLine)
@@ -1588,13 +1588,13 @@ internal static partial class _g3930
         }
         result += output.ToString();
 
-        if (!App.Copyright_LorriVik_g21 && !_g2979._g2987(result, "\r\n"))
+        if (!App.Copyright_LorriVik_g21 && !StringUtils._g2987(result, "\r\n"))
             result += "\r\n";
 
         _g2993._g2997(ref result);
 
         if (tracing)
-            _g1189.Copyright_LorriVik_g1206(fileName, Environment.TickCount - startTicks, "FP");
+            ConversionProcessRecorder.Copyright_LorriVik_g1206(fileName, Environment.TickCount - startTicks, "FP");
 
         if (namespaceAdded)
         {
@@ -1612,7 +1612,7 @@ internal static partial class _g3930
     /// target, push a method block, queue lines to insert, or mark the line for direct output
     /// through appendLine.
     /// </summary>
-    private static void ConvertMethodHeader(ref string line, _g3932 state, ref Copyright_LorriVik_g606 statementType,
+    private static void ConvertMethodHeader(ref string line, _g3932 state, ref DeclarationKind statementType,
         bool applyDefaultAccess, ref StringBuilder target, StringBuilder output, List<string> lines,
         ref int lineIndex, ref int currentIndex, bool isMethodBody, string attributes, bool isFunctionPointer, ref string comment, out bool headerHandled, out bool appendLine,
         List<string> inserts, out bool wrapInEndif)
@@ -1650,7 +1650,7 @@ internal static partial class _g3930
 
         bool alreadyHandled, isPrototype, implementationMissing, suppressAccess;
         _g475._g563(ref line, ref statementType, true, lines, ref lineIndex, target, ref currentIndex, isMethodBody, className,
-            state._g3947, attributes, _g2389._g2395(state._g3943, -1), out alreadyHandled, out isPrototype, out state.Copyright_LorriVik_g3941, out implementationMissing, out suppressAccess, inserts, out wrapInEndif, null);
+            state._g3947, attributes, StringUtils._g2395(state._g3943, -1), out alreadyHandled, out isPrototype, out state.Copyright_LorriVik_g3941, out implementationMissing, out suppressAccess, inserts, out wrapInEndif, null);
         bool isVirtual = false;
         bool isExplicitInterfaceImplementationInvoke = false;
         bool isImplementingClass = false;
@@ -1689,7 +1689,7 @@ internal static partial class _g3930
             return;
         }
 
-        var isField = Copyright_LorriVik_g3001._g3054(line, _g1127.Copyright_LorriVik_g1171, 0, false, true) > -1;
+        var isField = StringUtils._g3054(line, Keywords.Copyright_LorriVik_g1171, 0, false, true) > -1;
 
         if (!isFunctionPointer && !isVirtual && !suppressAccess)
         {
@@ -1710,7 +1710,7 @@ internal static partial class _g3930
         if (!isVirtual && !isFunctionPointer && !suppressAccess)
         {
             state._g3959 = true;
-            state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(_g3840.MethodBlock));
+            state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.MethodBlock));
         }
 
         // A prototype is not converted any further. It only gets a marker comment when its
@@ -1721,7 +1721,7 @@ internal static partial class _g3930
             {
                 if (App.Copyright_LorriVik_g21)
                 {
-                    _g2578.Copyright_LorriVik_g2601(_g365.MethodImplementationNotFound);
+                    _g2578.Copyright_LorriVik_g2601(ConversionNote.MethodImplementationNotFound);
                     line = _g127._g138(line);
                 }
                 else
@@ -1734,7 +1734,7 @@ internal static partial class _g3930
 
         if (isField & isFunctionPointer)
         {
-            line = Copyright_LorriVik_g3001._g3049(line, _g1127.Copyright_LorriVik_g1171 + " ", "", false, true);
+            line = StringUtils._g3049(line, Keywords.Copyright_LorriVik_g1171 + " ", "", false, true);
             isField = false;
         }
         state._g3940 = isField;
@@ -1749,7 +1749,7 @@ internal static partial class _g3930
             out state.Copyright_LorriVik_g3951, extraLines, className,
             _g3983._g3984._g2808, isVirtual, isField, state._g3954, out state._g3942, isImplementingClass, state._g3945, state._g3939, false, statementType, state, out methodInfo, out hasExtraLines, "");
 
-        if (Copyright_LorriVik_g3001._g3055(line, _g1127.Copyright_LorriVik_g1161, 0, true) > -1)
+        if (StringUtils._g3055(line, Keywords.Copyright_LorriVik_g1161, 0, true) > -1)
         {
             var baseTypes = _g3983._g3984._g2808;
             if (baseTypes != null)
@@ -1764,7 +1764,7 @@ internal static partial class _g3930
                         {
                             if (returnfastcall)
                             {
-                                line = Copyright_LorriVik_g3001._g3049(line, _g1127.Copyright_LorriVik_g1161 + " ", "", false, true);
+                                line = StringUtils._g3049(line, Keywords.Copyright_LorriVik_g1161 + " ", "", false, true);
                             }
                         }
                     }
@@ -1775,13 +1775,13 @@ internal static partial class _g3930
         string newName;
         _g4083 nameKind;
         // Main entry points keep their names; every other method may be renamed through _g3137.
-        if (!Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "static void Main(", true, true, true) && !Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "static int Main(", true, true, true) && !isImplementingClass &&
+        if (!StringUtils.Copyright_LorriVik_g3031(line, 0, "static void Main(", true, true, true) && !StringUtils.Copyright_LorriVik_g3031(line, 0, "static int Main(", true, true, true) && !isImplementingClass &&
             _g4084._g3984._g3137(out newName, out nameKind))
         {
             if (nameKind != _g4083.None)
                 _g4084._g3984._g4102(state.Copyright_LorriVik_g3941, nameKind);
 
-            line = Copyright_LorriVik_g3001._g3049(line, state.Copyright_LorriVik_g3941, newName, false, true);
+            line = StringUtils._g3049(line, state.Copyright_LorriVik_g3941, newName, false, true);
             state.Copyright_LorriVik_g3941 = newName;
         }
 
@@ -1805,7 +1805,7 @@ internal static partial class _g3930
         {
             if (App.Copyright_LorriVik_g21)
             {
-                _g2578.Copyright_LorriVik_g2601(_g365.MethodImplementationNotFound);
+                _g2578.Copyright_LorriVik_g2601(ConversionNote.MethodImplementationNotFound);
                 line = _g127._g138(line);
             }
             else
@@ -1817,22 +1817,22 @@ internal static partial class _g3930
         state._g3954 = "";
 
         bool isSpecialMember = false;
-        if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, _g1127._g1183, true, false, true))
+        if (StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords._g1183, true, false, true))
         {
             if (isVirtual)
             {
-                line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1183 + " ", "", false, true);
+                line = StringUtils._g3049(line, Keywords._g1183 + " ", "", false, true);
             }
         }
 
-        if (isVirtual && _g2979._g2987(_g2979._g2980(line), "=0;"))
+        if (isVirtual && StringUtils._g2987(StringUtils._g2980(line), "=0;"))
         {
             _g475._g552(ref line);
             if (!state._g3938)
-                line = Copyright_LorriVik_g3001._g3023(line) + _g1127._g1128 + " " + line.Trim();
+                line = StringUtils._g3023(line) + Keywords._g1128 + " " + line.Trim();
         }
 
-        if (statementType == Copyright_LorriVik_g606.DeclspecProperty)
+        if (statementType == DeclarationKind.DeclspecProperty)
         {
             // The method name for the property is assumed to begin with three characters that are
             // cut off; for example, "getX" gives the property id "X".
@@ -1842,8 +1842,8 @@ internal static partial class _g3930
                 _g3850._g3858(ref line, state, prop_id, lines, lineIndex, className, target);
             }
 
-            line = Copyright_LorriVik_g3001._g3048(line, " " + state.Copyright_LorriVik_g3941, " " + prop_id, false, false, true);
-            var index = Copyright_LorriVik_g3001._g3055(line, "__property ", 0, true);
+            line = StringUtils._g3048(line, " " + state.Copyright_LorriVik_g3941, " " + prop_id, false, false, true);
+            var index = StringUtils._g3055(line, "__property ", 0, true);
             if (index > -1 && comment.Length > 0)
             {
                 comment = "";
@@ -1853,7 +1853,7 @@ internal static partial class _g3930
         else if (_g607._g630(line))
         {
             isSpecialMember = true;
-            bool returnsReference = _g2979._g2980(App._g15).Contains("&operator");
+            bool returnsReference = StringUtils._g2980(App._g15).Contains("&operator");
             _g3850._g3857(ref line, lines, lineIndex, isVirtual, returnsReference);
         }
 
@@ -1862,26 +1862,26 @@ internal static partial class _g3930
         bool isCallOperator = false;
         if (!isSpecialMember)
         {
-            isOperator = Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(state.Copyright_LorriVik_g3941, 0, _g1127._g1159, false, false, true);
+            isOperator = StringUtils.Copyright_LorriVik_g3031(state.Copyright_LorriVik_g3941, 0, Keywords._g1159, false, false, true);
             string operatorSymbol = "";
             bool cannotOverload = false;
             if (isOperator)
             {
-                operatorSymbol = state.Copyright_LorriVik_g3941.Substring(_g1127._g1159.Length).Trim();
-                if (Copyright_LorriVik_g3001._g3055(line, "explicit", 0, true) > -1)
+                operatorSymbol = state.Copyright_LorriVik_g3941.Substring(Keywords._g1159.Length).Trim();
+                if (StringUtils._g3055(line, "explicit", 0, true) > -1)
                 {
                     line = line.Replace("*(", "(");
                     line = line.Replace("* (", "(");
                     if (isOrphan)
                     {
                         comment = comment.Replace("Dorbevo Orphaned Method Implementation", "Dorbevo Orphaned Method Implementationexplicit ");
-                        line = Copyright_LorriVik_g3001._g3049(line, "explicit ", "", false, true);
-                        line = Copyright_LorriVik_g3001._g3048(line, _g1127._g1159, "explicit " + _g1127._g1159, false, false, true);
+                        line = StringUtils._g3049(line, "explicit ", "", false, true);
+                        line = StringUtils._g3048(line, Keywords._g1159, "explicit " + Keywords._g1159, false, false, true);
                     }
                 }
-                else if (operatorSymbol.Length > 0 && _g2389._g2392(operatorSymbol[0]) && operatorSymbol != "delete" && operatorSymbol != "delete[]" && operatorSymbol != "new" && operatorSymbol != "new[]")
+                else if (operatorSymbol.Length > 0 && StringUtils._g2392(operatorSymbol[0]) && operatorSymbol != "delete" && operatorSymbol != "delete[]" && operatorSymbol != "new" && operatorSymbol != "new[]")
                 {
-                    line = Copyright_LorriVik_g3001._g3048(line, _g1127._g1159, "implicit " + _g1127._g1159, false, false, true);
+                    line = StringUtils._g3048(line, Keywords._g1159, "implicit " + Keywords._g1159, false, false, true);
                     line = line.Replace("*(", "(");
                     line = line.Replace("* (", "(");
                     if (isOrphan)
@@ -1892,12 +1892,12 @@ internal static partial class _g3930
 
                 if (!Copyright_LorriVik_g1011._g1020(operatorSymbol))
                 {
-                    _g2578.Copyright_LorriVik_g2601(_g365.OperatorCannotBeOverloaded, operatorSymbol);
+                    _g2578.Copyright_LorriVik_g2601(ConversionNote.OperatorCannotBeOverloaded, operatorSymbol);
                     cannotOverload = true;
                 }
             }
 
-            if (isOperator && !cannotOverload && _g2979._g2984(line, ')') && className.Length > 0)
+            if (isOperator && !cannotOverload && StringUtils._g2984(line, ')') && className.Length > 0)
             {
                 int openParen = _g165._g178(line, line.Length - 1);
                 if (openParen > -1)
@@ -1905,14 +1905,14 @@ internal static partial class _g3930
                     if (operatorSymbol == "()")
                     {
                         isCallOperator = true;
-                        line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1159 + " ()", _g475._g480, false, true);
+                        line = StringUtils._g3049(line, Keywords._g1159 + " ()", _g475._g480, false, true);
                     }
                     else if (!isField)
                     {
                         string parameters = _g165._g170(line, openParen);
                         int parameterCount;
                         if (parameters.Length > 0)
-                            parameterCount = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(parameters, ',', false).Length;
+                            parameterCount = StringUtils.Copyright_LorriVik_g3051(parameters, ',', false).Length;
                         else
                             parameterCount = 0;
 
@@ -1940,7 +1940,7 @@ internal static partial class _g3930
                                     newParameters = className + " ImpliedObject, " + parameters;
                                 else
                                     newParameters = className + " ImpliedObject";
-                                line = _g2979.Copyright_LorriVik_g2981(line, openParen + 1, line.Length - openParen - 2, newParameters);
+                                line = StringUtils.Copyright_LorriVik_g2981(line, openParen + 1, line.Length - openParen - 2, newParameters);
                             }
                         }
                     }
@@ -1948,48 +1948,48 @@ internal static partial class _g3930
             }
         }
 
-        bool staticmodifieradded = Copyright_LorriVik_g3001._g3055(line, _g1127._g1183, 0, true) > -1;
-        bool virtualmodifieradded = Copyright_LorriVik_g3001._g3055(line, _g1127._g1169, 0, true) > -1;
+        bool staticmodifieradded = StringUtils._g3055(line, Keywords._g1183, 0, true) > -1;
+        bool virtualmodifieradded = StringUtils._g3055(line, Keywords._g1169, 0, true) > -1;
         // When the static modifier (_g1183) and the virtual one (_g1169) are both present, both
         // are removed here; the combination is decided again below.
         if (staticmodifieradded)
         {
             if (virtualmodifieradded)
             {
-                line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1183 + " ", "", false, true);
-                line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1169 + " ", "", false, true);
+                line = StringUtils._g3049(line, Keywords._g1183 + " ", "", false, true);
+                line = StringUtils._g3049(line, Keywords._g1169 + " ", "", false, true);
             }
         }
 
-        bool constantmodifieradded = Copyright_LorriVik_g3001._g3055(line, _g1127.Copyright_LorriVik_g1161, 0, true) > -1;
+        bool constantmodifieradded = StringUtils._g3055(line, Keywords.Copyright_LorriVik_g1161, 0, true) > -1;
         if (staticmodifieradded & constantmodifieradded)
         {
-            line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1183 + " ", "", false, true);
+            line = StringUtils._g3049(line, Keywords._g1183 + " ", "", false, true);
             staticmodifieradded = false;
         }
 
         bool useFirstModifier, skipModifiers;
-        if (!isVirtual && !isFunctionPointer && statementType == Copyright_LorriVik_g606.MethodHeader && !constantmodifieradded
+        if (!isVirtual && !isFunctionPointer && statementType == DeclarationKind.MethodHeader && !constantmodifieradded
             && _g4084._g3984._g943(state.Copyright_LorriVik_g3941, _g3983._g3984._g2797, _g3983._g3984._g2779, out useFirstModifier, out skipModifiers) && !skipModifiers)
         {
             if (staticmodifieradded)
             {
                 if (virtualmodifieradded)
                 {
-                    line = Copyright_LorriVik_g3001._g3023(line) + _g1127._g1169 + " " + _g1127.Copyright_LorriVik_g1161 + " " + line.TrimStart();
+                    line = StringUtils._g3023(line) + Keywords._g1169 + " " + Keywords.Copyright_LorriVik_g1161 + " " + line.TrimStart();
                 }
                 else
                 {
-                    line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1183, _g1127.Copyright_LorriVik_g1161, false, true);
+                    line = StringUtils._g3049(line, Keywords._g1183, Keywords.Copyright_LorriVik_g1161, false, true);
                 }
             }
             else if (useFirstModifier)
             {
-                line = Copyright_LorriVik_g3001._g3023(line) + _g1127.Copyright_LorriVik_g1161 + " " + line.TrimStart();
+                line = StringUtils._g3023(line) + Keywords.Copyright_LorriVik_g1161 + " " + line.TrimStart();
             }
             else
             {
-                line = Copyright_LorriVik_g3001._g3023(line) + _g1127.Copyright_LorriVik_g1156 + " " + line.TrimStart();
+                line = StringUtils._g3023(line) + Keywords.Copyright_LorriVik_g1156 + " " + line.TrimStart();
             }
         }
 
@@ -2000,7 +2000,7 @@ internal static partial class _g3930
                 if ((_g767.Copyright_LorriVik_g781(target) && !isOrphan)
                     || (isOperator && !isSpecialMember && !isRenamedOperator && !isCallOperator))
                 {
-                    line = Copyright_LorriVik_g3001._g3023(line) + _g1127.Copyright_LorriVik_g1171 + " " + line.TrimStart();
+                    line = StringUtils._g3023(line) + Keywords.Copyright_LorriVik_g1171 + " " + line.TrimStart();
                 }
             }
 
@@ -2008,18 +2008,18 @@ internal static partial class _g3930
             {
                 if (isOrphan)
                 {
-                    _g475._g493(ref line, _g1127._g1165, _g3983._g3984._g2810, isFunctionPointer);
+                    _g475._g493(ref line, Keywords._g1165, _g3983._g3984._g2810, isFunctionPointer);
                 }
                 else if (_g767.Copyright_LorriVik_g781(target))
                 {
                     if (isField)
-                        _g475._g493(ref line, _g1127._g1154, _g3983._g3984._g2810, isFunctionPointer);
+                        _g475._g493(ref line, Keywords._g1154, _g3983._g3984._g2810, isFunctionPointer);
                     else
-                        _g475._g493(ref line, _g1127._g1165, _g3983._g3984._g2810, isFunctionPointer);
+                        _g475._g493(ref line, Keywords._g1165, _g3983._g3984._g2810, isFunctionPointer);
                 }
                 else if (isFunctionPointer && state._g3959)
                 {
-                    _g475._g493(ref line, _g1127._g1163, _g3983._g3984._g2810, isFunctionPointer);
+                    _g475._g493(ref line, Keywords._g1163, _g3983._g3984._g2810, isFunctionPointer);
                 }
                 else
                 {
@@ -2030,7 +2030,7 @@ internal static partial class _g3930
 
         if (extraLines.Count > 0 & hasExtraLines)
         {
-            _g3850._g3868(state.Copyright_LorriVik_g3941, line, extraLines, target, isImplementingClass, Copyright_LorriVik_g3001._g3055(line, _g1127._g1184, 0, true) == -1);
+            _g3850._g3868(state.Copyright_LorriVik_g3941, line, extraLines, target, isImplementingClass, StringUtils._g3055(line, Keywords._g1184, 0, true) == -1);
         }
 
         if (!isImplementingClass && _g3983._g3984._g2780 > 0)
@@ -2047,14 +2047,14 @@ internal static partial class _g3930
             string replacement;
             if (_g2402._g2443(state.Copyright_LorriVik_g3941, out replacement))
             {
-                line = Copyright_LorriVik_g3001._g3049(line, state.Copyright_LorriVik_g3941, replacement, false, true);
+                line = StringUtils._g3049(line, state.Copyright_LorriVik_g3941, replacement, false, true);
             }
 
             int braceIndex = _g3179.Copyright_LorriVik_g3231(lines, lineIndex + 1);
-            if (braceIndex > -1 && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(lines[braceIndex], 0, '{', true))
+            if (braceIndex > -1 && StringUtils.Copyright_LorriVik_g3031(lines[braceIndex], 0, '{', true))
             {
                 int insertIndex = braceIndex;
-                string indent = Copyright_LorriVik_g3001._g3023(line);
+                string indent = StringUtils._g3023(line);
                 if (_g3983._g3984._g2784 > 0 && indent.Length > _g3767._g3779.Length)
                     indent = indent.Substring(_g3767._g3779.Length);
 
@@ -2084,24 +2084,24 @@ internal static partial class _g3930
     private static void ConvertPreprocessorLine(ref string line, ref _g3932 state,
         List<string> lines, int index, Stack<_g3932> conditionStates, Stack<_g3983> conditionClasses, List<string> pendingLines, Copyright_LorriVik_g2846 macroScope, ref string comment, out bool handled)
     {
-        if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "#define ", true, true, true))
+        if (StringUtils.Copyright_LorriVik_g3031(line, 0, "#define ", true, true, true))
         {
-            int defineIndex = _g2979._g2990(line, "#define ");
+            int defineIndex = StringUtils._g2990(line, "#define ");
             string definition = line.Substring(defineIndex + "#define ".Length).Trim();
-            string macroName = _g2389._g2398(definition, 0);
+            string macroName = StringUtils._g2398(definition, 0);
             if (Options._g807._g827)
             {
                 if (definition != macroName)
                 {
                     if (conditionStates.Count > 0 && macroScope != null && macroScope._g2859(macroName))
                     {
-                        _g2578.Copyright_LorriVik_g2601(_g365.DefineMacroDefinedInConditionalsCanOnlyBeReplacedWithinConditionalScope);
+                        _g2578.Copyright_LorriVik_g2601(ConversionNote.DefineMacroDefinedInConditionalsCanOnlyBeReplacedWithinConditionalScope);
                     }
                     if (Options._g807._g829)
-                        _g2578.Copyright_LorriVik_g2601(_g365.MacroReplacedInLine);
+                        _g2578.Copyright_LorriVik_g2601(ConversionNote.MacroReplacedInLine);
                 }
 
-                line = Copyright_LorriVik_g3001._g3023(line) + "#define " + macroName;
+                line = StringUtils._g3023(line) + "#define " + macroName;
             }
             else if (!Options._g807._g829)
             {
@@ -2124,18 +2124,18 @@ internal static partial class _g3930
         handled = true;
     }
 
-    private static void ConvertTypeHeader(ref string line, _g3932 state, Copyright_LorriVik_g606 statementType, List<string> lines, int index, HashSet<string> partialClasses)
+    private static void ConvertTypeHeader(ref string line, _g3932 state, DeclarationKind statementType, List<string> lines, int index, HashSet<string> partialClasses)
     {
         // Unions are not converted. The header is commented out through _g1078, and a ";" that
         // sits on its own line after the closing brace is commented out as well.
-        if (statementType == Copyright_LorriVik_g606.UnionHeader)
+        if (statementType == DeclarationKind.UnionHeader)
         {
-            _g2578.Copyright_LorriVik_g2601(_g365.UnionsNotSupported);
+            _g2578.Copyright_LorriVik_g2601(ConversionNote.UnionsNotSupported);
             int closingIndex = Copyright_LorriVik_g1076._g1082(lines, index);
             if (closingIndex > -1)
             {
                 Copyright_LorriVik_g1076._g1078(ref line, lines, index);
-                if (!_g2979._g2984(lines[closingIndex], ';') && closingIndex + 1 < lines.Count && _g2979._g2984(lines[closingIndex + 1], ';'))
+                if (!StringUtils._g2984(lines[closingIndex], ';') && closingIndex + 1 < lines.Count && StringUtils._g2984(lines[closingIndex + 1], ';'))
                 {
                     lines[closingIndex + 1] = _g127._g138(lines[closingIndex + 1]);
                 }
@@ -2151,7 +2151,7 @@ internal static partial class _g3930
         _g475._g553(ref line, typeKeyword, typeName, out hadModifiers);
         if (hadModifiers)
         {
-            _g2578.Copyright_LorriVik_g2601(_g365.OriginalTypeDeclarationContainedUnconvertedModifiers);
+            _g2578.Copyright_LorriVik_g2601(ConversionNote.OriginalTypeDeclarationContainedUnconvertedModifiers);
         }
 
         int templateCount;
@@ -2160,13 +2160,13 @@ internal static partial class _g3930
         else
             templateCount = state._g2765.Count;
 
-        _g475.Copyright_LorriVik_g496(ref line, typeName, templateCount, typeKeyword, _g1033.Copyright_LorriVik_g1036(line), state._g3939, isValueClass);
+        _g475.Copyright_LorriVik_g496(ref line, typeName, templateCount, typeKeyword, StatementHelper.Copyright_LorriVik_g1036(line), state._g3939, isValueClass);
 
         var baseTypes = new List<_g357>();
-        if (statementType == Copyright_LorriVik_g606.ClassHeader || statementType == Copyright_LorriVik_g606.StructureHeader)
+        if (statementType == DeclarationKind.ClassHeader || statementType == DeclarationKind.StructureHeader)
         {
             _g925 unusedInfo;
-            _g475._g570(ref line, statementType == Copyright_LorriVik_g606.StructureHeader, baseTypes, out unusedInfo);
+            _g475._g570(ref line, statementType == DeclarationKind.StructureHeader, baseTypes, out unusedInfo);
             _g607._g682(baseTypes, state._g2765);
         }
 
@@ -2176,49 +2176,49 @@ internal static partial class _g3930
         {
             typeName = "AnonymousClass";
             _g4084._g3984._g932(ref typeName);
-            _g2578.Copyright_LorriVik_g2601(_g365.ClassesMustBeNamed);
-            line = Copyright_LorriVik_g3001._g3048(line, typeKeyword, typeKeyword + " " + typeName, false, false, true);
+            _g2578.Copyright_LorriVik_g2601(ConversionNote.ClassesMustBeNamed);
+            line = StringUtils._g3048(line, typeKeyword, typeKeyword + " " + typeName, false, false, true);
         }
 
-        line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1172, _g1127._g1134, false, true);
-        string classKeyword = _g1127._g1134;
+        line = StringUtils._g3049(line, Keywords._g1172, Keywords._g1134, false, true);
+        string classKeyword = Keywords._g1134;
         _g475._g525(ref line);
 
-        if (Copyright_LorriVik_g3001._g3054(line, " " + _g1127._g1145, 0, false, true) > -1)
+        if (StringUtils._g3054(line, " " + Keywords._g1145, 0, false, true) > -1)
         {
-            line = Copyright_LorriVik_g3001._g3048(line, " " + _g1127._g1145, "", false, false, true);
-            int insertAt = Copyright_LorriVik_g3001._g3055(line, classKeyword, 0, true);
-            line = line.Insert(insertAt, _g1127._g1169 + " ");
+            line = StringUtils._g3048(line, " " + Keywords._g1145, "", false, false, true);
+            int insertAt = StringUtils._g3055(line, classKeyword, 0, true);
+            line = line.Insert(insertAt, Keywords._g1169 + " ");
         }
 
-        line = Copyright_LorriVik_g3001._g3048(line, _g1127._g1128 + " " + _g1127._g1169, _g1127.Copyright_LorriVik_g1171, false, false, true);
+        line = StringUtils._g3048(line, Keywords._g1128 + " " + Keywords._g1169, Keywords.Copyright_LorriVik_g1171, false, false, true);
 
-        if (statementType == Copyright_LorriVik_g606.ClassHeader)
-            state._g3939 = _g1127._g1163;
+        if (statementType == DeclarationKind.ClassHeader)
+            state._g3939 = Keywords._g1163;
         else
-            state._g3939 = _g1127._g1165;
+            state._g3939 = Keywords._g1165;
         state._g3933.Push(state._g3939);
 
         bool isInterface = false;
         // The type becomes an interface only when a known type with this name and template count
         // is flagged _g2930 and the type is a ref or value class; interface state then stays set
         // until the class closes.
-        if (Copyright_LorriVik_g3001._g3055(line, _g1127._g1128, 0, true) > -1)
+        if (StringUtils._g3055(line, Keywords._g1128, 0, true) > -1)
         {
             _g4022 existingType = _g4084._g3984._g3103(typeName, templateCount);
             if (existingType != null && existingType._g2930 && (isRefClass || isValueClass))
             {
-                line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1128 + " ", "", false, true);
-                line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1134, _g1127._g1153, false, true);
+                line = StringUtils._g3049(line, Keywords._g1128 + " ", "", false, true);
+                line = StringUtils._g3049(line, Keywords._g1134, Keywords._g1153, false, true);
                 isInterface = true;
                 state._g3938 = true;
             }
         }
 
         if (isInterface)
-            state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(_g3840.InterfaceBlock, typeName));
+            state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.InterfaceBlock, typeName));
         else
-            state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(_g3840.ClassBlock, typeName));
+            state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.ClassBlock, typeName));
 
         // A warning is reported once, when a second base type is reached. Scanning stops at the
         // first base type for which _g671 returns true, and that one is not counted.
@@ -2233,7 +2233,7 @@ internal static partial class _g3930
                 count++;
                 if (count > 1)
                 {
-                    _g2578.Copyright_LorriVik_g2601(_g365.MultipleInheritance);
+                    _g2578.Copyright_LorriVik_g2601(ConversionNote.MultipleInheritance);
                     break;
                 }
             }
@@ -2242,7 +2242,7 @@ internal static partial class _g3930
         if (state._g3954.Length > 0)
         {
             line = line + " " + state._g3954;
-            Copyright_LorriVik_g3001._g3057(ref line);
+            StringUtils._g3057(ref line);
             state._g3954 = "";
         }
 
@@ -2298,7 +2298,7 @@ internal static partial class _g3930
 
             // A type flagged _g2919 (and not _g2935) gets System.IDisposable added, unless the
             // line already mentions IDisposable.
-            if (typeInfo._g2919 && !typeInfo._g2935 && _g2979._g2990(line, "IDisposable") == -1)
+            if (typeInfo._g2919 && !typeInfo._g2935 && StringUtils._g2990(line, "IDisposable") == -1)
             {
                 if (baseTypes.Count == 0 && !typeInfo._g2918)
                     line = line + " : System.IDisposable";
@@ -2310,12 +2310,12 @@ internal static partial class _g3930
         string replacement;
         if (_g2402._g2443(typeName, out replacement))
         {
-            line = Copyright_LorriVik_g3001._g3049(line, typeName, replacement, false, true);
+            line = StringUtils._g3049(line, typeName, replacement, false, true);
         }
 
         if ((isValueClass || isRefClass) && Copyright_LorriVik_g1011._g1015(typeName))
         {
-            line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1134, _g1127._g1172, false, true);
+            line = StringUtils._g3049(line, Keywords._g1134, Keywords._g1172, false, true);
         }
 
         if (state.Copyright_LorriVik_g3946.Length > 0)
@@ -2337,12 +2337,12 @@ internal static partial class _g3930
 
         bool isGet = false, isSet = false, isTry = false, isElse = false, isDo = false, isOpening = false, isClosing = false;
         string trimmed = line.TrimEnd(';', ' ').Trim();
-        if (!state._g3957 && trimmed == _g1127._g1149)
+        if (!state._g3957 && trimmed == Keywords._g1149)
         {
             isGet = true;
             isBlockDelimiter = true;
         }
-        else if (!state._g3957 && trimmed == _g1127._g1170)
+        else if (!state._g3957 && trimmed == Keywords._g1170)
         {
             isSet = true;
             isBlockDelimiter = true;
@@ -2361,12 +2361,12 @@ internal static partial class _g3930
                 if (state.Copyright_LorriVik_g3936.Count > 0)
                     currentBlock = state.Copyright_LorriVik_g3936.Peek();
                 else
-                    currentBlock = new Copyright_LorriVik_g3841(_g3840.UnknownBlock);
+                    currentBlock = new Copyright_LorriVik_g3841(CodeBlockType.UnknownBlock);
                 // For an extern or except block that is still waiting, its brace is consumed
                 // without output, because those blocks carry no braces in C#.
                 if (state.Copyright_LorriVik_g3936.Count > 0 && currentBlock._g3844 != _g1039.WaitingForClosingBrace)
                 {
-                    if (currentBlock._g3843 == _g3840.ExternBlock || currentBlock._g3843 == _g3840.ExceptBlock)
+                    if (currentBlock._g3843 == CodeBlockType.ExternBlock || currentBlock._g3843 == CodeBlockType.ExceptBlock)
                     {
                         // external blocks and exception blocks don't need curlys
                         currentBlock._g3845();
@@ -2382,7 +2382,7 @@ internal static partial class _g3930
                         isBlockDelimiter = false;
                         return;
                     }
-                    state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(_g3840.UnknownBlock, _g1039.WaitingForClosingBrace));
+                    state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.UnknownBlock, _g1039.WaitingForClosingBrace));
                 }
                 else if (currentBlock._g3844 == _g1039.WaitingForOpeningBrace)
                 {
@@ -2402,22 +2402,22 @@ internal static partial class _g3930
                         var blockType = state.Copyright_LorriVik_g3936.Peek()._g3843;
                         switch (blockType)
                         {
-                            case _g3840.ForBlock:
-                            case _g3840.WhileBlock:
-                            case _g3840.DoWhileBlock:
+                            case CodeBlockType.ForBlock:
+                            case CodeBlockType.WhileBlock:
+                            case CodeBlockType.DoWhileBlock:
                                 // Loop blocks hand their stored value on to _g3947 when they
                                 // close; for example, a declaration made in a for header can then
                                 // be picked up again.
                                 state._g3947 = state.Copyright_LorriVik_g3936.Peek()._g3842;
                                 break;
-                            case _g3840.SwitchBlock:
+                            case CodeBlockType.SwitchBlock:
                                 if (_g1040._g1049(line, lines, index))
                                 {
                                     var previousIndex = _g3179._g3234(lines, index - 1);
                                     if (previousIndex > -1)
                                     {
-                                        var indent = Copyright_LorriVik_g3001._g3023(lines[previousIndex]);
-                                        target.Append("\r\n" + indent + _g1127.Copyright_LorriVik_g1131 + ";");
+                                        var indent = StringUtils._g3023(lines[previousIndex]);
+                                        target.Append("\r\n" + indent + Keywords.Copyright_LorriVik_g1131 + ";");
                                     }
                                 }
                                 break;
@@ -2428,7 +2428,7 @@ internal static partial class _g3930
                     }
 
                     bool closedMethod, closedClass, closedBlock, closedEnum, closedNamespace;
-                    _g3847._g3849(state, lines, index, true, out closedMethod, out closedClass, out closedBlock, out closedEnum, out closedNamespace);
+                    BracketHelper._g3849(state, lines, index, true, out closedMethod, out closedClass, out closedBlock, out closedEnum, out closedNamespace);
                     if (closedEnum)
                     {
                         state._g3957 = false;
@@ -2446,7 +2446,7 @@ internal static partial class _g3930
                         {
                             // A block flagged _g3937 gets a base.Dispose() call before its closing
                             // line.
-                            output.Append("\r\n" + Copyright_LorriVik_g3001._g3023(line) + _g3767._g3779 + "base.Dispose();");
+                            output.Append("\r\n" + StringUtils._g3023(line) + _g3767._g3779 + "base.Dispose();");
                         }
                         ResetMethodState(state);
                     }
@@ -2478,7 +2478,7 @@ internal static partial class _g3930
                     {
                         _g475.Copyright_LorriVik_g561(pendingLines, target, _g767.Copyright_LorriVik_g781(target), ref insertPosition);
                     }
-                    _g3847._g3848(line, target, ref comment, state._g3959);
+                    BracketHelper._g3848(line, target, ref comment, state._g3959);
                     handled = true;
 
                     // Function pointers taken out of a method are written after the block, once
@@ -2488,9 +2488,9 @@ internal static partial class _g3930
                         foreach (var insert in state._g3949)
                         {
                             if (_g767.Copyright_LorriVik_g781(target))
-                                target.Append("\r\n\r\n" + _g3767._g3779 + Copyright_LorriVik_g3001._g3023(line) + insert);
+                                target.Append("\r\n\r\n" + _g3767._g3779 + StringUtils._g3023(line) + insert);
                             else
-                                target.Append("\r\n\r\n" + Copyright_LorriVik_g3001._g3023(line) + insert);
+                                target.Append("\r\n\r\n" + StringUtils._g3023(line) + insert);
                         }
                         state._g3949.Clear();
                     }
@@ -2503,28 +2503,28 @@ internal static partial class _g3930
                 if (isElse)
                 {
                     state._g3959 = true;
-                    state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(_g3840.ElseBlock));
+                    state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.ElseBlock));
                 }
                 else if (isTry)
                 {
                     state._g3959 = true;
-                    state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(_g3840.TryBlock));
+                    state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.TryBlock));
                 }
                 else if (isGet)
                 {
                     state._g3959 = true;
-                    state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(_g3840.GetBlock));
+                    state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.GetBlock));
                 }
                 else if (isSet)
                 {
                     state._g3959 = true;
-                    state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(_g3840.SetBlock));
+                    state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.SetBlock));
                 }
                 else if (isDo)
                 {
                     state._g3959 = true;
                     _g1040._g1072(lines, index);
-                    state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(_g3840.DoWhileBlock));
+                    state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.DoWhileBlock));
                 }
             }
         }
@@ -2539,7 +2539,7 @@ internal static partial class _g3930
     {
         for (int start = 0; start < lines.Count; start++)
         {
-            if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(lines[start], 0, "namespace ", true, true, true))
+            if (StringUtils.Copyright_LorriVik_g3031(lines[start], 0, "namespace ", true, true, true))
             {
                 int end = Copyright_LorriVik_g1076._g1082(lines, start);
                 if (end == -1)
@@ -2549,7 +2549,7 @@ internal static partial class _g3930
                 var hasContent = false;
                 for (int i = start + 1; i < end; i++)
                 {
-                    if (lines[i].Trim().Length > 0 && !Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(lines[i], 0, '{', true) && !Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(lines[i], 0, '}', true) && !Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(lines[i], 0, "namespace ", true, true, true) && !lines[i].Contains(Options._g233._g248) && !lines[i].Contains(Options._g233._g250) && !lines[i].Contains(Options._g233._g252) && !lines[i].Contains(_g127._g129 + "ORIGINAL LINE"))
+                    if (lines[i].Trim().Length > 0 && !StringUtils.Copyright_LorriVik_g3031(lines[i], 0, '{', true) && !StringUtils.Copyright_LorriVik_g3031(lines[i], 0, '}', true) && !StringUtils.Copyright_LorriVik_g3031(lines[i], 0, "namespace ", true, true, true) && !lines[i].Contains(Options._g233._g248) && !lines[i].Contains(Options._g233._g250) && !lines[i].Contains(Options._g233._g252) && !lines[i].Contains(_g127._g129 + "ORIGINAL LINE"))
                     {
                         hasContent = true;
                         break;
@@ -2577,13 +2577,13 @@ internal static partial class _g3930
     {
         if (partialClasses != null && partialClasses.Count > 0)
         {
-            var classIndex = _g2979._g2990(line, " class ");
+            var classIndex = StringUtils._g2990(line, " class ");
             if (classIndex > -1)
             {
-                var className = _g2389._g2398(line, classIndex + " class ".Length);
+                var className = StringUtils._g2398(line, classIndex + " class ".Length);
                 if (className.Length > 0 && partialClasses.Contains(className))
                 {
-                    line = Copyright_LorriVik_g3001._g3049(line, " class ", " partial class ", false, true);
+                    line = StringUtils._g3049(line, " class ", " partial class ", false, true);
                 }
             }
         }

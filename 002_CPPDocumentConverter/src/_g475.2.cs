@@ -9,17 +9,17 @@ internal static partial class _g475
 	/// when the caller should treat it as converted; returns false and leaves the expression
 	/// untouched otherwise.
 	/// </summary>
-	public static bool _g535(ref string expression, string castTypeName, _g212 targetType, bool inExpression)
+	public static bool _g535(ref string expression, string castTypeName, PrimitiveType targetType, bool inExpression)
 	{
-		_g212 literalType;
+		PrimitiveType literalType;
 		bool literalFlag;
 		// A literal is never rewritten, so it needs no cast.
 		if (_g2653._g2657(expression, out literalType, out literalFlag))
 		{
 			return false;
 		}
-		_g212 expressionType = _g3489._g3573(expression);
-		if (expressionType == _g212.Double || expressionType == _g212.Float)
+		PrimitiveType expressionType = _g3489._g3573(expression);
+		if (expressionType == PrimitiveType.Double || expressionType == PrimitiveType.Float)
 		{
 			if (!inExpression)
 			{
@@ -51,7 +51,7 @@ internal static partial class _g475
 		else if (_g3489._g3550(expressionType))
 		{
 			// With no known target type, an integral expression is left alone.
-			if (targetType == _g212.None)
+			if (targetType == PrimitiveType.None)
 			{
 				return false;
 			}
@@ -60,11 +60,11 @@ internal static partial class _g475
 			{
 				// Only the two signed/unsigned-long mismatches force a cast inside an expression.
 				// Every other integral pair is left as written.
-				if (targetType == _g212.UnsignedLong && (expressionType == _g212.Short || expressionType == _g212.Int || expressionType == _g212.Long))
+				if (targetType == PrimitiveType.UnsignedLong && (expressionType == PrimitiveType.Short || expressionType == PrimitiveType.Int || expressionType == PrimitiveType.Long))
 				{
 					needsCast = true;
 				}
-				else if (expressionType == _g212.UnsignedLong && (targetType == _g212.Short || targetType == _g212.Int || targetType == _g212.Long))
+				else if (expressionType == PrimitiveType.UnsignedLong && (targetType == PrimitiveType.Short || targetType == PrimitiveType.Int || targetType == PrimitiveType.Long))
 				{
 					needsCast = true;
 				}
@@ -84,26 +84,26 @@ internal static partial class _g475
 					// emitted.
 					switch (expressionType)
 					{
-						case _g212.Byte:
-							if (targetType == _g212.SByte)
+						case PrimitiveType.Byte:
+							if (targetType == PrimitiveType.SByte)
 							{
 								return false;
 							}
 							break;
-						case _g212.UnsignedShort:
-							if (targetType == _g212.Short)
+						case PrimitiveType.UnsignedShort:
+							if (targetType == PrimitiveType.Short)
 							{
 								return false;
 							}
 							break;
-						case _g212.UnsignedInt:
-							if (targetType == _g212.Int)
+						case PrimitiveType.UnsignedInt:
+							if (targetType == PrimitiveType.Int)
 							{
 								return false;
 							}
 							break;
-						case _g212.UnsignedLong:
-							if (targetType == _g212.Long)
+						case PrimitiveType.UnsignedLong:
+							if (targetType == PrimitiveType.Long)
 							{
 								return false;
 							}
@@ -111,26 +111,26 @@ internal static partial class _g475
 					}
 					switch (targetType)
 					{
-						case _g212.Byte:
-							if (expressionType == _g212.SByte)
+						case PrimitiveType.Byte:
+							if (expressionType == PrimitiveType.SByte)
 							{
 								return false;
 							}
 							break;
-						case _g212.UnsignedShort:
-							if (expressionType == _g212.Short)
+						case PrimitiveType.UnsignedShort:
+							if (expressionType == PrimitiveType.Short)
 							{
 								return false;
 							}
 							break;
-						case _g212.UnsignedInt:
-							if (expressionType == _g212.Int)
+						case PrimitiveType.UnsignedInt:
+							if (expressionType == PrimitiveType.Int)
 							{
 								return false;
 							}
 							break;
-						case _g212.UnsignedLong:
-							if (expressionType == _g212.Long)
+						case PrimitiveType.UnsignedLong:
+							if (expressionType == PrimitiveType.Long)
 							{
 								return false;
 							}
@@ -140,16 +140,16 @@ internal static partial class _g475
 					// same width. This replaces the caller's castTypeName.
 					switch (targetType)
 					{
-						case _g212.Byte:
+						case PrimitiveType.Byte:
 							castTypeName = "byte";
 							break;
-						case _g212.UnsignedShort:
+						case PrimitiveType.UnsignedShort:
 							castTypeName = "short";
 							break;
-						case _g212.UnsignedInt:
+						case PrimitiveType.UnsignedInt:
 							castTypeName = "int";
 							break;
-						case _g212.UnsignedLong:
+						case PrimitiveType.UnsignedLong:
 							castTypeName = "long";
 							break;
 					}
@@ -177,7 +177,7 @@ internal static partial class _g475
 		}
 		else
 		{
-			if (expressionType == _g212.Boolean)
+			if (expressionType == PrimitiveType.Boolean)
 			{
 				if (inExpression)
 				{
@@ -224,7 +224,7 @@ internal static partial class _g475
 
 							return true;
 						}
-						else if (_g2979._g2983(expression, '-') && _g4084._g3984.Copyright_LorriVik_g3166(expression.Substring(1)))
+						else if (StringUtils._g2983(expression, '-') && _g4084._g3984.Copyright_LorriVik_g3166(expression.Substring(1)))
 						{
 							if (App._g34)
 							{
@@ -259,7 +259,7 @@ internal static partial class _g475
 					{
 						if (expression.IndexOf(operatorChar) > -1)
 						{
-							string[] operands = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(expression, operatorChar, false);
+							string[] operands = StringUtils.Copyright_LorriVik_g3051(expression, operatorChar, false);
 							string rebuilt = "";
 							bool anyConverted = false;
 							for (int index = 0; index < operands.Length; index++)
@@ -329,16 +329,16 @@ internal static partial class _g475
 		RemoveLinkageSpecification(ref line, functionName);
 		// consteval is removed and a note is recorded. Its compile-time meaning is not carried
 		// over.
-		int constevalIndex = Copyright_LorriVik_g3001._g3055(line, "consteval ", 0, true);
+		int constevalIndex = StringUtils._g3055(line, "consteval ", 0, true);
 		if (constevalIndex > -1)
 		{
 			line = line.Remove(constevalIndex, "consteval ".Length);
-			_g2578.Copyright_LorriVik_g2601(_g365.ConstEvalMethod);
+			_g2578.Copyright_LorriVik_g2601(ConversionNote.ConstEvalMethod);
 		}
 	}
 	private static void RemoveNoExcept(ref string line)
 	{
-		int noexceptIndex = _g2979._g2990(line, "noexcept");
+		int noexceptIndex = StringUtils._g2990(line, "noexcept");
 		bool found = false;
 		int endIndex = -1;
 		if (noexceptIndex > -1)
@@ -351,7 +351,7 @@ internal static partial class _g475
 			}
 			else
 			{
-				char nextChar = Copyright_LorriVik_g3001._g3070(line, noexceptIndex + "noexcept".Length);
+				char nextChar = StringUtils._g3070(line, noexceptIndex + "noexcept".Length);
 				if (nextChar == ';')
 				{
 					found = true;
@@ -371,7 +371,7 @@ internal static partial class _g475
 							found = true;
 							endIndex = line.Length - 1;
 						}
-						else if (Copyright_LorriVik_g3001._g3070(line, closeIndex + 1) == ';')
+						else if (StringUtils._g3070(line, closeIndex + 1) == ';')
 						{
 							found = true;
 							// For noexcept(expr); the whole parenthesised argument goes, but the
@@ -387,7 +387,7 @@ internal static partial class _g475
 				// terminating semicolon is kept. For example, noexceptIndex 10 and endIndex 17
 				// remove 8 characters, exactly "noexcept".
 				line = line.Remove(noexceptIndex, 1 + endIndex - noexceptIndex);
-				_g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToNoExcept);
+				_g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToNoExcept);
 			}
 		}
 	}
@@ -396,11 +396,11 @@ internal static partial class _g475
 		isConst = false;
 		// Normalises the order to "const volatile" first, so each suffix check below needs to
 		// handle only one spelling.
-		line = Copyright_LorriVik_g3001._g3049(line, "volatile const", "const volatile", false, true);
+		line = StringUtils._g3049(line, "volatile const", "const volatile", false, true);
 		bool isConstVolatile = false;
 		if (isPrototype)
 		{
-			if (Copyright_LorriVik_g3001._g3032(line, -1, "const volatile;", false, false, true))
+			if (StringUtils._g3032(line, -1, "const volatile;", false, false, true))
 			{
 				isConstVolatile = true;
 				line = line.TrimEnd(new char[]{ ';', ' ' });
@@ -408,17 +408,17 @@ internal static partial class _g475
 				// line, then it is appended again.
 				line = line.Substring(0, line.Length - "const volatile".Length).TrimEnd() + ";";
 			}
-			else if (_g2979._g2987(_g2979._g2980(line), _g2979._g2980("const volatile=0;")))
+			else if (StringUtils._g2987(StringUtils._g2980(line), StringUtils._g2980("const volatile=0;")))
 			{
 				isConstVolatile = true;
-				int qualifierIndex = Copyright_LorriVik_g3001._g3059(line, "const volatile", -1, true);
+				int qualifierIndex = StringUtils._g3059(line, "const volatile", -1, true);
 				line = line.Remove(qualifierIndex, "const volatile".Length);
 				// Pure virtual form "= 0": the qualifier is cut out where it stands, so the "= 0;"
 				// tail is kept.
-				Copyright_LorriVik_g3001._g3057(ref line);
+				StringUtils._g3057(ref line);
 			}
 		}
-		else if (Copyright_LorriVik_g3001._g3032(line, -1, "const volatile", false, false, true))
+		else if (StringUtils._g3032(line, -1, "const volatile", false, false, true))
 		{
 			isConstVolatile = true;
 			line = line.Substring(0, line.Length - "const volatile".Length).TrimEnd();
@@ -427,7 +427,7 @@ internal static partial class _g475
 		{
 			if (!suppressNotes)
 			{
-				_g2578.Copyright_LorriVik_g2601(_g365.ConstVolatileMethodsNotAvailable);
+				_g2578.Copyright_LorriVik_g2601(ConversionNote.ConstVolatileMethodsNotAvailable);
 			}
 			// A combined const volatile qualifier is reported with its own note only. isConst
 			// stays false, and the separate const and volatile checks are skipped.
@@ -435,90 +435,90 @@ internal static partial class _g475
 		}
 		if (isPrototype)
 		{
-			if (Copyright_LorriVik_g3001._g3032(line, -1, _g1127._g1135 + ";", false, false, true))
+			if (StringUtils._g3032(line, -1, Keywords._g1135 + ";", false, false, true))
 			{
 				isConst = true;
 				line = line.TrimEnd(new char[]{ ';', ' ' });
-				line = line.Substring(0, line.Length - _g1127._g1135.Length).TrimEnd() + ";";
+				line = line.Substring(0, line.Length - Keywords._g1135.Length).TrimEnd() + ";";
 			}
-			else if (Copyright_LorriVik_g3001._g3032(line, -1, "constexpr;", false, false, true))
+			else if (StringUtils._g3032(line, -1, "constexpr;", false, false, true))
 			{
 				isConst = true;
 				line = line.TrimEnd(new char[]{ ';', ' ' });
 				line = line.Substring(0, line.Length - "constexpr".Length).TrimEnd() + ";";
 			}
-			else if (_g2979._g2987(_g2979._g2980(line), _g1127._g1135 + "=0;"))
+			else if (StringUtils._g2987(StringUtils._g2980(line), Keywords._g1135 + "=0;"))
 			{
 				isConst = true;
-				int qualifierIndex = Copyright_LorriVik_g3001._g3059(line, _g1127._g1135, -1, true);
-				line = line.Remove(qualifierIndex, _g1127._g1135.Length);
-				Copyright_LorriVik_g3001._g3057(ref line);
+				int qualifierIndex = StringUtils._g3059(line, Keywords._g1135, -1, true);
+				line = line.Remove(qualifierIndex, Keywords._g1135.Length);
+				StringUtils._g3057(ref line);
 			}
 		}
-		else if (Copyright_LorriVik_g3001._g3032(line, -1, _g1127._g1135, false, false, true))
+		else if (StringUtils._g3032(line, -1, Keywords._g1135, false, false, true))
 		{
 			isConst = true;
-			line = line.Substring(0, line.Length - _g1127._g1135.Length).TrimEnd();
+			line = line.Substring(0, line.Length - Keywords._g1135.Length).TrimEnd();
 		}
-		else if (Copyright_LorriVik_g3001._g3032(line, -1, "constexpr", false, false, true))
+		else if (StringUtils._g3032(line, -1, "constexpr", false, false, true))
 		{
 			isConst = true;
 			line = line.Substring(0, line.Length - "constexpr".Length).TrimEnd();
 		}
 		if (isConst && !suppressNotes)
 		{
-			_g2578.Copyright_LorriVik_g2601(_g365.ConstMethodsNotAvailable);
+			_g2578.Copyright_LorriVik_g2601(ConversionNote.ConstMethodsNotAvailable);
 		}
 		bool isVolatile = false;
 		if (isPrototype)
 		{
-			if (Copyright_LorriVik_g3001._g3032(line, -1, "volatile;", false, false, true))
+			if (StringUtils._g3032(line, -1, "volatile;", false, false, true))
 			{
 				isVolatile = true;
 				line = line.TrimEnd(new char[]{ ';', ' ' });
 				line = line.Substring(0, line.Length - "volatile".Length).TrimEnd() + ";";
 			}
-			else if (_g2979._g2987(_g2979._g2980(line), "volatile=0;"))
+			else if (StringUtils._g2987(StringUtils._g2980(line), "volatile=0;"))
 			{
 				isVolatile = true;
-				int qualifierIndex = Copyright_LorriVik_g3001._g3059(line, "volatile", -1, true);
+				int qualifierIndex = StringUtils._g3059(line, "volatile", -1, true);
 				line = line.Remove(qualifierIndex, "volatile".Length);
-				Copyright_LorriVik_g3001._g3057(ref line);
+				StringUtils._g3057(ref line);
 			}
 		}
-		else if (Copyright_LorriVik_g3001._g3032(line, -1, "volatile", false, false, true))
+		else if (StringUtils._g3032(line, -1, "volatile", false, false, true))
 		{
 			isVolatile = true;
 			line = line.Substring(0, line.Length - "volatile".Length).TrimEnd();
 		}
 		if (isVolatile && !suppressNotes)
 		{
-			_g2578.Copyright_LorriVik_g2601(_g365.VolatileMethodsNotAvailable);
+			_g2578.Copyright_LorriVik_g2601(ConversionNote.VolatileMethodsNotAvailable);
 		}
 	}
 	private static void RemoveLinkageSpecification(ref string line, string functionName)
 	{
 		// Both letter cases of each linkage string are removed, together with the trailing space.
-		line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1143 + " \"C\" ", "", false, true);
-		line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1143 + " \"c\" ", "", false, true);
-		line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1143 + " \"C++\" ", "", false, true);
-		line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1143 + " \"c++\" ", "", false, true);
-		int nameIndex = Copyright_LorriVik_g3001._g3055(line, functionName, 0, true);
+		line = StringUtils._g3049(line, Keywords._g1143 + " \"C\" ", "", false, true);
+		line = StringUtils._g3049(line, Keywords._g1143 + " \"c\" ", "", false, true);
+		line = StringUtils._g3049(line, Keywords._g1143 + " \"C++\" ", "", false, true);
+		line = StringUtils._g3049(line, Keywords._g1143 + " \"c++\" ", "", false, true);
+		int nameIndex = StringUtils._g3055(line, functionName, 0, true);
 		if (nameIndex > -1)
 		{
-			int externIndex = Copyright_LorriVik_g3001._g3055(line, _g1127._g1143, 0, true);
+			int externIndex = StringUtils._g3055(line, Keywords._g1143, 0, true);
 			// A bare keyword is removed only when it comes before the function name, so a later
 			// occurrence, for instance in a parameter, is kept.
 			if (externIndex > -1 && externIndex < nameIndex)
 			{
 				// The extra 1 also removes the space that follows the keyword.
-				line = line.Remove(externIndex, _g1127._g1143.Length + 1);
+				line = line.Remove(externIndex, Keywords._g1143.Length + 1);
 			}
 		}
 	}
-	public static void _g540(ref string line, string variableName, _g605 typeKind, bool isDeclaration, string typeName, string typeSuffix, bool convertDeclarations)
+	public static void _g540(ref string line, string variableName, TypeClassification typeKind, bool isDeclaration, string typeName, string typeSuffix, bool convertDeclarations)
 	{
-		if (typeKind == _g605.ClassicUserDefinedType)
+		if (typeKind == TypeClassification.ClassicUserDefinedType)
 		{
 			int equalsIndex = line.IndexOf('=');
 			// Declarations are left as they are unless the caller asks for them to be converted.
@@ -528,21 +528,21 @@ internal static partial class _g475
 			}
 			string rightSide = line.Substring(equalsIndex + 1).TrimStart().TrimEnd(';', ' ');
 			// A right side that already starts with the _g2497 keyword is left unchanged.
-			if (_g2979._g2985(rightSide, Copyright_LorriVik_g2461._g2497 + " "))
+			if (StringUtils._g2985(rightSide, Copyright_LorriVik_g2461._g2497 + " "))
 			{
 				return;
 			}
 			bool isPointerExpression = false;
 			bool isArithmeticExpression = false;
-			if (_g2979._g2983(rightSide, '*') || _g2979._g2985(rightSide, "(*"))
+			if (StringUtils._g2983(rightSide, '*') || StringUtils._g2985(rightSide, "(*"))
 			{
 				isPointerExpression = true;
 				rightSide = rightSide.TrimStart('*', ' ');
 			}
-			else if (rightSide.Length > variableName.Length && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(rightSide, 0, variableName, false, false, true))
+			else if (rightSide.Length > variableName.Length && StringUtils.Copyright_LorriVik_g3031(rightSide, 0, variableName, false, false, true))
 			{
 				string afterName = rightSide.Substring(variableName.Length).TrimStart();
-				if (_g2979._g2983(afterName, '*') || _g2979._g2983(afterName, '+') || _g2979._g2983(afterName, '-') || _g2979._g2983(afterName, '/') || _g2979._g2983(afterName, '&') || _g2979._g2983(afterName, '|'))
+				if (StringUtils._g2983(afterName, '*') || StringUtils._g2983(afterName, '+') || StringUtils._g2983(afterName, '-') || StringUtils._g2983(afterName, '/') || StringUtils._g2983(afterName, '&') || StringUtils._g2983(afterName, '|'))
 				{
 					isArithmeticExpression = true;
 				}
@@ -591,7 +591,7 @@ internal static partial class _g475
 					_g4022 typeInfo = _g4084._g3984._g3103(typeName);
 					if (typeInfo == null || !typeInfo._g2927)
 					{
-						_g2578.Copyright_LorriVik_g2601(_g365.CopyAssignment);
+						_g2578.Copyright_LorriVik_g2601(ConversionNote.CopyAssignment);
 					}
 				}
 			}
@@ -599,25 +599,25 @@ internal static partial class _g475
 	}
 	public static void _g542(ref string line)
 	{
-		if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "typename ", true, true, true))
+		if (StringUtils.Copyright_LorriVik_g3031(line, 0, "typename ", true, true, true))
 		{
-			line = Copyright_LorriVik_g3001._g3049(line, "typename ", "", false, true);
+			line = StringUtils._g3049(line, "typename ", "", false, true);
 		}
 		foreach (string keyword in Copyright_LorriVik_g541)
 		{
-			int keywordIndex = Copyright_LorriVik_g3001._g3055(line, keyword + " ", 0, true);
+			int keywordIndex = StringUtils._g3055(line, keyword + " ", 0, true);
 			// A keyword inside round brackets, such as in a parameter list, is not removed.
-			if (keywordIndex > -1 && !_g165._g184(line, keywordIndex, _g163.Round))
+			if (keywordIndex > -1 && !_g165._g184(line, keywordIndex, BracketType.Round))
 			{
 				line = line.Remove(keywordIndex, keyword.Length + 1);
 			}
 		}
 		// far and near are replaced only when they are surrounded by spaces, so identifiers that
 		// contain them stay intact.
-		line = Copyright_LorriVik_g3001._g3048(line, " far ", " ", false, false, true);
-		line = Copyright_LorriVik_g3001._g3048(line, " FAR ", " ", false, false, true);
-		line = Copyright_LorriVik_g3001._g3048(line, " near ", " ", false, false, true);
-		line = Copyright_LorriVik_g3001._g3048(line, " NEAR ", " ", false, false, true);
+		line = StringUtils._g3048(line, " far ", " ", false, false, true);
+		line = StringUtils._g3048(line, " FAR ", " ", false, false, true);
+		line = StringUtils._g3048(line, " near ", " ", false, false, true);
+		line = StringUtils._g3048(line, " NEAR ", " ", false, false, true);
 	}
 	public static void _g544(ref string line, int startIndex)
 	{
@@ -625,9 +625,9 @@ internal static partial class _g475
 		{
 			// A keyword is removed only if it directly follows startIndex and is not also the last
 			// word on the line.
-			if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, startIndex + 1, keyword, true, true, true) && !Copyright_LorriVik_g3001._g3032(line, -1, keyword, true, true, true))
+			if (StringUtils.Copyright_LorriVik_g3031(line, startIndex + 1, keyword, true, true, true) && !StringUtils._g3032(line, -1, keyword, true, true, true))
 			{
-				int keywordIndex = _g2979._g2990(line, keyword, startIndex + 1);
+				int keywordIndex = StringUtils._g2990(line, keyword, startIndex + 1);
 				line = line.Remove(keywordIndex, keyword.Length);
 			}
 		}
@@ -646,37 +646,37 @@ internal static partial class _g475
 		{
 			string line = lines[index].Trim();
 			// Lines that start with _g130 are skipped.
-			if (!Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, _g127._g130, true, true, true))
+			if (!StringUtils.Copyright_LorriVik_g3031(line, 0, _g127._g130, true, true, true))
 			{
 				string comment;
 				_g127.Copyright_LorriVik_g136(ref line, out comment);
 				// const, the postfix form of const, and inline are dropped before the comparison,
 				// so a definition still matches the plain type name.
-				line = Copyright_LorriVik_g3001._g3049(line, "const " + typeName, typeName, false, true);
-				line = Copyright_LorriVik_g3001._g3049(line, typeName + " const", typeName, false, true);
-				line = Copyright_LorriVik_g3001._g3049(line, "inline ", "", false, true);
-				if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, typeName, false, false, true))
+				line = StringUtils._g3049(line, "const " + typeName, typeName, false, true);
+				line = StringUtils._g3049(line, typeName + " const", typeName, false, true);
+				line = StringUtils._g3049(line, "inline ", "", false, true);
+				if (StringUtils.Copyright_LorriVik_g3031(line, 0, typeName, false, false, true))
 				{
-					int declaratorsStart = _g2979._g2990(line, typeName) + typeName.Length;
-					if (typeSuffix.Length > 0 && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, declaratorsStart, typeSuffix, true, true, true))
+					int declaratorsStart = StringUtils._g2990(line, typeName) + typeName.Length;
+					if (typeSuffix.Length > 0 && StringUtils.Copyright_LorriVik_g3031(line, declaratorsStart, typeSuffix, true, true, true))
 					{
-						declaratorsStart = _g2979._g2990(line, typeSuffix, declaratorsStart) + typeSuffix.Length;
+						declaratorsStart = StringUtils._g2990(line, typeSuffix, declaratorsStart) + typeSuffix.Length;
 					}
-					if (Copyright_LorriVik_g3001._g3055(line, qualifiedName, 0, true) > -1)
+					if (StringUtils._g3055(line, qualifiedName, 0, true) > -1)
 					{
 						string declarators = line.Substring(declaratorsStart).TrimEnd(';', ' ');
-						string[] parts = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(declarators, ',', false);
+						string[] parts = StringUtils.Copyright_LorriVik_g3051(declarators, ',', false);
 						for (int partIndex = 0; partIndex < parts.Length; partIndex++)
 						{
 							string part = parts[partIndex].Trim();
-							if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(part, 0, qualifiedName, false, false, true))
+							if (StringUtils.Copyright_LorriVik_g3031(part, 0, qualifiedName, false, false, true))
 							{
 								if (part.Length >= qualifiedName.Length)
 								{
 									if (part.Length > qualifiedName.Length)
 									{
 										int nameEnd = qualifiedName.Length;
-										char nextChar = Copyright_LorriVik_g3001._g3070(part, nameEnd);
+										char nextChar = StringUtils._g3070(part, nameEnd);
 										if (nextChar == '[')
 										{
 											int bracketIndex = part.IndexOf('[', nameEnd);
@@ -684,7 +684,7 @@ internal static partial class _g475
 											// For an array definition "X::m[n] = {...}", the
 											// initializer starts at the "=" after the closing
 											// bracket.
-											if (bracketEnd > -1 && Copyright_LorriVik_g3001._g3070(part, bracketEnd + 1) == '=')
+											if (bracketEnd > -1 && StringUtils._g3070(part, bracketEnd + 1) == '=')
 											{
 												initializer = part.Substring(bracketEnd + 1);
 											}
@@ -702,7 +702,7 @@ internal static partial class _g475
 												// A single argument to a type accepted by _g3561
 												// becomes plain assignment. Anything else becomes a
 												// constructor call using the _g2497 keyword.
-												if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(arguments, ',', false).Length == 1 && _g3489.Copyright_LorriVik_g3561(typeName))
+												if (StringUtils.Copyright_LorriVik_g3051(arguments, ',', false).Length == 1 && _g3489.Copyright_LorriVik_g3561(typeName))
 												{
 													initializer = " = " + arguments;
 												}
@@ -732,11 +732,11 @@ internal static partial class _g475
 									}
 									// The remaining declarators are rejoined with commas and no
 									// spaces, replacing the original declarator list.
-									line = _g2979.Copyright_LorriVik_g2981(line, declaratorsStart, declarators.Length, " " + remaining);
+									line = StringUtils.Copyright_LorriVik_g2981(line, declaratorsStart, declarators.Length, " " + remaining);
 								}
 								// After removal, a line holding only "type;" is meaningless, so it
 								// is deleted.
-								if (_g2979._g2980(line) == _g2979._g2980(typeName) + typeSuffix + ";")
+								if (StringUtils._g2980(line) == StringUtils._g2980(typeName) + typeSuffix + ";")
 								{
 									lines.RemoveAt(index);
 									return;
@@ -754,7 +754,7 @@ internal static partial class _g475
 	{
 		// Only a '>' just before position is treated as a template argument list. The "<=>"
 		// operator is excluded.
-		if (Copyright_LorriVik_g3001._g3072(line, position - 1) == '>' && !Copyright_LorriVik_g3001._g3032(line, position - 1, "<=>", true, true, true))
+		if (StringUtils._g3072(line, position - 1) == '>' && !StringUtils._g3032(line, position - 1, "<=>", true, true, true))
 		{
 			int closeIndex = line.LastIndexOf('>', position);
 			int openIndex = _g165._g178(line, closeIndex);
@@ -762,7 +762,7 @@ internal static partial class _g475
 			{
 				// The whole "<...>" is removed, including both angle brackets.
 				line = line.Remove(openIndex, 1 + closeIndex - openIndex);
-				_g2578.Copyright_LorriVik_g2601(_g365.CPlusTemplateSpecializationIsRemoved);
+				_g2578.Copyright_LorriVik_g2601(ConversionNote.CPlusTemplateSpecializationIsRemoved);
 				return true;
 			}
 		}
@@ -772,24 +772,24 @@ internal static partial class _g475
 	{
 		// The _g1171 keyword is dropped only when _g1135 also appears on the line. Returns true
 		// when it was dropped.
-		if (Copyright_LorriVik_g3001._g3055(line, _g1127.Copyright_LorriVik_g1171, 0, true) > -1 && Copyright_LorriVik_g3001._g3055(line, _g1127._g1135, 0, true) > -1)
+		if (StringUtils._g3055(line, Keywords.Copyright_LorriVik_g1171, 0, true) > -1 && StringUtils._g3055(line, Keywords._g1135, 0, true) > -1)
 		{
-			line = Copyright_LorriVik_g3001._g3049(line, _g1127.Copyright_LorriVik_g1171 + " ", "", false, true);
+			line = StringUtils._g3049(line, Keywords.Copyright_LorriVik_g1171 + " ", "", false, true);
 			return true;
 		}
 		return false;
 	}
 	private static void InsertImplicitInt(ref string line)
 	{
-		if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, _g1127._g1135, true, false, true))
+		if (StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords._g1135, true, false, true))
 		{
-			string name = _g2389._g2399(line.TrimStart().Substring(_g1127._g1135.Length), 0);
+			string name = StringUtils._g2399(line.TrimStart().Substring(Keywords._g1135.Length), 0);
 			// Compares with spaces removed. It inserts "int" only when the keyword is followed
 			// directly by a name and "=".
-			if (_g2979._g2985(_g2979._g2980(line), _g1127._g1135 + name + "="))
+			if (StringUtils._g2985(StringUtils._g2980(line), Keywords._g1135 + name + "="))
 			{
-				int keywordIndex = _g2979._g2990(line, _g1127._g1135);
-				line = line.Insert(keywordIndex + _g1127._g1135.Length, " int");
+				int keywordIndex = StringUtils._g2990(line, Keywords._g1135);
+				line = line.Insert(keywordIndex + Keywords._g1135.Length, " int");
 			}
 		}
 	}
@@ -797,77 +797,77 @@ internal static partial class _g475
 	{
 		// Only one inline form is removed per call. forceinline is checked only when plain inline
 		// is absent.
-		if (Copyright_LorriVik_g3001._g3055(line, "inline ", 0, true) > -1)
+		if (StringUtils._g3055(line, "inline ", 0, true) > -1)
 		{
-			line = Copyright_LorriVik_g3001._g3049(line, "inline ", "", false, true);
+			line = StringUtils._g3049(line, "inline ", "", false, true);
 		}
-		else if (Copyright_LorriVik_g3001._g3055(line, "forceinline ", 0, true) > -1)
+		else if (StringUtils._g3055(line, "forceinline ", 0, true) > -1)
 		{
-			line = Copyright_LorriVik_g3001._g3049(line, "forceinline ", "", false, true);
+			line = StringUtils._g3049(line, "forceinline ", "", false, true);
 		}
-		if (Copyright_LorriVik_g3001._g3055(line, "CALLBACK ", 0, true) > -1)
+		if (StringUtils._g3055(line, "CALLBACK ", 0, true) > -1)
 		{
-			line = Copyright_LorriVik_g3001._g3049(line, "CALLBACK ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(_g365.CallbackNotAvailable);
+			line = StringUtils._g3049(line, "CALLBACK ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(ConversionNote.CallbackNotAvailable);
 		}
-		if (Copyright_LorriVik_g3001._g3055(line, "WINAPI ", 0, true) > -1)
+		if (StringUtils._g3055(line, "WINAPI ", 0, true) > -1)
 		{
-			line = Copyright_LorriVik_g3001._g3049(line, "WINAPI ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(_g365.WINAPINotAvailable);
+			line = StringUtils._g3049(line, "WINAPI ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(ConversionNote.WINAPINotAvailable);
 		}
-		if (Copyright_LorriVik_g3001._g3055(line, "APIENTRY ", 0, true) > -1)
+		if (StringUtils._g3055(line, "APIENTRY ", 0, true) > -1)
 		{
-			line = Copyright_LorriVik_g3001._g3049(line, "APIENTRY ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(_g365.APIENTRYNotAvailable);
+			line = StringUtils._g3049(line, "APIENTRY ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(ConversionNote.APIENTRYNotAvailable);
 		}
-		if (Copyright_LorriVik_g3001._g3055(line, "EXPORT ", 0, true) > -1)
+		if (StringUtils._g3055(line, "EXPORT ", 0, true) > -1)
 		{
-			line = Copyright_LorriVik_g3001._g3049(line, "EXPORT ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(_g365.EXPORTNotAvailable);
+			line = StringUtils._g3049(line, "EXPORT ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(ConversionNote.EXPORTNotAvailable);
 		}
-		if (Copyright_LorriVik_g3001._g3055(line, "EXAPI ", 0, true) > -1)
+		if (StringUtils._g3055(line, "EXAPI ", 0, true) > -1)
 		{
-			line = Copyright_LorriVik_g3001._g3049(line, "EXAPI ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(_g365.EXAPINotAvailable);
+			line = StringUtils._g3049(line, "EXAPI ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(ConversionNote.EXAPINotAvailable);
 		}
-		if (Copyright_LorriVik_g3001._g3055(line, "_fastcall ", 0, true) > -1)
+		if (StringUtils._g3055(line, "_fastcall ", 0, true) > -1)
 		{
-			line = Copyright_LorriVik_g3001._g3049(line, "_fastcall ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(_g365.FastcallNotAvailable);
+			line = StringUtils._g3049(line, "_fastcall ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(ConversionNote.FastcallNotAvailable);
 		}
-		if (Copyright_LorriVik_g3001._g3055(line, "__fastcall ", 0, true) > -1)
+		if (StringUtils._g3055(line, "__fastcall ", 0, true) > -1)
 		{
-			line = Copyright_LorriVik_g3001._g3049(line, "__fastcall ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(_g365.FastcallNotAvailable);
+			line = StringUtils._g3049(line, "__fastcall ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(ConversionNote.FastcallNotAvailable);
 		}
-		if (Copyright_LorriVik_g3001._g3055(line, "_saveregs ", 0, true) > -1)
+		if (StringUtils._g3055(line, "_saveregs ", 0, true) > -1)
 		{
-			line = Copyright_LorriVik_g3001._g3049(line, "_saveregs ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(_g365.SaveregsNotAvailable);
+			line = StringUtils._g3049(line, "_saveregs ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(ConversionNote.SaveregsNotAvailable);
 		}
-		if (Copyright_LorriVik_g3001._g3055(line, "__stdcall ", 0, true) > -1)
+		if (StringUtils._g3055(line, "__stdcall ", 0, true) > -1)
 		{
-			line = Copyright_LorriVik_g3001._g3049(line, "__stdcall ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(_g365.StdcallNotAvailable);
+			line = StringUtils._g3049(line, "__stdcall ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(ConversionNote.StdcallNotAvailable);
 		}
-		if (Copyright_LorriVik_g3001._g3055(line, "__checkReturn ", 0, true) > -1)
+		if (StringUtils._g3055(line, "__checkReturn ", 0, true) > -1)
 		{
-			line = Copyright_LorriVik_g3001._g3049(line, "__checkReturn ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(_g365.CheckReturnNotAvailable);
+			line = StringUtils._g3049(line, "__checkReturn ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(ConversionNote.CheckReturnNotAvailable);
 		}
-		if (Copyright_LorriVik_g3001._g3055(line, "__cdecl ", 0, true) > -1)
+		if (StringUtils._g3055(line, "__cdecl ", 0, true) > -1)
 		{
-			line = Copyright_LorriVik_g3001._g3049(line, "__cdecl ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(_g365.CDeclNotAvailable);
+			line = StringUtils._g3049(line, "__cdecl ", "", false, true);
+			_g2578.Copyright_LorriVik_g2601(ConversionNote.CDeclNotAvailable);
 		}
 		// interrupt and far only record a note. The keywords themselves stay on the line.
-		if (Copyright_LorriVik_g3001._g3055(line, "interrupt ", 0, true) > -1)
+		if (StringUtils._g3055(line, "interrupt ", 0, true) > -1)
 		{
-			_g2578.Copyright_LorriVik_g2601(_g365.InterruptModifer);
+			_g2578.Copyright_LorriVik_g2601(ConversionNote.InterruptModifer);
 		}
-		if (Copyright_LorriVik_g3001._g3055(line, "far ", 0, true) > -1)
+		if (StringUtils._g3055(line, "far ", 0, true) > -1)
 		{
-			_g2578.Copyright_LorriVik_g2601(_g365.FarModifier);
+			_g2578.Copyright_LorriVik_g2601(ConversionNote.FarModifier);
 		}
 	}
 }

@@ -36,7 +36,7 @@ internal static partial class _g475
 		int paramNum = declParameters.Length;
 	    int insertIndex = 0;
 
-	    string origMethod = Copyright_LorriVik_g3001._g3023(declaration);
+	    string origMethod = StringUtils._g3023(declaration);
 	    string fileFirstNonSpace = className;
 	    Stack<string> files = null;
 	    // option to copy comment about original file of where each member came from
@@ -66,7 +66,7 @@ internal static partial class _g475
 	        string line = lines[lineIndex].TrimEnd();
 
 	        // keep track of what file we're copying from
-	        if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, _g127._g130, true, true, true))
+	        if (StringUtils.Copyright_LorriVik_g3031(line, 0, _g127._g130, true, true, true))
 	        {
 	            // do this only if we're doing the comment option
 	            if (Options._g807._g823 && files != null)
@@ -88,10 +88,10 @@ internal static partial class _g475
 	        }
 	        else
 	        {
-	            if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, '#', true))
+	            if (StringUtils.Copyright_LorriVik_g3031(line, 0, '#', true))
 	            {
 	                // keep track of where the #if starts
-	                if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "#if", true, true, true))
+	                if (StringUtils.Copyright_LorriVik_g3031(line, 0, "#if", true, true, true))
 	                {
 	                    // Remember where the latest #if/#elif began and its condition. If the
 	                    // definition follows, these directive lines move along with it, and the
@@ -100,7 +100,7 @@ internal static partial class _g475
 	                    ifCondition = line.TrimStart().Substring("#if".Length).Trim();
 	                    continue;
 	                }
-	                else if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "#elif", true, true, true))
+	                else if (StringUtils.Copyright_LorriVik_g3031(line, 0, "#elif", true, true, true))
 	                {
 	                    condStart = lineIndex;
 	                    ifCondition = line.TrimStart().Substring("#elif".Length).Trim();
@@ -124,7 +124,7 @@ internal static partial class _g475
 	                continue;
 	            _g3460._g3468(ref line, true);
 
-	            if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "namespace ", true, true, true) && Copyright_LorriVik_g1076.Copyright_LorriVik_g1081(line, lines, lineIndex))
+	            if (StringUtils.Copyright_LorriVik_g3031(line, 0, "namespace ", true, true, true) && Copyright_LorriVik_g1076.Copyright_LorriVik_g1081(line, lines, lineIndex))
 	                fileFirstNonSpace = _g607._g632(line);
 
 	            string matchedName = "";
@@ -132,14 +132,14 @@ internal static partial class _g475
 	            // First try the name fully qualified by class and namespace. The namespace-only
 	            // form is accepted only while no namespace line seen since the declaration has
 	            // changed the current scope away from the class name.
-	            if (Copyright_LorriVik_g3001._g3054(line, qualifiedName, 0, false, true) > -1 || (looseMatch && Copyright_LorriVik_g3001._g3054(_g2979._g2980(line), _g2979._g2980(qualifiedName), 0, true, true) > -1))
+	            if (StringUtils._g3054(line, qualifiedName, 0, false, true) > -1 || (looseMatch && StringUtils._g3054(StringUtils._g2980(line), StringUtils._g2980(qualifiedName), 0, true, true) > -1))
 	            {
 	                matchedName = qualifiedName;
 	                matched = true;
 	            }
 	            else if (fileFirstNonSpace == className)
 	            {
-	                if (Copyright_LorriVik_g3001._g3054(line, namespacedName, 0, false, true) > -1 || (looseMatch && Copyright_LorriVik_g3001._g3054(_g2979._g2980(line), _g2979._g2980(namespacedName), 0, true, true) > -1))
+	                if (StringUtils._g3054(line, namespacedName, 0, false, true) > -1 || (looseMatch && StringUtils._g3054(StringUtils._g2980(line), StringUtils._g2980(namespacedName), 0, true, true) > -1))
 	                {
 	                    matchedName = namespacedName;
 	                    matched = true;
@@ -159,7 +159,7 @@ internal static partial class _g475
 	                // we found the implementation of the same method signature
 
 	                string parametersString = "";
-	                int openParenIndex = Copyright_LorriVik_g3001._g3054(line, "(", 0, false, true);
+	                int openParenIndex = StringUtils._g3054(line, "(", 0, false, true);
 	                int closeParenIndex = -1;
 	                if (openParenIndex > -1)
 	                {
@@ -174,7 +174,7 @@ internal static partial class _g475
 	                if (paramNum > 0 && parametersString.Trim().Length > 0)
 	                {
 	                    string newParameters = "";
-	                    string[] parameterParts = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(parametersString, ',', false);
+	                    string[] parameterParts = StringUtils.Copyright_LorriVik_g3051(parametersString, ',', false);
 	                    for (int paramIndex = 0; paramIndex < parameterParts.Length; paramIndex++)
 	                    {
 	                        if (paramIndex > 0)
@@ -185,10 +185,10 @@ internal static partial class _g475
 	                        if (declSuffixes[paramIndex].Length > 0 && defSuffixes[paramIndex].Length == 0)
 	                            newParameters += declSuffixes[paramIndex];
 	                    }
-	                    line = _g2979.Copyright_LorriVik_g2981(line, openParenIndex, 1 + closeParenIndex - openParenIndex, "(" + newParameters + ")");
+	                    line = StringUtils.Copyright_LorriVik_g2981(line, openParenIndex, 1 + closeParenIndex - openParenIndex, "(" + newParameters + ")");
 	                }
 
-	                string definitionIndent = Copyright_LorriVik_g3001._g3023(line);
+	                string definitionIndent = StringUtils._g3023(line);
 	                // The header line is removed first, so lineIndex now points at the first body
 	                // line. The directive lines above it keep their indices for the move below.
 	                lines.RemoveAt(lineIndex);
@@ -216,15 +216,15 @@ internal static partial class _g475
 	                    }
 	                    else
 	                    // comment line
-	                    if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(lines[previousIndex], 0, _g127._g129, true, true, true))
+	                    if (StringUtils.Copyright_LorriVik_g3031(lines[previousIndex], 0, _g127._g129, true, true, true))
 	                    {
 	                        string commentLine = lines[previousIndex];
-	                        if (!Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(commentLine, 0, _g127._g129 + "Dorbevo Original File Option Start", true, true, true) && !Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(commentLine, 0, _g127._g129 + "Dorbevo Original File Option End", true, true, true))
+	                        if (!StringUtils.Copyright_LorriVik_g3031(commentLine, 0, _g127._g129 + "Dorbevo Original File Option Start", true, true, true) && !StringUtils.Copyright_LorriVik_g3031(commentLine, 0, _g127._g129 + "Dorbevo Original File Option End", true, true, true))
 	                        {
 	                            if (!_g2578._g2588(commentLine))
 	                            {
 	                                // preserve correct indentation for comment
-	                                commentLine = Copyright_LorriVik_g3001._g3082(commentLine, definitionIndent, origMethod);
+	                                commentLine = StringUtils._g3082(commentLine, definitionIndent, origMethod);
 	                                commentLines.Push(commentLine);
 	                                hasComments = true;
 	                            }
@@ -315,10 +315,10 @@ internal static partial class _g475
 	                    string bodyComment;
 	                    _g127.Copyright_LorriVik_g136(ref bodyLine, out bodyComment);
 	                    // Preserve the same indentation
-	                    bodyLine = Copyright_LorriVik_g3001._g3082(bodyLine, definitionIndent, origMethod);
+	                    bodyLine = StringUtils._g3082(bodyLine, definitionIndent, origMethod);
 	                    // The body's own qualified name references are reduced to the bare method
 	                    // name.
-	                    bodyLine = Copyright_LorriVik_g3001._g3048(bodyLine, matchedName, methodName, false, false, true);
+	                    bodyLine = StringUtils._g3048(bodyLine, matchedName, methodName, false, false, true);
 	                    lines.RemoveAt(bodyIndex);
 	                    ++insertIndex;
 	                    if (bodyComment.Length > 0)
@@ -343,54 +343,54 @@ internal static partial class _g475
 	                    if (directiveLine > -1)
 	                    {
 	                        string directive = lines[directiveLine].Trim();
-	                        if (_g2979._g2985(directive, "#endif"))
+	                        if (StringUtils._g2985(directive, "#endif"))
 	                        {
 	                            conditionalAdjusted = true;
 	                            lines[directiveLine] = "ignore";
 	                        }
-	                        else if (_g2979._g2985(directive, "#elif"))
+	                        else if (StringUtils._g2985(directive, "#elif"))
 	                        {
 	                            conditionalAdjusted = true;
 	                            directive = directive.Replace("#elif", "#if");
-	                            lines[directiveLine] = Copyright_LorriVik_g3001._g3023(lines[directiveLine]) + directive;
+	                            lines[directiveLine] = StringUtils._g3023(lines[directiveLine]) + directive;
 	                        }
-	                        else if (_g2979._g2985(directive, "#else"))
+	                        else if (StringUtils._g2985(directive, "#else"))
 	                        {
 	                            conditionalAdjusted = true;
-	                            lines[directiveLine] = Copyright_LorriVik_g3001._g3023(lines[directiveLine]) + "#if !(" + ifCondition + ")";
+	                            lines[directiveLine] = StringUtils._g3023(lines[directiveLine]) + "#if !(" + ifCondition + ")";
 	                        }
 	                    }
 	                    ifCondition = "";
 	                }
 
-	                line = Copyright_LorriVik_g3001._g3048(line, matchedName, methodName, false, false, true);
+	                line = StringUtils._g3048(line, matchedName, methodName, false, false, true);
 
 	                // A qualifier present on the declaration but absent from the definition is
 	                // carried over. The first two go before the header, the other two are appended
 	                // after it.
-	                bool addFirstQualifier = Copyright_LorriVik_g3001._g3055(declaration, _g1127.Copyright_LorriVik_g1171, 0, true) > -1 && Copyright_LorriVik_g3001._g3055(line, _g1127.Copyright_LorriVik_g1171, 0, true) == -1;
-	                bool addSecondQualifier = Copyright_LorriVik_g3001._g3055(declaration, _g1127._g1183, 0, true) > -1 && Copyright_LorriVik_g3001._g3055(line, _g1127._g1183, 0, true) == -1;
-	                bool addThirdQualifier = Copyright_LorriVik_g3001._g3055(declaration, _g1127._g1169, 0, true) > -1 && Copyright_LorriVik_g3001._g3055(line, _g1127._g1169, 0, true) == -1;
-	                bool addFourthQualifier = Copyright_LorriVik_g3001._g3055(declaration, _g1127.Copyright_LorriVik_g1161, 0, true) > -1 && Copyright_LorriVik_g3001._g3055(line, _g1127.Copyright_LorriVik_g1161, 0, true) == -1;
+	                bool addFirstQualifier = StringUtils._g3055(declaration, Keywords.Copyright_LorriVik_g1171, 0, true) > -1 && StringUtils._g3055(line, Keywords.Copyright_LorriVik_g1171, 0, true) == -1;
+	                bool addSecondQualifier = StringUtils._g3055(declaration, Keywords._g1183, 0, true) > -1 && StringUtils._g3055(line, Keywords._g1183, 0, true) == -1;
+	                bool addThirdQualifier = StringUtils._g3055(declaration, Keywords._g1169, 0, true) > -1 && StringUtils._g3055(line, Keywords._g1169, 0, true) == -1;
+	                bool addFourthQualifier = StringUtils._g3055(declaration, Keywords.Copyright_LorriVik_g1161, 0, true) > -1 && StringUtils._g3055(line, Keywords.Copyright_LorriVik_g1161, 0, true) == -1;
 	                if (asProperty)
-	                    declaration = Copyright_LorriVik_g3001._g3023(declaration) + (addFirstQualifier ? _g1127.Copyright_LorriVik_g1171 + " " : "") + (addSecondQualifier ? _g1127._g1183 + " " : "") + "__property " + line.Trim() + _g127._g129 + lineComment;
+	                    declaration = StringUtils._g3023(declaration) + (addFirstQualifier ? Keywords.Copyright_LorriVik_g1171 + " " : "") + (addSecondQualifier ? Keywords._g1183 + " " : "") + "__property " + line.Trim() + _g127._g129 + lineComment;
 	                else
 	                {
 	                    // keep the trailing part of the declaration after ") ="
-	                    int assignIndex = _g2979._g2990(declaration, ") =");
+	                    int assignIndex = StringUtils._g2990(declaration, ") =");
 	                    string trailing;
 	                    if (assignIndex > -1)
 	                        trailing = declaration.Substring(assignIndex + 1).TrimEnd(new char[] { ';', ' ' });
 	                    else
 	                        trailing = "";
-	                    declaration = Copyright_LorriVik_g3001._g3023(declaration) + (addFirstQualifier ? _g1127.Copyright_LorriVik_g1171 + " " : "") + (addSecondQualifier ? _g1127._g1183 + " " : "") + line.Trim() + trailing;
+	                    declaration = StringUtils._g3023(declaration) + (addFirstQualifier ? Keywords.Copyright_LorriVik_g1171 + " " : "") + (addSecondQualifier ? Keywords._g1183 + " " : "") + line.Trim() + trailing;
 	                    if (Options._g807._g823 && files != null && files.Count > 0)
 	                        declaration += " " + _g127._g130 + "Method definition originates from: " + files.Peek();
 	                }
 	                if (addThirdQualifier)
-	                    declaration += " " + _g1127._g1169;
+	                    declaration += " " + Keywords._g1169;
 	                if (addFourthQualifier)
-	                    declaration += " " + _g1127.Copyright_LorriVik_g1161;
+	                    declaration += " " + Keywords.Copyright_LorriVik_g1161;
 	                return true;
 	            }
 	        }
@@ -429,7 +429,7 @@ internal static partial class _g475
 	    {
 	        if (pendingLine.Length > 0)
 	        {
-	            if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(pendingLine, 0, endifDirective, true, true, true))
+	            if (StringUtils.Copyright_LorriVik_g3031(pendingLine, 0, endifDirective, true, true, true))
 	            {
 	                // An #endif is indented, and the count decremented, only while an #if added by
 	                // this method is still open. Any other #endif is written unindented.
@@ -458,7 +458,7 @@ internal static partial class _g475
 	            {
 	                if (indent)
 	                {
-	                    if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(pendingLine, 0, ifDirective, true, true, true))
+	                    if (StringUtils.Copyright_LorriVik_g3031(pendingLine, 0, ifDirective, true, true, true))
 	                        openIfCount++; // keep track the extra #if is needed
 	                    // preserve indentation for a comment line, otherwise give it indentation
 	                    if (_g2578._g2588(pendingLine.TrimStart()))
@@ -493,7 +493,7 @@ internal static partial class _g475
 	public static void _g562(ref string line, ref int limit)
 	{
 	    // get the leading whitespace
-	    string indent = Copyright_LorriVik_g3001._g3023(line);
+	    string indent = StringUtils._g3023(line);
 	    // The trimmed length is recorded so that limit can be reduced by exactly the characters
 	    // removed. Indentation is restored after each removal and does not count. For example,
 	    // removing "constexpr " from a 30-character header shortens it by 10, and limit drops by
@@ -504,23 +504,23 @@ internal static partial class _g475
 	    // limit. Anything at or after limit is left alone.
 	    for (int pass = 1; pass <= 2; pass++)
 	    {
-	        int idx = Copyright_LorriVik_g3001._g3055(line, _g1127._g1135, 0, true);
+	        int idx = StringUtils._g3055(line, Keywords._g1135, 0, true);
 	        if (idx <= -1 || idx >= limit)
 	            break;
-	        int keywordLength = _g1127._g1135.Length;
+	        int keywordLength = Keywords._g1135.Length;
 	        line = line.Remove(idx, keywordLength);
-	        Copyright_LorriVik_g3001._g3057(ref line);
+	        StringUtils._g3057(ref line);
 	        line = indent + line.TrimStart(); // preserve indentation
 	    }
 
 	    for (int pass = 1; pass <= 2; pass++)
 	    {
-	        int idx = Copyright_LorriVik_g3001._g3055(line, "constexpr", 0, true);
+	        int idx = StringUtils._g3055(line, "constexpr", 0, true);
 	        if (idx <= -1 || idx >= limit)
 	            break;
 	        int keywordLength = "constexpr".Length;
 	        line = line.Remove(idx, keywordLength);
-	        Copyright_LorriVik_g3001._g3057(ref line);
+	        StringUtils._g3057(ref line);
 	        line = indent + line.TrimStart(); // preserve indentation
 	    }
 
@@ -530,7 +530,7 @@ internal static partial class _g475
 
 	// Removes the export, friend and volatile keywords and a trailing return type from a method header,
 	// and for a method declaration tries to merge the later definition into it.
-	public static void _g563(ref string line, ref Copyright_LorriVik_g606 lineType, bool warn, List<string> lines, ref int lineIndex, StringBuilder output, ref int position, bool inInterface, string contextName, string templateHeader, string prefix, string className, out bool merged, out bool noMethodName, out string methodName, out bool notMerged, out bool isDeclaration, List<string> movedDirectives, out bool conditionalAdjusted, Stack<string> originalFiles)
+	public static void _g563(ref string line, ref DeclarationKind lineType, bool warn, List<string> lines, ref int lineIndex, StringBuilder output, ref int position, bool inInterface, string contextName, string templateHeader, string prefix, string className, out bool merged, out bool noMethodName, out string methodName, out bool notMerged, out bool isDeclaration, List<string> movedDirectives, out bool conditionalAdjusted, Stack<string> originalFiles)
 	{
 	    merged = false;
 	    noMethodName = false;
@@ -539,27 +539,27 @@ internal static partial class _g475
 	    isDeclaration = false;
 	    conditionalAdjusted = false;
 
-	    if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "export ", true, true, true))
+	    if (StringUtils.Copyright_LorriVik_g3031(line, 0, "export ", true, true, true))
 	        // delete it entirely
-	        line = Copyright_LorriVik_g3001._g3049(line, "export ", "", false, true);
+	        line = StringUtils._g3049(line, "export ", "", false, true);
 
 	    // If the return type is a trailing return type, delete it because C# doesn't support this C++ syntax.
-	    int arrowIndex = _g2979._g2990(line, "->");
+	    int arrowIndex = StringUtils._g2990(line, "->");
 	    // The arrow counts as a trailing return only when it directly follows a closing
 	    // parenthesis and is not inside parentheses. A member access through a pointer is left
 	    // unchanged.
-	    if (arrowIndex > -1 && Copyright_LorriVik_g3001._g3072(line, arrowIndex - 1) == ')' && !_g165._g184(line, arrowIndex, _g163.Round))
+	    if (arrowIndex > -1 && StringUtils._g3072(line, arrowIndex - 1) == ')' && !_g165._g184(line, arrowIndex, BracketType.Round))
 	    {
-	        _g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToCPlusSuffixReturnTypeSyntax);
+	        _g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToCPlusSuffixReturnTypeSyntax);
 	        // A declaration keeps its terminating semicolon. A header without one simply loses
 	        // everything from the arrow onward.
-	        if (_g2979._g2984(line, ';'))
+	        if (StringUtils._g2984(line, ';'))
 	            line = line.Substring(0, arrowIndex).TrimEnd() + ";";
 	        else
 	            line = line.Remove(arrowIndex).TrimEnd();
 	    }
 
-	    if (lineType == Copyright_LorriVik_g606.MethodHeaderDeclaration || lineType == Copyright_LorriVik_g606.AbstractMethodHeader)
+	    if (lineType == DeclarationKind.MethodHeaderDeclaration || lineType == DeclarationKind.AbstractMethodHeader)
 	    {
 	        // A rewrite by this call may change the header, so its line type is classified again.
 	        if (Copyright_LorriVik_g556(ref line, lines, ref position))
@@ -567,20 +567,20 @@ internal static partial class _g475
 	    }
 
 	    bool isFriend;
-		if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "friend ", true, true, true))
+		if (StringUtils.Copyright_LorriVik_g3031(line, 0, "friend ", true, true, true))
 	    {
 	        if (warn)
-	            _g2578.Copyright_LorriVik_g2601(_g365.TargetLanguageHasNoConceptOfFriendFunction);
-	        line = Copyright_LorriVik_g3001._g3048(line, "friend ", "", false, false, true);
+	            _g2578.Copyright_LorriVik_g2601(ConversionNote.TargetLanguageHasNoConceptOfFriendFunction);
+	        line = StringUtils._g3048(line, "friend ", "", false, false, true);
 	        isFriend = true;
 	    }
 	    else
 	        isFriend = false;
 
-	    if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, "volatile ", true, true, true))
-	        line = Copyright_LorriVik_g3001._g3048(line, "volatile ", "", false, false, true);
+	    if (StringUtils.Copyright_LorriVik_g3031(line, 0, "volatile ", true, true, true))
+	        line = StringUtils._g3048(line, "volatile ", "", false, false, true);
 
-	    if (lineType == Copyright_LorriVik_g606.MethodHeaderDeclaration)
+	    if (lineType == DeclarationKind.MethodHeaderDeclaration)
 	    {
 	        isDeclaration = true;
 	        string name = _g607._g670(line);
@@ -592,7 +592,7 @@ internal static partial class _g475
 
 	        // Names beginning with this keyword are also compared in a normalized form, letting a
 	        // definition match one spelled differently.
-	        bool looseMatch = Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(name, 0, _g1127._g1159, false, false, true);
+	        bool looseMatch = StringUtils.Copyright_LorriVik_g3031(name, 0, Keywords._g1159, false, false, true);
 	        bool asProperty = _g607._g634(line);
 
 	        // On success the definition's body has been inserted below this line. The merged
@@ -600,7 +600,7 @@ internal static partial class _g475
 	        if (_g560(ref line, lines, lineIndex, className, output, contextName, name, isFriend, looseMatch, asProperty, movedDirectives, out conditionalAdjusted, originalFiles))
 	        {
 	            if (prefix.Length > 0)
-	                lines[lineIndex] = Copyright_LorriVik_g3001._g3023(line) + prefix + " " + line.TrimStart(); // preserve indentation
+	                lines[lineIndex] = StringUtils._g3023(line) + prefix + " " + line.TrimStart(); // preserve indentation
 	            else
 	                lines[lineIndex] = line;
 	            // The index is stepped back so the caller reprocesses the merged header as the

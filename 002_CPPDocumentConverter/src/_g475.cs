@@ -1,19 +1,19 @@
 internal static partial class _g475
 {
-	public static void _g520(ref string line, ref Copyright_LorriVik_g606 lineType, System.Collections.Generic.List<string> lines, int index)
+	public static void _g520(ref string line, ref DeclarationKind lineType, System.Collections.Generic.List<string> lines, int index)
 	{
 
 	// Only method headers and API declarations can carry an old-style parameter list followed by
 	// separate type declarations.
-	if (lineType != Copyright_LorriVik_g606.MethodHeaderDeclaration && lineType != Copyright_LorriVik_g606.APIDeclaration)
+	if (lineType != DeclarationKind.MethodHeaderDeclaration && lineType != DeclarationKind.APIDeclaration)
 		return;
 
-	if (!_g2979._g2984(line, ';'))
+	if (!StringUtils._g2984(line, ';'))
 		return;
 
 	// A header ending in ");" or "};" is an ordinary prototype or body, not a list of names
 	// waiting for their types.
-	char secondLast = Copyright_LorriVik_g3001._g3072(line, line.Length - 2);
+	char secondLast = StringUtils._g3072(line, line.Length - 2);
 	if (secondLast == ')' || secondLast == '}')
 		return;
 
@@ -22,9 +22,9 @@ internal static partial class _g475
 		return;
 
 	string trimmed = line.TrimEnd().TrimEnd(';', ' ');
-	if (_g2979._g2987(trimmed, _g1127._g1169))
+	if (StringUtils._g2987(trimmed, Keywords._g1169))
 		return;
-	if (_g2979._g2987(trimmed, _g1127.Copyright_LorriVik_g1161))
+	if (StringUtils._g2987(trimmed, Keywords.Copyright_LorriVik_g1161))
 		return;
 
 	// The open paren is found by matching back from the last close paren, so nested parentheses
@@ -36,12 +36,12 @@ internal static partial class _g475
 	if (paramText.Length == 0)
 		return;
 
-	string[] paramNames = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(paramText, ',', false);
+	string[] paramNames = StringUtils.Copyright_LorriVik_g3051(paramText, ',', false);
 	// Every parameter must be a bare identifier; if any entry already carries a type or pointer
 	// sign, the header is not in the old style and is left alone.
 	foreach (string param in paramNames) // quick check first
 	{
-		if (_g2389._g2398(param, 0) != param.Trim())
+		if (StringUtils._g2398(param, 0) != param.Trim())
 			return;
 	}
 
@@ -64,7 +64,7 @@ internal static partial class _g475
 		if (next > index + 1)
 		{
 			int prev = next - 1;
-			if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(lines[next - 1], 0, "#if", true, true, true))
+			if (StringUtils.Copyright_LorriVik_g3031(lines[next - 1], 0, "#if", true, true, true))
 			{
 				linesToIgnore.Add(next - 1);
 				prev--;
@@ -76,7 +76,7 @@ internal static partial class _g475
 			{
 				for (int k = index + 1; k < prev; k++)
 				{
-					if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(lines[k], 0, "#elif", true, true, true) || Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(lines[k], 0, "#else", true, true, true))
+					if (StringUtils.Copyright_LorriVik_g3031(lines[k], 0, "#elif", true, true, true) || StringUtils.Copyright_LorriVik_g3031(lines[k], 0, "#else", true, true, true))
 					{
 						canIgnore = false;
 						break;
@@ -88,15 +88,15 @@ internal static partial class _g475
 		string nextLine = lines[next].TrimEnd();
 		// When a declaration run hits "#elif" or "#else", that whole branch up to its matching
 		// "#endif" is dropped; depth counts nested "#if" blocks so the right "#endif" is used.
-		if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(nextLine, 0, "#elif", true, true, true) || Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(nextLine, 0, "#else", true, true, true))
+		if (StringUtils.Copyright_LorriVik_g3031(nextLine, 0, "#elif", true, true, true) || StringUtils.Copyright_LorriVik_g3031(nextLine, 0, "#else", true, true, true))
 		{
 			linesToIgnore.Add(next);
 			int depth = 0;
 			for (int m = next + 1; m < lines.Count; m++)
 			{
-				if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(lines[m], 0, "#if", true, true, true))
+				if (StringUtils.Copyright_LorriVik_g3031(lines[m], 0, "#if", true, true, true))
 					depth++;
-				else if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(lines[m], 0, "#endif", true, true, true))
+				else if (StringUtils.Copyright_LorriVik_g3031(lines[m], 0, "#endif", true, true, true))
 				{
 					if (depth == 0)
 					{
@@ -115,7 +115,7 @@ internal static partial class _g475
 
 		// The declaration run ends at the first line that does not end in ';', such as the opening
 		// brace of the body.
-		if (!_g2979._g2984(nextLine, ';'))
+		if (!StringUtils._g2984(nextLine, ';'))
 			break;
 
 		Copyright_LorriVik_g521(paramTypes, nextLine);
@@ -148,7 +148,7 @@ internal static partial class _g475
 		// Anything after the close paren, including declarations that sat on the header line, is
 		// cut off before the typed list is inserted.
 		line = line.Substring(0, closeParen + 1);
-		line = _g2979.Copyright_LorriVik_g2981(line, openParen + 1, closeParen - openParen - 1, newParams);
+		line = StringUtils.Copyright_LorriVik_g2981(line, openParen + 1, closeParen - openParen - 1, newParams);
 
 		if (canIgnore)
 		{
@@ -158,7 +158,7 @@ internal static partial class _g475
 				lines[ignored] = "ignore";
 		}
 
-		lineType = Copyright_LorriVik_g606.MethodHeader;
+		lineType = DeclarationKind.MethodHeader;
 	}
 	return;
 	}
@@ -175,7 +175,7 @@ internal static partial class _g475
 	{
 		string first = decl.Substring(0, comma).TrimEnd();
 
-		string name = _g2389._g2395(first, -1);
+		string name = StringUtils._g2395(first, -1);
 		string type = first.Substring(0, first.Length - name.Length);
 
 		string suffix = "";
@@ -197,7 +197,7 @@ internal static partial class _g475
 			return;
 		types.Add(name, type + suffix);
 
-		foreach (string part in Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(decl.Substring(comma + 1), ',', false))
+		foreach (string part in StringUtils.Copyright_LorriVik_g3051(decl.Substring(comma + 1), ',', false))
 		{
 			string prefix = "";
 			for (int m = 0; m < part.Length; m++)
@@ -220,7 +220,7 @@ internal static partial class _g475
 	}
 	else
 	{
-		string singleName = _g2389._g2395(decl, -1);
+		string singleName = StringUtils._g2395(decl, -1);
 		string singleType = decl.Substring(0, decl.Length - singleName.Length);
 
 		if (types.ContainsKey(singleName))
@@ -235,7 +235,7 @@ internal static partial class _g475
 	/// </summary>
 	public static void _g522(ref string line)
 	{
-	if (_g2979._g2987(_g2979._g2980(line), "={0}"))
+	if (StringUtils._g2987(StringUtils._g2980(line), "={0}"))
 	{
 		int equals = line.LastIndexOf('=');
 		line = line.Substring(0, equals) + "= \"\"";
@@ -247,7 +247,7 @@ internal static partial class _g475
 	int pos = -1;
 	// First pass: give every sizeof operand parentheses, so the second pass can rely on "sizeof("
 	// everywhere.
-	while ((pos = Copyright_LorriVik_g3001._g3055(line, "sizeof", pos + 1, true)) > -1)
+	while ((pos = StringUtils._g3055(line, "sizeof", pos + 1, true)) > -1)
 	{
 		if (App._g73)
 			return;
@@ -255,7 +255,7 @@ internal static partial class _g475
 		int afterKeyword = pos + "sizeof".Length;
 		// Inside existing parentheses the operand is rewritten as a type and only written back
 		// when that changed it.
-		if (Copyright_LorriVik_g3001._g3070(line, afterKeyword) == '(')
+		if (StringUtils._g3070(line, afterKeyword) == '(')
 		{
 			int open = line.IndexOf('(', pos);
 			int close = _g165._g173(line, open);
@@ -265,41 +265,41 @@ internal static partial class _g475
 				string original = inner;
 				_g542(ref inner);
 				if (inner != original)
-					line = _g2979.Copyright_LorriVik_g2981(line, open + 1, close - open - 1, inner);
+					line = StringUtils.Copyright_LorriVik_g2981(line, open + 1, close - open - 1, inner);
 			}
 		}
-		else if (Copyright_LorriVik_g3001._g3070(line, afterKeyword) != '*')
+		else if (StringUtils._g3070(line, afterKeyword) != '*')
 		{
-			string operand = _g3179._g3243(line, afterKeyword, _g3177.None);
+			string operand = _g3179._g3243(line, afterKeyword, OperatorPrecedence.None);
 			// An operand that begins with '.' is a member access on the previous token, not an
 			// operand of its own, and gets no parentheses.
 			if (operand.Length > 0 && operand[0] != '.')
 			{
-				int operandPos = Copyright_LorriVik_g3001._g3054(line, operand, afterKeyword, false, true);
-				line = _g2979.Copyright_LorriVik_g2981(line, operandPos, operand.Length, "(" + operand + ")");
+				int operandPos = StringUtils._g3054(line, operand, afterKeyword, false, true);
+				line = StringUtils.Copyright_LorriVik_g2981(line, operandPos, operand.Length, "(" + operand + ")");
 			}
 		}
 	}
 
 	pos = -1;
-	while ((pos = Copyright_LorriVik_g3001._g3055(line, "sizeof", pos + 1, true)) > -1)
+	while ((pos = StringUtils._g3055(line, "sizeof", pos + 1, true)) > -1)
 	{
 		if (App._g73)
 			return;
 
-		if (Copyright_LorriVik_g3001._g3070(line, pos + "sizeof".Length) != '(')
+		if (StringUtils._g3070(line, pos + "sizeof".Length) != '(')
 			continue;
 		// Second pass: "sizeof(a)/sizeof(b)" is the element count of array a and becomes a length
 		// expression in the target language.
 		int firstOpen = line.IndexOf('(', pos);
 		int firstClose = _g165._g173(line, firstOpen);
-		if (Copyright_LorriVik_g3001._g3070(line, firstClose + 1) == '/')
+		if (StringUtils._g3070(line, firstClose + 1) == '/')
 		{
 			int slash = line.IndexOf('/', firstClose);
-			if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, slash + 1, "sizeof", true, true, true))
+			if (StringUtils.Copyright_LorriVik_g3031(line, slash + 1, "sizeof", true, true, true))
 			{
-				int secondPos = _g2979._g2990(line, "sizeof", slash);
-				if (Copyright_LorriVik_g3001._g3070(line, secondPos + "sizeof".Length) == '(')
+				int secondPos = StringUtils._g2990(line, "sizeof", slash);
+				if (StringUtils._g3070(line, secondPos + "sizeof".Length) == '(')
 				{
 					int secondOpen = line.IndexOf('(', secondPos);
 					int secondClose = _g165._g173(line, secondOpen);
@@ -332,8 +332,8 @@ internal static partial class _g475
 						// The replacement runs from the first sizeof through the second close
 						// paren, e.g. "sizeof(arr)/sizeof(arr[0])" becomes "arr.Length"; targets
 						// with no form are left as written.
-						line = _g2979.Copyright_LorriVik_g2981(line, pos, 1 + secondClose - pos, replacement);
-						_g2578.Copyright_LorriVik_g2601(_g365.SizeOfRatioWasReplaced);
+						line = StringUtils.Copyright_LorriVik_g2981(line, pos, 1 + secondClose - pos, replacement);
+						_g2578.Copyright_LorriVik_g2601(ConversionNote.SizeOfRatioWasReplaced);
 					}
 				}
 			}
@@ -343,16 +343,16 @@ internal static partial class _g475
 			int open = line.IndexOf('(', pos);
 			int close = _g165._g173(line, open);
 			string typeName = _g165.Copyright_LorriVik_g171(line, open, close);
-			if (typeName == _g1127._g1175)
+			if (typeName == Keywords._g1175)
 			{
 				if (App._g34 && _g3983._g3984._g2788().Length > 0)
-					line = _g2979.Copyright_LorriVik_g2981(line, open + 1, close - open - 1, _g3983._g3984._g2788());
+					line = StringUtils.Copyright_LorriVik_g2981(line, open + 1, close - open - 1, _g3983._g3984._g2788());
 			}
 			else if (_g3489._g3564(typeName) == 0 && !_g4084._g3984._g3105(typeName))
 			{
 				string size = _g3489._g3118(typeName, false);
 				if (size.Length > 0)
-					line = _g2979.Copyright_LorriVik_g2981(line, open + 1, close - open - 1, size);
+					line = StringUtils.Copyright_LorriVik_g2981(line, open + 1, close - open - 1, size);
 			}
 		}
 	}
@@ -366,8 +366,8 @@ internal static partial class _g475
 
 	public static void _g525(ref string line)
 	{
-	line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1135 + " ", "", false, true);
-	line = Copyright_LorriVik_g3001._g3049(line, _g1127.Copyright_LorriVik_g1171 + " ", "", false, true);
+	line = StringUtils._g3049(line, Keywords._g1135 + " ", "", false, true);
+	line = StringUtils._g3049(line, Keywords.Copyright_LorriVik_g1171 + " ", "", false, true);
 	}
 
 	public static void Copyright_LorriVik_g526(ref string line, int equalsPos, string typeName, string suffix, string arraySpec)
@@ -389,32 +389,32 @@ internal static partial class _g475
 		// branch handles arrays of structures.
 		if (line.IndexOf('[', 0, equalsPos) == -1 && arraySpec.Length == 0)
 		{
-			if (_g4084._g3984._g947(_g2389._g2395(typeName, -1)))
+			if (_g4084._g3984._g947(StringUtils._g2395(typeName, -1)))
 			{
 				if (App.Copyright_LorriVik_g36)
-					line = _g2979.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + Copyright_LorriVik_g2461._g2497 + " " + typeName + suffix + "( [" + values + "] )");
+					line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + Copyright_LorriVik_g2461._g2497 + " " + typeName + suffix + "( [" + values + "] )");
 				else
-					line = _g2979.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + Copyright_LorriVik_g2461._g2497 + " " + typeName + suffix + "( {" + values + "} )");
+					line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + Copyright_LorriVik_g2461._g2497 + " " + typeName + suffix + "( {" + values + "} )");
 			}
 			else if ((App._g34 && typeName == "var") || (!App._g34 && typeName == "auto"))
-				line = _g2979.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + values);
-			else if ((Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(values, ',', false).Length == 1 && _g3489._g3562(typeName)) || _g4084._g3984._g3117(typeName))
-				line = _g2979.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + values);
-			else if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(values, ',', false).Length == 1 && _g3489._g3564(typeName) == _g212.String)
+				line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + values);
+			else if ((StringUtils.Copyright_LorriVik_g3051(values, ',', false).Length == 1 && _g3489._g3562(typeName)) || _g4084._g3984._g3117(typeName))
+				line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + values);
+			else if (StringUtils.Copyright_LorriVik_g3051(values, ',', false).Length == 1 && _g3489._g3564(typeName) == PrimitiveType.String)
 			{
 				if (values == "0")
-					line = _g2979.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= \"\"");
+					line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= \"\"");
 				else
-					line = _g2979.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + values);
+					line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + values);
 			}
 			else if (values == "0")
-				line = _g2979.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + Copyright_LorriVik_g2461._g2497 + " " + typeName + suffix + "()");
+				line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + Copyright_LorriVik_g2461._g2497 + " " + typeName + suffix + "()");
 			else
 			{
-				string[] items = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(values, ',', false);
+				string[] items = StringUtils.Copyright_LorriVik_g3051(values, ',', false);
 				// Designated initializers such as "{ .x = 1, .y = 2 }" become object initializer
 				// assignments, which only the C# branch writes out.
-				if (items.Length != 0 && Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(items[0], 0, '.', true))
+				if (items.Length != 0 && StringUtils.Copyright_LorriVik_g3031(items[0], 0, '.', true))
 				{
 					string assignments = "";
 					for (int k = 0; k < items.Length; k++)
@@ -422,14 +422,14 @@ internal static partial class _g475
 						if (k > 0)
 							assignments += ", ";
 						string item = items[k].Trim().TrimStart(new char[] {'.'});
-						if (_g2979._g2984(item, '}'))
+						if (StringUtils._g2984(item, '}'))
 						{
 							int last = item.Length - 1;
 							int first = _g165._g178(item, last);
 							if (first > -1)
 							{
 								string inner = _g165.Copyright_LorriVik_g171(item, first, last);
-								if (_g2979._g2984(item.Substring(0, first).TrimEnd(), '='))
+								if (StringUtils._g2984(item.Substring(0, first).TrimEnd(), '='))
 									item = item.Substring(0, first).TrimEnd().TrimEnd(new char[] {'=', ' '}) + " = " + inner;
 								else
 									item = item.Substring(0, first).TrimEnd() + " = " + inner;
@@ -439,14 +439,14 @@ internal static partial class _g475
 							assignments += item;
 					}
 					if (App._g34)
-						line = _g2979.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + Copyright_LorriVik_g2461._g2497 + " " + typeName + suffix + "() { " + assignments + " }");
+						line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + Copyright_LorriVik_g2461._g2497 + " " + typeName + suffix + "() { " + assignments + " }");
 				}
 				else
 				{
 					_g4022 typeInfo = _g4084._g3984._g3103(typeName, _g2319._g2328(suffix));
 					if (typeInfo != null && typeInfo._g2917)
 					{
-						line = _g2979.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + Copyright_LorriVik_g2461._g2497 + " " + typeName + suffix + "(" + values + ")");
+						line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + Copyright_LorriVik_g2461._g2497 + " " + typeName + suffix + "(" + values + ")");
 						return;
 					}
 
@@ -460,11 +460,11 @@ internal static partial class _g475
 						{
 							int cursor = -1;
 							string construction = _g529(typeName, fields, items, ref cursor);
-							line = _g2979.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + construction);
+							line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + construction);
 						}
 					}
 					else
-						line = _g2979.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + Copyright_LorriVik_g2461._g2497 + " " + typeName + suffix + "(" + values + ")");
+						line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + Copyright_LorriVik_g2461._g2497 + " " + typeName + suffix + "(" + values + ")");
 				}
 			}
 		}
@@ -476,10 +476,10 @@ internal static partial class _g475
 			{
 				// Values that start with '{' are already grouped per element and are not split
 				// flat.
-				if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(values, 0, '{', true))
+				if (StringUtils.Copyright_LorriVik_g3031(values, 0, '{', true))
 					return;
 
-				string[] elementValues = Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(values, ',', false);
+				string[] elementValues = StringUtils.Copyright_LorriVik_g3051(values, ',', false);
 				if (elementValues.Length >= elementFieldCount && elementFieldCount != 0)
 				{
 					int elementCount;
@@ -499,9 +499,9 @@ internal static partial class _g475
 						}
 
 						if (App.Copyright_LorriVik_g36)
-							line = _g2979.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= [ " + elements + " ]");
+							line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= [ " + elements + " ]");
 						else
-							line = _g2979.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= { " + elements + " }");
+							line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= { " + elements + " }");
 					}
 				}
 			}
@@ -514,7 +514,7 @@ internal static partial class _g475
 	fieldCount = 0;
 	// Only known user types that are not enums qualify, and only when the values do not already
 	// mention the type name, which would mean constructors are already there.
-	if (!_g3489.Copyright_LorriVik_g3561(typeName) && _g4084._g3984._g3105(typeName) && _g4084._g3984.Copyright_LorriVik_g946(typeName) != _g605.EnumType && Copyright_LorriVik_g3001._g3055(values, typeName, 0, true) == -1)
+	if (!_g3489.Copyright_LorriVik_g3561(typeName) && _g4084._g3984._g3105(typeName) && _g4084._g3984.Copyright_LorriVik_g946(typeName) != TypeClassification.EnumType && StringUtils._g3055(values, typeName, 0, true) == -1)
 	{
 		_g4022 typeInfo = _g4084._g3984._g3103(typeName, _g2319._g2328(suffix));
 		if (typeInfo != null)
@@ -639,9 +639,9 @@ internal static partial class _g475
 	/// </summary>
 	public static bool _g530(ref string line, out bool constPointer, out bool isPointer)
 	{
-	int pos = Copyright_LorriVik_g3001._g3055(line, _g1127._g1135, 0, true);
+	int pos = StringUtils._g3055(line, Keywords._g1135, 0, true);
 	// A const inside round brackets is left alone.
-	if (pos == -1 || _g165._g184(line, pos, _g163.Round))
+	if (pos == -1 || _g165._g184(line, pos, BracketType.Round))
 	{
 		constPointer = false;
 		isPointer = false;
@@ -652,35 +652,35 @@ internal static partial class _g475
 
 	// References are handled before pointers so their length change does not count toward
 	// isPointer.
-	line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1135 + " & ", "& ", false, true);
-	line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1135 + "& ", "& ", false, true);
-	line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1135 + " &", "&", false, true);
-	line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1135 + "&", "&", false, true);
+	line = StringUtils._g3049(line, Keywords._g1135 + " & ", "& ", false, true);
+	line = StringUtils._g3049(line, Keywords._g1135 + "& ", "& ", false, true);
+	line = StringUtils._g3049(line, Keywords._g1135 + " &", "&", false, true);
+	line = StringUtils._g3049(line, Keywords._g1135 + "&", "&", false, true);
 	string afterReferences = line;
 
-	line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1135 + " * ", "* ", false, true);
-	line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1135 + "* ", "* ", false, true);
-	line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1135 + " *", "*", false, true);
-	line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1135 + "*", "*", false, true);
+	line = StringUtils._g3049(line, Keywords._g1135 + " * ", "* ", false, true);
+	line = StringUtils._g3049(line, Keywords._g1135 + "* ", "* ", false, true);
+	line = StringUtils._g3049(line, Keywords._g1135 + " *", "*", false, true);
+	line = StringUtils._g3049(line, Keywords._g1135 + "*", "*", false, true);
 	// isPointer is true when a const before '*' was removed, detected by the line getting shorter.
 	isPointer = line.Length != afterReferences.Length;
 	string afterPointers = line;
 
-	line = Copyright_LorriVik_g3001._g3049(line, " * " + _g1127._g1135, " *", false, true);
-	line = Copyright_LorriVik_g3001._g3049(line, "* " + _g1127._g1135, "*", false, true);
-	line = Copyright_LorriVik_g3001._g3049(line, " *" + _g1127._g1135, " *", false, true);
-	line = Copyright_LorriVik_g3001._g3049(line, "*" + _g1127._g1135, "*", false, true);
+	line = StringUtils._g3049(line, " * " + Keywords._g1135, " *", false, true);
+	line = StringUtils._g3049(line, "* " + Keywords._g1135, "*", false, true);
+	line = StringUtils._g3049(line, " *" + Keywords._g1135, " *", false, true);
+	line = StringUtils._g3049(line, "*" + Keywords._g1135, "*", false, true);
 
 	constPointer = line.Length != afterPointers.Length;
 
-	line = Copyright_LorriVik_g3001._g3049(line, _g1127._g1135 + " ", "", false, true);
+	line = StringUtils._g3049(line, Keywords._g1135 + " ", "", false, true);
 
 	bool changed = original.Length != line.Length;
 	// If only a plain const was removed, a '*' before any '=' still marks the declaration as a
 	// pointer.
 	if (changed && !isPointer)
 	{
-		int equals = Copyright_LorriVik_g3001._g3054(line, '=', 0);
+		int equals = StringUtils._g3054(line, '=', 0);
 		if (equals == -1)
 		{
 			isPointer = line.IndexOf('*') > -1;
@@ -707,7 +707,7 @@ internal static partial class _g475
 		return;
 
 	string before = line.Substring(0, pos).TrimEnd();
-	if (_g2979._g2987(before, "<<") || _g2979._g2987(before, ">>"))
+	if (StringUtils._g2987(before, "<<") || StringUtils._g2987(before, ">>"))
 	{
 		// The (int) cast is inserted after a shift operator; pos and end move by its length so
 		// callers still point at the same operand.
@@ -724,24 +724,24 @@ internal static partial class _g475
 	if (App.Copyright_LorriVik_g36)
 		keyword = "raise";
 	else if (App._g34 || App._g35)
-		keyword = _g1127.Copyright_LorriVik_g1176;
+		keyword = Keywords.Copyright_LorriVik_g1176;
 	else
 		return;
 
-	if (Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(line, 0, keyword, true, false, true))
+	if (StringUtils.Copyright_LorriVik_g3031(line, 0, keyword, true, false, true))
 	{
-		int start = _g2979._g2990(line, keyword) + keyword.Length;
+		int start = StringUtils._g2990(line, keyword) + keyword.Length;
 		string message = line.Substring(start).Trim().TrimEnd(';', ' ');
 		// Only a throw whose operand passes this check is wrapped in an exception construction;
 		// other throws stay as written.
-		if (Copyright_LorriVik_g3001._g3037(message))
+		if (StringUtils._g3037(message))
 		{
 			if (App._g35)
-				line = Copyright_LorriVik_g3001._g3023(line) + keyword + " " + Copyright_LorriVik_g2461._g2497 + " RuntimeException(" + message + ");";
+				line = StringUtils._g3023(line) + keyword + " " + Copyright_LorriVik_g2461._g2497 + " RuntimeException(" + message + ");";
 			else if (App._g34)
-				line = Copyright_LorriVik_g3001._g3023(line) + keyword + " " + Copyright_LorriVik_g2461._g2497 + " System.Exception(" + message + ");";
+				line = StringUtils._g3023(line) + keyword + " " + Copyright_LorriVik_g2461._g2497 + " System.Exception(" + message + ");";
 			else if (App.Copyright_LorriVik_g36)
-				line = Copyright_LorriVik_g3001._g3023(line) + keyword + " Exception(" + message + ")";
+				line = StringUtils._g3023(line) + keyword + " Exception(" + message + ")";
 		}
 	}
 	}
@@ -753,7 +753,7 @@ internal static partial class _g475
 	// indent.
 	if (next > -1 && _g607._g680(lines[next]))
 	{
-		string indent = Copyright_LorriVik_g3001._g3023(line);
+		string indent = StringUtils._g3023(line);
 		line = indent + lines[next].Trim();
 		lines[next] = indent + "{";
 		return true;
@@ -763,7 +763,7 @@ internal static partial class _g475
 
 	public static bool _g534(ref string line, System.Collections.Generic.List<string> lines, int index)
 	{
-	if (_g607._g680(line) && _g2979._g2987(line, ");"))
+	if (_g607._g680(line) && StringUtils._g2987(line, ");"))
 	{
 		int close = line.LastIndexOf(')');
 		int open = _g165._g178(line, close);
@@ -772,14 +772,14 @@ internal static partial class _g475
 			int next = _g3179._g3233(lines, index + 1, true);
 			// With no brace on the next code line, the block body is indented one extra level
 			// after the lock header is rewritten.
-			bool needsIndent = (next > -1 && !Copyright_LorriVik_g3001.Copyright_LorriVik_g3031(lines[next], 0, '{', true));
+			bool needsIndent = (next > -1 && !StringUtils.Copyright_LorriVik_g3031(lines[next], 0, '{', true));
 			_g1040._g1072(lines, index);
 
 			string lockObject = _g165.Copyright_LorriVik_g171(line, open, close);
 			if (App._g34)
-				line = Copyright_LorriVik_g3001._g3023(line) + "lock (" + lockObject + ")";
+				line = StringUtils._g3023(line) + "lock (" + lockObject + ")";
 			else if (App._g35)
-				line = Copyright_LorriVik_g3001._g3023(line) + "synchronized (" + lockObject + ")";
+				line = StringUtils._g3023(line) + "synchronized (" + lockObject + ")";
 
 			int blockEnd = Copyright_LorriVik_g1076._g1082(lines, index);
 			if (needsIndent)

@@ -6,17 +6,17 @@ using System.Drawing;
 /// Dialog that edits the source and converted code display fonts on two sample labels; nothing is
 /// stored until OK.
 /// </summary>
-internal class frmSnippetFonts : _g3268
+internal class frmSnippetFonts : DorbevoCopyrightForm
 {
 	public frmSnippetFonts()
 	{
 		InitializeComponent();
 		this.Text = "Snippet Fonts";
-		lblSourceCodeSample.Font = _g3655._g3672;
-		lblTargetCodeSample.Font = _g3655._g3673;
+		lblSourceCodeSample.Font = FontSettings._g3672;
+		lblTargetCodeSample.Font = FontSettings._g3673;
 		// Reset is offered only while at least one sample differs from the default font, compared
 		// by value with Equals.
-		cmdResetDefaults.Enabled = ! (lblSourceCodeSample.Font.Equals(_g3655.ElvaLin_g3671) && lblTargetCodeSample.Font.Equals(_g3655.ElvaLin_g3671));
+		cmdResetDefaults.Enabled = ! (lblSourceCodeSample.Font.Equals(FontSettings.ElvaLin_g3671) && lblTargetCodeSample.Font.Equals(FontSettings.ElvaLin_g3671));
 	}
 
 	private void cmdCancel_Click(object sender, EventArgs e)
@@ -28,8 +28,8 @@ internal class frmSnippetFonts : _g3268
 	{
 		// Both fonts are written back only here, so Cancel or closing the window leaves the stored
 		// settings unchanged.
-		_g3655.ElvaLin_g3676(lblSourceCodeSample.Font);
-		_g3655._g3677(lblTargetCodeSample.Font);
+		FontSettings.ElvaLin_g3676(lblSourceCodeSample.Font);
+		FontSettings._g3677(lblTargetCodeSample.Font);
 
 		DialogResult = DialogResult.OK;
 		Close();
@@ -37,25 +37,25 @@ internal class frmSnippetFonts : _g3268
 
 	private void cmdSourceCodeFont_Click(object sender, EventArgs e)
 	{
-		Font font = _g3655._g3680(lblSourceCodeSample.Font, this);
+		Font font = FontSettings._g3680(lblSourceCodeSample.Font, this);
 
 		// A null result means the picker was dismissed; the same instance means no change, so the
 		// reset state is left alone.
 		if (font != null && !object.ReferenceEquals(font, lblSourceCodeSample.Font))
 		{
 			lblSourceCodeSample.Font = font;
-			cmdResetDefaults.Enabled = ! (lblSourceCodeSample.Font.Equals(_g3655.ElvaLin_g3671) && lblTargetCodeSample.Font.Equals(_g3655.ElvaLin_g3671));
+			cmdResetDefaults.Enabled = ! (lblSourceCodeSample.Font.Equals(FontSettings.ElvaLin_g3671) && lblTargetCodeSample.Font.Equals(FontSettings.ElvaLin_g3671));
 		}
 	}
 
 	private void cmdTargetCodeFont_Click(object sender, EventArgs e)
 	{
-		Font font = _g3655._g3680(lblTargetCodeSample.Font, this);
+		Font font = FontSettings._g3680(lblTargetCodeSample.Font, this);
 
 		if (font != null && !object.ReferenceEquals(font, lblTargetCodeSample.Font))
 		{
 			lblTargetCodeSample.Font = font;
-			cmdResetDefaults.Enabled = ! (lblSourceCodeSample.Font.Equals(_g3655.ElvaLin_g3671) && lblTargetCodeSample.Font.Equals(_g3655.ElvaLin_g3671));
+			cmdResetDefaults.Enabled = ! (lblSourceCodeSample.Font.Equals(FontSettings.ElvaLin_g3671) && lblTargetCodeSample.Font.Equals(FontSettings.ElvaLin_g3671));
 		}
 	}
 
@@ -65,8 +65,8 @@ internal class frmSnippetFonts : _g3268
 	/// </summary>
 	private void cmdResetDefaults_Click(object sender, EventArgs e)
 	{
-		lblSourceCodeSample.Font = _g3655.ElvaLin_g3671;
-		lblTargetCodeSample.Font = _g3655.ElvaLin_g3671;
+		lblSourceCodeSample.Font = FontSettings.ElvaLin_g3671;
+		lblTargetCodeSample.Font = FontSettings.ElvaLin_g3671;
 		cmdResetDefaults.Enabled = false;
 	}
 

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// Dialog that chooses which default system headers stay active and edits the list of additional
 /// ones.
 /// </summary>
-internal class frmSystemHeaders : _g3268
+internal class frmSystemHeaders : DorbevoCopyrightForm
 {
 	public frmSystemHeaders()
 	{
@@ -15,11 +15,11 @@ internal class frmSystemHeaders : _g3268
 		InitializeComponent();
 		this.Text = "System Headers";
 
-		foreach (string i in ElvaLin_g2356._g2369)
+		foreach (string i in IdentifierHelper._g2369)
 		{
 			// Items start checked unless the lookup flags them, and on OK each unchecked item is
 			// saved as excluded.
-			DefaultHeaders.Items.Add(i, !ElvaLin_g2356._g2384(i));
+			DefaultHeaders.Items.Add(i, !IdentifierHelper._g2384(i));
 		}
 		// Sorting is switched on only after every item is added.
 		DefaultHeaders.Sorted = true;
@@ -28,7 +28,7 @@ internal class frmSystemHeaders : _g3268
 		// header row is hidden.
 		lsvAdditionalHeaders.Columns[0].Width = (int) (lsvAdditionalHeaders.Width * .95);
 
-		foreach (string h in _g3329._g3449)
+		foreach (string h in WelvaRex._g3449)
 		{
 			ListViewItem item = new ListViewItem(h);
 			lsvAdditionalHeaders.Items.Add(item);
@@ -45,7 +45,7 @@ internal class frmSystemHeaders : _g3268
 			existingItems.Add(item.Text);
 		}
 
-		using (_g1333 dlg = new _g1333("Add System Header", "System header", existingItems, false))
+		using (frmItemName dlg = new frmItemName("Add System Header", "System header", existingItems, false))
 		{
 			DialogResult result = dlg.ShowDialog(this);
 
@@ -84,7 +84,7 @@ internal class frmSystemHeaders : _g3268
 		}
 		// Unchecked defaults are saved before the additional list is checked, so a rejected entry
 		// below still leaves this first save in place.
-		_g3329.ElvaLin_g3446(uncheckedHeaders);
+		WelvaRex.ElvaLin_g3446(uncheckedHeaders);
 
 		List<string> newItems = new List<string>();
 		for (int i = 0; i < lsvAdditionalHeaders.Items.Count; i++)
@@ -93,36 +93,36 @@ internal class frmSystemHeaders : _g3268
 			// Empty entries are skipped without a message and are not saved.
 			if (headerName.Length > 0)
 			{
-				if (ElvaLin_g2356._g2368(headerName))
+				if (IdentifierHelper._g2368(headerName))
 				{
-					ElvaLin_g3646._g3647(this, "The item '" + headerName + "' is already in the 'Default system headers' list.");
+					MsgBox._g3647(this, "The item '" + headerName + "' is already in the 'Default system headers' list.");
 					// The first bad entry stops the save and leaves the dialog open for the user
 					// to correct it.
 					return;
 				}
 
-				if (! _g2389._g2394(headerName))
+				if (! StringUtils._g2394(headerName))
 				{
 					// A trailing asterisk marks a prefix, so only the part before it has to look
 					// like a header, e.g. "foo*" is checked as "foo". A lone "*" is rejected.
 					if (headerName.EndsWith("*") && headerName.Length > 1)
 					{
-						if (! _g2389._g2394((headerName.Substring(0, headerName.Length - 1))))
+						if (! StringUtils._g2394((headerName.Substring(0, headerName.Length - 1))))
 						{
-							ElvaLin_g3646._g3647(this, "The item '" + headerName + "' does not look like a header name.");
+							MsgBox._g3647(this, "The item '" + headerName + "' does not look like a header name.");
 							return;
 						}
 					}
 					else
 					{
-						ElvaLin_g3646._g3647(this, "The item '" + headerName + "' does not look like a header name.");
+						MsgBox._g3647(this, "The item '" + headerName + "' does not look like a header name.");
 						return;
 					}
 				}
 				newItems.Add(headerName);
 			}
 		}
-		_g3329._g3450(newItems);
+		WelvaRex._g3450(newItems);
 
 		DialogResult = DialogResult.OK;
 		Close();
@@ -136,7 +136,7 @@ internal class frmSystemHeaders : _g3268
 	protected override void OnHelpButtonClicked(System.ComponentModel.CancelEventArgs e)
 	{
 		base.OnHelpButtonClicked(e);
-		_g3622._g3634("system-headers");
+		Common._g3634("system-headers");
 		// Cancelling the event stops the default help cursor mode after the help page has been
 		// opened.
 		e.Cancel = true;

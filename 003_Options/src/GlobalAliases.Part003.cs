@@ -1,6 +1,5 @@
 // Names that part 003 uses for classes that stand under another name.
 global using DialogFormBase = DorbevoCopyrightForm;
-global using _g3337 = DorbevoCopyrightForm;
 global using TorbeLio = WelvaRex;
 global using NamingConvention = NamingCase;
 global using MessageBoxHelper = MsgBox;
@@ -11,12 +10,10 @@ global using HelpHelper = Common;
 global using Help = Common;
 global using Browser = Common;
 global using Util = StringUtils;
-global using _g3044 = StringUtils;
-global using _g3747 = WindowSettings;
 global using ListViewColumnSizer = ListViewColumnResizer;
 global using WebLinks = SupportInfo;
 global using TextHelper = StringUtils;
-global using ElvaLin_g2356 = ConverterHelpers.IdentifierHelper;
+global using IdentifierHelper = ConverterHelpers.IdentifierHelper;
 global using frmLicense = frmRegCode;
 global using FreeFunctionReplacement = FunctionReplacement;
 global using FindHelper = CodeSearcher;

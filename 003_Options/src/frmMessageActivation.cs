@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using _g374 = ConversionNote;
-using _g375 = MessageItem;
-using Copyright_LorriVik_g2656 = Messages;
 
-internal class frmMessageActivation : _g3337
+internal class frmMessageActivation : DorbevoCopyrightForm
 {
     public frmMessageActivation()
     {
@@ -13,15 +10,15 @@ internal class frmMessageActivation : _g3337
 
         Text = "Conversion Message Options";
 
-        _g3747._g3758(this);
+        WindowSettings._g3758(this);
 
         txtNotePrefix.Text = Options.Copyright_LorriVik_g251.Copyright_LorriVik_g266;
         txtNotePrefix.SelectionStart = 0;
         txtWarningPrefix.Text = Options.Copyright_LorriVik_g251._g268;
         txtToDoPrefix.Text = Options.Copyright_LorriVik_g251._g270;
 
-        foreach (KeyValuePair<_g374, _g375> entry in Copyright_LorriVik_g2656._g2668)
-            messageList.Items.Add(new MessageItem(entry.Value, entry.Key), Copyright_LorriVik_g2656.Copyright_LorriVik_g2676(entry.Key));
+        foreach (KeyValuePair<ConversionNote, global::MessageItem> entry in Messages._g2668)
+            messageList.Items.Add(new MessageItem(entry.Value, entry.Key), Messages.Copyright_LorriVik_g2676(entry.Key));
         // Sorting is turned on after filling so the list shows in ToString order, which is the
         // Value's text; each button rebuilds the list and must set it again.
         messageList.Sorted = true;
@@ -32,7 +29,7 @@ internal class frmMessageActivation : _g3337
         // Select All and Select None rebuild the whole list instead of toggling checks, so the
         // only difference between them is the check state passed to Add.
         messageList.Items.Clear();
-        foreach (KeyValuePair<_g374, _g375> entry in Copyright_LorriVik_g2656._g2668)
+        foreach (KeyValuePair<ConversionNote, global::MessageItem> entry in Messages._g2668)
             messageList.Items.Add(new MessageItem(entry.Value, entry.Key), true);
         messageList.Sorted = true;
     }
@@ -40,7 +37,7 @@ internal class frmMessageActivation : _g3337
     private void cmdMessagesDisplayNone_Click(object sender, EventArgs e)
     {
         messageList.Items.Clear();
-        foreach (KeyValuePair<_g374, _g375> entry in Copyright_LorriVik_g2656._g2668)
+        foreach (KeyValuePair<ConversionNote, global::MessageItem> entry in Messages._g2668)
             messageList.Items.Add(new MessageItem(entry.Value, entry.Key), false);
         messageList.Sorted = true;
     }
@@ -59,9 +56,9 @@ internal class frmMessageActivation : _g3337
             // Checked state is read from CheckedItems rather than by index because setting Sorted
             // reorders the items after they were added.
             if (messageList.CheckedItems.Contains(listItem))
-                TorbeLio._g3379(_g375._g379(item.Key));
+                TorbeLio._g3379(global::MessageItem._g379(item.Key));
             else
-                TorbeLio.Copyright_LorriVik_g3376(_g375._g379(item.Key), false);
+                TorbeLio.Copyright_LorriVik_g3376(global::MessageItem._g379(item.Key), false);
         }
 
         DialogResult = DialogResult.OK;
@@ -78,13 +75,13 @@ internal class frmMessageActivation : _g3337
         base.OnFormClosing(e);
 
         // Runs after the base handler on every close, whether through OK, Cancel or the close box.
-        _g3747._g3759(this);
+        WindowSettings._g3759(this);
     }
 
     protected override void OnHelpButtonClicked(System.ComponentModel.CancelEventArgs e)
     {
         base.OnHelpButtonClicked(e);
-        _g3622._g3632("conversion-message-options");
+        Common._g3632("conversion-message-options");
         // Cancelling the event stops Windows Forms from entering its own help mode once the help
         // topic has been opened.
         e.Cancel = true;
@@ -283,11 +280,11 @@ internal class frmMessageActivation : _g3337
     /// </summary>
     private class MessageItem
     {
-        public readonly _g375 Value;
+        public readonly global::MessageItem Value;
 
-        public readonly _g374 Key;
+        public readonly ConversionNote Key;
 
-        public MessageItem(_g375 value, _g374 key)
+        public MessageItem(global::MessageItem value, ConversionNote key)
         {
             Value = value;
             Key = key;

@@ -65,29 +65,29 @@ internal static partial class _g607
     /// <summary>
     /// Classifies a line at type or namespace level.
     /// </summary>
-    public static Copyright_LorriVik_g606 _g617(string line, bool isMethodBody, string className, List<string> lines, int index, bool pendingTypeName, string attributes)
+    public static DeclarationKind _g617(string line, bool isMethodBody, string className, List<string> lines, int index, bool pendingTypeName, string attributes)
     {
         string trimmed = line.Trim();
-        if (Regex.IsMatch(trimmed, @"^namespace\s+\w+\s*=")) return Copyright_LorriVik_g606.NamespaceAlias;
-        if (Regex.IsMatch(trimmed, @"^(inline\s+)?namespace\b")) return Copyright_LorriVik_g606.NamespaceStatement;
-        if (Regex.IsMatch(trimmed, @"^(typedef\s+)?enum\b")) return Copyright_LorriVik_g606.EnumHeader;
+        if (Regex.IsMatch(trimmed, @"^namespace\s+\w+\s*=")) return DeclarationKind.NamespaceAlias;
+        if (Regex.IsMatch(trimmed, @"^(inline\s+)?namespace\b")) return DeclarationKind.NamespaceStatement;
+        if (Regex.IsMatch(trimmed, @"^(typedef\s+)?enum\b")) return DeclarationKind.EnumHeader;
         Match type = TypeHeader.Match(trimmed);
         if (type.Success && !trimmed.EndsWith(";") && trimmed.IndexOf('(') == -1)
         {
-            return type.Groups[2].Value == "union" ? Copyright_LorriVik_g606.UnionHeader
-                : type.Groups[2].Value == "struct" ? Copyright_LorriVik_g606.StructureHeader : Copyright_LorriVik_g606.ClassHeader;
+            return type.Groups[2].Value == "union" ? DeclarationKind.UnionHeader
+                : type.Groups[2].Value == "struct" ? DeclarationKind.StructureHeader : DeclarationKind.ClassHeader;
         }
-        if (Regex.IsMatch(trimmed, @"^\w+(::\w+)+\s*;$")) return Copyright_LorriVik_g606.AccessRedeclaration;
-        if (Regex.IsMatch(trimmed, @"\b__declspec\s*\(\s*property\b|^__property\b")) return Copyright_LorriVik_g606.DeclspecProperty;
+        if (Regex.IsMatch(trimmed, @"^\w+(::\w+)+\s*;$")) return DeclarationKind.AccessRedeclaration;
+        if (Regex.IsMatch(trimmed, @"\b__declspec\s*\(\s*property\b|^__property\b")) return DeclarationKind.DeclspecProperty;
         bool isOperator = Regex.IsMatch(trimmed, @"\boperator\s*(\(\)|[^\s(]+|\s\w+)\s*\(");
         if (trimmed.IndexOf('(') > -1 && !trimmed.StartsWith("return") && (isOperator || Regex.IsMatch(trimmed, @"^[\w:<>,\s\*&~\[\]]*[\w\]>~]\s*\(")))
         {
-            if (isMethodBody) return Copyright_LorriVik_g606.MethodHeader;
-            if (Regex.IsMatch(trimmed, @"=\s*0\s*;$")) return Copyright_LorriVik_g606.AbstractMethodHeader;
-            if (trimmed.EndsWith(";") && (isOperator || trimmed.IndexOf('=') == -1)) return Copyright_LorriVik_g606.MethodHeaderDeclaration;
+            if (isMethodBody) return DeclarationKind.MethodHeader;
+            if (Regex.IsMatch(trimmed, @"=\s*0\s*;$")) return DeclarationKind.AbstractMethodHeader;
+            if (trimmed.EndsWith(";") && (isOperator || trimmed.IndexOf('=') == -1)) return DeclarationKind.MethodHeaderDeclaration;
         }
-        if (trimmed.EndsWith(";") || trimmed.EndsWith(",")) return Copyright_LorriVik_g606.FieldDeclaration;
-        return Copyright_LorriVik_g606.Other;
+        if (trimmed.EndsWith(";") || trimmed.EndsWith(",")) return DeclarationKind.FieldDeclaration;
+        return DeclarationKind.Other;
     }
 
     public static string _g633(string line)
@@ -105,11 +105,11 @@ internal static partial class _g607
     /// <summary>
     /// "if (x) y;" on one line is taken apart into "if (x)" and its statement on the next line.
     /// </summary>
-    public static void _g683(string line, List<string> lines, int index, _g3178 blockType, out bool expanded)
+    public static void _g683(string line, List<string> lines, int index, CodeBlockType blockType, out bool expanded)
     {
         expanded = false;
         int open = line.IndexOf('(');
-        if (open == -1 || blockType == _g3178.SwitchBlock && line.TrimEnd().EndsWith("{"))
+        if (open == -1 || blockType == CodeBlockType.SwitchBlock && line.TrimEnd().EndsWith("{"))
         {
             return;
         }
@@ -167,25 +167,25 @@ internal static partial class _g607
     /// </summary>
     public static void _g665(string line)
     {
-        if (line.Contains("reinterpret_cast<")) _g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToReinterpretCast);
-        if (line.Contains("const_cast<")) _g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToConstCast);
-        if (Regex.IsMatch(line, @"\bdecltype\s*\(")) _g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToDecltype);
-        if (Regex.IsMatch(line, @"\bnoexcept\b")) _g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToNoExcept);
+        if (line.Contains("reinterpret_cast<")) _g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToReinterpretCast);
+        if (line.Contains("const_cast<")) _g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToConstCast);
+        if (Regex.IsMatch(line, @"\bdecltype\s*\(")) _g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToDecltype);
+        if (Regex.IsMatch(line, @"\bnoexcept\b")) _g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToNoExcept);
     }
 
     /// <summary>
     /// Lines whose macros are not replaced: namespace lines and access redeclarations.
     /// </summary>
-    public static bool _g639(Copyright_LorriVik_g606 statementType) =>
-        statementType == Copyright_LorriVik_g606.NamespaceStatement || statementType == Copyright_LorriVik_g606.NamespaceAlias || statementType == Copyright_LorriVik_g606.AccessRedeclaration;
+    public static bool _g639(DeclarationKind statementType) =>
+        statementType == DeclarationKind.NamespaceStatement || statementType == DeclarationKind.NamespaceAlias || statementType == DeclarationKind.AccessRedeclaration;
 
     /// <summary>
     /// "= delete" and "= default" members, which C# leaves out.
     /// </summary>
     public static bool _g658(string line)
     {
-        if (Regex.IsMatch(line, @"=\s*delete\s*;")) { _g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToEqualsDelete); return true; }
-        if (Regex.IsMatch(line, @"=\s*default\s*;")) { _g2578.Copyright_LorriVik_g2601(_g365.NoEquivalentToEqualsDefault); return true; }
+        if (Regex.IsMatch(line, @"=\s*delete\s*;")) { _g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToEqualsDelete); return true; }
+        if (Regex.IsMatch(line, @"=\s*default\s*;")) { _g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToEqualsDefault); return true; }
         return false;
     }
 
@@ -217,7 +217,7 @@ internal static partial class _g607
         return parameterCount == 1 ? binary.Contains(operatorSymbol) : parameterCount == 0 && unary.Contains(operatorSymbol);
     }
 
-    public static void _g659(string line, Copyright_LorriVik_g606 statementType, out bool isRefClass, out bool isValueClass, out string typeKeyword, out string typeName)
+    public static void _g659(string line, DeclarationKind statementType, out bool isRefClass, out bool isValueClass, out string typeKeyword, out string typeName)
     {
         // A C++ class is a reference type, as a C++/CLI ref class is; a struct a value type.
         Match match = TypeHeader.Match(line);
@@ -496,7 +496,7 @@ internal static class _g3850
     public static void _g3855(ref string line, List<string> lines, ref int lineIndex, ref int currentIndex, StringBuilder target, string methodName,
         out bool isProperty, List<string> extraLines, string className, List<_g357> baseTypes, bool isVirtual, bool isField, string constraints,
         out bool isStatic, bool isImplementingClass, Dictionary<string, _g1008> referenceLocals, string access, bool isDelegate,
-        Copyright_LorriVik_g606 statementType, _g3930._g3932 state, out _g355 methodInfo, out bool hasExtraLines, string prefix)
+        DeclarationKind statementType, _g3930._g3932 state, out _g355 methodInfo, out bool hasExtraLines, string prefix)
     {
         isProperty = false;
         hasExtraLines = false;
@@ -699,7 +699,7 @@ internal static class _g3850
         if (!subscript.Success)
         {
             line = Regex.Replace(line, @"\boperator\s*=\s*\(", "CopyFrom(");
-            _g2578.Copyright_LorriVik_g2601(_g365.CopyFromMethodConvertedFromCopyAssignmentOperator);
+            _g2578.Copyright_LorriVik_g2601(ConversionNote.CopyFromMethodConvertedFromCopyAssignmentOperator);
             return;
         }
         // The subscript operator is an indexer whose body is its get accessor; one that returns a
@@ -1052,7 +1052,7 @@ internal static class Copyright_LorriVik_g746
     /// <summary>
     /// "Class::Method(" at namespace level: an implementation outside its class.
     /// </summary>
-    public static bool _g760(Copyright_LorriVik_g606 statementType, string line) =>
+    public static bool _g760(DeclarationKind statementType, string line) =>
         _g3983._g3984._g2780 == 0 && Regex.IsMatch(line, @"\b\w+::~?\w+\s*\(");
 }
 

@@ -10,7 +10,7 @@ using System.Text.RegularExpressions;
 internal static partial class _g3930
 {
     public static string FindTypes(string code, bool isNested, bool updateIndent, bool insideMethod, bool applyDefaultAccess, string fileName,
-        HashSet<string> partialClasses, Copyright_LorriVik_g2871 lineFilter, Copyright_LorriVik_g2846 macroScope) =>
+        HashSet<string> partialClasses, NamespaceNeededTypes lineFilter, Copyright_LorriVik_g2846 macroScope) =>
         _g3962(code, isNested, updateIndent, insideMethod, applyDefaultAccess, fileName, partialClasses, lineFilter, macroScope);
 
     // The helper classes that follow the code pass the final pass as one line joined by lone '\r's (HelperClasses.JoinLines):

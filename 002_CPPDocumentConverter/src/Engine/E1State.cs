@@ -47,15 +47,15 @@ internal enum _g1039
 /// </summary>
 internal sealed partial class Copyright_LorriVik_g3841
 {
-    public readonly _g3840 _g3843;
+    public readonly CodeBlockType _g3843;
     public readonly string _g3842 = "";
     public _g1039 _g3844 = _g1039.WaitingForOpeningBrace;
 
-    public Copyright_LorriVik_g3841(_g3840 type) => _g3843 = type;
+    public Copyright_LorriVik_g3841(CodeBlockType type) => _g3843 = type;
 
-    public Copyright_LorriVik_g3841(_g3840 type, string name) : this(type) => _g3842 = name;
+    public Copyright_LorriVik_g3841(CodeBlockType type, string name) : this(type) => _g3842 = name;
 
-    public Copyright_LorriVik_g3841(_g3840 type, _g1039 status) : this(type) => _g3844 = status;
+    public Copyright_LorriVik_g3841(CodeBlockType type, _g1039 status) : this(type) => _g3844 = status;
 
     public void _g3845() => _g3844 = _g1039.WaitingForClosingBrace;
 

@@ -132,7 +132,7 @@ internal static class _g154
         {
             if (match.Value.StartsWith("[["))
             {
-                _g2578.Copyright_LorriVik_g2601(_g365.CPlus11AttributesIgnored);
+                _g2578.Copyright_LorriVik_g2601(ConversionNote.CPlus11AttributesIgnored);
             }
             else
             {

@@ -273,7 +273,7 @@ internal static partial class _g475
     /// class, a destructor of a derived class (whose Dispose calls base.Dispose()) or the call operator. Array parameters take the
     /// array type; trailing const goes; override and final (sealed) move in front, in place of virtual.
     /// </summary>
-    public static void _g564(ref string line, Copyright_LorriVik_g606 statementType, bool convert, List<string> lines, int lineIndex, string className, out bool isPrototype,
+    public static void _g564(ref string line, DeclarationKind statementType, bool convert, List<string> lines, int lineIndex, string className, out bool isPrototype,
         out string methodName, out bool isVirtual, out bool isImplementingClass, bool implementationMissing, out bool callsBaseDispose, out bool hasThrowSpecification, out bool isExplicitInterfaceImplementationInvoke)
     {
         Match name = Regex.Match(line, @"(~?\w+|operator\s*(\(\)|[^\s(]+))\s*\(");

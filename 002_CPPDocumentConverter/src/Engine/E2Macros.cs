@@ -1,4 +1,3 @@
-global using ElvaLin_g2461 = Copyright_LorriVik_g2461;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;

@@ -136,7 +136,7 @@ internal static partial class _g3179
     /// The operand that starts after position: names, member access and the brackets that follow
     /// them.
     /// </summary>
-    public static string _g3243(string text, int position, _g3177 precedence)
+    public static string _g3243(string text, int position, OperatorPrecedence precedence)
     {
         int start = position + 1;
         while (start < text.Length && char.IsWhiteSpace(text[start]))
@@ -413,7 +413,7 @@ internal static partial class _g3179
     /// The operand that ends just before end, read backwards: names, member access and the
     /// brackets that close them.
     /// </summary>
-    public static string _g3242(string text, int end, _g3177 precedence)
+    public static string _g3242(string text, int end, OperatorPrecedence precedence)
     {
         int start = end - 1;
         while (start >= 0 && char.IsWhiteSpace(text[start]))

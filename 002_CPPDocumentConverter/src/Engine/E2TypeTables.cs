@@ -7,7 +7,7 @@ using System.Text.RegularExpressions;
 /// </summary>
 internal static partial class _g3489
 {
-    private static readonly Dictionary<string, _g212> _g3498, _g3499, _g3500, Copyright_LorriVik_g3501, _g3502, _g3503, _g3504, _g3505, _g3519, _g3565;
+    private static readonly Dictionary<string, PrimitiveType> _g3498, _g3499, _g3500, Copyright_LorriVik_g3501, _g3502, _g3503, _g3504, _g3505, _g3519, _g3565;
     private static readonly List<string> Copyright_LorriVik_g3506, _g3508, _g3509, _g3510, Copyright_LorriVik_g3511, _g3512;
     private static readonly List<_g3524> _g3507;
     private static readonly HashSet<string> _g3513, _g3514, _g3515, Copyright_LorriVik_g3516, _g3517, _g3518;
@@ -22,10 +22,10 @@ internal static partial class _g3489
     private sealed class _g3524
     {
         public readonly string Name;
-        public readonly _g212 Type;
+        public readonly PrimitiveType Type;
         public readonly bool IsProperty;
 
-        public _g3524(string name, _g212 type, bool isProperty)
+        public _g3524(string name, PrimitiveType type, bool isProperty)
         {
             Name = name;
             Type = type;
@@ -36,70 +36,70 @@ internal static partial class _g3489
 
 internal static partial class _g3489
 {
-    private static readonly _g212[] numericTypes = { _g212.Int, _g212.Long, _g212.Short, _g212.Byte, _g212.SByte, _g212.Double, _g212.Float, _g212.Decimal, _g212.UnsignedInt, _g212.UnsignedLong, _g212.UnsignedShort };
+    private static readonly PrimitiveType[] numericTypes = { PrimitiveType.Int, PrimitiveType.Long, PrimitiveType.Short, PrimitiveType.Byte, PrimitiveType.SByte, PrimitiveType.Double, PrimitiveType.Float, PrimitiveType.Decimal, PrimitiveType.UnsignedInt, PrimitiveType.UnsignedLong, PrimitiveType.UnsignedShort };
 
-    private static readonly _g212[] integralTypes = { _g212.Int, _g212.Long, _g212.Short, _g212.Byte, _g212.SByte, _g212.Char, _g212.UnsignedInt, _g212.UnsignedLong, _g212.UnsignedShort };
+    private static readonly PrimitiveType[] integralTypes = { PrimitiveType.Int, PrimitiveType.Long, PrimitiveType.Short, PrimitiveType.Byte, PrimitiveType.SByte, PrimitiveType.Char, PrimitiveType.UnsignedInt, PrimitiveType.UnsignedLong, PrimitiveType.UnsignedShort };
 
-    private static readonly _g212[] floatingTypes = { _g212.Double, _g212.Float, _g212.Decimal };
+    private static readonly PrimitiveType[] floatingTypes = { PrimitiveType.Double, PrimitiveType.Float, PrimitiveType.Decimal };
 
     /// <summary>
-    /// The names of the primitive types in each language, in the order of the _g212 values.
+    /// The names of the primitive types in each language, in the order of the PrimitiveType values.
     /// </summary>
-    private static readonly Dictionary<_g215, string[]> typeNames = new Dictionary<_g215, string[]>
+    private static readonly Dictionary<SourceLanguage, string[]> typeNames = new Dictionary<SourceLanguage, string[]>
     {
-        { _g215.CSharpCode, new[] { "", "int", "long", "short", "byte", "sbyte", "double", "float", "decimal", "char", "string", "bool", "uint", "ulong", "ushort", "IntPtr", "UIntPtr", "DateTime", "object" } },
-        { _g215.VBCode, new[] { "", "Integer", "Long", "Short", "Byte", "SByte", "Double", "Single", "Decimal", "Char", "String", "Boolean", "UInteger", "ULong", "UShort", "IntPtr", "UIntPtr", "Date", "Object" } },
-        { _g215.JavaCode, new[] { "", "int", "long", "short", "byte", "byte", "double", "float", "java.math.BigDecimal", "char", "String", "boolean", "int", "long", "short", "long", "long", "java.time.LocalDateTime", "Object" } },
-        { _g215.CPlusCode, new[] { "", "int", "long long", "short", "unsigned char", "signed char", "double", "float", "long double", "wchar_t", "std::wstring", "bool", "unsigned int", "unsigned long long", "unsigned short", "intptr_t", "uintptr_t", "std::tm", "std::any" } },
-        { _g215.PythonCode, new[] { "", "int", "int", "int", "int", "int", "float", "float", "float", "str", "str", "bool", "int", "int", "int", "int", "int", "datetime", "object" } },
+        { SourceLanguage.CSharpCode, new[] { "", "int", "long", "short", "byte", "sbyte", "double", "float", "decimal", "char", "string", "bool", "uint", "ulong", "ushort", "IntPtr", "UIntPtr", "DateTime", "object" } },
+        { SourceLanguage.VBCode, new[] { "", "Integer", "Long", "Short", "Byte", "SByte", "Double", "Single", "Decimal", "Char", "String", "Boolean", "UInteger", "ULong", "UShort", "IntPtr", "UIntPtr", "Date", "Object" } },
+        { SourceLanguage.JavaCode, new[] { "", "int", "long", "short", "byte", "byte", "double", "float", "java.math.BigDecimal", "char", "String", "boolean", "int", "long", "short", "long", "long", "java.time.LocalDateTime", "Object" } },
+        { SourceLanguage.CPlusCode, new[] { "", "int", "long long", "short", "unsigned char", "signed char", "double", "float", "long double", "wchar_t", "std::wstring", "bool", "unsigned int", "unsigned long long", "unsigned short", "intptr_t", "uintptr_t", "std::tm", "std::any" } },
+        { SourceLanguage.PythonCode, new[] { "", "int", "int", "int", "int", "int", "float", "float", "float", "str", "str", "bool", "int", "int", "int", "int", "int", "datetime", "object" } },
     };
 
     /// <summary>
     /// The name of the type in the language.
     /// </summary>
-    private static string _g3570(_g212 type, _g215 language) =>
-        typeNames.TryGetValue(language, out string[] names) ? names[(int)type] : typeNames[_g215.CSharpCode][(int)type];
+    private static string _g3570(PrimitiveType type, SourceLanguage language) =>
+        typeNames.TryGetValue(language, out string[] names) ? names[(int)type] : typeNames[SourceLanguage.CSharpCode][(int)type];
 
     /// <summary>
     /// The name of the type in the target language.
     /// </summary>
-    internal static string _g3569(_g212 type) => _g3570(type, App._g100);
+    internal static string _g3569(PrimitiveType type) => _g3570(type, App._g100);
 
     /// <summary>
     /// The primitive type that a type name stands for in any of the filled tables, or None.
     /// </summary>
-    public static _g212 _g3564(string typeName)
+    public static PrimitiveType _g3564(string typeName)
     {
         typeName = typeName.Trim();
-        foreach (Dictionary<string, _g212> table in new[] { _g3498, _g3499, _g3500, Copyright_LorriVik_g3501, _g3502, _g3503, _g3504, _g3505, _g3565 })
+        foreach (Dictionary<string, PrimitiveType> table in new[] { _g3498, _g3499, _g3500, Copyright_LorriVik_g3501, _g3502, _g3503, _g3504, _g3505, _g3565 })
         {
-            if (table.TryGetValue(typeName, out _g212 type))
+            if (table.TryGetValue(typeName, out PrimitiveType type))
                 return type;
         }
-        return _g212.None;
+        return PrimitiveType.None;
     }
 
-    public static bool Copyright_LorriVik_g3561(string typeName) => _g3564(typeName) != _g212.None;
+    public static bool Copyright_LorriVik_g3561(string typeName) => _g3564(typeName) != PrimitiveType.None;
 
     /// <summary>
     /// A type name that is called like a constructor: a primitive or a registered type.
     /// </summary>
     public static bool _g3562(string typeName) => Copyright_LorriVik_g3561(typeName) || _g4084._g3984._g3105(typeName);
 
-    public static bool _g3550(_g212 type) => Array.IndexOf(numericTypes, type) > -1;
+    public static bool _g3550(PrimitiveType type) => Array.IndexOf(numericTypes, type) > -1;
 
     public static bool _g3550(string typeName) => _g3550(_g3564(typeName));
 
     private static bool Copyright_LorriVik_g3551(string typeName) => _g3550(typeName);
 
-    private static bool Copyright_LorriVik_g3551(_g212 type) => _g3550(type);
+    private static bool Copyright_LorriVik_g3551(PrimitiveType type) => _g3550(type);
 
     /// <summary>
     /// An integral value converts to a floating one without a cast.
     /// </summary>
-    private static bool _g3560(_g212 type) => Array.IndexOf(integralTypes, type) > -1;
+    private static bool _g3560(PrimitiveType type) => Array.IndexOf(integralTypes, type) > -1;
 
-    private static bool _g3559(_g212 type) => Array.IndexOf(floatingTypes, type) > -1;
+    private static bool _g3559(PrimitiveType type) => Array.IndexOf(floatingTypes, type) > -1;
 
     /// <summary>
     /// IntPtr.Zero and UIntPtr.Zero are typed where the code is .NET code.
@@ -109,23 +109,23 @@ internal static partial class _g3489
     /// <summary>
     /// The type of two numeric operands together: the wider one.
     /// </summary>
-    private static _g212 _g3547(_g212 first, _g212 second)
+    private static PrimitiveType _g3547(PrimitiveType first, PrimitiveType second)
     {
         if (first == second)
             return first;
-        foreach (_g212 type in new[] { _g212.Decimal, _g212.Double, _g212.Float, _g212.UnsignedLong, _g212.Long, _g212.UnsignedInt })
+        foreach (PrimitiveType type in new[] { PrimitiveType.Decimal, PrimitiveType.Double, PrimitiveType.Float, PrimitiveType.UnsignedLong, PrimitiveType.Long, PrimitiveType.UnsignedInt })
         {
             if (first == type || second == type)
                 return type;
         }
-        return _g212.Int;
+        return PrimitiveType.Int;
     }
 
-    private static void Copyright_LorriVik_g3546(_g212 operandType, ref _g212 commonType)
+    private static void Copyright_LorriVik_g3546(PrimitiveType operandType, ref PrimitiveType commonType)
     {
-        _g212 wider = commonType == _g212.None ? operandType : _g3547(commonType, operandType);
+        PrimitiveType wider = commonType == PrimitiveType.None ? operandType : _g3547(commonType, operandType);
         // A signed operand with UnsignedInt widens to Long, whichever side it is on.
-        commonType = wider == _g212.UnsignedInt && (commonType is _g212.SByte or _g212.Short or _g212.Int || operandType is _g212.SByte or _g212.Short or _g212.Int) ? _g212.Long : wider;
+        commonType = wider == PrimitiveType.UnsignedInt && (commonType is PrimitiveType.SByte or PrimitiveType.Short or PrimitiveType.Int || operandType is PrimitiveType.SByte or PrimitiveType.Short or PrimitiveType.Int) ? PrimitiveType.Long : wider;
     }
 
     /// <summary>
@@ -136,18 +136,18 @@ internal static partial class _g3489
     /// <summary>
     /// The type of an integer literal without a suffix: int, or long when it does not fit.
     /// </summary>
-    private static _g212 Copyright_LorriVik_g3571(string expression) =>
-        long.TryParse(expression.Trim(), out long value) ? (value > int.MaxValue || value < int.MinValue ? _g212.Long : _g212.Int) : _g212.None;
+    private static PrimitiveType Copyright_LorriVik_g3571(string expression) =>
+        long.TryParse(expression.Trim(), out long value) ? (value > int.MaxValue || value < int.MinValue ? PrimitiveType.Long : PrimitiveType.Int) : PrimitiveType.None;
 
     /// <summary>
     /// The type of a literal, or None.
     /// </summary>
-    private static _g212 _g3574(string expression) => _g2653._g2655(expression, out _g212 type) ? type : _g212.None;
+    private static PrimitiveType _g3574(string expression) => _g2653._g2655(expression, out PrimitiveType type) ? type : PrimitiveType.None;
 
     /// <summary>
     /// The type of an expression, or None.
     /// </summary>
-    public static _g212 _g3573(string expression) => Copyright_LorriVik_g3586(expression.Trim(), false);
+    public static PrimitiveType _g3573(string expression) => Copyright_LorriVik_g3586(expression.Trim(), false);
 
     /// <summary>
     /// The declared type of an expression (a variable, a member, a call), or "".

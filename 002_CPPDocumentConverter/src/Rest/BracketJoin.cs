@@ -1,6 +1,5 @@
-// The line pass calls BracketHelper as _g3847 (members in order: AppendConvertedLine, PopBracket);
+// The line pass calls BracketHelper as BracketHelper (members in order: AppendConvertedLine, PopBracket);
 // its open blocks are Copyright_LorriVik_g3841 with their brace state _g1039.
-global using _g3847 = BracketHelper;
 global using BracketInfo = Copyright_LorriVik_g3841;
 global using BracketState = _g1039;
 global using ConverterStrings = _g127;
@@ -19,7 +18,7 @@ internal static partial class BracketHelper
 internal sealed partial class Copyright_LorriVik_g3841
 {
 	public _g1039 State => _g3844;
-	public _g3840 Kind => _g3843;
+	public CodeBlockType Kind => _g3843;
 }
 
 internal static partial class _g3930

@@ -1,6 +1,5 @@
-// The line pass calls the cin conversion as _g372 (its members numbered in order: its field, ResetSkipWhiteSpace,
+// The line pass calls the cin conversion as StandardOutputIntoTerminal (its members numbered in order: its field, ResetSkipWhiteSpace,
 // ConvertCoutAndCinStatements); the other names here are the ones that StandardOutputIntoTerminal calls.
-global using _g372 = StandardOutputIntoTerminal;
 global using TextUtil = StringUtils;
 global using Brackets = _g165;
 global using Indentation = _g3767;

@@ -1,5 +1,4 @@
-// The line pass calls the cout conversion as _g583 (its members numbered in order: 11 fields, Reset, ConvertLine).
-global using _g583 = CoutConversion;
+// The line pass calls the cout conversion as CoutConversion (its members numbered in order: 11 fields, Reset, ConvertLine).
 using System.Collections.Generic;
 using System.Text;
 
@@ -27,7 +26,7 @@ internal static class _g2632
 			if (wordStart && close > -1)
 			{
 				string arguments = _g165.Copyright_LorriVik_g171(line, open, close).Trim();
-				int count = arguments.Length == 0 ? 0 : Copyright_LorriVik_g3001.Copyright_LorriVik_g3051(arguments, ',', false).Length;
+				int count = arguments.Length == 0 ? 0 : StringUtils.Copyright_LorriVik_g3051(arguments, ',', false).Length;
 				if (count == argumentCount)
 				{
 					line = line.Substring(0, start) + newName + line.Substring(start + oldName.Length);

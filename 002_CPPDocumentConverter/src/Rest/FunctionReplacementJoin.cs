@@ -1,8 +1,6 @@
-// The line pass calls the library free function replacements of the options as Copyright_LorriVik_g601
+// The line pass calls the library free function replacements of the options as FunctionCallMapper
 // (members in order: IsMappedFunction, ReplaceMappedFunctionCalls) and reads each FunctionReplacement
-// as _g873 (its fields in order).
-global using Copyright_LorriVik_g601 = FunctionCallMapper;
-global using _g873 = FunctionReplacement;
+// as FunctionReplacement (its fields in order).
 using System.Collections.Generic;
 
 public static partial class FunctionCallMapper
@@ -29,7 +27,7 @@ public sealed partial class FunctionReplacement
 
 public static partial class WelvaRex
 {
-	public static IReadOnlyList<FunctionReplacement> Copyright_LorriVik_g601 => FunctionReplacements;
+	public static IReadOnlyList<FunctionReplacement> FunctionCallMapper => FunctionReplacements;
 }
 
 internal static partial class StringUtils

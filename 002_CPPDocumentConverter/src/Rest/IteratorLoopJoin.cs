@@ -1,6 +1,5 @@
-// The line pass calls MelteRex as _g3917 (its members numbered in order: ConvertRangeForToForeach,
+// The line pass calls MelteRex as MelteRex (its members numbered in order: ConvertRangeForToForeach,
 // ConvertForToForeach); the other names here are the ones that it calls.
-global using _g3917 = MelteRex;
 global using CodeParser = StringUtils;
 global using LineScanner = BracketHelper;
 global using BlockHelper = BracketHelper;

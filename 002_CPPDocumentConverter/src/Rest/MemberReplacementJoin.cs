@@ -1,7 +1,6 @@
-// The line pass calls ConversionMemberReplacer as _g2562 (its members numbered in order: InstanceKeyword,
+// The line pass calls ConversionMemberReplacer as ConversionMemberReplacer (its members numbered in order: InstanceKeyword,
 // ManglePostfix, RemoveManglePostfix, ... ReplaceConstructorCalls, ReplaceStaticReferences); the other names
 // here are the ones that it and ConversionMemberInfo call.
-global using _g2562 = ConversionMemberReplacer;
 global using StringSearch = StringUtils;
 global using NumberParser = StringUtils;
 global using Scope = VariableScope;

@@ -1,6 +1,5 @@
-// The line pass calls StatementHelper as _g1033 (its members numbered in order: MaxConsecutiveQuoteCount,
+// The line pass calls StatementHelper as StatementHelper (its members numbered in order: MaxConsecutiveQuoteCount,
 // RemoveTypeAfterNew, StartsWithAccessModifier, ...); the other names here are the ones that it calls.
-global using _g1033 = StatementHelper;
 global using CodeText = StringUtils;
 global using BasicType = PrimitiveType;
 using System.Collections.Generic;

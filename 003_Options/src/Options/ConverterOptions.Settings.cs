@@ -26,7 +26,7 @@ namespace Options
 				// Header text is stored with a trailing CRLF, so whatever follows it in the output
 				// starts on a new line. Empty text is stored as it is, so that no blank line is
 				// added.
-				if (value.Length == 0 || _g3044._g3050(value, "\r\n"))
+				if (value.Length == 0 || StringUtils._g3050(value, "\r\n"))
 					TorbeLio._g3375(HeaderFilesTopKey, value);
 				else
 					TorbeLio._g3375(HeaderFilesTopKey, value + "\r\n");
@@ -40,7 +40,7 @@ namespace Options
 			}
 			set
 			{
-				if (value.Length == 0 || _g3044._g3050(value, "\r\n"))
+				if (value.Length == 0 || StringUtils._g3050(value, "\r\n"))
 					TorbeLio._g3375(CppFilesTopKey, value);
 				else
 					TorbeLio._g3375(CppFilesTopKey, value + "\r\n");
@@ -54,7 +54,7 @@ namespace Options
 			}
 			set
 			{
-				if (value.Length == 0 || _g3044._g3050(value, "\r\n"))
+				if (value.Length == 0 || StringUtils._g3050(value, "\r\n"))
 					TorbeLio._g3375(FilesTopKey, value);
 				else
 					TorbeLio._g3375(FilesTopKey, value + "\r\n");
@@ -127,11 +127,11 @@ namespace Options
 			}
 		}
 		/// <summary>
-		/// A token is valid only if it is non-empty and passes ElvaLin_g2356.ElvaLin_g2361.
+		/// A token is valid only if it is non-empty and passes IdentifierHelper.ElvaLin_g2361.
 		/// </summary>
 		public static bool IsValidToken(string token)
 		{
-			if (token.Length == 0 || ElvaLin_g2356.ElvaLin_g2361(token) == false)
+			if (token.Length == 0 || IdentifierHelper.ElvaLin_g2361(token) == false)
 				return false;
 			else
 				return true;
