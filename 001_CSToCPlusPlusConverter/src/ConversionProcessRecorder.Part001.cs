@@ -5,14 +5,10 @@ using System.Text;
 
 public static partial class DorbevoUser
 {
-    public static bool _g3752(string name, bool defaultValue) => GetValue(name, defaultValue);
-    public static void _g3758(string name, bool value) => SetValue(name, value);
 }
 
 internal static partial class StringUtils
 {
-    public static bool _g1087(string text, char start) => StartsWith(text, start);
-    public static string _g3543(int count, string text) => _g3078(count, text);
 }
 
 internal static partial class _g127
@@ -22,7 +18,6 @@ internal static partial class _g127
 
 internal static partial class Utils
 {
-    public static void _g1882(string path, string text, Encoding encoding) => WriteAllText(path, text, encoding);
     public static void _g1883(string path, string text, Encoding encoding) => File.AppendAllText(path, text, encoding);
 }
 

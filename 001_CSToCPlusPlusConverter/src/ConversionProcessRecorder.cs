@@ -29,11 +29,11 @@ public static partial class ConversionProcessRecorder
     {
         get
         {
-            return DorbevoUser._g3752(RecordConversionProcessSetting, false);
+            return DorbevoUser.GetValue(RecordConversionProcessSetting, false);
         }
         set
         {
-            DorbevoUser._g3758(RecordConversionProcessSetting, value);
+            DorbevoUser.SetValue(RecordConversionProcessSetting, value);
         }
     }
 
@@ -41,11 +41,11 @@ public static partial class ConversionProcessRecorder
     {
         get
         {
-            return DorbevoUser._g3752(RecordLastLinesParsedSetting, false);
+            return DorbevoUser.GetValue(RecordLastLinesParsedSetting, false);
         }
         set
         {
-            DorbevoUser._g3758(RecordLastLinesParsedSetting, value);
+            DorbevoUser.SetValue(RecordLastLinesParsedSetting, value);
         }
     }
 
@@ -90,7 +90,7 @@ public static partial class ConversionProcessRecorder
     /// </summary>
     public static void AddLogLine(string line)
     {
-        if (StringUtils._g1087(line, '+'))
+        if (StringUtils.StartsWith(line, '+'))
         {
             _indentLevel++;
         }
@@ -99,14 +99,14 @@ public static partial class ConversionProcessRecorder
         // eight.
         if (_indentLevel > 1)
         {
-            _logLines.Add(StringUtils._g3543(_indentLevel - 1, "    ") + line);
+            _logLines.Add(StringUtils._g3078(_indentLevel - 1, "    ") + line);
         }
         else
         {
             _logLines.Add(line);
         }
 
-        if (StringUtils._g1087(line, '-'))
+        if (StringUtils.StartsWith(line, '-'))
         {
             _indentLevel--;
         }
@@ -176,7 +176,7 @@ public static partial class ConversionProcessRecorder
 
             // The buffer is cleared after writing, so the next write covers only lines parsed
             // since this one.
-            Utils._g1882(LastLinesFilePath, text, System.Text.Encoding.UTF8);
+            Utils.WriteAllText(LastLinesFilePath, text, System.Text.Encoding.UTF8);
             _lastLines.Clear();
         }
     }

@@ -12,12 +12,8 @@ internal static partial class Common
 
     public static bool _g3637 { get => IsBusy; set => IsBusy = value; }
 
-    public static void Copyright_LorriVik_g3631() => BeginWaitCursor();
 
-    public static void _g3632() => EndWaitCursor();
 
-    public static string _g3643(string title, string filter, string defaultExtension, string initialDirectory, string fileName, Form owner) =>
-        ShowOpenFileDialog(title, filter, defaultExtension, initialDirectory, fileName, owner);
 
     /// <summary>
     /// A target folder is needed, and it must not be the source folder.
@@ -40,13 +36,9 @@ internal static partial class Common
 
 internal static partial class MsgBox
 {
-    public static void _g3647(string message) => Information(message);
 
-    public static void _g3647(Form owner, string message) => ShowInformation(owner, message);
 
-    public static bool _g3648(Form owner, string question, bool yesIsDefault) => Confirm(owner, question, yesIsDefault);
 
-    public static void _g3652(string message) => Information(message);
 
     /// <summary>
     /// The end of a folder conversion: the window comes to the front again.
@@ -71,8 +63,6 @@ namespace CSharpToCPlusPlus
         /// </summary>
         public static bool _g1205 => RecordConversionProcess || RecordLastLinesParsed;
 
-        public static void _g1207(string line, string context, string fileName, bool recursive) => RecordLineParsed(line, context, fileName, recursive);
 
-        public static void Copyright_LorriVik_g1206(string fileName, int milliseconds, string description) => RecordConversionTime(fileName, milliseconds, description);
     }
 }

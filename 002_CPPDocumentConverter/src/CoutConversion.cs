@@ -66,7 +66,7 @@ internal static partial class CoutConversion {
 				int openParen = line.IndexOf('(');
 				int closeParen = _g165._g173(line, openParen);
 				if (closeParen > -1) {
-					string argumentText = _g165.Copyright_LorriVik_g171(line, openParen, closeParen);
+					string argumentText = _g165._g170(line, openParen, closeParen);
 					if (argumentText.Length > 0 && StringUtils.Copyright_LorriVik_g3051(argumentText, ',', false).Length == 1) {
 						StringUtils._g2990(line, "std::cout.put");
 						line = line.Insert(closeParen, ", end = \"\"");
@@ -195,7 +195,7 @@ internal static partial class CoutConversion {
 		if (openParen == -1)
 			return false;
 
-		string argumentText = _g165.Copyright_LorriVik_g171(line, openParen);
+		string argumentText = _g165._g170(line, openParen);
 		if (argumentText.Length == 0)
 			return false;
 
@@ -276,7 +276,7 @@ internal static partial class CoutConversion {
 	/// at one indent level less.
 	/// </summary>
 	private static bool ConvertCoutInsertion(string line, List<string> lines, int lineIndex, bool addClosingBrace) {
-		if (StringUtils._g2985(StringUtils._g2980(line), "cout<<") || StringUtils._g2985(StringUtils._g2980(line), "std::cout<<")) {
+		if (StringUtils._g2985(StringUtils.Clean(line), "cout<<") || StringUtils._g2985(StringUtils.Clean(line), "std::cout<<")) {
 			string indent = StringUtils.Copyright_LorriVik_g3026;
 			int position = -1;
 			string item;
@@ -517,7 +517,7 @@ internal static partial class CoutConversion {
 								string argument = "";
 								int parenIndex = StringUtils._g3054(item, '(', 0);
 								if (parenIndex > -1) {
-									string[] arguments = StringUtils.Copyright_LorriVik_g3051(_g165.Copyright_LorriVik_g171(item, parenIndex), ',', false);
+									string[] arguments = StringUtils.Copyright_LorriVik_g3051(_g165._g170(item, parenIndex), ',', false);
 									// A manipulator with zero or several arguments is skipped
 									// entirely, with no state change and no output.
 									if (arguments.Length != 1)

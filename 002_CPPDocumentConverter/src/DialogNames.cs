@@ -73,7 +73,6 @@ public static partial class RecentItemSearch
 
 internal sealed partial class ListViewColumnResizer
 {
-    public void ElvaLin_g3741() => ResizeColumns();
     public void UpdateRect() => ResizeColumns();
     public void UpdateLayout() => ResizeColumns();
 }
@@ -84,9 +83,6 @@ internal static partial class FontSettings
     public static Font ElvaLin_g3671 => DefaultCodeFont;
     public static Font _g3672 => SnippetSourceFont;
     public static Font _g3673 => SnippetTargetFont;
-    public static void ElvaLin_g3676(Font font) => SaveSnippetSourceFont(font);
-    public static void _g3677(Font font) => SaveSnippetTargetFont(font);
-    public static Font _g3680(Font currentFont, Form owner) => ChooseFont(currentFont, owner);
 }
 
 internal static partial class Settings
@@ -97,8 +93,6 @@ internal static partial class Settings
 
 internal static partial class WindowSettings
 {
-    public static void ElvaLin_g3761(Form form) => RestoreSize(form);
-    public static void _g3762(Form form) => SaveSize(form);
     public static void ApplyThemeColors(Form form) => RestoreSize(form);
     public static void SaveWindowLocation(Form form) => SaveSize(form);
 }
@@ -119,8 +113,6 @@ public static partial class WelvaRex
     internal static Dictionary<string, List<MemberReplacement>> _g3385 => TypeReplacementsClone;
     internal static void _g3389(Dictionary<string, string> value) => SetTypeMemberReplacements(value);
     internal static void ElvaLin_g3386(Dictionary<string, List<MemberReplacement>> value) => SetTypeReplacements(value);
-    internal static void ElvaLin_g3446(List<string> value) => SetSystemHeaders(value);
-    internal static void _g3450(List<string> value) => SetAddedSystemHeaders(value);
 }
 
 internal static partial class _g714
@@ -148,7 +140,6 @@ internal static partial class StringUtils
 
 internal static partial class Common
 {
-    public static void _g3634(string anchor) => ShowHelp(anchor);
     public static void GetHelp(string anchor) => ShowHelp(anchor);
     public static void OpenHelpPage(string anchor) => ShowHelp(anchor);
     public static void OpenHttpPage(string url) => OpenUrl(url);

@@ -3,12 +3,8 @@
 /// </summary>
 public static partial class DorbevoUser
 {
-    public static System.Collections.Generic.List<string> _g3308(string sourceFolder) => GetFilesToOmit(sourceFolder);
 
-    public static void _g3309(string sourceFolder, System.Collections.Generic.List<string> filesToOmit) => UpdateFilesToOmit(sourceFolder, filesToOmit);
 
-    public static void Copyright_LorriVik_g3316(string sourceFolder, string targetFolder, int notes, int warnings, int tasks) =>
-        AddUpdateItemToHistoryList(sourceFolder, targetFolder, notes, warnings, tasks);
 }
 
 public static partial class RecentItemSearch

@@ -57,7 +57,7 @@ public static partial class FunctionCallMapper {
 
 				int openParen = line.IndexOf('(', position);
 				int closeParen = _g165._g173(line, openParen);
-				string argumentText = _g165.Copyright_LorriVik_g171(line, openParen, closeParen);
+				string argumentText = _g165._g170(line, openParen, closeParen);
 				string[] arguments = null;
 				// An empty argument list leaves arguments null. It passes only when the entry's
 				// minimum is zero.

@@ -41,7 +41,6 @@ internal static class Copyright_LorriVik_g2356
         return name;
     }
 
-    public static string _g2388(string path, out string ext) => Copyright_LorriVik_g2388(path, out ext);
 
     public static void Copyright_LorriVik_g2381(string fileName, out string baseName, out string ext)
     {

@@ -43,11 +43,11 @@ internal static partial class ConversionProcess
 			_g855._g859 = Path.GetDirectoryName(sourceFile);
 
 			string sourceFileContents;
-			Utils._g1235(sourceFile, out sourceFileContents);
+			Utils.ReadAllText(sourceFile, out sourceFileContents);
 			Common.Copyright_LorriVik_g3626._g1937 = sourceFileContents;
 
-			SnippetConversion._g3998(Path.GetFileName(sourceFile), Path.GetDirectoryName(sourceFile), false);
-			SnippetConversion._g3994(dest, Common.Copyright_LorriVik_g3626._g1938);
+			SnippetConversion.Convert(Path.GetFileName(sourceFile), Path.GetDirectoryName(sourceFile), false);
+			SnippetConversion.Save(dest, Common.Copyright_LorriVik_g3626._g1938);
 		  }
 		}
 	  }
@@ -55,7 +55,7 @@ internal static partial class ConversionProcess
 
 	public static void ConvertFolder(bool isSilent)
 	{
-	  Common.Copyright_LorriVik_g3626._g1999("");
+	  Common.Copyright_LorriVik_g3626.SetDestinationPath("");
 
 	  if (Common._g3637)
 	  {
@@ -72,9 +72,9 @@ internal static partial class ConversionProcess
 		}
 		else
 		{
-		  MsgBox._g3647("Select a folder for the C++ source files.");
+		  MsgBox.Information("Select a folder for the C++ source files.");
 
-		  Common.Copyright_LorriVik_g3626._g1925();
+		  Common.Copyright_LorriVik_g3626.FocusFolderSource();
 		}
 		return;
 	  }
@@ -87,9 +87,9 @@ internal static partial class ConversionProcess
 		}
 		else
 		{
-		  MsgBox._g3647("The C++ source folder specified could not be found.");
+		  MsgBox.Information("The C++ source folder specified could not be found.");
 
-		  Common.Copyright_LorriVik_g3626._g1925();
+		  Common.Copyright_LorriVik_g3626.FocusFolderSource();
 		}
 		return;
 	  }
@@ -100,7 +100,7 @@ internal static partial class ConversionProcess
 
 	  if (!keepPrevConvRecord)
 	  {
-		Common.Copyright_LorriVik_g3626.Copyright_LorriVik_g1926();
+		Common.Copyright_LorriVik_g3626.FocusTarget();
 		return;
 	  }
 
@@ -111,14 +111,14 @@ internal static partial class ConversionProcess
 
 	  if (!Common._g3628)
 	  {
-		Common.Copyright_LorriVik_g3631();
+		Common.BeginWaitCursor();
 	  }
 
 	  try
 	  {
 		Common._g3637 = true;
 
-		Common.Copyright_LorriVik_g3626._g1999(selectedConvFolder);
+		Common.Copyright_LorriVik_g3626.SetDestinationPath(selectedConvFolder);
 
 		if (!Common._g3628)
 		{
@@ -145,9 +145,9 @@ internal static partial class ConversionProcess
 		  }
 		  else
 		  {
-			MsgBox._g3647("No C++ source files were found in the folder specified.");
+			MsgBox.Information("No C++ source files were found in the folder specified.");
 
-			Common.Copyright_LorriVik_g3626._g1925();
+			Common.Copyright_LorriVik_g3626.FocusFolderSource();
 		  }
 		  return;
 		}
@@ -183,7 +183,7 @@ internal static partial class ConversionProcess
 			if (!Copyright_LorriVik_g2356._g2380(sourceFile)) // file is not a header file
 			{
 			  string sourceFileContents;
-			  Utils._g1235(sourceFile, out sourceFileContents);
+			  Utils.ReadAllText(sourceFile, out sourceFileContents);
 
 			  int includePos = -1;
 
@@ -286,7 +286,7 @@ internal static partial class ConversionProcess
 
 		if (App._g73)
 		{
-		  MsgBox._g3652("The conversion was cancelled.");
+		  MsgBox.Information("The conversion was cancelled.");
 		  return;
 		}
 
@@ -301,7 +301,7 @@ internal static partial class ConversionProcess
 		  _g2578._g2589(out vcxprojChangedCount, out vcxprojNotFoundCount, out projectFilesNotMarkedForRemovalCount);
 
 		  // create the VCXPROJ file
-		  DorbevoUser.Copyright_LorriVik_g3316(selectedSourceFolder, selectedConvFolder, vcxprojChangedCount, vcxprojNotFoundCount, projectFilesNotMarkedForRemovalCount);
+		  DorbevoUser.AddUpdateItemToHistoryList(selectedSourceFolder, selectedConvFolder, vcxprojChangedCount, vcxprojNotFoundCount, projectFilesNotMarkedForRemovalCount);
 
 		  if (Options._g233.Copyright_LorriVik_g246)
 		  {
@@ -318,7 +318,7 @@ internal static partial class ConversionProcess
 				FileInfo fileInfo = new FileInfo(fileFullName);
 				if (!StringUtils._g3030(fileInfo.Extension, ".vcxproj") && !StringUtils._g3030(fileInfo.Extension, ".sln") && !StringUtils._g3030(fileInfo.Extension, ".suo") && !StringUtils._g3030(fileInfo.Extension, ".user") && !StringUtils._g3030(fileInfo.Extension, ".filters"))
 				{
-				  string convFileFullName = StringUtils._g3048(fileFullName, selectedSourceFolder, selectedConvFolder, false, true, true);
+				  string convFileFullName = StringUtils.Replace(fileFullName, selectedSourceFolder, selectedConvFolder, false, true, true);
 
 				  // When source and target folders coincide the path maps to itself and the copy
 				  // is skipped.
@@ -346,10 +346,10 @@ internal static partial class ConversionProcess
 		  {
 			if (!isCPlusPlusCli)
 			{
-			  MsgBox._g3652("The converted source code files have been saved.");
+			  MsgBox.Information("The converted source code files have been saved.");
 			}
 
-			Common.Copyright_LorriVik_g3626._g1914();
+			Common.Copyright_LorriVik_g3626.LoadHistory();
 		  }
 		  if (!isCPlusPlusCli)
 		  {
@@ -370,7 +370,7 @@ internal static partial class ConversionProcess
 
 		if (!Common._g3628)
 		{
-		  Common._g3632();
+		  Common.EndWaitCursor();
 		}
 
 		if (!Common._g3628)
@@ -391,7 +391,7 @@ internal static partial class ConversionProcess
 
 	  try
 	  {
-		Common.Copyright_LorriVik_g3626.Copyright_LorriVik_g1931(sourceFiles.Count);
+		Common.Copyright_LorriVik_g3626.StartProgress(sourceFiles.Count);
 
 		for (int i = 0; i < sourceFiles.Count; i++)
 		{
@@ -405,7 +405,7 @@ internal static partial class ConversionProcess
 			}
 
 			string dummy;
-			if (Copyright_LorriVik_g2356._g2377(Copyright_LorriVik_g2356._g2388(sourceFile, out dummy)))
+			if (Copyright_LorriVik_g2356._g2377(Copyright_LorriVik_g2356.Copyright_LorriVik_g2388(sourceFile, out dummy)))
 			{
 			  continue;
 			}
@@ -418,9 +418,9 @@ internal static partial class ConversionProcess
 			}
 		  }
 
-		  Common.Copyright_LorriVik_g3626._g2(sourceFile);
+		  Common.Copyright_LorriVik_g3626.ShowFile(sourceFile);
 
-		  Common.Copyright_LorriVik_g3626._g3(i + 1);
+		  Common.Copyright_LorriVik_g3626.SetProgress(i + 1);
 
 		  string sourceFileContents;
 		  Encoding encoding;
@@ -439,7 +439,7 @@ internal static partial class ConversionProcess
 		  string indicatorLine;
 		  if (_g389._g429(sourceFileContents, out indicatorLine))
 		  {
-			MsgBox._g3647((Form)Common.Copyright_LorriVik_g3626, "C++/CLI code is not handled by this converter.\r\n\r\nC++/CLI is indicated by the line: \r\n\t" + indicatorLine);
+			MsgBox.ShowInformation((Form)Common.Copyright_LorriVik_g3626, "C++/CLI code is not handled by this converter.\r\n\r\nC++/CLI is indicated by the line: \r\n\t" + indicatorLine);
 			stopConversion = true;
 			return;
 		  }
@@ -471,7 +471,7 @@ internal static partial class ConversionProcess
 	  {
 		if (!Common._g3628)
 		{
-		  Common.Copyright_LorriVik_g3626._g1932();
+		  Common.Copyright_LorriVik_g3626.EndProgress();
 		}
 	  }
 	}
@@ -494,7 +494,7 @@ internal static partial class ConversionProcess
 	{
 	  cancelled = false;
 
-	  List<string> omitFiles = DorbevoUser._g3308(sourceFolder);
+	  List<string> omitFiles = DorbevoUser.GetFilesToOmit(sourceFolder);
 
 	  RemoveFiles(sourceFiles, omitFiles);
 
@@ -514,7 +514,7 @@ internal static partial class ConversionProcess
 			  omitFiles = filesToOmitForm.FilesToOmit;
 			}
 
-			DorbevoUser._g3309(sourceFolder, omitFiles);
+			DorbevoUser.UpdateFilesToOmit(sourceFolder, omitFiles);
 
 			if (!filesToOmitForm.Copyright_LorriVik_g1346)
 			{
@@ -602,7 +602,7 @@ internal static partial class ConversionProcess
 
 		  if (isConversionProgress)
 		  {
-			ConversionProcessRecorder._g1207(baseSourceFileLine, "PreprocessorPass", fileName, false);
+			ConversionProcessRecorder.RecordLineParsed(baseSourceFileLine, "PreprocessorPass", fileName, false);
 		  }
 
 		  isProcessOnlyEnd = false;
@@ -677,7 +677,7 @@ internal static partial class ConversionProcess
 			  {
 				while (StringUtils.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "# ", true, true, true)) // remove extra whitespace between # and preprocessor command
 				{
-				  baseSourceFileLine = StringUtils._g3048(baseSourceFileLine, "# ", "#", false, false, true);
+				  baseSourceFileLine = StringUtils.Replace(baseSourceFileLine, "# ", "#", false, false, true);
 				}
 
 				baseSourceFileLine = StringUtils._g3049(baseSourceFileLine, "_DEBUG", "DEBUG", true, true);
@@ -858,7 +858,7 @@ internal static partial class ConversionProcess
 
 	  if (isConversionProgress)
 	  {
-		ConversionProcessRecorder.Copyright_LorriVik_g1206(fileName, Environment.TickCount - startTick, "PP");
+		ConversionProcessRecorder.RecordConversionTime(fileName, Environment.TickCount - startTick, "PP");
 	  }
 
 	  return sb.ToString();
@@ -1112,7 +1112,7 @@ internal static partial class ConversionProcess
 
 			string filter = fileNameNoExt + "|" + fileNameNoExt;
 
-			fullPath = Common._g3643(dialogTitle, filter, userFileExt, _g855.Copyright_LorriVik_g861, "", Common.Copyright_LorriVik_g3626);
+			fullPath = Common.ShowOpenFileDialog(dialogTitle, filter, userFileExt, _g855.Copyright_LorriVik_g861, "", Common.Copyright_LorriVik_g3626);
 			if (fullPath.Length > 0)
 			{
 			  FileInfo fileSelected = new FileInfo(fullPath);
@@ -1120,7 +1120,7 @@ internal static partial class ConversionProcess
 			  {
 				if (Copyright_LorriVik_g2356.Copyright_LorriVik_g2386(fullPath))
 				{
-				  if (!MsgBox._g3648(Common.Copyright_LorriVik_g3626, "The header file selected is located in a system header file folder (" + fullPath + ") and will be ignored.  Would you like to continue searching for a non-system version of " + fileNameNoExt + "?", true))
+				  if (!MsgBox.Confirm(Common.Copyright_LorriVik_g3626, "The header file selected is located in a system header file folder (" + fullPath + ") and will be ignored.  Would you like to continue searching for a non-system version of " + fileNameNoExt + "?", true))
 				  {
 					line = "ignore";
 					return;
@@ -1136,12 +1136,12 @@ internal static partial class ConversionProcess
 			  }
 			  else
 			  {
-				MsgBox._g3647("The header file selected (" + fileSelected.Name + ") does not match the include file you need to find (" + fileNameNoExt + ").");
+				MsgBox.Information("The header file selected (" + fileSelected.Name + ") does not match the include file you need to find (" + fileNameNoExt + ").");
 			  }
 			}
 			else
 			{
-			  if (!MsgBox._g3648(Common.Copyright_LorriVik_g3626, "Continue the conversion?", true))
+			  if (!MsgBox.Confirm(Common.Copyright_LorriVik_g3626, "Continue the conversion?", true))
 			  {
 				cancelled = true;
 				return;
@@ -1219,7 +1219,7 @@ internal static partial class ConversionProcess
 		callStackFiles.Push(fileNameFullPathInfo);
 
 		string sourceFileContents;
-		Utils._g1235(fullPath, out sourceFileContents);
+		Utils.ReadAllText(fullPath, out sourceFileContents);
 
 		_g2993.Copyright_LorriVik_g2996(ref sourceFileContents);
 		List<string> convertedSourceFileLines = new List<string>(StringUtils._g3027(sourceFileContents));

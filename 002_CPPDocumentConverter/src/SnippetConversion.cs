@@ -139,7 +139,5 @@ internal static class SnippetConversion
         Utils.WriteAllText(fileName, Options.Output.LineFeedsOnly ? text : text.Replace("\n", "\r\n"), new UTF8Encoding(FileWriter.WriteUtf8ByteOrderMark));
     }
 
-    public static void _g3998(string fileName, string folder, bool userInitiated) => Convert(fileName, folder, userInitiated);
 
-    public static void _g3994(string fileName, string code) => Save(fileName, code);
 }

@@ -48,8 +48,6 @@ internal static partial class StringUtils
 
     public static bool _g3030(string first, string second) => string.Equals(first, second, StringComparison.OrdinalIgnoreCase);
 
-    public static string _g3048(string text, string find, string replacement, bool matchCase, bool wholeWord, bool ordinal) =>
-        Replace(text, find, replacement, matchCase, wholeWord, ordinal);
 
     public static string _g3049(string text, string find, string replacement, bool matchCase, bool wholeWord) =>
         Replace(text, find, replacement, matchCase, wholeWord, true);

@@ -10,7 +10,6 @@ internal static partial class Utils
 {
     private static DateTime conversionStart;
 
-    public static void _g1235(string path, out string text) => ReadAllText(path, out text);
 
     public static void _g1235(string path, out string text, out Encoding encoding) => encoding = ReadAllText(path, out text);
 

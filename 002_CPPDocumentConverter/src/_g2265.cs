@@ -43,7 +43,7 @@ partial class _g2265 : DorbevoCopyrightForm
 		#endregion
 
 
-		WindowSettings.ElvaLin_g3761(this);
+		WindowSettings.RestoreSize(this);
 
 		// These fields refer to whatever dictionaries WelvaRex exposes, so edits here act on those
 		// objects directly; Cancel does not roll them back unless WelvaRex hands out copies.
@@ -100,7 +100,7 @@ partial class _g2265 : DorbevoCopyrightForm
 	{
 		base.OnHelpButtonClicked(e);
 
-		Common._g3634("type-and-member-replacements");
+		Common.ShowHelp("type-and-member-replacements");
 
 		// Cancel the help request so the form does not enter context-help mode after the help
 		// topic has been opened.
@@ -205,7 +205,7 @@ partial class _g2265 : DorbevoCopyrightForm
 			{
 				if (memberReplacements[className].Count > 0)
 				{
-					if (!MsgBox._g3648(this, "There are replacements specified for this class - are you sure you want to delete it?", true))
+					if (!MsgBox.Confirm(this, "There are replacements specified for this class - are you sure you want to delete it?", true))
 					{
 						return;
 					}
@@ -498,8 +498,8 @@ partial class _g2265 : DorbevoCopyrightForm
 		{
 			if (classListColumns != null && memberListColumns != null)
 			{
-				classListColumns.ElvaLin_g3741();
-				memberListColumns.ElvaLin_g3741();
+				classListColumns.ResizeColumns();
+				memberListColumns.ResizeColumns();
 			}
 			Invalidate();
 		}
@@ -522,8 +522,8 @@ partial class _g2265 : DorbevoCopyrightForm
 
 		if (classListColumns != null && memberListColumns != null)
 		{
-			classListColumns.ElvaLin_g3741();
-			memberListColumns.ElvaLin_g3741();
+			classListColumns.ResizeColumns();
+			memberListColumns.ResizeColumns();
 		}
 	}
 
@@ -536,7 +536,7 @@ partial class _g2265 : DorbevoCopyrightForm
 
 		// Called before the form closes so that the counterpart of the constructor's WindowSettings call
 		// runs on every close path, OK or Cancel.
-		WindowSettings._g3762(this);
+		WindowSettings.SaveSize(this);
 	}
 
 

@@ -610,7 +610,7 @@ internal static partial class _g3489
             int num = _g165._g178(expression, expression.Length - 1);
             // The text between the brackets must not be empty, so an argument-less call is never
             // matched against these names.
-            if (num > -1 && _g165.Copyright_LorriVik_g171(expression, num, expression.Length - 1).Length > 0)
+            if (num > -1 && _g165._g170(expression, num, expression.Length - 1).Length > 0)
             {
                 string p = expression.Substring(0, num).TrimEnd();
                 foreach (string item in _g3512)
@@ -644,7 +644,7 @@ internal static partial class _g3489
                 string text = expression.Substring(0, length);
                 // The receiver is the text before the last '.'. The match is refused when
                 // _g4084._g3984._g3117 holds for it.
-                if (!_g4084._g3984._g3117(text))
+                if (!_g4084._g3984._g3105(text))
                 {
                     return true;
                 }
@@ -835,7 +835,7 @@ internal static partial class _g3489
                 }
             }
             int num = _g165._g178(expression, expression.Length - 1);
-            if (num > -1 && _g165.Copyright_LorriVik_g171(expression, num, expression.Length - 1).Length > 0)
+            if (num > -1 && _g165._g170(expression, num, expression.Length - 1).Length > 0)
             {
                 string text = expression.Substring(0, num).TrimEnd();
                 // Each Format spelling is recognised only under the flag it is tied to.
@@ -878,7 +878,7 @@ internal static partial class _g3489
                 }
                 int length = expression.LastIndexOf('.');
                 string text2 = expression.Substring(0, length);
-                if (!_g4084._g3984._g3117(text2))
+                if (!_g4084._g3984._g3105(text2))
                 {
                     return true;
                 }

@@ -201,7 +201,7 @@ internal static partial class _g3489
 							// first '(' closes earlier.
 							if (lastCloseParen == expression.Length - 1)
 							{
-								string parameterList = _g165.Copyright_LorriVik_g171(expression, indexOfOpenParen, lastCloseParen);
+								string parameterList = _g165._g170(expression, indexOfOpenParen, lastCloseParen);
 								// The result type follows the first argument, so Math.Max(a, b)
 								// yields the type found for "a".
 								if (parameterList.Length > 0)
@@ -432,7 +432,7 @@ internal static partial class _g3489
 			if (_p0.IndexOf('(') > -1 && StringUtils._g2985(_p0, "default("))
 			{
 				int indexOfOpenParen = _p0.IndexOf('(');
-				string args = _g165.Copyright_LorriVik_g171(_p0, indexOfOpenParen);
+				string args = _g165._g170(_p0, indexOfOpenParen);
 				if (args.Length > 0)
 				{
 					_g3179._g3219(args, out Copyright_LorriVik_p1, out _p2, out _p3);
@@ -445,7 +445,7 @@ internal static partial class _g3489
 		{
 			if (!App._g44 && _p2.Length == 0 && _p3.Length == 0)
 			{
-				if (foundPrefixUnaryOp && Copyright_LorriVik_g3551(Copyright_LorriVik_p1))
+				if (foundPrefixUnaryOp && _g3550(Copyright_LorriVik_p1))
 					Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
 			}
 			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
@@ -562,13 +562,13 @@ internal static partial class _g3489
 			{
 				if (App._g44)
 					Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
-				else if (foundPrefixUnaryOp && Copyright_LorriVik_g3551(match_valueType))
+				else if (foundPrefixUnaryOp && _g3550(match_valueType))
 					Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
 				else
 					Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
 				// The guard keeps Add from throwing on a key that is already present.
 				if (!_g3519.ContainsKey(fullExpr))
-					_g3519.Add(fullExpr, (!App._g44 && foundPrefixUnaryOp && Copyright_LorriVik_g3551(match_valueType)) ? PrimitiveType.Int : match_valueType);
+					_g3519.Add(fullExpr, (!App._g44 && foundPrefixUnaryOp && _g3550(match_valueType)) ? PrimitiveType.Int : match_valueType);
 				return true;
 			}
 
@@ -594,11 +594,11 @@ internal static partial class _g3489
 			}
 		}
 
-		if ((permitFalse && _g4084._g3984.Copyright_LorriVik_g3121(_p0, out Copyright_LorriVik_p1, out _p2, out _p3)) || (!permitFalse && _g4084._g3984._g3120(_p0, out Copyright_LorriVik_p1, out _p2, out _p3)))
+		if ((permitFalse && _g4084._g3984._g3120(_p0, out Copyright_LorriVik_p1, out _p2, out _p3)) || (!permitFalse && _g4084._g3984._g3120(_p0, out Copyright_LorriVik_p1, out _p2, out _p3)))
 		{
 			if (!App._g44 && _p2.Length == 0 && _p3.Length == 0)
 			{
-				if (foundPrefixUnaryOp && Copyright_LorriVik_g3551(Copyright_LorriVik_p1))
+				if (foundPrefixUnaryOp && _g3550(Copyright_LorriVik_p1))
 					Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
 			}
 			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
@@ -635,7 +635,7 @@ internal static partial class _g3489
 		{
 			if (App._g44)
 				Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
-			else if (foundPrefixUnaryOp && Copyright_LorriVik_g3551(match_valueType))
+			else if (foundPrefixUnaryOp && _g3550(match_valueType))
 				Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
 			else
 				Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
@@ -760,7 +760,7 @@ internal static partial class _g3489
 				int indexOfDot = _g165._g178(expression, expression.Length - 1);
 				// Only an empty argument list counts, so "x.GetType()" matches but a GetType call
 				// with arguments does not.
-				if (indexOfDot > -1 && _g165.Copyright_LorriVik_g171(expression, indexOfDot, expression.Length - 1).Length == 0)
+				if (indexOfDot > -1 && _g165._g170(expression, indexOfDot, expression.Length - 1).Length == 0)
 				{
 					string methodCall = expression.Substring(0, indexOfDot).Trim();
 					if (StringUtils._g2987(methodCall, ".GetType") || methodCall == "GetType")
@@ -777,7 +777,7 @@ internal static partial class _g3489
 			int indexOfCloseParen = _g165._g173(expression, indexOfOpenParen);
 			if (indexOfCloseParen == expression.Length - 1)
 			{
-				string args = _g165.Copyright_LorriVik_g171(expression, indexOfOpenParen, indexOfCloseParen);
+				string args = _g165._g170(expression, indexOfOpenParen, indexOfCloseParen);
 				// GetType(...) counts only with exactly one argument whose closing ')' ends the
 				// text.
 				if (args.Length > 0 && StringUtils.Copyright_LorriVik_g3051(args, ',', false).Length == 1)
@@ -822,7 +822,7 @@ internal static partial class _g3489
 		arrayIndices = "";
 		// The second form is an array creation with a '[' followed by a brace initializer. Its
 		// bracket must close, and '{' must come right after it.
-		if (expression[0] == '{' || (App._g43 && expression.IndexOf('[') > -1 && StringUtils._g2985(StringUtils._g2980(expression), Copyright_LorriVik_g2461._g2497 + "[")))
+		if (expression[0] == '{' || (App._g43 && expression.IndexOf('[') > -1 && StringUtils._g2985(StringUtils.Clean(expression), Copyright_LorriVik_g2461._g2497 + "[")))
 		{
 			string argsMaybe;
 			bool foundArraySearch = false;
@@ -861,7 +861,7 @@ internal static partial class _g3489
 			}
 			// Only the first innermost group is read, so its first element gives the element type.
 			// For "{{1,2},{3,4}}", totalBracketsFound is 2 and the element type comes from "1".
-			string fullArg = _g165.Copyright_LorriVik_g171(argsMaybe, openCurlyBracketIndex);
+			string fullArg = _g165._g170(argsMaybe, openCurlyBracketIndex);
 			if (fullArg.Length > 0)
 			{
 				string firstPart = StringUtils.Copyright_LorriVik_g3051(fullArg, ',', false)[0].Trim();

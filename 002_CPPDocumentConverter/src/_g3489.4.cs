@@ -29,7 +29,7 @@ internal static partial class _g3489
                 // c).ToString()" or "If(a, b, c) + 1" is not typed here.
                 if (_g165._g173(expression, openParenIdx) == expression.Length - 1)
                 {
-                    string[] args = StringUtils.Copyright_LorriVik_g3051(_g165.Copyright_LorriVik_g171(expression, openParenIdx, expression.Length - 1), ',', false);
+                    string[] args = StringUtils.Copyright_LorriVik_g3051(_g165._g170(expression, openParenIdx, expression.Length - 1), ',', false);
 
                     // Only the three-argument form is handled. args[0] is the condition and is
                     // never typed; any other argument count returns false.
@@ -673,7 +673,7 @@ internal static partial class _g3489
 
                     // The text inside the leading parentheses replaces the expression, so the
                     // "from" parsing below sees the bare query. Empty inner text clears isQuery.
-                    expression = _g165.Copyright_LorriVik_g171(expression, 0);
+                    expression = _g165._g170(expression, 0);
                     if (expression.Length > 0)
                         isQueryToSkip = true;
                 }
@@ -993,7 +993,7 @@ internal static partial class _g3489
                             if (closeSubscript + 1 < declaration.Length && StringUtils._g3070(declaration, closeSubscript + 1) == '{')
                             {
                                 int openInit = declaration.IndexOf('{', closeSubscript + 1);
-                                string inside = _g165.Copyright_LorriVik_g171(declaration, openInit);
+                                string inside = _g165._g170(declaration, openInit);
                                 if (inside.Length > 0)
                                 {
                                     _g3120(StringUtils.Copyright_LorriVik_g3051(inside, ',', false)[0].Trim(), out resultType, out _, out _, false, false);

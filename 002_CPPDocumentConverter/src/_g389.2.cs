@@ -601,7 +601,7 @@ public static partial class _g389
 			}
 			if (parenOpen == -1)
 			{
-				string lastWord = StringUtils.Copyright_LorriVik_g2396(textBeforeBrace, -1);
+				string lastWord = StringUtils._g2395(textBeforeBrace, -1);
 				if (lastWord.Length > 0)
 				{
 					// A lone word before the brace, a trailing qualifier, or any class, struct,
@@ -854,7 +854,7 @@ public static partial class _g389
 			int argumentsClose = _g165._g173(line, argumentsOpen);
 			if (argumentsClose > -1)
 			{
-				string arguments = _g165.Copyright_LorriVik_g171(line, argumentsOpen, argumentsClose);
+				string arguments = _g165._g170(line, argumentsOpen, argumentsClose);
 				if (arguments.Length > 0)
 				{
 					string[] parts = StringUtils.Copyright_LorriVik_g3051(arguments, ',', false);
@@ -875,7 +875,7 @@ public static partial class _g389
 			int argumentsClose = _g165._g173(line, argumentsOpen);
 			if (argumentsClose > -1)
 			{
-				string arguments = _g165.Copyright_LorriVik_g171(line, argumentsOpen, argumentsClose);
+				string arguments = _g165._g170(line, argumentsOpen, argumentsClose);
 				if (arguments.Length > 0)
 				{
 					string[] parts = StringUtils.Copyright_LorriVik_g3051(arguments, ',', false);

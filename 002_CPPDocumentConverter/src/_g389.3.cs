@@ -25,10 +25,10 @@ public static partial class _g389
 			int closeParen = _g165._g173(line, openParen);
 			if (closeParen > -1)
 			{
-				string arguments = _g165.ElvaLin_g171(line, openParen, closeParen);
+				string arguments = _g165._g170(line, openParen, closeParen);
 				if (arguments.Length > 0)
 				{
-					string[] parts = StringUtils.ElvaLin_g3051(arguments, ',', false);
+					string[] parts = StringUtils.Copyright_LorriVik_g3051(arguments, ',', false);
 					if (parts.Length == 2)
 					{
 						string exceptionType = parts[0].Trim();
@@ -42,10 +42,10 @@ public static partial class _g389
 		else if (StringUtils._g2985(trimmed, "CATCH_ALL(") || StringUtils._g2985(trimmed, "AND_CATCH_ALL("))
 		{
 			int openParen = line.IndexOf('(');
-			string exceptionName = _g165.ElvaLin_g171(line, openParen);
+			string exceptionName = _g165._g170(line, openParen);
 			// CATCH_ALL and THROW are rewritten only when the parentheses hold one non-empty
 			// argument with no top-level comma.
-			if (exceptionName.Length > 0 && StringUtils.ElvaLin_g3051(exceptionName, ',', false).Length == 1)
+			if (exceptionName.Length > 0 && StringUtils.Copyright_LorriVik_g3051(exceptionName, ',', false).Length == 1)
 			{
 				// If neither the _g35/_g36 setting nor _g34 is set, the CATCH_ALL line is left
 				// unchanged.
@@ -65,7 +65,7 @@ public static partial class _g389
 		{
 			// THROW_LAST(); becomes a bare rethrow statement that keeps the line's original
 			// prefix.
-			if (StringUtils._g2980(trimmed) == "THROW_LAST();")
+			if (StringUtils.Clean(trimmed) == "THROW_LAST();")
 			{
 				line = StringUtils._g3023(line) + Keywords.ElvaLin_g1176 + ";";
 				return;
@@ -73,8 +73,8 @@ public static partial class _g389
 			if (StringUtils._g2985(trimmed, "THROW("))
 			{
 				int openParen = line.IndexOf('(');
-				string thrown = _g165.ElvaLin_g171(line, openParen);
-				if (thrown.Length > 0 && StringUtils.ElvaLin_g3051(thrown, ',', false).Length == 1)
+				string thrown = _g165._g170(line, openParen);
+				if (thrown.Length > 0 && StringUtils.Copyright_LorriVik_g3051(thrown, ',', false).Length == 1)
 				{
 					line = StringUtils._g3023(line) + Keywords.ElvaLin_g1176 + " " + thrown + ";";
 				}
@@ -113,7 +113,7 @@ public static partial class _g389
 					quote -= 2;
 				}
 			}
-			closingQuote = StringUtils.ElvaLin_g3066(text, quote);
+			closingQuote = StringUtils._g3065(text, quote);
 			// With an unterminated literal, the method returns before the _T, TEXT and _TEXT
 			// macros are unwrapped.
 			if (closingQuote == -1)
@@ -143,13 +143,13 @@ public static partial class _g389
 				int closeParen = _g165._g173(text, openParen);
 				if (closeParen > -1)
 				{
-					string argument = _g165.ElvaLin_g171(text, openParen, closeParen);
+					string argument = _g165._g170(text, openParen, closeParen);
 					// The macro call is replaced by its argument only when that argument is a
 					// quoted string. For example, _T("abc") becomes "abc", while _T(x) is left as
 					// it is.
 					if (StringUtils._g2985(argument, "\"") && StringUtils._g2987(argument, "\""))
 					{
-						text = StringUtils.ElvaLin_g2981(text, index, 1 + closeParen - index, argument);
+						text = StringUtils.Copyright_LorriVik_g2981(text, index, 1 + closeParen - index, argument);
 					}
 				}
 			}
@@ -246,7 +246,7 @@ public static partial class _g389
 						inBlock = false;
 						suspended = true;
 					}
-					else if (App._g34 && StringUtils.ElvaLin_g3031(line, 0, "#define", true, true, true))
+					else if (App._g34 && StringUtils.Copyright_LorriVik_g3031(line, 0, "#define", true, true, true))
 					{
 						remove = false;
 					}
@@ -287,7 +287,7 @@ public static partial class _g389
 				{
 					return;
 				}
-				if (closeAngle + 1 < text.Length && StringUtils.ElvaLin_g3031(text, closeAngle + 1, "::", false, true, true))
+				if (closeAngle + 1 < text.Length && StringUtils.Copyright_LorriVik_g3031(text, closeAngle + 1, "::", false, true, true))
 				{
 					int memberStart = closeAngle + 1 + "::".Length;
 					string member = _g3179._g3243(text, memberStart - 1, OperatorPrecedence.UnaryOps);
@@ -354,7 +354,7 @@ public static partial class _g389
 			int openParen = _g165._g178(text, text.Length - 1);
 			if (openParen > -1)
 			{
-				string inner = _g165.ElvaLin_g171(text, openParen);
+				string inner = _g165._g170(text, openParen);
 				if (StringUtils._g3037(inner) && _g465(text.Substring(0, openParen).TrimEnd()))
 				{
 					text = inner;
@@ -404,7 +404,7 @@ public static partial class _g389
 				// _g3489._g3619 return false at that position. Other occurrences are kept.
 				if (!_g607._g698(text, index) && !_g3489._g3619(text, index, "@byte", false))
 				{
-					text = StringUtils.ElvaLin_g2981(text, index, "@byte".Length, "unsigned char");
+					text = StringUtils.Copyright_LorriVik_g2981(text, index, "@byte".Length, "unsigned char");
 				}
 			}
 		}
@@ -509,7 +509,7 @@ public static partial class _g389
 					{
 						if (!_g607._g698(text, index) && !_g3489._g3619(text, index, "size_t", false))
 						{
-							text = StringUtils.ElvaLin_g2981(text, index, "size_t".Length, _g3489._g3569(PrimitiveType.Int));
+							text = StringUtils.Copyright_LorriVik_g2981(text, index, "size_t".Length, _g3489._g3569(PrimitiveType.Int));
 						}
 					}
 				}
@@ -526,7 +526,7 @@ public static partial class _g389
 				{
 					if (!_g607._g698(text, index) && !_g3489._g3619(text, index, "size_t", false))
 					{
-						text = StringUtils.ElvaLin_g2981(text, index, "size_t".Length, _g3489._g3569(PrimitiveType.UnsignedInt));
+						text = StringUtils.Copyright_LorriVik_g2981(text, index, "size_t".Length, _g3489._g3569(PrimitiveType.UnsignedInt));
 					}
 				}
 			}

@@ -15,46 +15,46 @@ public static partial class _g389
 		{
 			// Two-space variants follow the no-space ones so that "a  ==true" first becomes "a
 			// == true" is not left; order within each group matters for collapsing doubled spaces.
-			line = StringUtils._g3048(line, "==true", " == true", true, true, true);
-			line = StringUtils._g3048(line, "  == true", " == true", true, true, true);
-			line = StringUtils._g3048(line, " ==true", " == true", true, true, true);
-			line = StringUtils._g3048(line, "!=true", " != true", true, true, true);
-			line = StringUtils._g3048(line, "  != true", " != true", true, true, true);
-			line = StringUtils._g3048(line, " !=true", " != true", true, true, true);
+			line = StringUtils.Replace(line, "==true", " == true", true, true, true);
+			line = StringUtils.Replace(line, "  == true", " == true", true, true, true);
+			line = StringUtils.Replace(line, " ==true", " == true", true, true, true);
+			line = StringUtils.Replace(line, "!=true", " != true", true, true, true);
+			line = StringUtils.Replace(line, "  != true", " != true", true, true, true);
+			line = StringUtils.Replace(line, " !=true", " != true", true, true, true);
 
-			line = StringUtils._g3048(line, "==false", " == false", true, true, true);
-			line = StringUtils._g3048(line, "  == false", " == false", true, true, true);
-			line = StringUtils._g3048(line, " ==false", " == false", true, true, true);
-			line = StringUtils._g3048(line, "!=false", " != false", true, true, true);
-			line = StringUtils._g3048(line, "  != false", " != false", true, true, true);
-			line = StringUtils._g3048(line, " !=false", " != false", true, true, true);
+			line = StringUtils.Replace(line, "==false", " == false", true, true, true);
+			line = StringUtils.Replace(line, "  == false", " == false", true, true, true);
+			line = StringUtils.Replace(line, " ==false", " == false", true, true, true);
+			line = StringUtils.Replace(line, "!=false", " != false", true, true, true);
+			line = StringUtils.Replace(line, "  != false", " != false", true, true, true);
+			line = StringUtils.Replace(line, " !=false", " != false", true, true, true);
 
-			line = StringUtils._g3048(line, "==nullptr", " == nullptr", true, true, true);
-			line = StringUtils._g3048(line, "  == nullptr", " == nullptr", true, true, true);
-			line = StringUtils._g3048(line, " ==nullptr", " == nullptr", true, true, true);
-			line = StringUtils._g3048(line, "!=nullptr", " != nullptr", true, true, true);
-			line = StringUtils._g3048(line, "  != nullptr", " != nullptr", true, true, true);
-			line = StringUtils._g3048(line, " !=nullptr", " != nullptr", true, true, true);
+			line = StringUtils.Replace(line, "==nullptr", " == nullptr", true, true, true);
+			line = StringUtils.Replace(line, "  == nullptr", " == nullptr", true, true, true);
+			line = StringUtils.Replace(line, " ==nullptr", " == nullptr", true, true, true);
+			line = StringUtils.Replace(line, "!=nullptr", " != nullptr", true, true, true);
+			line = StringUtils.Replace(line, "  != nullptr", " != nullptr", true, true, true);
+			line = StringUtils.Replace(line, " !=nullptr", " != nullptr", true, true, true);
 
-			line = StringUtils._g3048(line, "size()==0", "size() == 0", true, true, true);
-			line = StringUtils._g3048(line, "size() ==0", "size() == 0", true, true, true);
-			line = StringUtils._g3048(line, "size()== 0", "size() == 0", true, true, true);
-			line = StringUtils._g3048(line, "size()!=0", "size() != 0", true, true, true);
-			line = StringUtils._g3048(line, "size() !=0", "size() != 0", true, true, true);
-			line = StringUtils._g3048(line, "size()!= 0", "size() != 0", true, true, true);
+			line = StringUtils.Replace(line, "size()==0", "size() == 0", true, true, true);
+			line = StringUtils.Replace(line, "size() ==0", "size() == 0", true, true, true);
+			line = StringUtils.Replace(line, "size()== 0", "size() == 0", true, true, true);
+			line = StringUtils.Replace(line, "size()!=0", "size() != 0", true, true, true);
+			line = StringUtils.Replace(line, "size() !=0", "size() != 0", true, true, true);
+			line = StringUtils.Replace(line, "size()!= 0", "size() != 0", true, true, true);
 		}
 
 		if (line.IndexOf('>') > -1)
 		{
-			line = StringUtils._g3048(line, "size()>0", "size() > 0", true, true, true);
-			line = StringUtils._g3048(line, "size() >0", "size() > 0", true, true, true);
-			line = StringUtils._g3048(line, "size()> 0", "size() > 0", true, true, true);
+			line = StringUtils.Replace(line, "size()>0", "size() > 0", true, true, true);
+			line = StringUtils.Replace(line, "size() >0", "size() > 0", true, true, true);
+			line = StringUtils.Replace(line, "size()> 0", "size() > 0", true, true, true);
 		}
 
 		// The member form ".shared_from_this()" is dropped first; otherwise the bare replacement
 		// below would leave a stray dot before the substituted text.
-		line = StringUtils._g3048(line, ".shared_from_this()", "", true, false, true);
-		line = StringUtils._g3048(line, "shared_from_this()", Keywords._g1175, true, false, true);
+		line = StringUtils.Replace(line, ".shared_from_this()", "", true, false, true);
+		line = StringUtils.Replace(line, "shared_from_this()", Keywords._g1175, true, false, true);
 
 		// Casts in _g397 become either a plain parenthesised expression or a declaration with
 		// pointer marks, depending on what follows the closing angle bracket.
@@ -76,7 +76,7 @@ public static partial class _g389
 					int closeEnd = _g165._g195(line, closeI);
 					if (closeEnd > -1)
 					{
-						string close = _g165.Copyright_LorriVik_g171(line, closeI, closeEnd);
+						string close = _g165._g170(line, closeI, closeEnd);
 						// A template argument list ending the line has nothing after it to
 						// convert, so it is left untouched.
 						if (closeEnd < line.Length - 1)
@@ -87,7 +87,7 @@ public static partial class _g389
 								int endI = _g165._g173(line, start);
 								if (endI > -1)
 								{
-									string exp = _g165.Copyright_LorriVik_g171(line, start, endI);
+									string exp = _g165._g170(line, start, endI);
 									// For cast<T>(expr) the whole span from the cast name to the
 									// closing parenthesis is replaced by the inner expression
 									// only; the type is discarded.
@@ -110,7 +110,7 @@ public static partial class _g389
 										int parenEnd = _g165._g173(line, parenStart);
 										if (parenEnd > -1)
 										{
-											string expression = _g165.Copyright_LorriVik_g171(line, parenStart, parenEnd);
+											string expression = _g165._g170(line, parenStart, parenEnd);
 											// Only initialisers starting with "new " are rewritten
 											// to "name = new Type(args)"; others keep their
 											// parentheses.
@@ -135,7 +135,7 @@ public static partial class _g389
 												{
 													int newLength = "new ".Length;
 													string typeName = expression.Substring(newLength, openParen - newLength);
-													string arguments = _g165.Copyright_LorriVik_g171(expression, openParen, closeParen);
+													string arguments = _g165._g170(expression, openParen, closeParen);
 													line = StringUtils.Copyright_LorriVik_g2981(line, parenStart, parenEnd - parenStart + 1, " = new " + typeName + "(" + arguments + ")");
 												}
 											}
@@ -226,7 +226,7 @@ public static partial class _g389
 					int closeEnd = _g165._g195(line, closeI);
 					if (closeEnd > -1)
 					{
-						string close = _g165.Copyright_LorriVik_g171(line, closeI, closeEnd);
+						string close = _g165._g170(line, closeI, closeEnd);
 						line = StringUtils.Copyright_LorriVik_g2981(line, castIndex, 1 + closeEnd - castIndex, "new " + close);
 					}
 				}
@@ -252,7 +252,7 @@ public static partial class _g389
 			}
 		}
 
-		line = StringUtils._g3048(line, "* *", "**", true, false, true);
+		line = StringUtils.Replace(line, "* *", "**", true, false, true);
 
 		line = StringUtils._g3049(line, "new struct ", "new ", true, true);
 		line = StringUtils._g3049(line, "new class ", "new ", true, true);
@@ -285,14 +285,14 @@ public static partial class _g389
 			}
 		}
 
-		line = StringUtils._g3048(line, Keywords.Copyright_LorriVik_g1156 + " far ", Keywords.Copyright_LorriVik_g1156 + " ", true, false, true);
-		line = StringUtils._g3048(line, Keywords.Copyright_LorriVik_g1156 + " FAR ", Keywords.Copyright_LorriVik_g1156 + " ", true, false, true);
-		line = StringUtils._g3048(line, Keywords.Copyright_LorriVik_g1156 + " near ", Keywords.Copyright_LorriVik_g1156 + " ", true, false, true);
-		line = StringUtils._g3048(line, Keywords.Copyright_LorriVik_g1156 + " NEAR ", Keywords.Copyright_LorriVik_g1156 + " ", true, false, true);
+		line = StringUtils.Replace(line, Keywords.Copyright_LorriVik_g1156 + " far ", Keywords.Copyright_LorriVik_g1156 + " ", true, false, true);
+		line = StringUtils.Replace(line, Keywords.Copyright_LorriVik_g1156 + " FAR ", Keywords.Copyright_LorriVik_g1156 + " ", true, false, true);
+		line = StringUtils.Replace(line, Keywords.Copyright_LorriVik_g1156 + " near ", Keywords.Copyright_LorriVik_g1156 + " ", true, false, true);
+		line = StringUtils.Replace(line, Keywords.Copyright_LorriVik_g1156 + " NEAR ", Keywords.Copyright_LorriVik_g1156 + " ", true, false, true);
 
 		if (StringUtils._g2985(line, "typename "))
 		{
-			line = StringUtils._g3048(line, "typename ", "", false, false, true);
+			line = StringUtils.Replace(line, "typename ", "", false, false, true);
 		}
 
 		if (line.IndexOf('_') > -1)
@@ -307,7 +307,7 @@ public static partial class _g389
 			// Casts to the _g1184 type are removed. After '=', '(' or ',' the whole cast goes;
 			// elsewhere only the type is cut, leaving "()" in place, e.g. "f(x)" style stays "()".
 			string datatype = "(" + Keywords._g1184 + ")";
-			line = StringUtils._g3048(line, "( " + Keywords._g1184 + " )", datatype, true, false, true);
+			line = StringUtils.Replace(line, "( " + Keywords._g1184 + " )", datatype, true, false, true);
 
 			int i;
 			i = -1;
@@ -406,7 +406,7 @@ public static partial class _g389
 								break;
 							}
 
-							string datatype = _g165.Copyright_LorriVik_g171(line, openAngle, closeAngle);
+							string datatype = _g165._g170(line, openAngle, closeAngle);
 
 							string newDatatype = "";
 							bool seenAuto = false;
@@ -529,7 +529,7 @@ public static partial class _g389
 					{
 						// A message in nested parentheses becomes the Obsolete argument; without
 						// one the attribute has empty parentheses.
-						message = _g165.Copyright_LorriVik_g171(line, messageParen);
+						message = _g165._g170(line, messageParen);
 					}
 					else
 					{
@@ -541,11 +541,11 @@ public static partial class _g389
 				{
 					// The property name is the last word once trailing ';', spaces and brackets
 					// are trimmed, so array-style declarations still yield the name.
-					string propertyName = StringUtils.Copyright_LorriVik_g2396(line.TrimEnd(new char[]{';', ' ', ']', '['}), -1);
+					string propertyName = StringUtils._g2395(line.TrimEnd(new char[]{';', ' ', ']', '['}), -1);
 					if (propertyName.Length > 0)
 					{
 						int argumentsParen = line.IndexOf('(', openParen + 1);
-						string arguments = StringUtils._g2980(_g165._g170(line, argumentsParen));
+						string arguments = StringUtils.Clean(_g165._g170(line, argumentsParen));
 
 						int getIndex = StringUtils._g2990(arguments, "get=");
 						int putIndex = StringUtils._g2990(arguments, "put=");
@@ -583,7 +583,7 @@ public static partial class _g389
 
 				if (!handled)
 				{
-					App.Copyright_LorriVik_g16(line);
+					App._g18(line);
 					line = line.Remove(declspecIndex, declspecLength);
 
 					_g2578.Copyright_LorriVik_g2601(ConversionNote.MostDeclSpecModifiersCannotBeConverted);

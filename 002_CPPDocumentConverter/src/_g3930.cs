@@ -110,12 +110,12 @@ internal static partial class _g3930
                     App._g18(line);
 
                 if (tracing)
-                    ConversionProcessRecorder._g1207(line, "MainPass", fileName, isNested);
+                    ConversionProcessRecorder.RecordLineParsed(line, "MainPass", fileName, isNested);
 
                 if (!isNested || updateIndent)
                     StringUtils.Copyright_LorriVik_g3026 = StringUtils._g3023(line);
 
-                App.Copyright_LorriVik_g16(line);
+                App._g18(line);
                 bool skipLine;
                 _g475._g569(line, includeOrigins, out skipLine);
                 if (skipLine)
@@ -150,9 +150,9 @@ internal static partial class _g3930
 
                     _g787._g802(ref line);
                     ConversionMemberReplacer._g2572(ref line, lines, index);
-                    ConversionMemberReplacer.Copyright_LorriVik_g2571(ref line);
+                    ConversionMemberReplacer.ReplaceConstructorCalls(ref line);
                     _g3460._g3468(ref line, false);
-                    FunctionCallMapper._g603(ref line);
+                    FunctionCallMapper.ReplaceMappedFunctionCalls(ref line);
                     bool keepFiltered;
                     if (lineFilter != null && lineFilter._g2888(ref line, pendingLines, (conditionStates.Count > 0), out keepFiltered) && !keepFiltered)
                         continue;
@@ -163,7 +163,7 @@ internal static partial class _g3930
 
                     if (StringUtils.Copyright_LorriVik_g3031(line, 0, '#', true))
                     {
-                        App.Copyright_LorriVik_g16(line);
+                        App._g18(line);
 
                         bool preprocessorHandled;
                         ConvertPreprocessorLine(ref line, ref state, lines, index, conditionStates, conditionClasses, pendingLines, macroScope, ref comment, out preprocessorHandled);
@@ -200,7 +200,7 @@ internal static partial class _g3930
                         {
                             // An explicit specialization ("template<>") is skipped without
                             // recording any template state.
-                            if (!StringUtils._g2985(StringUtils._g2980(line), "template<>"))
+                            if (!StringUtils._g2985(StringUtils.Clean(line), "template<>"))
                             {
                                 _g607._g704(line, out state._g3954, out state._g2765, out state.Copyright_LorriVik_g3946);
 
@@ -230,7 +230,7 @@ internal static partial class _g3930
 
                         if (StringUtils.Copyright_LorriVik_g3031(line, 0, '[', true))
                         {
-                            App.Copyright_LorriVik_g16(line);
+                            App._g18(line);
 
                             // pick up any [ ] [ ]
                             _g3850._g3865(ref line, out attributes);
@@ -267,7 +267,7 @@ internal static partial class _g3930
                             _g1040._g1063(ref line, out labelFound);
 
                         if (!isNested)
-                            App.Copyright_LorriVik_g16(line);
+                            App._g18(line);
 
                         // comments begone
                         if (_g607._g699(line))
@@ -491,15 +491,15 @@ internal static partial class _g3930
                                         }
                                         if (_g3983._g3984._g2780 == 0)
                                         {
-                                            if (!StatementHelper.Copyright_LorriVik_g1036(line))
+                                            if (!StatementHelper.StartsWithAccessModifier(line))
                                                 line = StringUtils._g3023(line) + Keywords._g1165 + " " + line.Trim();
                                         }
                                         else
                                         {
                                             _g475._g493(ref line, state._g3939, _g3983._g3984._g2810, false);
                                         }
-                                        line = StringUtils._g3048(line, Keywords.Copyright_LorriVik_g1141 + " " + Keywords._g1134, Keywords.Copyright_LorriVik_g1141, false, false, true);
-                                        line = StringUtils._g3048(line, Keywords.Copyright_LorriVik_g1141 + " " + Keywords._g1172, Keywords.Copyright_LorriVik_g1141, false, false, true);
+                                        line = StringUtils.Replace(line, Keywords.Copyright_LorriVik_g1141 + " " + Keywords._g1134, Keywords.Copyright_LorriVik_g1141, false, false, true);
+                                        line = StringUtils.Replace(line, Keywords.Copyright_LorriVik_g1141 + " " + Keywords._g1172, Keywords.Copyright_LorriVik_g1141, false, false, true);
                                         state._g382 = _g607._g633(line);
 
                                         // An enum without a name gets a generated name, made
@@ -510,7 +510,7 @@ internal static partial class _g3930
                                             state._g382 = "AnonymousEnum";
                                             _g4084._g3984._g933(ref state._g382);
                                             _g2578.Copyright_LorriVik_g2601(ConversionNote.EnumsMustBeNamed);
-                                            line = StringUtils._g3048(line, Keywords.Copyright_LorriVik_g1141, Keywords.Copyright_LorriVik_g1141 + " " + state._g382, false, false, true);
+                                            line = StringUtils.Replace(line, Keywords.Copyright_LorriVik_g1141, Keywords.Copyright_LorriVik_g1141 + " " + state._g382, false, false, true);
                                         }
 
                                         state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.EnumBlock, state._g382));
@@ -575,7 +575,7 @@ internal static partial class _g3930
                                         break;
                                     case DeclarationKind.NamespaceAlias:
                                         target = output;
-                                        line = StringUtils._g3048(line, "namespace", "using", false, false, true);
+                                        line = StringUtils.Replace(line, "namespace", "using", false, false, true);
                                         line = line.Replace("::", ".");
                                         goto Insert_Sb_Into_Destination;
                                     case DeclarationKind.NamespaceStatement:
@@ -714,7 +714,7 @@ internal static partial class _g3930
                                     bool replaceFor;
                                     string forLine;
                                     _g3850._g3863(ref line, lines, index, ref currentIndex, output, state, out declaredVariable, out replaceFor, out forLine);
-                                    MelteRex._g3919(ref line, lines, index, replaceFor);
+                                    MelteRex.ConvertForToForeach(ref line, lines, index, replaceFor);
 
                                     if (replaceFor)
                                     {
@@ -740,7 +740,7 @@ internal static partial class _g3930
                                                 continue;
                                             }
 
-                                            MelteRex._g3918(ref line, lines, index);
+                                            MelteRex.ConvertRangeForToForeach(ref line, lines, index);
                                             // A "while (...);" that has an empty body is split:
                                             // the ";" moves to its own indented line so the while
                                             // keeps its own line.
@@ -761,7 +761,7 @@ internal static partial class _g3930
                                     else if (StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords._g1133, true, false, true))
                                     {
                                         // "catch(...)" becomes a bare catch.
-                                        if (StringUtils._g2980(line) == Keywords._g1133 + "(...)")
+                                        if (StringUtils.Clean(line) == Keywords._g1133 + "(...)")
                                         {
                                             line = StringUtils._g3023(line) + Keywords._g1133;
                                         }
@@ -771,7 +771,7 @@ internal static partial class _g3930
                                             if (openParen > -1)
                                             {
                                                 int closeParen = _g165._g173(line, openParen);
-                                                string parameter = _g165.Copyright_LorriVik_g171(line, openParen).TrimEnd('&', '*', ' ');
+                                                string parameter = _g165._g170(line, openParen).TrimEnd('&', '*', ' ');
                                                 // A catch parameter that has both a type and a name
                                                 // is converted like a local declaration. The
                                                 // trailing "&", "*" and spaces are trimmed first, so
@@ -820,7 +820,7 @@ internal static partial class _g3930
 
                                             state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.SwitchBlock));
                                         }
-                                        else if (StringUtils._g2980(line) == Keywords._g1137 + ":")
+                                        else if (StringUtils.Clean(line) == Keywords._g1137 + ":")
                                         {
                                             state._g3959 = true;
                                             if (_g1040._g1049(line, lines, index))
@@ -866,11 +866,11 @@ internal static partial class _g3930
                                 _g475._g499(ref line);
                                 _g475._g500(ref line);
 
-                                StandardOutputIntoTerminal._g375(ref line, target, lines, index, closesDoWhile, out lineHandled);
+                                StandardOutputIntoTerminal.ConvertCoutAndCinStatements(ref line, target, lines, index, closesDoWhile, out lineHandled);
                                 if (lineHandled)
                                     continue;
 
-                                CoutConversion.Copyright_LorriVik_g596(ref line, target, lines, index, closesDoWhile, out lineHandled);
+                                CoutConversion.ConvertLine(ref line, target, lines, index, closesDoWhile, out lineHandled);
                                 if (lineHandled)
                                     continue;
 
@@ -1003,7 +1003,7 @@ internal static partial class _g3930
                             }
 
                             if ((isLocalDeclaration || isFieldDeclaration) && Options._g912._g914)
-                                StatementHelper._g1035(ref line);
+                                StatementHelper.RemoveTypeAfterNew(ref line);
 
                             // Enum members that were not handled jump here, so they still receive
                             // the last per-statement rewrites.
@@ -1073,7 +1073,7 @@ internal static partial class _g3930
                 if (closesDoWhile && state.Copyright_LorriVik_g3936.Count > 0)
                 {
                     bool closedMethod, closedClass, closedBlock, closedEnum, closedNamespace;
-                    BracketHelper._g3849(state, lines, index, false, out closedMethod, out closedClass, out closedBlock, out closedEnum, out closedNamespace);
+                    BracketHelper.PopBracket(state, lines, index, false, out closedMethod, out closedClass, out closedBlock, out closedEnum, out closedNamespace);
 
                     _g4084._g3984._g1064(state.Copyright_LorriVik_g3936.Count + 1);
                 }
@@ -1098,7 +1098,7 @@ internal static partial class _g3930
         }
 
         if (tracing)
-            ConversionProcessRecorder.Copyright_LorriVik_g1206(fileName, Environment.TickCount - startTicks, "MP");
+            ConversionProcessRecorder.RecordConversionTime(fileName, Environment.TickCount - startTicks, "MP");
 
         if (isNested)
             return output.ToString();
@@ -1283,7 +1283,7 @@ internal static partial class _g3930
                 continue;
 
             if (tracing)
-                ConversionProcessRecorder._g1207(line, "FinalPass", fileName, false);
+                ConversionProcessRecorder.RecordLineParsed(line, "FinalPass", fileName, false);
 
             _g2578._g2593();
 
@@ -1347,7 +1347,7 @@ internal static partial class _g3930
                                     break;
                             }
 
-                            App.Copyright_LorriVik_g16(line);
+                            App._g18(line);
 
                             if (line.IndexOf('#') > -1 &&
                                 StringUtils.Copyright_LorriVik_g3031(line, 0, '#', true))
@@ -1455,7 +1455,7 @@ internal static partial class _g3930
 
                             Copyright_LorriVik_g2461._g2495(ref line);
 
-                            _g2402._g2412(ref line);
+                            _g2402._g2460(ref line);
 
                             _g2653.Copyright_LorriVik_g2686(ref line);
 
@@ -1463,7 +1463,7 @@ internal static partial class _g3930
 
                             _g475._g512(ref line);
 
-                            ConversionMemberReplacer._g2565(ref line);
+                            ConversionMemberReplacer.RemoveManglePostfix(ref line);
 
                             if (_g3179._g3223(line, lines, ref cursor, comment))
                             {
@@ -1594,7 +1594,7 @@ internal static partial class _g3930
         _g2993._g2997(ref result);
 
         if (tracing)
-            ConversionProcessRecorder.Copyright_LorriVik_g1206(fileName, Environment.TickCount - startTicks, "FP");
+            ConversionProcessRecorder.RecordConversionTime(fileName, Environment.TickCount - startTicks, "FP");
 
         if (namespaceAdded)
         {
@@ -1758,7 +1758,7 @@ internal static partial class _g3930
                 {
                     if (baseType._g363)
                     {
-                        _g4022 baseInfo = _g4084._g3984._g3104(baseType._g360, baseType._g362);
+                        _g4022 baseInfo = _g4084._g3984._g3103(baseType._g360, baseType._g362);
                         bool returnfastcall, returncdecl;
                         if (baseInfo != null && baseInfo._g2937(state.Copyright_LorriVik_g3941, App._g15, out returnfastcall, out returncdecl))
                         {
@@ -1825,7 +1825,7 @@ internal static partial class _g3930
             }
         }
 
-        if (isVirtual && StringUtils._g2987(StringUtils._g2980(line), "=0;"))
+        if (isVirtual && StringUtils._g2987(StringUtils.Clean(line), "=0;"))
         {
             _g475._g552(ref line);
             if (!state._g3938)
@@ -1842,7 +1842,7 @@ internal static partial class _g3930
                 _g3850._g3858(ref line, state, prop_id, lines, lineIndex, className, target);
             }
 
-            line = StringUtils._g3048(line, " " + state.Copyright_LorriVik_g3941, " " + prop_id, false, false, true);
+            line = StringUtils.Replace(line, " " + state.Copyright_LorriVik_g3941, " " + prop_id, false, false, true);
             var index = StringUtils._g3055(line, "__property ", 0, true);
             if (index > -1 && comment.Length > 0)
             {
@@ -1853,7 +1853,7 @@ internal static partial class _g3930
         else if (_g607._g630(line))
         {
             isSpecialMember = true;
-            bool returnsReference = StringUtils._g2980(App._g15).Contains("&operator");
+            bool returnsReference = StringUtils.Clean(App._g15).Contains("&operator");
             _g3850._g3857(ref line, lines, lineIndex, isVirtual, returnsReference);
         }
 
@@ -1876,12 +1876,12 @@ internal static partial class _g3930
                     {
                         comment = comment.Replace("Dorbevo Orphaned Method Implementation", "Dorbevo Orphaned Method Implementationexplicit ");
                         line = StringUtils._g3049(line, "explicit ", "", false, true);
-                        line = StringUtils._g3048(line, Keywords._g1159, "explicit " + Keywords._g1159, false, false, true);
+                        line = StringUtils.Replace(line, Keywords._g1159, "explicit " + Keywords._g1159, false, false, true);
                     }
                 }
                 else if (operatorSymbol.Length > 0 && StringUtils._g2392(operatorSymbol[0]) && operatorSymbol != "delete" && operatorSymbol != "delete[]" && operatorSymbol != "new" && operatorSymbol != "new[]")
                 {
-                    line = StringUtils._g3048(line, Keywords._g1159, "implicit " + Keywords._g1159, false, false, true);
+                    line = StringUtils.Replace(line, Keywords._g1159, "implicit " + Keywords._g1159, false, false, true);
                     line = line.Replace("*(", "(");
                     line = line.Replace("* (", "(");
                     if (isOrphan)
@@ -2160,7 +2160,7 @@ internal static partial class _g3930
         else
             templateCount = state._g2765.Count;
 
-        _g475.Copyright_LorriVik_g496(ref line, typeName, templateCount, typeKeyword, StatementHelper.Copyright_LorriVik_g1036(line), state._g3939, isValueClass);
+        _g475.Copyright_LorriVik_g496(ref line, typeName, templateCount, typeKeyword, StatementHelper.StartsWithAccessModifier(line), state._g3939, isValueClass);
 
         var baseTypes = new List<_g357>();
         if (statementType == DeclarationKind.ClassHeader || statementType == DeclarationKind.StructureHeader)
@@ -2175,9 +2175,9 @@ internal static partial class _g3930
         if (typeName.Length == 0)
         {
             typeName = "AnonymousClass";
-            _g4084._g3984._g932(ref typeName);
+            _g4084._g3984._g933(ref typeName);
             _g2578.Copyright_LorriVik_g2601(ConversionNote.ClassesMustBeNamed);
-            line = StringUtils._g3048(line, typeKeyword, typeKeyword + " " + typeName, false, false, true);
+            line = StringUtils.Replace(line, typeKeyword, typeKeyword + " " + typeName, false, false, true);
         }
 
         line = StringUtils._g3049(line, Keywords._g1172, Keywords._g1134, false, true);
@@ -2186,12 +2186,12 @@ internal static partial class _g3930
 
         if (StringUtils._g3054(line, " " + Keywords._g1145, 0, false, true) > -1)
         {
-            line = StringUtils._g3048(line, " " + Keywords._g1145, "", false, false, true);
+            line = StringUtils.Replace(line, " " + Keywords._g1145, "", false, false, true);
             int insertAt = StringUtils._g3055(line, classKeyword, 0, true);
             line = line.Insert(insertAt, Keywords._g1169 + " ");
         }
 
-        line = StringUtils._g3048(line, Keywords._g1128 + " " + Keywords._g1169, Keywords.Copyright_LorriVik_g1171, false, false, true);
+        line = StringUtils.Replace(line, Keywords._g1128 + " " + Keywords._g1169, Keywords.Copyright_LorriVik_g1171, false, false, true);
 
         if (statementType == DeclarationKind.ClassHeader)
             state._g3939 = Keywords._g1163;
@@ -2428,7 +2428,7 @@ internal static partial class _g3930
                     }
 
                     bool closedMethod, closedClass, closedBlock, closedEnum, closedNamespace;
-                    BracketHelper._g3849(state, lines, index, true, out closedMethod, out closedClass, out closedBlock, out closedEnum, out closedNamespace);
+                    BracketHelper.PopBracket(state, lines, index, true, out closedMethod, out closedClass, out closedBlock, out closedEnum, out closedNamespace);
                     if (closedEnum)
                     {
                         state._g3957 = false;
@@ -2478,7 +2478,7 @@ internal static partial class _g3930
                     {
                         _g475.Copyright_LorriVik_g561(pendingLines, target, _g767.Copyright_LorriVik_g781(target), ref insertPosition);
                     }
-                    BracketHelper._g3848(line, target, ref comment, state._g3959);
+                    BracketHelper.AppendConvertedLine(line, target, ref comment, state._g3959);
                     handled = true;
 
                     // Function pointers taken out of a method are written after the block, once

@@ -408,7 +408,7 @@ internal static partial class _g475
 				// line, then it is appended again.
 				line = line.Substring(0, line.Length - "const volatile".Length).TrimEnd() + ";";
 			}
-			else if (StringUtils._g2987(StringUtils._g2980(line), StringUtils._g2980("const volatile=0;")))
+			else if (StringUtils._g2987(StringUtils.Clean(line), StringUtils.Clean("const volatile=0;")))
 			{
 				isConstVolatile = true;
 				int qualifierIndex = StringUtils._g3059(line, "const volatile", -1, true);
@@ -447,7 +447,7 @@ internal static partial class _g475
 				line = line.TrimEnd(new char[]{ ';', ' ' });
 				line = line.Substring(0, line.Length - "constexpr".Length).TrimEnd() + ";";
 			}
-			else if (StringUtils._g2987(StringUtils._g2980(line), Keywords._g1135 + "=0;"))
+			else if (StringUtils._g2987(StringUtils.Clean(line), Keywords._g1135 + "=0;"))
 			{
 				isConst = true;
 				int qualifierIndex = StringUtils._g3059(line, Keywords._g1135, -1, true);
@@ -478,7 +478,7 @@ internal static partial class _g475
 				line = line.TrimEnd(new char[]{ ';', ' ' });
 				line = line.Substring(0, line.Length - "volatile".Length).TrimEnd() + ";";
 			}
-			else if (StringUtils._g2987(StringUtils._g2980(line), "volatile=0;"))
+			else if (StringUtils._g2987(StringUtils.Clean(line), "volatile=0;"))
 			{
 				isVolatile = true;
 				int qualifierIndex = StringUtils._g3059(line, "volatile", -1, true);
@@ -614,10 +614,10 @@ internal static partial class _g475
 		}
 		// far and near are replaced only when they are surrounded by spaces, so identifiers that
 		// contain them stay intact.
-		line = StringUtils._g3048(line, " far ", " ", false, false, true);
-		line = StringUtils._g3048(line, " FAR ", " ", false, false, true);
-		line = StringUtils._g3048(line, " near ", " ", false, false, true);
-		line = StringUtils._g3048(line, " NEAR ", " ", false, false, true);
+		line = StringUtils.Replace(line, " far ", " ", false, false, true);
+		line = StringUtils.Replace(line, " FAR ", " ", false, false, true);
+		line = StringUtils.Replace(line, " near ", " ", false, false, true);
+		line = StringUtils.Replace(line, " NEAR ", " ", false, false, true);
 	}
 	public static void _g544(ref string line, int startIndex)
 	{
@@ -696,7 +696,7 @@ internal static partial class _g475
 										else if (nextChar == '(')
 										{
 											int parenIndex = part.IndexOf('(', nameEnd);
-											string arguments = _g165.Copyright_LorriVik_g171(part, parenIndex);
+											string arguments = _g165._g170(part, parenIndex);
 											if (arguments.Length > 0)
 											{
 												// A single argument to a type accepted by _g3561
@@ -736,7 +736,7 @@ internal static partial class _g475
 								}
 								// After removal, a line holding only "type;" is meaningless, so it
 								// is deleted.
-								if (StringUtils._g2980(line) == StringUtils._g2980(typeName) + typeSuffix + ";")
+								if (StringUtils.Clean(line) == StringUtils.Clean(typeName) + typeSuffix + ";")
 								{
 									lines.RemoveAt(index);
 									return;
@@ -786,7 +786,7 @@ internal static partial class _g475
 			string name = StringUtils._g2399(line.TrimStart().Substring(Keywords._g1135.Length), 0);
 			// Compares with spaces removed. It inserts "int" only when the keyword is followed
 			// directly by a name and "=".
-			if (StringUtils._g2985(StringUtils._g2980(line), Keywords._g1135 + name + "="))
+			if (StringUtils._g2985(StringUtils.Clean(line), Keywords._g1135 + name + "="))
 			{
 				int keywordIndex = StringUtils._g2990(line, Keywords._g1135);
 				line = line.Insert(keywordIndex + Keywords._g1135.Length, " int");

@@ -132,14 +132,14 @@ internal static partial class _g475
 	            // First try the name fully qualified by class and namespace. The namespace-only
 	            // form is accepted only while no namespace line seen since the declaration has
 	            // changed the current scope away from the class name.
-	            if (StringUtils._g3054(line, qualifiedName, 0, false, true) > -1 || (looseMatch && StringUtils._g3054(StringUtils._g2980(line), StringUtils._g2980(qualifiedName), 0, true, true) > -1))
+	            if (StringUtils._g3054(line, qualifiedName, 0, false, true) > -1 || (looseMatch && StringUtils._g3054(StringUtils.Clean(line), StringUtils.Clean(qualifiedName), 0, true, true) > -1))
 	            {
 	                matchedName = qualifiedName;
 	                matched = true;
 	            }
 	            else if (fileFirstNonSpace == className)
 	            {
-	                if (StringUtils._g3054(line, namespacedName, 0, false, true) > -1 || (looseMatch && StringUtils._g3054(StringUtils._g2980(line), StringUtils._g2980(namespacedName), 0, true, true) > -1))
+	                if (StringUtils._g3054(line, namespacedName, 0, false, true) > -1 || (looseMatch && StringUtils._g3054(StringUtils.Clean(line), StringUtils.Clean(namespacedName), 0, true, true) > -1))
 	                {
 	                    matchedName = namespacedName;
 	                    matched = true;
@@ -318,7 +318,7 @@ internal static partial class _g475
 	                    bodyLine = StringUtils._g3082(bodyLine, definitionIndent, origMethod);
 	                    // The body's own qualified name references are reduced to the bare method
 	                    // name.
-	                    bodyLine = StringUtils._g3048(bodyLine, matchedName, methodName, false, false, true);
+	                    bodyLine = StringUtils.Replace(bodyLine, matchedName, methodName, false, false, true);
 	                    lines.RemoveAt(bodyIndex);
 	                    ++insertIndex;
 	                    if (bodyComment.Length > 0)
@@ -363,7 +363,7 @@ internal static partial class _g475
 	                    ifCondition = "";
 	                }
 
-	                line = StringUtils._g3048(line, matchedName, methodName, false, false, true);
+	                line = StringUtils.Replace(line, matchedName, methodName, false, false, true);
 
 	                // A qualifier present on the declaration but absent from the definition is
 	                // carried over. The first two go before the header, the other two are appended
@@ -571,14 +571,14 @@ internal static partial class _g475
 	    {
 	        if (warn)
 	            _g2578.Copyright_LorriVik_g2601(ConversionNote.TargetLanguageHasNoConceptOfFriendFunction);
-	        line = StringUtils._g3048(line, "friend ", "", false, false, true);
+	        line = StringUtils.Replace(line, "friend ", "", false, false, true);
 	        isFriend = true;
 	    }
 	    else
 	        isFriend = false;
 
 	    if (StringUtils.Copyright_LorriVik_g3031(line, 0, "volatile ", true, true, true))
-	        line = StringUtils._g3048(line, "volatile ", "", false, false, true);
+	        line = StringUtils.Replace(line, "volatile ", "", false, false, true);
 
 	    if (lineType == DeclarationKind.MethodHeaderDeclaration)
 	    {

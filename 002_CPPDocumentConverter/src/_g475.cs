@@ -32,7 +32,7 @@ internal static partial class _g475
 	int openParen = _g165._g178(line, closeParen);
 	if (openParen == -1)
 		return;
-	string paramText = _g165.Copyright_LorriVik_g171(line, openParen, closeParen);
+	string paramText = _g165._g170(line, openParen, closeParen);
 	if (paramText.Length == 0)
 		return;
 
@@ -235,7 +235,7 @@ internal static partial class _g475
 	/// </summary>
 	public static void _g522(ref string line)
 	{
-	if (StringUtils._g2987(StringUtils._g2980(line), "={0}"))
+	if (StringUtils._g2987(StringUtils.Clean(line), "={0}"))
 	{
 		int equals = line.LastIndexOf('=');
 		line = line.Substring(0, equals) + "= \"\"";
@@ -261,7 +261,7 @@ internal static partial class _g475
 			int close = _g165._g173(line, open);
 			if (close > -1)
 			{
-				string inner = _g165.Copyright_LorriVik_g171(line, open, close);
+				string inner = _g165._g170(line, open, close);
 				string original = inner;
 				_g542(ref inner);
 				if (inner != original)
@@ -305,7 +305,7 @@ internal static partial class _g475
 					int secondClose = _g165._g173(line, secondOpen);
 					if (secondClose > -1)
 					{
-						string arrayName = _g165.Copyright_LorriVik_g171(line, firstOpen, firstClose);
+						string arrayName = _g165._g170(line, firstOpen, firstClose);
 						string replacement;
 						// For an expression operand, the array is wrapped in parentheses before
 						// ".length" or ".Length" so the member applies to the whole expression.
@@ -342,7 +342,7 @@ internal static partial class _g475
 		{
 			int open = line.IndexOf('(', pos);
 			int close = _g165._g173(line, open);
-			string typeName = _g165.Copyright_LorriVik_g171(line, open, close);
+			string typeName = _g165._g170(line, open, close);
 			if (typeName == Keywords._g1175)
 			{
 				if (App._g34 && _g3983._g3984._g2788().Length > 0)
@@ -398,7 +398,7 @@ internal static partial class _g475
 			}
 			else if ((App._g34 && typeName == "var") || (!App._g34 && typeName == "auto"))
 				line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + values);
-			else if ((StringUtils.Copyright_LorriVik_g3051(values, ',', false).Length == 1 && _g3489._g3562(typeName)) || _g4084._g3984._g3117(typeName))
+			else if ((StringUtils.Copyright_LorriVik_g3051(values, ',', false).Length == 1 && _g3489._g3562(typeName)) || _g4084._g3984._g3105(typeName))
 				line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + values);
 			else if (StringUtils.Copyright_LorriVik_g3051(values, ',', false).Length == 1 && _g3489._g3564(typeName) == PrimitiveType.String)
 			{
@@ -428,7 +428,7 @@ internal static partial class _g475
 							int first = _g165._g178(item, last);
 							if (first > -1)
 							{
-								string inner = _g165.Copyright_LorriVik_g171(item, first, last);
+								string inner = _g165._g170(item, first, last);
 								if (StringUtils._g2984(item.Substring(0, first).TrimEnd(), '='))
 									item = item.Substring(0, first).TrimEnd().TrimEnd(new char[] {'=', ' '}) + " = " + inner;
 								else
@@ -775,7 +775,7 @@ internal static partial class _g475
 			bool needsIndent = (next > -1 && !StringUtils.Copyright_LorriVik_g3031(lines[next], 0, '{', true));
 			_g1040._g1072(lines, index);
 
-			string lockObject = _g165.Copyright_LorriVik_g171(line, open, close);
+			string lockObject = _g165._g170(line, open, close);
 			if (App._g34)
 				line = StringUtils._g3023(line) + "lock (" + lockObject + ")";
 			else if (App._g35)

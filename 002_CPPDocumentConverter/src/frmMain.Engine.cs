@@ -16,19 +16,11 @@ internal partial class frmMain
 
     public bool Copyright_LorriVik_g1886 { set => ResultLinksEnabled = value; }
 
-    public void _g1999(string path) => SetDestinationPath(path);
 
-    public void _g1925() => FocusFolderSource();
 
-    public void Copyright_LorriVik_g1926() => FocusTarget();
 
-    public void _g1914() => LoadHistory();
 
-    public void Copyright_LorriVik_g1931(int maximum) => StartProgress(maximum);
 
-    public void _g1932() => EndProgress();
 
-    public void _g2(string fileName) => ShowFile(fileName);
 
-    public void _g3(int value) => SetProgress(value);
 }

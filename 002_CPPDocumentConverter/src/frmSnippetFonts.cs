@@ -28,8 +28,8 @@ internal class frmSnippetFonts : DorbevoCopyrightForm
 	{
 		// Both fonts are written back only here, so Cancel or closing the window leaves the stored
 		// settings unchanged.
-		FontSettings.ElvaLin_g3676(lblSourceCodeSample.Font);
-		FontSettings._g3677(lblTargetCodeSample.Font);
+		FontSettings.SaveSnippetSourceFont(lblSourceCodeSample.Font);
+		FontSettings.SaveSnippetTargetFont(lblTargetCodeSample.Font);
 
 		DialogResult = DialogResult.OK;
 		Close();
@@ -37,7 +37,7 @@ internal class frmSnippetFonts : DorbevoCopyrightForm
 
 	private void cmdSourceCodeFont_Click(object sender, EventArgs e)
 	{
-		Font font = FontSettings._g3680(lblSourceCodeSample.Font, this);
+		Font font = FontSettings.ChooseFont(lblSourceCodeSample.Font, this);
 
 		// A null result means the picker was dismissed; the same instance means no change, so the
 		// reset state is left alone.
@@ -50,7 +50,7 @@ internal class frmSnippetFonts : DorbevoCopyrightForm
 
 	private void cmdTargetCodeFont_Click(object sender, EventArgs e)
 	{
-		Font font = FontSettings._g3680(lblTargetCodeSample.Font, this);
+		Font font = FontSettings.ChooseFont(lblTargetCodeSample.Font, this);
 
 		if (font != null && !object.ReferenceEquals(font, lblTargetCodeSample.Font))
 		{

@@ -84,7 +84,7 @@ internal class frmSystemHeaders : DorbevoCopyrightForm
 		}
 		// Unchecked defaults are saved before the additional list is checked, so a rejected entry
 		// below still leaves this first save in place.
-		WelvaRex.ElvaLin_g3446(uncheckedHeaders);
+		WelvaRex.SetSystemHeaders(uncheckedHeaders);
 
 		List<string> newItems = new List<string>();
 		for (int i = 0; i < lsvAdditionalHeaders.Items.Count; i++)
@@ -95,7 +95,7 @@ internal class frmSystemHeaders : DorbevoCopyrightForm
 			{
 				if (IdentifierHelper._g2368(headerName))
 				{
-					MsgBox._g3647(this, "The item '" + headerName + "' is already in the 'Default system headers' list.");
+					MsgBox.ShowInformation(this, "The item '" + headerName + "' is already in the 'Default system headers' list.");
 					// The first bad entry stops the save and leaves the dialog open for the user
 					// to correct it.
 					return;
@@ -109,20 +109,20 @@ internal class frmSystemHeaders : DorbevoCopyrightForm
 					{
 						if (! StringUtils._g2394((headerName.Substring(0, headerName.Length - 1))))
 						{
-							MsgBox._g3647(this, "The item '" + headerName + "' does not look like a header name.");
+							MsgBox.ShowInformation(this, "The item '" + headerName + "' does not look like a header name.");
 							return;
 						}
 					}
 					else
 					{
-						MsgBox._g3647(this, "The item '" + headerName + "' does not look like a header name.");
+						MsgBox.ShowInformation(this, "The item '" + headerName + "' does not look like a header name.");
 						return;
 					}
 				}
 				newItems.Add(headerName);
 			}
 		}
-		WelvaRex._g3450(newItems);
+		WelvaRex.SetAddedSystemHeaders(newItems);
 
 		DialogResult = DialogResult.OK;
 		Close();
@@ -136,7 +136,7 @@ internal class frmSystemHeaders : DorbevoCopyrightForm
 	protected override void OnHelpButtonClicked(System.ComponentModel.CancelEventArgs e)
 	{
 		base.OnHelpButtonClicked(e);
-		Common._g3634("system-headers");
+		Common.ShowHelp("system-headers");
 		// Cancelling the event stops the default help cursor mode after the help page has been
 		// opened.
 		e.Cancel = true;

@@ -60,12 +60,12 @@ private void cmdOK_Click(object sender, EventArgs e) {
 	string replacement = txtReplacementType.Text.Trim();
 
 	if (original.Length == 0) {
-		MsgBox._g3647(this, "Enter an original fully qualified type name.");
+		MsgBox.ShowInformation(this, "Enter an original fully qualified type name.");
 		txtOriginalType.Focus();
 		return;
 	}
 	if (chkReplaceTypeName.Checked && replacement.Length == 0) {
-		MsgBox._g3647(this, "Enter a replacement type name.");
+		MsgBox.ShowInformation(this, "Enter a replacement type name.");
 		txtReplacementType.Focus();
 		return;
 	}
@@ -78,31 +78,31 @@ private void cmdOK_Click(object sender, EventArgs e) {
 	if (existingTypes.ContainsKey(original) && original != this.originalTypeOnEntry) {
 		// the original typename already exists in another row 
 		//  or we are not in editing mode and the name already exists in the table
-		MsgBox._g3647(this, "You have already entered a type with this name.");
+		MsgBox.ShowInformation(this, "You have already entered a type with this name.");
 		txtOriginalType.Focus();
 		return;
 	}
 
 	// validate generic syntax
 	if (App._g40 && original.IndexOf('<') > -1) {
-		MsgBox._g3647(this, "Specify the original type with a VB-format generic.");
+		MsgBox.ShowInformation(this, "Specify the original type with a VB-format generic.");
 		txtOriginalType.Focus();
 		return;
 	}
 	if (!App._g40 && original.IndexOf('(') > -1) {
-		MsgBox._g3647(this, "Specify the original type with a " + App._g102 + "-format generic.");
+		MsgBox.ShowInformation(this, "Specify the original type with a " + App._g102 + "-format generic.");
 		txtOriginalType.Focus();
 		return;
 	}
 	// _g44 plays the same role for the replacement type, so the two sides can use different
 	// generic styles.
 	if (App._g44 && replacement.IndexOf('<') > -1) {
-		MsgBox._g3647(this, "Specify the replacement type with a VB-format generic.");
+		MsgBox.ShowInformation(this, "Specify the replacement type with a VB-format generic.");
 		txtReplacementType.Focus();
 		return;
 	}
 	if (!App._g44 && replacement.IndexOf('(') > -1) {
-		MsgBox._g3647(this, "Specify the replacement type with a " + App._g103 + "-format generic.");
+		MsgBox.ShowInformation(this, "Specify the replacement type with a " + App._g103 + "-format generic.");
 		txtReplacementType.Focus();
 		return;
 	}
@@ -128,7 +128,7 @@ private void cmdOK_Click(object sender, EventArgs e) {
 		// left.
 		originalWildcardPos = original.IndexOf('?');
 		if (_g3460.Copyright_LorriVik_g3461(original, originalWildcardPos)) {
-			MsgBox._g3647(this, "The wildcard character '?' can only be used to indicate a type in a generic type specifier.");
+			MsgBox.ShowInformation(this, "The wildcard character '?' can only be used to indicate a type in a generic type specifier.");
 			txtOriginalType.Focus();
 			return;
 		}
@@ -149,7 +149,7 @@ private void cmdOK_Click(object sender, EventArgs e) {
 			}
 			replacementWildcardPos = replacement.IndexOf('?');
 			if (_g3460.Copyright_LorriVik_g3461(replacement, replacementWildcardPos)) {
-				MsgBox._g3647(this, "The wildcard character '?' can only be used to indicate a type in a generic type specifier.");
+				MsgBox.ShowInformation(this, "The wildcard character '?' can only be used to indicate a type in a generic type specifier.");
 				txtReplacementType.Focus();
 				return;
 			}
@@ -166,7 +166,7 @@ private void cmdOK_Click(object sender, EventArgs e) {
 				for (int argIndex = 0; argIndex < replacementTypeArgs.Length; argIndex++) {
 					if (replacementTypeArgs[argIndex].Trim() == "?") {
 						if (! (argIndex < originalTypeArgs.Length && originalTypeArgs[argIndex].Trim() == "?")) {
-							MsgBox._g3647(this, "The wildcard character '?' can only be used in the replacement generic type specifier in the same position as an original generic type specifier wildcard.");
+							MsgBox.ShowInformation(this, "The wildcard character '?' can only be used in the replacement generic type specifier in the same position as an original generic type specifier wildcard.");
 							txtReplacementType.Focus();
 							return;
 						}
@@ -175,7 +175,7 @@ private void cmdOK_Click(object sender, EventArgs e) {
 			}
 		}
 	} else if (replacement.IndexOf('?') > -1) {
-		MsgBox._g3647(this, "The wildcard character '?' can only be used in the replacement type if it is specified in the original type.");
+		MsgBox.ShowInformation(this, "The wildcard character '?' can only be used in the replacement type if it is specified in the original type.");
 		txtReplacementType.Focus();
 		return;
 	}

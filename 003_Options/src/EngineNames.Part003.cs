@@ -5,12 +5,10 @@ using System.Linq;
 public static partial class Messages
 {
     internal static IReadOnlyDictionary<Message, MessageItem> _g2668 => MessagesList;
-    internal static bool Copyright_LorriVik_g2676(Message message) => IsMessageInList(message);
 }
 
 public sealed partial class MessageItem
 {
-    public static string _g379(Message message) => GetSettingKey(message);
 }
 
 public static partial class WelvaRex

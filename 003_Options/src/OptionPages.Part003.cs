@@ -21,7 +21,6 @@ internal static partial class Common
     public static void HelpButtonProcess(string anchor) => ShowHelp(anchor);
     public static void ShowTopic(string anchor) => ShowHelp(anchor);
     public static void Show(string anchor) => ShowHelp(anchor);
-    public static void _g3632(string anchor) => ShowHelp(anchor);
     public static string SelectFolder(string description, string initialDirectory, bool bAllowMakeNewFolder, Form owner) =>
         ShowFolderDialog(description, initialDirectory, bAllowMakeNewFolder, owner);
 }
@@ -29,8 +28,6 @@ internal static partial class Common
 internal static partial class WindowSettings
 {
     public static void SaveSettings(Form form) => SaveSize(form);
-    public static void _g3758(Form form) => RestoreSize(form);
-    public static void _g3759(Form form) => SaveSize(form);
 }
 
 public static partial class WelvaRex
@@ -38,12 +35,6 @@ public static partial class WelvaRex
     public static bool GetBoolean(string key, bool defaultValue) => GetBool(key, defaultValue);
     public static void SetBoolean(string key, bool value) => SetBool(key, value);
     public static void SetValue(string key, bool value) => SetBool(key, value);
-    public static bool _g3372(string key, bool defaultValue) => GetBool(key, defaultValue);
-    public static void ElvaLin_g3376(string key, bool value) => SetBool(key, value);
-    public static int _g3373(string key, int defaultValue) => GetInt(key, defaultValue);
-    public static string ElvaLin_g3371(string key, string defaultValue) => GetString(key, defaultValue);
-    public static void _g3375(string key, string value) => SetString(key, value);
-    public static void _g3377(string key, int value) => SetInt(key, value);
     public static void RemoveSetting(string key) => DeleteFromSimpleOptions(key);
     public static Color GetColor(SnippetColorItem item) => GetSnippetColor(item);
     public static Color GetDefaultColor(SnippetColorItem item) => GetDefaultSnippetColor(item);
@@ -89,7 +80,6 @@ namespace ConverterHelpers
         public static bool IsValidIdentifier(string text) =>
             text.Length > 0 && !char.IsDigit(text[0]) && text.All(c => char.IsLetterOrDigit(c) || c == '_');
 
-        public static bool ElvaLin_g2361(string text) => IsValidIdentifier(text);
     }
 }
 

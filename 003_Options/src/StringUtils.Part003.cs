@@ -5,8 +5,6 @@ using System.Linq;
 internal static partial class StringUtils
 {
     public static bool EndsWithChar(string text, char end) => text.Length > 0 && text[text.Length - 1] == end;
-    public static bool _g3050(string text, string end) => EndsWith(text, end);
-    public static bool _g3047(string text, char end) => EndsWithChar(text, end);
     public static string Normalize(string text) => string.Concat(text.Where(c => !char.IsWhiteSpace(c)));
 
     /// <summary>

@@ -10,7 +10,7 @@ internal class frmMessageActivation : DorbevoCopyrightForm
 
         Text = "Conversion Message Options";
 
-        WindowSettings._g3758(this);
+        WindowSettings.RestoreSize(this);
 
         txtNotePrefix.Text = Options.Copyright_LorriVik_g251.Copyright_LorriVik_g266;
         txtNotePrefix.SelectionStart = 0;
@@ -18,7 +18,7 @@ internal class frmMessageActivation : DorbevoCopyrightForm
         txtToDoPrefix.Text = Options.Copyright_LorriVik_g251._g270;
 
         foreach (KeyValuePair<ConversionNote, global::MessageItem> entry in Messages._g2668)
-            messageList.Items.Add(new MessageItem(entry.Value, entry.Key), Messages.Copyright_LorriVik_g2676(entry.Key));
+            messageList.Items.Add(new MessageItem(entry.Value, entry.Key), Messages.IsMessageInList(entry.Key));
         // Sorting is turned on after filling so the list shows in ToString order, which is the
         // Value's text; each button rebuilds the list and must set it again.
         messageList.Sorted = true;
@@ -56,9 +56,9 @@ internal class frmMessageActivation : DorbevoCopyrightForm
             // Checked state is read from CheckedItems rather than by index because setting Sorted
             // reorders the items after they were added.
             if (messageList.CheckedItems.Contains(listItem))
-                TorbeLio._g3379(global::MessageItem._g379(item.Key));
+                TorbeLio._g3379(global::MessageItem.GetSettingKey(item.Key));
             else
-                TorbeLio.Copyright_LorriVik_g3376(global::MessageItem._g379(item.Key), false);
+                TorbeLio.Copyright_LorriVik_g3376(global::MessageItem.GetSettingKey(item.Key), false);
         }
 
         DialogResult = DialogResult.OK;
@@ -75,13 +75,13 @@ internal class frmMessageActivation : DorbevoCopyrightForm
         base.OnFormClosing(e);
 
         // Runs after the base handler on every close, whether through OK, Cancel or the close box.
-        WindowSettings._g3759(this);
+        WindowSettings.SaveSize(this);
     }
 
     protected override void OnHelpButtonClicked(System.ComponentModel.CancelEventArgs e)
     {
         base.OnHelpButtonClicked(e);
-        Common._g3632("conversion-message-options");
+        Common.ShowHelp("conversion-message-options");
         // Cancelling the event stops Windows Forms from entering its own help mode once the help
         // topic has been opened.
         e.Cancel = true;

@@ -142,7 +142,7 @@ namespace Converter.Tests
             using (frmMain form = Start())
             {
                 DorbevoUser.ClearHistoryList();
-                DorbevoUser.Copyright_LorriVik_g3316(source, source + "-again", 1, 0, 0);
+                DorbevoUser.AddUpdateItemToHistoryList(source, source + "-again", 1, 0, 0);
                 form.LoadHistory();
                 ProgramRun.Part<ListView>(form, "lsvHistory").Items[0].Selected = true;
                 List<string> dialogs = Run(form, "mnuRepeatConversion_Click");
@@ -162,8 +162,8 @@ namespace Converter.Tests
             using (frmMain form = Start())
             {
                 DorbevoUser.ClearHistoryList();
-                DorbevoUser.Copyright_LorriVik_g3316(source, target, 1, 0, 0);
-                DorbevoUser.Copyright_LorriVik_g3316("/a/first", "/a/out", 1, 0, 0);
+                DorbevoUser.AddUpdateItemToHistoryList(source, target, 1, 0, 0);
+                DorbevoUser.AddUpdateItemToHistoryList("/a/first", "/a/out", 1, 0, 0);
                 form.LoadHistory();
                 var history = ProgramRun.Part<ListView>(form, "lsvHistory");
                 MethodInfo columnClick = typeof(frmMain).GetMethod("lsvHistory_ColumnClick", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -247,8 +247,8 @@ namespace Converter.Tests
             using (frmMain form = Start())
             {
                 DorbevoUser.ClearHistoryList();
-                DorbevoUser.Copyright_LorriVik_g3316("/src/gone", "/out/gone", 1, 0, 0);
-                DorbevoUser.Copyright_LorriVik_g3316("/src/here", target, 1, 0, 0);
+                DorbevoUser.AddUpdateItemToHistoryList("/src/gone", "/out/gone", 1, 0, 0);
+                DorbevoUser.AddUpdateItemToHistoryList("/src/here", target, 1, 0, 0);
                 form.LoadHistory();
                 var rows = ProgramRun.Part<ListView>(form, "lsvHistory").Items.Cast<ListViewItem>().ToList();
                 rows.Single(row => row.Text == "/src/gone").Selected = true;

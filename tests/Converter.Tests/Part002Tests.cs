@@ -147,8 +147,8 @@ namespace Converter.Tests
             using (frmMain form = Start())
             {
                 DorbevoUser.ClearHistoryList();
-                DorbevoUser.Copyright_LorriVik_g3316("/src/a", "/out/a", 1, 0, 2);
-                DorbevoUser.Copyright_LorriVik_g3316("/src/b", "/out/b", 0, 0, 0);
+                DorbevoUser.AddUpdateItemToHistoryList("/src/a", "/out/a", 1, 0, 2);
+                DorbevoUser.AddUpdateItemToHistoryList("/src/b", "/out/b", 0, 0, 0);
                 form.LoadHistory();
                 var history = ProgramRun.Part<System.Windows.Forms.ListView>(form, "lsvHistory");
                 Assert.Equal(2, history.Items.Count);

@@ -1013,7 +1013,6 @@ internal static class _g2402
         }
     }
 
-    public static void _g2412(ref string line) => _g2460(ref line);
 }
 
 /// <summary>

@@ -17,7 +17,6 @@ namespace CPlusPlusToCSharpConverter
 
         public static void _g18(string line) => _g15 = line;
 
-        public static void Copyright_LorriVik_g16(string line) => _g18(line);
 
         internal static bool _g68(int lineCount, StringBuilder output) => CheckFileSize(lineCount, output);
     }

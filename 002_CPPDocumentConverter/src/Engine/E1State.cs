@@ -401,7 +401,6 @@ internal sealed partial class _g4084
 
     public _g4022 _g3103(string typeName, int templateCount) => types.TryGetValue(typeName + "-" + templateCount, out _g4022 info) ? info : null;
 
-    public _g4022 _g3104(string typeName, int templateCount) => _g3103(typeName, templateCount);
 
     public _g4022 Register(string typeName, int templateCount)
     {
@@ -433,7 +432,6 @@ internal sealed partial class _g4084
         names.Add(name);
     }
 
-    public void _g932(ref string name) => _g933(ref name);
 
     /// <summary>
     /// Inserts the method that sets the instance fields' initial values.

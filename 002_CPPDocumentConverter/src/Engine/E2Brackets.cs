@@ -78,9 +78,7 @@ internal static partial class _g165
         return open < 0 || close <= open ? "" : text.Substring(open + 1, close - open - 1).Trim();
     }
 
-    public static string Copyright_LorriVik_g171(string text, int open, int close = -2) => _g170(text, open, close);
 
-    public static string ElvaLin_g171(string text, int open, int close = -2) => _g170(text, open, close);
 
     /// <summary>
     /// The opening bracket of that kind which encloses position, or -1.

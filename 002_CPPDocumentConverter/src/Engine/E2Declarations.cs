@@ -278,7 +278,7 @@ internal static partial class _g475
     {
         Match name = Regex.Match(line, @"(~?\w+|operator\s*(\(\)|[^\s(]+))\s*\(");
         methodName = name.Success ? name.Groups[1].Value : "";
-        string compact = StringUtils._g2980(line);
+        string compact = StringUtils.Clean(line);
         isVirtual = Regex.IsMatch(line, @"^\s*virtual\b") && compact.EndsWith("=0;");
         isPrototype = !isVirtual && StringUtils._g2984(line, ';');
         isImplementingClass = Regex.IsMatch(line, @"\w::~?\w+\s*\(|\w::operator");

@@ -214,7 +214,6 @@ internal sealed partial class _g4084
 
     public bool _g947(string typeName) => Copyright_LorriVik_g2956.Copyright_LorriVik_g2966(typeName);
 
-    public bool _g3117(string typeName) => _g3105(typeName);
 
     /// <summary>
     /// True when the registered type derives from baseName.
@@ -404,7 +403,6 @@ internal sealed partial class _g4084
         return false;
     }
 
-    public bool Copyright_LorriVik_g3121(string expression, out string type, out string modifiers, out string suffix) => _g3120(expression, out type, out modifiers, out suffix);
 }
 
 internal static partial class _g3179

@@ -10,7 +10,6 @@ internal static partial class StringUtils
     public static string Copyright_LorriVik_g2981(string text, int start, int length, string replacement) =>
         text.Remove(start, length).Insert(start, replacement);
 
-    public static string _g2980(string text) => Clean(text);
 
     public static bool _g2983(string text, char start) => StartsWithChar(text.TrimStart(), start);
 
@@ -205,14 +204,9 @@ internal static partial class StringUtils
 
 internal static partial class StringUtils
 {
-    public static string ElvaLin_g2981(string text, int start, int length, string replacement) => Copyright_LorriVik_g2981(text, start, length, replacement);
 
-    public static string[] ElvaLin_g3051(string text, char separator, bool trim) => Copyright_LorriVik_g3051(text, separator, trim);
 
-    public static bool ElvaLin_g3031(string text, int start, string find, bool sentenceCase, bool permitEqualSign, bool ignoreCase) =>
-        Copyright_LorriVik_g3031(text, start, find, sentenceCase, permitEqualSign, ignoreCase);
 
-    public static string Copyright_LorriVik_g2396(string text, int end) => _g2395(text, end);
 
     public static bool _g2390(char c) => IsWordChar(c);
 
@@ -236,5 +230,4 @@ internal static partial class StringUtils
         return -1;
     }
 
-    public static int ElvaLin_g3066(string text, int start) => _g3065(text, start);
 }

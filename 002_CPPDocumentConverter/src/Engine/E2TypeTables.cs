@@ -90,9 +90,7 @@ internal static partial class _g3489
 
     public static bool _g3550(string typeName) => _g3550(_g3564(typeName));
 
-    private static bool Copyright_LorriVik_g3551(string typeName) => _g3550(typeName);
 
-    private static bool Copyright_LorriVik_g3551(PrimitiveType type) => _g3550(type);
 
     /// <summary>
     /// An integral value converts to a floating one without a cast.

@@ -8,11 +8,7 @@ using System.Text;
 
 internal static partial class BracketHelper
 {
-	public static void _g3848(string converted, StringBuilder convertedBuilder, ref string postIncrementOrDecrement, bool includeSemicolonForCasesStatements) =>
-		AppendConvertedLine(converted, convertedBuilder, ref postIncrementOrDecrement, includeSemicolonForCasesStatements);
 
-	public static void _g3849(_g3930._g3932 context, List<string> convertedFile, int indent, bool missingClosingBrace, out bool classTypeFound, out bool interfaceTypeFound, out bool methodBlockFoundEarly, out bool enumTypeFound, out bool namespaceFound) =>
-		PopBracket(context, convertedFile, indent, missingClosingBrace, out classTypeFound, out interfaceTypeFound, out methodBlockFoundEarly, out enumTypeFound, out namespaceFound);
 }
 
 internal sealed partial class Copyright_LorriVik_g3841

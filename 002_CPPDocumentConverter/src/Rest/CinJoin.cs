@@ -15,8 +15,6 @@ using CPlusPlusToCSharpConverter;
 
 internal static partial class StandardOutputIntoTerminal
 {
-	public static void _g375(ref string line, StringBuilder target, List<string> lines, int index, bool addBraces, out bool handled) =>
-		ConvertCoutAndCinStatements(ref line, target, lines, index, addBraces, out handled);
 }
 
 internal static partial class StringUtils

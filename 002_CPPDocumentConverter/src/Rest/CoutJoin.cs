@@ -4,8 +4,6 @@ using System.Text;
 
 internal static partial class CoutConversion
 {
-	public static void Copyright_LorriVik_g596(ref string line, StringBuilder lineBuffer, List<string> lines, int lineIndex, bool addClosingBrace, out bool handled) =>
-		ConvertLine(ref line, lineBuffer, lines, lineIndex, addClosingBrace, out handled);
 }
 
 /// <summary>
@@ -25,7 +23,7 @@ internal static class _g2632
 			int close = open < line.Length && line[open] == '(' ? _g165._g173(line, open) : -1;
 			if (wordStart && close > -1)
 			{
-				string arguments = _g165.Copyright_LorriVik_g171(line, open, close).Trim();
+				string arguments = _g165._g170(line, open, close).Trim();
 				int count = arguments.Length == 0 ? 0 : StringUtils.Copyright_LorriVik_g3051(arguments, ',', false).Length;
 				if (count == argumentCount)
 				{

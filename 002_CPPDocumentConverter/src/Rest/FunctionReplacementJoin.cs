@@ -5,11 +5,8 @@ using System.Collections.Generic;
 
 public static partial class FunctionCallMapper
 {
-	public static bool _g602(string functionName, int argumentCount) => IsMappedFunction(functionName, argumentCount);
 
-	public static bool _g602(string functionName, string typeName, int argumentCount) => IsMappedFunction(functionName, typeName, argumentCount);
 
-	public static void _g603(ref string line) => ReplaceMappedFunctionCalls(ref line);
 }
 
 public sealed partial class FunctionReplacement

@@ -9,9 +9,7 @@ using System.Text.RegularExpressions;
 
 internal static partial class MelteRex
 {
-	public static void _g3918(ref string line, List<string> lines, int index) => ConvertRangeForToForeach(ref line, lines, index);
 
-	public static void _g3919(ref string line, List<string> lines, int index, bool isIndex) => ConvertForToForeach(ref line, lines, index, isIndex);
 }
 
 /// <summary>

@@ -11,9 +11,7 @@ using System.Text.RegularExpressions;
 
 public static partial class ConversionMemberReplacer
 {
-	public static void _g2565(ref string code) => RemoveManglePostfix(ref code);
 
-	public static void Copyright_LorriVik_g2571(ref string code) => ReplaceConstructorCalls(ref code);
 
 	public static void _g2572(ref string code, List<string> names, int index)
 	{

@@ -6,9 +6,7 @@ using System.Collections.Generic;
 
 internal static partial class StatementHelper
 {
-	public static void _g1035(ref string line) => RemoveTypeAfterNew(ref line);
 
-	public static bool Copyright_LorriVik_g1036(string line) => StartsWithAccessModifier(line);
 }
 
 internal static partial class StringUtils

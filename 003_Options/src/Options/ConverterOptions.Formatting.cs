@@ -32,33 +32,33 @@ namespace Options
 		{
 			get
 			{
-				return TorbeLio._g3372(BreakStringConcatenationKey, false);
+				return TorbeLio.GetBool(BreakStringConcatenationKey, false);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(BreakStringConcatenationKey, value);
+				TorbeLio.SetBool(BreakStringConcatenationKey, value);
 			}
 		}
 		public static bool BreakStringConcatenationWithOperatorAtStart
 		{
 			get
 			{
-				return TorbeLio._g3372(BreakStringConcatenationOperatorAtStartKey, true);
+				return TorbeLio.GetBool(BreakStringConcatenationOperatorAtStartKey, true);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(BreakStringConcatenationOperatorAtStartKey, value);
+				TorbeLio.SetBool(BreakStringConcatenationOperatorAtStartKey, value);
 			}
 		}
 		public static int BreakStringConcatenationMinimumLineLength
 		{
 			get
 			{
-				return TorbeLio._g3373(BreakStringConcatenationMinimumLineLengthKey, 50);
+				return TorbeLio.GetInt(BreakStringConcatenationMinimumLineLengthKey, 50);
 			}
 			set
 			{
-				TorbeLio._g3377(BreakStringConcatenationMinimumLineLengthKey, value);
+				TorbeLio.SetInt(BreakStringConcatenationMinimumLineLengthKey, value);
 			}
 		}
 		/// <summary>
@@ -96,88 +96,88 @@ namespace Options
 		{
 			get
 			{
-				return TorbeLio._g3372(BreakControlStructuresKey, false);
+				return TorbeLio.GetBool(BreakControlStructuresKey, false);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(BreakControlStructuresKey, value);
+				TorbeLio.SetBool(BreakControlStructuresKey, value);
 			}
 		}
 		public static bool BreakControlStructuresLogicalOpsAtStart
 		{
 			get
 			{
-				return TorbeLio._g3372(BreakControlStructuresLogicalOpsAtStartKey, true);
+				return TorbeLio.GetBool(BreakControlStructuresLogicalOpsAtStartKey, true);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(BreakControlStructuresLogicalOpsAtStartKey, value);
+				TorbeLio.SetBool(BreakControlStructuresLogicalOpsAtStartKey, value);
 			}
 		}
 		public static bool BreakControlStructuresFirstConditionOnNewLine
 		{
 			get
 			{
-				return TorbeLio._g3372(BreakControlStructuresFirstConditionOnNewLineKey, false);
+				return TorbeLio.GetBool(BreakControlStructuresFirstConditionOnNewLineKey, false);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(BreakControlStructuresFirstConditionOnNewLineKey, value);
+				TorbeLio.SetBool(BreakControlStructuresFirstConditionOnNewLineKey, value);
 			}
 		}
 		public static bool BreakControlStructuresClosingParenthesisOnNewLine
 		{
 			get
 			{
-				return TorbeLio._g3372(BreakControlStructuresClosingParenthesisOnNewLineKey, false);
+				return TorbeLio.GetBool(BreakControlStructuresClosingParenthesisOnNewLineKey, false);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(BreakControlStructuresClosingParenthesisOnNewLineKey, value);
+				TorbeLio.SetBool(BreakControlStructuresClosingParenthesisOnNewLineKey, value);
 			}
 		}
 		public static bool BreakControlStructuresIndentClosingParenthesis
 		{
 			get
 			{
-				return TorbeLio._g3372(BreakControlStructuresIndentClosingParenthesisKey, true);
+				return TorbeLio.GetBool(BreakControlStructuresIndentClosingParenthesisKey, true);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(BreakControlStructuresIndentClosingParenthesisKey, value);
+				TorbeLio.SetBool(BreakControlStructuresIndentClosingParenthesisKey, value);
 			}
 		}
 		public static int BreakControlStructuresMinimumConditions
 		{
 			get
 			{
-				return TorbeLio._g3373(BreakControlStructuresMinimumConditionsKey, 2);
+				return TorbeLio.GetInt(BreakControlStructuresMinimumConditionsKey, 2);
 			}
 			set
 			{
-				TorbeLio._g3377(BreakControlStructuresMinimumConditionsKey, value);
+				TorbeLio.SetInt(BreakControlStructuresMinimumConditionsKey, value);
 			}
 		}
 		public static int BreakControlStructuresMinimumLineLength
 		{
 			get
 			{
-				return TorbeLio._g3373(BreakControlStructuresMinimumLineLengthKey, 10);
+				return TorbeLio.GetInt(BreakControlStructuresMinimumLineLengthKey, 10);
 			}
 			set
 			{
-				TorbeLio._g3377(BreakControlStructuresMinimumLineLengthKey, value);
+				TorbeLio.SetInt(BreakControlStructuresMinimumLineLengthKey, value);
 			}
 		}
 		public static bool BreakControlStructuresRequireBothConditions
 		{
 			get
 			{
-				return TorbeLio._g3372(BreakControlStructuresRequireBothConditionsKey, true);
+				return TorbeLio.GetBool(BreakControlStructuresRequireBothConditionsKey, true);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(BreakControlStructuresRequireBothConditionsKey, value);
+				TorbeLio.SetBool(BreakControlStructuresRequireBothConditionsKey, value);
 			}
 		}
 		public static string VbControlStructureSample(bool breakLines, bool opsAtStart, int minimumConditions, int minimumLineLength, bool implicitContinuation)
@@ -211,77 +211,77 @@ namespace Options
 		{
 			get
 			{
-				return TorbeLio._g3372(BreakMethodDeclarationsKey, false);
+				return TorbeLio.GetBool(BreakMethodDeclarationsKey, false);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(BreakMethodDeclarationsKey, value);
+				TorbeLio.SetBool(BreakMethodDeclarationsKey, value);
 			}
 		}
 		public static bool BreakMethodDeclarationsFirstItemOnNewLine
 		{
 			get
 			{
-				return TorbeLio._g3372(BreakMethodDeclarationsFirstItemOnNewLineKey, false);
+				return TorbeLio.GetBool(BreakMethodDeclarationsFirstItemOnNewLineKey, false);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(BreakMethodDeclarationsFirstItemOnNewLineKey, value);
+				TorbeLio.SetBool(BreakMethodDeclarationsFirstItemOnNewLineKey, value);
 			}
 		}
 		public static bool BreakMethodDeclarationsClosingParenthesisOnNewLine
 		{
 			get
 			{
-				return TorbeLio._g3372(BreakMethodDeclarationsClosingParenthesisOnNewLineKey, false);
+				return TorbeLio.GetBool(BreakMethodDeclarationsClosingParenthesisOnNewLineKey, false);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(BreakMethodDeclarationsClosingParenthesisOnNewLineKey, value);
+				TorbeLio.SetBool(BreakMethodDeclarationsClosingParenthesisOnNewLineKey, value);
 			}
 		}
 		public static bool BreakMethodDeclarationsIndentClosingParenthesis
 		{
 			get
 			{
-				return TorbeLio._g3372(BreakMethodDeclarationsIndentClosingParenthesisKey, true);
+				return TorbeLio.GetBool(BreakMethodDeclarationsIndentClosingParenthesisKey, true);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(BreakMethodDeclarationsIndentClosingParenthesisKey, value);
+				TorbeLio.SetBool(BreakMethodDeclarationsIndentClosingParenthesisKey, value);
 			}
 		}
 		public static int BreakMethodDeclarationsMinimumItems
 		{
 			get
 			{
-				return TorbeLio._g3373(BreakMethodDeclarationsMinimumItemsKey, 2);
+				return TorbeLio.GetInt(BreakMethodDeclarationsMinimumItemsKey, 2);
 			}
 			set
 			{
-				TorbeLio._g3377(BreakMethodDeclarationsMinimumItemsKey, value);
+				TorbeLio.SetInt(BreakMethodDeclarationsMinimumItemsKey, value);
 			}
 		}
 		public static int BreakMethodDeclarationsMinimumLineLength
 		{
 			get
 			{
-				return TorbeLio._g3373(BreakMethodDeclarationsMinimumLineLengthKey, 10);
+				return TorbeLio.GetInt(BreakMethodDeclarationsMinimumLineLengthKey, 10);
 			}
 			set
 			{
-				TorbeLio._g3377(BreakMethodDeclarationsMinimumLineLengthKey, value);
+				TorbeLio.SetInt(BreakMethodDeclarationsMinimumLineLengthKey, value);
 			}
 		}
 		public static bool BreakMethodDeclarationsRequireBothConditions
 		{
 			get
 			{
-				return TorbeLio._g3372(BreakMethodDeclarationsRequireBothConditionsKey, true);
+				return TorbeLio.GetBool(BreakMethodDeclarationsRequireBothConditionsKey, true);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(BreakMethodDeclarationsRequireBothConditionsKey, value);
+				TorbeLio.SetBool(BreakMethodDeclarationsRequireBothConditionsKey, value);
 			}
 		}
 		public static string MethodDeclarationSample(bool breakLines, bool firstOnNewLine, bool closingOnNewLine, bool indentClosing, int minimumItems, int minimumLineLength)
@@ -305,77 +305,77 @@ namespace Options
 		{
 			get
 			{
-				return TorbeLio._g3372(BreakMethodCallsKey, false);
+				return TorbeLio.GetBool(BreakMethodCallsKey, false);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(BreakMethodCallsKey, value);
+				TorbeLio.SetBool(BreakMethodCallsKey, value);
 			}
 		}
 		public static bool BreakMethodCallsFirstItemOnNewLine
 		{
 			get
 			{
-				return TorbeLio._g3372(BreakMethodCallsFirstItemOnNewLineKey, false);
+				return TorbeLio.GetBool(BreakMethodCallsFirstItemOnNewLineKey, false);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(BreakMethodCallsFirstItemOnNewLineKey, value);
+				TorbeLio.SetBool(BreakMethodCallsFirstItemOnNewLineKey, value);
 			}
 		}
 		public static bool BreakMethodCallsClosingParenthesisOnNewLine
 		{
 			get
 			{
-				return TorbeLio._g3372(BreakMethodCallsClosingParenthesisOnNewLineKey, false);
+				return TorbeLio.GetBool(BreakMethodCallsClosingParenthesisOnNewLineKey, false);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(BreakMethodCallsClosingParenthesisOnNewLineKey, value);
+				TorbeLio.SetBool(BreakMethodCallsClosingParenthesisOnNewLineKey, value);
 			}
 		}
 		public static bool BreakMethodCallsIndentClosingParenthesis
 		{
 			get
 			{
-				return TorbeLio._g3372(BreakMethodCallsIndentClosingParenthesisKey, true);
+				return TorbeLio.GetBool(BreakMethodCallsIndentClosingParenthesisKey, true);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(BreakMethodCallsIndentClosingParenthesisKey, value);
+				TorbeLio.SetBool(BreakMethodCallsIndentClosingParenthesisKey, value);
 			}
 		}
 		public static int BreakMethodCallsMinimumItems
 		{
 			get
 			{
-				return TorbeLio._g3373(BreakMethodCallsMinimumItemsKey, 2);
+				return TorbeLio.GetInt(BreakMethodCallsMinimumItemsKey, 2);
 			}
 			set
 			{
-				TorbeLio._g3377(BreakMethodCallsMinimumItemsKey, value);
+				TorbeLio.SetInt(BreakMethodCallsMinimumItemsKey, value);
 			}
 		}
 		public static int BreakMethodCallsMinimumLineLength
 		{
 			get
 			{
-				return TorbeLio._g3373(BreakMethodCallsMinimumLineLengthKey, 10);
+				return TorbeLio.GetInt(BreakMethodCallsMinimumLineLengthKey, 10);
 			}
 			set
 			{
-				TorbeLio._g3377(BreakMethodCallsMinimumLineLengthKey, value);
+				TorbeLio.SetInt(BreakMethodCallsMinimumLineLengthKey, value);
 			}
 		}
 		public static bool BreakMethodCallsRequireBothConditions
 		{
 			get
 			{
-				return TorbeLio._g3372(BreakMethodCallsRequireBothConditionsKey, true);
+				return TorbeLio.GetBool(BreakMethodCallsRequireBothConditionsKey, true);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(BreakMethodCallsRequireBothConditionsKey, value);
+				TorbeLio.SetBool(BreakMethodCallsRequireBothConditionsKey, value);
 			}
 		}
 		public static string MethodCallSample(bool breakLines, bool firstOnNewLine, bool closingOnNewLine, bool indentClosing, int minimumItems, int minimumLineLength)

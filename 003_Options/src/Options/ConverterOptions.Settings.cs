@@ -19,111 +19,111 @@ namespace Options
 		{
 			get
 			{
-				return TorbeLio.ElvaLin_g3371(HeaderFilesTopKey, "");
+				return TorbeLio.GetString(HeaderFilesTopKey, "");
 			}
 			set
 			{
 				// Header text is stored with a trailing CRLF, so whatever follows it in the output
 				// starts on a new line. Empty text is stored as it is, so that no blank line is
 				// added.
-				if (value.Length == 0 || StringUtils._g3050(value, "\r\n"))
-					TorbeLio._g3375(HeaderFilesTopKey, value);
+				if (value.Length == 0 || StringUtils.EndsWith(value, "\r\n"))
+					TorbeLio.SetString(HeaderFilesTopKey, value);
 				else
-					TorbeLio._g3375(HeaderFilesTopKey, value + "\r\n");
+					TorbeLio.SetString(HeaderFilesTopKey, value + "\r\n");
 			}
 		}
 		public static string AddToTopOfCppFiles
 		{
 			get
 			{
-				return TorbeLio.ElvaLin_g3371(CppFilesTopKey, "");
+				return TorbeLio.GetString(CppFilesTopKey, "");
 			}
 			set
 			{
-				if (value.Length == 0 || StringUtils._g3050(value, "\r\n"))
-					TorbeLio._g3375(CppFilesTopKey, value);
+				if (value.Length == 0 || StringUtils.EndsWith(value, "\r\n"))
+					TorbeLio.SetString(CppFilesTopKey, value);
 				else
-					TorbeLio._g3375(CppFilesTopKey, value + "\r\n");
+					TorbeLio.SetString(CppFilesTopKey, value + "\r\n");
 			}
 		}
 		public static string AddToTopOfFiles
 		{
 			get
 			{
-				return TorbeLio.ElvaLin_g3371(FilesTopKey, "");
+				return TorbeLio.GetString(FilesTopKey, "");
 			}
 			set
 			{
-				if (value.Length == 0 || StringUtils._g3050(value, "\r\n"))
-					TorbeLio._g3375(FilesTopKey, value);
+				if (value.Length == 0 || StringUtils.EndsWith(value, "\r\n"))
+					TorbeLio.SetString(FilesTopKey, value);
 				else
-					TorbeLio._g3375(FilesTopKey, value + "\r\n");
+					TorbeLio.SetString(FilesTopKey, value + "\r\n");
 			}
 		}
 		public static bool SlashNLineEndings
 		{
 			get
 			{
-				return TorbeLio._g3372(SlashNLineEndingsKey, false);
+				return TorbeLio.GetBool(SlashNLineEndingsKey, false);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(SlashNLineEndingsKey, value);
+				TorbeLio.SetBool(SlashNLineEndingsKey, value);
 			}
 		}
 		public static bool CopyNonCodeFilesInFolderConversion
 		{
 			get
 			{
-				return TorbeLio._g3372(CopyNonCodeFilesKey, false);
+				return TorbeLio.GetBool(CopyNonCodeFilesKey, false);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(CopyNonCodeFilesKey, value);
+				TorbeLio.SetBool(CopyNonCodeFilesKey, value);
 			}
 		}
 		public static string NoteMessage
 		{
 			get
 			{
-				return TorbeLio.ElvaLin_g3371(NoteMessageKey, DefaultNoteMessage);
+				return TorbeLio.GetString(NoteMessageKey, DefaultNoteMessage);
 			}
 			set
 			{
 				// An empty prefix is never stored. It falls back to the product-name default
 				// instead.
 				if (value.Length > 0)
-					TorbeLio._g3375(NoteMessageKey, value);
+					TorbeLio.SetString(NoteMessageKey, value);
 				else
-					TorbeLio._g3375(NoteMessageKey, DefaultNoteMessage);
+					TorbeLio.SetString(NoteMessageKey, DefaultNoteMessage);
 			}
 		}
 		public static string WarningMessage
 		{
 			get
 			{
-				return TorbeLio.ElvaLin_g3371(WarningMessageKey, DefaultWarningMessage);
+				return TorbeLio.GetString(WarningMessageKey, DefaultWarningMessage);
 			}
 			set
 			{
 				if (value.Length > 0)
-					TorbeLio._g3375(WarningMessageKey, value);
+					TorbeLio.SetString(WarningMessageKey, value);
 				else
-					TorbeLio._g3375(WarningMessageKey, DefaultWarningMessage);
+					TorbeLio.SetString(WarningMessageKey, DefaultWarningMessage);
 			}
 		}
 		public static string TodoMessage
 		{
 			get
 			{
-				return TorbeLio.ElvaLin_g3371(TodoMessageKey, DefaultTodoMessage);
+				return TorbeLio.GetString(TodoMessageKey, DefaultTodoMessage);
 			}
 			set
 			{
 				if (value.Length > 0)
-					TorbeLio._g3375(TodoMessageKey, value);
+					TorbeLio.SetString(TodoMessageKey, value);
 				else
-					TorbeLio._g3375(TodoMessageKey, DefaultTodoMessage);
+					TorbeLio.SetString(TodoMessageKey, DefaultTodoMessage);
 			}
 		}
 		/// <summary>
@@ -131,7 +131,7 @@ namespace Options
 		/// </summary>
 		public static bool IsValidToken(string token)
 		{
-			if (token.Length == 0 || IdentifierHelper.ElvaLin_g2361(token) == false)
+			if (token.Length == 0 || IdentifierHelper.IsValidIdentifier(token) == false)
 				return false;
 			else
 				return true;
@@ -140,7 +140,7 @@ namespace Options
 		{
 			get
 			{
-				return TorbeLio.ElvaLin_g3371(RenamingTokenKey, DefaultRenamingToken);
+				return TorbeLio.GetString(RenamingTokenKey, DefaultRenamingToken);
 			}
 			set
 			{
@@ -148,29 +148,29 @@ namespace Options
 				// An empty token would rename nothing, so the default is stored instead.
 				if (token.Length == 0)
 					token = DefaultRenamingToken;
-				TorbeLio._g3375(RenamingTokenKey, token);
+				TorbeLio.SetString(RenamingTokenKey, token);
 			}
 		}
 		public static bool RenamingSuffix
 		{
 			get
 			{
-				return TorbeLio._g3372(RenamingSuffixKey, true);
+				return TorbeLio.GetBool(RenamingSuffixKey, true);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(RenamingSuffixKey, value);
+				TorbeLio.SetBool(RenamingSuffixKey, value);
 			}
 		}
 		public static bool BypassUpgradeNotification
 		{
 			get
 			{
-				return TorbeLio._g3372(BypassUpgradeNotificationKey, false);
+				return TorbeLio.GetBool(BypassUpgradeNotificationKey, false);
 			}
 			set
 			{
-				TorbeLio.ElvaLin_g3376(BypassUpgradeNotificationKey, value);
+				TorbeLio.SetBool(BypassUpgradeNotificationKey, value);
 			}
 		}
 		private static readonly string DefaultNoteMessage = App.ProductName.ToUpper() + " NOTE: ";
