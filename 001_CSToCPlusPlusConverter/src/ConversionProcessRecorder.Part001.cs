@@ -3,14 +3,6 @@
 using System.IO;
 using System.Text;
 
-public static partial class DorbevoUser
-{
-}
-
-internal static partial class StringUtils
-{
-}
-
 internal static partial class _g127
 {
     public const string _g323 = _g128;
@@ -21,10 +13,3 @@ internal static partial class Utils
     public static void _g1883(string path, string text, Encoding encoding) => File.AppendAllText(path, text, encoding);
 }
 
-namespace CPlusPlusToCSharpConverter
-{
-    public static partial class App
-    {
-        public static string _g94 => DataFolder;
-    }
-}

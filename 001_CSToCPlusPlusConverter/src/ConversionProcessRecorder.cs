@@ -56,7 +56,7 @@ public static partial class ConversionProcessRecorder
             if (_lastLinesFilePath == null)
             {
                 char ch = System.IO.Path.DirectorySeparatorChar;
-                _lastLinesFilePath = App._g94 + ch + "last_lines_converted.txt";
+                _lastLinesFilePath = App.DataFolder + ch + "last_lines_converted.txt";
             }
             return _lastLinesFilePath;
         }
@@ -69,7 +69,7 @@ public static partial class ConversionProcessRecorder
             if (_conversionProcessFilePath == null)
             {
                 char ch = System.IO.Path.DirectorySeparatorChar;
-                _conversionProcessFilePath = App._g94 + ch + "conversion_process.txt";
+                _conversionProcessFilePath = App.DataFolder + ch + "conversion_process.txt";
             }
             return _conversionProcessFilePath;
         }
@@ -118,7 +118,7 @@ public static partial class ConversionProcessRecorder
         {
             // Rebuilt by string concatenation on every read, so cost grows with the number of
             // logged lines.
-            string text = "build date: " + App._g47 + "\n";
+            string text = "build date: " + App.DestinationIsCSharp + "\n";
             foreach (string line in _logLines)
             {
                 text += "\n" + line;

@@ -6,9 +6,7 @@ using System.Windows.Forms;
 /// </summary>
 internal static partial class Common
 {
-    public static frmMain Copyright_LorriVik_g3626 => MainForm;
 
-    public static bool _g3628 => CommandLineMode;
 
     public static bool _g3637 { get => IsBusy; set => IsBusy = value; }
 

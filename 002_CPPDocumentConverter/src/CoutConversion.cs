@@ -47,15 +47,15 @@ internal static partial class CoutConversion {
 		line = StringUtils._g3049(line, "wcout", "cout", true, true);
 		line = StringUtils._g3049(line, "std::wcout", "cout", true, true);
 
-		if (App._g34) {
+		if (App.ConvertToCSharp) {
 			_g2632._g2643(ref line, "cout.put", "System.Console.Write", 1);
 			_g2632._g2643(ref line, "std::cout.put", "System.Console.Write", 1);
 		}
-		else if (App._g35) {
+		else if (App.ConvertToJava) {
 			_g2632._g2643(ref line, "cout.put", "System.out.print", 1);
 			_g2632._g2643(ref line, "std::cout.put", "System.out.print", 1);
 		}
-		else if (App.Copyright_LorriVik_g36) {
+		else if (App.ConvertToPython) {
 			if (_g607._g695(""))
 				line = StringUtils._g3049(line, "cout.put", "std::cout.put", true, true);
 
@@ -288,7 +288,7 @@ internal static partial class CoutConversion {
 			// stay part of their item.
 			while ((position = StringUtils._g3054(line, "<<", position + 1, false, true)) > -1) {
 				// The whole chain is abandoned as soon as this flag is set.
-				if (App._g73)
+				if (App.WantsToStop)
 					return false;
 
 				// setw applies to one operand only. When the loop reaches the << after setw,
@@ -309,7 +309,7 @@ internal static partial class CoutConversion {
 					// Skips past any "<<" nested in parentheses so the item reaches the next
 					// top-level insert, or the end of the line.
 					while ((nextPosition = StringUtils._g3054(line, "<<", nextPosition + 1, false, true)) > -1 && _g165._g184(line, nextPosition, BracketType.Round)) {
-						if (App._g73)
+						if (App.WantsToStop)
 							return false;
 					}
 

@@ -96,15 +96,6 @@ internal static partial class StringUtils
     public static int _g2992(string text, string find, int start = -1) => _g3058(text, find, start, true);
 }
 
-public static partial class WelvaRex
-{
-    /// <summary>
-    /// The standard headers that are not skipped, and the headers skipped beside them.
-    /// </summary>
-    internal static IReadOnlyList<string> _g3445 => SystemHeaders;
-    internal static IReadOnlyList<string> _g3449 => AddedSystemHeaders;
-}
-
 internal static partial class Tracer
 {
     public static void Trace(string step) => Write(step);

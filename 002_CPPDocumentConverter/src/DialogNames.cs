@@ -22,22 +22,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-internal partial class frmTypeReplacement
-{
-    public string _g2302 => OriginalType;
-    public string _g2303 => ReplacementType;
-}
-
-internal partial class frmMemberReplacement
-{
-    public MemberReplacement _g1699 => Replacement;
-}
-
 public sealed partial class MemberReplacement
 {
-    public string _g2537 => OriginalName;
-    public string _g2548 => MemberTypeName;
-    public int ElvaLin_g2541 => OriginalArgumentCount;
     public bool IncludeCommentedOutCall => IncludeCommentedOriginalStatement;
     public string ReplacementName => ReplacementMember;
     public string StaticMemberClass => StaticClass;
@@ -78,13 +64,6 @@ internal sealed partial class ListViewColumnResizer
 }
 
 // FontSettings' members numbered in the order it declares them.
-internal static partial class FontSettings
-{
-    public static Font ElvaLin_g3671 => DefaultCodeFont;
-    public static Font _g3672 => SnippetSourceFont;
-    public static Font _g3673 => SnippetTargetFont;
-}
-
 internal static partial class Settings
 {
     public static void ApplyWindowSettingsTo(Form form) => WindowSettings.RestoreSize(form);
@@ -152,8 +131,6 @@ namespace CPlusPlusToCSharpConverter
     public static partial class App
     {
         // The source and target languages by name, as the type replacement dialog names their generic formats.
-        internal static string _g102 => SourceLanguage;
-        internal static string _g103 => TargetLanguage;
         // Java has no properties: a static field that becomes an instance member has nothing to qualify it.
         internal static bool IsJavaConverter => DestinationIsJava;
         internal static bool HasPreviousRegistration => IsRenewingRegistration;
@@ -214,11 +191,6 @@ internal static class CtAppUpdater
 public static partial class SupportInfo
 {
     public static string lorriVik_OrderUrl => OrderUrl;
-}
-
-internal partial class frmItemName
-{
-    public string _g1337 => Item;
 }
 
 namespace ConverterHelpers

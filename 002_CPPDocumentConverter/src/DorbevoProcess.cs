@@ -333,7 +333,7 @@ public static partial class IncludeProcessing
 
     public static bool IsStandardIncludeException(string includeName)
     {
-        foreach (string pattern in WelvaRex._g3445)
+        foreach (string pattern in WelvaRex.SystemHeaders)
         {
             if (StringUtils._g2984(pattern, '*'))
             {
@@ -359,7 +359,7 @@ public static partial class IncludeProcessing
 
     private static bool IsCustomSkippedInclude(string includeName)
     {
-        foreach (string pattern in WelvaRex._g3449)
+        foreach (string pattern in WelvaRex.AddedSystemHeaders)
         {
             if (StringUtils._g2984(pattern, '*'))
             {
@@ -543,7 +543,7 @@ public static class TokenHelper
             return false;
         }
 
-        if (App._g50)
+        if (App.InvolvesCPlus)
         {
             // Replaced first so '@' right after "::" or "->" counts as being after '.', and so ':'
             // and '-' in qualifiers do not trip the InvalidChars check.
@@ -654,7 +654,7 @@ public static class TokenHelper
             if (!IsLetter(program[i]) && !char.IsDigit(program[i]) && program[i] != '_')
             {
                 // NOTE: unlike ParseBackToken, we check for those after ::, ->, or . since it must be a back token to all be one token
-                if (App._g50)
+                if (App.InvolvesCPlus)
                 {
                     if (i > 0 && program[i - 1] == ':' && program[i] == ':')
                     {
@@ -735,7 +735,7 @@ public static class TokenHelper
             {
                 return true;
             }
-            if (position > 1 && App._g50)
+            if (position > 1 && App.InvolvesCPlus)
             {
                 if (program[position - 2] == ':' && program[position - 1] == ':')
                 {
@@ -761,7 +761,7 @@ public static class TokenHelper
                 qualifierPosition = position - 1;
                 return true;
             }
-            if (position > 1 && App._g50)
+            if (position > 1 && App.InvolvesCPlus)
             {
                 if (program[position - 2] == ':' && program[position - 1] == ':')
                 {
@@ -873,7 +873,7 @@ public static class TokenHelper
 
                     // A ':' or '-' in the last character cannot start a two-character qualifier,
                     // so it ends the token at line 791.
-                    if (App._g50 && i < program.Length - 1)
+                    if (App.InvolvesCPlus && i < program.Length - 1)
                     {
                         if (program[i] == ':' && program[i + 1] == ':')
                         {

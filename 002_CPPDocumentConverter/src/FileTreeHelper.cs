@@ -35,13 +35,6 @@ internal static class CommonFormMethods
     public static void ResumeFormLayout(Form form) => form.ResumeLayout();
 }
 
-internal partial class frmCPPFileSelection
-{
-    public bool Copyright_LorriVik_g1346 => ContinueWithConversion;
-
-    public List<string> _g1347 => FilesIncluded;
-}
-
 internal static partial class MsgBox
 {
     public static void ShowError(Form owner, string message) => Show(owner, message, MessageBoxButtons.OK, MessageBoxIcon.Error);

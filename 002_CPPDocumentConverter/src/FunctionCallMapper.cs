@@ -7,7 +7,7 @@ public static partial class FunctionCallMapper {
 	/// </summary>
 	public static bool IsMappedFunction(string functionName, int argumentCount) {
 		foreach (FunctionReplacement entry in WelvaRex.FunctionCallMapper) {
-			if (entry._g874 == functionName && entry._g875 == "" && argumentCount >= entry.Copyright_LorriVik_g876 && argumentCount <= entry._g877)
+			if (entry.FunctionName == functionName && entry.Namespace == "" && argumentCount >= entry.MinArgs && argumentCount <= entry.MaxArgs)
 				return true;
 		}
 
@@ -16,7 +16,7 @@ public static partial class FunctionCallMapper {
 
 	public static bool IsMappedFunction(string functionName, string typeName, int argumentCount) {
 		foreach (FunctionReplacement entry in WelvaRex.FunctionCallMapper) {
-			if (entry._g874 == functionName && entry._g875 == typeName && argumentCount >= entry.Copyright_LorriVik_g876 && argumentCount <= entry._g877)
+			if (entry.FunctionName == functionName && entry.Namespace == typeName && argumentCount >= entry.MinArgs && argumentCount <= entry.MaxArgs)
 				return true;
 		}
 
@@ -30,8 +30,8 @@ public static partial class FunctionCallMapper {
 	public static void ReplaceMappedFunctionCalls(ref string line) {
 		foreach (FunctionReplacement entry in WelvaRex.FunctionCallMapper) {
 			int position = -1;
-			while ((position = StringUtils._g3054(line, entry._g874 + "(", position + 1, false, true)) > -1) {
-				if (App._g73)
+			while ((position = StringUtils._g3054(line, entry.FunctionName + "(", position + 1, false, true)) > -1) {
+				if (App.WantsToStop)
 					return;
 
 				int precedingIndex;
@@ -39,11 +39,11 @@ public static partial class FunctionCallMapper {
 				// The qualifier text is then removed so the rewrite starts where the qualifier
 				// began.
 				if (StringUtils._g2397(line, position, out precedingIndex)) {
-					if (entry._g875.Length == 0)
+					if (entry.Namespace.Length == 0)
 						continue;
 
 					string precedingType = _g3179._g3242(line, precedingIndex, OperatorPrecedence.None);
-					if (precedingType != entry._g875)
+					if (precedingType != entry.Namespace)
 						continue; // type must be the same
 
 					int typeStart = StringUtils._g2992(line, precedingType, position);
@@ -52,7 +52,7 @@ public static partial class FunctionCallMapper {
 						position = typeStart;
 					}
 				}
-				else if (entry._g875.Length > 0 && !_g787._g805(entry._g875))
+				else if (entry.Namespace.Length > 0 && !_g787._g805(entry.Namespace))
 					continue;
 
 				int openParen = line.IndexOf('(', position);
@@ -62,23 +62,23 @@ public static partial class FunctionCallMapper {
 				// An empty argument list leaves arguments null. It passes only when the entry's
 				// minimum is zero.
 				if (argumentText.Length == 0) {
-					if (entry.Copyright_LorriVik_g876 > 0)
+					if (entry.MinArgs > 0)
 						continue;
 				}
 				else {
 					arguments = StringUtils.Copyright_LorriVik_g3051(argumentText, ',', false);
-					if (arguments.Length < entry.Copyright_LorriVik_g876 || arguments.Length > entry._g877)
+					if (arguments.Length < entry.MinArgs || arguments.Length > entry.MaxArgs)
 						continue;
 				}
 
-				if (entry._g878) {
-					int targetIndex = entry._g882 - 1;
+				if (entry.ConvertToInstance) {
+					int targetIndex = entry.PositionOfArgBecomingInstance - 1;
 					// Uses the 1-based argument index stored on the entry. For example, index 2
 					// with f(a, b, c) gives target b, and the list is cut to (a, c) when the
 					// remaining arguments are kept.
 					string target = arguments[targetIndex].Trim();
 
-					if (entry._g879) {
+					if (entry.ConvertToMethod) {
 						string remaining = "";
 						bool needsSeparator = false;
 
@@ -98,21 +98,21 @@ public static partial class FunctionCallMapper {
 					else
 						line = line.Remove(openParen, 1 + closeParen - openParen);
 
-					line = StringUtils.Copyright_LorriVik_g2981(line, position, entry._g874.Length, entry._g880);
+					line = StringUtils.Copyright_LorriVik_g2981(line, position, entry.FunctionName.Length, entry.ReplacementMember);
 
 					line = line.Insert(position, target + ".");
 				}
 				else {
-					if (!entry._g879) {
+					if (!entry.ConvertToMethod) {
 						// The closing paren is removed before the opening one so that openParen
 						// still points at the right character.
 						line = line.Remove(closeParen, 1);
 						line = line.Remove(openParen, 1);
 					}
 
-					line = StringUtils.Copyright_LorriVik_g2981(line, position, entry._g874.Length, entry._g880);
+					line = StringUtils.Copyright_LorriVik_g2981(line, position, entry.FunctionName.Length, entry.ReplacementMember);
 
-					line = line.Insert(position, entry.Copyright_LorriVik_g881 + ".");
+					line = line.Insert(position, entry.StaticMemberClass + ".");
 				}
 			}
 		}

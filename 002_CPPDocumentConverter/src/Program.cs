@@ -27,8 +27,8 @@ internal static partial class ConversionProcess
 		  string sourcePath = Path.GetFullPath(args[0].Trim());
 		  string dest = Path.GetFullPath(args[1].Trim());
 
-		  Common.Copyright_LorriVik_g3626._g1928 = sourcePath;
-		  Common.Copyright_LorriVik_g3626._g1929 = dest;
+		  Common.MainForm._g1928 = sourcePath;
+		  Common.MainForm._g1929 = dest;
 		  ConvertFolder(true);
 		}
 		else
@@ -44,10 +44,10 @@ internal static partial class ConversionProcess
 
 			string sourceFileContents;
 			Utils.ReadAllText(sourceFile, out sourceFileContents);
-			Common.Copyright_LorriVik_g3626._g1937 = sourceFileContents;
+			Common.MainForm._g1937 = sourceFileContents;
 
 			SnippetConversion.Convert(Path.GetFileName(sourceFile), Path.GetDirectoryName(sourceFile), false);
-			SnippetConversion.Save(dest, Common.Copyright_LorriVik_g3626._g1938);
+			SnippetConversion.Save(dest, Common.MainForm._g1938);
 		  }
 		}
 	  }
@@ -55,18 +55,18 @@ internal static partial class ConversionProcess
 
 	public static void ConvertFolder(bool isSilent)
 	{
-	  Common.Copyright_LorriVik_g3626.SetDestinationPath("");
+	  Common.MainForm.SetDestinationPath("");
 
 	  if (Common._g3637)
 	  {
 		return;
 	  }
 
-	  string selectedSourceFolder = Common.Copyright_LorriVik_g3626._g1928;
+	  string selectedSourceFolder = Common.MainForm._g1928;
 
 	  if (selectedSourceFolder.Length == 0)
 	  {
-		if (Common._g3628)
+		if (Common.CommandLineMode)
 		{
 		  Console.WriteLine("A folder was not specified for the C++ source files.");
 		}
@@ -74,14 +74,14 @@ internal static partial class ConversionProcess
 		{
 		  MsgBox.Information("Select a folder for the C++ source files.");
 
-		  Common.Copyright_LorriVik_g3626.FocusFolderSource();
+		  Common.MainForm.FocusFolderSource();
 		}
 		return;
 	  }
 
 	  if (!Directory.Exists(selectedSourceFolder))
 	  {
-		if (Common._g3628)
+		if (Common.CommandLineMode)
 		{
 		  Console.WriteLine("The C++ source folder specified could not be found.  The source specified was " + selectedSourceFolder + ".");
 		}
@@ -89,27 +89,27 @@ internal static partial class ConversionProcess
 		{
 		  MsgBox.Information("The C++ source folder specified could not be found.");
 
-		  Common.Copyright_LorriVik_g3626.FocusFolderSource();
+		  Common.MainForm.FocusFolderSource();
 		}
 		return;
 	  }
 
-	  string selectedConvFolder = Common.Copyright_LorriVik_g3626._g1929;
+	  string selectedConvFolder = Common.MainForm._g1929;
 
 	  bool keepPrevConvRecord = Common._g3640(selectedConvFolder, selectedSourceFolder);
 
 	  if (!keepPrevConvRecord)
 	  {
-		Common.Copyright_LorriVik_g3626.FocusTarget();
+		Common.MainForm.FocusTarget();
 		return;
 	  }
 
-	  if (!Common._g3628)
+	  if (!Common.CommandLineMode)
 	  {
-		Common.Copyright_LorriVik_g3626._g1860 = false;
+		Common.MainForm._g1860 = false;
 	  }
 
-	  if (!Common._g3628)
+	  if (!Common.CommandLineMode)
 	  {
 		Common.BeginWaitCursor();
 	  }
@@ -118,9 +118,9 @@ internal static partial class ConversionProcess
 	  {
 		Common._g3637 = true;
 
-		Common.Copyright_LorriVik_g3626.SetDestinationPath(selectedConvFolder);
+		Common.MainForm.SetDestinationPath(selectedConvFolder);
 
-		if (!Common._g3628)
+		if (!Common.CommandLineMode)
 		{
 		  RecentItemSearch.Copyright_LorriVik_g226 = selectedConvFolder;
 		  RecentItemSearch._g224 = selectedSourceFolder;
@@ -139,7 +139,7 @@ internal static partial class ConversionProcess
 
 		if (sourceFiles.Count == 0)
 		{
-		  if (Common._g3628)
+		  if (Common.CommandLineMode)
 		  {
 			Console.WriteLine("No C++ source files were found in the folder specified.  The source specified was " + selectedSourceFolder + ".");
 		  }
@@ -147,7 +147,7 @@ internal static partial class ConversionProcess
 		  {
 			MsgBox.Information("No C++ source files were found in the folder specified.");
 
-			Common.Copyright_LorriVik_g3626.FocusFolderSource();
+			Common.MainForm.FocusFolderSource();
 		  }
 		  return;
 		}
@@ -163,7 +163,7 @@ internal static partial class ConversionProcess
 		  return;
 		}
 
-		Common.Copyright_LorriVik_g3626.Copyright_LorriVik_g1886 = false;
+		Common.MainForm.Copyright_LorriVik_g1886 = false;
 
 		List<string> activeProjectRelativeFileNames = new List<string>();
 
@@ -193,7 +193,7 @@ internal static partial class ConversionProcess
 			  // the loop ends when the search returns -1.
 			  while ((includePos = StringUtils._g3055(sourceFileContents, "#include", includePos + 1, true)) > -1)
 			  {
-				if (App._g73)
+				if (App.WantsToStop)
 				{
 				  return;
 				}
@@ -284,7 +284,7 @@ internal static partial class ConversionProcess
 		  }
 		}
 
-		if (App._g73)
+		if (App.WantsToStop)
 		{
 		  MsgBox.Information("The conversion was cancelled.");
 		  return;
@@ -334,7 +334,7 @@ internal static partial class ConversionProcess
 		  }
 		}
 
-		if (Common._g3628)
+		if (Common.CommandLineMode)
 		{
 		  Console.WriteLine(_g2578._g2609);
 
@@ -349,11 +349,11 @@ internal static partial class ConversionProcess
 			  MsgBox.Information("The converted source code files have been saved.");
 			}
 
-			Common.Copyright_LorriVik_g3626.LoadHistory();
+			Common.MainForm.LoadHistory();
 		  }
 		  if (!isCPlusPlusCli)
 		  {
-			Common.Copyright_LorriVik_g3626.Copyright_LorriVik_g1886 = true;
+			Common.MainForm.Copyright_LorriVik_g1886 = true;
 		  }
 
 		  if (App._g19)
@@ -368,14 +368,14 @@ internal static partial class ConversionProcess
 		// block later runs.
 		Common._g3637 = false;
 
-		if (!Common._g3628)
+		if (!Common.CommandLineMode)
 		{
 		  Common.EndWaitCursor();
 		}
 
-		if (!Common._g3628)
+		if (!Common.CommandLineMode)
 		{
-		  Common.Copyright_LorriVik_g3626._g1860 = true;
+		  Common.MainForm._g1860 = true;
 		}
 	  }
 	}
@@ -384,14 +384,14 @@ internal static partial class ConversionProcess
 	{
 	  stopConversion = false;
 
-	  if (Common._g3628)
+	  if (Common.CommandLineMode)
 	  {
 		Console.WriteLine("First pass...");
 	  }
 
 	  try
 	  {
-		Common.Copyright_LorriVik_g3626.StartProgress(sourceFiles.Count);
+		Common.MainForm.StartProgress(sourceFiles.Count);
 
 		for (int i = 0; i < sourceFiles.Count; i++)
 		{
@@ -418,9 +418,9 @@ internal static partial class ConversionProcess
 			}
 		  }
 
-		  Common.Copyright_LorriVik_g3626.ShowFile(sourceFile);
+		  Common.MainForm.ShowFile(sourceFile);
 
-		  Common.Copyright_LorriVik_g3626.SetProgress(i + 1);
+		  Common.MainForm.SetProgress(i + 1);
 
 		  string sourceFileContents;
 		  Encoding encoding;
@@ -439,7 +439,7 @@ internal static partial class ConversionProcess
 		  string indicatorLine;
 		  if (_g389._g429(sourceFileContents, out indicatorLine))
 		  {
-			MsgBox.ShowInformation((Form)Common.Copyright_LorriVik_g3626, "C++/CLI code is not handled by this converter.\r\n\r\nC++/CLI is indicated by the line: \r\n\t" + indicatorLine);
+			MsgBox.ShowInformation((Form)Common.MainForm, "C++/CLI code is not handled by this converter.\r\n\r\nC++/CLI is indicated by the line: \r\n\t" + indicatorLine);
 			stopConversion = true;
 			return;
 		  }
@@ -452,7 +452,7 @@ internal static partial class ConversionProcess
 
 		  int lineCount;
 		  string convertedSource = PreprocessorPass(convertedSourceFileLines, out lineCount, fileName, sourceFolder, includedFileNamesKnown);
-		  if (App._g73)
+		  if (App.WantsToStop)
 		  {
 			stopConversion = true;
 			return;
@@ -469,9 +469,9 @@ internal static partial class ConversionProcess
 	  }
 	  finally
 	  {
-		if (!Common._g3628)
+		if (!Common.CommandLineMode)
 		{
-		  Common.Copyright_LorriVik_g3626.EndProgress();
+		  Common.MainForm.EndProgress();
 		}
 	  }
 	}
@@ -498,25 +498,25 @@ internal static partial class ConversionProcess
 
 	  RemoveFiles(sourceFiles, omitFiles);
 
-	  if (!Common._g3628)
+	  if (!Common.CommandLineMode)
 	  {
 		if (!isSilent)
 		{
 		  using (frmCPPFileSelection filesToOmitForm = new frmCPPFileSelection(sourceFolder, sourceFiles, omitFiles))
 		  {
-			filesToOmitForm.ShowDialog(Common.Copyright_LorriVik_g3626);
+			filesToOmitForm.ShowDialog(Common.MainForm);
 
 			// The user's choices replace the lists only when confirmed, but the omit list is saved
 			// either way before a cancel returns.
-			if (filesToOmitForm.Copyright_LorriVik_g1346)
+			if (filesToOmitForm.ContinueWithConversion)
 			{
-			  sourceFiles = filesToOmitForm._g1347;
+			  sourceFiles = filesToOmitForm.FilesIncluded;
 			  omitFiles = filesToOmitForm.FilesToOmit;
 			}
 
 			DorbevoUser.UpdateFilesToOmit(sourceFolder, omitFiles);
 
-			if (!filesToOmitForm.Copyright_LorriVik_g1346)
+			if (!filesToOmitForm.ContinueWithConversion)
 			{
 			  cancelled = true;
 			  return;
@@ -568,7 +568,7 @@ internal static partial class ConversionProcess
 	  int index = -1;
 	  while (index < lines.Count - 1)
 	  {
-		if (App._g73)
+		if (App.WantsToStop)
 		{
 		  return "";
 		}
@@ -992,7 +992,7 @@ internal static partial class ConversionProcess
 
 		if (!foundFile)
 		{
-		  foreach (string directory in WelvaRex.Copyright_LorriVik_g3441)
+		  foreach (string directory in WelvaRex.IncludeSearchPaths)
 		  {
 			string directory2 = directory.TrimEnd('\\').TrimEnd('/');
 
@@ -1112,7 +1112,7 @@ internal static partial class ConversionProcess
 
 			string filter = fileNameNoExt + "|" + fileNameNoExt;
 
-			fullPath = Common.ShowOpenFileDialog(dialogTitle, filter, userFileExt, _g855.Copyright_LorriVik_g861, "", Common.Copyright_LorriVik_g3626);
+			fullPath = Common.ShowOpenFileDialog(dialogTitle, filter, userFileExt, _g855.Copyright_LorriVik_g861, "", Common.MainForm);
 			if (fullPath.Length > 0)
 			{
 			  FileInfo fileSelected = new FileInfo(fullPath);
@@ -1120,7 +1120,7 @@ internal static partial class ConversionProcess
 			  {
 				if (Copyright_LorriVik_g2356.Copyright_LorriVik_g2386(fullPath))
 				{
-				  if (!MsgBox.Confirm(Common.Copyright_LorriVik_g3626, "The header file selected is located in a system header file folder (" + fullPath + ") and will be ignored.  Would you like to continue searching for a non-system version of " + fileNameNoExt + "?", true))
+				  if (!MsgBox.Confirm(Common.MainForm, "The header file selected is located in a system header file folder (" + fullPath + ") and will be ignored.  Would you like to continue searching for a non-system version of " + fileNameNoExt + "?", true))
 				  {
 					line = "ignore";
 					return;
@@ -1141,7 +1141,7 @@ internal static partial class ConversionProcess
 			}
 			else
 			{
-			  if (!MsgBox.Confirm(Common.Copyright_LorriVik_g3626, "Continue the conversion?", true))
+			  if (!MsgBox.Confirm(Common.MainForm, "Continue the conversion?", true))
 			  {
 				cancelled = true;
 				return;

@@ -158,8 +158,8 @@ partial class _g2265 : DorbevoCopyrightForm
 		{
 			if (f.ShowDialog(this) == DialogResult.OK)
 			{
-				string newClassName = f._g2302;
-				string newReplacementName = f._g2303;
+				string newClassName = f.OriginalType;
+				string newReplacementName = f.ReplacementType;
 
 				// Adding a name that already exists overwrites its replacement instead of throwing
 				// on a duplicate key.
@@ -258,8 +258,8 @@ partial class _g2265 : DorbevoCopyrightForm
 			{
 				if (f.ShowDialog(this) == DialogResult.OK)
 				{
-					string newClassName = f._g2302;
-					string newReplacementName = f._g2303;
+					string newClassName = f.OriginalType;
+					string newReplacementName = f.ReplacementType;
 
 					// Both the old and the new key are removed before the add, so renaming onto an
 					// existing name overwrites it without a duplicate-key exception.
@@ -335,7 +335,7 @@ partial class _g2265 : DorbevoCopyrightForm
 			{
 				if (f.ShowDialog(this) == DialogResult.OK)
 				{
-					MemberReplacement newMemberData = f._g1699;
+					MemberReplacement newMemberData = f.Replacement;
 
 					// The else branch covers types whose member list was never created, such as
 					// types loaded without an entry in the member map.
@@ -361,10 +361,10 @@ partial class _g2265 : DorbevoCopyrightForm
 	private void AddMemberDataToList(MemberReplacement memberData)
 	{
 		ListViewItem item = new ListViewItem();
-		item.Text = memberData._g2537;
-		string replacementName = memberData._g2548;
+		item.Text = memberData.OriginalName;
+		string replacementName = memberData.MemberTypeName;
 		item.SubItems.Add(replacementName);
-		item.SubItems.Add(memberData.ElvaLin_g2541.ToString());
+		item.SubItems.Add(memberData.OriginalArgumentCount.ToString());
 		item.Tag = memberData;
 		lsvMembers.Items.Add(item);
 	}
@@ -454,7 +454,7 @@ partial class _g2265 : DorbevoCopyrightForm
 				{
 					memberReplacements[className].RemoveAt(selectedMemberIndex);
 
-					MemberReplacement newMemberData = f._g1699;
+					MemberReplacement newMemberData = f.Replacement;
 
 					if (selectedMemberIndex == memberReplacements[className].Count)
 					{

@@ -30,7 +30,7 @@ internal static partial class _g3489
             Copyright_LorriVik_g3506.Add("Width");
             Copyright_LorriVik_g3506.Add("Height");
         }
-        if (App._g48)
+        if (App.DestinationIsPython)
         {
             _g3510.Add("str");
         }
@@ -43,7 +43,7 @@ internal static partial class _g3489
             _g3510.Add("TrimStart");
             _g3510.Add("ToString");
         }
-        if (App._g48)
+        if (App.DestinationIsPython)
         {
             _g3507.Add(new _g3524("int", PrimitiveType.Int, isProperty: false));
             _g3507.Add(new _g3524("len", PrimitiveType.Int, isProperty: false));
@@ -64,7 +64,7 @@ internal static partial class _g3489
             _g3507.Add(new _g3524("LastIndexOf", PrimitiveType.Int, isProperty: true));
             _g3507.Add(new _g3524("LastIndexOfAny", PrimitiveType.Int, isProperty: true));
         }
-        if (App._g40)
+        if (App.SourceIsVB)
         {
             _g3507.Add(new _g3524("Asc", PrimitiveType.Int, isProperty: false));
             _g3507.Add(new _g3524("AscW", PrimitiveType.Int, isProperty: false));
@@ -74,7 +74,7 @@ internal static partial class _g3489
             _g3507.Add(new _g3524("LBound", PrimitiveType.Int, isProperty: false));
             _g3507.Add(new _g3524("UBound", PrimitiveType.Int, isProperty: false));
         }
-        if (App._g48)
+        if (App.DestinationIsPython)
         {
             _g3509.Add("casefold");
             _g3509.Add("lstrip");
@@ -91,7 +91,7 @@ internal static partial class _g3489
             _g3509.Add("ToLower");
             _g3509.Add("ToString");
         }
-        if (App._g48)
+        if (App.DestinationIsPython)
         {
             // _g3512 holds boolean methods; _g3540 matches them only when called with arguments.
             _g3512.Add("endswith");
@@ -112,18 +112,18 @@ internal static partial class _g3489
             _g3512.Add("EndsWith");
             _g3512.Add("ToBoolean");
         }
-        if (App._g45)
+        if (App.DestinationIsCPlus)
         {
             _g3507.Add(new _g3524("std.stoi", PrimitiveType.Int, isProperty: false));
             _g3507.Add(new _g3524("std.stoll", PrimitiveType.Long, isProperty: false));
             _g3507.Add(new _g3524("std.stoul", PrimitiveType.UnsignedInt, isProperty: false));
             _g3507.Add(new _g3524("std.stoull", PrimitiveType.UnsignedLong, isProperty: false));
         }
-        if (App.Copyright_LorriVik_g31)
+        if (App.ConvertJavaToCSharp)
         {
             _g3507.Add(new _g3524("DateTimeHelperClass.CurrentUnixTimeMillis", PrimitiveType.Long, isProperty: false));
         }
-        if (App._g37 || App._g34)
+        if (App.ConvertCSharpToCPlus || App.ConvertToCSharp)
         {
             _g3507.Add(new _g3524("length", PrimitiveType.Int, isProperty: true));
             _g3507.Add(new _g3524("size", PrimitiveType.Int, isProperty: true));
@@ -131,7 +131,7 @@ internal static partial class _g3489
         // Everything below this return is registered only when the flag tested here is set.
         // Entries for any other language must be added above this line, or they are never
         // registered.
-        if (!App.Copyright_LorriVik_g51)
+        if (!App.InvolvesJava)
         {
             return;
         }
@@ -148,7 +148,7 @@ internal static partial class _g3489
         _g3507.Add(new _g3524("parseShort", PrimitiveType.Short, isProperty: true));
         _g3507.Add(new _g3524("parseLong", PrimitiveType.Long, isProperty: true));
         // The unsigned parse names are added only when this second flag is set as well.
-        if (App.Copyright_LorriVik_g46)
+        if (App.DestinationIsJava)
         {
             _g3507.Add(new _g3524("parseUInt", PrimitiveType.UnsignedInt, isProperty: true));
             _g3507.Add(new _g3524("parseUShort", PrimitiveType.UnsignedShort, isProperty: true));
@@ -206,7 +206,7 @@ internal static partial class _g3489
         {
             return true;
         }
-        if (App._g49)
+        if (App.InvolvesVB)
         {
             if (StringUtils._g3034(expression))
             {
@@ -215,12 +215,12 @@ internal static partial class _g3489
             // Case must match under App._g40 and is ignored otherwise. The qualified forms need a
             // '.' and must be strictly longer than the qualified name, so the name alone does not
             // count.
-            if (StringUtils.Copyright_LorriVik_g3031(expression, 0, "ChrW", sentenceCase: false, permitEqualSign: false, ignoreCase: !App._g40) || (expression.IndexOf('.') > -1 && expression.Length > "Microsoft.VisualBasic.Strings.ChrW".Length && StringUtils.Copyright_LorriVik_g3031(expression, 0, "Microsoft.VisualBasic.Strings.ChrW", sentenceCase: false, permitEqualSign: false, !App._g40)) || (StringUtils.Copyright_LorriVik_g3031(expression, 0, "Chr", sentenceCase: false, permitEqualSign: false, !App._g40) || (expression.IndexOf('.') > -1 && expression.Length > "Microsoft.VisualBasic.Strings.Chr".Length && StringUtils.Copyright_LorriVik_g3031(expression, 0, "Microsoft.VisualBasic.Strings.Chr", sentenceCase: false, permitEqualSign: false, !App._g40))))
+            if (StringUtils.Copyright_LorriVik_g3031(expression, 0, "ChrW", sentenceCase: false, permitEqualSign: false, ignoreCase: !App.SourceIsVB) || (expression.IndexOf('.') > -1 && expression.Length > "Microsoft.VisualBasic.Strings.ChrW".Length && StringUtils.Copyright_LorriVik_g3031(expression, 0, "Microsoft.VisualBasic.Strings.ChrW", sentenceCase: false, permitEqualSign: false, !App.SourceIsVB)) || (StringUtils.Copyright_LorriVik_g3031(expression, 0, "Chr", sentenceCase: false, permitEqualSign: false, !App.SourceIsVB) || (expression.IndexOf('.') > -1 && expression.Length > "Microsoft.VisualBasic.Strings.Chr".Length && StringUtils.Copyright_LorriVik_g3031(expression, 0, "Microsoft.VisualBasic.Strings.Chr", sentenceCase: false, permitEqualSign: false, !App.SourceIsVB))))
             {
                 return true;
             }
         }
-        if (StringUtils._g2984(expression, ']') || (App._g40 && StringUtils._g2984(expression, ')')))
+        if (StringUtils._g2984(expression, ']') || (App.SourceIsVB && StringUtils._g2984(expression, ')')))
         {
             // num marks where the final bracket group opens. A value of 0 or less is refused,
             // since the indexed text before it would be empty.
@@ -236,7 +236,7 @@ internal static partial class _g3489
                     // before it ends in a _g3509 name, the brackets are that call's argument list
                     // and the result is a whole string, not one character, so the match is
                     // refused.
-                    if (App._g40)
+                    if (App.SourceIsVB)
                     {
                         foreach (string item in _g3509)
                         {
@@ -252,7 +252,7 @@ internal static partial class _g3489
         }
         if (expression.IndexOf('.') > -1)
         {
-            if (App._g40 && expression.Length > "Microsoft.VisualBasic.ControlChars.".Length)
+            if (App.SourceIsVB && expression.Length > "Microsoft.VisualBasic.ControlChars.".Length)
             {
                 // A ControlChars member followed by .ToString() is a string. It is refused before
                 // the prefix test below would call it a character.
@@ -267,7 +267,7 @@ internal static partial class _g3489
                     return true;
                 }
             }
-            if (App._g49 && expression[expression.Length - 1] == ']')
+            if (App.InvolvesVB && expression[expression.Length - 1] == ']')
             {
                 int num2 = _g165._g178(expression, expression.Length - 1);
                 // num2 - 1 is the last position before the opening bracket, so ".Chars" must end
@@ -282,11 +282,11 @@ internal static partial class _g3489
                 int num3 = _g165._g178(expression, expression.Length - 1);
                 if (num3 > -1)
                 {
-                    if (App.Copyright_LorriVik_g51 && StringUtils._g3032(expression, num3 - 1, ".charAt", ignoreCase: true, sentenceCase: true, permitEqualSign: true))
+                    if (App.InvolvesJava && StringUtils._g3032(expression, num3 - 1, ".charAt", ignoreCase: true, sentenceCase: true, permitEqualSign: true))
                     {
                         return true;
                     }
-                    if (App._g49 && StringUtils._g3032(expression, num3 - 1, ".Chars", ignoreCase: true, sentenceCase: true, permitEqualSign: true))
+                    if (App.InvolvesVB && StringUtils._g3032(expression, num3 - 1, ".Chars", ignoreCase: true, sentenceCase: true, permitEqualSign: true))
                     {
                         return true;
                     }
@@ -333,7 +333,7 @@ internal static partial class _g3489
         while (_g3179._g3252(expression))
         {
             expression = expression.Substring(1, expression.Length - 2).Trim();
-            if (App._g45 && StringUtils._g2983(expression, '*'))
+            if (App.DestinationIsCPlus && StringUtils._g2983(expression, '*'))
             {
                 expression = expression.TrimStart('*', ' ');
             }
@@ -352,17 +352,17 @@ internal static partial class _g3489
         {
             return true;
         }
-        if (App._g40 && (StringUtils._g2985(expression, "IsNothing(") || StringUtils._g2985(expression, "IsDBNull(") || StringUtils._g2985(expression, "IsNumeric(") || StringUtils._g2985(expression, "IsError(") || StringUtils._g2985(expression, "IsDate(") || StringUtils._g2985(expression, "IsArray(") || StringUtils._g2985(expression, "IsReference(")))
+        if (App.SourceIsVB && (StringUtils._g2985(expression, "IsNothing(") || StringUtils._g2985(expression, "IsDBNull(") || StringUtils._g2985(expression, "IsNumeric(") || StringUtils._g2985(expression, "IsError(") || StringUtils._g2985(expression, "IsDate(") || StringUtils._g2985(expression, "IsArray(") || StringUtils._g2985(expression, "IsReference(")))
         {
             return true;
         }
         if (!ignoreOperators)
         {
-            if (App._g49 && StringUtils._g2985(expression, "TypeOf "))
+            if (App.InvolvesVB && StringUtils._g2985(expression, "TypeOf "))
             {
                 return true;
             }
-            if (App._g52 || App._g48)
+            if (App.InvolvesCSharp || App.DestinationIsPython)
             {
                 int num = -1;
                 // The search loops run while the hit index is above 0, so a word at position 0
@@ -380,13 +380,13 @@ internal static partial class _g3489
                     // whole yields its branches. The operator itself must not sit inside round
                     // brackets. Under App._g48, no "else" may be found from the operator on, since
                     // that marks a conditional expression.
-                    if ((num2 <= -1 || _g165._g184(expression, num2, BracketType.Round)) && !_g165._g184(expression, num, BracketType.Round) && (!App._g48 || StringUtils._g3055(expression, "else", num, sentenceCase: true) == -1))
+                    if ((num2 <= -1 || _g165._g184(expression, num2, BracketType.Round)) && !_g165._g184(expression, num, BracketType.Round) && (!App.DestinationIsPython || StringUtils._g3055(expression, "else", num, sentenceCase: true) == -1))
                     {
                         return true;
                     }
                 }
             }
-            if (App.Copyright_LorriVik_g51)
+            if (App.InvolvesJava)
             {
                 int num3 = -1;
                 while ((num3 = StringUtils._g3054(expression, "instanceof", num3 + 1, sentenceCase: false)) > 0)
@@ -402,11 +402,11 @@ internal static partial class _g3489
                     }
                 }
             }
-            if (App._g48 && StringUtils._g2985(expression, "isinstance("))
+            if (App.DestinationIsPython && StringUtils._g2985(expression, "isinstance("))
             {
                 return true;
             }
-            if (App._g30)
+            if (App.ConvertCSharpToVB)
             {
                 int num5 = -1;
                 while ((num5 = StringUtils._g3054(expression, "is @not", num5 + 1, sentenceCase: false)) > 0)
@@ -422,7 +422,7 @@ internal static partial class _g3489
                     }
                 }
             }
-            else if (App._g52 || App._g48)
+            else if (App.InvolvesCSharp || App.DestinationIsPython)
             {
                 int num6 = -1;
                 while ((num6 = StringUtils._g3054(expression, "is not", num6 + 1, sentenceCase: false)) > 0)
@@ -432,13 +432,13 @@ internal static partial class _g3489
                         continue;
                     }
                     int num7 = expression.IndexOf('?', num6 + 1);
-                    if ((num7 <= -1 || _g165._g184(expression, num7, BracketType.Round)) && !_g165._g184(expression, num6, BracketType.Round) && (!App._g48 || StringUtils._g3055(expression, "else", num6, sentenceCase: true) == -1))
+                    if ((num7 <= -1 || _g165._g184(expression, num7, BracketType.Round)) && !_g165._g184(expression, num6, BracketType.Round) && (!App.DestinationIsPython || StringUtils._g3055(expression, "else", num6, sentenceCase: true) == -1))
                     {
                         return true;
                     }
                 }
             }
-            if (App._g48)
+            if (App.DestinationIsPython)
             {
                 int num8 = -1;
                 while ((num8 = StringUtils._g3054(expression, "in", num8 + 1, sentenceCase: false)) > 0)
@@ -454,7 +454,7 @@ internal static partial class _g3489
                     }
                 }
             }
-            if (App._g49)
+            if (App.InvolvesVB)
             {
                 int num10 = -1;
                 while ((num10 = StringUtils._g3054(expression, "Is", num10 + 1, sentenceCase: false)) > 0)
@@ -483,7 +483,7 @@ internal static partial class _g3489
                     }
                 }
             }
-            if (App._g40)
+            if (App.SourceIsVB)
             {
                 int num13 = -1;
                 while ((num13 = StringUtils._g3054(expression, '=', num13 + 1)) > 0)
@@ -597,7 +597,7 @@ internal static partial class _g3489
         }
         // Turns "->" into ".", so member access written with an arrow is matched by the same
         // '.'-based suffix tests.
-        if (App._g45)
+        if (App.DestinationIsCPlus)
         {
             expression = expression.Replace("->", ".");
         }
@@ -615,7 +615,7 @@ internal static partial class _g3489
                 string p = expression.Substring(0, num).TrimEnd();
                 foreach (string item in _g3512)
                 {
-                    if (App._g40)
+                    if (App.SourceIsVB)
                     {
                         if (!StringUtils._g3032(p, -1, "." + item, sentenceCase: false, ignoreCase: false, permitEqualSign: false))
                         {
@@ -636,7 +636,7 @@ internal static partial class _g3489
             {
                 // Skip unless the expression ends in '.' plus this name. Under App._g40 this is
                 // tested through _g3032 with case kept, otherwise by _g2987.
-                if ((!App._g40 || !StringUtils._g3032(expression, -1, "." + item2, sentenceCase: false, ignoreCase: false, permitEqualSign: false)) && (App._g40 || !StringUtils._g2987(expression, "." + item2)))
+                if ((!App.SourceIsVB || !StringUtils._g3032(expression, -1, "." + item2, sentenceCase: false, ignoreCase: false, permitEqualSign: false)) && (App.SourceIsVB || !StringUtils._g2987(expression, "." + item2)))
                 {
                     continue;
                 }
@@ -672,17 +672,17 @@ internal static partial class _g3489
         {
             return true;
         }
-        if (App._g48 && StringUtils._g2985(expression, "str("))
+        if (App.DestinationIsPython && StringUtils._g2985(expression, "str("))
         {
             return true;
         }
         // '::' is read as '.', so "std::string(" and "std.string(" both match; the expression must
         // end in ')'.
-        if (App._g45 && StringUtils._g2984(expression, ')') && (StringUtils._g2985(expression.Replace("::", "."), "std.string(") || StringUtils._g2985(expression.Replace("::", "."), "std.wstring(")))
+        if (App.DestinationIsCPlus && StringUtils._g2984(expression, ')') && (StringUtils._g2985(expression.Replace("::", "."), "std.string(") || StringUtils._g2985(expression.Replace("::", "."), "std.wstring(")))
         {
             return true;
         }
-        if (App._g30)
+        if (App.ConvertCSharpToVB)
         {
             if (StringUtils._g2985(expression, "NameOf("))
             {
@@ -695,7 +695,7 @@ internal static partial class _g3489
                 }
             }
         }
-        else if (App._g29 && StringUtils._g2985(expression, "nameof("))
+        else if (App.ConvertVBtoCSharp && StringUtils._g2985(expression, "nameof("))
         {
             int num2 = expression.IndexOf('(');
             if (_g165._g173(expression, num2) == expression.Length - 1)
@@ -726,7 +726,7 @@ internal static partial class _g3489
                 return true;
             }
         }
-        if (App._g40)
+        if (App.SourceIsVB)
         {
             if (expression.IndexOf('.') == -1)
             {
@@ -797,7 +797,7 @@ internal static partial class _g3489
             return false;
         }
         // Turns "->" into "." for the same suffix tests as in _g3540.
-        if (App._g45)
+        if (App.DestinationIsCPlus)
         {
             expression = expression.Replace("->", ".");
         }
@@ -807,7 +807,7 @@ internal static partial class _g3489
         }
         // These two names end in ".Text", which is in _g3508. They are refused here, before the
         // property test below would report them as strings.
-        if ((App._g43 || App._g40) && StringUtils._g2985(expression, "System") && (expression == "System.Text" || expression == "System.Drawing.Text"))
+        if ((App.SourceIsCSharp || App.SourceIsVB) && StringUtils._g2985(expression, "System") && (expression == "System.Text" || expression == "System.Drawing.Text"))
         {
             return false;
         }
@@ -820,7 +820,7 @@ internal static partial class _g3489
             {
                 foreach (string item in _g3509)
                 {
-                    if (App._g40)
+                    if (App.SourceIsVB)
                     {
                         if (!StringUtils._g3032(expression, -1, "." + item + "()", sentenceCase: false, ignoreCase: false, permitEqualSign: false))
                         {
@@ -839,21 +839,21 @@ internal static partial class _g3489
             {
                 string text = expression.Substring(0, num).TrimEnd();
                 // Each Format spelling is recognised only under the flag it is tied to.
-                if (App._g52 && text == "string.Format")
+                if (App.InvolvesCSharp && text == "string.Format")
                 {
                     return true;
                 }
-                if (App._g49 && text == "String.Format")
+                if (App.InvolvesVB && text == "String.Format")
                 {
                     return true;
                 }
-                if (App.Copyright_LorriVik_g51 && text == "String.format")
+                if (App.InvolvesJava && text == "String.format")
                 {
                     return true;
                 }
                 foreach (string item2 in _g3510)
                 {
-                    if (App._g40)
+                    if (App.SourceIsVB)
                     {
                         if (!StringUtils._g3032(text, -1, "." + item2, sentenceCase: false, ignoreCase: false, permitEqualSign: false))
                         {
@@ -872,7 +872,7 @@ internal static partial class _g3489
         {
             foreach (string item3 in _g3508)
             {
-                if ((!App._g40 || !StringUtils._g3032(expression, -1, "." + item3, sentenceCase: false, ignoreCase: false, permitEqualSign: false)) && (App._g40 || !StringUtils._g2987(expression, "." + item3)))
+                if ((!App.SourceIsVB || !StringUtils._g3032(expression, -1, "." + item3, sentenceCase: false, ignoreCase: false, permitEqualSign: false)) && (App.SourceIsVB || !StringUtils._g2987(expression, "." + item3)))
                 {
                     continue;
                 }
@@ -943,7 +943,7 @@ internal static partial class _g3489
                     {
                         continue;
                     }
-                    if (App.Copyright_LorriVik_g41)
+                    if (App.SourceIsCPlus)
                     {
                         int length = num;
                         // A '>>' right after a bare cin is stream input, not a shift. The method

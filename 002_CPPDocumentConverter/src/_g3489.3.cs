@@ -30,14 +30,14 @@ internal static partial class _g3489
 		}
 		// IndexOf('.') > 0 requires text before the dot. Only the exact IntPtr and UIntPtr forms
 		// are mapped; other ".Zero" members fall through.
-		if (_g3555 && expression.IndexOf('.') > 0 && StringUtils._g2987(expression, ".Zero"))
+		if (_g3528 && expression.IndexOf('.') > 0 && StringUtils._g2987(expression, ".Zero"))
 		{
 			if (expression == "IntPtr.Zero" || expression == "System.IntPtr.Zero")
 				return PrimitiveType.IntPtr;
 			if (expression == "UIntPtr.Zero" || expression == "System.UIntPtr.Zero")
 				return PrimitiveType.UIntPtr;
 		}
-		if (App._g43 || App._g40)
+		if (App.SourceIsCSharp || App.SourceIsVB)
 		{
 			if (expression.IndexOf('.') > -1)
 			{
@@ -212,7 +212,7 @@ internal static partial class _g3489
 				}
 			}
 		}
-		if (App._g43 || App._g40 || App._g34)
+		if (App.SourceIsCSharp || App.SourceIsVB || App.ConvertToCSharp)
 		{
 			if (expression.IndexOf('.') > -1)
 			{
@@ -244,7 +244,7 @@ internal static partial class _g3489
 	{
 		_g3520.Clear();
 		Copyright_LorriVik_g3521.Clear();
-		if (App._g43 || App._g40)
+		if (App.SourceIsCSharp || App.SourceIsVB)
 		{
 			_g3522.Clear();
 			_g3523.Clear();
@@ -267,7 +267,7 @@ internal static partial class _g3489
 		// cached under separate keys.
 		string fullExpr = _p0;
 		SourceLanguage convertVal;
-		if (App._g53)
+		if (App.ConvertFromJavaOrCSharp)
 		{
 			if (permitFalse)
 				convertVal = App.Copyright_LorriVik_g101;
@@ -322,7 +322,7 @@ internal static partial class _g3489
 
 		// Rewriting "::" and "->" as '.' lets the later member-access checks, which search for
 		// '.', handle these forms too.
-		if (App._g45)
+		if (App.DestinationIsCPlus)
 			_p0 = _p0.Replace("::", ".").Replace("->", ".");
 
 		bool foundPrefixUnaryOp = false;
@@ -386,14 +386,14 @@ internal static partial class _g3489
 			foundPrefixUnaryOp = true;
 			_g3538(ref _p0);
 		}
-		else if (App._g49 && StringUtils.Copyright_LorriVik_g3031(_p0, 0, "Not", false, false, true))
+		else if (App.InvolvesVB && StringUtils.Copyright_LorriVik_g3031(_p0, 0, "Not", false, false, true))
 		{
 			_p0 = _p0.Substring("Not".Length).TrimStart();
 			_g3538(ref _p0);
 			if (_p0.Length == 0)
 				return false;
 		}
-		else if (App.Copyright_LorriVik_g41)
+		else if (App.SourceIsCPlus)
 		{
 			if (_p0[0] == '*' || _p0[0] == '&')
 			{
@@ -406,7 +406,7 @@ internal static partial class _g3489
 
 		// Postfix operators are not stripped when App._g40 is set. At the end only a prefix
 		// operator then yields Int.
-		if (App._g40)
+		if (App.SourceIsVB)
 			foundSuffixUnaryOp = false;
 		else if (StringUtils._g2987(_p0, "++"))
 		{
@@ -426,7 +426,7 @@ internal static partial class _g3489
 		else
 			foundSuffixUnaryOp = false;
 
-		if (App._g43 || App._g29)
+		if (App.SourceIsCSharp || App.ConvertVBtoCSharp)
 		{
 			// handle default being used with arg
 			if (_p0.IndexOf('(') > -1 && StringUtils._g2985(_p0, "default("))
@@ -443,7 +443,7 @@ internal static partial class _g3489
 
 		if (_g3599(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
 		{
-			if (!App._g44 && _p2.Length == 0 && _p3.Length == 0)
+			if (!App.DestinationIsVB && _p2.Length == 0 && _p3.Length == 0)
 			{
 				if (foundPrefixUnaryOp && _g3550(Copyright_LorriVik_p1))
 					Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
@@ -452,7 +452,7 @@ internal static partial class _g3489
 			return true;
 		}
 
-		if ((StringUtils._g2985(_p0, "new ") && !StringUtils._g2985(_p0, "new {")) || (App._g44 && StringUtils._g2985(_p0, "New ") && !StringUtils._g2985(_p0, "New {")))
+		if ((StringUtils._g2985(_p0, "new ") && !StringUtils._g2985(_p0, "new {")) || (App.DestinationIsVB && StringUtils._g2985(_p0, "New ") && !StringUtils._g2985(_p0, "New {")))
 		{
 			if (_g3598(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
 			{
@@ -461,7 +461,7 @@ internal static partial class _g3489
 			}
 		}
 
-		if (App._g50)
+		if (App.InvolvesCPlus)
 		{
 			string potentialRegExpr = StringUtils._g2399(_p0, 0);
 			if (potentialRegExpr.Length > 0 && _p0.Length > potentialRegExpr.Length && StringUtils._g3070(_p0, potentialRegExpr.Length) == '(')
@@ -485,7 +485,7 @@ internal static partial class _g3489
 			return true;
 		}
 
-		if (App._g49 && _p0.IndexOf('(') > -1)
+		if (App.InvolvesVB && _p0.IndexOf('(') > -1)
 		{
 			if (_g3590(_p0, convertVal, out Copyright_LorriVik_p1, out _p2, out _p3))
 			{
@@ -513,16 +513,16 @@ internal static partial class _g3489
 		}
 
 		found_from = false;
-		if (App._g40)
+		if (App.SourceIsVB)
 			found_from = StringUtils.Copyright_LorriVik_g3031(_p0, 0, "from ", false, false, false) || StringUtils.Copyright_LorriVik_g3031(_p0, 0, "aggregate ", false, false, false);
-		else if (App._g43)
+		else if (App.SourceIsCSharp)
 			found_from = StringUtils._g2985(_p0, "from ");
 
 		// Query expressions and whole-expression parenthesized forms never reach the '?' handling.
 		// A lambda-parameter result is cached as a failure.
 		if (!found_from && !found_new_parentheses && _p0.IndexOf('?') > -1)
 		{
-			if (App._g43 || App._g40)
+			if (App.SourceIsCSharp || App.SourceIsVB)
 			{
 				if (_g3592(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
 				{
@@ -560,7 +560,7 @@ internal static partial class _g3489
 			match_valueType = Copyright_LorriVik_g3586(_p0, found_from);
 			if (match_valueType != PrimitiveType.None)
 			{
-				if (App._g44)
+				if (App.DestinationIsVB)
 					Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
 				else if (foundPrefixUnaryOp && _g3550(match_valueType))
 					Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
@@ -568,7 +568,7 @@ internal static partial class _g3489
 					Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
 				// The guard keeps Add from throwing on a key that is already present.
 				if (!_g3519.ContainsKey(fullExpr))
-					_g3519.Add(fullExpr, (!App._g44 && foundPrefixUnaryOp && _g3550(match_valueType)) ? PrimitiveType.Int : match_valueType);
+					_g3519.Add(fullExpr, (!App.DestinationIsVB && foundPrefixUnaryOp && _g3550(match_valueType)) ? PrimitiveType.Int : match_valueType);
 				return true;
 			}
 
@@ -576,7 +576,7 @@ internal static partial class _g3489
 				_g3519.Add(fullExpr, PrimitiveType.None);
 		}
 
-		if (App._g43 || App._g40)
+		if (App.SourceIsCSharp || App.SourceIsVB)
 		{
 			if (found_from && _g3595(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
 			{
@@ -585,7 +585,7 @@ internal static partial class _g3489
 			}
 		}
 
-		if (!App._g35 && _p0.IndexOf('.') > -1)
+		if (!App.ConvertToJava && _p0.IndexOf('.') > -1)
 		{
 			if (_g3587(_p0, convertVal, out Copyright_LorriVik_p1, out _p2, out _p3))
 			{
@@ -596,7 +596,7 @@ internal static partial class _g3489
 
 		if ((permitFalse && _g4084._g3984._g3120(_p0, out Copyright_LorriVik_p1, out _p2, out _p3)) || (!permitFalse && _g4084._g3984._g3120(_p0, out Copyright_LorriVik_p1, out _p2, out _p3)))
 		{
-			if (!App._g44 && _p2.Length == 0 && _p3.Length == 0)
+			if (!App.DestinationIsVB && _p2.Length == 0 && _p3.Length == 0)
 			{
 				if (foundPrefixUnaryOp && _g3550(Copyright_LorriVik_p1))
 					Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
@@ -611,7 +611,7 @@ internal static partial class _g3489
 			return true;
 		}
 
-		if (App._g40 && _g3597(_p0, convertVal, out string swiftEnumValue))
+		if (App.SourceIsVB && _g3597(_p0, convertVal, out string swiftEnumValue))
 		{
 			Copyright_LorriVik_p1 = swiftEnumValue;
 			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, "", ""));
@@ -622,7 +622,7 @@ internal static partial class _g3489
 		{
 			// The non-short-circuit '&' and '|' give the same result as '&&' and '||' on these
 			// bools.
-			if ((App._g40 & foundPrefixUnaryOp) || (!App._g40 && (foundPrefixUnaryOp | foundSuffixUnaryOp)))
+			if ((App.SourceIsVB & foundPrefixUnaryOp) || (!App.SourceIsVB && (foundPrefixUnaryOp | foundSuffixUnaryOp)))
 			{
 				Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
 				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, "", ""));
@@ -633,7 +633,7 @@ internal static partial class _g3489
 		match_valueType = _g3574(_p0);
 		if (match_valueType != PrimitiveType.None)
 		{
-			if (App._g44)
+			if (App.DestinationIsVB)
 				Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
 			else if (foundPrefixUnaryOp && _g3550(match_valueType))
 				Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
@@ -655,7 +655,7 @@ internal static partial class _g3489
 		{
 			if (expression[expression.Length - 1] == ')')
 			{
-				if (App._g42)
+				if (App.SourceIsJava)
 				{
 					if (StringUtils._g2987(expression, ".toByteArray()"))
 					{
@@ -681,9 +681,9 @@ internal static partial class _g3489
 						if (StringUtils._g2987(methodCall, ".ToDictionary"))
 						{
 							typeName = "Dictionary";
-							if (App._g47 || App._g48)
+							if (App.DestinationIsCSharp || App.DestinationIsPython)
 								typeModifier = "<object, object>";
-							else if (App._g44)
+							else if (App.DestinationIsVB)
 								typeModifier = "(Of Object, Object)";
 							else
 								typeModifier = "<Object, Object>";
@@ -692,9 +692,9 @@ internal static partial class _g3489
 						if (StringUtils._g2987(methodCall, ".ToList"))
 						{
 							typeName = "List";
-							if (App._g47 || App._g48)
+							if (App.DestinationIsCSharp || App.DestinationIsPython)
 								typeModifier = "<object>";
-							else if (App._g44)
+							else if (App.DestinationIsVB)
 								typeModifier = "(Of Object)";
 							else
 								typeModifier = "<Object>";
@@ -705,7 +705,7 @@ internal static partial class _g3489
 							typeName = _g3570(PrimitiveType.Object, convertTo);
 							// The "()" array suffix goes with the "(Of ...)" generic form above,
 							// and "[]" is used otherwise.
-							if (App._g44)
+							if (App.DestinationIsVB)
 								arrayIndices = "()";
 							else
 								arrayIndices = "[]";
@@ -714,12 +714,12 @@ internal static partial class _g3489
 					}
 				}
 			}
-			else if (App._g40) // when no final parentheses pair on the expression
+			else if (App.SourceIsVB) // when no final parentheses pair on the expression
 			{
 				if (StringUtils._g2987(expression, ".ToDictionary"))
 				{
 					typeName = "Dictionary";
-					if (App._g29)
+					if (App.ConvertVBtoCSharp)
 						typeModifier = "<object, object>";
 					else
 						typeModifier = "<Object, Object>";
@@ -728,7 +728,7 @@ internal static partial class _g3489
 				if (StringUtils._g2987(expression, ".ToList"))
 				{
 					typeName = "List";
-					if (App._g29)
+					if (App.ConvertVBtoCSharp)
 						typeModifier = "<object>";
 					else
 						typeModifier = "<Object>";
@@ -748,12 +748,12 @@ internal static partial class _g3489
 	private static bool _g3588(string expression, out string typeName)
 	{
 		typeName = "";
-		if (App._g40 && StringUtils._g2987(expression, ".GetType"))
+		if (App.SourceIsVB && StringUtils._g2987(expression, ".GetType"))
 		{
 			typeName = "System.Type";
 			return true;
 		}
-		if (App._g43 || App._g40)
+		if (App.SourceIsCSharp || App.SourceIsVB)
 		{
 			if (StringUtils._g2984(expression, ')'))
 			{
@@ -771,7 +771,7 @@ internal static partial class _g3489
 				}
 			}
 		}
-		if (App._g49 && StringUtils._g2984(expression, ')') && StringUtils._g2985(expression, "GetType("))
+		if (App.InvolvesVB && StringUtils._g2984(expression, ')') && StringUtils._g2985(expression, "GetType("))
 		{
 			int indexOfOpenParen = expression.IndexOf('(');
 			int indexOfCloseParen = _g165._g173(expression, indexOfOpenParen);
@@ -787,7 +787,7 @@ internal static partial class _g3489
 				}
 			}
 		}
-		if (App._g52 && StringUtils._g2984(expression, ')') && StringUtils._g2985(expression, "typeof("))
+		if (App.InvolvesCSharp && StringUtils._g2984(expression, ')') && StringUtils._g2985(expression, "typeof("))
 		{
 			int indexOfOpenParen = expression.IndexOf('(');
 			// typeof counts only when its ')' ends the text, so "typeof(A) == b" is not taken as a
@@ -798,12 +798,12 @@ internal static partial class _g3489
 				return true;
 			}
 		}
-		if (App.Copyright_LorriVik_g51 && StringUtils._g2987(expression, ".class"))
+		if (App.InvolvesJava && StringUtils._g2987(expression, ".class"))
 		{
 			typeName = "java.lang.Class";
 			return true;
 		}
-		if (App._g45 && StringUtils._g2984(expression, ')') && StringUtils._g2985(expression, "typeid("))
+		if (App.DestinationIsCPlus && StringUtils._g2984(expression, ')') && StringUtils._g2985(expression, "typeid("))
 		{
 			int indexOfOpenParen = expression.IndexOf('(');
 			if (_g165._g173(expression, indexOfOpenParen) == expression.Length - 1)
@@ -822,11 +822,11 @@ internal static partial class _g3489
 		arrayIndices = "";
 		// The second form is an array creation with a '[' followed by a brace initializer. Its
 		// bracket must close, and '{' must come right after it.
-		if (expression[0] == '{' || (App._g43 && expression.IndexOf('[') > -1 && StringUtils._g2985(StringUtils.Clean(expression), Copyright_LorriVik_g2461._g2497 + "[")))
+		if (expression[0] == '{' || (App.SourceIsCSharp && expression.IndexOf('[') > -1 && StringUtils._g2985(StringUtils.Clean(expression), Copyright_LorriVik_g2461._g2497 + "[")))
 		{
 			string argsMaybe;
 			bool foundArraySearch = false;
-			if (App._g43)
+			if (App.SourceIsCSharp)
 			{
 				int indexOfOpenBracket = expression.IndexOf('[');
 				if (indexOfOpenBracket > -1)
@@ -865,9 +865,9 @@ internal static partial class _g3489
 			if (fullArg.Length > 0)
 			{
 				string firstPart = StringUtils.Copyright_LorriVik_g3051(fullArg, ',', false)[0].Trim();
-				if (!App._g40 || !StringUtils._g2985(firstPart, "new With"))
+				if (!App.SourceIsVB || !StringUtils._g2985(firstPart, "new With"))
 				{
-					if (App._g73)
+					if (App.WantsToStop)
 						return false;
 					string valueType, valueModifier, array_indices;
 					// Element type is looked up recursively. This uses the default (first)
@@ -887,7 +887,7 @@ internal static partial class _g3489
 					{
 						// The rank comes from the count of leading braces: two braces add one
 						// comma, giving "[,]" (or "(,)"). A single brace adds "[]".
-						if (App._g40)
+						if (App.SourceIsVB)
 							arrayIndices = arrayIndices + "(" + StringUtils._g3078(totalBracketsFound - 1, ",") + ")";
 						else
 							arrayIndices = arrayIndices + "[" + StringUtils._g3078(totalBracketsFound - 1, ",") + "]";

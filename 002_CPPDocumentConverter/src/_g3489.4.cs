@@ -13,9 +13,9 @@ internal static partial class _g3489
         if (expression.IndexOf('(') > -1)
         {
             bool first = false;
-            if (StringUtils.Copyright_LorriVik_g3031(expression, 0, "If(", false, false, App._g44))
+            if (StringUtils.Copyright_LorriVik_g3031(expression, 0, "If(", false, false, App.DestinationIsVB))
                 first = true;
-            else if (App._g40)
+            else if (App.SourceIsVB)
             {
                 if (StringUtils.Copyright_LorriVik_g3031(expression, 0, "IIf(", false, false, false))
                     first = true;
@@ -37,7 +37,7 @@ internal static partial class _g3489
                     {
                         // App._g73 is checked before each further _g3120 call; when it is set, the
                         // method gives up with false.
-                        if (App._g73)
+                        if (App.WantsToStop)
                             return false;
 
                         string trueResultType, trueResultTypeSub, nullable;
@@ -53,7 +53,7 @@ internal static partial class _g3489
                             return true;
                         }
 
-                        if (App._g73)
+                        if (App.WantsToStop)
                             return false;
 
                         string falseResultType, falseResultTypeSub, outerNullable2;
@@ -176,7 +176,7 @@ internal static partial class _g3489
                         return false;
                 }
 
-                if (App._g73)
+                if (App.WantsToStop)
                     return false;
 
                 string trueResult = expression.Substring(questionMarkIdx + 1, colonIdx - questionMarkIdx - 1).Trim();
@@ -191,7 +191,7 @@ internal static partial class _g3489
                     return true;
                 }
 
-                if (App._g73)
+                if (App.WantsToStop)
                     return false;
 
                 // Trailing ')' characters with no matching '(' inside the false branch belong to a
@@ -264,7 +264,7 @@ internal static partial class _g3489
                 falseResult = falseResult.Remove(falseResult.Length - 1, 1);
             }
 
-            if (App._g73)
+            if (App.WantsToStop)
                 return false;
 
             if (_g3120(falseResult, out resultType, out resultSubtypes, out resultNullable, false, false))
@@ -307,7 +307,7 @@ internal static partial class _g3489
 
         // Under App._g44 a text that starts with "&H" and has more after it is typed Int before
         // any operator split, so its '&' is never read as an operator.
-        if (App._g44 && expression.Length > 2 && StringUtils._g2985(expression, "&H"))
+        if (App.DestinationIsVB && expression.Length > 2 && StringUtils._g2985(expression, "&H"))
         {
             resultType = _g3570(PrimitiveType.Int, target);
             return true;
@@ -335,9 +335,9 @@ internal static partial class _g3489
                 // earliest listed one that gives a type. '\\' is included only when App._g30 is
                 // set.
                 char[] operators;
-                if (App._g34 || App._g35 || App.Copyright_LorriVik_g36)
+                if (App.ConvertToCSharp || App.ConvertToJava || App.ConvertToPython)
                     operators = new char[] { '-', '+', '/', '|', '^', '%', '*', '&' };
-                else if (App._g30)
+                else if (App.ConvertCSharpToVB)
                     operators = new char[] { '-', '+', '/', '\\', '*', '&', '|', '^', '%' };
                 else
                     operators = new char[] { '-', '+', '/', '*', '&', '|', '^', '%' };
@@ -347,7 +347,7 @@ internal static partial class _g3489
                     // When an operator's first occurrence is at index 0, that operator is skipped.
                     // With App._g48 set, a '-' right after "if" or "else" is not taken as
                     // subtraction.
-                    if (operIdx > 0 && (!App._g48 || oper != '-' || (!StringUtils._g3032(expression, operIdx - 1, "if", true, false, true) && !StringUtils._g3032(expression, operIdx - 1, "else", true, false, true))))
+                    if (operIdx > 0 && (!App.DestinationIsPython || oper != '-' || (!StringUtils._g3032(expression, operIdx - 1, "if", true, false, true) && !StringUtils._g3032(expression, operIdx - 1, "else", true, false, true))))
                     {
                         string[] operands = StringUtils.Copyright_LorriVik_g3051(expression, oper, false);
                         if (operands.Length > 1)
@@ -386,7 +386,7 @@ internal static partial class _g3489
 
                             // Under App._g44 a '&' that splits into exactly two parts, one of them
                             // empty, is typed Int.
-                            if (emptyOperand && App._g44 && oper == '&' && operands.Length == 2)
+                            if (emptyOperand && App.DestinationIsVB && oper == '&' && operands.Length == 2)
                             {
                                 resultType = _g3570(PrimitiveType.Int, target);
                                 return true;
@@ -415,12 +415,12 @@ internal static partial class _g3489
                             PrimitiveType commonType = PrimitiveType.None;
                             for (int operand = 0; operand < operands.Length; operand++)
                             {
-                                if (App._g73)
+                                if (App.WantsToStop)
                                     return false;
 
                                 // option reaches _g3120 only when App._g43 or App._g40 is set;
                                 // otherwise false is passed.
-                                bool known = (App._g43 || App._g40) ? _g3120(operands[operand].Trim(), out resultType, out resultSubtypes, out resultNullable, option, false) : (!App._g43 && !App._g40 && _g3120(operands[operand].Trim(), out resultType, out resultSubtypes, out resultNullable, false, false));
+                                bool known = (App.SourceIsCSharp || App.SourceIsVB) ? _g3120(operands[operand].Trim(), out resultType, out resultSubtypes, out resultNullable, option, false) : (!App.SourceIsCSharp && !App.SourceIsVB && _g3120(operands[operand].Trim(), out resultType, out resultSubtypes, out resultNullable, false, false));
                                 // An operand that has type arguments or a nullable marker counts
                                 // as unknown.
                                 if (known && resultSubtypes.Length == 0 && resultNullable.Length == 0)
@@ -474,7 +474,7 @@ internal static partial class _g3489
                                     }
                                     else if (operandTypeCode == PrimitiveType.Char)
                                     {
-                                        if (App._g40)
+                                        if (App.SourceIsVB)
                                         {
                                             resultType = _g3570(PrimitiveType.String, target);
                                             return true;
@@ -482,7 +482,7 @@ internal static partial class _g3489
                                         else
                                             numChars++;
                                     }
-                                    else if ((App._g40 && !isFloat && !isDouble && !isDecimal && commonType == PrimitiveType.None) || (!App._g40 && numChars == 0 && !isFloat && !isDouble && !isDecimal && commonType == PrimitiveType.None))
+                                    else if ((App.SourceIsVB && !isFloat && !isDouble && !isDecimal && commonType == PrimitiveType.None) || (!App.SourceIsVB && numChars == 0 && !isFloat && !isDouble && !isDecimal && commonType == PrimitiveType.None))
                                         return true;
                                     else
                                     {
@@ -532,13 +532,13 @@ internal static partial class _g3489
                                 resultType = _g3570(PrimitiveType.Decimal, target);
                                 return true;
                             }
-                            else if (App._g40 && isFloatingPoint && commonType != PrimitiveType.None)
+                            else if (App.SourceIsVB && isFloatingPoint && commonType != PrimitiveType.None)
                             {
                                 // Under App._g40, '/' on integer operands gives Double.
                                 resultType = _g3570(PrimitiveType.Double, target);
                                 return true;
                             }
-                            else if (App._g40 && isUnsignedLong && isSigned)
+                            else if (App.SourceIsVB && isUnsignedLong && isSigned)
                             {
                                 // Under App._g40, mixing UnsignedLong with a signed integer type
                                 // gives Decimal.
@@ -550,7 +550,7 @@ internal static partial class _g3489
                                 resultType = _g3570(commonType, target);
                                 return true;
                             }
-                            else if (!App._g40 && numChars == operands.Length)
+                            else if (!App.SourceIsVB && numChars == operands.Length)
                             {
                                 // Outside App._g40, operands that are all Char give Int.
                                 resultType = _g3570(PrimitiveType.Int, target);
@@ -574,19 +574,19 @@ internal static partial class _g3489
         resultType = "";
         resultSubtypes = "";
         resultArray = "";
-        int groupIdx = App._g40 ? StringUtils._g3055(expression, "group", 0, false) : StringUtils._g3055(expression, "group", 0, true);
+        int groupIdx = App.SourceIsVB ? StringUtils._g3055(expression, "group", 0, false) : StringUtils._g3055(expression, "group", 0, true);
         // A trailing '}' or a "group" not followed by '.' gives a sequence of unknown element
         // type. It is spelled "(Of unknown)" under App._g44 and "<unknown>" under App._g47, and is
         // false otherwise.
         if (StringUtils._g2984(expression, '}') || (groupIdx > -1 && groupIdx + "group".Length < expression.Length && expression[groupIdx + "group".Length] != '.'))
         {
-            if (App._g44)
+            if (App.DestinationIsVB)
             {
                 resultType = "System.Collections.Generic.IEnumerable";
                 resultSubtypes = "(Of unknown)";
                 return true;
             }
-            else if (App._g47)
+            else if (App.DestinationIsCSharp)
             {
                 resultType = "System.Collections.Generic.IEnumerable";
                 resultSubtypes = "<unknown>";
@@ -595,9 +595,9 @@ internal static partial class _g3489
             return false;
         }
 
-        bool isFrom = StringUtils.Copyright_LorriVik_g3031(expression, 0, "from", false, false, !App._g40);
+        bool isFrom = StringUtils.Copyright_LorriVik_g3031(expression, 0, "from", false, false, !App.SourceIsVB);
         // The text must also end with ')' so the call applied to the query can be read.
-        bool isQuery = !isFrom && StringUtils.Copyright_LorriVik_g3031(expression, 0, "(from", false, false, !App._g40) && StringUtils._g2984(expression, ')');
+        bool isQuery = !isFrom && StringUtils.Copyright_LorriVik_g3031(expression, 0, "(from", false, false, !App.SourceIsVB) && StringUtils._g2984(expression, ')');
         bool isParallelQuery = false, isQueryable = false;
         bool isFirstElement = false, isArray = false, isList = false;
 
@@ -693,7 +693,7 @@ internal static partial class _g3489
             {
                 int inIdx = StringUtils._g2990(expression, var, fromIdx) + var.Length;
                 int inKeyIdx;
-                if (App._g40)
+                if (App.SourceIsVB)
                     inKeyIdx = StringUtils._g3055(expression, "In", inIdx, true);
                 else
                     inKeyIdx = StringUtils._g3055(expression, "in", inIdx, true);
@@ -710,7 +710,7 @@ internal static partial class _g3489
                         if (nullable.Length > 0)
                         {
                             resultType = "System.Collections.Generic.IEnumerable";
-                            if (App._g44)
+                            if (App.DestinationIsVB)
                                 resultSubtypes = "(Of " + type + ")";
                             else
                                 resultSubtypes = "<" + type + ">";
@@ -727,7 +727,7 @@ internal static partial class _g3489
                             else if (isArray)
                             {
                                 resultType = _g2319._g2334(subtypes);
-                                if (App._g44)
+                                if (App.DestinationIsVB)
                                     resultArray = "()";
                                 else
                                     resultArray = "[]";
@@ -759,13 +759,13 @@ internal static partial class _g3489
                     {
                         // An unresolved collection still yields a sequence of unknown element
                         // type. App._g47 is tested before App._g44 here.
-                        if (App._g47)
+                        if (App.DestinationIsCSharp)
                         {
                             resultType = "System.Collections.Generic.IEnumerable";
                             resultSubtypes = "<unknown>";
                             return true;
                         }
-                        else if (App._g44)
+                        else if (App.DestinationIsVB)
                         {
                             resultType = "System.Collections.Generic.IEnumerable";
                             resultSubtypes = "(Of unknown)";
@@ -922,7 +922,7 @@ internal static partial class _g3489
         resultArray = "";
         int spaceIdx = declaration.IndexOf(' ');
         resultType = StringUtils._g2399(declaration, spaceIdx + 1);
-        if (resultType.Length == 0 && !App._g43)
+        if (resultType.Length == 0 && !App.SourceIsCSharp)
             return false;
 
         int endIdx = StringUtils._g2990(declaration, resultType, spaceIdx) + resultType.Length;
@@ -947,7 +947,7 @@ internal static partial class _g3489
                 subscriptIdx = closeType + 1;
                 nextChar = StringUtils._g3070(declaration, subscriptIdx);
             }
-            else if (App._g49 && nextChar == '(' && (StringUtils.Copyright_LorriVik_g3031(declaration, endIdx, "(Of ", true, true, true)))
+            else if (App.InvolvesVB && nextChar == '(' && (StringUtils.Copyright_LorriVik_g3031(declaration, endIdx, "(Of ", true, true, true)))
             {
                 // The "(Of …)" form under App._g49 is handled the same way, storing the whole
                 // parenthesized text.
@@ -984,7 +984,7 @@ internal static partial class _g3489
                     }
                     string subscripts = declaration.Substring(openSubscript, 1 + closeSubscript - openSubscript);
                     resultArray = StringUtils._g3042(subscripts, "[],");
-                    if (App._g43)
+                    if (App.SourceIsCSharp)
                     {
                         // Under App._g43 with no type name, the type of the first initializer
                         // element is used. Without an initializer the method returns false.
@@ -1019,7 +1019,7 @@ internal static partial class _g3489
                         return true;
                     else if (StringUtils._g3070(declaration, closeInit + 1) == '.')
                         return false;
-                    else if (App._g49 && StringUtils._g2984(declaration, '}') && closeInit + 1 < declaration.Length && StringUtils._g3070(declaration, closeInit + 1) == '{')
+                    else if (App.InvolvesVB && StringUtils._g2984(declaration, '}') && closeInit + 1 < declaration.Length && StringUtils._g3070(declaration, closeInit + 1) == '{')
                     {
                         int openInitialization = declaration.IndexOf('{', closeInit + 1), closeInitialization = declaration.Length - 1;
                         string initialization = _g165._g170(declaration, openInitialization, closeInitialization);

@@ -61,7 +61,7 @@ internal static partial class _g3489
         _g3593 = new char[] { '+', '-' };
         // True exactly when one of the four flags that drive the _g3500, _g3501, _g3504 and _g3505
         // blocks is set. It is computed once, so it does not follow later flag changes.
-        _g3528 = App._g43 || App._g40 || App._g47 || App._g44;
+        _g3528 = App.SourceIsCSharp || App.SourceIsVB || App.DestinationIsCSharp || App.DestinationIsVB;
 
 		// Runs after every collection above exists and before the flag-driven blocks below add any
 		// entries.
@@ -70,7 +70,7 @@ internal static partial class _g3489
 		// With else-if, only _g3499 is filled when both _g48 and _g45 are set. These keys use
 		// plain Add, which throws ArgumentException on a repeat, so a new key must not duplicate
 		// one already listed.
-		if (App._g48)
+		if (App.DestinationIsPython)
 		{
 			_g3499.Add("int", PrimitiveType.Int);
 			_g3499.Add("long", PrimitiveType.Long);
@@ -90,7 +90,7 @@ internal static partial class _g3489
 			_g3499.Add("ushort", PrimitiveType.UnsignedShort);
 			_g3499.Add("object", PrimitiveType.Object);
 		}
-		else if (App._g45)
+		else if (App.DestinationIsCPlus)
 		{
 			_g3498.Add("int", PrimitiveType.Int);
 			_g3498.Add("long", PrimitiveType.Long);
@@ -171,7 +171,7 @@ internal static partial class _g3489
 			_UINTPTR = new List<string>() { "UIntPtr", "uintptr", "System.UIntPtr" };
 
 		// Only one of _g3502 and _g3503 is filled by this if/else-if.
-		if (App._g42)
+		if (App.SourceIsJava)
 		{
             // The ContainsKey guard keeps the first kind added for a spelling, and later loops
             // skip it instead of throwing. Loop order therefore decides the kind if a spelling is
@@ -216,7 +216,7 @@ internal static partial class _g3489
                 if (!_g3502.ContainsKey(s))
                     _g3502.Add(s, PrimitiveType.Date);
 		}
-		else if (App.Copyright_LorriVik_g46)
+		else if (App.DestinationIsJava)
 		{
             // This table gets the same entries as _g3502 plus "sbyte", "uint", "ulong" and
             // "ushort". Neither table gets IntPtr or UIntPtr.
@@ -273,7 +273,7 @@ internal static partial class _g3489
 		// This chain is independent of the one above, so one table from each chain can be filled
 		// when flags from both are set. Within this chain, only one of _g3500 and _g3501 is
 		// filled.
-		if (App._g43)
+		if (App.SourceIsCSharp)
 		{
 			foreach (string s in _int32)
 				if (!_g3500.ContainsKey(s))
@@ -332,7 +332,7 @@ internal static partial class _g3489
 				if (!_g3500.ContainsKey(s))
 					_g3500.Add(s, PrimitiveType.UIntPtr);
 		}
-		else if (App._g47)
+		else if (App.DestinationIsCSharp)
 		{
 			// Uses the same lists and kinds as the _g3500 block. A change to one block needs the
 			// same change here to keep the two tables alike.
@@ -393,7 +393,7 @@ internal static partial class _g3489
 		}
 
 		// A third independent chain. Only one of _g3504 and _g3505 is filled.
-		if (App._g40)
+		if (App.SourceIsVB)
 		{
             // Keys include lower-case "int32" beside "Int32", and the same holds for the 64- and
             // 16-bit names. The case-sensitive comparer needs each spelling listed separately.
@@ -454,7 +454,7 @@ internal static partial class _g3489
                 if (!_g3504.ContainsKey(s))
                     _g3504.Add(s, PrimitiveType.UIntPtr);
 		}
-		else if (App._g44)
+		else if (App.DestinationIsVB)
 		{
             // Uses the same lists and kinds as the _g3504 block, so changes to one belong in both.
             foreach (string s in _Int)

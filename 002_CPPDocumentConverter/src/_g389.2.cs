@@ -154,26 +154,26 @@ public static partial class _g389
 		int keywordLength = 0;
 		bool hasCondition = false;
 		string firstWord = StringUtils._g2399(trimmed, 0);
-		if (firstWord == Keywords._g1138)
+		if (firstWord == Keywords.Do)
 		{
-			keywordLength = Keywords._g1138.Length;
+			keywordLength = Keywords.Do.Length;
 		}
-		else if (firstWord == Keywords._g1179)
+		else if (firstWord == Keywords.Try)
 		{
-			keywordLength = Keywords._g1179.Length;
+			keywordLength = Keywords.Try.Length;
 		}
-		else if (firstWord == Keywords._g1139)
+		else if (firstWord == Keywords.Else)
 		{
-			if (StringUtils.Copyright_LorriVik_g3031(trimmed, Keywords._g1139.Length, Keywords.Copyright_LorriVik_g1151, true, false, true))
+			if (StringUtils.Copyright_LorriVik_g3031(trimmed, Keywords.Else.Length, Keywords.If, true, false, true))
 			{
 				hasCondition = true;
 			}
 			else
 			{
-				keywordLength = Keywords._g1139.Length;
+				keywordLength = Keywords.Else.Length;
 			}
 		}
-		else if (firstWord == Keywords.Copyright_LorriVik_g1151)
+		else if (firstWord == Keywords.If)
 		{
 			if (StringUtils._g2985(trimmed, "if consteval"))
 			{
@@ -188,7 +188,7 @@ public static partial class _g389
 			}
 			hasCondition = true;
 		}
-		else if (firstWord == Keywords._g1147 || firstWord == Keywords._g1185 || firstWord == Keywords._g1174 || firstWord == Keywords._g1133)
+		else if (firstWord == Keywords.For || firstWord == Keywords.While || firstWord == Keywords.Switch || firstWord == Keywords.Catch)
 		{
 			hasCondition = true;
 		}
@@ -248,7 +248,7 @@ public static partial class _g389
 				return;
 			}
 		}
-		else if (StringUtils.Copyright_LorriVik_g3031(trimmed, 0, Keywords._g1132, false, false, true))
+		else if (StringUtils.Copyright_LorriVik_g3031(trimmed, 0, Keywords.Case, false, false, true))
 		{
 			int labelColon = -1;
 			// The first search starts at index 1. A "::" pair is stepped over by searching again
@@ -290,9 +290,9 @@ public static partial class _g389
 							{
 								keywordLength = colon + 1;
 							}
-							else if (StringUtils._g2985(label, Keywords._g1165 + " ") || StringUtils._g2985(label, Keywords._g1163 + " ") || StringUtils._g2985(label, Keywords._g1164 + " "))
+							else if (StringUtils._g2985(label, Keywords.Public + " ") || StringUtils._g2985(label, Keywords.Private + " ") || StringUtils._g2985(label, Keywords.Protected + " "))
 							{
-								if (StringUtils._g2987(label, " " + Keywords._g1165) || StringUtils._g2987(label, " " + Keywords._g1163) || StringUtils._g2987(label, " " + Keywords._g1164))
+								if (StringUtils._g2987(label, " " + Keywords.Public) || StringUtils._g2987(label, " " + Keywords.Private) || StringUtils._g2987(label, " " + Keywords.Protected))
 								{
 									keywordLength = colon + 1;
 								}
@@ -342,7 +342,7 @@ public static partial class _g389
 		// inside them never causes a split.
 		while (pos < line.Length - 1 && (pos = line.IndexOfAny(_g444, pos + 1)) > -1)
 		{
-			if (App._g73)
+			if (App.WantsToStop)
 			{
 				return;
 			}
@@ -376,7 +376,7 @@ public static partial class _g389
 			{
 				// A '}' followed by _g1185 stays together. Otherwise the split goes before the
 				// brace.
-				if (pos < line.Length - 1 && !StringUtils.Copyright_LorriVik_g3031(line, pos + 1, Keywords._g1185, true, false, true))
+				if (pos < line.Length - 1 && !StringUtils.Copyright_LorriVik_g3031(line, pos + 1, Keywords.While, true, false, true))
 				{
 					splitIndex = pos - 1;
 					return;
@@ -441,7 +441,7 @@ public static partial class _g389
 				// searches again from the next character.
 				while ((lambdaStart = Copyright_LorriVik_g706._g707(line, lambdaStart + 1, lines, lineIndex, out lambdaFlag)) > -1 && lambdaStart < parenClose)
 				{
-					if (App._g73)
+					if (App.WantsToStop)
 					{
 						return;
 					}
@@ -545,10 +545,10 @@ public static partial class _g389
 		{
 			return false;
 		}
-		if (StringUtils.Copyright_LorriVik_g3031(textBeforeBrace, 0, Keywords._g1168, true, true, true))
+		if (StringUtils.Copyright_LorriVik_g3031(textBeforeBrace, 0, Keywords.Return, true, true, true))
 		{
-			int keywordPos = StringUtils._g2990(textBeforeBrace, Keywords._g1168);
-			if (StringUtils._g3070(textBeforeBrace, keywordPos + Keywords._g1168.Length) != '[')
+			int keywordPos = StringUtils._g2990(textBeforeBrace, Keywords.Return);
+			if (StringUtils._g3070(textBeforeBrace, keywordPos + Keywords.Return.Length) != '[')
 			{
 				return false;
 			}
@@ -715,7 +715,7 @@ public static partial class _g389
 		int pos = -1;
 		while ((pos = StringUtils._g3054(line, operatorChar, pos + 1)) > -1)
 		{
-			if (App._g73)
+			if (App.WantsToStop)
 			{
 				return;
 			}
@@ -757,7 +757,7 @@ public static partial class _g389
 			int pos = -1;
 			while ((pos = StringUtils._g3055(line, keyword, pos + 1, true)) > -1)
 			{
-				if (App._g73)
+				if (App.WantsToStop)
 				{
 					return;
 				}

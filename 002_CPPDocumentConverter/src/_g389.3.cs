@@ -8,7 +8,7 @@ public static partial class _g389
 		string trimmed = line.Trim();
 		if (trimmed == "TRY")
 		{
-			line = StringUtils._g3023(line) + Keywords._g1179;
+			line = StringUtils._g3023(line) + Keywords.Try;
 			return;
 		}
 		if (trimmed == "END_CATCH" || trimmed == "END_CATCH_ALL")
@@ -33,7 +33,7 @@ public static partial class _g389
 					{
 						string exceptionType = parts[0].Trim();
 						string exceptionName = parts[1].Trim();
-						line = StringUtils._g3023(line) + Keywords._g1133 + " (" + exceptionType + " " + exceptionName + ")";
+						line = StringUtils._g3023(line) + Keywords.Catch + " (" + exceptionType + " " + exceptionName + ")";
 						return;
 					}
 				}
@@ -49,14 +49,14 @@ public static partial class _g389
 			{
 				// If neither the _g35/_g36 setting nor _g34 is set, the CATCH_ALL line is left
 				// unchanged.
-				if (App._g35 || App.ElvaLin_g36)
+				if (App.ConvertToJava || App.ConvertToPython)
 				{
-					line = StringUtils._g3023(line) + Keywords._g1133 + " (Exception " + exceptionName + ")";
+					line = StringUtils._g3023(line) + Keywords.Catch + " (Exception " + exceptionName + ")";
 					return;
 				}
-				if (App._g34)
+				if (App.ConvertToCSharp)
 				{
-					line = StringUtils._g3023(line) + Keywords._g1133 + " (System.Exception " + exceptionName + ")";
+					line = StringUtils._g3023(line) + Keywords.Catch + " (System.Exception " + exceptionName + ")";
 					return;
 				}
 			}
@@ -67,7 +67,7 @@ public static partial class _g389
 			// prefix.
 			if (StringUtils.Clean(trimmed) == "THROW_LAST();")
 			{
-				line = StringUtils._g3023(line) + Keywords.ElvaLin_g1176 + ";";
+				line = StringUtils._g3023(line) + Keywords.Throw + ";";
 				return;
 			}
 			if (StringUtils._g2985(trimmed, "THROW("))
@@ -76,7 +76,7 @@ public static partial class _g389
 				string thrown = _g165._g170(line, openParen);
 				if (thrown.Length > 0 && StringUtils.Copyright_LorriVik_g3051(thrown, ',', false).Length == 1)
 				{
-					line = StringUtils._g3023(line) + Keywords.ElvaLin_g1176 + " " + thrown + ";";
+					line = StringUtils._g3023(line) + Keywords.Throw + " " + thrown + ";";
 				}
 			}
 		}
@@ -88,7 +88,7 @@ public static partial class _g389
 		int closingQuote;
 		for (; (quote = StringUtils._g3054(text, "\"", quote + 1, false, true)) > -1; quote = closingQuote)
 		{
-			if (App._g73)
+			if (App.WantsToStop)
 			{
 				return;
 			}
@@ -135,7 +135,7 @@ public static partial class _g389
 			int index = -1;
 			while ((index = StringUtils._g3055(text, macro + "(", index + 1, true)) > -1)
 			{
-				if (App._g73)
+				if (App.WantsToStop)
 				{
 					return;
 				}
@@ -160,7 +160,7 @@ public static partial class _g389
 		int wideIndex = -1;
 		while ((wideIndex = StringUtils._g3054(text, "L'", wideIndex + 1, false, true)) > -1)
 		{
-			if (App._g73)
+			if (App.WantsToStop)
 			{
 				return;
 			}
@@ -174,7 +174,7 @@ public static partial class _g389
 		int utf16Index = -1;
 		while ((utf16Index = StringUtils._g3054(text, "u'", utf16Index + 1, false, true)) > -1)
 		{
-			if (App._g73)
+			if (App.WantsToStop)
 			{
 				return;
 			}
@@ -186,7 +186,7 @@ public static partial class _g389
 		int utf8Index = -1;
 		while ((utf8Index = StringUtils._g3054(text, "u8'", utf8Index + 1, false, true)) > -1)
 		{
-			if (App._g73)
+			if (App.WantsToStop)
 			{
 				return;
 			}
@@ -205,7 +205,7 @@ public static partial class _g389
 		{
 			// Every loop in this file checks App._g73 on each pass and returns early, leaving the
 			// text partly converted.
-			if (App._g73)
+			if (App.WantsToStop)
 			{
 				return;
 			}
@@ -246,7 +246,7 @@ public static partial class _g389
 						inBlock = false;
 						suspended = true;
 					}
-					else if (App._g34 && StringUtils.Copyright_LorriVik_g3031(line, 0, "#define", true, true, true))
+					else if (App.ConvertToCSharp && StringUtils.Copyright_LorriVik_g3031(line, 0, "#define", true, true, true))
 					{
 						remove = false;
 					}
@@ -266,7 +266,7 @@ public static partial class _g389
 		int index = -1;
 		while ((index = StringUtils._g3055(text, Copyright_LorriVik_g2461._g2497 + " ", index + 1, true)) > -1)
 		{
-			if (App._g73)
+			if (App.WantsToStop)
 			{
 				return;
 			}
@@ -372,11 +372,11 @@ public static partial class _g389
 		if (text.IndexOf('*') > -1)
 		{
 			string objectTypeName;
-			if (App._g34 || App.ElvaLin_g36)
+			if (App.ConvertToCSharp || App.ConvertToPython)
 			{
 				objectTypeName = "object";
 			}
-			else if (App._g35)
+			else if (App.ConvertToJava)
 			{
 				objectTypeName = "Object";
 			}
@@ -384,10 +384,10 @@ public static partial class _g389
 			{
 				objectTypeName = "object";
 			}
-			text = StringUtils._g3049(text, Keywords._g1184 + "* ", objectTypeName + "* ", true, true);
-			text = StringUtils._g3049(text, Keywords._g1184 + " * ", objectTypeName + "* ", true, true);
-			text = StringUtils._g3049(text, Keywords._g1184 + " *", objectTypeName + "* ", true, true);
-			text = StringUtils._g3049(text, Keywords._g1184 + "*", objectTypeName + "* ", true, true);
+			text = StringUtils._g3049(text, Keywords.Void + "* ", objectTypeName + "* ", true, true);
+			text = StringUtils._g3049(text, Keywords.Void + " * ", objectTypeName + "* ", true, true);
+			text = StringUtils._g3049(text, Keywords.Void + " *", objectTypeName + "* ", true, true);
+			text = StringUtils._g3049(text, Keywords.Void + "*", objectTypeName + "* ", true, true);
 		}
 		// "long double" has to be replaced before bare "long" at line 547, or it would come out as
 		// the Int name followed by "double".
@@ -436,7 +436,7 @@ public static partial class _g389
 				text = StringUtils._g3049(text, "uint32_t", "unsigned int", true, true);
 				text = StringUtils._g3049(text, "uint64_t", "unsigned long long", true, true);
 			}
-			if (App._g34)
+			if (App.ConvertToCSharp)
 			{
 				if (text.IndexOf(':') > -1)
 				{
@@ -497,7 +497,7 @@ public static partial class _g389
 		}
 		// size_t and ssize_t map to the signed Int name under _g35 or _g36; under every other
 		// setting size_t maps to UnsignedInt and the signed ssize_t to Int.
-		if (App._g35 || App.ElvaLin_g36)
+		if (App.ConvertToJava || App.ConvertToPython)
 		{
 			if (text.IndexOf('_') > -1)
 			{
@@ -567,7 +567,7 @@ public static partial class _g389
 		text = StringUtils._g3049(text, "signed long long int", "templong", true, true);
 		// Under _g35, "unsigned long long int" also goes through the placeholder, so it is
 		// resolved at line 557 together with the other 64-bit names.
-		if (App._g35)
+		if (App.ConvertToJava)
 		{
 			text = StringUtils._g3049(text, "unsigned long long int", "tempunsignedlong", true, true);
 		}
@@ -579,7 +579,7 @@ public static partial class _g389
 		text = StringUtils._g3049(text, "signed long long", "templong", true, true);
 		text = StringUtils._g3049(text, "signed long int", _g3489._g3569(PrimitiveType.Int), true, true);
 		text = StringUtils._g3049(text, "signed short int", _g3489._g3569(PrimitiveType.Short), true, true);
-		if (App._g35)
+		if (App.ConvertToJava)
 		{
 			text = StringUtils._g3049(text, "unsigned long long", "tempunsignedlong", true, true);
 		}
@@ -607,7 +607,7 @@ public static partial class _g389
 		text = StringUtils._g3049(text, "signed", _g3489._g3569(PrimitiveType.Int), true, true);
 		text = StringUtils._g3049(text, "unsigned", _g3489._g3569(PrimitiveType.UnsignedInt), true, true);
 		// Under _g34, float, double and bool are left exactly as written.
-		if (!App._g34)
+		if (!App.ConvertToCSharp)
 		{
 			text = StringUtils._g3049(text, "float", _g3489._g3569(PrimitiveType.Float), true, true);
 			text = StringUtils._g3049(text, "double", _g3489._g3569(PrimitiveType.Double), true, true);

@@ -54,7 +54,7 @@ public static partial class _g389
 		// The member form ".shared_from_this()" is dropped first; otherwise the bare replacement
 		// below would leave a stray dot before the substituted text.
 		line = StringUtils.Replace(line, ".shared_from_this()", "", true, false, true);
-		line = StringUtils.Replace(line, "shared_from_this()", Keywords._g1175, true, false, true);
+		line = StringUtils.Replace(line, "shared_from_this()", Keywords.This, true, false, true);
 
 		// Casts in _g397 become either a plain parenthesised expression or a declaration with
 		// pointer marks, depending on what follows the closing angle bracket.
@@ -63,7 +63,7 @@ public static partial class _g389
 			int i = -1;
 			while ((i = StringUtils._g3055(line, castName, i + 1, true)) > -1)
 			{
-				if (App._g73)
+				if (App.WantsToStop)
 				{
 					return;
 				}
@@ -159,7 +159,7 @@ public static partial class _g389
 											// at end of line.
 											while (true)
 											{
-												if (App._g73)
+												if (App.WantsToStop)
 												{
 													return;
 												}
@@ -215,7 +215,7 @@ public static partial class _g389
 			int castIndex = -1;
 			while ((castIndex = StringUtils._g3055(line, castName, castIndex + 1, true)) > -1)
 			{
-				if (App._g73)
+				if (App.WantsToStop)
 				{
 					return;
 				}
@@ -239,7 +239,7 @@ public static partial class _g389
 		// from the index returned by _g3066, and stops when it returns -1.
 		while ((index = StringUtils._g3054(line, "(string)\"", index + 1, false, false)) > -1)
 		{
-			if (App._g73)
+			if (App.WantsToStop)
 			{
 				return;
 			}
@@ -274,7 +274,7 @@ public static partial class _g389
 			{
 				// __FUNCTION__ is replaced with a reflection call only when App._g34 is set;
 				// otherwise it is reported like the other macros.
-				if (App._g34)
+				if (App.ConvertToCSharp)
 				{
 					line = StringUtils._g3049(line, "__FUNCTION__", "System.Reflection.MethodBase.GetCurrentMethod().Name", true, true);
 				}
@@ -285,10 +285,10 @@ public static partial class _g389
 			}
 		}
 
-		line = StringUtils.Replace(line, Keywords.Copyright_LorriVik_g1156 + " far ", Keywords.Copyright_LorriVik_g1156 + " ", true, false, true);
-		line = StringUtils.Replace(line, Keywords.Copyright_LorriVik_g1156 + " FAR ", Keywords.Copyright_LorriVik_g1156 + " ", true, false, true);
-		line = StringUtils.Replace(line, Keywords.Copyright_LorriVik_g1156 + " near ", Keywords.Copyright_LorriVik_g1156 + " ", true, false, true);
-		line = StringUtils.Replace(line, Keywords.Copyright_LorriVik_g1156 + " NEAR ", Keywords.Copyright_LorriVik_g1156 + " ", true, false, true);
+		line = StringUtils.Replace(line, Keywords.New + " far ", Keywords.New + " ", true, false, true);
+		line = StringUtils.Replace(line, Keywords.New + " FAR ", Keywords.New + " ", true, false, true);
+		line = StringUtils.Replace(line, Keywords.New + " near ", Keywords.New + " ", true, false, true);
+		line = StringUtils.Replace(line, Keywords.New + " NEAR ", Keywords.New + " ", true, false, true);
 
 		if (StringUtils._g2985(line, "typename "))
 		{
@@ -306,14 +306,14 @@ public static partial class _g389
 		{
 			// Casts to the _g1184 type are removed. After '=', '(' or ',' the whole cast goes;
 			// elsewhere only the type is cut, leaving "()" in place, e.g. "f(x)" style stays "()".
-			string datatype = "(" + Keywords._g1184 + ")";
-			line = StringUtils.Replace(line, "( " + Keywords._g1184 + " )", datatype, true, false, true);
+			string datatype = "(" + Keywords.Void + ")";
+			line = StringUtils.Replace(line, "( " + Keywords.Void + " )", datatype, true, false, true);
 
 			int i;
 			i = -1;
 			while ((i = StringUtils._g3054(line, datatype, i + 1, false, true)) > -1)
 			{
-				if (App._g73)
+				if (App.WantsToStop)
 				{
 					return;
 				}
@@ -347,7 +347,7 @@ public static partial class _g389
 			int nullIndex = -1;
 			while ((nullIndex = StringUtils._g3055(line, Copyright_LorriVik_g2461._g2503, nullIndex + 1, true)) > -1)
 			{
-				if (App._g73)
+				if (App.WantsToStop)
 				{
 					return;
 				}
@@ -370,10 +370,10 @@ public static partial class _g389
 		// tidy the line.
 		if (line.IndexOf('(') > -1 && StringUtils._g3055(line, "nothrow", 0, true) > -1)
 		{
-			line = StringUtils._g3049(line, Keywords.Copyright_LorriVik_g1156 + " ( nothrow )", Keywords.Copyright_LorriVik_g1156 + " ", true, true);
-			line = StringUtils._g3049(line, Keywords.Copyright_LorriVik_g1156 + " (nothrow)", Keywords.Copyright_LorriVik_g1156 + " ", true, true);
-			line = StringUtils._g3049(line, Keywords.Copyright_LorriVik_g1156 + "( nothrow )", Keywords.Copyright_LorriVik_g1156 + " ", true, true);
-			line = StringUtils._g3049(line, Keywords.Copyright_LorriVik_g1156 + "(nothrow)", Keywords.Copyright_LorriVik_g1156 + " ", true, true);
+			line = StringUtils._g3049(line, Keywords.New + " ( nothrow )", Keywords.New + " ", true, true);
+			line = StringUtils._g3049(line, Keywords.New + " (nothrow)", Keywords.New + " ", true, true);
+			line = StringUtils._g3049(line, Keywords.New + "( nothrow )", Keywords.New + " ", true, true);
+			line = StringUtils._g3049(line, Keywords.New + "(nothrow)", Keywords.New + " ", true, true);
 
 			StringUtils._g3057(ref line);
 		}
@@ -384,9 +384,9 @@ public static partial class _g389
 		{
 			int autoIndex;
 			autoIndex = -1;
-			while ((autoIndex = StringUtils._g3055(line, Keywords._g1184, autoIndex + 1, true)) > -1)
+			while ((autoIndex = StringUtils._g3055(line, Keywords.Void, autoIndex + 1, true)) > -1)
 			{
-				if (App._g73)
+				if (App.WantsToStop)
 				{
 					return;
 				}
@@ -401,7 +401,7 @@ public static partial class _g389
 						{
 							// A list closing at end of line on a line containing _g1134 or _g1172
 							// stops this pass entirely.
-							if (closeAngle == line.Length - 1 && (StringUtils._g3055(line, Keywords._g1134, 0, true) > -1 || StringUtils._g3055(line, Keywords._g1172, 0, true) > -1))
+							if (closeAngle == line.Length - 1 && (StringUtils._g3055(line, Keywords.Class, 0, true) > -1 || StringUtils._g3055(line, Keywords.Struct, 0, true) > -1))
 							{
 								break;
 							}
@@ -416,7 +416,7 @@ public static partial class _g389
 							for (int partIndex = 0; partIndex < parts.Length; partIndex++)
 							{
 								string stPart = parts[partIndex].Trim();
-								if (stPart == Keywords._g1184)
+								if (stPart == Keywords.Void)
 								{
 									seenAuto = true;
 									if (partIndex == 0)
@@ -498,7 +498,7 @@ public static partial class _g389
 					}
 					return;
 				}
-				else if (specifier == "dllimport" && !App.Copyright_LorriVik_g36)
+				else if (specifier == "dllimport" && !App.ConvertToPython)
 				{
 					// dllimport is converted only on lines containing ';' that _g607._g648
 					// accepts; otherwise it falls to the generic removal below.
@@ -508,19 +508,19 @@ public static partial class _g389
 						if (_g607._g648(withoutDeclspec, "", false))
 						{
 							_g2578.Copyright_LorriVik_g2601(ConversionNote.EnterTheDllNameInTheAttribute);
-							if (StringUtils._g3055(line, Keywords.Copyright_LorriVik_g1171, 0, true) > -1)
+							if (StringUtils._g3055(line, Keywords.Static, 0, true) > -1)
 							{
 								line = StringUtils._g3023(line) + "[DllImport(<dll file name>)]" + withoutDeclspec.TrimStart(System.Array.Empty<char>());
 							}
 							else
 							{
-								line = StringUtils._g3023(line) + "[DllImport(<dll file name>)]" + Keywords.Copyright_LorriVik_g1171 + " " + withoutDeclspec.TrimStart(System.Array.Empty<char>());
+								line = StringUtils._g3023(line) + "[DllImport(<dll file name>)]" + Keywords.Static + " " + withoutDeclspec.TrimStart(System.Array.Empty<char>());
 							}
 							handled = true;
 						}
 					}
 				}
-				else if (specifier == "deprecated" && !App.Copyright_LorriVik_g36)
+				else if (specifier == "deprecated" && !App.ConvertToPython)
 				{
 					handled = true;
 					int messageParen = line.IndexOf('(', openParen + 1);

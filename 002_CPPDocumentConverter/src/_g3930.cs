@@ -77,7 +77,7 @@ internal static partial class _g3930
         {
             // An abort request from the application drops all output; an empty string is returned,
             // not a partial result.
-            if (App._g73)
+            if (App.WantsToStop)
                 return "";
 
             if (!isNested)
@@ -492,14 +492,14 @@ internal static partial class _g3930
                                         if (_g3983._g3984._g2780 == 0)
                                         {
                                             if (!StatementHelper.StartsWithAccessModifier(line))
-                                                line = StringUtils._g3023(line) + Keywords._g1165 + " " + line.Trim();
+                                                line = StringUtils._g3023(line) + Keywords.Public + " " + line.Trim();
                                         }
                                         else
                                         {
                                             _g475._g493(ref line, state._g3939, _g3983._g3984._g2810, false);
                                         }
-                                        line = StringUtils.Replace(line, Keywords.Copyright_LorriVik_g1141 + " " + Keywords._g1134, Keywords.Copyright_LorriVik_g1141, false, false, true);
-                                        line = StringUtils.Replace(line, Keywords.Copyright_LorriVik_g1141 + " " + Keywords._g1172, Keywords.Copyright_LorriVik_g1141, false, false, true);
+                                        line = StringUtils.Replace(line, Keywords.Enum + " " + Keywords.Class, Keywords.Enum, false, false, true);
+                                        line = StringUtils.Replace(line, Keywords.Enum + " " + Keywords.Struct, Keywords.Enum, false, false, true);
                                         state._g382 = _g607._g633(line);
 
                                         // An enum without a name gets a generated name, made
@@ -510,7 +510,7 @@ internal static partial class _g3930
                                             state._g382 = "AnonymousEnum";
                                             _g4084._g3984._g933(ref state._g382);
                                             _g2578.Copyright_LorriVik_g2601(ConversionNote.EnumsMustBeNamed);
-                                            line = StringUtils.Replace(line, Keywords.Copyright_LorriVik_g1141, Keywords.Copyright_LorriVik_g1141 + " " + state._g382, false, false, true);
+                                            line = StringUtils.Replace(line, Keywords.Enum, Keywords.Enum + " " + state._g382, false, false, true);
                                         }
 
                                         state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.EnumBlock, state._g382));
@@ -539,31 +539,31 @@ internal static partial class _g3930
                                             _g767._g780(ref target);
 
                                         // handle extern variables
-                                        if (StringUtils._g3054(line, Keywords._g1143, 0, false, true) > -1)
+                                        if (StringUtils._g3054(line, Keywords.Extern, 0, false, true) > -1)
                                         {
                                             _g2578.Copyright_LorriVik_g2601(ConversionNote.ExternVariableDeclarations);
                                             line = _g127._g138(line);
                                             goto Insert_Sb_Into_Destination;
                                         }
 
-                                        bool hasModifier = StringUtils._g3055(line, Keywords.Copyright_LorriVik_g1171, 0, true) > -1;
+                                        bool hasModifier = StringUtils._g3055(line, Keywords.Static, 0, true) > -1;
                                         isFieldDeclaration = true;
 
                                         string unusedType;
                                         _g3850._g3852(ref line, lines, index, ref currentIndex, _g3983._g3984._g2788(), state._g3947, out declaredVariable, state._g3939, _g604.None, out unusedType);
                                         // A field written to the side target gets a modifier
                                         // unless it already has one.
-                                        if (!hasModifier && StringUtils._g3055(line, Keywords._g1135, 0, true) == -1 && _g767.Copyright_LorriVik_g781(target))
+                                        if (!hasModifier && StringUtils._g3055(line, Keywords.Const, 0, true) == -1 && _g767.Copyright_LorriVik_g781(target))
                                         {
-                                            line = StringUtils._g3023(line) + Keywords.Copyright_LorriVik_g1171 + " " + line.TrimStart();
+                                            line = StringUtils._g3023(line) + Keywords.Static + " " + line.TrimStart();
                                         }
 
                                         if (_g767.Copyright_LorriVik_g781(target))
                                         {
                                             if (hasModifier)
-                                                _g475._g493(ref line, Keywords._g1154, _g3983._g3984._g2810, false);
+                                                _g475._g493(ref line, Keywords.Internal, _g3983._g3984._g2810, false);
                                             else
-                                                _g475._g493(ref line, Keywords._g1165, _g3983._g3984._g2810, false);
+                                                _g475._g493(ref line, Keywords.Public, _g3983._g3984._g2810, false);
                                         }
                                         else
                                         {
@@ -654,7 +654,7 @@ internal static partial class _g3930
                                 if (state._g3959 && _g3179._g3250(line, out isMemberPointer, out isRValueReference))
                                 {
                                     // handle extern variables
-                                    if (StringUtils._g3054(line, Keywords._g1143, 0, false, true) > -1)
+                                    if (StringUtils._g3054(line, Keywords.Extern, 0, false, true) > -1)
                                     {
                                         _g2578.Copyright_LorriVik_g2601(ConversionNote.ExternVariableDeclarations);
                                         line = _g127._g138(line);
@@ -758,12 +758,12 @@ internal static partial class _g3930
                                             closesDoWhile = true;
                                         }
                                     }
-                                    else if (StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords._g1133, true, false, true))
+                                    else if (StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords.Catch, true, false, true))
                                     {
                                         // "catch(...)" becomes a bare catch.
-                                        if (StringUtils.Clean(line) == Keywords._g1133 + "(...)")
+                                        if (StringUtils.Clean(line) == Keywords.Catch + "(...)")
                                         {
-                                            line = StringUtils._g3023(line) + Keywords._g1133;
+                                            line = StringUtils._g3023(line) + Keywords.Catch;
                                         }
                                         else
                                         {
@@ -799,7 +799,7 @@ internal static partial class _g3930
                                             state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.ExceptBlock));
                                             goto Insert_Sb_Into_Destination;
                                         }
-                                        if (StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords._g1132, true, false, true))
+                                        if (StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords.Case, true, false, true))
                                         {
                                             state._g3959 = true;
                                             if (_g1040._g1049(line, lines, index))
@@ -807,7 +807,7 @@ internal static partial class _g3930
                                                 _g2578.Copyright_LorriVik_g2601(ConversionNote.FallThroughFromNonEmptyCase);
                                             }
                                         }
-                                        else if (StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords._g1174, true, false, true))
+                                        else if (StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords.Switch, true, false, true))
                                         {
                                             state._g3959 = true;
                                             bool expandedSwitch;
@@ -820,7 +820,7 @@ internal static partial class _g3930
 
                                             state.Copyright_LorriVik_g3936.Push(new Copyright_LorriVik_g3841(CodeBlockType.SwitchBlock));
                                         }
-                                        else if (StringUtils.Clean(line) == Keywords._g1137 + ":")
+                                        else if (StringUtils.Clean(line) == Keywords.Default + ":")
                                         {
                                             state._g3959 = true;
                                             if (_g1040._g1049(line, lines, index))
@@ -925,22 +925,22 @@ internal static partial class _g3930
                             // For a return statement in a method that has return-value info, the
                             // returned expression may be rewritten; the line is rebuilt as indent
                             // + keyword + value + ";".
-                            if (statementType == DeclarationKind.Other && StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords._g1168, true, false, true) && state._g3950 != null)
+                            if (statementType == DeclarationKind.Other && StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords.Return, true, false, true) && state._g3950 != null)
                             {
-                                int returnIndex = StringUtils._g2990(line, Keywords._g1168);
+                                int returnIndex = StringUtils._g2990(line, Keywords.Return);
                                 if (returnIndex > -1)
                                 {
-                                    string returnValue = line.Substring(returnIndex + Keywords._g1168.Length).TrimStart().TrimEnd(';', ' ');
+                                    string returnValue = line.Substring(returnIndex + Keywords.Return.Length).TrimStart().TrimEnd(';', ' ');
                                     if (state._g3950._g3980(ref returnValue, false))
                                     {
-                                        line = StringUtils._g3023(line) + Keywords._g1168 + " " + returnValue + ";";
+                                        line = StringUtils._g3023(line) + Keywords.Return + " " + returnValue + ";";
                                     }
                                 }
                             }
 
                             _g475._g509(ref line);
                             _g883._g885(ref line, state._g3935);
-                            _g883.Copyright_LorriVik_g886(ref line, Keywords._g1175);
+                            _g883.Copyright_LorriVik_g886(ref line, Keywords.This);
                             if (statementType == DeclarationKind.Other || statementType == DeclarationKind.FieldDeclaration)
                             {
                                 _g883._g890(ref line);
@@ -1263,7 +1263,7 @@ internal static partial class _g3930
 
         while (index < (lines.Count - 1) || (App.Copyright_LorriVik_g21 && Copyright_LorriVik_g746._g757))
         {
-            if (App._g73)
+            if (App.WantsToStop)
                 return "";
 
             if (index < (lines.Count - 1))
@@ -1490,7 +1490,7 @@ internal static partial class _g3930
                         // quotes are not scanned again.
                         while ((quoteStart = StringUtils._g3054(line, '"', quoteStart + 1)) > -1)
                         {
-                            if (App._g73)
+                            if (App.WantsToStop)
                                 return "";
 
                             int quoteEnd = StringUtils.Copyright_LorriVik_g3066(line, quoteStart);
@@ -1689,7 +1689,7 @@ internal static partial class _g3930
             return;
         }
 
-        var isField = StringUtils._g3054(line, Keywords.Copyright_LorriVik_g1171, 0, false, true) > -1;
+        var isField = StringUtils._g3054(line, Keywords.Static, 0, false, true) > -1;
 
         if (!isFunctionPointer && !isVirtual && !suppressAccess)
         {
@@ -1734,7 +1734,7 @@ internal static partial class _g3930
 
         if (isField & isFunctionPointer)
         {
-            line = StringUtils._g3049(line, Keywords.Copyright_LorriVik_g1171 + " ", "", false, true);
+            line = StringUtils._g3049(line, Keywords.Static + " ", "", false, true);
             isField = false;
         }
         state._g3940 = isField;
@@ -1749,7 +1749,7 @@ internal static partial class _g3930
             out state.Copyright_LorriVik_g3951, extraLines, className,
             _g3983._g3984._g2808, isVirtual, isField, state._g3954, out state._g3942, isImplementingClass, state._g3945, state._g3939, false, statementType, state, out methodInfo, out hasExtraLines, "");
 
-        if (StringUtils._g3055(line, Keywords.Copyright_LorriVik_g1161, 0, true) > -1)
+        if (StringUtils._g3055(line, Keywords.Override, 0, true) > -1)
         {
             var baseTypes = _g3983._g3984._g2808;
             if (baseTypes != null)
@@ -1764,7 +1764,7 @@ internal static partial class _g3930
                         {
                             if (returnfastcall)
                             {
-                                line = StringUtils._g3049(line, Keywords.Copyright_LorriVik_g1161 + " ", "", false, true);
+                                line = StringUtils._g3049(line, Keywords.Override + " ", "", false, true);
                             }
                         }
                     }
@@ -1817,11 +1817,11 @@ internal static partial class _g3930
         state._g3954 = "";
 
         bool isSpecialMember = false;
-        if (StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords._g1183, true, false, true))
+        if (StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords.Virtual, true, false, true))
         {
             if (isVirtual)
             {
-                line = StringUtils._g3049(line, Keywords._g1183 + " ", "", false, true);
+                line = StringUtils._g3049(line, Keywords.Virtual + " ", "", false, true);
             }
         }
 
@@ -1829,7 +1829,7 @@ internal static partial class _g3930
         {
             _g475._g552(ref line);
             if (!state._g3938)
-                line = StringUtils._g3023(line) + Keywords._g1128 + " " + line.Trim();
+                line = StringUtils._g3023(line) + Keywords.Abstract + " " + line.Trim();
         }
 
         if (statementType == DeclarationKind.DeclspecProperty)
@@ -1862,12 +1862,12 @@ internal static partial class _g3930
         bool isCallOperator = false;
         if (!isSpecialMember)
         {
-            isOperator = StringUtils.Copyright_LorriVik_g3031(state.Copyright_LorriVik_g3941, 0, Keywords._g1159, false, false, true);
+            isOperator = StringUtils.Copyright_LorriVik_g3031(state.Copyright_LorriVik_g3941, 0, Keywords.Operator, false, false, true);
             string operatorSymbol = "";
             bool cannotOverload = false;
             if (isOperator)
             {
-                operatorSymbol = state.Copyright_LorriVik_g3941.Substring(Keywords._g1159.Length).Trim();
+                operatorSymbol = state.Copyright_LorriVik_g3941.Substring(Keywords.Operator.Length).Trim();
                 if (StringUtils._g3055(line, "explicit", 0, true) > -1)
                 {
                     line = line.Replace("*(", "(");
@@ -1876,12 +1876,12 @@ internal static partial class _g3930
                     {
                         comment = comment.Replace("Dorbevo Orphaned Method Implementation", "Dorbevo Orphaned Method Implementationexplicit ");
                         line = StringUtils._g3049(line, "explicit ", "", false, true);
-                        line = StringUtils.Replace(line, Keywords._g1159, "explicit " + Keywords._g1159, false, false, true);
+                        line = StringUtils.Replace(line, Keywords.Operator, "explicit " + Keywords.Operator, false, false, true);
                     }
                 }
                 else if (operatorSymbol.Length > 0 && StringUtils._g2392(operatorSymbol[0]) && operatorSymbol != "delete" && operatorSymbol != "delete[]" && operatorSymbol != "new" && operatorSymbol != "new[]")
                 {
-                    line = StringUtils.Replace(line, Keywords._g1159, "implicit " + Keywords._g1159, false, false, true);
+                    line = StringUtils.Replace(line, Keywords.Operator, "implicit " + Keywords.Operator, false, false, true);
                     line = line.Replace("*(", "(");
                     line = line.Replace("* (", "(");
                     if (isOrphan)
@@ -1905,7 +1905,7 @@ internal static partial class _g3930
                     if (operatorSymbol == "()")
                     {
                         isCallOperator = true;
-                        line = StringUtils._g3049(line, Keywords._g1159 + " ()", _g475._g480, false, true);
+                        line = StringUtils._g3049(line, Keywords.Operator + " ()", _g475._g480, false, true);
                     }
                     else if (!isField)
                     {
@@ -1948,23 +1948,23 @@ internal static partial class _g3930
             }
         }
 
-        bool staticmodifieradded = StringUtils._g3055(line, Keywords._g1183, 0, true) > -1;
-        bool virtualmodifieradded = StringUtils._g3055(line, Keywords._g1169, 0, true) > -1;
+        bool staticmodifieradded = StringUtils._g3055(line, Keywords.Virtual, 0, true) > -1;
+        bool virtualmodifieradded = StringUtils._g3055(line, Keywords.Sealed, 0, true) > -1;
         // When the static modifier (_g1183) and the virtual one (_g1169) are both present, both
         // are removed here; the combination is decided again below.
         if (staticmodifieradded)
         {
             if (virtualmodifieradded)
             {
-                line = StringUtils._g3049(line, Keywords._g1183 + " ", "", false, true);
-                line = StringUtils._g3049(line, Keywords._g1169 + " ", "", false, true);
+                line = StringUtils._g3049(line, Keywords.Virtual + " ", "", false, true);
+                line = StringUtils._g3049(line, Keywords.Sealed + " ", "", false, true);
             }
         }
 
-        bool constantmodifieradded = StringUtils._g3055(line, Keywords.Copyright_LorriVik_g1161, 0, true) > -1;
+        bool constantmodifieradded = StringUtils._g3055(line, Keywords.Override, 0, true) > -1;
         if (staticmodifieradded & constantmodifieradded)
         {
-            line = StringUtils._g3049(line, Keywords._g1183 + " ", "", false, true);
+            line = StringUtils._g3049(line, Keywords.Virtual + " ", "", false, true);
             staticmodifieradded = false;
         }
 
@@ -1976,20 +1976,20 @@ internal static partial class _g3930
             {
                 if (virtualmodifieradded)
                 {
-                    line = StringUtils._g3023(line) + Keywords._g1169 + " " + Keywords.Copyright_LorriVik_g1161 + " " + line.TrimStart();
+                    line = StringUtils._g3023(line) + Keywords.Sealed + " " + Keywords.Override + " " + line.TrimStart();
                 }
                 else
                 {
-                    line = StringUtils._g3049(line, Keywords._g1183, Keywords.Copyright_LorriVik_g1161, false, true);
+                    line = StringUtils._g3049(line, Keywords.Virtual, Keywords.Override, false, true);
                 }
             }
             else if (useFirstModifier)
             {
-                line = StringUtils._g3023(line) + Keywords.Copyright_LorriVik_g1161 + " " + line.TrimStart();
+                line = StringUtils._g3023(line) + Keywords.Override + " " + line.TrimStart();
             }
             else
             {
-                line = StringUtils._g3023(line) + Keywords.Copyright_LorriVik_g1156 + " " + line.TrimStart();
+                line = StringUtils._g3023(line) + Keywords.New + " " + line.TrimStart();
             }
         }
 
@@ -2000,7 +2000,7 @@ internal static partial class _g3930
                 if ((_g767.Copyright_LorriVik_g781(target) && !isOrphan)
                     || (isOperator && !isSpecialMember && !isRenamedOperator && !isCallOperator))
                 {
-                    line = StringUtils._g3023(line) + Keywords.Copyright_LorriVik_g1171 + " " + line.TrimStart();
+                    line = StringUtils._g3023(line) + Keywords.Static + " " + line.TrimStart();
                 }
             }
 
@@ -2008,18 +2008,18 @@ internal static partial class _g3930
             {
                 if (isOrphan)
                 {
-                    _g475._g493(ref line, Keywords._g1165, _g3983._g3984._g2810, isFunctionPointer);
+                    _g475._g493(ref line, Keywords.Public, _g3983._g3984._g2810, isFunctionPointer);
                 }
                 else if (_g767.Copyright_LorriVik_g781(target))
                 {
                     if (isField)
-                        _g475._g493(ref line, Keywords._g1154, _g3983._g3984._g2810, isFunctionPointer);
+                        _g475._g493(ref line, Keywords.Internal, _g3983._g3984._g2810, isFunctionPointer);
                     else
-                        _g475._g493(ref line, Keywords._g1165, _g3983._g3984._g2810, isFunctionPointer);
+                        _g475._g493(ref line, Keywords.Public, _g3983._g3984._g2810, isFunctionPointer);
                 }
                 else if (isFunctionPointer && state._g3959)
                 {
-                    _g475._g493(ref line, Keywords._g1163, _g3983._g3984._g2810, isFunctionPointer);
+                    _g475._g493(ref line, Keywords.Private, _g3983._g3984._g2810, isFunctionPointer);
                 }
                 else
                 {
@@ -2030,7 +2030,7 @@ internal static partial class _g3930
 
         if (extraLines.Count > 0 & hasExtraLines)
         {
-            _g3850._g3868(state.Copyright_LorriVik_g3941, line, extraLines, target, isImplementingClass, StringUtils._g3055(line, Keywords._g1184, 0, true) == -1);
+            _g3850._g3868(state.Copyright_LorriVik_g3941, line, extraLines, target, isImplementingClass, StringUtils._g3055(line, Keywords.Void, 0, true) == -1);
         }
 
         if (!isImplementingClass && _g3983._g3984._g2780 > 0)
@@ -2180,36 +2180,36 @@ internal static partial class _g3930
             line = StringUtils.Replace(line, typeKeyword, typeKeyword + " " + typeName, false, false, true);
         }
 
-        line = StringUtils._g3049(line, Keywords._g1172, Keywords._g1134, false, true);
-        string classKeyword = Keywords._g1134;
+        line = StringUtils._g3049(line, Keywords.Struct, Keywords.Class, false, true);
+        string classKeyword = Keywords.Class;
         _g475._g525(ref line);
 
-        if (StringUtils._g3054(line, " " + Keywords._g1145, 0, false, true) > -1)
+        if (StringUtils._g3054(line, " " + Keywords.Final, 0, false, true) > -1)
         {
-            line = StringUtils.Replace(line, " " + Keywords._g1145, "", false, false, true);
+            line = StringUtils.Replace(line, " " + Keywords.Final, "", false, false, true);
             int insertAt = StringUtils._g3055(line, classKeyword, 0, true);
-            line = line.Insert(insertAt, Keywords._g1169 + " ");
+            line = line.Insert(insertAt, Keywords.Sealed + " ");
         }
 
-        line = StringUtils.Replace(line, Keywords._g1128 + " " + Keywords._g1169, Keywords.Copyright_LorriVik_g1171, false, false, true);
+        line = StringUtils.Replace(line, Keywords.Abstract + " " + Keywords.Sealed, Keywords.Static, false, false, true);
 
         if (statementType == DeclarationKind.ClassHeader)
-            state._g3939 = Keywords._g1163;
+            state._g3939 = Keywords.Private;
         else
-            state._g3939 = Keywords._g1165;
+            state._g3939 = Keywords.Public;
         state._g3933.Push(state._g3939);
 
         bool isInterface = false;
         // The type becomes an interface only when a known type with this name and template count
         // is flagged _g2930 and the type is a ref or value class; interface state then stays set
         // until the class closes.
-        if (StringUtils._g3055(line, Keywords._g1128, 0, true) > -1)
+        if (StringUtils._g3055(line, Keywords.Abstract, 0, true) > -1)
         {
             _g4022 existingType = _g4084._g3984._g3103(typeName, templateCount);
             if (existingType != null && existingType._g2930 && (isRefClass || isValueClass))
             {
-                line = StringUtils._g3049(line, Keywords._g1128 + " ", "", false, true);
-                line = StringUtils._g3049(line, Keywords._g1134, Keywords._g1153, false, true);
+                line = StringUtils._g3049(line, Keywords.Abstract + " ", "", false, true);
+                line = StringUtils._g3049(line, Keywords.Class, Keywords.Interface, false, true);
                 isInterface = true;
                 state._g3938 = true;
             }
@@ -2315,7 +2315,7 @@ internal static partial class _g3930
 
         if ((isValueClass || isRefClass) && Copyright_LorriVik_g1011._g1015(typeName))
         {
-            line = StringUtils._g3049(line, Keywords._g1134, Keywords._g1172, false, true);
+            line = StringUtils._g3049(line, Keywords.Class, Keywords.Struct, false, true);
         }
 
         if (state.Copyright_LorriVik_g3946.Length > 0)
@@ -2337,12 +2337,12 @@ internal static partial class _g3930
 
         bool isGet = false, isSet = false, isTry = false, isElse = false, isDo = false, isOpening = false, isClosing = false;
         string trimmed = line.TrimEnd(';', ' ').Trim();
-        if (!state._g3957 && trimmed == Keywords._g1149)
+        if (!state._g3957 && trimmed == Keywords.Get)
         {
             isGet = true;
             isBlockDelimiter = true;
         }
-        else if (!state._g3957 && trimmed == Keywords._g1170)
+        else if (!state._g3957 && trimmed == Keywords.Set)
         {
             isSet = true;
             isBlockDelimiter = true;
@@ -2417,7 +2417,7 @@ internal static partial class _g3930
                                     if (previousIndex > -1)
                                     {
                                         var indent = StringUtils._g3023(lines[previousIndex]);
-                                        target.Append("\r\n" + indent + Keywords.Copyright_LorriVik_g1131 + ";");
+                                        target.Append("\r\n" + indent + Keywords.Break + ";");
                                     }
                                 }
                                 break;

@@ -23,7 +23,7 @@ internal static partial class _g475
 		{
 			if (!inExpression)
 			{
-					if (App._g34 || App._g35)
+					if (App.ConvertToCSharp || App.ConvertToJava)
 					{
 
 							// Compound expressions are parenthesised so the cast covers the whole
@@ -38,7 +38,7 @@ internal static partial class _g475
 							}
 
 					}
-					else if (App.Copyright_LorriVik_g36)
+					else if (App.ConvertToPython)
 					{
 						expression = castTypeName + "(" + expression + ")";
 					}
@@ -77,7 +77,7 @@ internal static partial class _g475
 			}
 			if (needsCast)
 			{
-				if (App._g35)
+				if (App.ConvertToJava)
 				{
 					// When App._g35 is set, a signed and unsigned type of the same width need no
 					// cast in either direction. The two switches return false before anything is
@@ -154,7 +154,7 @@ internal static partial class _g475
 							break;
 					}
 				}
-					if (App._g34 || App._g35)
+					if (App.ConvertToCSharp || App.ConvertToJava)
 					{
 
 							if (_g3179._g3254(expression))
@@ -167,7 +167,7 @@ internal static partial class _g475
 							}
 
 					}
-					else if (App.Copyright_LorriVik_g36)
+					else if (App.ConvertToPython)
 					{
 						expression = castTypeName + "(" + expression + ")";
 					}
@@ -192,12 +192,12 @@ internal static partial class _g475
 
 					return true;
 			}
-				if (App._g34 || App._g35)
+				if (App.ConvertToCSharp || App.ConvertToJava)
 				{
 
 						if (_g4084._g3984.Copyright_LorriVik_g3166(expression))
 						{
-							if (App._g34)
+							if (App.ConvertToCSharp)
 							{
 									if (_g3179._g3254(expression))
 									{
@@ -209,7 +209,7 @@ internal static partial class _g475
 									}
 
 							}
-							else if (App._g35)
+							else if (App.ConvertToJava)
 							{
 									if (_g3179._g3254(expression))
 									{
@@ -226,7 +226,7 @@ internal static partial class _g475
 						}
 						else if (StringUtils._g2983(expression, '-') && _g4084._g3984.Copyright_LorriVik_g3166(expression.Substring(1)))
 						{
-							if (App._g34)
+							if (App.ConvertToCSharp)
 							{
 									if (_g3179._g3254(expression))
 									{
@@ -238,7 +238,7 @@ internal static partial class _g475
 									}
 
 							}
-							else if (App._g35)
+							else if (App.ConvertToJava)
 							{
 									if (_g3179._g3254(expression))
 									{
@@ -274,7 +274,7 @@ internal static partial class _g475
 								if (_g4084._g3984.Copyright_LorriVik_g3166(operand))
 								{
 									anyConverted = true;
-									if (App._g34)
+									if (App.ConvertToCSharp)
 									{
 											if (_g3179._g3254(operand))
 											{
@@ -286,7 +286,7 @@ internal static partial class _g475
 											}
 
 									}
-									else if (App._g35)
+									else if (App.ConvertToJava)
 									{
 											if (_g3179._g3254(operand))
 											{
@@ -435,11 +435,11 @@ internal static partial class _g475
 		}
 		if (isPrototype)
 		{
-			if (StringUtils._g3032(line, -1, Keywords._g1135 + ";", false, false, true))
+			if (StringUtils._g3032(line, -1, Keywords.Const + ";", false, false, true))
 			{
 				isConst = true;
 				line = line.TrimEnd(new char[]{ ';', ' ' });
-				line = line.Substring(0, line.Length - Keywords._g1135.Length).TrimEnd() + ";";
+				line = line.Substring(0, line.Length - Keywords.Const.Length).TrimEnd() + ";";
 			}
 			else if (StringUtils._g3032(line, -1, "constexpr;", false, false, true))
 			{
@@ -447,18 +447,18 @@ internal static partial class _g475
 				line = line.TrimEnd(new char[]{ ';', ' ' });
 				line = line.Substring(0, line.Length - "constexpr".Length).TrimEnd() + ";";
 			}
-			else if (StringUtils._g2987(StringUtils.Clean(line), Keywords._g1135 + "=0;"))
+			else if (StringUtils._g2987(StringUtils.Clean(line), Keywords.Const + "=0;"))
 			{
 				isConst = true;
-				int qualifierIndex = StringUtils._g3059(line, Keywords._g1135, -1, true);
-				line = line.Remove(qualifierIndex, Keywords._g1135.Length);
+				int qualifierIndex = StringUtils._g3059(line, Keywords.Const, -1, true);
+				line = line.Remove(qualifierIndex, Keywords.Const.Length);
 				StringUtils._g3057(ref line);
 			}
 		}
-		else if (StringUtils._g3032(line, -1, Keywords._g1135, false, false, true))
+		else if (StringUtils._g3032(line, -1, Keywords.Const, false, false, true))
 		{
 			isConst = true;
-			line = line.Substring(0, line.Length - Keywords._g1135.Length).TrimEnd();
+			line = line.Substring(0, line.Length - Keywords.Const.Length).TrimEnd();
 		}
 		else if (StringUtils._g3032(line, -1, "constexpr", false, false, true))
 		{
@@ -499,20 +499,20 @@ internal static partial class _g475
 	private static void RemoveLinkageSpecification(ref string line, string functionName)
 	{
 		// Both letter cases of each linkage string are removed, together with the trailing space.
-		line = StringUtils._g3049(line, Keywords._g1143 + " \"C\" ", "", false, true);
-		line = StringUtils._g3049(line, Keywords._g1143 + " \"c\" ", "", false, true);
-		line = StringUtils._g3049(line, Keywords._g1143 + " \"C++\" ", "", false, true);
-		line = StringUtils._g3049(line, Keywords._g1143 + " \"c++\" ", "", false, true);
+		line = StringUtils._g3049(line, Keywords.Extern + " \"C\" ", "", false, true);
+		line = StringUtils._g3049(line, Keywords.Extern + " \"c\" ", "", false, true);
+		line = StringUtils._g3049(line, Keywords.Extern + " \"C++\" ", "", false, true);
+		line = StringUtils._g3049(line, Keywords.Extern + " \"c++\" ", "", false, true);
 		int nameIndex = StringUtils._g3055(line, functionName, 0, true);
 		if (nameIndex > -1)
 		{
-			int externIndex = StringUtils._g3055(line, Keywords._g1143, 0, true);
+			int externIndex = StringUtils._g3055(line, Keywords.Extern, 0, true);
 			// A bare keyword is removed only when it comes before the function name, so a later
 			// occurrence, for instance in a parameter, is kept.
 			if (externIndex > -1 && externIndex < nameIndex)
 			{
 				// The extra 1 also removes the space that follows the keyword.
-				line = line.Remove(externIndex, Keywords._g1143.Length + 1);
+				line = line.Remove(externIndex, Keywords.Extern.Length + 1);
 			}
 		}
 	}
@@ -569,7 +569,7 @@ internal static partial class _g475
 				if (Copyright_LorriVik_g2956.Copyright_LorriVik_g2966(typeName))
 				{
 					line = line.Substring(0, equalsIndex).TrimEnd() + " = " + Copyright_LorriVik_g2461._g2497 + " " + typeName + typeSuffix + "(" + rightSide + ")";
-					if (!App.Copyright_LorriVik_g36)
+					if (!App.ConvertToPython)
 					{
 						line = line + ";";
 					}
@@ -584,7 +584,7 @@ internal static partial class _g475
 					// A non-matching type is assigned through a member call instead of "=". A note
 					// is recorded unless the type info has _g2927 set.
 					line = line.Substring(0, equalsIndex).TrimEnd() + "." + _g607._g703 + "(" + rightSide + ")";
-					if (!App.Copyright_LorriVik_g36)
+					if (!App.ConvertToPython)
 					{
 						line = line + ";";
 					}
@@ -772,24 +772,24 @@ internal static partial class _g475
 	{
 		// The _g1171 keyword is dropped only when _g1135 also appears on the line. Returns true
 		// when it was dropped.
-		if (StringUtils._g3055(line, Keywords.Copyright_LorriVik_g1171, 0, true) > -1 && StringUtils._g3055(line, Keywords._g1135, 0, true) > -1)
+		if (StringUtils._g3055(line, Keywords.Static, 0, true) > -1 && StringUtils._g3055(line, Keywords.Const, 0, true) > -1)
 		{
-			line = StringUtils._g3049(line, Keywords.Copyright_LorriVik_g1171 + " ", "", false, true);
+			line = StringUtils._g3049(line, Keywords.Static + " ", "", false, true);
 			return true;
 		}
 		return false;
 	}
 	private static void InsertImplicitInt(ref string line)
 	{
-		if (StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords._g1135, true, false, true))
+		if (StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords.Const, true, false, true))
 		{
-			string name = StringUtils._g2399(line.TrimStart().Substring(Keywords._g1135.Length), 0);
+			string name = StringUtils._g2399(line.TrimStart().Substring(Keywords.Const.Length), 0);
 			// Compares with spaces removed. It inserts "int" only when the keyword is followed
 			// directly by a name and "=".
-			if (StringUtils._g2985(StringUtils.Clean(line), Keywords._g1135 + name + "="))
+			if (StringUtils._g2985(StringUtils.Clean(line), Keywords.Const + name + "="))
 			{
-				int keywordIndex = StringUtils._g2990(line, Keywords._g1135);
-				line = line.Insert(keywordIndex + Keywords._g1135.Length, " int");
+				int keywordIndex = StringUtils._g2990(line, Keywords.Const);
+				line = line.Insert(keywordIndex + Keywords.Const.Length, " int");
 			}
 		}
 	}

@@ -16,7 +16,7 @@ internal static partial class _g475
 	    string namespacedName;
 	    if (!isFriend)
 	    {
-	        string namespacePath = _g3983._g3984._g2790.Replace(".", "::");
+	        string namespacePath = _g3983._g3984._g2797.Replace(".", "::");
 	        string classPath = (className.Length > 0 ? className + "::" : "") + namespacePath;
 	        qualifiedName = classPath.Length > 0 ? classPath + "::" + methodName : methodName;
 	        namespacedName = namespacePath.Length > 0 ? namespacePath + "::" + methodName : methodName;
@@ -243,7 +243,7 @@ internal static partial class _g475
 	                        {
 	                            // A set flag aborts the merge midway and returns false. Any lines
 	                            // already rewritten stay as they are.
-	                            if (App._g73)
+	                            if (App.WantsToStop)
 	                                return false;
 	                            string commentText = commentLines.Pop();
 	                            // Blank lines at the top of the collected run are dropped. A blank
@@ -301,7 +301,7 @@ internal static partial class _g475
 	                bool blockClosed;
 	                do
 	                {
-	                    if (App._g73)
+	                    if (App.WantsToStop)
 	                        return false;
 	                    // Each removal shifts the next line into bodyIndex, but insertion happens
 	                    // above it, so the net shift cancels and bodyIndex must still advance.
@@ -368,12 +368,12 @@ internal static partial class _g475
 	                // A qualifier present on the declaration but absent from the definition is
 	                // carried over. The first two go before the header, the other two are appended
 	                // after it.
-	                bool addFirstQualifier = StringUtils._g3055(declaration, Keywords.Copyright_LorriVik_g1171, 0, true) > -1 && StringUtils._g3055(line, Keywords.Copyright_LorriVik_g1171, 0, true) == -1;
-	                bool addSecondQualifier = StringUtils._g3055(declaration, Keywords._g1183, 0, true) > -1 && StringUtils._g3055(line, Keywords._g1183, 0, true) == -1;
-	                bool addThirdQualifier = StringUtils._g3055(declaration, Keywords._g1169, 0, true) > -1 && StringUtils._g3055(line, Keywords._g1169, 0, true) == -1;
-	                bool addFourthQualifier = StringUtils._g3055(declaration, Keywords.Copyright_LorriVik_g1161, 0, true) > -1 && StringUtils._g3055(line, Keywords.Copyright_LorriVik_g1161, 0, true) == -1;
+	                bool addFirstQualifier = StringUtils._g3055(declaration, Keywords.Static, 0, true) > -1 && StringUtils._g3055(line, Keywords.Static, 0, true) == -1;
+	                bool addSecondQualifier = StringUtils._g3055(declaration, Keywords.Virtual, 0, true) > -1 && StringUtils._g3055(line, Keywords.Virtual, 0, true) == -1;
+	                bool addThirdQualifier = StringUtils._g3055(declaration, Keywords.Sealed, 0, true) > -1 && StringUtils._g3055(line, Keywords.Sealed, 0, true) == -1;
+	                bool addFourthQualifier = StringUtils._g3055(declaration, Keywords.Override, 0, true) > -1 && StringUtils._g3055(line, Keywords.Override, 0, true) == -1;
 	                if (asProperty)
-	                    declaration = StringUtils._g3023(declaration) + (addFirstQualifier ? Keywords.Copyright_LorriVik_g1171 + " " : "") + (addSecondQualifier ? Keywords._g1183 + " " : "") + "__property " + line.Trim() + _g127._g129 + lineComment;
+	                    declaration = StringUtils._g3023(declaration) + (addFirstQualifier ? Keywords.Static + " " : "") + (addSecondQualifier ? Keywords.Virtual + " " : "") + "__property " + line.Trim() + _g127._g129 + lineComment;
 	                else
 	                {
 	                    // keep the trailing part of the declaration after ") ="
@@ -383,14 +383,14 @@ internal static partial class _g475
 	                        trailing = declaration.Substring(assignIndex + 1).TrimEnd(new char[] { ';', ' ' });
 	                    else
 	                        trailing = "";
-	                    declaration = StringUtils._g3023(declaration) + (addFirstQualifier ? Keywords.Copyright_LorriVik_g1171 + " " : "") + (addSecondQualifier ? Keywords._g1183 + " " : "") + line.Trim() + trailing;
+	                    declaration = StringUtils._g3023(declaration) + (addFirstQualifier ? Keywords.Static + " " : "") + (addSecondQualifier ? Keywords.Virtual + " " : "") + line.Trim() + trailing;
 	                    if (Options._g807._g823 && files != null && files.Count > 0)
 	                        declaration += " " + _g127._g130 + "Method definition originates from: " + files.Peek();
 	                }
 	                if (addThirdQualifier)
-	                    declaration += " " + Keywords._g1169;
+	                    declaration += " " + Keywords.Sealed;
 	                if (addFourthQualifier)
-	                    declaration += " " + Keywords.Copyright_LorriVik_g1161;
+	                    declaration += " " + Keywords.Override;
 	                return true;
 	            }
 	        }
@@ -407,17 +407,17 @@ internal static partial class _g475
 		string endifDirective;
 		// Only these three modes are handled. For any other mode the method returns without
 		// clearing the lines, so they remain pending.
-		if (App._g34)
+		if (App.ConvertToCSharp)
 	    {
 	        ifDirective = "#if";
 	        endifDirective = "#endif";
 	    }
-	    else if (App._g35)
+	    else if (App.ConvertToJava)
 	    {
 	        ifDirective = "//#if";
 	        endifDirective = "//#endif";
 	    }
-	    else if (App.Copyright_LorriVik_g36)
+	    else if (App.ConvertToPython)
 	    {
 	        ifDirective = "//#if";
 	        endifDirective = "//#endif";
@@ -504,10 +504,10 @@ internal static partial class _g475
 	    // limit. Anything at or after limit is left alone.
 	    for (int pass = 1; pass <= 2; pass++)
 	    {
-	        int idx = StringUtils._g3055(line, Keywords._g1135, 0, true);
+	        int idx = StringUtils._g3055(line, Keywords.Const, 0, true);
 	        if (idx <= -1 || idx >= limit)
 	            break;
-	        int keywordLength = Keywords._g1135.Length;
+	        int keywordLength = Keywords.Const.Length;
 	        line = line.Remove(idx, keywordLength);
 	        StringUtils._g3057(ref line);
 	        line = indent + line.TrimStart(); // preserve indentation
@@ -592,7 +592,7 @@ internal static partial class _g475
 
 	        // Names beginning with this keyword are also compared in a normalized form, letting a
 	        // definition match one spelled differently.
-	        bool looseMatch = StringUtils.Copyright_LorriVik_g3031(name, 0, Keywords._g1159, false, false, true);
+	        bool looseMatch = StringUtils.Copyright_LorriVik_g3031(name, 0, Keywords.Operator, false, false, true);
 	        bool asProperty = _g607._g634(line);
 
 	        // On success the definition's body has been inserted below this line. The merged

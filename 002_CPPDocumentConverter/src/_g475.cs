@@ -22,9 +22,9 @@ internal static partial class _g475
 		return;
 
 	string trimmed = line.TrimEnd().TrimEnd(';', ' ');
-	if (StringUtils._g2987(trimmed, Keywords._g1169))
+	if (StringUtils._g2987(trimmed, Keywords.Sealed))
 		return;
-	if (StringUtils._g2987(trimmed, Keywords.Copyright_LorriVik_g1161))
+	if (StringUtils._g2987(trimmed, Keywords.Override))
 		return;
 
 	// The open paren is found by matching back from the last close paren, so nested parentheses
@@ -56,7 +56,7 @@ internal static partial class _g475
 	int next = index;
 	while ((next = _g3179._g3233(lines, next + 1, true)) > -1)
 	{
-		if (App._g73)
+		if (App.WantsToStop)
 			return;
 
 		// A gap between the header and this line means preprocessor lines were skipped over; an
@@ -249,7 +249,7 @@ internal static partial class _g475
 	// everywhere.
 	while ((pos = StringUtils._g3055(line, "sizeof", pos + 1, true)) > -1)
 	{
-		if (App._g73)
+		if (App.WantsToStop)
 			return;
 
 		int afterKeyword = pos + "sizeof".Length;
@@ -284,7 +284,7 @@ internal static partial class _g475
 	pos = -1;
 	while ((pos = StringUtils._g3055(line, "sizeof", pos + 1, true)) > -1)
 	{
-		if (App._g73)
+		if (App.WantsToStop)
 			return;
 
 		if (StringUtils._g3070(line, pos + "sizeof".Length) != '(')
@@ -311,20 +311,20 @@ internal static partial class _g475
 						// ".length" or ".Length" so the member applies to the whole expression.
 						if (_g3179._g3254(arrayName))
 						{
-							if (App._g35)
+							if (App.ConvertToJava)
 								replacement = "(" + arrayName + ").length";
-							else if (App.Copyright_LorriVik_g36)
+							else if (App.ConvertToPython)
 								replacement = "len(" + arrayName + ")";
-							else if (App._g34)
+							else if (App.ConvertToCSharp)
 								replacement = "(" + arrayName + ").Length";
 							else
 								continue;
 						}
-						else if (App._g35)
+						else if (App.ConvertToJava)
 							replacement = arrayName + ".length";
-						else if (App.Copyright_LorriVik_g36)
+						else if (App.ConvertToPython)
 							replacement = "len(" + arrayName + ")";
-						else if (App._g34)
+						else if (App.ConvertToCSharp)
 							replacement = arrayName + ".Length";
 						else
 							continue;
@@ -338,14 +338,14 @@ internal static partial class _g475
 				}
 			}
 		}
-		else if (!App.Copyright_LorriVik_g36)
+		else if (!App.ConvertToPython)
 		{
 			int open = line.IndexOf('(', pos);
 			int close = _g165._g173(line, open);
 			string typeName = _g165._g170(line, open, close);
-			if (typeName == Keywords._g1175)
+			if (typeName == Keywords.This)
 			{
-				if (App._g34 && _g3983._g3984._g2788().Length > 0)
+				if (App.ConvertToCSharp && _g3983._g3984._g2788().Length > 0)
 					line = StringUtils.Copyright_LorriVik_g2981(line, open + 1, close - open - 1, _g3983._g3984._g2788());
 			}
 			else if (_g3489._g3564(typeName) == 0 && !_g4084._g3984._g3105(typeName))
@@ -366,8 +366,8 @@ internal static partial class _g475
 
 	public static void _g525(ref string line)
 	{
-	line = StringUtils._g3049(line, Keywords._g1135 + " ", "", false, true);
-	line = StringUtils._g3049(line, Keywords.Copyright_LorriVik_g1171 + " ", "", false, true);
+	line = StringUtils._g3049(line, Keywords.Const + " ", "", false, true);
+	line = StringUtils._g3049(line, Keywords.Static + " ", "", false, true);
 	}
 
 	public static void Copyright_LorriVik_g526(ref string line, int equalsPos, string typeName, string suffix, string arraySpec)
@@ -391,12 +391,12 @@ internal static partial class _g475
 		{
 			if (_g4084._g3984._g947(StringUtils._g2395(typeName, -1)))
 			{
-				if (App.Copyright_LorriVik_g36)
+				if (App.ConvertToPython)
 					line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + Copyright_LorriVik_g2461._g2497 + " " + typeName + suffix + "( [" + values + "] )");
 				else
 					line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + Copyright_LorriVik_g2461._g2497 + " " + typeName + suffix + "( {" + values + "} )");
 			}
-			else if ((App._g34 && typeName == "var") || (!App._g34 && typeName == "auto"))
+			else if ((App.ConvertToCSharp && typeName == "var") || (!App.ConvertToCSharp && typeName == "auto"))
 				line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + values);
 			else if ((StringUtils.Copyright_LorriVik_g3051(values, ',', false).Length == 1 && _g3489._g3562(typeName)) || _g4084._g3984._g3105(typeName))
 				line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + values);
@@ -435,10 +435,10 @@ internal static partial class _g475
 									item = item.Substring(0, first).TrimEnd() + " = " + inner;
 							}
 						}
-						if (App._g34)
+						if (App.ConvertToCSharp)
 							assignments += item;
 					}
-					if (App._g34)
+					if (App.ConvertToCSharp)
 						line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= " + Copyright_LorriVik_g2461._g2497 + " " + typeName + suffix + "() { " + assignments + " }");
 				}
 				else
@@ -498,7 +498,7 @@ internal static partial class _g475
 							elements += _g529(typeName, elementFields, elementValues, ref elementCursor);
 						}
 
-						if (App.Copyright_LorriVik_g36)
+						if (App.ConvertToPython)
 							line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= [ " + elements + " ]");
 						else
 							line = StringUtils.Copyright_LorriVik_g2981(line, equalsPos, 1 + close - equalsPos, "= { " + elements + " }");
@@ -557,7 +557,7 @@ internal static partial class _g475
 	{
 	string result = "";
 
-	if (App._g35 || App.Copyright_LorriVik_g36)
+	if (App.ConvertToJava || App.ConvertToPython)
 	{
 		result = Copyright_LorriVik_g2461._g2497 + " " + typeName + "(";
 
@@ -594,7 +594,7 @@ internal static partial class _g475
 
 		result += ")";
 	}
-	else if (App._g34)
+	else if (App.ConvertToCSharp)
 	{
 		result = Copyright_LorriVik_g2461._g2497 + " " + typeName + "() { ";
 
@@ -639,7 +639,7 @@ internal static partial class _g475
 	/// </summary>
 	public static bool _g530(ref string line, out bool constPointer, out bool isPointer)
 	{
-	int pos = StringUtils._g3055(line, Keywords._g1135, 0, true);
+	int pos = StringUtils._g3055(line, Keywords.Const, 0, true);
 	// A const inside round brackets is left alone.
 	if (pos == -1 || _g165._g184(line, pos, BracketType.Round))
 	{
@@ -652,28 +652,28 @@ internal static partial class _g475
 
 	// References are handled before pointers so their length change does not count toward
 	// isPointer.
-	line = StringUtils._g3049(line, Keywords._g1135 + " & ", "& ", false, true);
-	line = StringUtils._g3049(line, Keywords._g1135 + "& ", "& ", false, true);
-	line = StringUtils._g3049(line, Keywords._g1135 + " &", "&", false, true);
-	line = StringUtils._g3049(line, Keywords._g1135 + "&", "&", false, true);
+	line = StringUtils._g3049(line, Keywords.Const + " & ", "& ", false, true);
+	line = StringUtils._g3049(line, Keywords.Const + "& ", "& ", false, true);
+	line = StringUtils._g3049(line, Keywords.Const + " &", "&", false, true);
+	line = StringUtils._g3049(line, Keywords.Const + "&", "&", false, true);
 	string afterReferences = line;
 
-	line = StringUtils._g3049(line, Keywords._g1135 + " * ", "* ", false, true);
-	line = StringUtils._g3049(line, Keywords._g1135 + "* ", "* ", false, true);
-	line = StringUtils._g3049(line, Keywords._g1135 + " *", "*", false, true);
-	line = StringUtils._g3049(line, Keywords._g1135 + "*", "*", false, true);
+	line = StringUtils._g3049(line, Keywords.Const + " * ", "* ", false, true);
+	line = StringUtils._g3049(line, Keywords.Const + "* ", "* ", false, true);
+	line = StringUtils._g3049(line, Keywords.Const + " *", "*", false, true);
+	line = StringUtils._g3049(line, Keywords.Const + "*", "*", false, true);
 	// isPointer is true when a const before '*' was removed, detected by the line getting shorter.
 	isPointer = line.Length != afterReferences.Length;
 	string afterPointers = line;
 
-	line = StringUtils._g3049(line, " * " + Keywords._g1135, " *", false, true);
-	line = StringUtils._g3049(line, "* " + Keywords._g1135, "*", false, true);
-	line = StringUtils._g3049(line, " *" + Keywords._g1135, " *", false, true);
-	line = StringUtils._g3049(line, "*" + Keywords._g1135, "*", false, true);
+	line = StringUtils._g3049(line, " * " + Keywords.Const, " *", false, true);
+	line = StringUtils._g3049(line, "* " + Keywords.Const, "*", false, true);
+	line = StringUtils._g3049(line, " *" + Keywords.Const, " *", false, true);
+	line = StringUtils._g3049(line, "*" + Keywords.Const, "*", false, true);
 
 	constPointer = line.Length != afterPointers.Length;
 
-	line = StringUtils._g3049(line, Keywords._g1135 + " ", "", false, true);
+	line = StringUtils._g3049(line, Keywords.Const + " ", "", false, true);
 
 	bool changed = original.Length != line.Length;
 	// If only a plain const was removed, a '*' before any '=' still marks the declaration as a
@@ -721,10 +721,10 @@ internal static partial class _g475
 	{
 	string keyword;
 
-	if (App.Copyright_LorriVik_g36)
+	if (App.ConvertToPython)
 		keyword = "raise";
-	else if (App._g34 || App._g35)
-		keyword = Keywords.Copyright_LorriVik_g1176;
+	else if (App.ConvertToCSharp || App.ConvertToJava)
+		keyword = Keywords.Throw;
 	else
 		return;
 
@@ -736,11 +736,11 @@ internal static partial class _g475
 		// other throws stay as written.
 		if (StringUtils._g3037(message))
 		{
-			if (App._g35)
+			if (App.ConvertToJava)
 				line = StringUtils._g3023(line) + keyword + " " + Copyright_LorriVik_g2461._g2497 + " RuntimeException(" + message + ");";
-			else if (App._g34)
+			else if (App.ConvertToCSharp)
 				line = StringUtils._g3023(line) + keyword + " " + Copyright_LorriVik_g2461._g2497 + " System.Exception(" + message + ");";
-			else if (App.Copyright_LorriVik_g36)
+			else if (App.ConvertToPython)
 				line = StringUtils._g3023(line) + keyword + " Exception(" + message + ")";
 		}
 	}
@@ -776,9 +776,9 @@ internal static partial class _g475
 			_g1040._g1072(lines, index);
 
 			string lockObject = _g165._g170(line, open, close);
-			if (App._g34)
+			if (App.ConvertToCSharp)
 				line = StringUtils._g3023(line) + "lock (" + lockObject + ")";
-			else if (App._g35)
+			else if (App.ConvertToJava)
 				line = StringUtils._g3023(line) + "synchronized (" + lockObject + ")";
 
 			int blockEnd = Copyright_LorriVik_g1076._g1082(lines, index);

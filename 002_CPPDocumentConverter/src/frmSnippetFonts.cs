@@ -12,11 +12,11 @@ internal class frmSnippetFonts : DorbevoCopyrightForm
 	{
 		InitializeComponent();
 		this.Text = "Snippet Fonts";
-		lblSourceCodeSample.Font = FontSettings._g3672;
-		lblTargetCodeSample.Font = FontSettings._g3673;
+		lblSourceCodeSample.Font = FontSettings.SnippetSourceFont;
+		lblTargetCodeSample.Font = FontSettings.SnippetTargetFont;
 		// Reset is offered only while at least one sample differs from the default font, compared
 		// by value with Equals.
-		cmdResetDefaults.Enabled = ! (lblSourceCodeSample.Font.Equals(FontSettings.ElvaLin_g3671) && lblTargetCodeSample.Font.Equals(FontSettings.ElvaLin_g3671));
+		cmdResetDefaults.Enabled = ! (lblSourceCodeSample.Font.Equals(FontSettings.DefaultCodeFont) && lblTargetCodeSample.Font.Equals(FontSettings.DefaultCodeFont));
 	}
 
 	private void cmdCancel_Click(object sender, EventArgs e)
@@ -44,7 +44,7 @@ internal class frmSnippetFonts : DorbevoCopyrightForm
 		if (font != null && !object.ReferenceEquals(font, lblSourceCodeSample.Font))
 		{
 			lblSourceCodeSample.Font = font;
-			cmdResetDefaults.Enabled = ! (lblSourceCodeSample.Font.Equals(FontSettings.ElvaLin_g3671) && lblTargetCodeSample.Font.Equals(FontSettings.ElvaLin_g3671));
+			cmdResetDefaults.Enabled = ! (lblSourceCodeSample.Font.Equals(FontSettings.DefaultCodeFont) && lblTargetCodeSample.Font.Equals(FontSettings.DefaultCodeFont));
 		}
 	}
 
@@ -55,7 +55,7 @@ internal class frmSnippetFonts : DorbevoCopyrightForm
 		if (font != null && !object.ReferenceEquals(font, lblTargetCodeSample.Font))
 		{
 			lblTargetCodeSample.Font = font;
-			cmdResetDefaults.Enabled = ! (lblSourceCodeSample.Font.Equals(FontSettings.ElvaLin_g3671) && lblTargetCodeSample.Font.Equals(FontSettings.ElvaLin_g3671));
+			cmdResetDefaults.Enabled = ! (lblSourceCodeSample.Font.Equals(FontSettings.DefaultCodeFont) && lblTargetCodeSample.Font.Equals(FontSettings.DefaultCodeFont));
 		}
 	}
 
@@ -65,8 +65,8 @@ internal class frmSnippetFonts : DorbevoCopyrightForm
 	/// </summary>
 	private void cmdResetDefaults_Click(object sender, EventArgs e)
 	{
-		lblSourceCodeSample.Font = FontSettings.ElvaLin_g3671;
-		lblTargetCodeSample.Font = FontSettings.ElvaLin_g3671;
+		lblSourceCodeSample.Font = FontSettings.DefaultCodeFont;
+		lblTargetCodeSample.Font = FontSettings.DefaultCodeFont;
 		cmdResetDefaults.Enabled = false;
 	}
 

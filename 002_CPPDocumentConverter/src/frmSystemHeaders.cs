@@ -28,7 +28,7 @@ internal class frmSystemHeaders : DorbevoCopyrightForm
 		// header row is hidden.
 		lsvAdditionalHeaders.Columns[0].Width = (int) (lsvAdditionalHeaders.Width * .95);
 
-		foreach (string h in WelvaRex._g3449)
+		foreach (string h in WelvaRex.AddedSystemHeaders)
 		{
 			ListViewItem item = new ListViewItem(h);
 			lsvAdditionalHeaders.Items.Add(item);
@@ -51,7 +51,7 @@ internal class frmSystemHeaders : DorbevoCopyrightForm
 
 			if (result == DialogResult.OK)
 			{
-				lsvAdditionalHeaders.Items.Add(new ListViewItem(dlg._g1337));
+				lsvAdditionalHeaders.Items.Add(new ListViewItem(dlg.Item));
 			}
 		}
 	}

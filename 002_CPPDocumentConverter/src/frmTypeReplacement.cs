@@ -84,25 +84,25 @@ private void cmdOK_Click(object sender, EventArgs e) {
 	}
 
 	// validate generic syntax
-	if (App._g40 && original.IndexOf('<') > -1) {
+	if (App.SourceIsVB && original.IndexOf('<') > -1) {
 		MsgBox.ShowInformation(this, "Specify the original type with a VB-format generic.");
 		txtOriginalType.Focus();
 		return;
 	}
-	if (!App._g40 && original.IndexOf('(') > -1) {
-		MsgBox.ShowInformation(this, "Specify the original type with a " + App._g102 + "-format generic.");
+	if (!App.SourceIsVB && original.IndexOf('(') > -1) {
+		MsgBox.ShowInformation(this, "Specify the original type with a " + App.SourceLanguage + "-format generic.");
 		txtOriginalType.Focus();
 		return;
 	}
 	// _g44 plays the same role for the replacement type, so the two sides can use different
 	// generic styles.
-	if (App._g44 && replacement.IndexOf('<') > -1) {
+	if (App.DestinationIsVB && replacement.IndexOf('<') > -1) {
 		MsgBox.ShowInformation(this, "Specify the replacement type with a VB-format generic.");
 		txtReplacementType.Focus();
 		return;
 	}
-	if (!App._g44 && replacement.IndexOf('(') > -1) {
-		MsgBox.ShowInformation(this, "Specify the replacement type with a " + App._g103 + "-format generic.");
+	if (!App.DestinationIsVB && replacement.IndexOf('(') > -1) {
+		MsgBox.ShowInformation(this, "Specify the replacement type with a " + App.TargetLanguage + "-format generic.");
 		txtReplacementType.Focus();
 		return;
 	}
@@ -113,7 +113,7 @@ private void cmdOK_Click(object sender, EventArgs e) {
 		// Spacing around '?' is collapsed before the position check so that "Foo< ? >" and
 		// "Foo<?>" are judged alike and stored alike.
 		original = original.Replace("? ,", "?,");
-		if (App._g40) {
+		if (App.SourceIsVB) {
 			original = original.Replace("(Of?", "(Of ?");
 			original = original.Replace(" (Of ?", "(Of ?");
 			original = original.Replace("? )", "?)");
@@ -136,7 +136,7 @@ private void cmdOK_Click(object sender, EventArgs e) {
 		int replacementWildcardPos = replacement.IndexOf('?');
 		if (replacementWildcardPos > -1) {
 			replacement = replacement.Replace("? ,", "?,");
-			if (App._g44) {
+			if (App.DestinationIsVB) {
 				replacement = replacement.Replace("(Of?", "(Of ?");
 				replacement = replacement.Replace(" (Of ?", "(Of ?");
 				replacement = replacement.Replace("? )", "?)");

@@ -14,7 +14,6 @@ namespace CPlusPlusToCSharpConverter
         public static bool TargetLacksProperties => !DestinationIsCSharp && !DestinationIsVB;
         public static bool SourceIsCpp => SourceIsCPlus;
         public static bool IsCpp => DestinationIsCPlus;
-        public static bool _g39 => DestinationIsVB;
         public static bool VBToCSharp => ConvertVBtoCSharp;
         public static bool CSharpToVB => ConvertCSharpToVB;
 

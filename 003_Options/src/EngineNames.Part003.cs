@@ -7,10 +7,6 @@ public static partial class Messages
     internal static IReadOnlyDictionary<Message, MessageItem> _g2668 => MessagesList;
 }
 
-public sealed partial class MessageItem
-{
-}
-
 public static partial class WelvaRex
 {
     internal static bool _g3454(string headerName) => SystemHeaders.Contains(headerName);

@@ -133,7 +133,6 @@ public static partial class WelvaRex
 
 public sealed partial class MemberReplacement
 {
-
     /// <summary>
     /// The kind of the original member, in the words of the member replacement dialog.
     /// </summary>

@@ -91,7 +91,7 @@ public static partial class _g389
         var indents = new Stack<string>();
         for (int index = 0; index < lines.Count; index++)
         {
-            if (App._g73)
+            if (App.WantsToStop)
                 return;
             string line = lines[index];
             int nextIndex = index + 1;

@@ -234,14 +234,6 @@ internal sealed partial class _g4022
     public bool _g2927;
 }
 
-internal sealed partial class _g3983
-{
-    /// <summary>
-    /// The enclosing classes joined with '.', the path that qualifies a member's definition.
-    /// </summary>
-    public string _g2790 => _g2797;
-}
-
 internal static partial class _g607
 {
     /// <summary>

@@ -99,10 +99,6 @@ internal static partial class _g3489
 
     private static bool _g3559(PrimitiveType type) => Array.IndexOf(floatingTypes, type) > -1;
 
-    /// <summary>
-    /// IntPtr.Zero and UIntPtr.Zero are typed where the code is .NET code.
-    /// </summary>
-    private static bool _g3555 => _g3528;
 
     /// <summary>
     /// The type of two numeric operands together: the wider one.

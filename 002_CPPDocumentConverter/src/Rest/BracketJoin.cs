@@ -6,11 +6,6 @@ global using ConverterStrings = _g127;
 using System.Collections.Generic;
 using System.Text;
 
-internal static partial class BracketHelper
-{
-
-}
-
 internal sealed partial class Copyright_LorriVik_g3841
 {
 	public _g1039 State => _g3844;

@@ -13,10 +13,6 @@ using System.Text;
 using System.Text.RegularExpressions;
 using CPlusPlusToCSharpConverter;
 
-internal static partial class StandardOutputIntoTerminal
-{
-}
-
 internal static partial class StringUtils
 {
 	public static string ReplaceWord(string text, string find, string replacement, bool matchCase, bool wholeWord) => _g3049(text, find, replacement, matchCase, wholeWord);

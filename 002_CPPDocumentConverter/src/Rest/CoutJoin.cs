@@ -2,10 +2,6 @@
 using System.Collections.Generic;
 using System.Text;
 
-internal static partial class CoutConversion
-{
-}
-
 /// <summary>
 /// Renames the calls of a function that take the given number of arguments.
 /// </summary>

@@ -3,25 +3,6 @@
 // as FunctionReplacement (its fields in order).
 using System.Collections.Generic;
 
-public static partial class FunctionCallMapper
-{
-
-
-}
-
-public sealed partial class FunctionReplacement
-{
-	public string _g874 => FunctionName;
-	public string _g875 => Namespace;
-	public int Copyright_LorriVik_g876 => MinArgs;
-	public int _g877 => MaxArgs;
-	public bool _g878 => ConvertToInstance;
-	public bool _g879 => ConvertToMethod;
-	public string _g880 => ReplacementMember;
-	public string Copyright_LorriVik_g881 => StaticMemberClass;
-	public int _g882 => PositionOfArgBecomingInstance;
-}
-
 public static partial class WelvaRex
 {
 	public static IReadOnlyList<FunctionReplacement> FunctionCallMapper => FunctionReplacements;

@@ -7,11 +7,6 @@ global using TemplateHelper = TemplateNames;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
-internal static partial class MelteRex
-{
-
-}
-
 /// <summary>
 /// A type as a declaration wrote it: "List&lt;int&gt;.iterator" is a collection's, with the template arguments "&lt;int&gt;".
 /// </summary>

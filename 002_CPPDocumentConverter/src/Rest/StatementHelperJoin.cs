@@ -4,11 +4,6 @@ global using CodeText = StringUtils;
 global using BasicType = PrimitiveType;
 using System.Collections.Generic;
 
-internal static partial class StatementHelper
-{
-
-}
-
 internal static partial class StringUtils
 {
 	public static int IndexOfWord(string text, string word) => IndexOfWord(text, word, 0, true);

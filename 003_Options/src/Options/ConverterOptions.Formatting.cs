@@ -72,14 +72,14 @@ namespace Options
 				string sample;
 				if (operatorAtStart)
 				{
-					if (App._g39)
+					if (App.DestinationIsVB)
 						sample = "test = \"literal1\" _\r\n\t& \"literal2\" _\r\n\t& \"literal3\" _\r\n\t& \"literal4\" _\r\n\t& \"literal5\"";
 					else
 						sample = "test = \"literal1\"\r\n\t+ \"literal2\"\r\n\t+ \"literal3\"\r\n\t+ \"literal4\"\r\n\t+ \"literal5\";";
 				}
 				else
 				{
-					if (App._g39)
+					if (App.DestinationIsVB)
 						sample = "test = \"literal1\" &\r\n\t\"literal2\" &\r\n\t\"literal3\" &\r\n\t\"literal4\" &\r\n\t\"literal5\"";
 					else
 						sample = "test = \"literal1\" +\r\n\t\"literal2\" +\r\n\t\"literal3\" +\r\n\t\"literal4\" +\r\n\t\"literal5\";";
@@ -87,7 +87,7 @@ namespace Options
 				if (sample.Length >= minimumLineLength)
 					return sample;
 			}
-			if (App._g39)
+			if (App.DestinationIsVB)
 				return "test = \"literal1\" & \"literal2\" & \"literal3\" & \"literal4\" & \"literal5\"";
 			else
 				return "test = \"literal1\" + \"literal2\" + \"literal3\" + \"literal4\" + \"literal5\";";
@@ -286,7 +286,7 @@ namespace Options
 		}
 		public static string MethodDeclarationSample(bool breakLines, bool firstOnNewLine, bool closingOnNewLine, bool indentClosing, int minimumItems, int minimumLineLength)
 		{
-			if (App._g39)
+			if (App.DestinationIsVB)
 			{
 				if (breakLines && minimumItems == 2 && minimumLineLength < 20)
 					return "Sub method(" + (firstOnNewLine ? "\r\n\tparam1 As Foo," : "param1 As Foo,") + "\r\n\tparam2 As Bar" + (closingOnNewLine ? "\r\n" + (indentClosing ? "\t" : "") : "") + ")";
@@ -382,9 +382,9 @@ namespace Options
 		{
 			// The semicolon is added only outside the mode set by App._g39.
 			if (breakLines && minimumItems == 2 && minimumLineLength < 20)
-				return "method(" + (firstOnNewLine ? "\r\n\targ1," : "arg1,") + "\r\n\targ2" + (closingOnNewLine ? "\r\n" + (indentClosing ? "\t" : "") : "") + ")" + (App._g39 ? "" : ";");
+				return "method(" + (firstOnNewLine ? "\r\n\targ1," : "arg1,") + "\r\n\targ2" + (closingOnNewLine ? "\r\n" + (indentClosing ? "\t" : "") : "") + ")" + (App.DestinationIsVB ? "" : ";");
 			else
-				return "method(arg1, arg2)" + (App._g39 ? "" : ";");
+				return "method(arg1, arg2)" + (App.DestinationIsVB ? "" : ";");
 		}
 	}
 }
