@@ -3,13 +3,13 @@
 using System.IO;
 using System.Text;
 
-internal static partial class _g127
+internal static partial class LineComments
 {
-    public const string _g323 = _g128;
+    public const string _g323 = CommentDesignator;
 }
 
 internal static partial class Utils
 {
-    public static void _g1883(string path, string text, Encoding encoding) => File.AppendAllText(path, text, encoding);
+    public static void AppendTextFile(string path, string text, Encoding encoding) => File.AppendAllText(path, text, encoding);
 }
 

@@ -99,7 +99,7 @@ public static partial class ConversionProcessRecorder
         // eight.
         if (_indentLevel > 1)
         {
-            _logLines.Add(StringUtils._g3078(_indentLevel - 1, "    ") + line);
+            _logLines.Add(StringUtils.Repeat(_indentLevel - 1, "    ") + line);
         }
         else
         {
@@ -133,7 +133,7 @@ public static partial class ConversionProcessRecorder
         {
             // An empty file name is logged as "snippet". The line is passed with an explicit CRLF
             // ending.
-            Utils._g1883(ConversionProcessFilePath, ((fileName.Length > 0 ? fileName : "snippet") + " - " + description + " - " + milliseconds + " ms\r\n"), System.Text.Encoding.UTF8);
+            Utils.AppendTextFile(ConversionProcessFilePath, ((fileName.Length > 0 ? fileName : "snippet") + " - " + description + " - " + milliseconds + " ms\r\n"), System.Text.Encoding.UTF8);
         }
     }
 
@@ -172,7 +172,7 @@ public static partial class ConversionProcessRecorder
             {
                 text += "\r\n" + _lastLines[i];
             }
-            text += "\r\n" + _g127._g323 + _lastLineSource;
+            text += "\r\n" + LineComments._g323 + _lastLineSource;
 
             // The buffer is cleared after writing, so the next write covers only lines parsed
             // since this one.

@@ -11,7 +11,7 @@ internal static partial class Common
     public static string SelectFile(string title, string filter, string defaultExtension, string initialFolder, string fileName, Form owner) => ShowOpenFileDialog(title, filter, defaultExtension, initialFolder, fileName, owner);
     public static string BrowseForFolder(string description, string initialFolder, bool showNewFolderButton, Form owner) => ShowFolderDialog(description, initialFolder, showNewFolderButton, owner);
     public static void TrySelectHelpSection(string topic) => ShowHelp(topic);
-    public static bool ValidateTargetFolder(string targetFolder, string sourceFolder) => _g3640(targetFolder, sourceFolder);
+    public static bool ValidateTargetFolder(string targetFolder, string sourceFolder) => ValidTarget(targetFolder, sourceFolder);
 }
 
 internal static partial class WindowSettings

@@ -21,7 +21,7 @@ internal static partial class BracketHelper
 			postIncrementOrDecrement = "";
 		}
 	}
-	public static void PopBracket(_g3930._g3932 context, System.Collections.Generic.List<string> convertedFile, int indent, bool missingClosingBrace, out bool classTypeFound, out bool interfaceTypeFound, out bool methodBlockFoundEarly, out bool enumTypeFound, out bool namespaceFound)
+	public static void PopBracket(LineConverter.LineConverterFields context, System.Collections.Generic.List<string> convertedFile, int indent, bool missingClosingBrace, out bool classTypeFound, out bool interfaceTypeFound, out bool methodBlockFoundEarly, out bool enumTypeFound, out bool namespaceFound)
 	{
 		classTypeFound = false;
 		interfaceTypeFound = false;

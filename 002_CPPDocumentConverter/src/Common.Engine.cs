@@ -8,7 +8,7 @@ internal static partial class Common
 {
 
 
-    public static bool _g3637 { get => IsBusy; set => IsBusy = value; }
+    public static bool Converting { get => IsBusy; set => IsBusy = value; }
 
 
 
@@ -16,7 +16,7 @@ internal static partial class Common
     /// <summary>
     /// A target folder is needed, and it must not be the source folder.
     /// </summary>
-    public static bool _g3640(string targetFolder, string sourceFolder)
+    public static bool ValidTarget(string targetFolder, string sourceFolder)
     {
         if (targetFolder.Length == 0)
         {
@@ -41,7 +41,7 @@ internal static partial class MsgBox
     /// <summary>
     /// The end of a folder conversion: the window comes to the front again.
     /// </summary>
-    public static void _g3654()
+    public static void ActivateMainWindow()
     {
         if (!Common.CommandLineMode && Common.MainForm != null)
         {
@@ -49,7 +49,7 @@ internal static partial class MsgBox
         }
     }
 
-    public static void _g3653() => Information("The folder conversion is complete.");
+    public static void ShowFolderConversionComplete() => Information("The folder conversion is complete.");
 }
 
 namespace CSharpToCPlusPlus
@@ -59,7 +59,7 @@ namespace CSharpToCPlusPlus
         /// <summary>
         /// Whether the passes hand their lines and times to the recorder (Diagnostic Options).
         /// </summary>
-        public static bool _g1205 => RecordConversionProcess || RecordLastLinesParsed;
+        public static bool Enabled => RecordConversionProcess || RecordLastLinesParsed;
 
 
     }

@@ -18,7 +18,7 @@ internal static class ConversionResults
         var originalFiles = new List<string>();
         foreach (string extension in Options.CppConversionOptions.FileExtensionArray)
         {
-            Utils._g1240(source, "*" + extension, originalFiles);
+            Utils.GetFilesRecursive(source, "*" + extension, originalFiles);
         }
         using (var compare = new frmNonSyncCompare(originalFiles, CodeFiles(target)))
         {
@@ -48,7 +48,7 @@ internal static class ConversionResults
     private static List<string> CodeFiles(string folder)
     {
         var files = new List<string>();
-        Utils._g1240(folder, "*" + App.CodeFileExtension, files);
+        Utils.GetFilesRecursive(folder, "*" + App.CodeFileExtension, files);
         return files;
     }
 }
@@ -78,10 +78,10 @@ internal static partial class ConversionSettings
 /// </summary>
 internal static class CodeLineParser
 {
-    public static string[] SplitLines(string text) => StringUtils._g3027(text);
+    public static string[] SplitLines(string text) => StringUtils.SplitLines(text);
 
     public static bool IsCommentLine(string line, int start, CodeLanguage language, bool skipWhiteSpace, bool matchCase, bool ordinal) =>
-        StringUtils.Copyright_LorriVik_g3031(line, start, language == CodeLanguage.PythonCode ? "#" : _g127._g128, skipWhiteSpace, matchCase, ordinal);
+        StringUtils.RegionMatches(line, start, language == CodeLanguage.PythonCode ? "#" : LineComments.CommentDesignator, skipWhiteSpace, matchCase, ordinal);
 }
 
 internal static partial class Common

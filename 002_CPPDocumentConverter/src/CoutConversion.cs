@@ -44,31 +44,31 @@ internal static partial class CoutConversion {
 
 		// wcout and std::wcout are folded into cout first, so every later check only has to match
 		// the narrow names.
-		line = StringUtils._g3049(line, "wcout", "cout", true, true);
-		line = StringUtils._g3049(line, "std::wcout", "cout", true, true);
+		line = StringUtils.ReplaceWholeWords(line, "wcout", "cout", true, true);
+		line = StringUtils.ReplaceWholeWords(line, "std::wcout", "cout", true, true);
 
 		if (App.ConvertToCSharp) {
-			_g2632._g2643(ref line, "cout.put", "System.Console.Write", 1);
-			_g2632._g2643(ref line, "std::cout.put", "System.Console.Write", 1);
+			FunctionRenamer.RenameCall(ref line, "cout.put", "System.Console.Write", 1);
+			FunctionRenamer.RenameCall(ref line, "std::cout.put", "System.Console.Write", 1);
 		}
 		else if (App.ConvertToJava) {
-			_g2632._g2643(ref line, "cout.put", "System.out.print", 1);
-			_g2632._g2643(ref line, "std::cout.put", "System.out.print", 1);
+			FunctionRenamer.RenameCall(ref line, "cout.put", "System.out.print", 1);
+			FunctionRenamer.RenameCall(ref line, "std::cout.put", "System.out.print", 1);
 		}
 		else if (App.ConvertToPython) {
-			if (_g607._g695(""))
-				line = StringUtils._g3049(line, "cout.put", "std::cout.put", true, true);
+			if (CodeAnalysis.CanUseUnqualified(""))
+				line = StringUtils.ReplaceWholeWords(line, "cout.put", "std::cout.put", true, true);
 
 			// In Python, put takes exactly one character, so end = "" is inserted just before the
 			// closing paren to stop the automatic newline. This happens only when the argument
 			// list is non-empty and has no top-level comma.
-			if (StringUtils._g2985(line.TrimStart(), "std::cout.put(")) {
+			if (StringUtils.StartsWithString(line.TrimStart(), "std::cout.put(")) {
 				int openParen = line.IndexOf('(');
-				int closeParen = _g165._g173(line, openParen);
+				int closeParen = Brackets.FindClosingBracket(line, openParen);
 				if (closeParen > -1) {
-					string argumentText = _g165._g170(line, openParen, closeParen);
-					if (argumentText.Length > 0 && StringUtils.Copyright_LorriVik_g3051(argumentText, ',', false).Length == 1) {
-						StringUtils._g2990(line, "std::cout.put");
+					string argumentText = Brackets.GetBracketContents(line, openParen, closeParen);
+					if (argumentText.Length > 0 && StringUtils.SplitAtTopLevel(argumentText, ',', false).Length == 1) {
+						StringUtils.IndexOfString(line, "std::cout.put");
 						line = line.Insert(closeParen, ", end = \"\"");
 					}
 				}
@@ -78,11 +78,11 @@ internal static partial class CoutConversion {
 		// The member-call form is tried first. A line handled by it is never also parsed as an
 		// insertion chain.
 		if (ConvertCoutMemberCall(line)) {
-			_g2578._g2594(lineBuffer);
+			NoteCollector.WriteNotes(lineBuffer);
 			handled = true;
 		}
 		else if (ConvertCoutInsertion(line, lines, lineIndex, addClosingBrace)) {
-			_g2578._g2594(lineBuffer);
+			NoteCollector.WriteNotes(lineBuffer);
 			handled = true;
 		}
 	}
@@ -92,7 +92,7 @@ internal static partial class CoutConversion {
 	/// all of them, so the last one in the list wins. Unknown names are ignored.
 	/// </summary>
 	private static void ApplyIosFlags(string flags, bool set) {
-		string[] flagList = StringUtils.Copyright_LorriVik_g3051(flags, '|', false);
+		string[] flagList = StringUtils.SplitAtTopLevel(flags, '|', false);
 		foreach (string flag in flagList) {
 			switch(flag.Trim()) {
 				case "ios::boolalpha":
@@ -100,7 +100,7 @@ internal static partial class CoutConversion {
 					if (set)
 						ClearBaseFlags();
 
-					_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutBoolAlpha);
+					NoteCollector.AddNote(ConversionNote.CoutBoolAlpha);
 					break;
 				case "ios::dec":
 				case "std::ios::dec":
@@ -125,7 +125,7 @@ internal static partial class CoutConversion {
 					break;
 				case "ios::internal":
 				case "std::ios::internal":
-					_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutInternal);
+					NoteCollector.AddNote(ConversionNote.CoutInternal);
 					break;
 				case "std::ios::left":
 				case "ios::left":
@@ -136,7 +136,7 @@ internal static partial class CoutConversion {
 					if (set)
 						ClearBaseFlags();
 
-					_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutOct);
+					NoteCollector.AddNote(ConversionNote.CoutOct);
 					break;
 				case "ios::right":
 				case "std::ios::right":
@@ -153,23 +153,23 @@ internal static partial class CoutConversion {
 					break;
 				case "ios::showbase":
 				case "std::ios::showbase":
-					_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutShowBase);
+					NoteCollector.AddNote(ConversionNote.CoutShowBase);
 					break;
 				case "ios::showpoint":
 				case "std::ios::showpoint":
-					_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutShowPoint);
+					NoteCollector.AddNote(ConversionNote.CoutShowPoint);
 					break;
 				case "ios::showpos":
 				case "std::ios::showpos":
-					_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutShowPos);
+					NoteCollector.AddNote(ConversionNote.CoutShowPos);
 					break;
 				case "ios::unitbuf":
 				case "std::ios::unitbuf":
-					_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutUnitBuf);
+					NoteCollector.AddNote(ConversionNote.CoutUnitBuf);
 					break;
 				case "ios::uppercase":
 				case "std::ios::uppercase":
-					_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutUppercase);
+					NoteCollector.AddNote(ConversionNote.CoutUppercase);
 					// uppercase is both reported and tracked, because the hex output path reads
 					// uppercaseFlag to choose between 'X' and 'x'.
 					uppercaseFlag = set;
@@ -183,27 +183,27 @@ internal static partial class CoutConversion {
 	private static bool ConvertCoutMemberCall(string line) {
 		// The std:: prefix is stripped only on this local copy so a single "cout." search covers
 		// both spellings. The caller's line is unchanged.
-		line = StringUtils._g3049(line, "std::cout", "cout", true, true);
+		line = StringUtils.ReplaceWholeWords(line, "std::cout", "cout", true, true);
 
-		int memberStart = StringUtils._g3055(line, "cout.", 0, true);
+		int memberStart = StringUtils.IndexOfWholeWord(line, "cout.", 0, true);
 		if (memberStart == -1)
 			return false;
 
-		string memberName = StringUtils._g2398(line, memberStart + "cout.".Length);
+		string memberName = StringUtils.NextIdentifier(line, memberStart + "cout.".Length);
 
 		int openParen = StringUtils._g3054(line, '(', memberStart);
 		if (openParen == -1)
 			return false;
 
-		string argumentText = _g165._g170(line, openParen);
+		string argumentText = Brackets.GetBracketContents(line, openParen);
 		if (argumentText.Length == 0)
 			return false;
 
-		string[] arguments = StringUtils.Copyright_LorriVik_g3051(argumentText, ',', false);
+		string[] arguments = StringUtils.SplitAtTopLevel(argumentText, ',', false);
 		// Two-argument setf (flags plus mask) is only reported. Returning false lets the line fall
 		// through to the insertion path.
 		if (arguments.Length == 2 && memberName == "setf") {
-			_g2578.Copyright_LorriVik_g2601(ConversionNote.CallsToSetfUsingTwoArgs);
+			NoteCollector.AddNote(ConversionNote.CallsToSetfUsingTwoArgs);
 			return false;
 		}
 		if (arguments.Length != 1)
@@ -248,7 +248,7 @@ internal static partial class CoutConversion {
 				break;
 			}
 			case "fill":
-				_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutFillFunction);
+				NoteCollector.AddNote(ConversionNote.CoutFillFunction);
 				break;
 			default:
 				return false;
@@ -276,8 +276,8 @@ internal static partial class CoutConversion {
 	/// at one indent level less.
 	/// </summary>
 	private static bool ConvertCoutInsertion(string line, List<string> lines, int lineIndex, bool addClosingBrace) {
-		if (StringUtils._g2985(StringUtils.Clean(line), "cout<<") || StringUtils._g2985(StringUtils.Clean(line), "std::cout<<")) {
-			string indent = StringUtils.Copyright_LorriVik_g3026;
+		if (StringUtils.StartsWithString(StringUtils.Clean(line), "cout<<") || StringUtils.StartsWithString(StringUtils.Clean(line), "std::cout<<")) {
+			string indent = StringUtils.CurrentIndent;
 			int position = -1;
 			string item;
 			int insertOffset = 1;
@@ -304,11 +304,11 @@ internal static partial class CoutConversion {
 					}
 				}
 
-				if (!_g165._g184(line, position, BracketType.Round)) {
+				if (!Brackets.IsInsideBrackets(line, position, BracketType.Round)) {
 					int nextPosition = position;
 					// Skips past any "<<" nested in parentheses so the item reaches the next
 					// top-level insert, or the end of the line.
-					while ((nextPosition = StringUtils._g3054(line, "<<", nextPosition + 1, false, true)) > -1 && _g165._g184(line, nextPosition, BracketType.Round)) {
+					while ((nextPosition = StringUtils._g3054(line, "<<", nextPosition + 1, false, true)) > -1 && Brackets.IsInsideBrackets(line, nextPosition, BracketType.Round)) {
 						if (App.WantsToStop)
 							return false;
 					}
@@ -325,7 +325,7 @@ internal static partial class CoutConversion {
 						case "std::boolalpha":
 						case "std::cout.boolalpha":
 							ClearBaseFlags();
-							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutBoolAlpha);
+							NoteCollector.AddNote(ConversionNote.CoutBoolAlpha);
 							break;
 						case "dec":
 						case "cout.dec":
@@ -363,7 +363,7 @@ internal static partial class CoutConversion {
 						case "cout.flush":
 						case "std::flush":
 						case "std::cout.flush":
-							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutFlush);
+							NoteCollector.AddNote(ConversionNote.CoutFlush);
 							break;
 						case "hex":
 						case "cout.hex":
@@ -377,7 +377,7 @@ internal static partial class CoutConversion {
 						case "cout.internal":
 						case "std::internal":
 						case "std::cout.internal":
-							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutInternal);
+							NoteCollector.AddNote(ConversionNote.CoutInternal);
 							break;
 						case "cout.left":
 						case "std::left":
@@ -390,37 +390,37 @@ internal static partial class CoutConversion {
 						case "cout.noboolalpha":
 						case "std::noboolalpha":
 						case "std::cout.noboolalpha":
-							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutNoBoolAlpha);
+							NoteCollector.AddNote(ConversionNote.CoutNoBoolAlpha);
 							break;
 						case "noshowbase":
 						case "cout.noshowbase":
 						case "std::noshowbase":
 						case "std::cout.noshowbase":
-							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutNoShowBase);
+							NoteCollector.AddNote(ConversionNote.CoutNoShowBase);
 							break;
 						case "noshowpoint":
 						case "cout.noshowpoint":
 						case "std::noshowpoint":
 						case "std::cout.noshowpoint":
-							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutNoShowPoint);
+							NoteCollector.AddNote(ConversionNote.CoutNoShowPoint);
 							break;
 						case "noshowpos":
 						case "cout.noshowpos":
 						case "std::noshowpos":
 						case "std::cout.noshowpos":
-							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutNoShowPos);
+							NoteCollector.AddNote(ConversionNote.CoutNoShowPos);
 							break;
 						case "nounitbuf":
 						case "cout.nounitbuf":
 						case "std::nounitbuf":
 						case "std::cout.nounitbuf":
-							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutNoUnitBuf);
+							NoteCollector.AddNote(ConversionNote.CoutNoUnitBuf);
 							break;
 						case "nouppercase":
 						case "cout.nouppercase":
 						case "std::nouppercase":
 						case "std::cout.nouppercase":
-							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutNoUppercase);
+							NoteCollector.AddNote(ConversionNote.CoutNoUppercase);
 							uppercaseFlag = false;
 							break;
 						case "oct":
@@ -428,7 +428,7 @@ internal static partial class CoutConversion {
 						case "std::oct":
 						case "std::cout.oct":
 							ClearBaseFlags();
-							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutOct);
+							NoteCollector.AddNote(ConversionNote.CoutOct);
 							break;
 						case "right":
 						case "cout.right":
@@ -449,31 +449,31 @@ internal static partial class CoutConversion {
 						case "cout.showbase":
 						case "std::showbase":
 						case "std::cout.showbase":
-							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutShowBase);
+							NoteCollector.AddNote(ConversionNote.CoutShowBase);
 							break;
 						case "showpoint":
 						case "cout.showpoint":
 						case "std::showpoint":
 						case "std::cout.showpoint":
-							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutShowPoint);
+							NoteCollector.AddNote(ConversionNote.CoutShowPoint);
 							break;
 						case "showpos":
 						case "cout.showpos":
 						case "std::showpos":
 						case "std::cout.showpos":
-							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutShowPos);
+							NoteCollector.AddNote(ConversionNote.CoutShowPos);
 							break;
 						case "unitbuf":
 						case "cout.unitbuf":
 						case "std::unitbuf":
 						case "std::cout.unitbuf":
-							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutUnitBuf);
+							NoteCollector.AddNote(ConversionNote.CoutUnitBuf);
 							break;
 						case "uppercase":
 						case "cout.uppercase":
 						case "std::uppercase":
 						case "std::cout.uppercase":
-							_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutUppercase);
+							NoteCollector.AddNote(ConversionNote.CoutUppercase);
 							uppercaseFlag = true;
 							break;
 						default:
@@ -481,7 +481,7 @@ internal static partial class CoutConversion {
 							bool isFormatManipulator;
 							bool isSetBase = false;
 							bool isSetFill = false;
-							switch(StringUtils._g2399(item, 0)) {
+							switch(StringUtils.IdentifierAt(item, 0)) {
 								case "setiosflags":
 								case "std::setiosflags":
 								case "resetiosflags":
@@ -508,16 +508,16 @@ internal static partial class CoutConversion {
 							}
 
 							if (isSetBase) {
-								_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutSetBase);
+								NoteCollector.AddNote(ConversionNote.CoutSetBase);
 							} else if (isSetFill) {
-								_g2578.Copyright_LorriVik_g2601(ConversionNote.CoutSetFill);
+								NoteCollector.AddNote(ConversionNote.CoutSetFill);
 							} else if (isFormatManipulator) {
 								formattingActive = true;
 
 								string argument = "";
 								int parenIndex = StringUtils._g3054(item, '(', 0);
 								if (parenIndex > -1) {
-									string[] arguments = StringUtils.Copyright_LorriVik_g3051(_g165._g170(item, parenIndex), ',', false);
+									string[] arguments = StringUtils.SplitAtTopLevel(Brackets.GetBracketContents(item, parenIndex), ',', false);
 									// A manipulator with zero or several arguments is skipped
 									// entirely, with no state change and no output.
 									if (arguments.Length != 1)
@@ -526,15 +526,15 @@ internal static partial class CoutConversion {
 									argument = arguments[0].Trim();
 								}
 
-								if (StringUtils._g2985(item, "setiosflags") || StringUtils._g2985(item, "std::setiosflags"))
+								if (StringUtils.StartsWithString(item, "setiosflags") || StringUtils.StartsWithString(item, "std::setiosflags"))
 									ApplyIosFlags(argument, true);
-								else if (StringUtils._g2985(item, "resetiosflags") || StringUtils._g2985(item, "std::resetiosflags"))
+								else if (StringUtils.StartsWithString(item, "resetiosflags") || StringUtils.StartsWithString(item, "std::resetiosflags"))
 									ApplyIosFlags(argument, false);
-								else if (StringUtils._g2985(item, "setprecision") || StringUtils._g2985(item, "std::setprecision")) {
+								else if (StringUtils.StartsWithString(item, "setprecision") || StringUtils.StartsWithString(item, "std::setprecision")) {
 									int precisionValue;
 									if (int.TryParse(argument, out precisionValue))
 										precision = precisionValue;
-								} else if (StringUtils._g2985(item, "setw") || StringUtils._g2985(item, "std::setw")) {
+								} else if (StringUtils.StartsWithString(item, "setw") || StringUtils.StartsWithString(item, "std::setw")) {
 									int widthValue;
 									// widthSet is raised only for a literal width, so a setw with
 									// a non-literal argument never starts the one-operand reset.
@@ -577,7 +577,7 @@ internal static partial class CoutConversion {
 							// Zero width or precision is passed as an empty string, leaving that
 							// part out of the format. For example, width 8 with fixed and
 							// precision 2 goes in as "8", 'F', "2".
-							string format = _g959.Copyright_LorriVik_g981(0, width > 0 ? width.ToString() : "", formatChar, precision > 0 ? precision.ToString() : "", false, leftAlign, false);
+							string format = MiscConversions.BuildFormatItem(0, width > 0 ? width.ToString() : "", formatChar, precision > 0 ? precision.ToString() : "", false, leftAlign, false);
 							format = "\"" + format + "\"";
 
 							// Leading '*' and spaces are stripped from the operand, so a
@@ -601,7 +601,7 @@ internal static partial class CoutConversion {
 			if (addClosingBrace) {
 				// One indent unit is removed for the brace. If indent is not longer than a unit,
 				// it is kept as is.
-				string braceIndent = indent.Length > _g3767._g3779.Length ? indent.Substring(0, indent.Length - _g3767._g3779.Length) : indent;
+				string braceIndent = indent.Length > Indentation.Indent.Length ? indent.Substring(0, indent.Length - Indentation.Indent.Length) : indent;
 				lines.Insert(lineIndex + insertOffset, braceIndent + "}");
 
 				insertOffset = insertOffset + 1;

@@ -56,7 +56,7 @@ public static partial class Messages
 /// </summary>
 internal static class VBDefaultConstructorNames
 {
-    public const string CopyFromMethod = _g607._g703;
+    public const string CopyFromMethod = CodeAnalysis.CopyMethodName;
 }
 
 
@@ -77,23 +77,23 @@ public static partial class CommentHelper
 
 internal static partial class StringUtils
 {
-    public static bool StartsWith(string text, string start) => _g2985(text, start);
+    public static bool StartsWith(string text, string start) => StartsWithString(text, start);
 
-    public static int IndexOf(string text, string find, int start, bool matchCase, bool ordinal) => _g3055(text, find, start, matchCase);
+    public static int IndexOf(string text, string find, int start, bool matchCase, bool ordinal) => IndexOfWholeWord(text, find, start, matchCase);
 
     /// <summary>
     /// The text with the character at index replaced by replacement.
     /// </summary>
     public static string RemoveChar(string text, int index, char replacement) => text.Substring(0, index) + replacement + text.Substring(index + 1);
 
-    public static string Replace(string text, int start, int length, char replacement) => Copyright_LorriVik_g2981(text, start, length, replacement.ToString());
+    public static string Replace(string text, int start, int length, char replacement) => ReplaceAt(text, start, length, replacement.ToString());
 
-    public static int FindClosingParenth(string text, int open) => _g165._g173(text, open);
+    public static int FindClosingParenth(string text, int open) => Brackets.FindClosingBracket(text, open);
 
     /// <summary>
     /// The last occurrence of find before start; without start, in the whole text.
     /// </summary>
-    public static int _g2992(string text, string find, int start = -1) => _g3058(text, find, start, true);
+    public static int LastIndexBefore(string text, string find, int start = -1) => LastIndexOfString(text, find, start, true);
 }
 
 internal static partial class Tracer
@@ -105,9 +105,9 @@ namespace Options
 {
     internal static partial class Instance
     {
-        public static string CSNoteCommentPrefix => Copyright_LorriVik_g251.Copyright_LorriVik_g266;
-        public static string CSWarningCommentPrefix => Copyright_LorriVik_g251._g268;
-        public static string CSTaskCommentPrefix => Copyright_LorriVik_g251._g270;
+        public static string CSNoteCommentPrefix => MessagePrefixes.NotePrefix;
+        public static string CSWarningCommentPrefix => MessagePrefixes.WarningPrefix;
+        public static string CSTaskCommentPrefix => MessagePrefixes.TaskPrefix;
     }
 
     /// <summary>
@@ -174,12 +174,12 @@ namespace CPlusPlusToCSharpConverter
     }
 }
 
-internal sealed partial class _g3983
+internal sealed partial class ClassAndNamespace
 {
     /// <summary>
     /// The /* */ comment of the text that holds the marker, from its opening to past its closing delimiter.
     /// </summary>
-    public bool ElvaLin_g2776(string text, string marker, out int start, out int end)
+    public bool FindMarkedBlockComment(string text, string marker, out int start, out int end)
     {
         start = text.IndexOf("/*");
         end = start < 0 ? -1 : text.IndexOf("*/", start + 2);
@@ -196,7 +196,7 @@ internal sealed partial class _g3983
     /// <summary>
     /// The // comment of the text that holds the marker, to the end of the text.
     /// </summary>
-    public bool _g2774(string text, string marker, out int start, out int end)
+    public bool FindMarkedLineComment(string text, string marker, out int start, out int end)
     {
         start = text.IndexOf("//");
         end = text.Length;

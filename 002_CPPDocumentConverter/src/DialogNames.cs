@@ -1,5 +1,5 @@
 // The names under which 002's option pages call the classes and members that they use (the Type
-// and Member Replacements page _g2265 calls its type and member dialogs and the options store by
+// and Member Replacements page frmTypeAndMemberReplacements calls its type and member dialogs and the options store by
 // the numbers of the program's other family of names).
 global using MemberReplacementItem = MemberReplacement;
 global using MessageUtility = MsgBox;
@@ -88,13 +88,13 @@ public static partial class WelvaRex
     public static IReadOnlyList<CustomStringReplacementItem> CustomStringReplacements => StringReplacements;
     public static void ClearCustomStringReplacements() => ClearStringReplacements();
     public static void AddCustomStringReplacement(CustomStringReplacementItem item) => Add(item);
-    internal static Dictionary<string, string> _g3388 => TypeMemberReplacementsClone;
-    internal static Dictionary<string, List<MemberReplacement>> _g3385 => TypeReplacementsClone;
-    internal static void _g3389(Dictionary<string, string> value) => SetTypeMemberReplacements(value);
-    internal static void ElvaLin_g3386(Dictionary<string, List<MemberReplacement>> value) => SetTypeReplacements(value);
+    internal static Dictionary<string, string> EditableTypeReplacements => TypeMemberReplacementsClone;
+    internal static Dictionary<string, List<MemberReplacement>> EditableMemberReplacements => TypeReplacementsClone;
+    internal static void SaveTypeReplacements(Dictionary<string, string> value) => SetTypeMemberReplacements(value);
+    internal static void SaveMemberReplacements(Dictionary<string, List<MemberReplacement>> value) => SetTypeReplacements(value);
 }
 
-internal static partial class _g714
+internal static partial class StatementConversions
 {
     /// <summary>
     /// The conversion reads the type and member replacements from the options store each time
@@ -105,11 +105,11 @@ internal static partial class _g714
     }
 }
 
-internal static partial class _g3460
+internal static partial class TypeReplacer
 {
-    public static void _g3462(ref string originalType, ref string replacementType) => TypeListConversions.GetNativeTypes(ref originalType, ref replacementType);
-    public static bool Copyright_LorriVik_g3461(string typeName, int wildcardIndex) => TypeReplacements.IsInvalidWildcard(typeName, wildcardIndex);
-    public static void _g3470(string typeName, out string prefix, out string suffix, out string[] typeArguments) => TypeReplacements.ParseGenericType(typeName, out prefix, out suffix, out typeArguments);
+    public static void NormalizeTypeNames(ref string originalType, ref string replacementType) => TypeListConversions.GetNativeTypes(ref originalType, ref replacementType);
+    public static bool IsInvalidWildcard(string typeName, int wildcardIndex) => TypeReplacements.IsInvalidWildcard(typeName, wildcardIndex);
+    public static void ParseGenericType(string typeName, out string prefix, out string suffix, out string[] typeArguments) => TypeReplacements.ParseGenericType(typeName, out prefix, out suffix, out typeArguments);
 }
 
 internal static partial class StringUtils
@@ -198,9 +198,9 @@ namespace ConverterHelpers
     // The System Headers page calls the include list under IdentifierHelper, part 003's name of this class.
     internal static partial class IdentifierHelper
     {
-        public static IReadOnlyList<string> _g2369 => IncludeProcessing.StandardIncludes;
-        public static bool _g2384(string headerName) => WelvaRex._g3454(headerName);
-        public static bool _g2368(string headerName) => IncludeProcessing.IsStandardInclude(headerName);
+        public static IReadOnlyList<string> StandardIncludes => IncludeProcessing.StandardIncludes;
+        public static bool IsSystemHeaderException(string headerName) => WelvaRex.IsSystemHeaderException(headerName);
+        public static bool IsStandardInclude(string headerName) => IncludeProcessing.IsStandardInclude(headerName);
         public static bool IsValidName(string text) => IsValidIdentifier(text);
     }
 }

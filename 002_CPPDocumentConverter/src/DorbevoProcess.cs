@@ -23,12 +23,12 @@ internal sealed class PositionRange
     {
         // Order matters: the second pair is tried first, so when both helpers would match, only
         // SecondStart/SecondEnd are set and the first pair stays at -1.
-        if (_g3983._g3984.ElvaLin_g2776(text, marker, out var secondStart, out var secondEnd))
+        if (ClassAndNamespace.Current.FindMarkedBlockComment(text, marker, out var secondStart, out var secondEnd))
         {
             SecondStart = secondStart;
             SecondEnd = secondEnd;
         }
-        else if (_g3983._g3984._g2774(text, marker, out var firstStart, out var firstEnd))
+        else if (ClassAndNamespace.Current.FindMarkedLineComment(text, marker, out var firstStart, out var firstEnd))
         {
             FirstStart = firstStart;
             FirstEnd = firstEnd;
@@ -156,12 +156,12 @@ public static partial class IncludeProcessing
 
         foreach (var include in _standardIncludes)
         {
-            if (StringUtils._g2984(include, '*'))
+            if (StringUtils.TrimmedEndsWith(include, '*'))
             {
                 // Strips the trailing '*' so the rest can be used as a prefix. For example, "afx*"
                 // becomes "afx".
                 string match = include.Substring(0, include.Length - 1);
-                if (StringUtils._g2985(includeFilename, match))
+                if (StringUtils.StartsWithString(includeFilename, match))
                 {
                     return true;
                 }
@@ -244,7 +244,7 @@ public static partial class IncludeProcessing
 
     public static bool IsHeaderFile(string fileName)
     {
-        if (StringUtils._g3032(fileName, -1, ".h", false, false, false) || StringUtils._g3032(fileName, -1, ".hpp", false, false, false) || StringUtils._g3032(fileName, -1, ".inc", false, false, false) || StringUtils._g3032(fileName, -1, ".hh", false, false, false) || StringUtils._g3032(fileName, -1, ".hxx", false, false, false) || StringUtils._g3032(fileName, -1, ".h++", false, false, false))
+        if (StringUtils.MatchesEndingAt(fileName, -1, ".h", false, false, false) || StringUtils.MatchesEndingAt(fileName, -1, ".hpp", false, false, false) || StringUtils.MatchesEndingAt(fileName, -1, ".inc", false, false, false) || StringUtils.MatchesEndingAt(fileName, -1, ".hh", false, false, false) || StringUtils.MatchesEndingAt(fileName, -1, ".hxx", false, false, false) || StringUtils.MatchesEndingAt(fileName, -1, ".h++", false, false, false))
         {
             return true;
         }
@@ -335,12 +335,12 @@ public static partial class IncludeProcessing
     {
         foreach (string pattern in WelvaRex.SystemHeaders)
         {
-            if (StringUtils._g2984(pattern, '*'))
+            if (StringUtils.TrimmedEndsWith(pattern, '*'))
             {
                 // A pattern ending in '*' matches by prefix. Other patterns must match exactly.
                 string prefix = pattern.Substring(0, pattern.Length - 1);
 
-                if (!StringUtils._g2985(includeName, prefix))
+                if (!StringUtils.StartsWithString(includeName, prefix))
                 {
                     continue;
                 }
@@ -361,11 +361,11 @@ public static partial class IncludeProcessing
     {
         foreach (string pattern in WelvaRex.AddedSystemHeaders)
         {
-            if (StringUtils._g2984(pattern, '*'))
+            if (StringUtils.TrimmedEndsWith(pattern, '*'))
             {
                 string prefix = pattern.Substring(0, pattern.Length - 1);
 
-                if (!StringUtils._g2985(includeName, prefix))
+                if (!StringUtils.StartsWithString(includeName, prefix))
                 {
                     continue;
                 }
@@ -445,7 +445,7 @@ public static partial class IncludeProcessing
     public static string SplitPath(string path, out string folder)
     {
         int separatorIndex;
-        int backslashIndex = StringUtils._g2992(path, "\\");
+        int backslashIndex = StringUtils.LastIndexBefore(path, "\\");
         int slashIndex = path.LastIndexOf('/');
 
         // If the two indexes are equal, both must be -1, which means no separator was found.

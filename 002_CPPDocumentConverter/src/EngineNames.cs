@@ -1,7 +1,7 @@
 public static partial class RecentItemSearch
 {
-    public static string Copyright_LorriVik_g226 { get => LastTargetFolder; set => LastTargetFolder = value; }
+    public static string OutputFolder { get => LastTargetFolder; set => LastTargetFolder = value; }
 
-    public static string _g224 { get => LastSourceFolder; set => LastSourceFolder = value; }
+    public static string InputFolder { get => LastSourceFolder; set => LastSourceFolder = value; }
 }
 

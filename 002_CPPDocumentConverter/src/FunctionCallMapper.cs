@@ -42,22 +42,22 @@ public static partial class FunctionCallMapper {
 					if (entry.Namespace.Length == 0)
 						continue;
 
-					string precedingType = _g3179._g3242(line, precedingIndex, OperatorPrecedence.None);
+					string precedingType = LineHelper.GetPrecedingExpression(line, precedingIndex, OperatorPrecedence.None);
 					if (precedingType != entry.Namespace)
 						continue; // type must be the same
 
-					int typeStart = StringUtils._g2992(line, precedingType, position);
+					int typeStart = StringUtils.LastIndexBefore(line, precedingType, position);
 					if (typeStart > -1) {
 						line = line.Remove(typeStart, position - typeStart);
 						position = typeStart;
 					}
 				}
-				else if (entry.Namespace.Length > 0 && !_g787._g805(entry.Namespace))
+				else if (entry.Namespace.Length > 0 && !Definitions._g805(entry.Namespace))
 					continue;
 
 				int openParen = line.IndexOf('(', position);
-				int closeParen = _g165._g173(line, openParen);
-				string argumentText = _g165._g170(line, openParen, closeParen);
+				int closeParen = Brackets.FindClosingBracket(line, openParen);
+				string argumentText = Brackets.GetBracketContents(line, openParen, closeParen);
 				string[] arguments = null;
 				// An empty argument list leaves arguments null. It passes only when the entry's
 				// minimum is zero.
@@ -66,7 +66,7 @@ public static partial class FunctionCallMapper {
 						continue;
 				}
 				else {
-					arguments = StringUtils.Copyright_LorriVik_g3051(argumentText, ',', false);
+					arguments = StringUtils.SplitAtTopLevel(argumentText, ',', false);
 					if (arguments.Length < entry.MinArgs || arguments.Length > entry.MaxArgs)
 						continue;
 				}
@@ -93,12 +93,12 @@ public static partial class FunctionCallMapper {
 							}
 						}
 
-						line = StringUtils.Copyright_LorriVik_g2981(line, openParen + 1, closeParen - openParen - 1, remaining);
+						line = StringUtils.ReplaceAt(line, openParen + 1, closeParen - openParen - 1, remaining);
 					}
 					else
 						line = line.Remove(openParen, 1 + closeParen - openParen);
 
-					line = StringUtils.Copyright_LorriVik_g2981(line, position, entry.FunctionName.Length, entry.ReplacementMember);
+					line = StringUtils.ReplaceAt(line, position, entry.FunctionName.Length, entry.ReplacementMember);
 
 					line = line.Insert(position, target + ".");
 				}
@@ -110,7 +110,7 @@ public static partial class FunctionCallMapper {
 						line = line.Remove(openParen, 1);
 					}
 
-					line = StringUtils.Copyright_LorriVik_g2981(line, position, entry.FunctionName.Length, entry.ReplacementMember);
+					line = StringUtils.ReplaceAt(line, position, entry.FunctionName.Length, entry.ReplacementMember);
 
 					line = line.Insert(position, entry.StaticMemberClass + ".");
 				}

@@ -10,4 +10,4 @@ global using FindTarget = CodeVersion;
 global using UIHelper = Common;
 global using UiHelper = Common;
 global using TextUtility = StringUtils;
-global using IncludedNamespaceTypeNameList = Copyright_LorriVik_g2846;
+global using IncludedNamespaceTypeNameList = MacroDefinitions;

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 /// The header files of a folder conversion: which are headers, which were embedded, omitted or
 /// not found, and where headers were found so far.
 /// </summary>
-internal static class Copyright_LorriVik_g2356
+internal static class HeaderFiles
 {
     private static readonly string[] HeaderExtensions = { ".h", ".hh", ".hpp", ".hxx", ".h++", ".inl", ".inc" };
     private static readonly string[] SystemFolderNames = { "Windows Kits", "Microsoft Visual Studio", "/usr/include", "/usr/local/include" };
@@ -29,7 +29,7 @@ internal static class Copyright_LorriVik_g2356
         headerFolders.Clear();
     }
 
-    public static bool _g2380(string file) => Array.Exists(HeaderExtensions, ext => StringUtils._g3030(Path.GetExtension(file), ext));
+    public static bool IsHeaderFile(string file) => Array.Exists(HeaderExtensions, ext => StringUtils.SameText(Path.GetExtension(file), ext));
 
     /// <summary>
     /// The file's name without its folder; ext is its extension.
@@ -42,32 +42,32 @@ internal static class Copyright_LorriVik_g2356
     }
 
 
-    public static void Copyright_LorriVik_g2381(string fileName, out string baseName, out string ext)
+    public static void SplitBaseAndExtension(string fileName, out string baseName, out string ext)
     {
         string name = Copyright_LorriVik_g2388(fileName, out ext);
         baseName = name.Substring(0, name.Length - ext.Length);
     }
 
-    public static bool _g2377(string name) => embedded.Contains(name);
+    public static bool IsEmbeddedHeader(string name) => embedded.Contains(name);
 
-    public static void Copyright_LorriVik_g2376(string name) => embedded.Add(name);
+    public static void AddEmbeddedHeader(string name) => embedded.Add(name);
 
-    public static void _g2378(string name) => omitted.Add(name);
+    public static void AddOmittedHeader(string name) => omitted.Add(name);
 
-    public static bool _g2379(string name) => omitted.Contains(name);
+    public static bool IsOmittedHeader(string name) => omitted.Contains(name);
 
-    public static void _g2372(string filePathName) => notFound.Add(filePathName);
+    public static void RecordFileIncludeNotFound(string filePathName) => notFound.Add(filePathName);
 
-    public static bool _g2373(string filePathName) => notFound.Contains(filePathName);
+    public static bool IsFileIncludeNotFound(string filePathName) => notFound.Contains(filePathName);
 
     /// <summary>
     /// A header that the conversion skips: one checked or added on the System Headers page.
     /// </summary>
-    public static bool _g2383(string baseName) => IncludeProcessing.ShouldSkipInclude(baseName);
+    public static bool IsASystemHeaderBaseName(string baseName) => IncludeProcessing.ShouldSkipInclude(baseName);
 
-    public static bool Copyright_LorriVik_g2386(string path) => Array.Exists(SystemFolderNames, name => path.IndexOf(name, StringComparison.OrdinalIgnoreCase) > -1);
+    public static bool IsInASystemHeaderFileFolder(string path) => Array.Exists(SystemFolderNames, name => path.IndexOf(name, StringComparison.OrdinalIgnoreCase) > -1);
 
-    public static bool _g2382(string folder, string filePathName, bool hasExt, string ext, string fileName, out string fullPath)
+    public static bool TryToMakeHeaderFileAbsolute(string folder, string filePathName, bool hasExt, string ext, string fileName, out string fullPath)
     {
         fullPath = "";
         if (string.IsNullOrEmpty(folder))
@@ -83,7 +83,7 @@ internal static class Copyright_LorriVik_g2356
         return false;
     }
 
-    public static void _g2374(string folder)
+    public static void AddToHeaderFileFoldersSoFarInProject(string folder)
     {
         if (!headerFolders.Contains(folder))
         {
@@ -94,7 +94,7 @@ internal static class Copyright_LorriVik_g2356
     /// <summary>
     /// The header in one of the folders where headers were found so far, or "".
     /// </summary>
-    public static string _g2375(string fileName)
+    public static string BackupHeaderFileLocationLookup(string fileName)
     {
         foreach (string folder in headerFolders)
         {
@@ -106,22 +106,22 @@ internal static class Copyright_LorriVik_g2356
         return "";
     }
 
-    public static bool Copyright_LorriVik_g2371(string referencingFile, string fullPath) => includedBy.Contains(referencingFile + "|" + fullPath.ToUpper());
+    public static bool IncludeFileIsInOutputProject(string referencingFile, string fullPath) => includedBy.Contains(referencingFile + "|" + fullPath.ToUpper());
 
-    public static void _g2370(string referencingFile, string fullPathUpper) => includedBy.Add(referencingFile + "|" + fullPathUpper);
+    public static void RecordIncludeFileIsInOutputProject(string referencingFile, string fullPathUpper) => includedBy.Add(referencingFile + "|" + fullPathUpper);
 }
 
 /// <summary>
 /// Comments in C++ lines.
 /// </summary>
-internal static partial class _g127
+internal static partial class LineComments
 {
-    public const string _g128 = CPlusPlusToCSharpConverter.CommentSymbols.DoubleSlash;
+    public const string CommentDesignator = CPlusPlusToCSharpConverter.CommentSymbols.DoubleSlash;
 
     /// <summary>
     /// Takes the "//" comment off the end of the line, outside string and character literals.
     /// </summary>
-    public static void Copyright_LorriVik_g136(ref string line, out string comment)
+    public static void SplitOffComment(ref string line, out string comment)
     {
         comment = "";
         char quote = '\0';
@@ -140,12 +140,12 @@ internal static partial class _g127
         }
     }
 
-    public static string _g138(string line) => _g128 + line;
+    public static string CommentOut(string line) => CommentDesignator + line;
 
     /// <summary>
     /// Comments out the lines of an "#if 0" block, up to its #else, #elif or #endif.
     /// </summary>
-    public static void _g140(List<string> lines, int index)
+    public static void ConvertZeroIfBlock(List<string> lines, int index)
     {
         int depth = 0;
         for (int i = index + 1; i < lines.Count; i++)
@@ -163,7 +163,7 @@ internal static partial class _g127
             {
                 depth--;
             }
-            lines[i] = _g138(lines[i]);
+            lines[i] = CommentOut(lines[i]);
         }
     }
 }
@@ -180,14 +180,14 @@ public enum NoteCategory
 /// The conversion notes: added for the line being converted, written into the output as comments,
 /// and counted for the history and the command-line summary.
 /// </summary>
-internal static partial class _g2578
+internal static partial class NoteCollector
 {
     private static readonly List<ConversionNote> pending = new List<ConversionNote>();
     private static IReadOnlyDictionary<ConversionNote, NoteInfo> noteTexts => Messages.MessagesList;
     private static readonly int[] counts = new int[3];
     private static int lineCount;
 
-    public static void _g2592()
+    public static void Reset()
     {
         pending.Clear();
         Array.Clear(counts, 0, counts.Length);
@@ -197,7 +197,7 @@ internal static partial class _g2578
     /// <summary>
     /// Each hundredth line lets the window handle a click on Cancel.
     /// </summary>
-    public static void _g2593()
+    public static void StartLine()
     {
         if (++lineCount % 100 == 0 && !Common.CommandLineMode)
         {
@@ -208,7 +208,7 @@ internal static partial class _g2578
     /// <summary>
     /// A note of the message list is left out when Conversion Message Options turned it off.
     /// </summary>
-    public static void Copyright_LorriVik_g2601(ConversionNote note)
+    public static void AddNote(ConversionNote note)
     {
         if (!noteTexts.ContainsKey(note) || Messages.IsMessageInList(note))
         {
@@ -216,29 +216,29 @@ internal static partial class _g2578
         }
     }
 
-    public static void _g2594(StringBuilder sb)
+    public static void WriteNotes(StringBuilder sb)
     {
         foreach (ConversionNote note in pending)
         {
             if (noteTexts.TryGetValue(note, out NoteInfo info))
-                _g2602(sb, info.Category, info.Text);
+                WriteNote(sb, info.Category, info.Text);
             else
-                _g2602(sb, NoteCategory.Note, Regex.Replace(note.ToString(), "(?<=[a-z])(?=[A-Z])", " ").ToLower() + ":");
+                WriteNote(sb, NoteCategory.Note, Regex.Replace(note.ToString(), "(?<=[a-z])(?=[A-Z])", " ").ToLower() + ":");
         }
         pending.Clear();
         if (SupportCode.OriginalStatement != null)
-            sb.Append((sb.Length > 0 ? "\r\n" : "") + _g127._g128 + "ORIGINAL LINE: " + SupportCode.OriginalStatement);
+            sb.Append((sb.Length > 0 ? "\r\n" : "") + LineComments.CommentDesignator + "ORIGINAL LINE: " + SupportCode.OriginalStatement);
         SupportCode.OriginalStatement = null;
     }
 
-    public static void _g2602(StringBuilder sb, NoteCategory category, string text)
+    public static void WriteNote(StringBuilder sb, NoteCategory category, string text)
     {
         counts[(int)category]++;
         if (sb.Length > 0)
         {
             sb.Append("\r\n");
         }
-        sb.Append(_g127._g128 + " " + Options.Instance.MessageTag(category) + text);
+        sb.Append(LineComments.CommentDesignator + " " + Options.Instance.MessageTag(category) + text);
     }
 
     public static void _g2589(out int notes, out int warnings, out int tasks)
@@ -248,19 +248,19 @@ internal static partial class _g2578
         tasks = counts[(int)NoteCategory.Task];
     }
 
-    public static string _g2609 => counts[0] + " notes, " + counts[1] + " warnings, " + counts[2] + " tasks";
+    public static string Summary => counts[0] + " notes, " + counts[1] + " warnings, " + counts[2] + " tasks";
 }
 
 /// <summary>
 /// The folders of the file being converted: its own, the source folder, and the last folder
 /// where the user found a header.
 /// </summary>
-internal static class _g855
+internal static class ConversionContext
 {
-    public static string _g859 = "";
-    public static string _g857 = "";
+    public static string CurrentDirectory = "";
+    public static string SourceFolder = "";
 
-    public static string Copyright_LorriVik_g861
+    public static string LastHeaderFolder
     {
         get => CommandLineOptions.LastHeaderFileDir;
         set => CommandLineOptions.LastHeaderFileDir = value;
@@ -270,12 +270,12 @@ internal static class _g855
 /// <summary>
 /// Clears what one folder conversion learned before the next.
 /// </summary>
-internal static partial class _g198
+internal static partial class LineState
 {
-    public static void _g80()
+    public static void Reset()
     {
-        Copyright_LorriVik_g2356.Reset();
-        _g2578._g2592();
+        HeaderFiles.Reset();
+        NoteCollector.Reset();
         StandardOutputIntoTerminal.ResetSkipWhiteSpace();
         ConversionState.EnumNames.Clear();
         ConversionState.Variables.Clear();
@@ -286,19 +286,19 @@ internal static partial class _g198
 /// The #define values met so far in a file, by the #if depth they stand at, and their use in
 /// #include lines.
 /// </summary>
-public sealed partial class Copyright_LorriVik_g2846
+public sealed partial class MacroDefinitions
 {
     private readonly List<(string Name, string Value, int Depth)> defines = new List<(string, string, int)>();
 
     /// <summary>
     /// Puts in the defined names whose value is a whole file name, quoted or in angle brackets.
     /// </summary>
-    public void Copyright_LorriVik_g2866(ref string line, object scope, out bool changed) => changed = Substitute(ref line, true);
+    public void SubstituteFileNames(ref string line, object scope, out bool changed) => changed = Substitute(ref line, true);
 
     /// <summary>
     /// Puts in the values of the other defined names.
     /// </summary>
-    public void _g2867(ref string line, object scope, out bool changed) => changed = Substitute(ref line, false);
+    public void ReplaceWithSubstitutions(ref string line, object scope, out bool changed) => changed = Substitute(ref line, false);
 
     private bool Substitute(ref string line, bool fileNames)
     {
@@ -317,14 +317,14 @@ public sealed partial class Copyright_LorriVik_g2846
     /// <summary>
     /// At a branch of the #if at this depth, what nested #if blocks defined no longer holds.
     /// </summary>
-    public void _g2862(int depth) => defines.RemoveAll(define => define.Depth > depth);
+    public void DecrementBracketingDepthOnMultiPath(int depth) => defines.RemoveAll(define => define.Depth > depth);
 
     /// <summary>
     /// What the ended branch at this depth defined does not hold in the next branch.
     /// </summary>
-    public void _g2863(int depth) => defines.RemoveAll(define => define.Depth == depth && depth > 0);
+    public void InitSettingsAtBeginningOfBracketingDepth(int depth) => defines.RemoveAll(define => define.Depth == depth && depth > 0);
 
-    public void _g2864(string name, string value, bool processOnly, int depth, bool hasValue, bool isMultiline)
+    public void AddDefine(string name, string value, bool processOnly, int depth, bool hasValue, bool isMultiline)
     {
         defines.RemoveAll(define => define.Name == name);
         if (hasValue && !isMultiline)
@@ -337,21 +337,21 @@ public sealed partial class Copyright_LorriVik_g2846
 /// <summary>
 /// Directive lines that have no C# counterpart.
 /// </summary>
-internal static partial class _g2814
+internal static partial class SpecialCaseLines
 {
-    public static void Copyright_LorriVik_g2816(string line, List<string> lines, int index, out bool handled) =>
-        handled = StringUtils.Copyright_LorriVik_g3031(line, 0, "#pragma", true, true, true);
+    public static void HandleSpecialCaseLineTests(string line, List<string> lines, int index, out bool handled) =>
+        handled = StringUtils.RegionMatches(line, 0, "#pragma", true, true, true);
 
-    public static void _g2817(string line, List<string> lines, int index, out bool handled) =>
-        handled = StringUtils.Copyright_LorriVik_g3031(line, 0, "#line", true, true, true);
+    public static void HandleSpecialCaseDirectives(string line, List<string> lines, int index, out bool handled) =>
+        handled = StringUtils.RegionMatches(line, 0, "#line", true, true, true);
 }
 
 /// <summary>
 /// The custom string replacements of the options that apply before the conversion.
 /// </summary>
-internal static partial class _g2993
+internal static partial class StringReplacements
 {
-    public static void Copyright_LorriVik_g2996(ref string text)
+    public static void ApplyReplacements(ref string text)
     {
         foreach (StringReplacement replacement in WelvaRex.StringReplacements)
         {
@@ -366,16 +366,16 @@ internal static partial class _g2993
     }
 }
 
-public static partial class _g389
+public static partial class Macros
 {
     private static readonly string[] CliIndicators = { "gcnew ", "ref class ", "ref struct ", "value class ", "value struct ", "interface class ", "#using " };
 
     /// <summary>
     /// True when the code is C++/CLI; the line that shows it is returned.
     /// </summary>
-    public static bool _g429(string code, out string indicatorLine)
+    public static bool IsCppCli(string code, out string indicatorLine)
     {
-        foreach (string line in StringUtils._g3027(code))
+        foreach (string line in StringUtils.SplitLines(code))
         {
             string trimmed = line.Trim();
             if (!trimmed.StartsWith("//") && Array.Exists(CliIndicators, indicator => trimmed.IndexOf(indicator, StringComparison.Ordinal) > -1))
@@ -391,7 +391,7 @@ public static partial class _g389
     /// <summary>
     /// Drops the byte order mark from the first line.
     /// </summary>
-    public static void Copyright_LorriVik_g431(List<string> lines)
+    public static void PrepareLines(List<string> lines)
     {
         if (lines.Count > 0)
         {
@@ -402,7 +402,7 @@ public static partial class _g389
     /// <summary>
     /// A directive continued with '\' is joined to its next line, which is read next.
     /// </summary>
-    public static bool _g474(string line, List<string> lines, int index, ref bool lastLineWasMultilineMacro)
+    public static bool HandleMacroLine(string line, List<string> lines, int index, ref bool lastLineWasMultilineMacro)
     {
         string trimmed = line.TrimEnd();
         if (!trimmed.EndsWith("\\") || index + 1 >= lines.Count)
@@ -417,7 +417,7 @@ public static partial class _g389
     /// <summary>
     /// A function-like macro is not a plain value.
     /// </summary>
-    public static bool _g437(string defineLine, string defineName, Copyright_LorriVik_g2846 defines, bool processOnly, int depth, bool isDefine) =>
+    public static bool IsFunctionLikeMacro(string defineLine, string defineName, MacroDefinitions defines, bool processOnly, int depth, bool isDefine) =>
         defineLine.Length > defineName.Length && defineLine[defineName.Length] == '(';
 
     /// <summary>
@@ -442,21 +442,21 @@ namespace Options
     /// <summary>
     /// The C++ input options under the names that the folder conversion calls.
     /// </summary>
-    internal static partial class _g807
+    internal static partial class Preprocessing
     {
-        public static string[] _g839 => CppConversionOptions.FileExtensionArray;
+        public static string[] FileExtensions => CppConversionOptions.FileExtensionArray;
 
-        public static bool Copyright_LorriVik_g831 => CppConversionOptions.PromptForHeaderFiles;
+        public static bool PromptForHeaderFiles => CppConversionOptions.PromptForHeaderFiles;
 
-        public static bool _g823 => CppConversionOptions.IncludeOriginalFileNotes;
+        public static bool IncludeOriginalFileNotes => CppConversionOptions.IncludeOriginalFileNotes;
 
-        public static bool _g833 => CppConversionOptions.EmbedAllHeaderFiles;
+        public static bool EmbedAllHeaderFiles => CppConversionOptions.EmbedAllHeaderFiles;
 
-        public static bool _g835 => CppConversionOptions.EmbedAllNonAngleBracketHeaderFiles;
+        public static bool EmbedAllNonAngleBracketHeaderFiles => CppConversionOptions.EmbedAllNonAngleBracketHeaderFiles;
     }
 
     internal static partial class _g233
     {
-        public static bool Copyright_LorriVik_g246 => WelvaRex.GetBool("copy_non_code_files_in_folder_conversion", false);
+        public static bool CopyOtherFiles => WelvaRex.GetBool("copy_non_code_files_in_folder_conversion", false);
     }
 }

@@ -27,8 +27,8 @@ internal static partial class ConversionProcess
 		  string sourcePath = Path.GetFullPath(args[0].Trim());
 		  string dest = Path.GetFullPath(args[1].Trim());
 
-		  Common.MainForm._g1928 = sourcePath;
-		  Common.MainForm._g1929 = dest;
+		  Common.MainForm.SourceFolder = sourcePath;
+		  Common.MainForm.OutputFolder = dest;
 		  ConvertFolder(true);
 		}
 		else
@@ -40,14 +40,14 @@ internal static partial class ConversionProcess
 			string sourceFile = Path.GetFullPath(args[0].Trim());
 			string dest = Path.GetFullPath(args[1].Trim());
 
-			_g855._g859 = Path.GetDirectoryName(sourceFile);
+			ConversionContext.CurrentDirectory = Path.GetDirectoryName(sourceFile);
 
 			string sourceFileContents;
 			Utils.ReadAllText(sourceFile, out sourceFileContents);
-			Common.MainForm._g1937 = sourceFileContents;
+			Common.MainForm.InputText = sourceFileContents;
 
 			SnippetConversion.Convert(Path.GetFileName(sourceFile), Path.GetDirectoryName(sourceFile), false);
-			SnippetConversion.Save(dest, Common.MainForm._g1938);
+			SnippetConversion.Save(dest, Common.MainForm.OutputText);
 		  }
 		}
 	  }
@@ -57,12 +57,12 @@ internal static partial class ConversionProcess
 	{
 	  Common.MainForm.SetDestinationPath("");
 
-	  if (Common._g3637)
+	  if (Common.Converting)
 	  {
 		return;
 	  }
 
-	  string selectedSourceFolder = Common.MainForm._g1928;
+	  string selectedSourceFolder = Common.MainForm.SourceFolder;
 
 	  if (selectedSourceFolder.Length == 0)
 	  {
@@ -94,9 +94,9 @@ internal static partial class ConversionProcess
 		return;
 	  }
 
-	  string selectedConvFolder = Common.MainForm._g1929;
+	  string selectedConvFolder = Common.MainForm.OutputFolder;
 
-	  bool keepPrevConvRecord = Common._g3640(selectedConvFolder, selectedSourceFolder);
+	  bool keepPrevConvRecord = Common.ValidTarget(selectedConvFolder, selectedSourceFolder);
 
 	  if (!keepPrevConvRecord)
 	  {
@@ -106,7 +106,7 @@ internal static partial class ConversionProcess
 
 	  if (!Common.CommandLineMode)
 	  {
-		Common.MainForm._g1860 = false;
+		Common.MainForm.ConvertEnabled = false;
 	  }
 
 	  if (!Common.CommandLineMode)
@@ -116,25 +116,25 @@ internal static partial class ConversionProcess
 
 	  try
 	  {
-		Common._g3637 = true;
+		Common.Converting = true;
 
 		Common.MainForm.SetDestinationPath(selectedConvFolder);
 
 		if (!Common.CommandLineMode)
 		{
-		  RecentItemSearch.Copyright_LorriVik_g226 = selectedConvFolder;
-		  RecentItemSearch._g224 = selectedSourceFolder;
+		  RecentItemSearch.OutputFolder = selectedConvFolder;
+		  RecentItemSearch.InputFolder = selectedSourceFolder;
 		}
 
-		_g2578._g2592();
+		NoteCollector.Reset();
 
 		List<string> sourceFiles = new List<string>();
 
-		string[] wildCards = Options._g807._g839;
+		string[] wildCards = Options.Preprocessing.FileExtensions;
 
 		for (int i = 0; i < wildCards.Length; i++)
 		{
-		  Utils._g1240(selectedSourceFolder, "*" + wildCards[i], sourceFiles);
+		  Utils.GetFilesRecursive(selectedSourceFolder, "*" + wildCards[i], sourceFiles);
 		}
 
 		if (sourceFiles.Count == 0)
@@ -152,7 +152,7 @@ internal static partial class ConversionProcess
 		  return;
 		}
 
-		_g198._g80();
+		LineState.Reset();
 
 		// Prompt user to select files to omit from conversion.
 
@@ -163,24 +163,24 @@ internal static partial class ConversionProcess
 		  return;
 		}
 
-		Common.MainForm.Copyright_LorriVik_g1886 = false;
+		Common.MainForm.ResultsAvailable = false;
 
 		List<string> activeProjectRelativeFileNames = new List<string>();
 
-		Utils._g1243(selectedSourceFolder, selectedConvFolder, selectedSourceFolder, selectedConvFolder, activeProjectRelativeFileNames);
+		Utils.CollectOutputFiles(selectedSourceFolder, selectedConvFolder, selectedSourceFolder, selectedConvFolder, activeProjectRelativeFileNames);
 
-		_g855._g857 = selectedSourceFolder;
+		ConversionContext.SourceFolder = selectedSourceFolder;
 
 		List<string> includedFileNamesKnown = new List<string>();
 
 		// When either option is on, each non-header file is scanned for includes of a header with
 		// the same base name, e.g. "foo.cpp" including "foo.h" adds "FOO".
-		if (Options._g807._g833 || Options._g807._g835)
+		if (Options.Preprocessing.EmbedAllHeaderFiles || Options.Preprocessing.EmbedAllNonAngleBracketHeaderFiles)
 		{
 		  for (int i = 0; i < sourceFiles.Count; i++)
 		  {
 			string sourceFile = sourceFiles[i];
-			if (!Copyright_LorriVik_g2356._g2380(sourceFile)) // file is not a header file
+			if (!HeaderFiles.IsHeaderFile(sourceFile)) // file is not a header file
 			{
 			  string sourceFileContents;
 			  Utils.ReadAllText(sourceFile, out sourceFileContents);
@@ -191,7 +191,7 @@ internal static partial class ConversionProcess
 
 			  // The search restarts one past the last match, so each directive is visited once;
 			  // the loop ends when the search returns -1.
-			  while ((includePos = StringUtils._g3055(sourceFileContents, "#include", includePos + 1, true)) > -1)
+			  while ((includePos = StringUtils.IndexOfWholeWord(sourceFileContents, "#include", includePos + 1, true)) > -1)
 			  {
 				if (App.WantsToStop)
 				{
@@ -202,11 +202,11 @@ internal static partial class ConversionProcess
 
 				string fileName;
 
-				char fileNameStartChar = StringUtils._g3070(sourceFileContents, fileNameStartPos);
+				char fileNameStartChar = StringUtils.NextNonSpaceChar(sourceFileContents, fileNameStartPos);
 				if (fileNameStartChar == '<') // system header file format
 				{
 				  // With this option, angle-bracket includes are not considered.
-				  if (Options._g807._g835)
+				  if (Options.Preprocessing.EmbedAllNonAngleBracketHeaderFiles)
 				  {
 					continue;
 				  }
@@ -237,7 +237,7 @@ internal static partial class ConversionProcess
 				{
 				  string fileName2;
 				  string ext;
-				  Copyright_LorriVik_g2356.Copyright_LorriVik_g2381(fileName, out fileName2, out ext);
+				  HeaderFiles.SplitBaseAndExtension(fileName, out fileName2, out ext);
 
 				  FileInfo sourceFileInfo = new FileInfo(sourceFile);
 				  string sourceFileNameNoExt = sourceFileInfo.Name;
@@ -246,7 +246,7 @@ internal static partial class ConversionProcess
 				  if (extPos > -1)
 				  {
 					sourceFileNameView = sourceFileNameNoExt.Substring(0, extPos);
-					if (StringUtils._g3030(sourceFileNameView, fileName2))
+					if (StringUtils.SameText(sourceFileNameView, fileName2))
 					{
 					  includedFileNamesKnown.Add(fileName2.ToUpper());
 					}
@@ -276,11 +276,11 @@ internal static partial class ConversionProcess
 		  if (!isCPlusPlusCli)
 		  {
 			Dictionary<string, string> headerFilesToConvert;
-			_g389._g472(filesWithUnsupportedCode, out headerFilesToConvert);
+			Macros._g472(filesWithUnsupportedCode, out headerFilesToConvert);
 
-			SecondPassRunner._g842(new ConversionLogic(selectedSourceFolder, selectedConvFolder, filesWithUnsupportedCode, filesToEncodingsMap, headerFilesToConvert));
+			SecondPassRunner.Run(new ConversionLogic(selectedSourceFolder, selectedConvFolder, filesWithUnsupportedCode, filesToEncodingsMap, headerFilesToConvert));
 
-			Utils._g1244(selectedConvFolder, activeProjectRelativeFileNames);
+			Utils.DeleteStaleOutputFiles(selectedConvFolder, activeProjectRelativeFileNames);
 		  }
 		}
 
@@ -290,7 +290,7 @@ internal static partial class ConversionProcess
 		  return;
 		}
 
-		MsgBox._g3654();
+		MsgBox.ActivateMainWindow();
 
 		if (!isCPlusPlusCli)
 		{
@@ -298,35 +298,35 @@ internal static partial class ConversionProcess
 		  int vcxprojNotFoundCount;
 		  int projectFilesNotMarkedForRemovalCount;
 
-		  _g2578._g2589(out vcxprojChangedCount, out vcxprojNotFoundCount, out projectFilesNotMarkedForRemovalCount);
+		  NoteCollector._g2589(out vcxprojChangedCount, out vcxprojNotFoundCount, out projectFilesNotMarkedForRemovalCount);
 
 		  // create the VCXPROJ file
 		  DorbevoUser.AddUpdateItemToHistoryList(selectedSourceFolder, selectedConvFolder, vcxprojChangedCount, vcxprojNotFoundCount, projectFilesNotMarkedForRemovalCount);
 
-		  if (Options._g233.Copyright_LorriVik_g246)
+		  if (Options._g233.CopyOtherFiles)
 		  {
 			// copy all other files except project and solution files to the new directory
 
 			List<string> files = new List<string>();
-			Utils._g1240(selectedSourceFolder, "*.*", files);
+			Utils.GetFilesRecursive(selectedSourceFolder, "*.*", files);
 			for (int i = 0; i < files.Count; i++)
 			{
 			  string fileFullName = files[i];
 			  // Source files are excluded because their converted versions were already written.
-			  if (!Utils.Copyright_LorriVik_g1251(sourceFiles, fileFullName)) // source files are not copied
+			  if (!Utils.ContainsPath(sourceFiles, fileFullName)) // source files are not copied
 			  {
 				FileInfo fileInfo = new FileInfo(fileFullName);
-				if (!StringUtils._g3030(fileInfo.Extension, ".vcxproj") && !StringUtils._g3030(fileInfo.Extension, ".sln") && !StringUtils._g3030(fileInfo.Extension, ".suo") && !StringUtils._g3030(fileInfo.Extension, ".user") && !StringUtils._g3030(fileInfo.Extension, ".filters"))
+				if (!StringUtils.SameText(fileInfo.Extension, ".vcxproj") && !StringUtils.SameText(fileInfo.Extension, ".sln") && !StringUtils.SameText(fileInfo.Extension, ".suo") && !StringUtils.SameText(fileInfo.Extension, ".user") && !StringUtils.SameText(fileInfo.Extension, ".filters"))
 				{
 				  string convFileFullName = StringUtils.Replace(fileFullName, selectedSourceFolder, selectedConvFolder, false, true, true);
 
 				  // When source and target folders coincide the path maps to itself and the copy
 				  // is skipped.
-				  if (!StringUtils._g3030(convFileFullName, files[i])) // no reason to copy a file onto itself
+				  if (!StringUtils.SameText(convFileFullName, files[i])) // no reason to copy a file onto itself
 				  {
 					FileInfo convFileFullNamePathInfo = new FileInfo(convFileFullName);
 					convFileFullNamePathInfo.Directory.Create();
-					Utils._g1238(fileFullName, convFileFullName);
+					Utils.CopyFile(fileFullName, convFileFullName);
 				  }
 				}
 			  }
@@ -336,7 +336,7 @@ internal static partial class ConversionProcess
 
 		if (Common.CommandLineMode)
 		{
-		  Console.WriteLine(_g2578._g2609);
+		  Console.WriteLine(NoteCollector.Summary);
 
 		  Application.Exit();
 		}
@@ -353,12 +353,12 @@ internal static partial class ConversionProcess
 		  }
 		  if (!isCPlusPlusCli)
 		  {
-			Common.MainForm.Copyright_LorriVik_g1886 = true;
+			Common.MainForm.ResultsAvailable = true;
 		  }
 
 		  if (App._g19)
 		  {
-			MsgBox._g3653();
+			MsgBox.ShowFolderConversionComplete();
 		  }
 		}
 	  }
@@ -366,7 +366,7 @@ internal static partial class ConversionProcess
 	  {
 		// Cleared in finally so a failed or cancelled run does not leave the busy flag set and
 		// block later runs.
-		Common._g3637 = false;
+		Common.Converting = false;
 
 		if (!Common.CommandLineMode)
 		{
@@ -375,7 +375,7 @@ internal static partial class ConversionProcess
 
 		if (!Common.CommandLineMode)
 		{
-		  Common.MainForm._g1860 = true;
+		  Common.MainForm.ConvertEnabled = true;
 		}
 	  }
 	}
@@ -397,7 +397,7 @@ internal static partial class ConversionProcess
 		{
 		  string sourceFile = sourceFiles[i];
 
-		  if (Copyright_LorriVik_g2356._g2380(sourceFile))
+		  if (HeaderFiles.IsHeaderFile(sourceFile))
 		  {
 			if (!processHeaders)
 			{
@@ -405,7 +405,7 @@ internal static partial class ConversionProcess
 			}
 
 			string dummy;
-			if (Copyright_LorriVik_g2356._g2377(Copyright_LorriVik_g2356.Copyright_LorriVik_g2388(sourceFile, out dummy)))
+			if (HeaderFiles.IsEmbeddedHeader(HeaderFiles.Copyright_LorriVik_g2388(sourceFile, out dummy)))
 			{
 			  continue;
 			}
@@ -424,31 +424,31 @@ internal static partial class ConversionProcess
 
 		  string sourceFileContents;
 		  Encoding encoding;
-		  Utils._g1235(sourceFile, out sourceFileContents, out encoding);
+		  Utils.ReadFileContents(sourceFile, out sourceFileContents, out encoding);
 
 		  // Dictionary.Add throws on a duplicate path, so each file must appear in sourceFiles
 		  // once.
 		  filesToEncodingsMap.Add(sourceFile, encoding);
 
 		  FileInfo sourceFileInfo = new FileInfo(sourceFile);
-		  _g855._g859 = sourceFileInfo.DirectoryName;
+		  ConversionContext.CurrentDirectory = sourceFileInfo.DirectoryName;
 
 		  string fileName = sourceFileInfo.Name;
 
 		  // If the file uses C++/CLI code, it isn't handled by this converter.
 		  string indicatorLine;
-		  if (_g389._g429(sourceFileContents, out indicatorLine))
+		  if (Macros.IsCppCli(sourceFileContents, out indicatorLine))
 		  {
 			MsgBox.ShowInformation((Form)Common.MainForm, "C++/CLI code is not handled by this converter.\r\n\r\nC++/CLI is indicated by the line: \r\n\t" + indicatorLine);
 			stopConversion = true;
 			return;
 		  }
 
-		  _g2993.Copyright_LorriVik_g2996(ref sourceFileContents);
+		  StringReplacements.ApplyReplacements(ref sourceFileContents);
 
-		  List<string> convertedSourceFileLines = new List<string>(StringUtils._g3027(sourceFileContents));
+		  List<string> convertedSourceFileLines = new List<string>(StringUtils.SplitLines(sourceFileContents));
 
-		  _g389.Copyright_LorriVik_g431(convertedSourceFileLines);
+		  Macros.PrepareLines(convertedSourceFileLines);
 
 		  int lineCount;
 		  string convertedSource = PreprocessorPass(convertedSourceFileLines, out lineCount, fileName, sourceFolder, includedFileNamesKnown);
@@ -529,12 +529,12 @@ internal static partial class ConversionProcess
 	  // included.
 	  foreach (string s in omitFiles)
 	  {
-		if (Copyright_LorriVik_g2356._g2380(s)) //file is a header file
+		if (HeaderFiles.IsHeaderFile(s)) //file is a header file
 		{
 		  int lastPathSeparatorPos = s.LastIndexOf(Path.DirectorySeparatorChar);
 		  if (lastPathSeparatorPos > -1)
 		  {
-			Copyright_LorriVik_g2356._g2378(s.Substring(lastPathSeparatorPos + 1).Trim());
+			HeaderFiles.AddOmittedHeader(s.Substring(lastPathSeparatorPos + 1).Trim());
 		  }
 		}
 	  }
@@ -544,7 +544,7 @@ internal static partial class ConversionProcess
 	{
 	  int startTick = Environment.TickCount;
 
-	  Copyright_LorriVik_g2846 findEndifClass = new Copyright_LorriVik_g2846();
+	  MacroDefinitions findEndifClass = new MacroDefinitions();
 
 	  lineCount = 0;
 	  int ifDefCount = 0;
@@ -562,7 +562,7 @@ internal static partial class ConversionProcess
 
 	  bool lastLineWasMultilineMacro = false;
 
-	  bool isConversionProgress = ConversionProcessRecorder._g1205;
+	  bool isConversionProgress = ConversionProcessRecorder.Enabled;
 	  string line2 = "";
 
 	  int index = -1;
@@ -573,7 +573,7 @@ internal static partial class ConversionProcess
 		  return "";
 		}
 
-		_g2578._g2593();
+		NoteCollector.StartLine();
 
 		string endLineComment = "";
 
@@ -643,7 +643,7 @@ internal static partial class ConversionProcess
 			guessLinesRemoved++;
 		  }
 
-		  if (StringUtils.Copyright_LorriVik_g3031(baseSourceFileLine, 0, _g127._g128, true, true, true)) // is a marker comment line
+		  if (StringUtils.RegionMatches(baseSourceFileLine, 0, LineComments.CommentDesignator, true, true, true)) // is a marker comment line
 		  {
 			markerLinesRemoved++;
 		  }
@@ -651,7 +651,7 @@ internal static partial class ConversionProcess
 		  {
 			line2 = baseSourceFileLine;
 
-			_g127.Copyright_LorriVik_g136(ref baseSourceFileLine, out endLineComment);
+			LineComments.SplitOffComment(ref baseSourceFileLine, out endLineComment);
 
 			if (baseSourceFileLine.Trim().Length == 0)
 			{
@@ -673,14 +673,14 @@ internal static partial class ConversionProcess
 			  bool isMultilineMacro = lastLineWasMultilineMacro;
 			  lastLineWasMultilineMacro = false;
 			  bool isErrorLine = false;
-			  if (StringUtils.Copyright_LorriVik_g3031(baseSourceFileLine, 0, '#', true)) // is a preprocessor line
+			  if (StringUtils.RegionMatches(baseSourceFileLine, 0, '#', true)) // is a preprocessor line
 			  {
-				while (StringUtils.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "# ", true, true, true)) // remove extra whitespace between # and preprocessor command
+				while (StringUtils.RegionMatches(baseSourceFileLine, 0, "# ", true, true, true)) // remove extra whitespace between # and preprocessor command
 				{
 				  baseSourceFileLine = StringUtils.Replace(baseSourceFileLine, "# ", "#", false, false, true);
 				}
 
-				baseSourceFileLine = StringUtils._g3049(baseSourceFileLine, "_DEBUG", "DEBUG", true, true);
+				baseSourceFileLine = StringUtils.ReplaceWholeWords(baseSourceFileLine, "_DEBUG", "DEBUG", true, true);
 
 				// "#pragma once" lines are dropped.
 				if (baseSourceFileLine.Trim() == "#pragma once")
@@ -689,29 +689,29 @@ internal static partial class ConversionProcess
 				}
 
 				// check for possible multiple #define statements
-				while (StringUtils._g3058(baseSourceFileLine.TrimStart(System.Array.Empty<char>()), "#define", -1, true) > 0)
+				while (StringUtils.LastIndexOfString(baseSourceFileLine.TrimStart(System.Array.Empty<char>()), "#define", -1, true) > 0)
 				{
-				  int pos2 = StringUtils._g3058(baseSourceFileLine, "#define", -1, true);
-				  lines.Insert(index + 1, StringUtils._g3023(baseSourceFileLine) + baseSourceFileLine.Substring(pos2).Trim()); // place a copy of what's left to be processed as a new line
+				  int pos2 = StringUtils.LastIndexOfString(baseSourceFileLine, "#define", -1, true);
+				  lines.Insert(index + 1, StringUtils.GetIndent(baseSourceFileLine) + baseSourceFileLine.Substring(pos2).Trim()); // place a copy of what's left to be processed as a new line
 				  baseSourceFileLine = baseSourceFileLine.Substring(0, pos2).TrimEnd(System.Array.Empty<char>());
 				  line2 = baseSourceFileLine;
 				}
 
 				// Macros
 				bool handled;
-				_g2814.Copyright_LorriVik_g2816(baseSourceFileLine, lines, index, out handled);
+				SpecialCaseLines.HandleSpecialCaseLineTests(baseSourceFileLine, lines, index, out handled);
 				if (handled)
 				{
 				  continue;
 				}
-				_g2814._g2817(baseSourceFileLine, lines, index, out handled);
+				SpecialCaseLines.HandleSpecialCaseDirectives(baseSourceFileLine, lines, index, out handled);
 				if (handled)
 				{
 				  continue;
 				}
 
 				// Convert multiline macros
-				if (_g389._g474(baseSourceFileLine, lines, index, ref lastLineWasMultilineMacro))
+				if (Macros.HandleMacroLine(baseSourceFileLine, lines, index, ref lastLineWasMultilineMacro))
 				{
 				  continue;
 				}
@@ -719,10 +719,10 @@ internal static partial class ConversionProcess
 				StringUtils._g3057(ref baseSourceFileLine);
 
 				// #include files processing
-				if (StringUtils.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#include", true, true, true))
+				if (StringUtils.RegionMatches(baseSourceFileLine, 0, "#include", true, true, true))
 				{
-				  findEndifClass.Copyright_LorriVik_g2866(ref baseSourceFileLine, null, out _);
-				  findEndifClass._g2867(ref baseSourceFileLine, null, out _);
+				  findEndifClass.SubstituteFileNames(ref baseSourceFileLine, null, out _);
+				  findEndifClass.ReplaceWithSubstitutions(ref baseSourceFileLine, null, out _);
 				  baseSourceFileLine = baseSourceFileLine.Replace("DorbevoTempFlag_", "");
 
 				  // An include expands the header lines into this list right after the current
@@ -732,7 +732,7 @@ internal static partial class ConversionProcess
 				  // not used.
 				  if (changed)
 				  {
-					App._g79(out bool cancelled);
+					App.StopConversion(out bool cancelled);
 					return "";
 				  }
 
@@ -754,9 +754,9 @@ internal static partial class ConversionProcess
 				}
 				else if (baseSourceFileLine.Trim() == "#if 0" || baseSourceFileLine.Trim() == "#elif 0")
 				{
-				  _g127._g140(lines, index);
+				  LineComments.ConvertZeroIfBlock(lines, index);
 				}
-				else if (StringUtils.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#error", true, true, true))
+				else if (StringUtils.RegionMatches(baseSourceFileLine, 0, "#error", true, true, true))
 				{
 				  isErrorLine = true;
 				}
@@ -765,44 +765,44 @@ internal static partial class ConversionProcess
 				{
 				  // ifDefCount tracks nesting depth so defines can be tied to the conditional
 				  // block they appear in; #elif/#else/#endif close the current branch first.
-				  if (StringUtils.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#if", true, true, true))
+				  if (StringUtils.RegionMatches(baseSourceFileLine, 0, "#if", true, true, true))
 				  {
 					ifDefCount++;
 				  }
-				  else if (StringUtils.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#elif", true, true, true) || baseSourceFileLine.Trim() == "#else")
+				  else if (StringUtils.RegionMatches(baseSourceFileLine, 0, "#elif", true, true, true) || baseSourceFileLine.Trim() == "#else")
 				  {
-					findEndifClass._g2862(ifDefCount);
-					findEndifClass._g2863(ifDefCount);
+					findEndifClass.DecrementBracketingDepthOnMultiPath(ifDefCount);
+					findEndifClass.InitSettingsAtBeginningOfBracketingDepth(ifDefCount);
 				  }
-				  else if (StringUtils.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#endif", true, true, true))
+				  else if (StringUtils.RegionMatches(baseSourceFileLine, 0, "#endif", true, true, true))
 				  {
-					findEndifClass._g2862(ifDefCount);
-					findEndifClass._g2863(ifDefCount);
+					findEndifClass.DecrementBracketingDepthOnMultiPath(ifDefCount);
+					findEndifClass.InitSettingsAtBeginningOfBracketingDepth(ifDefCount);
 
 					ifDefCount--;
 				  }
 
 				  // #define files processing
-				  if (StringUtils.Copyright_LorriVik_g3031(baseSourceFileLine, 0, "#define ", true, true, true))
+				  if (StringUtils.RegionMatches(baseSourceFileLine, 0, "#define ", true, true, true))
 				  {
-					int definePos = StringUtils._g2990(baseSourceFileLine, "#define ");
+					int definePos = StringUtils.IndexOfString(baseSourceFileLine, "#define ");
 					string defineConvLine = baseSourceFileLine.Substring(definePos + "#define ".Length).Trim();
 
-					string defineName = StringUtils._g2399(defineConvLine, 0);
-					if (!_g389._g437(defineConvLine, defineName, findEndifClass, isProcessOnlyStart, ifDefCount, true))
+					string defineName = StringUtils.IdentifierAt(defineConvLine, 0);
+					if (!Macros.IsFunctionLikeMacro(defineConvLine, defineName, findEndifClass, isProcessOnlyStart, ifDefCount, true))
 					{
 					  // A bare "#define NAME" is stored with an empty value; a name followed only
 					  // by spaces and no value is not stored.
 					  if (defineConvLine == defineName)
 					  {
-						findEndifClass._g2864(defineName, "", isProcessOnlyStart, ifDefCount, false, isMultilineMacro);
+						findEndifClass.AddDefine(defineName, "", isProcessOnlyStart, ifDefCount, false, isMultilineMacro);
 					  }
 					  else
 					  {
 						string defineRightPart = defineConvLine.Substring(defineName.Length).Trim();
 						if (defineRightPart.Length > 0)
 						{
-						  findEndifClass._g2864(defineName, defineRightPart, isProcessOnlyStart, ifDefCount, true, isMultilineMacro);
+						  findEndifClass.AddDefine(defineName, defineRightPart, isProcessOnlyStart, ifDefCount, true, isMultilineMacro);
 						}
 					  }
 					}
@@ -825,7 +825,7 @@ internal static partial class ConversionProcess
 			}
 		  }
 
-		  _g2578._g2594(sb);
+		  NoteCollector.WriteNotes(sb);
 
 		  if (sb.Length == 0)
 		  {
@@ -838,7 +838,7 @@ internal static partial class ConversionProcess
 
 		  if (endLineComment.Length > 0)
 		  {
-			sb.Append(" " + _g127._g128 + endLineComment);
+			sb.Append(" " + LineComments.CommentDesignator + endLineComment);
 			endLineComment = "";
 		  }
 		}
@@ -846,7 +846,7 @@ internal static partial class ConversionProcess
 		{
 		  if (!isProcessOnlyStart)
 		  {
-			_g2578._g2602(sb, NoteCategory.Task, "The following line could not be converted:"); // unable to convert.
+			NoteCollector.WriteNote(sb, NoteCategory.Task, "The following line could not be converted:"); // unable to convert.
 			sb.Append("\r\n" + line2);
 		  }
 		}
@@ -868,7 +868,7 @@ internal static partial class ConversionProcess
 	{
 	  cancelled = false;
 
-	  if (StringUtils.Copyright_LorriVik_g3031(line, 0, "#include", true, true, true))
+	  if (StringUtils.RegionMatches(line, 0, "#include", true, true, true))
 	  {
 		string filePathName = line.Trim().Substring("#include".Length).Trim();
 
@@ -895,18 +895,18 @@ internal static partial class ConversionProcess
 		filePathName = filePathName.Substring(1, filePathName.Length - 2).Trim();
 
 		string includeFileName, ext;
-		Copyright_LorriVik_g2356.Copyright_LorriVik_g2381(filePathName, out includeFileName, out ext);
+		HeaderFiles.SplitBaseAndExtension(filePathName, out includeFileName, out ext);
 
-		if (Copyright_LorriVik_g2356._g2383(includeFileName))
+		if (HeaderFiles.IsASystemHeaderBaseName(includeFileName))
 		{
 		  line = "ignore";
 		  return;
 		}
 
-		if (Copyright_LorriVik_g2356._g2373(filePathName))
+		if (HeaderFiles.IsFileIncludeNotFound(filePathName))
 		{
-		  _g2578.Copyright_LorriVik_g2601(ConversionNote.FollowingIncludeDirectiveIgnored);
-		  line = _g127._g138(line);
+		  NoteCollector.AddNote(ConversionNote.FollowingIncludeDirectiveIgnored);
+		  line = LineComments.CommentOut(line);
 		  return;
 		}
 
@@ -925,33 +925,33 @@ internal static partial class ConversionProcess
 		  }
 		}
 
-		bool isSameName = StringUtils._g3030(sourceFileName, includeFileName);
+		bool isSameName = StringUtils.SameText(sourceFileName, includeFileName);
 
 		string fileExt;
-		string fileNameNoExt = Copyright_LorriVik_g2356.Copyright_LorriVik_g2388(filePathName, out fileExt);
+		string fileNameNoExt = HeaderFiles.Copyright_LorriVik_g2388(filePathName, out fileExt);
 		bool hasExt = fileExt.Length > 0;
 
 		string fullPath;
 
 		// search the directory of the file making the call first (most likely to be the right folder)
-		bool foundFile = Copyright_LorriVik_g2356._g2382(_g855._g859, filePathName, hasExt, fileExt, fileNameNoExt, out fullPath);
+		bool foundFile = HeaderFiles.TryToMakeHeaderFileAbsolute(ConversionContext.CurrentDirectory, filePathName, hasExt, fileExt, fileNameNoExt, out fullPath);
 		if (!foundFile)
 		{
 		  // search the dir in the stack if it exists. The current directory is already covered, so it doesn't matter
 		  if (callStackFiles.Count > 0)
 		  {
-			foundFile = Copyright_LorriVik_g2356._g2382(callStackFiles.Peek().DirectoryName, filePathName, hasExt, fileExt, fileNameNoExt, out fullPath);
+			foundFile = HeaderFiles.TryToMakeHeaderFileAbsolute(callStackFiles.Peek().DirectoryName, filePathName, hasExt, fileExt, fileNameNoExt, out fullPath);
 		  }
 		}
 
 		if (!foundFile)
 		{
-		  foundFile = Copyright_LorriVik_g2356._g2382(_g855._g857, filePathName, hasExt, fileExt, fileNameNoExt, out fullPath);
+		  foundFile = HeaderFiles.TryToMakeHeaderFileAbsolute(ConversionContext.SourceFolder, filePathName, hasExt, fileExt, fileNameNoExt, out fullPath);
 		}
 
 		if (!foundFile)
 		{
-		  foundFile = Copyright_LorriVik_g2356._g2382(_g855.Copyright_LorriVik_g861, filePathName, hasExt, fileExt, fileNameNoExt, out fullPath);
+		  foundFile = HeaderFiles.TryToMakeHeaderFileAbsolute(ConversionContext.LastHeaderFolder, filePathName, hasExt, fileExt, fileNameNoExt, out fullPath);
 		}
 
 		if (!foundFile)
@@ -960,7 +960,7 @@ internal static partial class ConversionProcess
 		  // #include "c:\source\test\sub\file.h" (absolute path)
 		  if ((filePathName.IndexOf('/') > -1) || (filePathName.Contains("\\")))
 		  {
-			if (Copyright_LorriVik_g2356.Copyright_LorriVik_g2386(filePathName)) // file found is a system header file
+			if (HeaderFiles.IsInASystemHeaderFileFolder(filePathName)) // file found is a system header file
 			{
 			  // ignore these kinds of files when trying to find them within the project
 			  line = "ignore";
@@ -979,7 +979,7 @@ internal static partial class ConversionProcess
 		if (!foundFile)
 		{
 		  // relative path that has moved up (outside of the project folder)
-		  if ((sourceFolder.Length > 0) && StringUtils._g2985(filePathName, ".."))
+		  if ((sourceFolder.Length > 0) && StringUtils.StartsWithString(filePathName, ".."))
 		  {
 			string file2 = Path.GetFullPath(Path.Combine(sourceFolder, filePathName));
 			if ((file2.Length > 0) && File.Exists(file2))
@@ -996,14 +996,14 @@ internal static partial class ConversionProcess
 		  {
 			string directory2 = directory.TrimEnd('\\').TrimEnd('/');
 
-			if (StringUtils._g2985(directory2, ".."))
+			if (StringUtils.StartsWithString(directory2, ".."))
 			{
 			  directory2 = Path.GetFullPath(Path.Combine(sourceFolder, directory2));
 			}
 			if (Directory.Exists(directory2))
 			{
 			  // relative path that has moved up (outside of the project folder)
-			  if (StringUtils._g2985(filePathName, ".."))
+			  if (StringUtils.StartsWithString(filePathName, ".."))
 			  {
 				string file2 = Path.GetFullPath(Path.Combine(directory2, filePathName));
 				if ((file2.Length > 0) && File.Exists(file2))
@@ -1037,7 +1037,7 @@ internal static partial class ConversionProcess
 
 		if (!foundFile)
 		{
-		  fullPath = Copyright_LorriVik_g2356._g2375(fileNameNoExt);
+		  fullPath = HeaderFiles.BackupHeaderFileLocationLookup(fileNameNoExt);
 		  if (fullPath.Length > 0)
 		  {
 			foundFile = true;
@@ -1048,16 +1048,16 @@ internal static partial class ConversionProcess
 		{
 		  // When searching is not enabled, an unfound include is commented out and a note is added
 		  // instead of prompting.
-		  if (!Options._g807.Copyright_LorriVik_g831)
+		  if (!Options.Preprocessing.PromptForHeaderFiles)
 		  {
-			_g2578.Copyright_LorriVik_g2601(ConversionNote.FollowingIncludeDirectiveIgnored);
-			line = _g127._g138(line);
+			NoteCollector.AddNote(ConversionNote.FollowingIncludeDirectiveIgnored);
+			line = LineComments.CommentOut(line);
 			return;
 		  }
 		}
 		else
 		{
-		  if (Copyright_LorriVik_g2356.Copyright_LorriVik_g2386(fullPath)) // file found is a system header file
+		  if (HeaderFiles.IsInASystemHeaderFileFolder(fullPath)) // file found is a system header file
 		  {
 			// ignore these kinds of files when trying to find them within the project
 			line = "ignore";
@@ -1112,13 +1112,13 @@ internal static partial class ConversionProcess
 
 			string filter = fileNameNoExt + "|" + fileNameNoExt;
 
-			fullPath = Common.ShowOpenFileDialog(dialogTitle, filter, userFileExt, _g855.Copyright_LorriVik_g861, "", Common.MainForm);
+			fullPath = Common.ShowOpenFileDialog(dialogTitle, filter, userFileExt, ConversionContext.LastHeaderFolder, "", Common.MainForm);
 			if (fullPath.Length > 0)
 			{
 			  FileInfo fileSelected = new FileInfo(fullPath);
-			  if (StringUtils._g3030(fileSelected.Name, fileNameNoExt))
+			  if (StringUtils.SameText(fileSelected.Name, fileNameNoExt))
 			  {
-				if (Copyright_LorriVik_g2356.Copyright_LorriVik_g2386(fullPath))
+				if (HeaderFiles.IsInASystemHeaderFileFolder(fullPath))
 				{
 				  if (!MsgBox.Confirm(Common.MainForm, "The header file selected is located in a system header file folder (" + fullPath + ") and will be ignored.  Would you like to continue searching for a non-system version of " + fileNameNoExt + "?", true))
 				  {
@@ -1130,8 +1130,8 @@ internal static partial class ConversionProcess
 				{
 				  foundFile2 = true;
 				  // store the location for next time
-				  _g855.Copyright_LorriVik_g861 = fileSelected.DirectoryName;
-				  Copyright_LorriVik_g2356._g2374(fileSelected.DirectoryName);
+				  ConversionContext.LastHeaderFolder = fileSelected.DirectoryName;
+				  HeaderFiles.AddToHeaderFileFoldersSoFarInProject(fileSelected.DirectoryName);
 				}
 			  }
 			  else
@@ -1146,23 +1146,23 @@ internal static partial class ConversionProcess
 				cancelled = true;
 				return;
 			  }
-			  Copyright_LorriVik_g2356._g2372(filePathName); // record that user doesn't know where this is
-			  _g2578.Copyright_LorriVik_g2601(ConversionNote.FollowingIncludeDirectiveIgnored);
-			  line = _g127._g138(line);
+			  HeaderFiles.RecordFileIncludeNotFound(filePathName); // record that user doesn't know where this is
+			  NoteCollector.AddNote(ConversionNote.FollowingIncludeDirectiveIgnored);
+			  line = LineComments.CommentOut(line);
 			  return;
 			}
 		  } while (!foundFile2);
 		}
 
 		// don't process files that have already been processed. Protection against circular includes.
-		if (Copyright_LorriVik_g2356.Copyright_LorriVik_g2371(sourceFileName, fullPath))
+		if (HeaderFiles.IncludeFileIsInOutputProject(sourceFileName, fullPath))
 		{
 		  line = "ignore";
 		  return;
 		}
 
 		// key the file that is doing the referencing
-		Copyright_LorriVik_g2356._g2370(sourceFileName, fullPath.ToUpper());
+		HeaderFiles.RecordIncludeFileIsInOutputProject(sourceFileName, fullPath.ToUpper());
 
 		bool ignoreFile = false;
 		bool markAsIncludedConverted = false;
@@ -1178,7 +1178,7 @@ internal static partial class ConversionProcess
 			markAsIncludedConverted = true;
 		  }
 		}
-		else if (Copyright_LorriVik_g2356._g2379(fileNameNoExt))
+		else if (HeaderFiles.IsOmittedHeader(fileNameNoExt))
 		{
 		  ignoreFile = true;
 		}
@@ -1186,13 +1186,13 @@ internal static partial class ConversionProcess
 		{
 		  markAsIncludedConverted = true;
 		}
-		else if (Options._g807._g833 || Options._g807._g835 || referencingFileName.Length == 0)
+		else if (Options.Preprocessing.EmbedAllHeaderFiles || Options.Preprocessing.EmbedAllNonAngleBracketHeaderFiles || referencingFileName.Length == 0)
 		{
 		  if ((includedFileNamesKnown != null) && includedFileNamesKnown.Contains(includeFileName.ToUpper()))
 		  {
 			ignoreFile = true;
 		  }
-		  else if (Copyright_LorriVik_g2356._g2377(fileNameNoExt))
+		  else if (HeaderFiles.IsEmbeddedHeader(fileNameNoExt))
 		  {
 			ignoreFile = true;
 		  }
@@ -1209,7 +1209,7 @@ internal static partial class ConversionProcess
 		// add to file list for conversion if it isn't already present
 		if (markAsIncludedConverted)
 		{
-		  Copyright_LorriVik_g2356.Copyright_LorriVik_g2376(fileNameNoExt);
+		  HeaderFiles.AddEmbeddedHeader(fileNameNoExt);
 		}
 
 		FileInfo fileNameFullPathInfo = new FileInfo(fullPath);
@@ -1221,10 +1221,10 @@ internal static partial class ConversionProcess
 		string sourceFileContents;
 		Utils.ReadAllText(fullPath, out sourceFileContents);
 
-		_g2993.Copyright_LorriVik_g2996(ref sourceFileContents);
-		List<string> convertedSourceFileLines = new List<string>(StringUtils._g3027(sourceFileContents));
+		StringReplacements.ApplyReplacements(ref sourceFileContents);
+		List<string> convertedSourceFileLines = new List<string>(StringUtils.SplitLines(sourceFileContents));
 
-		_g389.Copyright_LorriVik_g431(convertedSourceFileLines);
+		Macros.PrepareLines(convertedSourceFileLines);
 
 		// add the flag to ignore the processing of the file that was #include'd.
 		int offset = 0;
@@ -1234,18 +1234,18 @@ internal static partial class ConversionProcess
 		  offset++;
 		  // Wraps the expanded header in process-only markers so its lines are counted as removed
 		  // by PreprocessorPass and the header is not emitted in this file's output.
-		  lines.Insert(index + offset, _g127._g128 + "Dorbevo Process Only Start");
+		  lines.Insert(index + offset, LineComments.CommentDesignator + "Dorbevo Process Only Start");
 		}
 		else if (setProcessOnlyIf)
 		{
 		  offset++;
-		  lines.Insert(index + offset, _g127._g128 + "Dorbevo Process Only Suspend Start");
+		  lines.Insert(index + offset, LineComments.CommentDesignator + "Dorbevo Process Only Suspend Start");
 		}
 
-		if (Options._g807._g823 && !ignoreFile)
+		if (Options.Preprocessing.IncludeOriginalFileNotes && !ignoreFile)
 		{
 		  offset++;
-		  lines.Insert(index + offset, _g127._g128 + "Dorbevo Original File Option Start:" + filePathName);
+		  lines.Insert(index + offset, LineComments.CommentDesignator + "Dorbevo Original File Option Start:" + filePathName);
 		}
 
 		// Lines are inserted one after another at index + offset, so the header's lines keep their
@@ -1262,24 +1262,24 @@ internal static partial class ConversionProcess
 		if (ignoreFile)
 		{
 		  offset++;
-		  lines.Insert(index + offset, _g127._g128 + "Dorbevo Process Only End");
+		  lines.Insert(index + offset, LineComments.CommentDesignator + "Dorbevo Process Only End");
 		}
 		else if (setProcessOnlyIf)
 		{
 		  offset++;
-		  lines.Insert(index + offset, _g127._g128 + "Dorbevo Process Only Suspend End");
+		  lines.Insert(index + offset, LineComments.CommentDesignator + "Dorbevo Process Only Suspend End");
 		}
 
 		offset++;
 		// This marker is always inserted, even for ignored files, because PreprocessorPass pops
 		// callStackFiles when it reaches it; without it the stack would grow and later recursion
 		// checks and directory lookups would use the wrong file.
-		lines.Insert(index + offset, _g127._g128 + "Dorbevo Header File End");
+		lines.Insert(index + offset, LineComments.CommentDesignator + "Dorbevo Header File End");
 
-		if (Options._g807._g823 && !ignoreFile)
+		if (Options.Preprocessing.IncludeOriginalFileNotes && !ignoreFile)
 		{
 		  offset++;
-		  lines.Insert(index + offset, _g127._g128 + "Dorbevo Original File Option End:" + filePathName);
+		  lines.Insert(index + offset, LineComments.CommentDesignator + "Dorbevo Original File Option End:" + filePathName);
 		}
 
 		//ignore the original headerfile #include directive.

@@ -28,7 +28,7 @@ internal static class SnippetConversion
         }
 
         string indicatorLine;
-        if (_g389._g429(form.OriginalCode, out indicatorLine))
+        if (Macros.IsCppCli(form.OriginalCode, out indicatorLine))
         {
             MsgBox.Information("C++/CLI code is not handled by this converter.\r\n\r\nC++/CLI is indicated by the line: \r\n\t" + indicatorLine);
             form.ConvertedCode = "";
@@ -41,14 +41,14 @@ internal static class SnippetConversion
         form.SnippetConversionEnabled = false;
         try
         {
-            _g198._g80();
+            LineState.Reset();
             CacheManager.FindIncludedSymbols();
-            _g855._g859 = folder;
-            _g855._g857 = folder;
+            ConversionContext.CurrentDirectory = folder;
+            ConversionContext.SourceFolder = folder;
             string code = form.OriginalCode;
-            _g2993.Copyright_LorriVik_g2996(ref code);
-            List<string> lines = new List<string>(StringUtils._g3027(code));
-            _g389.Copyright_LorriVik_g431(lines);
+            StringReplacements.ApplyReplacements(ref code);
+            List<string> lines = new List<string>(StringUtils.SplitLines(code));
+            Macros.PrepareLines(lines);
             string converted = ConversionProcess.PreprocessorPass(lines, out _, fileName, folder, null);
             if (App.CancelRequested)
             {

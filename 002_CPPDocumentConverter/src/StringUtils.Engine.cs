@@ -9,18 +9,18 @@ internal static partial class StringUtils
     /// <summary>
     /// True when find stands at start, after any white space when sentenceCase (skip white space) is set; permitEqualSign is the match-case flag.
     /// </summary>
-    public static bool Copyright_LorriVik_g3031(string text, int start, string find, bool sentenceCase, bool permitEqualSign, bool ignoreCase) =>
+    public static bool RegionMatches(string text, int start, string find, bool sentenceCase, bool permitEqualSign, bool ignoreCase) =>
         MatchesAt(text, start, find, sentenceCase, permitEqualSign, ignoreCase);
 
-    public static bool Copyright_LorriVik_g3031(string text, int start, char find, bool skipWhiteSpace) =>
-        Copyright_LorriVik_g3031(text, start, find.ToString(), skipWhiteSpace, true, true);
+    public static bool RegionMatches(string text, int start, char find, bool skipWhiteSpace) =>
+        RegionMatches(text, start, find.ToString(), skipWhiteSpace, true, true);
 
     /// <summary>
     /// The white space that the line starts with.
     /// </summary>
-    public static string _g3023(string line) => line.Substring(0, line.Length - line.TrimStart().Length);
+    public static string GetIndent(string line) => line.Substring(0, line.Length - line.TrimStart().Length);
 
-    public static string[] _g3027(string text) => text.Replace("\r\n", "\n").Split('\n');
+    public static string[] SplitLines(string text) => text.Replace("\r\n", "\n").Split('\n');
 
     /// <summary>
     /// Steps a scanner over string and character literals: true when text[i] opens, stands in or
@@ -46,17 +46,17 @@ internal static partial class StringUtils
         return false;
     }
 
-    public static bool _g3030(string first, string second) => string.Equals(first, second, StringComparison.OrdinalIgnoreCase);
+    public static bool SameText(string first, string second) => string.Equals(first, second, StringComparison.OrdinalIgnoreCase);
 
 
-    public static string _g3049(string text, string find, string replacement, bool matchCase, bool wholeWord) =>
+    public static string ReplaceWholeWords(string text, string find, string replacement, bool matchCase, bool wholeWord) =>
         Replace(text, find, replacement, matchCase, wholeWord, true);
 
     /// <summary>
     /// The first whole-word occurrence at or after start: a word character at either end of find
     /// must not touch another one.
     /// </summary>
-    public static int _g3055(string text, string find, int start, bool sentenceCase)
+    public static int IndexOfWholeWord(string text, string find, int start, bool sentenceCase)
     {
         if (start > text.Length)
         {
@@ -76,7 +76,7 @@ internal static partial class StringUtils
     /// <summary>
     /// The last occurrence before start; a start of -1 searches the whole text.
     /// </summary>
-    public static int _g3058(string text, string find, int start, bool matchCase)
+    public static int LastIndexOfString(string text, string find, int start, bool matchCase)
     {
         if (start == -1)
         {
@@ -93,7 +93,7 @@ internal static partial class StringUtils
     /// <summary>
     /// The first character at or after start that is not white space, or '\0'.
     /// </summary>
-    public static char _g3070(string text, int start)
+    public static char NextNonSpaceChar(string text, int start)
     {
         for (int i = start; i < text.Length; i++)
         {
@@ -105,19 +105,19 @@ internal static partial class StringUtils
         return '\0';
     }
 
-    public static bool _g2985(string text, string start) => text.StartsWith(start, StringComparison.Ordinal);
+    public static bool StartsWithString(string text, string start) => text.StartsWith(start, StringComparison.Ordinal);
 
     /// <summary>
     /// True when the line ends with the marker text.
     /// </summary>
     public static bool _g2987(string line, string marker) => line.TrimEnd().EndsWith(marker, StringComparison.Ordinal);
 
-    public static int _g2990(string text, string find) => text.IndexOf(find, StringComparison.Ordinal);
+    public static int IndexOfString(string text, string find) => text.IndexOf(find, StringComparison.Ordinal);
 
     /// <summary>
     /// The identifier that starts at start, or "".
     /// </summary>
-    public static string _g2399(string text, int start)
+    public static string IdentifierAt(string text, int start)
     {
         int end = start;
         while (end < text.Length && (char.IsLetterOrDigit(text[end]) || text[end] == '_'))

@@ -11,18 +11,18 @@ internal static partial class Utils
     private static DateTime conversionStart;
 
 
-    public static void _g1235(string path, out string text, out Encoding encoding) => encoding = ReadAllText(path, out text);
+    public static void ReadFileContents(string path, out string text, out Encoding encoding) => encoding = ReadAllText(path, out text);
 
-    public static void _g1240(string folder, string pattern, List<string> files) => FileHelper.GetFilesRecursive(folder, pattern, files);
+    public static void GetFilesRecursive(string folder, string pattern, List<string> files) => FileHelper.GetFilesRecursive(folder, pattern, files);
 
     /// <summary>
     /// Lists the files that an earlier conversion left in the target folder (none when the target
     /// is the source folder), relative to the target folder.
     /// </summary>
-    public static void _g1243(string sourceFolder, string targetFolder, string sourceRoot, string targetRoot, List<string> outputFiles)
+    public static void CollectOutputFiles(string sourceFolder, string targetFolder, string sourceRoot, string targetRoot, List<string> outputFiles)
     {
         conversionStart = DateTime.Now;
-        if (!Directory.Exists(targetFolder) || _g3030(sourceFolder, targetFolder))
+        if (!Directory.Exists(targetFolder) || SameText(sourceFolder, targetFolder))
         {
             return;
         }
@@ -35,7 +35,7 @@ internal static partial class Utils
     /// <summary>
     /// Deletes the files of the earlier conversion that this conversion did not write again.
     /// </summary>
-    public static void _g1244(string targetFolder, List<string> outputFiles)
+    public static void DeleteStaleOutputFiles(string targetFolder, List<string> outputFiles)
     {
         foreach (string relativePath in outputFiles)
         {
@@ -47,9 +47,9 @@ internal static partial class Utils
         }
     }
 
-    public static bool Copyright_LorriVik_g1251(List<string> files, string path) => files.Exists(file => _g3030(file, path));
+    public static bool ContainsPath(List<string> files, string path) => files.Exists(file => SameText(file, path));
 
-    public static void _g1238(string source, string target) => File.Copy(source, target, true);
+    public static void CopyFile(string source, string target) => File.Copy(source, target, true);
 
-    private static bool _g3030(string first, string second) => StringUtils._g3030(first, second);
+    private static bool SameText(string first, string second) => StringUtils.SameText(first, second);
 }

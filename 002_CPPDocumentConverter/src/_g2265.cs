@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System;
 
 
-partial class _g2265 : DorbevoCopyrightForm
+partial class frmTypeAndMemberReplacements : DorbevoCopyrightForm
 {
 
 	#region Constructors
@@ -13,7 +13,7 @@ partial class _g2265 : DorbevoCopyrightForm
 	/// Dialog that edits the type replacement map and the per-type member replacement lists; edits
 	/// stay in the two dictionaries until OK passes them on.
 	/// </summary>
-	public _g2265()
+	public frmTypeAndMemberReplacements()
 	{
 		InitializeComponent();
 
@@ -47,8 +47,8 @@ partial class _g2265 : DorbevoCopyrightForm
 
 		// These fields refer to whatever dictionaries WelvaRex exposes, so edits here act on those
 		// objects directly; Cancel does not roll them back unless WelvaRex hands out copies.
-		typeReplacements = WelvaRex._g3388;
-		memberReplacements = WelvaRex._g3385;
+		typeReplacements = WelvaRex.EditableTypeReplacements;
+		memberReplacements = WelvaRex.EditableMemberReplacements;
 		FillList();
 
 		// Nothing is selected yet, so every button that acts on a selection starts disabled; only
@@ -118,10 +118,10 @@ partial class _g2265 : DorbevoCopyrightForm
 	/// </summary>
 	private void OnClick_OK(object sender, System.EventArgs e)
 	{
-		WelvaRex._g3389(typeReplacements);
-		WelvaRex.ElvaLin_g3386(memberReplacements);
+		WelvaRex.SaveTypeReplacements(typeReplacements);
+		WelvaRex.SaveMemberReplacements(memberReplacements);
 
-		_g714._g724();
+		StatementConversions._g724();
 
 		DialogResult = DialogResult.OK;
 

@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 
-partial class _g2265
+partial class frmTypeAndMemberReplacements
 {
 
 	private void InitializeComponent()

@@ -4,7 +4,7 @@ using Generic = System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-internal static partial class _g3489
+internal static partial class ExpressionLibrary
 {
 	/// <summary>
 	/// Checks run in a fixed order and the first match wins. For example, "Math.PI" returns Double
@@ -12,11 +12,11 @@ internal static partial class _g3489
 	/// </summary>
 	private static PrimitiveType Copyright_LorriVik_g3586(string expression, bool isQueryExpression)
 	{
-		if (_g3539(expression, isQueryExpression))
+		if (IsBooleanExpression(expression, isQueryExpression))
 			return PrimitiveType.Boolean;
-		if (_g3542(expression))
+		if (IsStringExpression(expression))
 			return PrimitiveType.String;
-		if (_g3537(expression))
+		if (IsCharacterExpression(expression))
 			return PrimitiveType.Char;
 		PrimitiveType valueType = PrimitiveType.None;
 		if (_g3545(expression, isQueryExpression, ref valueType, out PrimitiveType _))
@@ -26,11 +26,11 @@ internal static partial class _g3489
 		{
 			if (valueType2 != PrimitiveType.None)
 				return valueType2;
-			return Copyright_LorriVik_g3571(expression);
+			return GetIntegerLiteralType(expression);
 		}
 		// IndexOf('.') > 0 requires text before the dot. Only the exact IntPtr and UIntPtr forms
 		// are mapped; other ".Zero" members fall through.
-		if (_g3528 && expression.IndexOf('.') > 0 && StringUtils._g2987(expression, ".Zero"))
+		if (InvolvesDotNet && expression.IndexOf('.') > 0 && StringUtils._g2987(expression, ".Zero"))
 		{
 			if (expression == "IntPtr.Zero" || expression == "System.IntPtr.Zero")
 				return PrimitiveType.IntPtr;
@@ -41,9 +41,9 @@ internal static partial class _g3489
 		{
 			if (expression.IndexOf('.') > -1)
 			{
-				foreach (string s in _g3575)
+				foreach (string s in DoubleSpellings)
 				{
-					if (StringUtils._g2985(expression, s + "."))
+					if (StringUtils.StartsWithString(expression, s + "."))
 					{
 						if (expression == s + ".E" || expression == s + ".Pi")
 							return PrimitiveType.Double;
@@ -52,160 +52,160 @@ internal static partial class _g3489
 						// list that follows.
 						if (expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 						{
-							foreach (string m in _g3515)
+							foreach (string m in FloatingMathMethods)
 							{
-								if (StringUtils._g2985(expression, s + "." + m + "("))
+								if (StringUtils.StartsWithString(expression, s + "." + m + "("))
 									return PrimitiveType.Double;
 							}
 						}
 					}
 				}
-				foreach (string s in Copyright_LorriVik_g3576)
+				foreach (string s in FloatSpellings)
 				{
-					if (StringUtils._g2985(expression, s + "."))
+					if (StringUtils.StartsWithString(expression, s + "."))
 					{
 						if (expression == s + ".E" || expression == s + ".Pi")
 							return PrimitiveType.Float;
 						if (expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 						{
-							foreach (string m in _g3515)
+							foreach (string m in FloatingMathMethods)
 							{
-								if (StringUtils._g2985(expression, s + "." + m + "("))
+								if (StringUtils.StartsWithString(expression, s + "." + m + "("))
 									return PrimitiveType.Float;
 							}
 						}
 					}
 				}
-				foreach (string s in _g3577)
+				foreach (string s in DecimalSpellings)
 				{
-					if (StringUtils._g2985(expression, s + "."))
+					if (StringUtils.StartsWithString(expression, s + "."))
 					{
 						if (expression == s + ".One" || expression == s + ".Zero" || expression == s + ".MinusOne")
 							return PrimitiveType.Decimal;
 						if (expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 						{
-							foreach (string m in Copyright_LorriVik_g3516)
+							foreach (string m in DecimalMathMethods)
 							{
-								if (StringUtils._g2985(expression, s + "." + m + "("))
+								if (StringUtils.StartsWithString(expression, s + "." + m + "("))
 									return PrimitiveType.Decimal;
 							}
 						}
 					}
 				}
-				foreach (string s in _g3578)
+				foreach (string s in SByteSpellings)
 				{
-					if (StringUtils._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils.StartsWithString(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
-						foreach (string m in _g3517)
+						foreach (string m in SignedIntegerMathMethods)
 						{
-							if (StringUtils._g2985(expression, s + "." + m + "("))
+							if (StringUtils.StartsWithString(expression, s + "." + m + "("))
 								return PrimitiveType.SByte;
 						}
 					}
 				}
-				foreach (string s in _g3579)
+				foreach (string s in ShortSpellings)
 				{
-					if (StringUtils._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils.StartsWithString(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
-						foreach (string m in _g3517)
+						foreach (string m in SignedIntegerMathMethods)
 						{
-							if (StringUtils._g2985(expression, s + "." + m + "("))
+							if (StringUtils.StartsWithString(expression, s + "." + m + "("))
 								return PrimitiveType.Short;
 						}
 					}
 				}
-				foreach (string s in _g3580)
+				foreach (string s in IntSpellings)
 				{
-					if (StringUtils._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils.StartsWithString(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
-						foreach (string m in _g3517)
+						foreach (string m in SignedIntegerMathMethods)
 						{
-							if (StringUtils._g2985(expression, s + "." + m + "("))
+							if (StringUtils.StartsWithString(expression, s + "." + m + "("))
 								return PrimitiveType.Int;
 						}
 					}
 				}
-				foreach (string s in Copyright_LorriVik_g3581)
+				foreach (string s in LongSpellings)
 				{
-					if (StringUtils._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils.StartsWithString(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
-						foreach (string m in _g3517)
+						foreach (string m in SignedIntegerMathMethods)
 						{
-							if (StringUtils._g2985(expression, s + "." + m + "("))
+							if (StringUtils.StartsWithString(expression, s + "." + m + "("))
 								return PrimitiveType.Long;
 						}
 					}
 				}
-				foreach (string s in _g3582)
+				foreach (string s in ByteSpellings)
 				{
-					if (StringUtils._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils.StartsWithString(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
-						foreach (string m in _g3518)
+						foreach (string m in UnsignedIntegerMathMethods)
 						{
-							if (StringUtils._g2985(expression, s + "." + m + "("))
+							if (StringUtils.StartsWithString(expression, s + "." + m + "("))
 								return PrimitiveType.Byte;
 						}
 					}
 				}
-				foreach (string s in _g3583)
+				foreach (string s in UnsignedShortSpellings)
 				{
-					if (StringUtils._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils.StartsWithString(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
-						foreach (string m in _g3518)
+						foreach (string m in UnsignedIntegerMathMethods)
 						{
-							if (StringUtils._g2985(expression, s + "." + m + "("))
+							if (StringUtils.StartsWithString(expression, s + "." + m + "("))
 								return PrimitiveType.UnsignedShort;
 						}
 					}
 				}
-				foreach (string s in _g3584)
+				foreach (string s in UnsignedIntSpellings)
 				{
-					if (StringUtils._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils.StartsWithString(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
-						foreach (string m in _g3518)
+						foreach (string m in UnsignedIntegerMathMethods)
 						{
-							if (StringUtils._g2985(expression, s + "." + m + "("))
+							if (StringUtils.StartsWithString(expression, s + "." + m + "("))
 								return PrimitiveType.UnsignedInt;
 						}
 					}
 				}
-				foreach (string s in _g3585)
+				foreach (string s in UnsignedLongSpellings)
 				{
-					if (StringUtils._g2985(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils.StartsWithString(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
-						foreach (string m in _g3518)
+						foreach (string m in UnsignedIntegerMathMethods)
 						{
-							if (StringUtils._g2985(expression, s + "." + m + "("))
+							if (StringUtils.StartsWithString(expression, s + "." + m + "("))
 								return PrimitiveType.UnsignedLong;
 						}
 					}
 				}
 			}
 		}
-		if (_g3528 && expression.IndexOf('.') > -1)
+		if (InvolvesDotNet && expression.IndexOf('.') > -1)
 		{
-			if (StringUtils._g2985(expression, "Math.") || StringUtils._g2985(expression, "System.Math."))
+			if (StringUtils.StartsWithString(expression, "Math.") || StringUtils.StartsWithString(expression, "System.Math."))
 			{
 				if (expression == "Math.E" || expression == "System.Math.E" || expression == "Math.PI" || expression == "System.Math.PI")
 					return PrimitiveType.Double;
 				if (expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 				{
-					foreach (string s in _g3513)
+					foreach (string s in ArgumentTypedMathMethods)
 					{
-						if (StringUtils._g2985(expression, "Math." + s + "(") || StringUtils._g2985(expression, "System.Math." + s + "("))
+						if (StringUtils.StartsWithString(expression, "Math." + s + "(") || StringUtils.StartsWithString(expression, "System.Math." + s + "("))
 						{
 							int indexOfOpenParen = expression.IndexOf('(');
-							int lastCloseParen = _g165._g173(expression, indexOfOpenParen);
+							int lastCloseParen = Brackets.FindClosingBracket(expression, indexOfOpenParen);
 							// Accepts only a call whose parentheses close at the very end.
 							// "Math.Abs(a) + Math.Abs(b)" ends in ')' but fails here because the
 							// first '(' closes earlier.
 							if (lastCloseParen == expression.Length - 1)
 							{
-								string parameterList = _g165._g170(expression, indexOfOpenParen, lastCloseParen);
+								string parameterList = Brackets.GetBracketContents(expression, indexOfOpenParen, lastCloseParen);
 								// The result type follows the first argument, so Math.Max(a, b)
 								// yields the type found for "a".
 								if (parameterList.Length > 0)
-									return _g3573(StringUtils.Copyright_LorriVik_g3051(parameterList, ',', false)[0]);
+									return GetPrimitiveTypeOfExpression(StringUtils.SplitAtTopLevel(parameterList, ',', false)[0]);
 							}
 						}
 					}
@@ -216,7 +216,7 @@ internal static partial class _g3489
 		{
 			if (expression.IndexOf('.') > -1)
 			{
-				if (StringUtils._g2985(expression, "MathF.") || StringUtils._g2985(expression, "System.MathF."))
+				if (StringUtils.StartsWithString(expression, "MathF.") || StringUtils.StartsWithString(expression, "System.MathF."))
 				{
 					if (expression == "MathF.E" || expression == "System.MathF.E" || expression == "MathF.PI" || expression == "System.MathF.PI")
 						return PrimitiveType.Float;
@@ -224,9 +224,9 @@ internal static partial class _g3489
 					{
 						// Sign and ILogB return int. SinCos returns a pair, so no single type is
 						// reported. Any other MathF call ending in ')' is taken as Float.
-						if ((StringUtils._g2985(expression, "MathF.Sign(") || StringUtils._g2985(expression, "System.MathF.Sign(")) || (StringUtils._g2985(expression, "MathF.ILogB(") || StringUtils._g2985(expression, "System.MathF.ILogB(")))
+						if ((StringUtils.StartsWithString(expression, "MathF.Sign(") || StringUtils.StartsWithString(expression, "System.MathF.Sign(")) || (StringUtils.StartsWithString(expression, "MathF.ILogB(") || StringUtils.StartsWithString(expression, "System.MathF.ILogB(")))
 							return PrimitiveType.Int;
-						if (StringUtils._g2985(expression, "MathF.SinCos(") || StringUtils._g2985(expression, "System.MathF.SinCos("))
+						if (StringUtils.StartsWithString(expression, "MathF.SinCos(") || StringUtils.StartsWithString(expression, "System.MathF.SinCos("))
 							return PrimitiveType.None;
 						return PrimitiveType.Float;
 					}
@@ -240,10 +240,10 @@ internal static partial class _g3489
 	/// Clears the per-expression result dictionaries. The two extra dictionaries are cleared only
 	/// under the same App flags that use them.
 	/// </summary>
-	public static void Copyright_LorriVik_g201()
+	public static void ClearTypeCaches()
 	{
-		_g3520.Clear();
-		Copyright_LorriVik_g3521.Clear();
+		DestinationTypeCache.Clear();
+		SourceTypeCache.Clear();
 		if (App.SourceIsCSharp || App.SourceIsVB)
 		{
 			_g3522.Clear();
@@ -255,7 +255,7 @@ internal static partial class _g3489
 	/// Returns the type name, modifier and array suffix for an expression. Empty text returns false
 	/// without caching, and every out value is "" on failure.
 	/// </summary>
-	public static bool _g3120(string _p0, out string Copyright_LorriVik_p1, out string _p2, out string _p3, bool permitNegation = false, bool permitFalse = false)
+	public static bool TryGetExpressionType(string _p0, out string Copyright_LorriVik_p1, out string _p2, out string _p3, bool permitNegation = false, bool permitFalse = false)
 	{
 		Copyright_LorriVik_p1 = "";
 		_p2 = "";
@@ -283,20 +283,20 @@ internal static partial class _g3489
 				return false;
 		}
 		bool foundOnlyInFirstDict_variableType = false;
-		if (_g3519.TryGetValue(fullExpr, out PrimitiveType valueType))
+		if (PrimitiveTypeCache.TryGetValue(fullExpr, out PrimitiveType valueType))
 		{
 			if (valueType != PrimitiveType.None)
 			{
-				Copyright_LorriVik_p1 = _g3570(valueType, convertVal);
+				Copyright_LorriVik_p1 = GetTypeNameInLanguage(valueType, convertVal);
 				return true;
 			}
 			foundOnlyInFirstDict_variableType = true;
 		}
 		Dictionary<string, _g355> specificLanguageMappingsDict;
 		if (permitFalse)
-			specificLanguageMappingsDict = Copyright_LorriVik_g3521;
+			specificLanguageMappingsDict = SourceTypeCache;
 		else
-			specificLanguageMappingsDict = _g3520;
+			specificLanguageMappingsDict = DestinationTypeCache;
 		// A null entry is a cached failure, so a repeated lookup returns false without parsing
 		// again. Every Add below relies on fullExpr being absent, which this lookup has just
 		// shown.
@@ -310,11 +310,11 @@ internal static partial class _g3489
 			return true;
 		}
 
-		_g3538(ref _p0);
+		RemoveEnclosingParentheses(ref _p0);
 		if (_p0.Length == 0)
 			return false;
 		// This exact text is cached as a failure so it is rejected on the next lookup too.
-		if (_p0 == Copyright_LorriVik_g2461._g2503)
+		if (_p0 == TargetKeywords.NullKeyword)
 		{
 			specificLanguageMappingsDict.Add(fullExpr, null);
 			return false;
@@ -333,20 +333,20 @@ internal static partial class _g3489
 
 		// When a '!' or '~' sits before a parenthesized tail ending the text, the type is fixed
 		// without looking inside. For example, "!(a && b)" gives Boolean and "~(m)" gives Int.
-		if (StringUtils._g2984(_p0, ')'))
+		if (StringUtils.TrimmedEndsWith(_p0, ')'))
 		{
-			int indexOfOpenParen = _g165._g178(_p0, _p0.Length - 1);
+			int indexOfOpenParen = Brackets.FindOpeningBracket(_p0, _p0.Length - 1);
 			if (indexOfOpenParen > 0)
 			{
 				string isMaybeCall = _p0.Substring(0, indexOfOpenParen).TrimEnd();
 				if (isMaybeCall == "!")
 				{
-					Copyright_LorriVik_p1 = _g3570(PrimitiveType.Boolean, convertVal);
+					Copyright_LorriVik_p1 = GetTypeNameInLanguage(PrimitiveType.Boolean, convertVal);
 					return true;
 				}
 				else if (isMaybeCall == "~")
 				{
-					Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
+					Copyright_LorriVik_p1 = GetTypeNameInLanguage(PrimitiveType.Int, convertVal);
 					return true;
 				}
 			}
@@ -354,7 +354,7 @@ internal static partial class _g3489
 
 		if (_p0[0] == '+')
 		{
-			if (StringUtils._g2985(_p0, "++"))
+			if (StringUtils.StartsWithString(_p0, "++"))
 				_p0 = _p0.Substring(2).TrimStart();
 			else
 			{
@@ -362,12 +362,12 @@ internal static partial class _g3489
 				if (_p0.Length == 0)
 					return false;
 				foundPrefixUnaryOp = true;
-				_g3538(ref _p0);
+				RemoveEnclosingParentheses(ref _p0);
 			}
 		}
 		else if (_p0[0] == '-')
 		{
-			if (StringUtils._g2985(_p0, "--"))
+			if (StringUtils.StartsWithString(_p0, "--"))
 				_p0 = _p0.Substring(2).TrimStart();
 			else
 			{
@@ -375,7 +375,7 @@ internal static partial class _g3489
 				if (_p0.Length == 0)
 					return false;
 				foundPrefixUnaryOp = true;
-				_g3538(ref _p0);
+				RemoveEnclosingParentheses(ref _p0);
 			}
 		}
 		else if (_p0[0] == '~')
@@ -384,12 +384,12 @@ internal static partial class _g3489
 			if (_p0.Length == 0)
 				return false;
 			foundPrefixUnaryOp = true;
-			_g3538(ref _p0);
+			RemoveEnclosingParentheses(ref _p0);
 		}
-		else if (App.InvolvesVB && StringUtils.Copyright_LorriVik_g3031(_p0, 0, "Not", false, false, true))
+		else if (App.InvolvesVB && StringUtils.RegionMatches(_p0, 0, "Not", false, false, true))
 		{
 			_p0 = _p0.Substring("Not".Length).TrimStart();
-			_g3538(ref _p0);
+			RemoveEnclosingParentheses(ref _p0);
 			if (_p0.Length == 0)
 				return false;
 		}
@@ -398,7 +398,7 @@ internal static partial class _g3489
 			if (_p0[0] == '*' || _p0[0] == '&')
 			{
 				_p0 = _p0.Substring(1).TrimStart();
-				_g3538(ref _p0);
+				RemoveEnclosingParentheses(ref _p0);
 				if (_p0.Length == 0)
 					return false;
 			}
@@ -429,32 +429,32 @@ internal static partial class _g3489
 		if (App.SourceIsCSharp || App.ConvertVBtoCSharp)
 		{
 			// handle default being used with arg
-			if (_p0.IndexOf('(') > -1 && StringUtils._g2985(_p0, "default("))
+			if (_p0.IndexOf('(') > -1 && StringUtils.StartsWithString(_p0, "default("))
 			{
 				int indexOfOpenParen = _p0.IndexOf('(');
-				string args = _g165._g170(_p0, indexOfOpenParen);
+				string args = Brackets.GetBracketContents(_p0, indexOfOpenParen);
 				if (args.Length > 0)
 				{
-					_g3179._g3219(args, out Copyright_LorriVik_p1, out _p2, out _p3);
+					LineHelper.SplitType(args, out Copyright_LorriVik_p1, out _p2, out _p3);
 					return true;
 				}
 			}
 		}
 
-		if (_g3599(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
+		if (TryGetConstructionType(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
 		{
 			if (!App.DestinationIsVB && _p2.Length == 0 && _p3.Length == 0)
 			{
-				if (foundPrefixUnaryOp && _g3550(Copyright_LorriVik_p1))
-					Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
+				if (foundPrefixUnaryOp && IsNumericType(Copyright_LorriVik_p1))
+					Copyright_LorriVik_p1 = GetTypeNameInLanguage(PrimitiveType.Int, convertVal);
 			}
 			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
 			return true;
 		}
 
-		if ((StringUtils._g2985(_p0, "new ") && !StringUtils._g2985(_p0, "new {")) || (App.DestinationIsVB && StringUtils._g2985(_p0, "New ") && !StringUtils._g2985(_p0, "New {")))
+		if ((StringUtils.StartsWithString(_p0, "new ") && !StringUtils.StartsWithString(_p0, "new {")) || (App.DestinationIsVB && StringUtils.StartsWithString(_p0, "New ") && !StringUtils.StartsWithString(_p0, "New {")))
 		{
-			if (_g3598(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
+			if (TryGetDeclarationType(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
 			{
 				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
 				return true;
@@ -463,13 +463,13 @@ internal static partial class _g3489
 
 		if (App.InvolvesCPlus)
 		{
-			string potentialRegExpr = StringUtils._g2399(_p0, 0);
-			if (potentialRegExpr.Length > 0 && _p0.Length > potentialRegExpr.Length && StringUtils._g3070(_p0, potentialRegExpr.Length) == '(')
+			string potentialRegExpr = StringUtils.IdentifierAt(_p0, 0);
+			if (potentialRegExpr.Length > 0 && _p0.Length > potentialRegExpr.Length && StringUtils.NextNonSpaceChar(_p0, potentialRegExpr.Length) == '(')
 			{
 				int indexOfOpenParen = _p0.IndexOf('(', potentialRegExpr.Length);
-				if (_g165._g173(_p0, indexOfOpenParen) == _p0.Length - 1)
+				if (Brackets.FindClosingBracket(_p0, indexOfOpenParen) == _p0.Length - 1)
 				{
-					if (_g3562(potentialRegExpr))
+					if (IsPrimitiveOrRegisteredType(potentialRegExpr))
 					{
 						Copyright_LorriVik_p1 = potentialRegExpr;
 						specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
@@ -479,7 +479,7 @@ internal static partial class _g3489
 			}
 		}
 
-		if (_g3589(_p0, convertVal, out Copyright_LorriVik_p1, out _p2, out _p3))
+		if (TryGetArrayInitializerType(_p0, convertVal, out Copyright_LorriVik_p1, out _p2, out _p3))
 		{
 			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
 			return true;
@@ -487,36 +487,36 @@ internal static partial class _g3489
 
 		if (App.InvolvesVB && _p0.IndexOf('(') > -1)
 		{
-			if (_g3590(_p0, convertVal, out Copyright_LorriVik_p1, out _p2, out _p3))
+			if (TryGetIfCallType(_p0, convertVal, out Copyright_LorriVik_p1, out _p2, out _p3))
 			{
 				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
 				return true;
 			}
 		}
 
-		if (_g3588(_p0, out Copyright_LorriVik_p1))
+		if (TryGetTypeObjectType(_p0, out Copyright_LorriVik_p1))
 		{
 			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, "", ""));
 			return true;
 		}
 
 		found_new_parentheses = false;
-		if (StringUtils._g2984(_p0, ')'))
+		if (StringUtils.TrimmedEndsWith(_p0, ')'))
 		{
-			int indexOfOpenParen = _g165._g178(_p0, _p0.Length - 1);
+			int indexOfOpenParen = Brackets.FindOpeningBracket(_p0, _p0.Length - 1);
 			if (indexOfOpenParen > 0)
 			{
 				string isMaybeNewPart = _p0.Substring(0, indexOfOpenParen).TrimEnd();
-				if (isMaybeNewPart.Length > 0 && isMaybeNewPart.TrimStart(new char[] {'!', ' '}) == _g3179._g3242(_p0, indexOfOpenParen, OperatorPrecedence.None))
+				if (isMaybeNewPart.Length > 0 && isMaybeNewPart.TrimStart(new char[] {'!', ' '}) == LineHelper.GetPrecedingExpression(_p0, indexOfOpenParen, OperatorPrecedence.None))
 					found_new_parentheses = true;
 			}
 		}
 
 		found_from = false;
 		if (App.SourceIsVB)
-			found_from = StringUtils.Copyright_LorriVik_g3031(_p0, 0, "from ", false, false, false) || StringUtils.Copyright_LorriVik_g3031(_p0, 0, "aggregate ", false, false, false);
+			found_from = StringUtils.RegionMatches(_p0, 0, "from ", false, false, false) || StringUtils.RegionMatches(_p0, 0, "aggregate ", false, false, false);
 		else if (App.SourceIsCSharp)
-			found_from = StringUtils._g2985(_p0, "from ");
+			found_from = StringUtils.StartsWithString(_p0, "from ");
 
 		// Query expressions and whole-expression parenthesized forms never reach the '?' handling.
 		// A lambda-parameter result is cached as a failure.
@@ -524,13 +524,13 @@ internal static partial class _g3489
 		{
 			if (App.SourceIsCSharp || App.SourceIsVB)
 			{
-				if (_g3592(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
+				if (TryGetNullCoalescingType(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
 				{
 					specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
 					return true;
 				}
 			}
-			if (Copyright_LorriVik_g3591(_p0, out Copyright_LorriVik_p1, out _p2, out _p3, out bool lambdaParams))
+			if (TryGetConditionalType(_p0, out Copyright_LorriVik_p1, out _p2, out _p3, out bool lambdaParams))
 			{
 				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
 				return true;
@@ -547,13 +547,13 @@ internal static partial class _g3489
 		// True when no '=' is found in the text. Only then does a bare increment, decrement or
 		// unary operator default to Int near the end.
 		bool maybeArrayElementAccess = StringUtils._g3054(_p0, '=', 0) == -1;
-		if (!found_from && !found_new_parentheses && _g3594(_p0, convertVal, ref maybeArrayElementAccess, out Copyright_LorriVik_p1, out _p2, out _p3, permitNegation))
+		if (!found_from && !found_new_parentheses && TryGetOperatorExpressionType(_p0, convertVal, ref maybeArrayElementAccess, out Copyright_LorriVik_p1, out _p2, out _p3, permitNegation))
 		{
 			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, "", ""));
 			return true;
 		}
 
-		// Skipped when _g3519 already cached None for this text. The steps after this block still
+		// Skipped when PrimitiveTypeCache already cached None for this text. The steps after this block still
 		// run.
 		if (!foundOnlyInFirstDict_variableType)
 		{
@@ -561,24 +561,24 @@ internal static partial class _g3489
 			if (match_valueType != PrimitiveType.None)
 			{
 				if (App.DestinationIsVB)
-					Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
-				else if (foundPrefixUnaryOp && _g3550(match_valueType))
-					Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
+					Copyright_LorriVik_p1 = GetTypeNameInLanguage(match_valueType, convertVal);
+				else if (foundPrefixUnaryOp && IsNumericType(match_valueType))
+					Copyright_LorriVik_p1 = GetTypeNameInLanguage(PrimitiveType.Int, convertVal);
 				else
-					Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
+					Copyright_LorriVik_p1 = GetTypeNameInLanguage(match_valueType, convertVal);
 				// The guard keeps Add from throwing on a key that is already present.
-				if (!_g3519.ContainsKey(fullExpr))
-					_g3519.Add(fullExpr, (!App.DestinationIsVB && foundPrefixUnaryOp && _g3550(match_valueType)) ? PrimitiveType.Int : match_valueType);
+				if (!PrimitiveTypeCache.ContainsKey(fullExpr))
+					PrimitiveTypeCache.Add(fullExpr, (!App.DestinationIsVB && foundPrefixUnaryOp && IsNumericType(match_valueType)) ? PrimitiveType.Int : match_valueType);
 				return true;
 			}
 
-			if (!_g3519.ContainsKey(fullExpr))
-				_g3519.Add(fullExpr, PrimitiveType.None);
+			if (!PrimitiveTypeCache.ContainsKey(fullExpr))
+				PrimitiveTypeCache.Add(fullExpr, PrimitiveType.None);
 		}
 
 		if (App.SourceIsCSharp || App.SourceIsVB)
 		{
-			if (found_from && _g3595(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
+			if (found_from && TryGetQueryExpressionType(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
 			{
 				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
 				return true;
@@ -587,31 +587,31 @@ internal static partial class _g3489
 
 		if (!App.ConvertToJava && _p0.IndexOf('.') > -1)
 		{
-			if (_g3587(_p0, convertVal, out Copyright_LorriVik_p1, out _p2, out _p3))
+			if (TryGetMethodCallType(_p0, convertVal, out Copyright_LorriVik_p1, out _p2, out _p3))
 			{
 				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
 				return true;
 			}
 		}
 
-		if ((permitFalse && _g4084._g3984._g3120(_p0, out Copyright_LorriVik_p1, out _p2, out _p3)) || (!permitFalse && _g4084._g3984._g3120(_p0, out Copyright_LorriVik_p1, out _p2, out _p3)))
+		if ((permitFalse && TypeRegistry.Instance.TryGetVariableType(_p0, out Copyright_LorriVik_p1, out _p2, out _p3)) || (!permitFalse && TypeRegistry.Instance.TryGetVariableType(_p0, out Copyright_LorriVik_p1, out _p2, out _p3)))
 		{
 			if (!App.DestinationIsVB && _p2.Length == 0 && _p3.Length == 0)
 			{
-				if (foundPrefixUnaryOp && _g3550(Copyright_LorriVik_p1))
-					Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
+				if (foundPrefixUnaryOp && IsNumericType(Copyright_LorriVik_p1))
+					Copyright_LorriVik_p1 = GetTypeNameInLanguage(PrimitiveType.Int, convertVal);
 			}
 			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
 			return true;
 		}
 
-		if (_g607._g705(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
+		if (CodeAnalysis.TryGetCastType(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
 		{
 			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, ""));
 			return true;
 		}
 
-		if (App.SourceIsVB && _g3597(_p0, convertVal, out string swiftEnumValue))
+		if (App.SourceIsVB && TryGetDataTableIndexerType(_p0, convertVal, out string swiftEnumValue))
 		{
 			Copyright_LorriVik_p1 = swiftEnumValue;
 			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, "", ""));
@@ -624,21 +624,21 @@ internal static partial class _g3489
 			// bools.
 			if ((App.SourceIsVB & foundPrefixUnaryOp) || (!App.SourceIsVB && (foundPrefixUnaryOp | foundSuffixUnaryOp)))
 			{
-				Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
+				Copyright_LorriVik_p1 = GetTypeNameInLanguage(PrimitiveType.Int, convertVal);
 				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, "", ""));
 				return true;
 			}
 		}
 
-		match_valueType = _g3574(_p0);
+		match_valueType = GetLiteralType(_p0);
 		if (match_valueType != PrimitiveType.None)
 		{
 			if (App.DestinationIsVB)
-				Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
-			else if (foundPrefixUnaryOp && _g3550(match_valueType))
-				Copyright_LorriVik_p1 = _g3570(PrimitiveType.Int, convertVal);
+				Copyright_LorriVik_p1 = GetTypeNameInLanguage(match_valueType, convertVal);
+			else if (foundPrefixUnaryOp && IsNumericType(match_valueType))
+				Copyright_LorriVik_p1 = GetTypeNameInLanguage(PrimitiveType.Int, convertVal);
 			else
-				Copyright_LorriVik_p1 = _g3570(match_valueType, convertVal);
+				Copyright_LorriVik_p1 = GetTypeNameInLanguage(match_valueType, convertVal);
 			return true;
 		}
 
@@ -646,7 +646,7 @@ internal static partial class _g3489
 		return false;
 	}
 
-	private static bool _g3587(string expression, SourceLanguage convertTo, out string typeName, out string typeModifier, out string arrayIndices)
+	private static bool TryGetMethodCallType(string expression, SourceLanguage convertTo, out string typeName, out string typeModifier, out string arrayIndices)
 	{
 		typeName = "";
 		typeModifier = "";
@@ -670,13 +670,13 @@ internal static partial class _g3489
 						return true;
 					}
 				}
-				int indexOfDot = _g165._g178(expression, expression.Length - 1);
+				int indexOfDot = Brackets.FindOpeningBracket(expression, expression.Length - 1);
 				if (indexOfDot > -1)
 				{
 					string methodCall = expression.Substring(0, indexOfDot).Trim();
 					// Element types for ToDictionary, ToList and ToArray are not inferred, so
 					// Object is used in the generic syntax of the target.
-					if (StringUtils._g2394(methodCall) || _g3179._g3242(expression, indexOfDot, OperatorPrecedence.None).Trim() == methodCall)
+					if (StringUtils.IsIdentifier(methodCall) || LineHelper.GetPrecedingExpression(expression, indexOfDot, OperatorPrecedence.None).Trim() == methodCall)
 					{
 						if (StringUtils._g2987(methodCall, ".ToDictionary"))
 						{
@@ -702,7 +702,7 @@ internal static partial class _g3489
 						}
 						if (StringUtils._g2987(methodCall, ".ToArray"))
 						{
-							typeName = _g3570(PrimitiveType.Object, convertTo);
+							typeName = GetTypeNameInLanguage(PrimitiveType.Object, convertTo);
 							// The "()" array suffix goes with the "(Of ...)" generic form above,
 							// and "[]" is used otherwise.
 							if (App.DestinationIsVB)
@@ -736,7 +736,7 @@ internal static partial class _g3489
 				}
 				if (StringUtils._g2987(expression, ".ToArray"))
 				{
-					typeName = _g3570(PrimitiveType.Object, convertTo);
+					typeName = GetTypeNameInLanguage(PrimitiveType.Object, convertTo);
 					arrayIndices = "[]";
 					return true;
 				}
@@ -745,7 +745,7 @@ internal static partial class _g3489
 		return false;
 	}
 
-	private static bool _g3588(string expression, out string typeName)
+	private static bool TryGetTypeObjectType(string expression, out string typeName)
 	{
 		typeName = "";
 		if (App.SourceIsVB && StringUtils._g2987(expression, ".GetType"))
@@ -755,12 +755,12 @@ internal static partial class _g3489
 		}
 		if (App.SourceIsCSharp || App.SourceIsVB)
 		{
-			if (StringUtils._g2984(expression, ')'))
+			if (StringUtils.TrimmedEndsWith(expression, ')'))
 			{
-				int indexOfDot = _g165._g178(expression, expression.Length - 1);
+				int indexOfDot = Brackets.FindOpeningBracket(expression, expression.Length - 1);
 				// Only an empty argument list counts, so "x.GetType()" matches but a GetType call
 				// with arguments does not.
-				if (indexOfDot > -1 && _g165._g170(expression, indexOfDot, expression.Length - 1).Length == 0)
+				if (indexOfDot > -1 && Brackets.GetBracketContents(expression, indexOfDot, expression.Length - 1).Length == 0)
 				{
 					string methodCall = expression.Substring(0, indexOfDot).Trim();
 					if (StringUtils._g2987(methodCall, ".GetType") || methodCall == "GetType")
@@ -771,28 +771,28 @@ internal static partial class _g3489
 				}
 			}
 		}
-		if (App.InvolvesVB && StringUtils._g2984(expression, ')') && StringUtils._g2985(expression, "GetType("))
+		if (App.InvolvesVB && StringUtils.TrimmedEndsWith(expression, ')') && StringUtils.StartsWithString(expression, "GetType("))
 		{
 			int indexOfOpenParen = expression.IndexOf('(');
-			int indexOfCloseParen = _g165._g173(expression, indexOfOpenParen);
+			int indexOfCloseParen = Brackets.FindClosingBracket(expression, indexOfOpenParen);
 			if (indexOfCloseParen == expression.Length - 1)
 			{
-				string args = _g165._g170(expression, indexOfOpenParen, indexOfCloseParen);
+				string args = Brackets.GetBracketContents(expression, indexOfOpenParen, indexOfCloseParen);
 				// GetType(...) counts only with exactly one argument whose closing ')' ends the
 				// text.
-				if (args.Length > 0 && StringUtils.Copyright_LorriVik_g3051(args, ',', false).Length == 1)
+				if (args.Length > 0 && StringUtils.SplitAtTopLevel(args, ',', false).Length == 1)
 				{
 					typeName = "System.Type";
 					return true;
 				}
 			}
 		}
-		if (App.InvolvesCSharp && StringUtils._g2984(expression, ')') && StringUtils._g2985(expression, "typeof("))
+		if (App.InvolvesCSharp && StringUtils.TrimmedEndsWith(expression, ')') && StringUtils.StartsWithString(expression, "typeof("))
 		{
 			int indexOfOpenParen = expression.IndexOf('(');
 			// typeof counts only when its ')' ends the text, so "typeof(A) == b" is not taken as a
 			// Type.
-			if (_g165._g173(expression, indexOfOpenParen) == expression.Length - 1)
+			if (Brackets.FindClosingBracket(expression, indexOfOpenParen) == expression.Length - 1)
 			{
 				typeName = "System.Type";
 				return true;
@@ -803,10 +803,10 @@ internal static partial class _g3489
 			typeName = "java.lang.Class";
 			return true;
 		}
-		if (App.DestinationIsCPlus && StringUtils._g2984(expression, ')') && StringUtils._g2985(expression, "typeid("))
+		if (App.DestinationIsCPlus && StringUtils.TrimmedEndsWith(expression, ')') && StringUtils.StartsWithString(expression, "typeid("))
 		{
 			int indexOfOpenParen = expression.IndexOf('(');
-			if (_g165._g173(expression, indexOfOpenParen) == expression.Length - 1)
+			if (Brackets.FindClosingBracket(expression, indexOfOpenParen) == expression.Length - 1)
 			{
 				typeName = "std::type_info";
 				return true;
@@ -815,14 +815,14 @@ internal static partial class _g3489
 		return false;
 	}
 
-	private static bool _g3589(string expression, SourceLanguage convertTo, out string typeName, out string typeModifier, out string arrayIndices)
+	private static bool TryGetArrayInitializerType(string expression, SourceLanguage convertTo, out string typeName, out string typeModifier, out string arrayIndices)
 	{
 		typeName = "";
 		typeModifier = "";
 		arrayIndices = "";
 		// The second form is an array creation with a '[' followed by a brace initializer. Its
 		// bracket must close, and '{' must come right after it.
-		if (expression[0] == '{' || (App.SourceIsCSharp && expression.IndexOf('[') > -1 && StringUtils._g2985(StringUtils.Clean(expression), Copyright_LorriVik_g2461._g2497 + "[")))
+		if (expression[0] == '{' || (App.SourceIsCSharp && expression.IndexOf('[') > -1 && StringUtils.StartsWithString(StringUtils.Clean(expression), TargetKeywords.NewKeyword + "[")))
 		{
 			string argsMaybe;
 			bool foundArraySearch = false;
@@ -831,15 +831,15 @@ internal static partial class _g3489
 				int indexOfOpenBracket = expression.IndexOf('[');
 				if (indexOfOpenBracket > -1)
 				{
-					int indexOfCloseBracket = _g165._g173(expression, indexOfOpenBracket);
+					int indexOfCloseBracket = Brackets.FindClosingBracket(expression, indexOfOpenBracket);
 					if (indexOfCloseBracket == -1)
 						return false;
 					argsMaybe = expression.Substring(indexOfCloseBracket + 1).TrimStart();
-					if (!StringUtils._g2983(argsMaybe, '{'))
+					if (!StringUtils.TrimmedStartsWith(argsMaybe, '{'))
 						return false;
 					// When the text after the bracketed part ends in ']', the initializer is being
 					// indexed, so no array suffix is added to the element type.
-					foundArraySearch = StringUtils._g2984(argsMaybe, ']');
+					foundArraySearch = StringUtils.TrimmedEndsWith(argsMaybe, ']');
 				}
 				else
 					argsMaybe = expression;
@@ -861,18 +861,18 @@ internal static partial class _g3489
 			}
 			// Only the first innermost group is read, so its first element gives the element type.
 			// For "{{1,2},{3,4}}", totalBracketsFound is 2 and the element type comes from "1".
-			string fullArg = _g165._g170(argsMaybe, openCurlyBracketIndex);
+			string fullArg = Brackets.GetBracketContents(argsMaybe, openCurlyBracketIndex);
 			if (fullArg.Length > 0)
 			{
-				string firstPart = StringUtils.Copyright_LorriVik_g3051(fullArg, ',', false)[0].Trim();
-				if (!App.SourceIsVB || !StringUtils._g2985(firstPart, "new With"))
+				string firstPart = StringUtils.SplitAtTopLevel(fullArg, ',', false)[0].Trim();
+				if (!App.SourceIsVB || !StringUtils.StartsWithString(firstPart, "new With"))
 				{
 					if (App.WantsToStop)
 						return false;
 					string valueType, valueModifier, array_indices;
 					// Element type is looked up recursively. This uses the default (first)
 					// dictionary whatever permitFalse was, and falls back to Object when nothing matches.
-					if (_g3120(firstPart, out valueType, out valueModifier, out array_indices))
+					if (TryGetExpressionType(firstPart, out valueType, out valueModifier, out array_indices))
 					{
 						typeName = valueType;
 						typeModifier = valueModifier;
@@ -881,16 +881,16 @@ internal static partial class _g3489
 					}
 					else
 					{
-						typeName = _g3570(PrimitiveType.Object, convertTo);
+						typeName = GetTypeNameInLanguage(PrimitiveType.Object, convertTo);
 					}
 					if (!foundArraySearch)
 					{
 						// The rank comes from the count of leading braces: two braces add one
 						// comma, giving "[,]" (or "(,)"). A single brace adds "[]".
 						if (App.SourceIsVB)
-							arrayIndices = arrayIndices + "(" + StringUtils._g3078(totalBracketsFound - 1, ",") + ")";
+							arrayIndices = arrayIndices + "(" + StringUtils.Repeat(totalBracketsFound - 1, ",") + ")";
 						else
-							arrayIndices = arrayIndices + "[" + StringUtils._g3078(totalBracketsFound - 1, ",") + "]";
+							arrayIndices = arrayIndices + "[" + StringUtils.Repeat(totalBracketsFound - 1, ",") + "]";
 					}
 					return true;
 				}

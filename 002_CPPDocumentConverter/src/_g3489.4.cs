@@ -1,10 +1,10 @@
-internal static partial class _g3489
+internal static partial class ExpressionLibrary
 {
     /// <summary>
     /// Types a call that begins with "If(", or under App._g40 with "IIf(" or the fully qualified
     /// IIf, from its second and third arguments. Returns false when the text is not such a call.
     /// </summary>
-    private static bool _g3590(string expression, SourceLanguage target, out string resultType, out string resultSubtypes, out string resultNullable)
+    private static bool TryGetIfCallType(string expression, SourceLanguage target, out string resultType, out string resultSubtypes, out string resultNullable)
     {
         resultType = "";
         resultSubtypes = "";
@@ -13,13 +13,13 @@ internal static partial class _g3489
         if (expression.IndexOf('(') > -1)
         {
             bool first = false;
-            if (StringUtils.Copyright_LorriVik_g3031(expression, 0, "If(", false, false, App.DestinationIsVB))
+            if (StringUtils.RegionMatches(expression, 0, "If(", false, false, App.DestinationIsVB))
                 first = true;
             else if (App.SourceIsVB)
             {
-                if (StringUtils.Copyright_LorriVik_g3031(expression, 0, "IIf(", false, false, false))
+                if (StringUtils.RegionMatches(expression, 0, "IIf(", false, false, false))
                     first = true;
-                else if (expression.IndexOf('.') > -1 && expression.Length > "Microsoft.VisualBasic.Interaction.IIf(".Length && StringUtils.Copyright_LorriVik_g3031(expression, 0, "Microsoft.VisualBasic.Interaction.IIf(", false, false, false))
+                else if (expression.IndexOf('.') > -1 && expression.Length > "Microsoft.VisualBasic.Interaction.IIf(".Length && StringUtils.RegionMatches(expression, 0, "Microsoft.VisualBasic.Interaction.IIf(", false, false, false))
                     first = true;
             }
             if (first)
@@ -27,9 +27,9 @@ internal static partial class _g3489
                 int openParenIdx = expression.IndexOf('(');
                 // The ')' matching the first '(' must be the last character. So "If(a, b,
                 // c).ToString()" or "If(a, b, c) + 1" is not typed here.
-                if (_g165._g173(expression, openParenIdx) == expression.Length - 1)
+                if (Brackets.FindClosingBracket(expression, openParenIdx) == expression.Length - 1)
                 {
-                    string[] args = StringUtils.Copyright_LorriVik_g3051(_g165._g170(expression, openParenIdx, expression.Length - 1), ',', false);
+                    string[] args = StringUtils.SplitAtTopLevel(Brackets.GetBracketContents(expression, openParenIdx, expression.Length - 1), ',', false);
 
                     // Only the three-argument form is handled. args[0] is the condition and is
                     // never typed; any other argument count returns false.
@@ -41,14 +41,14 @@ internal static partial class _g3489
                             return false;
 
                         string trueResultType, trueResultTypeSub, nullable;
-                        bool first2 = _g3120(args[1].Trim(), out trueResultType, out trueResultTypeSub, out nullable, false, false);
+                        bool first2 = TryGetExpressionType(args[1].Trim(), out trueResultType, out trueResultTypeSub, out nullable, false, false);
 
-                        PrimitiveType trueResultTypeCode = _g3564(trueResultType);
+                        PrimitiveType trueResultTypeCode = GetPrimitiveType(trueResultType);
                         // An Object branch decides the result at once, before the other branch is
                         // resolved, and its nullable marker is passed on.
                         if (trueResultTypeCode == PrimitiveType.Object)
                         {
-                            resultType = _g3570(PrimitiveType.Object, target);
+                            resultType = GetTypeNameInLanguage(PrimitiveType.Object, target);
                             resultNullable = nullable;
                             return true;
                         }
@@ -57,12 +57,12 @@ internal static partial class _g3489
                             return false;
 
                         string falseResultType, falseResultTypeSub, outerNullable2;
-                        bool second = _g3120(args[2].Trim(), out falseResultType, out falseResultTypeSub, out outerNullable2, false, false);
+                        bool second = TryGetExpressionType(args[2].Trim(), out falseResultType, out falseResultTypeSub, out outerNullable2, false, false);
 
-                        PrimitiveType falseResultTypeCode = _g3564(falseResultType);
+                        PrimitiveType falseResultTypeCode = GetPrimitiveType(falseResultType);
                         if (falseResultTypeCode == PrimitiveType.Object)
                         {
-                            resultType = _g3570(PrimitiveType.Object, target);
+                            resultType = GetTypeNameInLanguage(PrimitiveType.Object, target);
                             resultNullable = outerNullable2;
                             return true;
                         }
@@ -72,25 +72,25 @@ internal static partial class _g3489
                         // type is used as is, then the false branch's.
                         if (first2 && second && trueResultTypeCode != PrimitiveType.None && falseResultTypeCode != PrimitiveType.None && nullable == outerNullable2)
                         {
-                            bool trueResultTypeIsNumber = _g3550(trueResultTypeCode), falseResultTypeIsNumber = _g3550(falseResultTypeCode);
+                            bool trueResultTypeIsNumber = IsNumericType(trueResultTypeCode), falseResultTypeIsNumber = IsNumericType(falseResultTypeCode);
                             // Double is tested before Float, so a pair that passes both tests
                             // yields Double.
                             if (trueResultTypeIsNumber && falseResultTypeCode == PrimitiveType.Double || falseResultTypeIsNumber && trueResultTypeCode == PrimitiveType.Double)
                             {
-                                resultType = _g3570(PrimitiveType.Double, target);
+                                resultType = GetTypeNameInLanguage(PrimitiveType.Double, target);
                                 resultNullable = nullable;
                                 return true;
                             }
                             if (trueResultTypeIsNumber && falseResultTypeCode == PrimitiveType.Float || falseResultTypeIsNumber && trueResultTypeCode == PrimitiveType.Float)
                             {
-                                resultType = _g3570(PrimitiveType.Float, target);
+                                resultType = GetTypeNameInLanguage(PrimitiveType.Float, target);
                                 resultNullable = nullable;
                                 return true;
                             }
                             if (trueResultTypeIsNumber && falseResultTypeIsNumber)
                             {
-                                PrimitiveType resultTypeCode = _g3547(trueResultTypeCode, falseResultTypeCode);
-                                resultType = _g3570(resultTypeCode, target);
+                                PrimitiveType resultTypeCode = GetWiderType(trueResultTypeCode, falseResultTypeCode);
+                                resultType = GetTypeNameInLanguage(resultTypeCode, target);
                                 resultNullable = nullable;
                                 return true;
                             }
@@ -99,7 +99,7 @@ internal static partial class _g3489
                                 // Two different non-numeric types have no common type here, so
                                 // Object is used. Equal non-numeric types fall through and take
                                 // the true branch's type.
-                                resultType = _g3570(PrimitiveType.Object, target);
+                                resultType = GetTypeNameInLanguage(PrimitiveType.Object, target);
                                 resultNullable = nullable;
                                 return true;
                             }
@@ -120,7 +120,7 @@ internal static partial class _g3489
                             return true;
                         }
 
-                        resultType = _g3570(PrimitiveType.Object, target);
+                        resultType = GetTypeNameInLanguage(PrimitiveType.Object, target);
                         return true;
                     }
                 }
@@ -134,7 +134,7 @@ internal static partial class _g3489
     /// Types "cond ? a : b" from its branches. Returns false when the '?' and ':' do not span the
     /// whole expression.
     /// </summary>
-    private static bool Copyright_LorriVik_g3591(string expression, out string resultType, out string resultSubtypes, out string resultNullable, out bool unresolved)
+    private static bool TryGetConditionalType(string expression, out string resultType, out string resultSubtypes, out string resultNullable, out bool unresolved)
     {
         resultType = "";
         resultSubtypes = "";
@@ -143,16 +143,16 @@ internal static partial class _g3489
         int questionMarkIdx = StringUtils._g3054(expression, '?', 0);
         if (questionMarkIdx > -1)
         {
-            int colonIdx = _g3179._g3207(expression, questionMarkIdx);
+            int colonIdx = LineHelper.FindConditionalColon(expression, questionMarkIdx);
             if (colonIdx > -1 && colonIdx > questionMarkIdx && colonIdx + 1 < expression.Length)
             {
                 int numStringsBeforeQuestionMark;
-                _g3179.Copyright_LorriVik_g3206(expression, questionMarkIdx, false, out numStringsBeforeQuestionMark);
+                LineHelper.CountOpenLiterals(expression, questionMarkIdx, false, out numStringsBeforeQuestionMark);
                 if (numStringsBeforeQuestionMark != 0)
                     return false;
 
                 int numStringsBeforeColon;
-                _g3179._g3208(expression, colonIdx, out numStringsBeforeColon);
+                LineHelper.CountOpenStringLiterals(expression, colonIdx, out numStringsBeforeColon);
                 if (numStringsBeforeColon != expression.Length - 1)
                     return false;
 
@@ -161,7 +161,7 @@ internal static partial class _g3489
                 // handled here.
                 if (expression[0] == '(')
                 {
-                    int closingParenIdx = _g165._g173(expression, 0);
+                    int closingParenIdx = Brackets.FindClosingBracket(expression, 0);
                     if (closingParenIdx > colonIdx && closingParenIdx < expression.Length - 1)
                         return false;
                 }
@@ -171,7 +171,7 @@ internal static partial class _g3489
                 // index 0 wraps the whole text and is allowed.
                 if (expression[expression.Length - 1] == ')')
                 {
-                    int openParenIdx = _g165._g178(expression, expression.Length - 1);
+                    int openParenIdx = Brackets.FindOpeningBracket(expression, expression.Length - 1);
                     if (openParenIdx < colonIdx && openParenIdx > 0)
                         return false;
                 }
@@ -182,11 +182,11 @@ internal static partial class _g3489
                 string trueResult = expression.Substring(questionMarkIdx + 1, colonIdx - questionMarkIdx - 1).Trim();
                 string falseResult = expression.Substring(colonIdx + 1).Trim();
                 string trueResultType = "", falseResultType = "", nullable = "", outerNullable2 = "", trueResultTypeSub = "", falseResultTypeSub = "";
-                bool first = _g3120(trueResult, out trueResultType, out trueResultTypeSub, out nullable, false, false);
-                if (_g3564(trueResultType) == PrimitiveType.Object)
+                bool first = TryGetExpressionType(trueResult, out trueResultType, out trueResultTypeSub, out nullable, false, false);
+                if (GetPrimitiveType(trueResultType) == PrimitiveType.Object)
                 {
                     // The Object name is built for App._g100 rather than for a target passed in.
-                    resultType = _g3570(PrimitiveType.Object, App._g100);
+                    resultType = GetTypeNameInLanguage(PrimitiveType.Object, App._g100);
                     resultNullable = nullable;
                     return true;
                 }
@@ -198,17 +198,17 @@ internal static partial class _g3489
                 // group around the whole conditional, so they are trimmed one at a time. The loop
                 // stops at the first ')' that does match. For "(a ? b : f(2))" the branch text
                 // "f(2))" becomes "f(2)".
-                while (StringUtils._g2984(falseResult, ')'))
+                while (StringUtils.TrimmedEndsWith(falseResult, ')'))
                 {
-                    if (_g165._g178(falseResult, falseResult.Length - 1) != -1)
+                    if (Brackets.FindOpeningBracket(falseResult, falseResult.Length - 1) != -1)
                         break;
                     falseResult = falseResult.Remove(falseResult.Length - 1, 1);
                 }
 
-                bool second = _g3120(falseResult, out falseResultType, out falseResultTypeSub, out outerNullable2, false, false);
-                if (_g3564(falseResultType) == PrimitiveType.Object)
+                bool second = TryGetExpressionType(falseResult, out falseResultType, out falseResultTypeSub, out outerNullable2, false, false);
+                if (GetPrimitiveType(falseResultType) == PrimitiveType.Object)
                 {
-                    resultType = _g3570(PrimitiveType.Object, App._g100);
+                    resultType = GetTypeNameInLanguage(PrimitiveType.Object, App._g100);
                     resultNullable = outerNullable2;
                     return true;
                 }
@@ -246,7 +246,7 @@ internal static partial class _g3489
     /// Types "a ?? b" by the right-hand operand only; the left operand's type is never examined.
     /// The "??" must be followed by at least one character.
     /// </summary>
-    private static bool _g3592(string expression, out string resultType, out string resultSubtypes, out string resultNullable)
+    private static bool TryGetNullCoalescingType(string expression, out string resultType, out string resultSubtypes, out string resultNullable)
     {
         resultType = "";
         resultSubtypes = "";
@@ -257,9 +257,9 @@ internal static partial class _g3489
             string falseResult = expression.Substring(doubleQuestionMarkIdx + "??".Length).Trim();
             // Same trimming as for the conditional: a trailing ')' with no '(' in the right-hand
             // text is dropped, and a balanced one stops the loop.
-            while (StringUtils._g2984(falseResult, ')'))
+            while (StringUtils.TrimmedEndsWith(falseResult, ')'))
             {
-                if (_g165._g178(falseResult, falseResult.Length - 1) != -1)
+                if (Brackets.FindOpeningBracket(falseResult, falseResult.Length - 1) != -1)
                     break;
                 falseResult = falseResult.Remove(falseResult.Length - 1, 1);
             }
@@ -267,7 +267,7 @@ internal static partial class _g3489
             if (App.WantsToStop)
                 return false;
 
-            if (_g3120(falseResult, out resultType, out resultSubtypes, out resultNullable, false, false))
+            if (TryGetExpressionType(falseResult, out resultType, out resultSubtypes, out resultNullable, false, false))
                 return true;
         }
 
@@ -279,21 +279,21 @@ internal static partial class _g3489
     /// gives Boolean. Otherwise the operators are tried in list order and the first one whose
     /// operands yield a type decides. Returns false when none does.
     /// </summary>
-    private static bool _g3594(string expression, SourceLanguage target, ref bool flag, out string resultType, out string resultSubtypes, out string resultNullable, bool option)
+    private static bool TryGetOperatorExpressionType(string expression, SourceLanguage target, ref bool flag, out string resultType, out string resultSubtypes, out string resultNullable, bool option)
     {
         resultType = "";
         resultSubtypes = "";
         resultNullable = "";
 
-        // A _g3593 character whose preceding character, as _g3072 reports it, is *, +, - or / is
+        // A SignCharacters character whose preceding character, as SafeCharAt reports it, is *, +, - or / is
         // removed before splitting. The search requires index > 0, so a character at position 0
         // stays.
-        foreach (char negator in _g3593)
+        foreach (char negator in SignCharacters)
         {
             int index = -1;
             while ((index = expression.IndexOf(negator, index + 1)) > 0)
             {
-                switch (StringUtils._g3072(expression, index - 1))
+                switch (StringUtils.SafeCharAt(expression, index - 1))
                 {
                     case '*':
                     case '+':
@@ -307,26 +307,26 @@ internal static partial class _g3489
 
         // Under App._g44 a text that starts with "&H" and has more after it is typed Int before
         // any operator split, so its '&' is never read as an operator.
-        if (App.DestinationIsVB && expression.Length > 2 && StringUtils._g2985(expression, "&H"))
+        if (App.DestinationIsVB && expression.Length > 2 && StringUtils.StartsWithString(expression, "&H"))
         {
-            resultType = _g3570(PrimitiveType.Int, target);
+            resultType = GetTypeNameInLanguage(PrimitiveType.Int, target);
             return true;
         }
 
         // This runs before the single-character pass, so "&&" and "||" are never split on '&' or
         // '|'.
         int doubleAmpersandIdx = StringUtils._g3054(expression, "&&", 0, false, true);
-        if (doubleAmpersandIdx > -1 && !_g165._g184(expression, doubleAmpersandIdx, BracketType.Round))
+        if (doubleAmpersandIdx > -1 && !Brackets.IsInsideBrackets(expression, doubleAmpersandIdx, BracketType.Round))
         {
-            resultType = _g3570(PrimitiveType.Boolean, target);
+            resultType = GetTypeNameInLanguage(PrimitiveType.Boolean, target);
             return true;
         }
         else
         {
             int doublePipeIdx = StringUtils._g3054(expression, "||", 0, false, true);
-            if (doublePipeIdx > -1 && !_g165._g184(expression, doublePipeIdx, BracketType.Round))
+            if (doublePipeIdx > -1 && !Brackets.IsInsideBrackets(expression, doublePipeIdx, BracketType.Round))
             {
-                resultType = _g3570(PrimitiveType.Boolean, target);
+                resultType = GetTypeNameInLanguage(PrimitiveType.Boolean, target);
                 return true;
             }
             else
@@ -347,9 +347,9 @@ internal static partial class _g3489
                     // When an operator's first occurrence is at index 0, that operator is skipped.
                     // With App._g48 set, a '-' right after "if" or "else" is not taken as
                     // subtraction.
-                    if (operIdx > 0 && (!App.DestinationIsPython || oper != '-' || (!StringUtils._g3032(expression, operIdx - 1, "if", true, false, true) && !StringUtils._g3032(expression, operIdx - 1, "else", true, false, true))))
+                    if (operIdx > 0 && (!App.DestinationIsPython || oper != '-' || (!StringUtils.MatchesEndingAt(expression, operIdx - 1, "if", true, false, true) && !StringUtils.MatchesEndingAt(expression, operIdx - 1, "else", true, false, true))))
                     {
-                        string[] operands = StringUtils.Copyright_LorriVik_g3051(expression, oper, false);
+                        string[] operands = StringUtils.SplitAtTopLevel(expression, oper, false);
                         if (operands.Length > 1)
                         {
                             // After splitting on '-', an operand that begins with '>' shows the
@@ -360,7 +360,7 @@ internal static partial class _g3489
                                 bool shouldSkip = false;
                                 for (int k = 1; k < operands.Length; k++)
                                 {
-                                    if (StringUtils.Copyright_LorriVik_g3031(operands[k], 0, '>', true))
+                                    if (StringUtils.RegionMatches(operands[k], 0, '>', true))
                                     {
                                         shouldSkip = true;
                                         break;
@@ -388,7 +388,7 @@ internal static partial class _g3489
                             // empty, is typed Int.
                             if (emptyOperand && App.DestinationIsVB && oper == '&' && operands.Length == 2)
                             {
-                                resultType = _g3570(PrimitiveType.Int, target);
+                                resultType = GetTypeNameInLanguage(PrimitiveType.Int, target);
                                 return true;
                             }
 
@@ -420,14 +420,14 @@ internal static partial class _g3489
 
                                 // option reaches _g3120 only when App._g43 or App._g40 is set;
                                 // otherwise false is passed.
-                                bool known = (App.SourceIsCSharp || App.SourceIsVB) ? _g3120(operands[operand].Trim(), out resultType, out resultSubtypes, out resultNullable, option, false) : (!App.SourceIsCSharp && !App.SourceIsVB && _g3120(operands[operand].Trim(), out resultType, out resultSubtypes, out resultNullable, false, false));
+                                bool known = (App.SourceIsCSharp || App.SourceIsVB) ? TryGetExpressionType(operands[operand].Trim(), out resultType, out resultSubtypes, out resultNullable, option, false) : (!App.SourceIsCSharp && !App.SourceIsVB && TryGetExpressionType(operands[operand].Trim(), out resultType, out resultSubtypes, out resultNullable, false, false));
                                 // An operand that has type arguments or a nullable marker counts
                                 // as unknown.
                                 if (known && resultSubtypes.Length == 0 && resultNullable.Length == 0)
                                 {
-                                    PrimitiveType operandTypeCode = _g3564(resultType);
+                                    PrimitiveType operandTypeCode = GetPrimitiveType(resultType);
                                     // These early returns keep the operand's own type string as
-                                    // _g3120 wrote it, without going through _g3570. A String
+                                    // _g3120 wrote it, without going through GetTypeNameInLanguage. A String
                                     // operand of '+' or '&' types the whole expression, and so
                                     // does any Boolean operand.
                                     if (operandTypeCode == PrimitiveType.String && (oper == '+' || oper == '&'))
@@ -449,7 +449,7 @@ internal static partial class _g3489
                                         isDecimal = true;
                                         continue;
                                     }
-                                    else if (_g3550(operandTypeCode))
+                                    else if (IsNumericType(operandTypeCode))
                                     {
                                         // Once a Double or Float operand has been seen, later
                                         // integer operands are not merged. An integer seen before
@@ -458,7 +458,7 @@ internal static partial class _g3489
                                         if (isFloat || isDouble)
                                             continue;
 
-                                        Copyright_LorriVik_g3546(operandTypeCode, ref commonType);
+                                        WidenCommonType(operandTypeCode, ref commonType);
                                         switch (operandTypeCode)
                                         {
                                             case PrimitiveType.SByte:
@@ -476,7 +476,7 @@ internal static partial class _g3489
                                     {
                                         if (App.SourceIsVB)
                                         {
-                                            resultType = _g3570(PrimitiveType.String, target);
+                                            resultType = GetTypeNameInLanguage(PrimitiveType.String, target);
                                             return true;
                                         }
                                         else
@@ -505,12 +505,12 @@ internal static partial class _g3489
                             {
                                 if (isDouble)
                                 {
-                                    resultType = _g3570(PrimitiveType.Double, target);
+                                    resultType = GetTypeNameInLanguage(PrimitiveType.Double, target);
                                     return true;
                                 }
                                 if (!isIntegral)
                                     break;
-                                resultType = _g3570(PrimitiveType.Int, target);
+                                resultType = GetTypeNameInLanguage(PrimitiveType.Int, target);
                                 return true;
                             }
 
@@ -519,41 +519,41 @@ internal static partial class _g3489
                             // matches, the next operator is tried.
                             if (isDouble)
                             {
-                                resultType = _g3570(PrimitiveType.Double, target);
+                                resultType = GetTypeNameInLanguage(PrimitiveType.Double, target);
                                 return true;
                             }
                             else if (isFloat)
                             {
-                                resultType = _g3570(PrimitiveType.Float, target);
+                                resultType = GetTypeNameInLanguage(PrimitiveType.Float, target);
                                 return true;
                             }
                             else if (isDecimal)
                             {
-                                resultType = _g3570(PrimitiveType.Decimal, target);
+                                resultType = GetTypeNameInLanguage(PrimitiveType.Decimal, target);
                                 return true;
                             }
                             else if (App.SourceIsVB && isFloatingPoint && commonType != PrimitiveType.None)
                             {
                                 // Under App._g40, '/' on integer operands gives Double.
-                                resultType = _g3570(PrimitiveType.Double, target);
+                                resultType = GetTypeNameInLanguage(PrimitiveType.Double, target);
                                 return true;
                             }
                             else if (App.SourceIsVB && isUnsignedLong && isSigned)
                             {
                                 // Under App._g40, mixing UnsignedLong with a signed integer type
                                 // gives Decimal.
-                                resultType = _g3570(PrimitiveType.Decimal, target);
+                                resultType = GetTypeNameInLanguage(PrimitiveType.Decimal, target);
                                 return true;
                             }
                             else if (commonType != PrimitiveType.None)
                             {
-                                resultType = _g3570(commonType, target);
+                                resultType = GetTypeNameInLanguage(commonType, target);
                                 return true;
                             }
                             else if (!App.SourceIsVB && numChars == operands.Length)
                             {
                                 // Outside App._g40, operands that are all Char give Int.
-                                resultType = _g3570(PrimitiveType.Int, target);
+                                resultType = GetTypeNameInLanguage(PrimitiveType.Int, target);
                                 return true;
                             }
                         }
@@ -569,16 +569,16 @@ internal static partial class _g3489
     /// Types a query that starts with "from", or a parenthesized query followed by a method call.
     /// The element type comes from the source collection's type arguments.
     /// </summary>
-    private static bool _g3595(string expression, out string resultType, out string resultSubtypes, out string resultArray)
+    private static bool TryGetQueryExpressionType(string expression, out string resultType, out string resultSubtypes, out string resultArray)
     {
         resultType = "";
         resultSubtypes = "";
         resultArray = "";
-        int groupIdx = App.SourceIsVB ? StringUtils._g3055(expression, "group", 0, false) : StringUtils._g3055(expression, "group", 0, true);
+        int groupIdx = App.SourceIsVB ? StringUtils.IndexOfWholeWord(expression, "group", 0, false) : StringUtils.IndexOfWholeWord(expression, "group", 0, true);
         // A trailing '}' or a "group" not followed by '.' gives a sequence of unknown element
         // type. It is spelled "(Of unknown)" under App._g44 and "<unknown>" under App._g47, and is
         // false otherwise.
-        if (StringUtils._g2984(expression, '}') || (groupIdx > -1 && groupIdx + "group".Length < expression.Length && expression[groupIdx + "group".Length] != '.'))
+        if (StringUtils.TrimmedEndsWith(expression, '}') || (groupIdx > -1 && groupIdx + "group".Length < expression.Length && expression[groupIdx + "group".Length] != '.'))
         {
             if (App.DestinationIsVB)
             {
@@ -595,19 +595,19 @@ internal static partial class _g3489
             return false;
         }
 
-        bool isFrom = StringUtils.Copyright_LorriVik_g3031(expression, 0, "from", false, false, !App.SourceIsVB);
+        bool isFrom = StringUtils.RegionMatches(expression, 0, "from", false, false, !App.SourceIsVB);
         // The text must also end with ')' so the call applied to the query can be read.
-        bool isQuery = !isFrom && StringUtils.Copyright_LorriVik_g3031(expression, 0, "(from", false, false, !App.SourceIsVB) && StringUtils._g2984(expression, ')');
+        bool isQuery = !isFrom && StringUtils.RegionMatches(expression, 0, "(from", false, false, !App.SourceIsVB) && StringUtils.TrimmedEndsWith(expression, ')');
         bool isParallelQuery = false, isQueryable = false;
         bool isFirstElement = false, isArray = false, isList = false;
 
         if (isQuery)
         {
             bool isQueryToSkip = false;
-            int displayClosingIdx = _g165._g178(expression, expression.Length - 1);
+            int displayClosingIdx = Brackets.FindOpeningBracket(expression, expression.Length - 1);
             if (displayClosingIdx > -1)
             {
-                string method = StringUtils._g2395(expression, displayClosingIdx - 1);
+                string method = StringUtils.IdentifierEndingAt(expression, displayClosingIdx - 1);
                 if (method.Length > 0)
                 {
                     // The trailing method decides the shape. Count and LongCount give Int and
@@ -617,17 +617,17 @@ internal static partial class _g3489
                     switch (method)
                     {
                         case "Count":
-                            resultType = _g3569(PrimitiveType.Int);
+                            resultType = GetTypeName(PrimitiveType.Int);
                             return true;
                         case "LongCount":
-                            resultType = _g3569(PrimitiveType.Long);
+                            resultType = GetTypeName(PrimitiveType.Long);
                             return true;
                         case "All":
                         case "Any":
                         case "Contains":
                         case "Equals":
                         case "SequenceEqual":
-                            resultType = _g3569(PrimitiveType.Boolean);
+                            resultType = GetTypeName(PrimitiveType.Boolean);
                             return true;
                         case "AsParallel":
                             isParallelQuery = true;
@@ -673,7 +673,7 @@ internal static partial class _g3489
 
                     // The text inside the leading parentheses replaces the expression, so the
                     // "from" parsing below sees the bare query. Empty inner text clears isQuery.
-                    expression = _g165._g170(expression, 0);
+                    expression = Brackets.GetBracketContents(expression, 0);
                     if (expression.Length > 0)
                         isQueryToSkip = true;
                 }
@@ -688,22 +688,22 @@ internal static partial class _g3489
             // "From" is used only for its length, 4, the position just after the keyword in either
             // spelling.
             int fromIdx = "From".Length;
-            string var = StringUtils._g2399(expression, fromIdx);
+            string var = StringUtils.IdentifierAt(expression, fromIdx);
             if (var.Length > 0)
             {
-                int inIdx = StringUtils._g2990(expression, var, fromIdx) + var.Length;
+                int inIdx = StringUtils.IndexOfString(expression, var, fromIdx) + var.Length;
                 int inKeyIdx;
                 if (App.SourceIsVB)
-                    inKeyIdx = StringUtils._g3055(expression, "In", inIdx, true);
+                    inKeyIdx = StringUtils.IndexOfWholeWord(expression, "In", inIdx, true);
                 else
-                    inKeyIdx = StringUtils._g3055(expression, "in", inIdx, true);
+                    inKeyIdx = StringUtils.IndexOfWholeWord(expression, "in", inIdx, true);
 
                 if (inKeyIdx > -1)
                 {
                     int collectionIdx = inKeyIdx + "In".Length;
-                    var substr = _g3179._g3243(expression, collectionIdx, OperatorPrecedence.None);
+                    var substr = LineHelper.GetExpressionAt(expression, collectionIdx, OperatorPrecedence.None);
                     string type, subtypes, nullable;
-                    if (_g3120(substr, out type, out subtypes, out nullable, false, false))
+                    if (TryGetExpressionType(substr, out type, out subtypes, out nullable, false, false))
                     {
                         // A collection type resolved with a nullable marker gives IEnumerable of
                         // the bare type, whatever trailing method was seen.
@@ -718,15 +718,15 @@ internal static partial class _g3489
                         }
                         else if (subtypes.Length > 0)
                         {
-                            // With type arguments, _g2334 gives the element type for element
+                            // With type arguments, GetElementType gives the element type for element
                             // methods and ToArray, and the other shapes keep subtypes unchanged. A
                             // collection with neither a nullable marker nor type arguments returns
                             // false.
                             if (isFirstElement)
-                                resultType = _g2319._g2334(subtypes);
+                                resultType = _g2319.GetElementType(subtypes);
                             else if (isArray)
                             {
-                                resultType = _g2319._g2334(subtypes);
+                                resultType = _g2319.GetElementType(subtypes);
                                 if (App.DestinationIsVB)
                                     resultArray = "()";
                                 else
@@ -779,13 +779,13 @@ internal static partial class _g3489
         return false;
     }
     /// <summary>
-    /// Returns false for the source and target pairs listed below, or when _g3560(sourceType) and
-    /// _g3559(targetType) both hold. Every other pair returns true, including any target not named
+    /// Returns false for the source and target pairs listed below, or when IsIntegral(sourceType) and
+    /// IsFloating(targetType) both hold. Every other pair returns true, including any target not named
     /// below. Long to Int is always false.
     /// </summary>
-    public static bool Copyright_LorriVik_g3596(PrimitiveType sourceType, PrimitiveType targetType)
+    public static bool AreCompatibleTypes(PrimitiveType sourceType, PrimitiveType targetType)
     {
-        if (_g3560(sourceType) && _g3559(targetType))
+        if (IsIntegral(sourceType) && IsFloating(targetType))
             return false;
         if (targetType == PrimitiveType.SByte)
         {
@@ -856,7 +856,7 @@ internal static partial class _g3489
     /// Types indexing into a DataTable. Square brackets become round ones first, so "t.Rows[0]" and
     /// "t.Rows(0)" are handled alike. The expression must not be empty.
     /// </summary>
-    private static bool _g3597(string expression, SourceLanguage target, out string resultType)
+    private static bool TryGetDataTableIndexerType(string expression, SourceLanguage target, out string resultType)
     {
         resultType = "";
 
@@ -864,7 +864,7 @@ internal static partial class _g3489
 
         if (expression[expression.Length - 1] == ')')
         {
-            int openParenIdx = _g165._g178(expression, expression.Length - 1);
+            int openParenIdx = Brackets.FindOpeningBracket(expression, expression.Length - 1);
             if (openParenIdx == -1)
                 return false;
             string toCheck = expression.Substring(0, openParenIdx);
@@ -873,10 +873,10 @@ internal static partial class _g3489
                 // Two index groups, as in "t.Rows(0)(1)" or "t.Rows(0).Item(1)", read a cell typed
                 // Object. ".Rows" or ".AsEnumerable().ElementAtOrDefault" is stripped so the table
                 // itself gets typed.
-                if (StringUtils._g2984(toCheck, ')') || StringUtils._g2987(toCheck, ").Item"))
+                if (StringUtils.TrimmedEndsWith(toCheck, ')') || StringUtils._g2987(toCheck, ").Item"))
                 {
                     int closeParenIdx = toCheck.LastIndexOf(')');
-                    int openParen2Idx = _g165._g178(toCheck, closeParenIdx);
+                    int openParen2Idx = Brackets.FindOpeningBracket(toCheck, closeParenIdx);
                     if (openParen2Idx == -1)
                         return false;
                     string toCheckPart = toCheck.Substring(0, openParen2Idx);
@@ -888,17 +888,17 @@ internal static partial class _g3489
                     else
                         toCheckIgnoringRows = toCheckPart;
 
-                    string typePart = _g3118(toCheckIgnoringRows, true);
+                    string typePart = GetDeclaredType(toCheckIgnoringRows, true);
                     if (typePart == "DataTable" || typePart == "System.Data.DataTable")
                     {
-                        resultType = _g3570(PrimitiveType.Object, target);
+                        resultType = GetTypeNameInLanguage(PrimitiveType.Object, target);
                         return true;
                     }
                 }
                 else
                 {
                     // A single index group on an expression typed DataTable gives DataRow.
-                    string typePart = _g3118(toCheck, true);
+                    string typePart = GetDeclaredType(toCheck, true);
                     if (typePart == "DataTable" || typePart == "System.Data.DataTable")
                     {
                         resultType = "System.Data.DataRow";
@@ -916,26 +916,26 @@ internal static partial class _g3489
     /// and subscripts into resultArray. With no space, the name is read from the start. Under
     /// App._g43 an empty name is allowed and may come from an initializer.
     /// </summary>
-    private static bool _g3598(string declaration, out string resultType, out string resultSubtypes, out string resultArray)
+    private static bool TryGetDeclarationType(string declaration, out string resultType, out string resultSubtypes, out string resultArray)
     {
         resultSubtypes = "";
         resultArray = "";
         int spaceIdx = declaration.IndexOf(' ');
-        resultType = StringUtils._g2399(declaration, spaceIdx + 1);
+        resultType = StringUtils.IdentifierAt(declaration, spaceIdx + 1);
         if (resultType.Length == 0 && !App.SourceIsCSharp)
             return false;
 
-        int endIdx = StringUtils._g2990(declaration, resultType, spaceIdx) + resultType.Length;
+        int endIdx = StringUtils.IndexOfString(declaration, resultType, spaceIdx) + resultType.Length;
         int subscriptIdx = endIdx;
 
         if (endIdx < declaration.Length)
         {
-            char nextChar = StringUtils._g3070(declaration, endIdx);
+            char nextChar = StringUtils.NextNonSpaceChar(declaration, endIdx);
 
             if (nextChar == '<')
             {
                 int openType = declaration.IndexOf('<', endIdx);
-                int closeType = _g165._g195(declaration, openType);
+                int closeType = Brackets.FindClosingAngle(declaration, openType);
                 if (closeType == -1)
                     return false;
 
@@ -945,14 +945,14 @@ internal static partial class _g3489
                     return true;
 
                 subscriptIdx = closeType + 1;
-                nextChar = StringUtils._g3070(declaration, subscriptIdx);
+                nextChar = StringUtils.NextNonSpaceChar(declaration, subscriptIdx);
             }
-            else if (App.InvolvesVB && nextChar == '(' && (StringUtils.Copyright_LorriVik_g3031(declaration, endIdx, "(Of ", true, true, true)))
+            else if (App.InvolvesVB && nextChar == '(' && (StringUtils.RegionMatches(declaration, endIdx, "(Of ", true, true, true)))
             {
                 // The "(Of …)" form under App._g49 is handled the same way, storing the whole
                 // parenthesized text.
                 int openType = declaration.IndexOf('(', endIdx);
-                int closeType = _g165._g173(declaration, openType);
+                int closeType = Brackets.FindClosingBracket(declaration, openType);
                 if (closeType == -1)
                     return false;
 
@@ -961,42 +961,42 @@ internal static partial class _g3489
                     return true;
 
                 subscriptIdx = closeType + 1;
-                nextChar = StringUtils._g3070(declaration, subscriptIdx);
+                nextChar = StringUtils.NextNonSpaceChar(declaration, subscriptIdx);
             }
 
             if (nextChar == '[')
             {
                 int openSubscript = declaration.IndexOf('[', subscriptIdx);
-                int closeSubscript = _g165._g193(declaration, openSubscript);
+                int closeSubscript = Brackets.FindClosing(declaration, openSubscript);
                 if (closeSubscript > -1)
                 {
-                    if (closeSubscript + 1 < declaration.Length && StringUtils._g3070(declaration, closeSubscript + 1) == '{')
+                    if (closeSubscript + 1 < declaration.Length && StringUtils.NextNonSpaceChar(declaration, closeSubscript + 1) == '{')
                     {
                         int openInit = declaration.IndexOf('{', closeSubscript + 1);
-                        int closeInit = _g165._g173(declaration, openInit);
+                        int closeInit = Brackets.FindClosingBracket(declaration, openInit);
                         if (closeInit == -1)
                             return false;
 
                         // An initializer followed by '[' means the new array is indexed at once,
                         // so false is returned.
-                        if (StringUtils._g3070(declaration, closeInit + 1) == '[')
+                        if (StringUtils.NextNonSpaceChar(declaration, closeInit + 1) == '[')
                             return false;
                     }
                     string subscripts = declaration.Substring(openSubscript, 1 + closeSubscript - openSubscript);
-                    resultArray = StringUtils._g3042(subscripts, "[],");
+                    resultArray = StringUtils.KeepOnlyChars(subscripts, "[],");
                     if (App.SourceIsCSharp)
                     {
                         // Under App._g43 with no type name, the type of the first initializer
                         // element is used. Without an initializer the method returns false.
                         if (resultType.Length == 0)
                         {
-                            if (closeSubscript + 1 < declaration.Length && StringUtils._g3070(declaration, closeSubscript + 1) == '{')
+                            if (closeSubscript + 1 < declaration.Length && StringUtils.NextNonSpaceChar(declaration, closeSubscript + 1) == '{')
                             {
                                 int openInit = declaration.IndexOf('{', closeSubscript + 1);
-                                string inside = _g165._g170(declaration, openInit);
+                                string inside = Brackets.GetBracketContents(declaration, openInit);
                                 if (inside.Length > 0)
                                 {
-                                    _g3120(StringUtils.Copyright_LorriVik_g3051(inside, ',', false)[0].Trim(), out resultType, out _, out _, false, false);
+                                    TryGetExpressionType(StringUtils.SplitAtTopLevel(inside, ',', false)[0].Trim(), out resultType, out _, out _, false, false);
                                     return true;
                                 }
                                 else
@@ -1010,26 +1010,26 @@ internal static partial class _g3489
             else if (nextChar == '(')
             {
                 int openInit = declaration.IndexOf('(', subscriptIdx);
-                int closeInit = _g165._g193(declaration, openInit);
+                int closeInit = Brackets.FindClosing(declaration, openInit);
                 if (closeInit > -1)
                 {
                     // A '(' group that ends the text completes the declaration. One followed by
                     // '.' is a member access on the new object and returns false.
                     if (closeInit == declaration.Length - 1)
                         return true;
-                    else if (StringUtils._g3070(declaration, closeInit + 1) == '.')
+                    else if (StringUtils.NextNonSpaceChar(declaration, closeInit + 1) == '.')
                         return false;
-                    else if (App.InvolvesVB && StringUtils._g2984(declaration, '}') && closeInit + 1 < declaration.Length && StringUtils._g3070(declaration, closeInit + 1) == '{')
+                    else if (App.InvolvesVB && StringUtils.TrimmedEndsWith(declaration, '}') && closeInit + 1 < declaration.Length && StringUtils.NextNonSpaceChar(declaration, closeInit + 1) == '{')
                     {
                         int openInitialization = declaration.IndexOf('{', closeInit + 1), closeInitialization = declaration.Length - 1;
-                        string initialization = _g165._g170(declaration, openInitialization, closeInitialization);
+                        string initialization = Brackets.GetBracketContents(declaration, openInitialization, closeInitialization);
                         // Under App._g49, an initializer that splitting on '=' leaves in one part
                         // holds values, so the parenthesized part becomes resultArray. With '='
                         // resultArray stays empty.
-                        if (initialization.Length == 0 || StringUtils.Copyright_LorriVik_g3051(initialization, '=', false).Length == 1)
+                        if (initialization.Length == 0 || StringUtils.SplitAtTopLevel(initialization, '=', false).Length == 1)
                         {
                             string typeArgs = declaration.Substring(openInit, 1 + closeInit - openInit);
-                            resultArray = StringUtils._g3042(typeArgs, "(),");
+                            resultArray = StringUtils.KeepOnlyChars(typeArgs, "(),");
                         }
                     }
                 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-public static partial class _g389
+public static partial class Macros
 {
 	private static readonly string[,] PointerTypedefs =
 	{
@@ -71,7 +71,7 @@ public static partial class _g389
 		string trimmed = line.TrimStart();
 		if (trimmed == "{")
 		{
-			indents.Push(StringUtils._g3023(line));
+			indents.Push(StringUtils.GetIndent(line));
 			return;
 		}
 		if (trimmed == "}" || trimmed == "};")
@@ -82,13 +82,13 @@ public static partial class _g389
 			}
 			return;
 		}
-		if (StringUtils._g2983(trimmed, '{'))
+		if (StringUtils.TrimmedStartsWith(trimmed, '{'))
 		{
-			indents.Push(StringUtils._g3023(line));
+			indents.Push(StringUtils.GetIndent(line));
 			splitIndex = line.IndexOf('{');
 			return;
 		}
-		if (StringUtils._g2983(trimmed, '}'))
+		if (StringUtils.TrimmedStartsWith(trimmed, '}'))
 		{
 			if (indents.Count > 0)
 			{
@@ -99,14 +99,14 @@ public static partial class _g389
 			{
 				// Checks the character at position 1, right after the leading '}'. "};" splits
 				// after the ';'.
-				if (StringUtils._g3070(trimmed, 1) == ';')
+				if (StringUtils.NextNonSpaceChar(trimmed, 1) == ';')
 				{
 					splitIndex = closingBrace + 1;
 					return;
 				}
 				// A '}' followed by "while" stays on one line. Any other trailing text is split
 				// after the brace.
-				if (!StringUtils.Copyright_LorriVik_g3031(line.Substring(closingBrace + 1).TrimStart(), 0, "while", false, false, true))
+				if (!StringUtils.RegionMatches(line.Substring(closingBrace + 1).TrimStart(), 0, "while", false, false, true))
 				{
 					splitIndex = closingBrace;
 					return;
@@ -121,11 +121,11 @@ public static partial class _g389
 				splitIndex = initializerEnd - 1;
 				return;
 			}
-			if (StringUtils._g2984(trimmed, ','))
+			if (StringUtils.TrimmedEndsWith(trimmed, ','))
 			{
-				if (!StringUtils._g2983(trimmed, '[') || !_g165._g184(trimmed, trimmed.Length - 1, BracketType.Square))
+				if (!StringUtils.TrimmedStartsWith(trimmed, '[') || !Brackets.IsInsideBrackets(trimmed, trimmed.Length - 1, BracketType.Square))
 				{
-					if (StringUtils._g2983(nextLine, '}'))
+					if (StringUtils.TrimmedStartsWith(nextLine, '}'))
 					{
 						// Drops the trailing comma of the last element before the closing brace: "
 						// 1," before "}" becomes "  1".
@@ -136,16 +136,16 @@ public static partial class _g389
 			}
 			else
 			{
-				if (StringUtils._g2983(nextLine, '}'))
+				if (StringUtils.TrimmedStartsWith(nextLine, '}'))
 				{
 					return;
 				}
-				if (StringUtils._g2983(nextLine, ','))
+				if (StringUtils.TrimmedStartsWith(nextLine, ','))
 				{
 					line = line + ",";
 					// Moves a leading comma from the next line up to this one. "  a" followed by "
 					// , b" becomes "  a," and "  b", keeping the next line's indent.
-					lines[nextLineIndex] = StringUtils._g3023(lines[nextLineIndex]) + lines[nextLineIndex].TrimStart().TrimStart(',');
+					lines[nextLineIndex] = StringUtils.GetIndent(lines[nextLineIndex]) + lines[nextLineIndex].TrimStart().TrimStart(',');
 					return;
 				}
 			}
@@ -153,7 +153,7 @@ public static partial class _g389
 
 		int keywordLength = 0;
 		bool hasCondition = false;
-		string firstWord = StringUtils._g2399(trimmed, 0);
+		string firstWord = StringUtils.IdentifierAt(trimmed, 0);
 		if (firstWord == Keywords.Do)
 		{
 			keywordLength = Keywords.Do.Length;
@@ -164,7 +164,7 @@ public static partial class _g389
 		}
 		else if (firstWord == Keywords.Else)
 		{
-			if (StringUtils.Copyright_LorriVik_g3031(trimmed, Keywords.Else.Length, Keywords.If, true, false, true))
+			if (StringUtils.RegionMatches(trimmed, Keywords.Else.Length, Keywords.If, true, false, true))
 			{
 				hasCondition = true;
 			}
@@ -175,7 +175,7 @@ public static partial class _g389
 		}
 		else if (firstWord == Keywords.If)
 		{
-			if (StringUtils._g2985(trimmed, "if consteval"))
+			if (StringUtils.StartsWithString(trimmed, "if consteval"))
 			{
 				int constevalBrace = line.IndexOf('{');
 				if (constevalBrace > -1)
@@ -192,10 +192,10 @@ public static partial class _g389
 		{
 			hasCondition = true;
 		}
-		else if (_g607._g625(line))
+		else if (CodeAnalysis.IsTemplateDeclaration(line))
 		{
 			int templateOpen = line.IndexOf('<');
-			int templateClose = _g165._g195(line, templateOpen);
+			int templateClose = Brackets.FindClosingAngle(line, templateOpen);
 			if (templateClose == -1)
 			{
 				isIncomplete = true;
@@ -208,13 +208,13 @@ public static partial class _g389
 			}
 			// If a requires clause follows the header, the split goes after the clause: after its
 			// parentheses, after its constraint name, or after that name's template arguments.
-			if (StringUtils.Copyright_LorriVik_g3031(line, templateClose + 1, "requires ", true, true, true) || StringUtils.Copyright_LorriVik_g3031(line, templateClose + 1, "requires(", true, true, true))
+			if (StringUtils.RegionMatches(line, templateClose + 1, "requires ", true, true, true) || StringUtils.RegionMatches(line, templateClose + 1, "requires(", true, true, true))
 			{
-				int afterRequires = StringUtils._g2990(line, "requires", templateClose + 1) + "requires".Length;
-				if (StringUtils._g3070(line, afterRequires) == '(')
+				int afterRequires = StringUtils.IndexOfString(line, "requires", templateClose + 1) + "requires".Length;
+				if (StringUtils.NextNonSpaceChar(line, afterRequires) == '(')
 				{
 					int requiresOpen = line.IndexOf('(', afterRequires);
-					int requiresClose = _g165._g173(line, requiresOpen);
+					int requiresClose = Brackets.FindClosingBracket(line, requiresOpen);
 					if (requiresClose > -1)
 					{
 						splitIndex = requiresClose;
@@ -223,12 +223,12 @@ public static partial class _g389
 				}
 				else
 				{
-					string constraint = StringUtils._g2399(line, afterRequires);
-					int constraintEnd = StringUtils._g2990(line, constraint, afterRequires) + constraint.Length;
-					if (StringUtils._g3070(line, constraintEnd) == '<')
+					string constraint = StringUtils.IdentifierAt(line, afterRequires);
+					int constraintEnd = StringUtils.IndexOfString(line, constraint, afterRequires) + constraint.Length;
+					if (StringUtils.NextNonSpaceChar(line, constraintEnd) == '<')
 					{
 						int argumentsOpen = line.IndexOf('<', constraintEnd);
-						int argumentsClose = _g165._g195(line, argumentsOpen);
+						int argumentsClose = Brackets.FindClosingAngle(line, argumentsOpen);
 						if (argumentsClose > -1)
 						{
 							splitIndex = argumentsClose;
@@ -248,7 +248,7 @@ public static partial class _g389
 				return;
 			}
 		}
-		else if (StringUtils.Copyright_LorriVik_g3031(trimmed, 0, Keywords.Case, false, false, true))
+		else if (StringUtils.RegionMatches(trimmed, 0, Keywords.Case, false, false, true))
 		{
 			int labelColon = -1;
 			// The first search starts at index 1. A "::" pair is stepped over by searching again
@@ -286,11 +286,11 @@ public static partial class _g389
 						// The word "import" before a colon is never taken as a label.
 						if (label != "import")
 						{
-							if (StringUtils._g2394(label))
+							if (StringUtils.IsIdentifier(label))
 							{
 								keywordLength = colon + 1;
 							}
-							else if (StringUtils._g2985(label, Keywords.Public + " ") || StringUtils._g2985(label, Keywords.Private + " ") || StringUtils._g2985(label, Keywords.Protected + " "))
+							else if (StringUtils.StartsWithString(label, Keywords.Public + " ") || StringUtils.StartsWithString(label, Keywords.Private + " ") || StringUtils.StartsWithString(label, Keywords.Protected + " "))
 							{
 								if (StringUtils._g2987(label, " " + Keywords.Public) || StringUtils._g2987(label, " " + Keywords.Private) || StringUtils._g2987(label, " " + Keywords.Protected))
 								{
@@ -308,7 +308,7 @@ public static partial class _g389
 			int conditionOpen = line.IndexOf('(');
 			if (conditionOpen > -1)
 			{
-				int conditionClose = _g165._g173(line, conditionOpen);
+				int conditionClose = Brackets.FindClosingBracket(line, conditionOpen);
 				if (conditionClose > -1 && conditionClose < line.Length)
 				{
 					splitIndex = conditionClose;
@@ -319,7 +319,7 @@ public static partial class _g389
 				return;
 			}
 			// A condition keyword with no '(' and no ending ';' is joined with the next line.
-			if (!StringUtils._g2984(line, ';'))
+			if (!StringUtils.TrimmedEndsWith(line, ';'))
 			{
 				isIncomplete = true;
 				return;
@@ -332,7 +332,7 @@ public static partial class _g389
 				// keywordLength is measured on the trimmed text, so the indent length is added
 				// back. With a 4-character indent and a 4-character keyword, splitIndex is 7, the
 				// keyword's last character.
-				splitIndex = StringUtils._g3023(line).Length + keywordLength - 1;
+				splitIndex = StringUtils.GetIndent(line).Length + keywordLength - 1;
 			}
 			return;
 		}
@@ -340,7 +340,7 @@ public static partial class _g389
 		int pos = -1;
 		// Strings, char literals and bracketed groups are skipped as units, so a ';' or brace
 		// inside them never causes a split.
-		while (pos < line.Length - 1 && (pos = line.IndexOfAny(_g444, pos + 1)) > -1)
+		while (pos < line.Length - 1 && (pos = line.IndexOfAny(LineSplitCharacters, pos + 1)) > -1)
 		{
 			if (App.WantsToStop)
 			{
@@ -349,7 +349,7 @@ public static partial class _g389
 
 			if (line[pos] == '"')
 			{
-				pos = StringUtils.Copyright_LorriVik_g3066(line, pos);
+				pos = StringUtils.FindClosingQuote(line, pos);
 				if (pos == -1)
 				{
 					isIncomplete = true;
@@ -358,7 +358,7 @@ public static partial class _g389
 			}
 			else if (line[pos] == '\'')
 			{
-				int charLiteralEnd = StringUtils._g3065(line, pos);
+				int charLiteralEnd = StringUtils.FindClosingQuote(line, pos);
 				if (charLiteralEnd > -1)
 				{
 					pos = charLiteralEnd;
@@ -376,7 +376,7 @@ public static partial class _g389
 			{
 				// A '}' followed by _g1185 stays together. Otherwise the split goes before the
 				// brace.
-				if (pos < line.Length - 1 && !StringUtils.Copyright_LorriVik_g3031(line, pos + 1, Keywords.While, true, false, true))
+				if (pos < line.Length - 1 && !StringUtils.RegionMatches(line, pos + 1, Keywords.While, true, false, true))
 				{
 					splitIndex = pos - 1;
 					return;
@@ -390,15 +390,15 @@ public static partial class _g389
 					splitIndex = pos - 1;
 					return;
 				}
-				if (needsMarker && !StringUtils._g3032(line, pos - 1, _g395, true, true, true))
+				if (needsMarker && !StringUtils.MatchesEndingAt(line, pos - 1, InitializerMarker, true, true, true))
 				{
-					line = line.Insert(pos, _g395);
+					line = line.Insert(pos, InitializerMarker);
 					// Advances past the inserted marker so pos points at the '{' again before
 					// matching it.
-					pos += _g395.Length;
+					pos += InitializerMarker.Length;
 				}
 				int braceOpen = pos;
-				pos = _g165._g173(line, pos);
+				pos = Brackets.FindClosingBracket(line, pos);
 				if (pos == -1)
 				{
 					// The unmatched brace's position is kept for the caller, and the line is left
@@ -413,7 +413,7 @@ public static partial class _g389
 				// A doubled "[[" is treated as an attribute. If it closes at the end of the line,
 				// the line is left as is.
 				bool isAttribute = pos + 1 < line.Length && line[pos + 1] == '[';
-				pos = _g165._g193(line, pos);
+				pos = Brackets.FindClosing(line, pos);
 				if (pos == -1)
 				{
 					isIncomplete = true;
@@ -427,7 +427,7 @@ public static partial class _g389
 			else if (line[pos] == '(')
 			{
 				int parenOpen = pos;
-				int parenClose = _g165._g173(line, pos);
+				int parenClose = Brackets.FindClosingBracket(line, pos);
 				pos = parenClose;
 				if (pos == -1)
 				{
@@ -439,19 +439,19 @@ public static partial class _g389
 				bool lambdaFlag;
 				// Looks for lambdas that start inside this parenthesis group only. A `continue`
 				// searches again from the next character.
-				while ((lambdaStart = Copyright_LorriVik_g706._g707(line, lambdaStart + 1, lines, lineIndex, out lambdaFlag)) > -1 && lambdaStart < parenClose)
+				while ((lambdaStart = LambdaFinder.FindLambdaStart(line, lambdaStart + 1, lines, lineIndex, out lambdaFlag)) > -1 && lambdaStart < parenClose)
 				{
 					if (App.WantsToStop)
 					{
 						return;
 					}
 
-					int captureClose = _g165._g173(line, lambdaStart);
+					int captureClose = Brackets.FindClosingBracket(line, lambdaStart);
 					int bodyStart;
-					if (StringUtils.Copyright_LorriVik_g3031(line, captureClose + 1, '(', true))
+					if (StringUtils.RegionMatches(line, captureClose + 1, '(', true))
 					{
 						int parametersOpen = line.IndexOf('(', captureClose + 1);
-						int parametersClose = _g165._g173(line, parametersOpen);
+						int parametersClose = Brackets.FindClosingBracket(line, parametersOpen);
 						if (parametersClose <= -1)
 						{
 							break;
@@ -463,13 +463,13 @@ public static partial class _g389
 						bodyStart = captureClose + 1;
 					}
 
-					char nextChar = StringUtils._g3070(line, bodyStart);
+					char nextChar = StringUtils.NextNonSpaceChar(line, bodyStart);
 					if (nextChar == '{')
 					{
 						int callOpen;
-						if (_g165._g184(line, pos - 1, BracketType.Round, out callOpen))
+						if (Brackets.IsInsideBrackets(line, pos - 1, BracketType.Round, out callOpen))
 						{
-							int calleeEnd = _g165._g178(line, callOpen);
+							int calleeEnd = Brackets.FindOpeningBracket(line, callOpen);
 							if (calleeEnd > -1)
 							{
 								// When only an identifier lies between a single ':' and the
@@ -477,7 +477,7 @@ public static partial class _g389
 								int labelColon = line.LastIndexOf(':', calleeEnd - 1);
 								if (labelColon > 0 && line[labelColon - 1] != ':')
 								{
-									if (StringUtils._g2394(line.Substring(labelColon + 1, calleeEnd - labelColon - 1).Trim()))
+									if (StringUtils.IsIdentifier(line.Substring(labelColon + 1, calleeEnd - labelColon - 1).Trim()))
 									{
 										continue;
 									}
@@ -487,7 +487,7 @@ public static partial class _g389
 						splitIndex = line.IndexOf('{', bodyStart) - 1;
 						return;
 					}
-					if (nextChar == '-' && StringUtils.Copyright_LorriVik_g3031(line, bodyStart, "->", true, false, true))
+					if (nextChar == '-' && StringUtils.RegionMatches(line, bodyStart, "->", true, false, true))
 					{
 						splitIndex = line.IndexOf('{', bodyStart) - 1;
 						return;
@@ -499,20 +499,20 @@ public static partial class _g389
 		// No ';' was found. The line is complete only when the next line opens a brace that
 		// IsInitializer accepts, or closes a brace while this line has no '{'. In every other case
 		// the line is joined with the next one.
-		if (StringUtils._g2983(nextLine, '{'))
+		if (StringUtils.TrimmedStartsWith(nextLine, '{'))
 		{
 			bool markerNeeded;
 			if (!IsInitializer(line, trimmed, lines, lineIndex, out markerNeeded))
 			{
-				if (markerNeeded && !StringUtils._g2987(line, _g395))
+				if (markerNeeded && !StringUtils._g2987(line, InitializerMarker))
 				{
-					line = line + _g395;
+					line = line + InitializerMarker;
 				}
 				isIncomplete = true;
 				return;
 			}
 		}
-		else if (StringUtils._g2983(nextLine, '}'))
+		else if (StringUtils.TrimmedStartsWith(nextLine, '}'))
 		{
 			if (line.IndexOf('{') > -1)
 			{
@@ -529,7 +529,7 @@ public static partial class _g389
 	/// <summary>
 	/// Despite the name, true means the line should be split before the '{', and false keeps the
 	/// brace with the text before it. The caller joins the line with the next one when this returns
-	/// false. needsMarker asks the caller to put _g395 before the brace. textBeforeBrace must not
+	/// false. needsMarker asks the caller to put InitializerMarker before the brace. textBeforeBrace must not
 	/// be empty, or the next line throws.
 	/// </summary>
 	private static bool IsInitializer(string line, string textBeforeBrace, System.Collections.Generic.List<string> lines, int lineIndex, out bool needsMarker)
@@ -545,10 +545,10 @@ public static partial class _g389
 		{
 			return false;
 		}
-		if (StringUtils.Copyright_LorriVik_g3031(textBeforeBrace, 0, Keywords.Return, true, true, true))
+		if (StringUtils.RegionMatches(textBeforeBrace, 0, Keywords.Return, true, true, true))
 		{
-			int keywordPos = StringUtils._g2990(textBeforeBrace, Keywords.Return);
-			if (StringUtils._g3070(textBeforeBrace, keywordPos + Keywords.Return.Length) != '[')
+			int keywordPos = StringUtils.IndexOfString(textBeforeBrace, Keywords.Return);
+			if (StringUtils.NextNonSpaceChar(textBeforeBrace, keywordPos + Keywords.Return.Length) != '[')
 			{
 				return false;
 			}
@@ -563,17 +563,17 @@ public static partial class _g389
 			// A ']' preceded by ')' or starting a lambda opens a block. Any other bracket does
 			// not. If no opening bracket is found at index 1 or later, control falls through to
 			// true.
-			int bracketOpen = _g165._g183(textBeforeBrace, textBeforeBrace.Length - 1);
+			int bracketOpen = Brackets.FindOpening(textBeforeBrace, textBeforeBrace.Length - 1);
 			if (bracketOpen > 0)
 			{
-				if (StringUtils._g3072(textBeforeBrace, bracketOpen - 1) == ')')
+				if (StringUtils.SafeCharAt(textBeforeBrace, bracketOpen - 1) == ')')
 				{
 					return true;
 				}
 				else
 				{
 					bool lambdaFlag;
-					if (Copyright_LorriVik_g706._g707(line, bracketOpen, lines, lineIndex, out lambdaFlag) == bracketOpen)
+					if (LambdaFinder.FindLambdaStart(line, bracketOpen, lines, lineIndex, out lambdaFlag) == bracketOpen)
 					{
 						return true;
 					}
@@ -581,17 +581,17 @@ public static partial class _g389
 				}
 			}
 		}
-		else if (StringUtils._g2392(lastChar) || char.IsDigit(lastChar) || lastChar == '_')
+		else if (StringUtils.IsIdentifierStart(lastChar) || char.IsDigit(lastChar) || lastChar == '_')
 		{
 			int parenOpen = textBeforeBrace.IndexOf('(', 0);
 			if (parenOpen > -1)
 			{
-				int parenClose = _g165._g173(textBeforeBrace, parenOpen);
+				int parenClose = Brackets.FindClosingBracket(textBeforeBrace, parenOpen);
 				if (parenClose > -1)
 				{
 					// A parenthesis group followed by ':', as in "A(int a) : b", keeps the brace
 					// and asks for the marker.
-					if (StringUtils._g3070(textBeforeBrace, parenClose + 1) == ':')
+					if (StringUtils.NextNonSpaceChar(textBeforeBrace, parenClose + 1) == ':')
 					{
 						needsMarker = true;
 						return false;
@@ -601,7 +601,7 @@ public static partial class _g389
 			}
 			if (parenOpen == -1)
 			{
-				string lastWord = StringUtils._g2395(textBeforeBrace, -1);
+				string lastWord = StringUtils.IdentifierEndingAt(textBeforeBrace, -1);
 				if (lastWord.Length > 0)
 				{
 					// A lone word before the brace, a trailing qualifier, or any class, struct,
@@ -614,11 +614,11 @@ public static partial class _g389
 					{
 						return true;
 					}
-					else if (lastWord == Copyright_LorriVik_g2461._g2497)
+					else if (lastWord == TargetKeywords.NewKeyword)
 					{
 						return true;
 					}
-					else if (StringUtils._g3055(textBeforeBrace, "class", 0, true) > -1 || StringUtils._g3055(textBeforeBrace, "struct", 0, true) > -1 || StringUtils._g3055(textBeforeBrace, "enum", 0, true) > -1 || StringUtils._g3055(textBeforeBrace, "union", 0, true) > -1 || StringUtils._g3055(textBeforeBrace, "namespace", 0, true) > -1) //unrecognized object before '{'
+					else if (StringUtils.IndexOfWholeWord(textBeforeBrace, "class", 0, true) > -1 || StringUtils.IndexOfWholeWord(textBeforeBrace, "struct", 0, true) > -1 || StringUtils.IndexOfWholeWord(textBeforeBrace, "enum", 0, true) > -1 || StringUtils.IndexOfWholeWord(textBeforeBrace, "union", 0, true) > -1 || StringUtils.IndexOfWholeWord(textBeforeBrace, "namespace", 0, true) > -1) //unrecognized object before '{'
 					{
 						return true;
 					}
@@ -634,17 +634,17 @@ public static partial class _g389
 	}
 	internal static void ApplyPendingChanges(System.Collections.Generic.List<string> lines)
 	{
-		// Applies every pending change in _g422 in list order. The list itself is not cleared
+		// Applies every pending change in PendingProperties in list order. The list itself is not cleared
 		// here.
-		foreach (_g389._g417 change in _g422)
+		foreach (Macros.PropertyAccessors change in PendingProperties)
 		{
-			change.Copyright_LorriVik_g421(lines);
+			change.Apply(lines);
 		}
 	}
 
 	/// <summary>
 	/// Scans from startIndex and skips lines shorter than 2 characters or starting with
-	/// _g127._g130. isVariableDeclaration is set only for a match that ends in ';'. On failure
+	/// LineComments.CommentPrefix. isVariableDeclaration is set only for a match that ends in ';'. On failure
 	/// foundIndex is -1.
 	/// </summary>
 	private static bool FindStructDeclarationLine(System.Collections.Generic.List<string> lines, string structName, int startIndex, out int foundIndex, out bool isVariableDeclaration)
@@ -653,13 +653,13 @@ public static partial class _g389
 		for (int index = startIndex; index < lines.Count; index++)
 		{
 			string trimmedLine = lines[index].Trim();
-			if (trimmedLine.Length >= 2 && !StringUtils._g2985(trimmedLine, _g127._g130))
+			if (trimmedLine.Length >= 2 && !StringUtils.StartsWithString(trimmedLine, LineComments.CommentPrefix))
 			{
-				if (StringUtils._g3055(trimmedLine, structName, 0, true) > -1)
+				if (StringUtils.IndexOfWholeWord(trimmedLine, structName, 0, true) > -1)
 				{
-					if (Copyright_LorriVik_g1076.Copyright_LorriVik_g1081(trimmedLine, lines, index))
+					if (BlockSearch.IsMethodDefinition(trimmedLine, lines, index))
 					{
-						if (_g607._g648(trimmedLine, "", true))
+						if (CodeAnalysis._g648(trimmedLine, "", true))
 						{
 							foundIndex = index;
 							return true;
@@ -668,8 +668,8 @@ public static partial class _g389
 					else
 					{
 						string comment;
-						_g127.Copyright_LorriVik_g136(ref trimmedLine, out comment);
-						if (StringUtils._g2984(trimmedLine, ';') && _g607._g648(trimmedLine, "", false))
+						LineComments.SplitOffComment(ref trimmedLine, out comment);
+						if (StringUtils.TrimmedEndsWith(trimmedLine, ';') && CodeAnalysis._g648(trimmedLine, "", false))
 						{
 							foundIndex = index;
 							isVariableDeclaration = true;
@@ -691,14 +691,14 @@ public static partial class _g389
 		for (int index = startIndex; index < lines.Count; index++)
 		{
 			string trimmedLine = lines[index].Trim();
-			if (trimmedLine.Length >= 2 && !StringUtils._g2985(trimmedLine, _g127._g130))
+			if (trimmedLine.Length >= 2 && !StringUtils.StartsWithString(trimmedLine, LineComments.CommentPrefix))
 			{
 				int namePos = StringUtils._g3054(trimmedLine, structName, 0, false, true);
 				if (namePos > -1 && StringUtils._g2397(trimmedLine, namePos))
 				{
-					if (Copyright_LorriVik_g1076.Copyright_LorriVik_g1081(trimmedLine, lines, index))
+					if (BlockSearch.IsMethodDefinition(trimmedLine, lines, index))
 					{
-						if (_g607._g648(trimmedLine, "", true))
+						if (CodeAnalysis._g648(trimmedLine, "", true))
 						{
 							foundIndex = index;
 							return true;
@@ -725,9 +725,9 @@ public static partial class _g389
 			// loop ends.
 			if (pos - 1 > 0 && pos + 1 < line.Length)
 			{
-				if (StringUtils._g2392(line[pos - 1]) || char.IsDigit(line[pos - 1]) || line[pos - 1] == '_')
+				if (StringUtils.IsIdentifierStart(line[pos - 1]) || char.IsDigit(line[pos - 1]) || line[pos - 1] == '_')
 				{
-					if (StringUtils._g2390(line[pos + 1]) || char.IsDigit(line[pos + 1]))
+					if (StringUtils.IsIdentifierChar(line[pos + 1]) || char.IsDigit(line[pos + 1]))
 					{
 						line = line.Insert(pos, " ");
 					}
@@ -741,21 +741,21 @@ public static partial class _g389
 		// Each entry is rewritten as its pointer form: "PDWORD p" becomes "DWORD * p".
 		for (int index = 0; index < PointerTypedefs.GetLength(0); index++)
 		{
-			line = StringUtils._g3049(line, PointerTypedefs[index, 0], PointerTypedefs[index, 1], true, true);
+			line = StringUtils.ReplaceWholeWords(line, PointerTypedefs[index, 0], PointerTypedefs[index, 1], true, true);
 		}
 	}
 
 	/// <summary>
-	/// Replaces keyword operators with their _g452 values only when they stand between operands.
+	/// Replaces keyword operators with their KeywordOperators values only when they stand between operands.
 	/// Use as a call, or next to punctuation or another operator, leaves them alone. "not" and
 	/// "compl" may still follow '?', ':', '=', '|', '&amp;' or '^'.
 	/// </summary>
 	private static void ConvertKeywordOperators(ref string line)
 	{
-		foreach (string keyword in _g452.Keys)
+		foreach (string keyword in KeywordOperators.Keys)
 		{
 			int pos = -1;
-			while ((pos = StringUtils._g3055(line, keyword, pos + 1, true)) > -1)
+			while ((pos = StringUtils.IndexOfWholeWord(line, keyword, pos + 1, true)) > -1)
 			{
 				if (App.WantsToStop)
 				{
@@ -765,7 +765,7 @@ public static partial class _g389
 				int afterKeyword = pos + keyword.Length;
 				if (afterKeyword < line.Length)
 				{
-					char nextChar = StringUtils._g3070(line, afterKeyword);
+					char nextChar = StringUtils.NextNonSpaceChar(line, afterKeyword);
 					switch (nextChar)
 					{
 						case '(':
@@ -779,7 +779,7 @@ public static partial class _g389
 				}
 				if (pos > 0)
 				{
-					char previousChar = StringUtils._g3072(line, pos - 1);
+					char previousChar = StringUtils.SafeCharAt(line, pos - 1);
 					switch (previousChar)
 					{
 						case '(':
@@ -815,7 +815,7 @@ public static partial class _g389
 				// A keyword at the start of the line, or after whitespace only, is never replaced.
 				if (pos != 0 && line.Substring(0, pos).Trim().Length != 0)
 				{
-					line = StringUtils.Copyright_LorriVik_g2981(line, pos, keyword.Length, _g452[keyword]);
+					line = StringUtils.ReplaceAt(line, pos, keyword.Length, KeywordOperators[keyword]);
 				}
 			}
 		}
@@ -832,57 +832,57 @@ public static partial class _g389
 			return;
 		}
 
-		if (StringUtils.Copyright_LorriVik_g3031(line, 0, "STDMETHOD(", true, true, true))
+		if (StringUtils.RegionMatches(line, 0, "STDMETHOD(", true, true, true))
 		{
-			int macroStart = StringUtils._g2990(line, "STDMETHOD(");
+			int macroStart = StringUtils.IndexOfString(line, "STDMETHOD(");
 			int argumentsOpen = line.IndexOf('(');
-			int argumentsClose = _g165._g173(line, argumentsOpen);
+			int argumentsClose = Brackets.FindClosingBracket(line, argumentsOpen);
 			if (argumentsClose > -1)
 			{
-				string methodName = _g165._g170(line, argumentsOpen, argumentsClose);
+				string methodName = Brackets.GetBracketContents(line, argumentsOpen, argumentsClose);
 				if (methodName.Length > 0)
 				{
-					line = StringUtils.Copyright_LorriVik_g2981(line, macroStart, 1 + argumentsClose - macroStart, "virtual HRESULT STDMETHODCALLTYPE " + methodName);
+					line = StringUtils.ReplaceAt(line, macroStart, 1 + argumentsClose - macroStart, "virtual HRESULT STDMETHODCALLTYPE " + methodName);
 					return;
 				}
 			}
 		}
-		else if (line.IndexOf('_') > -1 && StringUtils.Copyright_LorriVik_g3031(line, 0, "STDMETHOD_(", true, true, true))
+		else if (line.IndexOf('_') > -1 && StringUtils.RegionMatches(line, 0, "STDMETHOD_(", true, true, true))
 		{
-			int macroStart = StringUtils._g2990(line, "STDMETHOD_(");
+			int macroStart = StringUtils.IndexOfString(line, "STDMETHOD_(");
 			int argumentsOpen = line.IndexOf('(');
-			int argumentsClose = _g165._g173(line, argumentsOpen);
+			int argumentsClose = Brackets.FindClosingBracket(line, argumentsOpen);
 			if (argumentsClose > -1)
 			{
-				string arguments = _g165._g170(line, argumentsOpen, argumentsClose);
+				string arguments = Brackets.GetBracketContents(line, argumentsOpen, argumentsClose);
 				if (arguments.Length > 0)
 				{
-					string[] parts = StringUtils.Copyright_LorriVik_g3051(arguments, ',', false);
+					string[] parts = StringUtils.SplitAtTopLevel(arguments, ',', false);
 					if (parts.Length == 2)
 					{
 						string returnType = parts[0].Trim();
 						string methodName = parts[1].Trim();
-						line = StringUtils.Copyright_LorriVik_g2981(line, macroStart, 1 + argumentsClose - macroStart, "virtual " + returnType + " STDMETHODCALLTYPE " + methodName);
+						line = StringUtils.ReplaceAt(line, macroStart, 1 + argumentsClose - macroStart, "virtual " + returnType + " STDMETHODCALLTYPE " + methodName);
 						return;
 					}
 				}
 			}
 		}
-		else if (line.IndexOf('_') > -1 && StringUtils.Copyright_LorriVik_g3031(line, 0, "STDMETHODIMP_(", true, true, true))
+		else if (line.IndexOf('_') > -1 && StringUtils.RegionMatches(line, 0, "STDMETHODIMP_(", true, true, true))
 		{
-			int macroStart = StringUtils._g2990(line, "STDMETHODIMP_(");
+			int macroStart = StringUtils.IndexOfString(line, "STDMETHODIMP_(");
 			int argumentsOpen = line.IndexOf('(');
-			int argumentsClose = _g165._g173(line, argumentsOpen);
+			int argumentsClose = Brackets.FindClosingBracket(line, argumentsOpen);
 			if (argumentsClose > -1)
 			{
-				string arguments = _g165._g170(line, argumentsOpen, argumentsClose);
+				string arguments = Brackets.GetBracketContents(line, argumentsOpen, argumentsClose);
 				if (arguments.Length > 0)
 				{
-					string[] parts = StringUtils.Copyright_LorriVik_g3051(arguments, ',', false);
+					string[] parts = StringUtils.SplitAtTopLevel(arguments, ',', false);
 					if (parts.Length == 1)
 					{
 						string returnType = parts[0].Trim();
-						line = StringUtils.Copyright_LorriVik_g2981(line, macroStart, 1 + argumentsClose - macroStart, returnType + " STDMETHODCALLTYPE");
+						line = StringUtils.ReplaceAt(line, macroStart, 1 + argumentsClose - macroStart, returnType + " STDMETHODCALLTYPE");
 					}
 				}
 			}

@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
 
-public static partial class _g389
+public static partial class Macros
 {
 	private static void ConvertExceptionMacro(ref string line)
 	{
 		string trimmed = line.Trim();
 		if (trimmed == "TRY")
 		{
-			line = StringUtils._g3023(line) + Keywords.Try;
+			line = StringUtils.GetIndent(line) + Keywords.Try;
 			return;
 		}
 		if (trimmed == "END_CATCH" || trimmed == "END_CATCH_ALL")
@@ -19,44 +19,44 @@ public static partial class _g389
 		}
 		// CATCH(Type, name) must hold exactly two comma-separated parts. Anything else leaves the
 		// line unchanged.
-		if (StringUtils._g2985(trimmed, "CATCH(") || StringUtils._g2985(trimmed, "AND_CATCH("))
+		if (StringUtils.StartsWithString(trimmed, "CATCH(") || StringUtils.StartsWithString(trimmed, "AND_CATCH("))
 		{
 			int openParen = line.IndexOf('(');
-			int closeParen = _g165._g173(line, openParen);
+			int closeParen = Brackets.FindClosingBracket(line, openParen);
 			if (closeParen > -1)
 			{
-				string arguments = _g165._g170(line, openParen, closeParen);
+				string arguments = Brackets.GetBracketContents(line, openParen, closeParen);
 				if (arguments.Length > 0)
 				{
-					string[] parts = StringUtils.Copyright_LorriVik_g3051(arguments, ',', false);
+					string[] parts = StringUtils.SplitAtTopLevel(arguments, ',', false);
 					if (parts.Length == 2)
 					{
 						string exceptionType = parts[0].Trim();
 						string exceptionName = parts[1].Trim();
-						line = StringUtils._g3023(line) + Keywords.Catch + " (" + exceptionType + " " + exceptionName + ")";
+						line = StringUtils.GetIndent(line) + Keywords.Catch + " (" + exceptionType + " " + exceptionName + ")";
 						return;
 					}
 				}
 			}
 		}
-		else if (StringUtils._g2985(trimmed, "CATCH_ALL(") || StringUtils._g2985(trimmed, "AND_CATCH_ALL("))
+		else if (StringUtils.StartsWithString(trimmed, "CATCH_ALL(") || StringUtils.StartsWithString(trimmed, "AND_CATCH_ALL("))
 		{
 			int openParen = line.IndexOf('(');
-			string exceptionName = _g165._g170(line, openParen);
+			string exceptionName = Brackets.GetBracketContents(line, openParen);
 			// CATCH_ALL and THROW are rewritten only when the parentheses hold one non-empty
 			// argument with no top-level comma.
-			if (exceptionName.Length > 0 && StringUtils.Copyright_LorriVik_g3051(exceptionName, ',', false).Length == 1)
+			if (exceptionName.Length > 0 && StringUtils.SplitAtTopLevel(exceptionName, ',', false).Length == 1)
 			{
 				// If neither the _g35/_g36 setting nor _g34 is set, the CATCH_ALL line is left
 				// unchanged.
 				if (App.ConvertToJava || App.ConvertToPython)
 				{
-					line = StringUtils._g3023(line) + Keywords.Catch + " (Exception " + exceptionName + ")";
+					line = StringUtils.GetIndent(line) + Keywords.Catch + " (Exception " + exceptionName + ")";
 					return;
 				}
 				if (App.ConvertToCSharp)
 				{
-					line = StringUtils._g3023(line) + Keywords.Catch + " (System.Exception " + exceptionName + ")";
+					line = StringUtils.GetIndent(line) + Keywords.Catch + " (System.Exception " + exceptionName + ")";
 					return;
 				}
 			}
@@ -67,23 +67,23 @@ public static partial class _g389
 			// prefix.
 			if (StringUtils.Clean(trimmed) == "THROW_LAST();")
 			{
-				line = StringUtils._g3023(line) + Keywords.Throw + ";";
+				line = StringUtils.GetIndent(line) + Keywords.Throw + ";";
 				return;
 			}
-			if (StringUtils._g2985(trimmed, "THROW("))
+			if (StringUtils.StartsWithString(trimmed, "THROW("))
 			{
 				int openParen = line.IndexOf('(');
-				string thrown = _g165._g170(line, openParen);
-				if (thrown.Length > 0 && StringUtils.Copyright_LorriVik_g3051(thrown, ',', false).Length == 1)
+				string thrown = Brackets.GetBracketContents(line, openParen);
+				if (thrown.Length > 0 && StringUtils.SplitAtTopLevel(thrown, ',', false).Length == 1)
 				{
-					line = StringUtils._g3023(line) + Keywords.Throw + " " + thrown + ";";
+					line = StringUtils.GetIndent(line) + Keywords.Throw + " " + thrown + ";";
 				}
 			}
 		}
 	}
 	private static void ConvertStringLiteralPrefixes(ref string text)
 	{
-		_g3179._g3199(ref text);
+		LineHelper.JoinAdjacentStringLiterals(ref text);
 		int quote = -1;
 		int closingQuote;
 		for (; (quote = StringUtils._g3054(text, "\"", quote + 1, false, true)) > -1; quote = closingQuote)
@@ -107,13 +107,13 @@ public static partial class _g389
 					text = text.Remove(quote - 1, 1);
 					quote--;
 				}
-				else if (StringUtils._g3032(text, quote - 1, "u8", false, false, true))
+				else if (StringUtils.MatchesEndingAt(text, quote - 1, "u8", false, false, true))
 				{
 					text = text.Remove(quote - 2, 2);
 					quote -= 2;
 				}
 			}
-			closingQuote = StringUtils._g3065(text, quote);
+			closingQuote = StringUtils.FindClosingQuote(text, quote);
 			// With an unterminated literal, the method returns before the _T, TEXT and _TEXT
 			// macros are unwrapped.
 			if (closingQuote == -1)
@@ -133,23 +133,23 @@ public static partial class _g389
 		foreach (string macro in macros)
 		{
 			int index = -1;
-			while ((index = StringUtils._g3055(text, macro + "(", index + 1, true)) > -1)
+			while ((index = StringUtils.IndexOfWholeWord(text, macro + "(", index + 1, true)) > -1)
 			{
 				if (App.WantsToStop)
 				{
 					return;
 				}
 				int openParen = text.IndexOf('(', index);
-				int closeParen = _g165._g173(text, openParen);
+				int closeParen = Brackets.FindClosingBracket(text, openParen);
 				if (closeParen > -1)
 				{
-					string argument = _g165._g170(text, openParen, closeParen);
+					string argument = Brackets.GetBracketContents(text, openParen, closeParen);
 					// The macro call is replaced by its argument only when that argument is a
 					// quoted string. For example, _T("abc") becomes "abc", while _T(x) is left as
 					// it is.
-					if (StringUtils._g2985(argument, "\"") && StringUtils._g2987(argument, "\""))
+					if (StringUtils.StartsWithString(argument, "\"") && StringUtils._g2987(argument, "\""))
 					{
-						text = StringUtils.Copyright_LorriVik_g2981(text, index, 1 + closeParen - index, argument);
+						text = StringUtils.ReplaceAt(text, index, 1 + closeParen - index, argument);
 					}
 				}
 			}
@@ -164,9 +164,9 @@ public static partial class _g389
 			{
 				return;
 			}
-			// A prefix is removed only when _g3065 finds a result past the quote. "u8" is two
+			// A prefix is removed only when FindClosingQuote finds a result past the quote. "u8" is two
 			// characters long, so the u8 loop offsets and removes by its length.
-			if (StringUtils._g3065(text, wideIndex + 1) > -1)
+			if (StringUtils.FindClosingQuote(text, wideIndex + 1) > -1)
 			{
 				text = text.Remove(wideIndex, 1);
 			}
@@ -178,7 +178,7 @@ public static partial class _g389
 			{
 				return;
 			}
-			if (StringUtils._g3065(text, utf16Index + 1) > -1)
+			if (StringUtils.FindClosingQuote(text, utf16Index + 1) > -1)
 			{
 				text = text.Remove(utf16Index, 1);
 			}
@@ -190,7 +190,7 @@ public static partial class _g389
 			{
 				return;
 			}
-			if (StringUtils._g3065(text, utf8Index + "u8".Length) > -1)
+			if (StringUtils.FindClosingQuote(text, utf8Index + "u8".Length) > -1)
 			{
 				text = text.Remove(utf8Index, "u8".Length);
 			}
@@ -246,7 +246,7 @@ public static partial class _g389
 						inBlock = false;
 						suspended = true;
 					}
-					else if (App.ConvertToCSharp && StringUtils.Copyright_LorriVik_g3031(line, 0, "#define", true, true, true))
+					else if (App.ConvertToCSharp && StringUtils.RegionMatches(line, 0, "#define", true, true, true))
 					{
 						remove = false;
 					}
@@ -264,33 +264,33 @@ public static partial class _g389
 	private static void AddMissingConstructorParentheses(ref string text)
 	{
 		int index = -1;
-		while ((index = StringUtils._g3055(text, Copyright_LorriVik_g2461._g2497 + " ", index + 1, true)) > -1)
+		while ((index = StringUtils.IndexOfWholeWord(text, TargetKeywords.NewKeyword + " ", index + 1, true)) > -1)
 		{
 			if (App.WantsToStop)
 			{
 				return;
 			}
-			int afterKeyword = index + Copyright_LorriVik_g2461._g2497.Length;
-			string typeName = StringUtils._g2399(text, afterKeyword);
-			int typeEnd = StringUtils._g2990(text, typeName, afterKeyword) + typeName.Length;
+			int afterKeyword = index + TargetKeywords.NewKeyword.Length;
+			string typeName = StringUtils.IdentifierAt(text, afterKeyword);
+			int typeEnd = StringUtils.IndexOfString(text, typeName, afterKeyword) + typeName.Length;
 			int insertPosition;
 			// For a generic type, the insert point is just after the closing '>'. If the type is
 			// followed by "::member", the point moves past that member instead. For "A<int>::B",
 			// the "()" goes after B, and an existing "()" on the member is not counted twice.
-			if (StringUtils._g3070(text, typeEnd) == '<')
+			if (StringUtils.NextNonSpaceChar(text, typeEnd) == '<')
 			{
 				int openAngle = text.IndexOf('<', typeEnd);
-				int closeAngle = _g165._g195(text, openAngle);
+				int closeAngle = Brackets.FindClosingAngle(text, openAngle);
 				// An unmatched '<' or an empty member name ends the whole scan, not just the
 				// current match.
 				if (closeAngle == -1)
 				{
 					return;
 				}
-				if (closeAngle + 1 < text.Length && StringUtils.Copyright_LorriVik_g3031(text, closeAngle + 1, "::", false, true, true))
+				if (closeAngle + 1 < text.Length && StringUtils.RegionMatches(text, closeAngle + 1, "::", false, true, true))
 				{
 					int memberStart = closeAngle + 1 + "::".Length;
-					string member = _g3179._g3243(text, memberStart - 1, OperatorPrecedence.UnaryOps);
+					string member = LineHelper.GetExpressionAt(text, memberStart - 1, OperatorPrecedence.UnaryOps);
 					if (member.Length == 0)
 					{
 						return;
@@ -313,7 +313,7 @@ public static partial class _g389
 			bool addParentheses = false;
 			if (index > 0)
 			{
-				char previous = StringUtils._g3072(text, index - 1);
+				char previous = StringUtils.SafeCharAt(text, index - 1);
 				// A ')' or ']' directly before the keyword also stops the whole scan, so later
 				// occurrences in the same text get no parentheses.
 				if (previous == ')' || previous == ']')
@@ -327,11 +327,11 @@ public static partial class _g389
 			}
 			else
 			{
-				char next = StringUtils._g3070(text, insertPosition);
+				char next = StringUtils.NextNonSpaceChar(text, insertPosition);
 				// Parentheses are added only when the type is not already followed by '(', '&',
-				// '*', '[', a digit or a character accepted by StringUtils._g2392, or when the type
+				// '*', '[', a digit or a character accepted by StringUtils.IsIdentifierStart, or when the type
 				// ends the text.
-				if (next != '&' && next != '(' && next != '*' && next != '[' && !StringUtils._g2392(next) && !char.IsDigit(next))
+				if (next != '&' && next != '(' && next != '*' && next != '[' && !StringUtils.IsIdentifierStart(next) && !char.IsDigit(next))
 				{
 					addParentheses = true;
 				}
@@ -344,18 +344,18 @@ public static partial class _g389
 	}
 	/// <summary>
 	/// Returns true, with text replaced by the contents of the final parentheses, only when that
-	/// content passes _g3037 and the text before the '(' passes _g465. Otherwise text is not
+	/// content passes IsStringLiteral and the text before the '(' passes IsTextMacro. Otherwise text is not
 	/// changed.
 	/// </summary>
 	private static bool TryUnwrapTrailingParentheses(ref string text)
 	{
-		if (StringUtils._g2984(text, ')'))
+		if (StringUtils.TrimmedEndsWith(text, ')'))
 		{
-			int openParen = _g165._g178(text, text.Length - 1);
+			int openParen = Brackets.FindOpeningBracket(text, text.Length - 1);
 			if (openParen > -1)
 			{
-				string inner = _g165._g170(text, openParen);
-				if (StringUtils._g3037(inner) && _g465(text.Substring(0, openParen).TrimEnd()))
+				string inner = Brackets.GetBracketContents(text, openParen);
+				if (StringUtils.IsStringLiteral(inner) && IsTextMacro(text.Substring(0, openParen).TrimEnd()))
 				{
 					text = inner;
 					return true;
@@ -368,7 +368,7 @@ public static partial class _g389
 	{
 		// The guards on '*', '_' and ':' only skip replacements that could not match, because
 		// every pattern in those groups contains that character.
-		bool replaceUnqualified = _g607._g695("");
+		bool replaceUnqualified = CodeAnalysis.CanUseUnqualified("");
 		if (text.IndexOf('*') > -1)
 		{
 			string objectTypeName;
@@ -384,115 +384,115 @@ public static partial class _g389
 			{
 				objectTypeName = "object";
 			}
-			text = StringUtils._g3049(text, Keywords.Void + "* ", objectTypeName + "* ", true, true);
-			text = StringUtils._g3049(text, Keywords.Void + " * ", objectTypeName + "* ", true, true);
-			text = StringUtils._g3049(text, Keywords.Void + " *", objectTypeName + "* ", true, true);
-			text = StringUtils._g3049(text, Keywords.Void + "*", objectTypeName + "* ", true, true);
+			text = StringUtils.ReplaceWholeWords(text, Keywords.Void + "* ", objectTypeName + "* ", true, true);
+			text = StringUtils.ReplaceWholeWords(text, Keywords.Void + " * ", objectTypeName + "* ", true, true);
+			text = StringUtils.ReplaceWholeWords(text, Keywords.Void + " *", objectTypeName + "* ", true, true);
+			text = StringUtils.ReplaceWholeWords(text, Keywords.Void + "*", objectTypeName + "* ", true, true);
 		}
 		// "long double" has to be replaced before bare "long" at line 547, or it would come out as
 		// the Int name followed by "double".
-		text = StringUtils._g3049(text, "long double", _g3489._g3569(PrimitiveType.Double), true, true);
-		text = StringUtils._g3049(text, "double long", _g3489._g3569(PrimitiveType.Double), true, true);
-		text = StringUtils._g3049(text, "_Bool", "bool", true, true);
-		text = StringUtils._g3049(text, "std::@byte", "unsigned char", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "long double", ExpressionLibrary.GetTypeName(PrimitiveType.Double), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "double long", ExpressionLibrary.GetTypeName(PrimitiveType.Double), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "_Bool", "bool", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "std::@byte", "unsigned char", true, true);
 		if (replaceUnqualified)
 		{
 			int index = -1;
-			while ((index = StringUtils._g3055(text, "@byte", index + 1, true)) > -1)
+			while ((index = StringUtils.IndexOfWholeWord(text, "@byte", index + 1, true)) > -1)
 			{
-				// An unqualified "@byte" or "size_t" is replaced only where both _g607._g698 and
-				// _g3489._g3619 return false at that position. Other occurrences are kept.
-				if (!_g607._g698(text, index) && !_g3489._g3619(text, index, "@byte", false))
+				// An unqualified "@byte" or "size_t" is replaced only where both CodeAnalysis.IsMemberOrQualified and
+				// ExpressionLibrary.IsInsideWordOrLiteral return false at that position. Other occurrences are kept.
+				if (!CodeAnalysis.IsMemberOrQualified(text, index) && !ExpressionLibrary.IsInsideWordOrLiteral(text, index, "@byte", false))
 				{
-					text = StringUtils.Copyright_LorriVik_g2981(text, index, "@byte".Length, "unsigned char");
+					text = StringUtils.ReplaceAt(text, index, "@byte".Length, "unsigned char");
 				}
 			}
 		}
 		if (text.IndexOf('_') > -1)
 		{
-			text = StringUtils._g3049(text, "__int8", "signed char", true, true);
-			text = StringUtils._g3049(text, "__int16", "short", true, true);
-			text = StringUtils._g3049(text, "__int32", "int", true, true);
-			text = StringUtils._g3049(text, "__int64", "templong", true, true);
+			text = StringUtils.ReplaceWholeWords(text, "__int8", "signed char", true, true);
+			text = StringUtils.ReplaceWholeWords(text, "__int16", "short", true, true);
+			text = StringUtils.ReplaceWholeWords(text, "__int32", "int", true, true);
+			text = StringUtils.ReplaceWholeWords(text, "__int64", "templong", true, true);
 			if (text.IndexOf(':') > -1)
 			{
-				text = StringUtils._g3049(text, "std::int8_t", "signed char", true, true);
-				text = StringUtils._g3049(text, "std::int16_t", "short", true, true);
-				text = StringUtils._g3049(text, "std::int32_t", "int", true, true);
-				text = StringUtils._g3049(text, "std::int64_t", "templong", true, true);
-				text = StringUtils._g3049(text, "std::uint8_t", "unsigned char", true, true);
-				text = StringUtils._g3049(text, "std::uint16_t", "unsigned short", true, true);
-				text = StringUtils._g3049(text, "std::uint32_t", "unsigned int", true, true);
-				text = StringUtils._g3049(text, "std::uint64_t", "unsigned long long", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "std::int8_t", "signed char", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "std::int16_t", "short", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "std::int32_t", "int", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "std::int64_t", "templong", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "std::uint8_t", "unsigned char", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "std::uint16_t", "unsigned short", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "std::uint32_t", "unsigned int", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "std::uint64_t", "unsigned long long", true, true);
 			}
 			if (replaceUnqualified)
 			{
-				text = StringUtils._g3049(text, "int8_t", "signed char", true, true);
-				text = StringUtils._g3049(text, "int16_t", "short", true, true);
-				text = StringUtils._g3049(text, "int32_t", "int", true, true);
-				text = StringUtils._g3049(text, "int64_t", "templong", true, true);
-				text = StringUtils._g3049(text, "uint8_t", "unsigned char", true, true);
-				text = StringUtils._g3049(text, "uint16_t", "unsigned short", true, true);
-				text = StringUtils._g3049(text, "uint32_t", "unsigned int", true, true);
-				text = StringUtils._g3049(text, "uint64_t", "unsigned long long", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "int8_t", "signed char", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "int16_t", "short", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "int32_t", "int", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "int64_t", "templong", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "uint8_t", "unsigned char", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "uint16_t", "unsigned short", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "uint32_t", "unsigned int", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "uint64_t", "unsigned long long", true, true);
 			}
 			if (App.ConvertToCSharp)
 			{
 				if (text.IndexOf(':') > -1)
 				{
-					text = StringUtils._g3049(text, "std::intptr_t", "System.IntPtr", true, true);
-					text = StringUtils._g3049(text, "std::uintptr_t", "System.UIntPtr", true, true);
+					text = StringUtils.ReplaceWholeWords(text, "std::intptr_t", "System.IntPtr", true, true);
+					text = StringUtils.ReplaceWholeWords(text, "std::uintptr_t", "System.UIntPtr", true, true);
 				}
 				if (replaceUnqualified)
 				{
-					text = StringUtils._g3049(text, "intptr_t", "System.IntPtr", true, true);
-					text = StringUtils._g3049(text, "uintptr_t", "System.UIntPtr", true, true);
+					text = StringUtils.ReplaceWholeWords(text, "intptr_t", "System.IntPtr", true, true);
+					text = StringUtils.ReplaceWholeWords(text, "uintptr_t", "System.UIntPtr", true, true);
 				}
 			}
 			else
 			{
 				if (text.IndexOf(':') > -1)
 				{
-					text = StringUtils._g3049(text, "std::intptr_t", "templong", true, true);
-					text = StringUtils._g3049(text, "std::uintptr_t", "unsigned long long", true, true);
+					text = StringUtils.ReplaceWholeWords(text, "std::intptr_t", "templong", true, true);
+					text = StringUtils.ReplaceWholeWords(text, "std::uintptr_t", "unsigned long long", true, true);
 				}
 				if (replaceUnqualified)
 				{
-					text = StringUtils._g3049(text, "intptr_t", "templong", true, true);
-					text = StringUtils._g3049(text, "uintptr_t", "unsigned long long", true, true);
+					text = StringUtils.ReplaceWholeWords(text, "intptr_t", "templong", true, true);
+					text = StringUtils.ReplaceWholeWords(text, "uintptr_t", "unsigned long long", true, true);
 				}
 			}
 			if (text.IndexOf(':') > -1)
 			{
-				text = StringUtils._g3049(text, "std::intmax_t", "templong", true, true);
-				text = StringUtils._g3049(text, "std::uintmax_t", "unsigned long long", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "std::intmax_t", "templong", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "std::uintmax_t", "unsigned long long", true, true);
 			}
 			if (replaceUnqualified)
 			{
-				text = StringUtils._g3049(text, "intmax_t", "templong", true, true);
-				text = StringUtils._g3049(text, "uintmax_t", "unsigned long long", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "intmax_t", "templong", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "uintmax_t", "unsigned long long", true, true);
 			}
 			if (text.IndexOf(':') > -1)
 			{
-				text = StringUtils._g3049(text, "std::int_fast8_t", "signed char", true, true);
-				text = StringUtils._g3049(text, "std::int_fast16_t", "short", true, true);
-				text = StringUtils._g3049(text, "std::int_fast32_t", "int", true, true);
-				text = StringUtils._g3049(text, "std::int_fast64_t", "templong", true, true);
-				text = StringUtils._g3049(text, "std::uint_fast8_t", "unsigned char", true, true);
-				text = StringUtils._g3049(text, "std::uint_fast16_t", "unsigned short", true, true);
-				text = StringUtils._g3049(text, "std::uint_fast32_t", "unsigned int", true, true);
-				text = StringUtils._g3049(text, "std::uint_fast64_t", "unsigned long long", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "std::int_fast8_t", "signed char", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "std::int_fast16_t", "short", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "std::int_fast32_t", "int", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "std::int_fast64_t", "templong", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "std::uint_fast8_t", "unsigned char", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "std::uint_fast16_t", "unsigned short", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "std::uint_fast32_t", "unsigned int", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "std::uint_fast64_t", "unsigned long long", true, true);
 			}
 			if (replaceUnqualified)
 			{
-				text = StringUtils._g3049(text, "int_fast8_t", "signed char", true, true);
-				text = StringUtils._g3049(text, "int_fast16_t", "short", true, true);
-				text = StringUtils._g3049(text, "int_fast32_t", "int", true, true);
-				text = StringUtils._g3049(text, "int_fast64_t", "templong", true, true);
-				text = StringUtils._g3049(text, "uint_fast8_t", "unsigned char", true, true);
-				text = StringUtils._g3049(text, "uint_fast16_t", "unsigned short", true, true);
-				text = StringUtils._g3049(text, "uint_fast32_t", "unsigned int", true, true);
-				text = StringUtils._g3049(text, "uint_fast64_t", "unsigned long long", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "int_fast8_t", "signed char", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "int_fast16_t", "short", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "int_fast32_t", "int", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "int_fast64_t", "templong", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "uint_fast8_t", "unsigned char", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "uint_fast16_t", "unsigned short", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "uint_fast32_t", "unsigned int", true, true);
+				text = StringUtils.ReplaceWholeWords(text, "uint_fast64_t", "unsigned long long", true, true);
 			}
 		}
 		// size_t and ssize_t map to the signed Int name under _g35 or _g36; under every other
@@ -501,123 +501,123 @@ public static partial class _g389
 		{
 			if (text.IndexOf('_') > -1)
 			{
-				text = StringUtils._g3049(text, "std::size_t", _g3489._g3569(PrimitiveType.Int), true, true);
+				text = StringUtils.ReplaceWholeWords(text, "std::size_t", ExpressionLibrary.GetTypeName(PrimitiveType.Int), true, true);
 				if (replaceUnqualified)
 				{
 					int index = -1;
-					while ((index = StringUtils._g3055(text, "size_t", index + 1, true)) > -1)
+					while ((index = StringUtils.IndexOfWholeWord(text, "size_t", index + 1, true)) > -1)
 					{
-						if (!_g607._g698(text, index) && !_g3489._g3619(text, index, "size_t", false))
+						if (!CodeAnalysis.IsMemberOrQualified(text, index) && !ExpressionLibrary.IsInsideWordOrLiteral(text, index, "size_t", false))
 						{
-							text = StringUtils.Copyright_LorriVik_g2981(text, index, "size_t".Length, _g3489._g3569(PrimitiveType.Int));
+							text = StringUtils.ReplaceAt(text, index, "size_t".Length, ExpressionLibrary.GetTypeName(PrimitiveType.Int));
 						}
 					}
 				}
-				text = StringUtils._g3049(text, "ssize_t", _g3489._g3569(PrimitiveType.Int), true, true);
+				text = StringUtils.ReplaceWholeWords(text, "ssize_t", ExpressionLibrary.GetTypeName(PrimitiveType.Int), true, true);
 			}
 		}
 		else if (text.IndexOf('_') > -1)
 		{
-			text = StringUtils._g3049(text, "std::size_t", _g3489._g3569(PrimitiveType.UnsignedInt), true, true);
+			text = StringUtils.ReplaceWholeWords(text, "std::size_t", ExpressionLibrary.GetTypeName(PrimitiveType.UnsignedInt), true, true);
 			if (replaceUnqualified)
 			{
 				int index = -1;
-				while ((index = StringUtils._g3055(text, "size_t", index + 1, true)) > -1)
+				while ((index = StringUtils.IndexOfWholeWord(text, "size_t", index + 1, true)) > -1)
 				{
-					if (!_g607._g698(text, index) && !_g3489._g3619(text, index, "size_t", false))
+					if (!CodeAnalysis.IsMemberOrQualified(text, index) && !ExpressionLibrary.IsInsideWordOrLiteral(text, index, "size_t", false))
 					{
-						text = StringUtils.Copyright_LorriVik_g2981(text, index, "size_t".Length, _g3489._g3569(PrimitiveType.UnsignedInt));
+						text = StringUtils.ReplaceAt(text, index, "size_t".Length, ExpressionLibrary.GetTypeName(PrimitiveType.UnsignedInt));
 					}
 				}
 			}
-			text = StringUtils._g3049(text, "ssize_t", _g3489._g3569(PrimitiveType.Int), true, true);
+			text = StringUtils.ReplaceWholeWords(text, "ssize_t", ExpressionLibrary.GetTypeName(PrimitiveType.Int), true, true);
 		}
-		text = StringUtils._g3049(text, "u_char", _g3489._g3569(PrimitiveType.Byte), true, true);
-		text = StringUtils._g3049(text, "unsigned char", _g3489._g3569(PrimitiveType.Byte), true, true);
-		text = StringUtils._g3049(text, "char unsigned", _g3489._g3569(PrimitiveType.Byte), true, true);
-		text = StringUtils._g3049(text, "signed char", _g3489._g3569(PrimitiveType.SByte), true, true);
-		text = StringUtils._g3049(text, "char signed", _g3489._g3569(PrimitiveType.SByte), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "u_char", ExpressionLibrary.GetTypeName(PrimitiveType.Byte), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "unsigned char", ExpressionLibrary.GetTypeName(PrimitiveType.Byte), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "char unsigned", ExpressionLibrary.GetTypeName(PrimitiveType.Byte), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "signed char", ExpressionLibrary.GetTypeName(PrimitiveType.SByte), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "char signed", ExpressionLibrary.GetTypeName(PrimitiveType.SByte), true, true);
 		// Plain "char" must come after the signed and unsigned char forms, or those forms would be
 		// split and mapped to Char.
-		text = StringUtils._g3049(text, "char", _g3489._g3569(PrimitiveType.Char), true, true);
-		text = StringUtils._g3049(text, "__wchar_t", _g3489._g3569(PrimitiveType.Char), true, true);
-		text = StringUtils._g3049(text, "wchar_t", _g3489._g3569(PrimitiveType.Char), true, true);
-		text = StringUtils._g3049(text, "char16_t", _g3489._g3569(PrimitiveType.Char), true, true);
-		text = StringUtils._g3049(text, "char8_t", _g3489._g3569(PrimitiveType.Byte), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "char", ExpressionLibrary.GetTypeName(PrimitiveType.Char), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "__wchar_t", ExpressionLibrary.GetTypeName(PrimitiveType.Char), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "wchar_t", ExpressionLibrary.GetTypeName(PrimitiveType.Char), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "char16_t", ExpressionLibrary.GetTypeName(PrimitiveType.Char), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "char8_t", ExpressionLibrary.GetTypeName(PrimitiveType.Byte), true, true);
 		// These lines reorder specifiers into one canonical order, such as "int long unsigned" to
 		// "unsigned long int", so that the fixed phrases below only need to match that order. They
 		// must stay above the mapping lines.
-		text = StringUtils._g3049(text, "int long long", "long long int", true, true);
-		text = StringUtils._g3049(text, "long long int signed", "signed long long int", true, true);
-		text = StringUtils._g3049(text, "long long int unsigned", "unsigned long long int", true, true);
-		text = StringUtils._g3049(text, "long long unsigned", "unsigned long long", true, true);
-		text = StringUtils._g3049(text, "int long unsigned", "unsigned long int", true, true);
-		text = StringUtils._g3049(text, "long int unsigned", "unsigned long int", true, true);
-		text = StringUtils._g3049(text, "long long signed", "signed long long", true, true);
-		text = StringUtils._g3049(text, "int long signed", "signed long int", true, true);
-		text = StringUtils._g3049(text, "long int signed", "signed long int", true, true);
-		text = StringUtils._g3049(text, "int signed", "signed int", true, true);
-		text = StringUtils._g3049(text, "long signed", "signed long", true, true);
-		text = StringUtils._g3049(text, "short signed", "signed short", true, true);
-		text = StringUtils._g3049(text, "int unsigned", "unsigned int", true, true);
-		text = StringUtils._g3049(text, "long unsigned", "unsigned long", true, true);
-		text = StringUtils._g3049(text, "short unsigned", "unsigned short", true, true);
-		text = StringUtils._g3049(text, "int long", "long int", true, true);
-		text = StringUtils._g3049(text, "int short", "short int", true, true);
-		text = StringUtils._g3049(text, "signed long long int", "templong", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "int long long", "long long int", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "long long int signed", "signed long long int", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "long long int unsigned", "unsigned long long int", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "long long unsigned", "unsigned long long", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "int long unsigned", "unsigned long int", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "long int unsigned", "unsigned long int", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "long long signed", "signed long long", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "int long signed", "signed long int", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "long int signed", "signed long int", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "int signed", "signed int", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "long signed", "signed long", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "short signed", "signed short", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "int unsigned", "unsigned int", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "long unsigned", "unsigned long", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "short unsigned", "unsigned short", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "int long", "long int", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "int short", "short int", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "signed long long int", "templong", true, true);
 		// Under _g35, "unsigned long long int" also goes through the placeholder, so it is
 		// resolved at line 557 together with the other 64-bit names.
 		if (App.ConvertToJava)
 		{
-			text = StringUtils._g3049(text, "unsigned long long int", "tempunsignedlong", true, true);
+			text = StringUtils.ReplaceWholeWords(text, "unsigned long long int", "tempunsignedlong", true, true);
 		}
 		else
 		{
-			text = StringUtils._g3049(text, "unsigned long long int", _g3489._g3569(PrimitiveType.UnsignedLong), true, true);
+			text = StringUtils.ReplaceWholeWords(text, "unsigned long long int", ExpressionLibrary.GetTypeName(PrimitiveType.UnsignedLong), true, true);
 		}
-		text = StringUtils._g3049(text, "long long int", "templong", true, true);
-		text = StringUtils._g3049(text, "signed long long", "templong", true, true);
-		text = StringUtils._g3049(text, "signed long int", _g3489._g3569(PrimitiveType.Int), true, true);
-		text = StringUtils._g3049(text, "signed short int", _g3489._g3569(PrimitiveType.Short), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "long long int", "templong", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "signed long long", "templong", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "signed long int", ExpressionLibrary.GetTypeName(PrimitiveType.Int), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "signed short int", ExpressionLibrary.GetTypeName(PrimitiveType.Short), true, true);
 		if (App.ConvertToJava)
 		{
-			text = StringUtils._g3049(text, "unsigned long long", "tempunsignedlong", true, true);
+			text = StringUtils.ReplaceWholeWords(text, "unsigned long long", "tempunsignedlong", true, true);
 		}
 		else
 		{
-			text = StringUtils._g3049(text, "unsigned long long", _g3489._g3569(PrimitiveType.UnsignedLong), true, true);
+			text = StringUtils.ReplaceWholeWords(text, "unsigned long long", ExpressionLibrary.GetTypeName(PrimitiveType.UnsignedLong), true, true);
 		}
-		text = StringUtils._g3049(text, "unsigned long int", _g3489._g3569(PrimitiveType.UnsignedInt), true, true);
-		text = StringUtils._g3049(text, "unsigned short int", _g3489._g3569(PrimitiveType.UnsignedShort), true, true);
-		text = StringUtils._g3049(text, "signed long", _g3489._g3569(PrimitiveType.Int), true, true);
-		text = StringUtils._g3049(text, "signed int", _g3489._g3569(PrimitiveType.Int), true, true);
-		text = StringUtils._g3049(text, "signed short", _g3489._g3569(PrimitiveType.Short), true, true);
-		text = StringUtils._g3049(text, "unsigned long", _g3489._g3569(PrimitiveType.UnsignedInt), true, true);
-		text = StringUtils._g3049(text, "unsigned int", _g3489._g3569(PrimitiveType.UnsignedInt), true, true);
-		text = StringUtils._g3049(text, "unsigned short", _g3489._g3569(PrimitiveType.UnsignedShort), true, true);
-		text = StringUtils._g3049(text, "long long", "templong", true, true);
-		text = StringUtils._g3049(text, "long int", _g3489._g3569(PrimitiveType.Int), true, true);
-		text = StringUtils._g3049(text, "short int", _g3489._g3569(PrimitiveType.Short), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "unsigned long int", ExpressionLibrary.GetTypeName(PrimitiveType.UnsignedInt), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "unsigned short int", ExpressionLibrary.GetTypeName(PrimitiveType.UnsignedShort), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "signed long", ExpressionLibrary.GetTypeName(PrimitiveType.Int), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "signed int", ExpressionLibrary.GetTypeName(PrimitiveType.Int), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "signed short", ExpressionLibrary.GetTypeName(PrimitiveType.Short), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "unsigned long", ExpressionLibrary.GetTypeName(PrimitiveType.UnsignedInt), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "unsigned int", ExpressionLibrary.GetTypeName(PrimitiveType.UnsignedInt), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "unsigned short", ExpressionLibrary.GetTypeName(PrimitiveType.UnsignedShort), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "long long", "templong", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "long int", ExpressionLibrary.GetTypeName(PrimitiveType.Int), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "short int", ExpressionLibrary.GetTypeName(PrimitiveType.Short), true, true);
 		// "unsigned __int64" becomes "unsigned templong" at line 370, and no earlier unsigned
 		// pattern matches that text, so it is folded here before the placeholders are resolved.
-		text = StringUtils._g3049(text, "unsigned templong", "tempunsignedlong", true, true);
+		text = StringUtils.ReplaceWholeWords(text, "unsigned templong", "tempunsignedlong", true, true);
 		// Bare "long" is mapped to the Int type only after every multi-word form containing "long"
 		// has been handled. Moving this line up would turn "long long" into two Int names.
-		text = StringUtils._g3049(text, "long", _g3489._g3569(PrimitiveType.Int), true, true);
-		text = StringUtils._g3049(text, "signed", _g3489._g3569(PrimitiveType.Int), true, true);
-		text = StringUtils._g3049(text, "unsigned", _g3489._g3569(PrimitiveType.UnsignedInt), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "long", ExpressionLibrary.GetTypeName(PrimitiveType.Int), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "signed", ExpressionLibrary.GetTypeName(PrimitiveType.Int), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "unsigned", ExpressionLibrary.GetTypeName(PrimitiveType.UnsignedInt), true, true);
 		// Under _g34, float, double and bool are left exactly as written.
 		if (!App.ConvertToCSharp)
 		{
-			text = StringUtils._g3049(text, "float", _g3489._g3569(PrimitiveType.Float), true, true);
-			text = StringUtils._g3049(text, "double", _g3489._g3569(PrimitiveType.Double), true, true);
-			text = StringUtils._g3049(text, "bool", _g3489._g3569(PrimitiveType.Boolean), true, true);
+			text = StringUtils.ReplaceWholeWords(text, "float", ExpressionLibrary.GetTypeName(PrimitiveType.Float), true, true);
+			text = StringUtils.ReplaceWholeWords(text, "double", ExpressionLibrary.GetTypeName(PrimitiveType.Double), true, true);
+			text = StringUtils.ReplaceWholeWords(text, "bool", ExpressionLibrary.GetTypeName(PrimitiveType.Boolean), true, true);
 		}
 		// The 64-bit forms are held as "templong" and "tempunsignedlong" until the bare "long" and
 		// "unsigned" replacements above have run, and only then are they given their final names.
 		// For example, "__int64 x" goes to "templong x", is left alone by line 547, and becomes
 		// the Long type name here.
-		text = StringUtils._g3049(text, "templong", _g3489._g3569(PrimitiveType.Long), true, true);
-		text = StringUtils._g3049(text, "tempunsignedlong", _g3489._g3569(PrimitiveType.UnsignedLong), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "templong", ExpressionLibrary.GetTypeName(PrimitiveType.Long), true, true);
+		text = StringUtils.ReplaceWholeWords(text, "tempunsignedlong", ExpressionLibrary.GetTypeName(PrimitiveType.UnsignedLong), true, true);
 	}
 }

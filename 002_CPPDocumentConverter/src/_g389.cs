@@ -1,13 +1,13 @@
 using System;
 using System.Text;
 
-public static partial class _g389
+public static partial class Macros
 {
 	/// <summary>
 	/// Rewrites one line in place; returns early whenever App._g73 is set, leaving the line partly
 	/// rewritten. Passes run in a fixed order, so a later pass sees the output of earlier ones.
 	/// </summary>
-	private static void _g442(ref string line, ref string extra)
+	private static void ConvertOperatorsAndPointers(ref string line, ref string extra)
 	{
 		// Cheap character checks guard each group so lines without the operator skip the
 		// replacements.
@@ -56,12 +56,12 @@ public static partial class _g389
 		line = StringUtils.Replace(line, ".shared_from_this()", "", true, false, true);
 		line = StringUtils.Replace(line, "shared_from_this()", Keywords.This, true, false, true);
 
-		// Casts in _g397 become either a plain parenthesised expression or a declaration with
+		// Casts in SmartPointerTemplates become either a plain parenthesised expression or a declaration with
 		// pointer marks, depending on what follows the closing angle bracket.
-		foreach (string castName in _g397)
+		foreach (string castName in SmartPointerTemplates)
 		{
 			int i = -1;
-			while ((i = StringUtils._g3055(line, castName, i + 1, true)) > -1)
+			while ((i = StringUtils.IndexOfWholeWord(line, castName, i + 1, true)) > -1)
 			{
 				if (App.WantsToStop)
 				{
@@ -70,28 +70,28 @@ public static partial class _g389
 				// Only a cast name directly followed by '<' is handled; any other occurrence is
 				// left and the search resumes one character later.
 				int end = i + castName.Length;
-				if (StringUtils._g3070(line, end) == '<')
+				if (StringUtils.NextNonSpaceChar(line, end) == '<')
 				{
 					int closeI = line.IndexOf('<', end);
-					int closeEnd = _g165._g195(line, closeI);
+					int closeEnd = Brackets.FindClosingAngle(line, closeI);
 					if (closeEnd > -1)
 					{
-						string close = _g165._g170(line, closeI, closeEnd);
+						string close = Brackets.GetBracketContents(line, closeI, closeEnd);
 						// A template argument list ending the line has nothing after it to
 						// convert, so it is left untouched.
 						if (closeEnd < line.Length - 1)
 						{
-							if (StringUtils._g3070(line, closeEnd + 1) == '(')
+							if (StringUtils.NextNonSpaceChar(line, closeEnd + 1) == '(')
 							{
 								int start = line.IndexOf('(', closeEnd + 1);
-								int endI = _g165._g173(line, start);
+								int endI = Brackets.FindClosingBracket(line, start);
 								if (endI > -1)
 								{
-									string exp = _g165._g170(line, start, endI);
+									string exp = Brackets.GetBracketContents(line, start, endI);
 									// For cast<T>(expr) the whole span from the cast name to the
 									// closing parenthesis is replaced by the inner expression
 									// only; the type is discarded.
-									line = StringUtils.Copyright_LorriVik_g2981(line, i, 1 + endI - i, exp);
+									line = StringUtils.ReplaceAt(line, i, 1 + endI - i, exp);
 								}
 							}
 							else
@@ -99,22 +99,22 @@ public static partial class _g389
 								// Otherwise the text after '>' is treated as a declaration: a name
 								// followed by '(' is a constructor-style initialiser, anything
 								// else is a list of declared names.
-								string word = StringUtils._g2399(line, closeEnd + 1);
+								string word = StringUtils.IdentifierAt(line, closeEnd + 1);
 								if (word.Length > 0)
 								{
 									int wordStart = StringUtils._g3054(line, word, closeEnd + 1, false, true);
 									int wordEnd = wordStart + word.Length;
-									if (wordEnd < line.Length - 1 && StringUtils._g3070(line, wordEnd) == '(')
+									if (wordEnd < line.Length - 1 && StringUtils.NextNonSpaceChar(line, wordEnd) == '(')
 									{
 										int parenStart = line.IndexOf('(', wordEnd);
-										int parenEnd = _g165._g173(line, parenStart);
+										int parenEnd = Brackets.FindClosingBracket(line, parenStart);
 										if (parenEnd > -1)
 										{
-											string expression = _g165._g170(line, parenStart, parenEnd);
+											string expression = Brackets.GetBracketContents(line, parenStart, parenEnd);
 											// Only initialisers starting with "new " are rewritten
 											// to "name = new Type(args)"; others keep their
 											// parentheses.
-											if (StringUtils.Copyright_LorriVik_g3031(expression, 0, "new ", false, false, true))
+											if (StringUtils.RegionMatches(expression, 0, "new ", false, false, true))
 											{
 												// "new T" without arguments gets "()" appended, and
 												// parenEnd is shifted by the same two characters so
@@ -127,7 +127,7 @@ public static partial class _g389
 												}
 
 												int openParen = expression.IndexOf('(');
-												int closeParen = _g165._g173(expression, openParen);
+												int closeParen = Brackets.FindClosingBracket(expression, openParen);
 												// The rewrite runs only when the first argument list
 												// closes exactly at the end of the expression, so
 												// chained calls such as "new T()(x)" are not split.
@@ -135,8 +135,8 @@ public static partial class _g389
 												{
 													int newLength = "new ".Length;
 													string typeName = expression.Substring(newLength, openParen - newLength);
-													string arguments = _g165._g170(expression, openParen, closeParen);
-													line = StringUtils.Copyright_LorriVik_g2981(line, parenStart, parenEnd - parenStart + 1, " = new " + typeName + "(" + arguments + ")");
+													string arguments = Brackets.GetBracketContents(expression, openParen, closeParen);
+													line = StringUtils.ReplaceAt(line, parenStart, parenEnd - parenStart + 1, " = new " + typeName + "(" + arguments + ")");
 												}
 											}
 										}
@@ -144,7 +144,7 @@ public static partial class _g389
 										// The cast prefix is replaced last, because the offsets
 										// used above were measured before this span changes
 										// length.
-										line = StringUtils.Copyright_LorriVik_g2981(line, i, 1 + closeEnd - i, close);
+										line = StringUtils.ReplaceAt(line, i, 1 + closeEnd - i, close);
 									}
 									else
 									{
@@ -152,7 +152,7 @@ public static partial class _g389
 										// advanced by one for the inserted character.
 										line = line.Insert(wordStart, "*");
 										wordEnd++;
-										if (wordEnd < line.Length && StringUtils._g3070(line, wordEnd) == ',')
+										if (wordEnd < line.Length && StringUtils.NextNonSpaceChar(line, wordEnd) == ',')
 										{
 											// Walks a comma-separated declarator list; stops at
 											// the first name not followed by ',', ';' or '=', or
@@ -164,18 +164,18 @@ public static partial class _g389
 													return;
 												}
 												int commaIndex = line.IndexOf(',', wordEnd);
-												string name = StringUtils._g2398(line.Substring(commaIndex + 1).TrimStart(System.Array.Empty<char>()), 0);
+												string name = StringUtils.NextIdentifier(line.Substring(commaIndex + 1).TrimStart(System.Array.Empty<char>()), 0);
 												if (name.Length == 0)
 												{
 													break;
 												}
-												wordStart = StringUtils._g2990(line, name, commaIndex + 1);
+												wordStart = StringUtils.IndexOfString(line, name, commaIndex + 1);
 												wordEnd = wordStart + name.Length;
 												if (wordEnd == line.Length)
 												{
 													break;
 												}
-												char nextChar = StringUtils._g3070(line, wordEnd);
+												char nextChar = StringUtils.NextNonSpaceChar(line, wordEnd);
 												if (nextChar != ',' && nextChar != ';' && nextChar != '=')
 												{
 													break;
@@ -193,14 +193,14 @@ public static partial class _g389
 											}
 										}
 	
-										line = StringUtils.Copyright_LorriVik_g2981(line, i, 1 + closeEnd - i, close);
+										line = StringUtils.ReplaceAt(line, i, 1 + closeEnd - i, close);
 									}
 								}
 								else
 								{
 									// No name after '>' means a bare type use, so the type gets a
 									// trailing '*'.
-									line = StringUtils.Copyright_LorriVik_g2981(line, i, 1 + closeEnd - i, close + "*");
+									line = StringUtils.ReplaceAt(line, i, 1 + closeEnd - i, close + "*");
 								}
 							}
 						}
@@ -209,25 +209,25 @@ public static partial class _g389
 			}
 		}
 
-		// Casts in _g398 keep only their template argument, prefixed with "new ".
-		foreach (string castName in _g398)
+		// Casts in SmartPointerFactories keep only their template argument, prefixed with "new ".
+		foreach (string castName in SmartPointerFactories)
 		{
 			int castIndex = -1;
-			while ((castIndex = StringUtils._g3055(line, castName, castIndex + 1, true)) > -1)
+			while ((castIndex = StringUtils.IndexOfWholeWord(line, castName, castIndex + 1, true)) > -1)
 			{
 				if (App.WantsToStop)
 				{
 					return;
 				}
 				int end = castIndex + castName.Length;
-				if (StringUtils._g3070(line, end) == '<')
+				if (StringUtils.NextNonSpaceChar(line, end) == '<')
 				{
 					int closeI = line.IndexOf('<', end);
-					int closeEnd = _g165._g195(line, closeI);
+					int closeEnd = Brackets.FindClosingAngle(line, closeI);
 					if (closeEnd > -1)
 					{
-						string close = _g165._g170(line, closeI, closeEnd);
-						line = StringUtils.Copyright_LorriVik_g2981(line, castIndex, 1 + closeEnd - castIndex, "new " + close);
+						string close = Brackets.GetBracketContents(line, closeI, closeEnd);
+						line = StringUtils.ReplaceAt(line, castIndex, 1 + closeEnd - castIndex, "new " + close);
 					}
 				}
 			}
@@ -245,7 +245,7 @@ public static partial class _g389
 			}
 			line = line.Remove(index, "(string)".Length);
 
-			index = StringUtils.Copyright_LorriVik_g3066(line, index);
+			index = StringUtils.FindClosingQuote(line, index);
 			if (index == -1)
 			{
 				break;
@@ -254,33 +254,33 @@ public static partial class _g389
 
 		line = StringUtils.Replace(line, "* *", "**", true, false, true);
 
-		line = StringUtils._g3049(line, "new struct ", "new ", true, true);
-		line = StringUtils._g3049(line, "new class ", "new ", true, true);
+		line = StringUtils.ReplaceWholeWords(line, "new struct ", "new ", true, true);
+		line = StringUtils.ReplaceWholeWords(line, "new class ", "new ", true, true);
 
 		// The '_' check is only a fast filter; these macros are not replaced, only reported once
 		// per line.
 		if (line.IndexOf('_') > -1)
 		{
-			if (StringUtils._g3055(line, "__LINE__", 0, true) > -1 || StringUtils._g3055(line, "__FILE__", 0, true) > -1 || StringUtils._g3055(line, "__DATE__", 0, true) > -1 || StringUtils._g3055(line, "__TIME__", 0, true) > -1 || StringUtils._g3055(line, "__TIMESTAMP__", 0, true) > -1 || StringUtils._g3055(line, "__STDC__", 0, true) > -1)
+			if (StringUtils.IndexOfWholeWord(line, "__LINE__", 0, true) > -1 || StringUtils.IndexOfWholeWord(line, "__FILE__", 0, true) > -1 || StringUtils.IndexOfWholeWord(line, "__DATE__", 0, true) > -1 || StringUtils.IndexOfWholeWord(line, "__TIME__", 0, true) > -1 || StringUtils.IndexOfWholeWord(line, "__TIMESTAMP__", 0, true) > -1 || StringUtils.IndexOfWholeWord(line, "__STDC__", 0, true) > -1)
 			{
-				_g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToTheFollowingMacro);
+				NoteCollector.AddNote(ConversionNote.NoEquivalentToTheFollowingMacro);
 			}
-			else if (StringUtils._g3055(line, "__cplusplus", 0, true) > -1 || StringUtils._g3055(line, "__AVX__", 0, true) > -1 || StringUtils._g3055(line, "__COUNTER__", 0, true) > -1 || StringUtils._g3055(line, "__FUNCSIG__", 0, true) > -1 || StringUtils._g3055(line, "__FUNCDNAME__", 0, true) > -1)
+			else if (StringUtils.IndexOfWholeWord(line, "__cplusplus", 0, true) > -1 || StringUtils.IndexOfWholeWord(line, "__AVX__", 0, true) > -1 || StringUtils.IndexOfWholeWord(line, "__COUNTER__", 0, true) > -1 || StringUtils.IndexOfWholeWord(line, "__FUNCSIG__", 0, true) > -1 || StringUtils.IndexOfWholeWord(line, "__FUNCDNAME__", 0, true) > -1)
 			{
-				_g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToTheFollowingMacro);
+				NoteCollector.AddNote(ConversionNote.NoEquivalentToTheFollowingMacro);
 			}
 
-			if (StringUtils._g3055(line, "__FUNCTION__", 0, true) > -1)
+			if (StringUtils.IndexOfWholeWord(line, "__FUNCTION__", 0, true) > -1)
 			{
 				// __FUNCTION__ is replaced with a reflection call only when App._g34 is set;
 				// otherwise it is reported like the other macros.
 				if (App.ConvertToCSharp)
 				{
-					line = StringUtils._g3049(line, "__FUNCTION__", "System.Reflection.MethodBase.GetCurrentMethod().Name", true, true);
+					line = StringUtils.ReplaceWholeWords(line, "__FUNCTION__", "System.Reflection.MethodBase.GetCurrentMethod().Name", true, true);
 				}
 				else
 				{
-					_g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToTheFollowingMacro);
+					NoteCollector.AddNote(ConversionNote.NoEquivalentToTheFollowingMacro);
 				}
 			}
 		}
@@ -290,17 +290,17 @@ public static partial class _g389
 		line = StringUtils.Replace(line, Keywords.New + " near ", Keywords.New + " ", true, false, true);
 		line = StringUtils.Replace(line, Keywords.New + " NEAR ", Keywords.New + " ", true, false, true);
 
-		if (StringUtils._g2985(line, "typename "))
+		if (StringUtils.StartsWithString(line, "typename "))
 		{
 			line = StringUtils.Replace(line, "typename ", "", false, false, true);
 		}
 
 		if (line.IndexOf('_') > -1)
 		{
-			line = StringUtils._g3049(line, "__super", Copyright_LorriVik_g2461._g2500, true, true);
+			line = StringUtils.ReplaceWholeWords(line, "__super", TargetKeywords.BaseKeyword, true, true);
 		}
 
-		line = StringUtils._g3049(line, "S\"", "\"", true, true);
+		line = StringUtils.ReplaceWholeWords(line, "S\"", "\"", true, true);
 
 		if (line.IndexOf('(') > -1)
 		{
@@ -321,7 +321,7 @@ public static partial class _g389
 				// next search starts at the same shortened position.
 				if (i > 0)
 				{
-					char c = StringUtils._g3072(line, i - 1);
+					char c = StringUtils.SafeCharAt(line, i - 1);
 					if (c == '=' || c == '(' || c == ',')
 					{
 						line = line.Remove(i, datatype.Length);
@@ -336,30 +336,30 @@ public static partial class _g389
 
 		// nullptr and __nullptr are rewritten after the comparison spacing above, which relied on
 		// the literal "nullptr".
-		line = StringUtils._g3049(line, "endl", "\"\\n\"", true, true);
-		line = StringUtils._g3049(line, "nullptr", Copyright_LorriVik_g2461._g2503, true, true);
-		line = StringUtils._g3049(line, "__nullptr", Copyright_LorriVik_g2461._g2503, true, true);
+		line = StringUtils.ReplaceWholeWords(line, "endl", "\"\\n\"", true, true);
+		line = StringUtils.ReplaceWholeWords(line, "nullptr", TargetKeywords.NullKeyword, true, true);
+		line = StringUtils.ReplaceWholeWords(line, "__nullptr", TargetKeywords.NullKeyword, true, true);
 
 		// Moves the null literal to the right of "==": "NULL == x" becomes "x == NULL", taking the
 		// operand read after "==".
 		if (line.Contains("=="))
 		{
 			int nullIndex = -1;
-			while ((nullIndex = StringUtils._g3055(line, Copyright_LorriVik_g2461._g2503, nullIndex + 1, true)) > -1)
+			while ((nullIndex = StringUtils.IndexOfWholeWord(line, TargetKeywords.NullKeyword, nullIndex + 1, true)) > -1)
 			{
 				if (App.WantsToStop)
 				{
 					return;
 				}
-				int afterNull = nullIndex + Copyright_LorriVik_g2461._g2503.Length;
-				if (afterNull < line.Length && StringUtils.Copyright_LorriVik_g3031(line, afterNull, "==", true, true, true))
+				int afterNull = nullIndex + TargetKeywords.NullKeyword.Length;
+				if (afterNull < line.Length && StringUtils.RegionMatches(line, afterNull, "==", true, true, true))
 				{
-					int equalsIndex = StringUtils._g2990(line, "==", afterNull);
-					string operand = _g3179._g3243(line, equalsIndex + 1, OperatorPrecedence.None).Trim();
+					int equalsIndex = StringUtils.IndexOfString(line, "==", afterNull);
+					string operand = LineHelper.GetExpressionAt(line, equalsIndex + 1, OperatorPrecedence.None).Trim();
 
 					// The operand is located again in the line because it was trimmed; its end
 					// marks the text removed after the literal.
-					int operandEnd = StringUtils._g2990(line, operand, equalsIndex + 1) + operand.Length;
+					int operandEnd = StringUtils.IndexOfString(line, operand, equalsIndex + 1) + operand.Length;
 					line = line.Remove(afterNull, operandEnd - afterNull);
 					line = line.Insert(nullIndex, operand + " == ");
 				}
@@ -368,12 +368,12 @@ public static partial class _g389
 
 		// Removes the placement argument "(nothrow)" in its four spacing forms, then lets _g3057
 		// tidy the line.
-		if (line.IndexOf('(') > -1 && StringUtils._g3055(line, "nothrow", 0, true) > -1)
+		if (line.IndexOf('(') > -1 && StringUtils.IndexOfWholeWord(line, "nothrow", 0, true) > -1)
 		{
-			line = StringUtils._g3049(line, Keywords.New + " ( nothrow )", Keywords.New + " ", true, true);
-			line = StringUtils._g3049(line, Keywords.New + " (nothrow)", Keywords.New + " ", true, true);
-			line = StringUtils._g3049(line, Keywords.New + "( nothrow )", Keywords.New + " ", true, true);
-			line = StringUtils._g3049(line, Keywords.New + "(nothrow)", Keywords.New + " ", true, true);
+			line = StringUtils.ReplaceWholeWords(line, Keywords.New + " ( nothrow )", Keywords.New + " ", true, true);
+			line = StringUtils.ReplaceWholeWords(line, Keywords.New + " (nothrow)", Keywords.New + " ", true, true);
+			line = StringUtils.ReplaceWholeWords(line, Keywords.New + "( nothrow )", Keywords.New + " ", true, true);
+			line = StringUtils.ReplaceWholeWords(line, Keywords.New + "(nothrow)", Keywords.New + " ", true, true);
 
 			StringUtils._g3057(ref line);
 		}
@@ -384,35 +384,35 @@ public static partial class _g389
 		{
 			int autoIndex;
 			autoIndex = -1;
-			while ((autoIndex = StringUtils._g3055(line, Keywords.Void, autoIndex + 1, true)) > -1)
+			while ((autoIndex = StringUtils.IndexOfWholeWord(line, Keywords.Void, autoIndex + 1, true)) > -1)
 			{
 				if (App.WantsToStop)
 				{
 					return;
 				}
 
-				if (_g165._g184(line, autoIndex, BracketType.Angle))
+				if (Brackets.IsInsideBrackets(line, autoIndex, BracketType.Angle))
 				{
-					int openAngle = _g165._g172(line, autoIndex, BracketType.Angle);
+					int openAngle = Brackets.FindEnclosingBracket(line, autoIndex, BracketType.Angle);
 					if (openAngle > -1)
 					{
-						int closeAngle = _g165._g195(line, openAngle);
+						int closeAngle = Brackets.FindClosingAngle(line, openAngle);
 						if (closeAngle > -1)
 						{
 							// A list closing at end of line on a line containing _g1134 or _g1172
 							// stops this pass entirely.
-							if (closeAngle == line.Length - 1 && (StringUtils._g3055(line, Keywords.Class, 0, true) > -1 || StringUtils._g3055(line, Keywords.Struct, 0, true) > -1))
+							if (closeAngle == line.Length - 1 && (StringUtils.IndexOfWholeWord(line, Keywords.Class, 0, true) > -1 || StringUtils.IndexOfWholeWord(line, Keywords.Struct, 0, true) > -1))
 							{
 								break;
 							}
 
-							string datatype = _g165._g170(line, openAngle, closeAngle);
+							string datatype = Brackets.GetBracketContents(line, openAngle, closeAngle);
 
 							string newDatatype = "";
 							bool seenAuto = false;
 							bool toRemove = false;
 							bool seenNonAuto = false;
-							string[] parts = StringUtils.Copyright_LorriVik_g3051(datatype, ',', false);
+							string[] parts = StringUtils.SplitAtTopLevel(datatype, ',', false);
 							for (int partIndex = 0; partIndex < parts.Length; partIndex++)
 							{
 								string stPart = parts[partIndex].Trim();
@@ -447,7 +447,7 @@ public static partial class _g389
 								}
 								else
 								{
-									line = StringUtils.Copyright_LorriVik_g2981(line, openAngle + 1, closeAngle - openAngle - 1, newDatatype);
+									line = StringUtils.ReplaceAt(line, openAngle + 1, closeAngle - openAngle - 1, newDatatype);
 								}
 							}
 						}
@@ -462,13 +462,13 @@ public static partial class _g389
 	/// recorded for accessor generation and the line replaced by "ignore"; anything else is removed
 	/// with a note.
 	/// </summary>
-	private static void _g443(ref string line, System.Text.StringBuilder output)
+	private static void ConvertDeclSpec(ref string line, System.Text.StringBuilder output)
 	{
-		int declspecIndex = StringUtils._g3055(line, "__declspec", 0, true);
-		if (declspecIndex > -1 && StringUtils._g3070(line, declspecIndex + "__declspec".Length) == '(')
+		int declspecIndex = StringUtils.IndexOfWholeWord(line, "__declspec", 0, true);
+		if (declspecIndex > -1 && StringUtils.NextNonSpaceChar(line, declspecIndex + "__declspec".Length) == '(')
 		{
 			int openParen = line.IndexOf('(', declspecIndex);
-			int closeParen = _g165._g173(line, openParen);
+			int closeParen = Brackets.FindClosingBracket(line, openParen);
 			if (closeParen > -1)
 			{
 				// One space after the closing parenthesis is removed so the attribute and the rest
@@ -481,40 +481,40 @@ public static partial class _g389
 				bool handled = false;
 				int declspecLength = 1 + closeParen - declspecIndex;
 
-				string specifier = StringUtils._g2399(line, openParen + 1);
+				string specifier = StringUtils.IdentifierAt(line, openParen + 1);
 				// Import/export on explicit template instantiations needs no output; the line is
-				// passed through _g127._g138 and the method returns either way.
+				// passed through LineComments.CommentOut and the method returns either way.
 				if (line.Substring(0, declspecIndex).Trim() == "template class")
 				{
-					line = _g127._g138(line);
+					line = LineComments.CommentOut(line);
 					if (specifier == "dllimport")
 					{
-						_g2578.Copyright_LorriVik_g2601(ConversionNote.NoNeedToImportTemplateClasses);
+						NoteCollector.AddNote(ConversionNote.NoNeedToImportTemplateClasses);
 						return;
 					}
 					else if (specifier == "dllexport")
 					{
-						_g2578.Copyright_LorriVik_g2601(ConversionNote.NoNeedToExportTemplateClasses);
+						NoteCollector.AddNote(ConversionNote.NoNeedToExportTemplateClasses);
 					}
 					return;
 				}
 				else if (specifier == "dllimport" && !App.ConvertToPython)
 				{
-					// dllimport is converted only on lines containing ';' that _g607._g648
+					// dllimport is converted only on lines containing ';' that CodeAnalysis._g648
 					// accepts; otherwise it falls to the generic removal below.
-					if (StringUtils._g2984(line, ';'))
+					if (StringUtils.TrimmedEndsWith(line, ';'))
 					{
 						string withoutDeclspec = line.Remove(declspecIndex, declspecLength);
-						if (_g607._g648(withoutDeclspec, "", false))
+						if (CodeAnalysis._g648(withoutDeclspec, "", false))
 						{
-							_g2578.Copyright_LorriVik_g2601(ConversionNote.EnterTheDllNameInTheAttribute);
-							if (StringUtils._g3055(line, Keywords.Static, 0, true) > -1)
+							NoteCollector.AddNote(ConversionNote.EnterTheDllNameInTheAttribute);
+							if (StringUtils.IndexOfWholeWord(line, Keywords.Static, 0, true) > -1)
 							{
-								line = StringUtils._g3023(line) + "[DllImport(<dll file name>)]" + withoutDeclspec.TrimStart(System.Array.Empty<char>());
+								line = StringUtils.GetIndent(line) + "[DllImport(<dll file name>)]" + withoutDeclspec.TrimStart(System.Array.Empty<char>());
 							}
 							else
 							{
-								line = StringUtils._g3023(line) + "[DllImport(<dll file name>)]" + Keywords.Static + " " + withoutDeclspec.TrimStart(System.Array.Empty<char>());
+								line = StringUtils.GetIndent(line) + "[DllImport(<dll file name>)]" + Keywords.Static + " " + withoutDeclspec.TrimStart(System.Array.Empty<char>());
 							}
 							handled = true;
 						}
@@ -529,26 +529,26 @@ public static partial class _g389
 					{
 						// A message in nested parentheses becomes the Obsolete argument; without
 						// one the attribute has empty parentheses.
-						message = _g165._g170(line, messageParen);
+						message = Brackets.GetBracketContents(line, messageParen);
 					}
 					else
 					{
 						message = "";
 					}
-					line = StringUtils._g3023(line) + "[Obsolete(" + message + ")]" + line.Remove(declspecIndex, declspecLength);
+					line = StringUtils.GetIndent(line) + "[Obsolete(" + message + ")]" + line.Remove(declspecIndex, declspecLength);
 				}
 				else if (specifier == "property")
 				{
 					// The property name is the last word once trailing ';', spaces and brackets
 					// are trimmed, so array-style declarations still yield the name.
-					string propertyName = StringUtils._g2395(line.TrimEnd(new char[]{';', ' ', ']', '['}), -1);
+					string propertyName = StringUtils.IdentifierEndingAt(line.TrimEnd(new char[]{';', ' ', ']', '['}), -1);
 					if (propertyName.Length > 0)
 					{
 						int argumentsParen = line.IndexOf('(', openParen + 1);
-						string arguments = StringUtils.Clean(_g165._g170(line, argumentsParen));
+						string arguments = StringUtils.Clean(Brackets.GetBracketContents(line, argumentsParen));
 
-						int getIndex = StringUtils._g2990(arguments, "get=");
-						int putIndex = StringUtils._g2990(arguments, "put=");
+						int getIndex = StringUtils.IndexOfString(arguments, "get=");
+						int putIndex = StringUtils.IndexOfString(arguments, "put=");
 						// A property with neither get= nor put= is not recorded and falls through
 						// to the generic removal.
 						if (getIndex > -1 || putIndex > -1)
@@ -556,7 +556,7 @@ public static partial class _g389
 							string getter;
 							if (getIndex > -1)
 							{
-								getter = StringUtils._g2399(arguments.Substring(getIndex + "get=".Length), 0);
+								getter = StringUtils.IdentifierAt(arguments.Substring(getIndex + "get=".Length), 0);
 							}
 							else
 							{
@@ -566,14 +566,14 @@ public static partial class _g389
 							string setter;
 							if (putIndex > -1)
 							{
-								setter = StringUtils._g2399(arguments.Substring(putIndex + "put=".Length), 0);
+								setter = StringUtils.IdentifierAt(arguments.Substring(putIndex + "put=".Length), 0);
 							}
 							else
 							{
 								setter = "";
 							}
 
-							_g422.Add(new _g389._g417(getter, setter, propertyName));
+							PendingProperties.Add(new Macros.PropertyAccessors(getter, setter, propertyName));
 
 							handled = true;
 							line = "ignore";
@@ -586,7 +586,7 @@ public static partial class _g389
 					App._g18(line);
 					line = line.Remove(declspecIndex, declspecLength);
 
-					_g2578.Copyright_LorriVik_g2601(ConversionNote.MostDeclSpecModifiersCannotBeConverted);
+					NoteCollector.AddNote(ConversionNote.MostDeclSpecModifiersCannotBeConverted);
 				}
 			}
 		}

@@ -2,23 +2,23 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
-internal static partial class _g475
+internal static partial class CodeConversions
 {
 	/// <summary>
 	/// Rewrites expression in place so that its value fits castTypeName or targetType. Returns true
 	/// when the caller should treat it as converted; returns false and leaves the expression
 	/// untouched otherwise.
 	/// </summary>
-	public static bool _g535(ref string expression, string castTypeName, PrimitiveType targetType, bool inExpression)
+	public static bool CastExpressionToType(ref string expression, string castTypeName, PrimitiveType targetType, bool inExpression)
 	{
 		PrimitiveType literalType;
 		bool literalFlag;
 		// A literal is never rewritten, so it needs no cast.
-		if (_g2653._g2657(expression, out literalType, out literalFlag))
+		if (_g2653.IsLiteral(expression, out literalType, out literalFlag))
 		{
 			return false;
 		}
-		PrimitiveType expressionType = _g3489._g3573(expression);
+		PrimitiveType expressionType = ExpressionLibrary.GetPrimitiveTypeOfExpression(expression);
 		if (expressionType == PrimitiveType.Double || expressionType == PrimitiveType.Float)
 		{
 			if (!inExpression)
@@ -28,7 +28,7 @@ internal static partial class _g475
 
 							// Compound expressions are parenthesised so the cast covers the whole
 							// expression and not just its first operand.
-							if (_g3179._g3254(expression))
+							if (LineHelper.IsCompoundExpression(expression))
 							{
 								expression = "(" + castTypeName + ")(" + expression + ")";
 							}
@@ -48,7 +48,7 @@ internal static partial class _g475
 				return true;
 			}
 		}
-		else if (_g3489._g3550(expressionType))
+		else if (ExpressionLibrary.IsNumericType(expressionType))
 		{
 			// With no known target type, an integral expression is left alone.
 			if (targetType == PrimitiveType.None)
@@ -71,9 +71,9 @@ internal static partial class _g475
 			}
 			else
 			{
-				// Outside an expression, a cast is needed whenever the pair fails the _g3489
+				// Outside an expression, a cast is needed whenever the pair fails the ExpressionLibrary
 				// compatibility test.
-				needsCast = !_g3489.Copyright_LorriVik_g3596(expressionType, targetType);
+				needsCast = !ExpressionLibrary.AreCompatibleTypes(expressionType, targetType);
 			}
 			if (needsCast)
 			{
@@ -157,7 +157,7 @@ internal static partial class _g475
 					if (App.ConvertToCSharp || App.ConvertToJava)
 					{
 
-							if (_g3179._g3254(expression))
+							if (LineHelper.IsCompoundExpression(expression))
 							{
 								expression = "(" + castTypeName + ")(" + expression + ")";
 							}
@@ -195,11 +195,11 @@ internal static partial class _g475
 				if (App.ConvertToCSharp || App.ConvertToJava)
 				{
 
-						if (_g4084._g3984.Copyright_LorriVik_g3166(expression))
+						if (TypeRegistry.Instance.IsNamedConstant(expression))
 						{
 							if (App.ConvertToCSharp)
 							{
-									if (_g3179._g3254(expression))
+									if (LineHelper.IsCompoundExpression(expression))
 									{
 										expression = "(" + castTypeName + ")(" + expression + ")";
 									}
@@ -211,7 +211,7 @@ internal static partial class _g475
 							}
 							else if (App.ConvertToJava)
 							{
-									if (_g3179._g3254(expression))
+									if (LineHelper.IsCompoundExpression(expression))
 									{
 										expression = "(" + expression + ").getValue()";
 									}
@@ -224,11 +224,11 @@ internal static partial class _g475
 
 							return true;
 						}
-						else if (StringUtils._g2983(expression, '-') && _g4084._g3984.Copyright_LorriVik_g3166(expression.Substring(1)))
+						else if (StringUtils.TrimmedStartsWith(expression, '-') && TypeRegistry.Instance.IsNamedConstant(expression.Substring(1)))
 						{
 							if (App.ConvertToCSharp)
 							{
-									if (_g3179._g3254(expression))
+									if (LineHelper.IsCompoundExpression(expression))
 									{
 										expression = "-(" + castTypeName + ")(" + expression.Substring(1) + ")";
 									}
@@ -240,7 +240,7 @@ internal static partial class _g475
 							}
 							else if (App.ConvertToJava)
 							{
-									if (_g3179._g3254(expression))
+									if (LineHelper.IsCompoundExpression(expression))
 									{
 										expression = "(" + expression + ").getValue()";
 									}
@@ -253,13 +253,13 @@ internal static partial class _g475
 
 							return true;
 						}
-					// Tries each operator in _g479 in turn. The first operator whose split
+					// Tries each operator in ArithmeticOperators in turn. The first operator whose split
 					// converts at least one operand wins, and later operators are not tried.
-					foreach (char operatorChar in _g479)
+					foreach (char operatorChar in ArithmeticOperators)
 					{
 						if (expression.IndexOf(operatorChar) > -1)
 						{
-							string[] operands = StringUtils.Copyright_LorriVik_g3051(expression, operatorChar, false);
+							string[] operands = StringUtils.SplitAtTopLevel(expression, operatorChar, false);
 							string rebuilt = "";
 							bool anyConverted = false;
 							for (int index = 0; index < operands.Length; index++)
@@ -271,12 +271,12 @@ internal static partial class _g475
 									rebuilt += " " + operatorChar + " ";
 								}
 								string operand = operands[index].Trim();
-								if (_g4084._g3984.Copyright_LorriVik_g3166(operand))
+								if (TypeRegistry.Instance.IsNamedConstant(operand))
 								{
 									anyConverted = true;
 									if (App.ConvertToCSharp)
 									{
-											if (_g3179._g3254(operand))
+											if (LineHelper.IsCompoundExpression(operand))
 											{
 												rebuilt += "(" + castTypeName + ")(" + operand + ")";
 											}
@@ -288,7 +288,7 @@ internal static partial class _g475
 									}
 									else if (App.ConvertToJava)
 									{
-											if (_g3179._g3254(operand))
+											if (LineHelper.IsCompoundExpression(operand))
 											{
 												rebuilt += "(" + operand + ").getValue()";
 											}
@@ -322,23 +322,23 @@ internal static partial class _g475
 	/// Order matters: noexcept and the trailing qualifiers are removed while they are still at the
 	/// end of the line, before the linkage text is stripped.
 	/// </summary>
-	public static void Copyright_LorriVik_g536(ref string line, string functionName, bool isPrototype, bool suppressNotes, out bool isConst)
+	public static void RemoveMethodHeaderQualifiers(ref string line, string functionName, bool isPrototype, bool suppressNotes, out bool isConst)
 	{
 		RemoveNoExcept(ref line);
 		RemoveTrailingQualifiers(ref line, isPrototype, suppressNotes, out isConst);
 		RemoveLinkageSpecification(ref line, functionName);
 		// consteval is removed and a note is recorded. Its compile-time meaning is not carried
 		// over.
-		int constevalIndex = StringUtils._g3055(line, "consteval ", 0, true);
+		int constevalIndex = StringUtils.IndexOfWholeWord(line, "consteval ", 0, true);
 		if (constevalIndex > -1)
 		{
 			line = line.Remove(constevalIndex, "consteval ".Length);
-			_g2578.Copyright_LorriVik_g2601(ConversionNote.ConstEvalMethod);
+			NoteCollector.AddNote(ConversionNote.ConstEvalMethod);
 		}
 	}
 	private static void RemoveNoExcept(ref string line)
 	{
-		int noexceptIndex = StringUtils._g2990(line, "noexcept");
+		int noexceptIndex = StringUtils.IndexOfString(line, "noexcept");
 		bool found = false;
 		int endIndex = -1;
 		if (noexceptIndex > -1)
@@ -351,7 +351,7 @@ internal static partial class _g475
 			}
 			else
 			{
-				char nextChar = StringUtils._g3070(line, noexceptIndex + "noexcept".Length);
+				char nextChar = StringUtils.NextNonSpaceChar(line, noexceptIndex + "noexcept".Length);
 				if (nextChar == ';')
 				{
 					found = true;
@@ -363,7 +363,7 @@ internal static partial class _g475
 					int openIndex = line.IndexOf('(', noexceptIndex);
 					// If no closing parenthesis is found (-1), found stays false and the line is
 					// left unchanged.
-					int closeIndex = _g165._g173(line, openIndex);
+					int closeIndex = Brackets.FindClosingBracket(line, openIndex);
 					if (closeIndex > -1)
 					{
 						if (closeIndex == line.Length - 1)
@@ -371,7 +371,7 @@ internal static partial class _g475
 							found = true;
 							endIndex = line.Length - 1;
 						}
-						else if (StringUtils._g3070(line, closeIndex + 1) == ';')
+						else if (StringUtils.NextNonSpaceChar(line, closeIndex + 1) == ';')
 						{
 							found = true;
 							// For noexcept(expr); the whole parenthesised argument goes, but the
@@ -387,7 +387,7 @@ internal static partial class _g475
 				// terminating semicolon is kept. For example, noexceptIndex 10 and endIndex 17
 				// remove 8 characters, exactly "noexcept".
 				line = line.Remove(noexceptIndex, 1 + endIndex - noexceptIndex);
-				_g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToNoExcept);
+				NoteCollector.AddNote(ConversionNote.NoEquivalentToNoExcept);
 			}
 		}
 	}
@@ -396,11 +396,11 @@ internal static partial class _g475
 		isConst = false;
 		// Normalises the order to "const volatile" first, so each suffix check below needs to
 		// handle only one spelling.
-		line = StringUtils._g3049(line, "volatile const", "const volatile", false, true);
+		line = StringUtils.ReplaceWholeWords(line, "volatile const", "const volatile", false, true);
 		bool isConstVolatile = false;
 		if (isPrototype)
 		{
-			if (StringUtils._g3032(line, -1, "const volatile;", false, false, true))
+			if (StringUtils.MatchesEndingAt(line, -1, "const volatile;", false, false, true))
 			{
 				isConstVolatile = true;
 				line = line.TrimEnd(new char[]{ ';', ' ' });
@@ -411,14 +411,14 @@ internal static partial class _g475
 			else if (StringUtils._g2987(StringUtils.Clean(line), StringUtils.Clean("const volatile=0;")))
 			{
 				isConstVolatile = true;
-				int qualifierIndex = StringUtils._g3059(line, "const volatile", -1, true);
+				int qualifierIndex = StringUtils.LastIndexOfWord(line, "const volatile", -1, true);
 				line = line.Remove(qualifierIndex, "const volatile".Length);
 				// Pure virtual form "= 0": the qualifier is cut out where it stands, so the "= 0;"
 				// tail is kept.
 				StringUtils._g3057(ref line);
 			}
 		}
-		else if (StringUtils._g3032(line, -1, "const volatile", false, false, true))
+		else if (StringUtils.MatchesEndingAt(line, -1, "const volatile", false, false, true))
 		{
 			isConstVolatile = true;
 			line = line.Substring(0, line.Length - "const volatile".Length).TrimEnd();
@@ -427,7 +427,7 @@ internal static partial class _g475
 		{
 			if (!suppressNotes)
 			{
-				_g2578.Copyright_LorriVik_g2601(ConversionNote.ConstVolatileMethodsNotAvailable);
+				NoteCollector.AddNote(ConversionNote.ConstVolatileMethodsNotAvailable);
 			}
 			// A combined const volatile qualifier is reported with its own note only. isConst
 			// stays false, and the separate const and volatile checks are skipped.
@@ -435,13 +435,13 @@ internal static partial class _g475
 		}
 		if (isPrototype)
 		{
-			if (StringUtils._g3032(line, -1, Keywords.Const + ";", false, false, true))
+			if (StringUtils.MatchesEndingAt(line, -1, Keywords.Const + ";", false, false, true))
 			{
 				isConst = true;
 				line = line.TrimEnd(new char[]{ ';', ' ' });
 				line = line.Substring(0, line.Length - Keywords.Const.Length).TrimEnd() + ";";
 			}
-			else if (StringUtils._g3032(line, -1, "constexpr;", false, false, true))
+			else if (StringUtils.MatchesEndingAt(line, -1, "constexpr;", false, false, true))
 			{
 				isConst = true;
 				line = line.TrimEnd(new char[]{ ';', ' ' });
@@ -450,29 +450,29 @@ internal static partial class _g475
 			else if (StringUtils._g2987(StringUtils.Clean(line), Keywords.Const + "=0;"))
 			{
 				isConst = true;
-				int qualifierIndex = StringUtils._g3059(line, Keywords.Const, -1, true);
+				int qualifierIndex = StringUtils.LastIndexOfWord(line, Keywords.Const, -1, true);
 				line = line.Remove(qualifierIndex, Keywords.Const.Length);
 				StringUtils._g3057(ref line);
 			}
 		}
-		else if (StringUtils._g3032(line, -1, Keywords.Const, false, false, true))
+		else if (StringUtils.MatchesEndingAt(line, -1, Keywords.Const, false, false, true))
 		{
 			isConst = true;
 			line = line.Substring(0, line.Length - Keywords.Const.Length).TrimEnd();
 		}
-		else if (StringUtils._g3032(line, -1, "constexpr", false, false, true))
+		else if (StringUtils.MatchesEndingAt(line, -1, "constexpr", false, false, true))
 		{
 			isConst = true;
 			line = line.Substring(0, line.Length - "constexpr".Length).TrimEnd();
 		}
 		if (isConst && !suppressNotes)
 		{
-			_g2578.Copyright_LorriVik_g2601(ConversionNote.ConstMethodsNotAvailable);
+			NoteCollector.AddNote(ConversionNote.ConstMethodsNotAvailable);
 		}
 		bool isVolatile = false;
 		if (isPrototype)
 		{
-			if (StringUtils._g3032(line, -1, "volatile;", false, false, true))
+			if (StringUtils.MatchesEndingAt(line, -1, "volatile;", false, false, true))
 			{
 				isVolatile = true;
 				line = line.TrimEnd(new char[]{ ';', ' ' });
@@ -481,32 +481,32 @@ internal static partial class _g475
 			else if (StringUtils._g2987(StringUtils.Clean(line), "volatile=0;"))
 			{
 				isVolatile = true;
-				int qualifierIndex = StringUtils._g3059(line, "volatile", -1, true);
+				int qualifierIndex = StringUtils.LastIndexOfWord(line, "volatile", -1, true);
 				line = line.Remove(qualifierIndex, "volatile".Length);
 				StringUtils._g3057(ref line);
 			}
 		}
-		else if (StringUtils._g3032(line, -1, "volatile", false, false, true))
+		else if (StringUtils.MatchesEndingAt(line, -1, "volatile", false, false, true))
 		{
 			isVolatile = true;
 			line = line.Substring(0, line.Length - "volatile".Length).TrimEnd();
 		}
 		if (isVolatile && !suppressNotes)
 		{
-			_g2578.Copyright_LorriVik_g2601(ConversionNote.VolatileMethodsNotAvailable);
+			NoteCollector.AddNote(ConversionNote.VolatileMethodsNotAvailable);
 		}
 	}
 	private static void RemoveLinkageSpecification(ref string line, string functionName)
 	{
 		// Both letter cases of each linkage string are removed, together with the trailing space.
-		line = StringUtils._g3049(line, Keywords.Extern + " \"C\" ", "", false, true);
-		line = StringUtils._g3049(line, Keywords.Extern + " \"c\" ", "", false, true);
-		line = StringUtils._g3049(line, Keywords.Extern + " \"C++\" ", "", false, true);
-		line = StringUtils._g3049(line, Keywords.Extern + " \"c++\" ", "", false, true);
-		int nameIndex = StringUtils._g3055(line, functionName, 0, true);
+		line = StringUtils.ReplaceWholeWords(line, Keywords.Extern + " \"C\" ", "", false, true);
+		line = StringUtils.ReplaceWholeWords(line, Keywords.Extern + " \"c\" ", "", false, true);
+		line = StringUtils.ReplaceWholeWords(line, Keywords.Extern + " \"C++\" ", "", false, true);
+		line = StringUtils.ReplaceWholeWords(line, Keywords.Extern + " \"c++\" ", "", false, true);
+		int nameIndex = StringUtils.IndexOfWholeWord(line, functionName, 0, true);
 		if (nameIndex > -1)
 		{
-			int externIndex = StringUtils._g3055(line, Keywords.Extern, 0, true);
+			int externIndex = StringUtils.IndexOfWholeWord(line, Keywords.Extern, 0, true);
 			// A bare keyword is removed only when it comes before the function name, so a later
 			// occurrence, for instance in a parameter, is kept.
 			if (externIndex > -1 && externIndex < nameIndex)
@@ -516,7 +516,7 @@ internal static partial class _g475
 			}
 		}
 	}
-	public static void _g540(ref string line, string variableName, TypeClassification typeKind, bool isDeclaration, string typeName, string typeSuffix, bool convertDeclarations)
+	public static void ConvertCopyAssignment(ref string line, string variableName, TypeClassification typeKind, bool isDeclaration, string typeName, string typeSuffix, bool convertDeclarations)
 	{
 		if (typeKind == TypeClassification.ClassicUserDefinedType)
 		{
@@ -527,22 +527,22 @@ internal static partial class _g475
 				return;
 			}
 			string rightSide = line.Substring(equalsIndex + 1).TrimStart().TrimEnd(';', ' ');
-			// A right side that already starts with the _g2497 keyword is left unchanged.
-			if (StringUtils._g2985(rightSide, Copyright_LorriVik_g2461._g2497 + " "))
+			// A right side that already starts with the NewKeyword keyword is left unchanged.
+			if (StringUtils.StartsWithString(rightSide, TargetKeywords.NewKeyword + " "))
 			{
 				return;
 			}
 			bool isPointerExpression = false;
 			bool isArithmeticExpression = false;
-			if (StringUtils._g2983(rightSide, '*') || StringUtils._g2985(rightSide, "(*"))
+			if (StringUtils.TrimmedStartsWith(rightSide, '*') || StringUtils.StartsWithString(rightSide, "(*"))
 			{
 				isPointerExpression = true;
 				rightSide = rightSide.TrimStart('*', ' ');
 			}
-			else if (rightSide.Length > variableName.Length && StringUtils.Copyright_LorriVik_g3031(rightSide, 0, variableName, false, false, true))
+			else if (rightSide.Length > variableName.Length && StringUtils.RegionMatches(rightSide, 0, variableName, false, false, true))
 			{
 				string afterName = rightSide.Substring(variableName.Length).TrimStart();
-				if (StringUtils._g2983(afterName, '*') || StringUtils._g2983(afterName, '+') || StringUtils._g2983(afterName, '-') || StringUtils._g2983(afterName, '/') || StringUtils._g2983(afterName, '&') || StringUtils._g2983(afterName, '|'))
+				if (StringUtils.TrimmedStartsWith(afterName, '*') || StringUtils.TrimmedStartsWith(afterName, '+') || StringUtils.TrimmedStartsWith(afterName, '-') || StringUtils.TrimmedStartsWith(afterName, '/') || StringUtils.TrimmedStartsWith(afterName, '&') || StringUtils.TrimmedStartsWith(afterName, '|'))
 				{
 					isArithmeticExpression = true;
 				}
@@ -560,15 +560,15 @@ internal static partial class _g475
 			}
 			else
 			{
-				_g3489._g3120(rightSide, out rightType, out rightSuffix, out rightRemainder, false, false);
+				ExpressionLibrary.TryGetExpressionType(rightSide, out rightType, out rightSuffix, out rightRemainder, false, false);
 			}
 			int rightSuffixCount = rightSuffix.Length > 0 ? _g2319._g2328(rightSuffix) : 0;
-			_g4022 rightTypeInfo = _g4084._g3984._g3103(rightType, rightSuffixCount);
-			if (rightType == typeName || _g4084._g3984._g944(rightTypeInfo, typeName, _g2319._g2328(typeSuffix)))
+			TypeInfo rightTypeInfo = TypeRegistry.Instance.FindType(rightType, rightSuffixCount);
+			if (rightType == typeName || TypeRegistry.Instance.IsCompatible(rightTypeInfo, typeName, _g2319._g2328(typeSuffix)))
 			{
 				if (Copyright_LorriVik_g2956.Copyright_LorriVik_g2966(typeName))
 				{
-					line = line.Substring(0, equalsIndex).TrimEnd() + " = " + Copyright_LorriVik_g2461._g2497 + " " + typeName + typeSuffix + "(" + rightSide + ")";
+					line = line.Substring(0, equalsIndex).TrimEnd() + " = " + TargetKeywords.NewKeyword + " " + typeName + typeSuffix + "(" + rightSide + ")";
 					if (!App.ConvertToPython)
 					{
 						line = line + ";";
@@ -576,38 +576,38 @@ internal static partial class _g475
 				}
 				else
 				{
-					// For types accepted by _g1015 the line is left untouched.
-					if (Copyright_LorriVik_g1011._g1015(typeName))
+					// For types accepted by ConvertsToStruct the line is left untouched.
+					if (Copyright_LorriVik_g1011.ConvertsToStruct(typeName))
 					{
 						return;
 					}
 					// A non-matching type is assigned through a member call instead of "=". A note
-					// is recorded unless the type info has _g2927 set.
-					line = line.Substring(0, equalsIndex).TrimEnd() + "." + _g607._g703 + "(" + rightSide + ")";
+					// is recorded unless the type info has HasCopyMethod set.
+					line = line.Substring(0, equalsIndex).TrimEnd() + "." + CodeAnalysis.CopyMethodName + "(" + rightSide + ")";
 					if (!App.ConvertToPython)
 					{
 						line = line + ";";
 					}
-					_g4022 typeInfo = _g4084._g3984._g3103(typeName);
-					if (typeInfo == null || !typeInfo._g2927)
+					TypeInfo typeInfo = TypeRegistry.Instance.FindType(typeName);
+					if (typeInfo == null || !typeInfo.HasCopyMethod)
 					{
-						_g2578.Copyright_LorriVik_g2601(ConversionNote.CopyAssignment);
+						NoteCollector.AddNote(ConversionNote.CopyAssignment);
 					}
 				}
 			}
 		}
 	}
-	public static void _g542(ref string line)
+	public static void RemoveCallingConventions(ref string line)
 	{
-		if (StringUtils.Copyright_LorriVik_g3031(line, 0, "typename ", true, true, true))
+		if (StringUtils.RegionMatches(line, 0, "typename ", true, true, true))
 		{
-			line = StringUtils._g3049(line, "typename ", "", false, true);
+			line = StringUtils.ReplaceWholeWords(line, "typename ", "", false, true);
 		}
-		foreach (string keyword in Copyright_LorriVik_g541)
+		foreach (string keyword in CallingConventions)
 		{
-			int keywordIndex = StringUtils._g3055(line, keyword + " ", 0, true);
+			int keywordIndex = StringUtils.IndexOfWholeWord(line, keyword + " ", 0, true);
 			// A keyword inside round brackets, such as in a parameter list, is not removed.
-			if (keywordIndex > -1 && !_g165._g184(line, keywordIndex, BracketType.Round))
+			if (keywordIndex > -1 && !Brackets.IsInsideBrackets(line, keywordIndex, BracketType.Round))
 			{
 				line = line.Remove(keywordIndex, keyword.Length + 1);
 			}
@@ -619,15 +619,15 @@ internal static partial class _g475
 		line = StringUtils.Replace(line, " near ", " ", false, false, true);
 		line = StringUtils.Replace(line, " NEAR ", " ", false, false, true);
 	}
-	public static void _g544(ref string line, int startIndex)
+	public static void RemoveAccessSpecifiers(ref string line, int startIndex)
 	{
-		foreach (string keyword in _g543)
+		foreach (string keyword in BaseAccessSpecifiers)
 		{
 			// A keyword is removed only if it directly follows startIndex and is not also the last
 			// word on the line.
-			if (StringUtils.Copyright_LorriVik_g3031(line, startIndex + 1, keyword, true, true, true) && !StringUtils._g3032(line, -1, keyword, true, true, true))
+			if (StringUtils.RegionMatches(line, startIndex + 1, keyword, true, true, true) && !StringUtils.MatchesEndingAt(line, -1, keyword, true, true, true))
 			{
-				int keywordIndex = StringUtils._g2990(line, keyword, startIndex + 1);
+				int keywordIndex = StringUtils.IndexOfString(line, keyword, startIndex + 1);
 				line = line.Remove(keywordIndex, keyword.Length);
 			}
 		}
@@ -645,46 +645,46 @@ internal static partial class _g475
 		for (int index = lineIndex + 1; index < lines.Count; index++)
 		{
 			string line = lines[index].Trim();
-			// Lines that start with _g130 are skipped.
-			if (!StringUtils.Copyright_LorriVik_g3031(line, 0, _g127._g130, true, true, true))
+			// Lines that start with CommentPrefix are skipped.
+			if (!StringUtils.RegionMatches(line, 0, LineComments.CommentPrefix, true, true, true))
 			{
 				string comment;
-				_g127.Copyright_LorriVik_g136(ref line, out comment);
+				LineComments.SplitOffComment(ref line, out comment);
 				// const, the postfix form of const, and inline are dropped before the comparison,
 				// so a definition still matches the plain type name.
-				line = StringUtils._g3049(line, "const " + typeName, typeName, false, true);
-				line = StringUtils._g3049(line, typeName + " const", typeName, false, true);
-				line = StringUtils._g3049(line, "inline ", "", false, true);
-				if (StringUtils.Copyright_LorriVik_g3031(line, 0, typeName, false, false, true))
+				line = StringUtils.ReplaceWholeWords(line, "const " + typeName, typeName, false, true);
+				line = StringUtils.ReplaceWholeWords(line, typeName + " const", typeName, false, true);
+				line = StringUtils.ReplaceWholeWords(line, "inline ", "", false, true);
+				if (StringUtils.RegionMatches(line, 0, typeName, false, false, true))
 				{
-					int declaratorsStart = StringUtils._g2990(line, typeName) + typeName.Length;
-					if (typeSuffix.Length > 0 && StringUtils.Copyright_LorriVik_g3031(line, declaratorsStart, typeSuffix, true, true, true))
+					int declaratorsStart = StringUtils.IndexOfString(line, typeName) + typeName.Length;
+					if (typeSuffix.Length > 0 && StringUtils.RegionMatches(line, declaratorsStart, typeSuffix, true, true, true))
 					{
-						declaratorsStart = StringUtils._g2990(line, typeSuffix, declaratorsStart) + typeSuffix.Length;
+						declaratorsStart = StringUtils.IndexOfString(line, typeSuffix, declaratorsStart) + typeSuffix.Length;
 					}
-					if (StringUtils._g3055(line, qualifiedName, 0, true) > -1)
+					if (StringUtils.IndexOfWholeWord(line, qualifiedName, 0, true) > -1)
 					{
 						string declarators = line.Substring(declaratorsStart).TrimEnd(';', ' ');
-						string[] parts = StringUtils.Copyright_LorriVik_g3051(declarators, ',', false);
+						string[] parts = StringUtils.SplitAtTopLevel(declarators, ',', false);
 						for (int partIndex = 0; partIndex < parts.Length; partIndex++)
 						{
 							string part = parts[partIndex].Trim();
-							if (StringUtils.Copyright_LorriVik_g3031(part, 0, qualifiedName, false, false, true))
+							if (StringUtils.RegionMatches(part, 0, qualifiedName, false, false, true))
 							{
 								if (part.Length >= qualifiedName.Length)
 								{
 									if (part.Length > qualifiedName.Length)
 									{
 										int nameEnd = qualifiedName.Length;
-										char nextChar = StringUtils._g3070(part, nameEnd);
+										char nextChar = StringUtils.NextNonSpaceChar(part, nameEnd);
 										if (nextChar == '[')
 										{
 											int bracketIndex = part.IndexOf('[', nameEnd);
-											int bracketEnd = _g165._g193(part, bracketIndex);
+											int bracketEnd = Brackets.FindClosing(part, bracketIndex);
 											// For an array definition "X::m[n] = {...}", the
 											// initializer starts at the "=" after the closing
 											// bracket.
-											if (bracketEnd > -1 && StringUtils._g3070(part, bracketEnd + 1) == '=')
+											if (bracketEnd > -1 && StringUtils.NextNonSpaceChar(part, bracketEnd + 1) == '=')
 											{
 												initializer = part.Substring(bracketEnd + 1);
 											}
@@ -696,19 +696,19 @@ internal static partial class _g475
 										else if (nextChar == '(')
 										{
 											int parenIndex = part.IndexOf('(', nameEnd);
-											string arguments = _g165._g170(part, parenIndex);
+											string arguments = Brackets.GetBracketContents(part, parenIndex);
 											if (arguments.Length > 0)
 											{
 												// A single argument to a type accepted by _g3561
 												// becomes plain assignment. Anything else becomes a
-												// constructor call using the _g2497 keyword.
-												if (StringUtils.Copyright_LorriVik_g3051(arguments, ',', false).Length == 1 && _g3489.Copyright_LorriVik_g3561(typeName))
+												// constructor call using the NewKeyword keyword.
+												if (StringUtils.SplitAtTopLevel(arguments, ',', false).Length == 1 && ExpressionLibrary.IsPrimitiveType(typeName))
 												{
 													initializer = " = " + arguments;
 												}
 												else
 												{
-													initializer = " = " + Copyright_LorriVik_g2461._g2497 + " " + typeName + "(" + arguments + ")";
+													initializer = " = " + TargetKeywords.NewKeyword + " " + typeName + "(" + arguments + ")";
 												}
 											}
 										}
@@ -732,7 +732,7 @@ internal static partial class _g475
 									}
 									// The remaining declarators are rejoined with commas and no
 									// spaces, replacing the original declarator list.
-									line = StringUtils.Copyright_LorriVik_g2981(line, declaratorsStart, declarators.Length, " " + remaining);
+									line = StringUtils.ReplaceAt(line, declaratorsStart, declarators.Length, " " + remaining);
 								}
 								// After removal, a line holding only "type;" is meaningless, so it
 								// is deleted.
@@ -750,124 +750,124 @@ internal static partial class _g475
 			}
 		}
 	}
-	public static bool Copyright_LorriVik_g546(ref string line, int position)
+	public static bool RemoveTemplateSpecialization(ref string line, int position)
 	{
 		// Only a '>' just before position is treated as a template argument list. The "<=>"
 		// operator is excluded.
-		if (StringUtils._g3072(line, position - 1) == '>' && !StringUtils._g3032(line, position - 1, "<=>", true, true, true))
+		if (StringUtils.SafeCharAt(line, position - 1) == '>' && !StringUtils.MatchesEndingAt(line, position - 1, "<=>", true, true, true))
 		{
 			int closeIndex = line.LastIndexOf('>', position);
-			int openIndex = _g165._g178(line, closeIndex);
+			int openIndex = Brackets.FindOpeningBracket(line, closeIndex);
 			if (openIndex > -1)
 			{
 				// The whole "<...>" is removed, including both angle brackets.
 				line = line.Remove(openIndex, 1 + closeIndex - openIndex);
-				_g2578.Copyright_LorriVik_g2601(ConversionNote.CPlusTemplateSpecializationIsRemoved);
+				NoteCollector.AddNote(ConversionNote.CPlusTemplateSpecializationIsRemoved);
 				return true;
 			}
 		}
 		return false;
 	}
-	public static bool _g547(ref string line)
+	public static bool RemoveStaticFromConstant(ref string line)
 	{
 		// The _g1171 keyword is dropped only when _g1135 also appears on the line. Returns true
 		// when it was dropped.
-		if (StringUtils._g3055(line, Keywords.Static, 0, true) > -1 && StringUtils._g3055(line, Keywords.Const, 0, true) > -1)
+		if (StringUtils.IndexOfWholeWord(line, Keywords.Static, 0, true) > -1 && StringUtils.IndexOfWholeWord(line, Keywords.Const, 0, true) > -1)
 		{
-			line = StringUtils._g3049(line, Keywords.Static + " ", "", false, true);
+			line = StringUtils.ReplaceWholeWords(line, Keywords.Static + " ", "", false, true);
 			return true;
 		}
 		return false;
 	}
 	private static void InsertImplicitInt(ref string line)
 	{
-		if (StringUtils.Copyright_LorriVik_g3031(line, 0, Keywords.Const, true, false, true))
+		if (StringUtils.RegionMatches(line, 0, Keywords.Const, true, false, true))
 		{
-			string name = StringUtils._g2399(line.TrimStart().Substring(Keywords.Const.Length), 0);
+			string name = StringUtils.IdentifierAt(line.TrimStart().Substring(Keywords.Const.Length), 0);
 			// Compares with spaces removed. It inserts "int" only when the keyword is followed
 			// directly by a name and "=".
-			if (StringUtils._g2985(StringUtils.Clean(line), Keywords.Const + name + "="))
+			if (StringUtils.StartsWithString(StringUtils.Clean(line), Keywords.Const + name + "="))
 			{
-				int keywordIndex = StringUtils._g2990(line, Keywords.Const);
+				int keywordIndex = StringUtils.IndexOfString(line, Keywords.Const);
 				line = line.Insert(keywordIndex + Keywords.Const.Length, " int");
 			}
 		}
 	}
-	public static void _g549(ref string line)
+	public static void RemoveFunctionModifiers(ref string line)
 	{
 		// Only one inline form is removed per call. forceinline is checked only when plain inline
 		// is absent.
-		if (StringUtils._g3055(line, "inline ", 0, true) > -1)
+		if (StringUtils.IndexOfWholeWord(line, "inline ", 0, true) > -1)
 		{
-			line = StringUtils._g3049(line, "inline ", "", false, true);
+			line = StringUtils.ReplaceWholeWords(line, "inline ", "", false, true);
 		}
-		else if (StringUtils._g3055(line, "forceinline ", 0, true) > -1)
+		else if (StringUtils.IndexOfWholeWord(line, "forceinline ", 0, true) > -1)
 		{
-			line = StringUtils._g3049(line, "forceinline ", "", false, true);
+			line = StringUtils.ReplaceWholeWords(line, "forceinline ", "", false, true);
 		}
-		if (StringUtils._g3055(line, "CALLBACK ", 0, true) > -1)
+		if (StringUtils.IndexOfWholeWord(line, "CALLBACK ", 0, true) > -1)
 		{
-			line = StringUtils._g3049(line, "CALLBACK ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(ConversionNote.CallbackNotAvailable);
+			line = StringUtils.ReplaceWholeWords(line, "CALLBACK ", "", false, true);
+			NoteCollector.AddNote(ConversionNote.CallbackNotAvailable);
 		}
-		if (StringUtils._g3055(line, "WINAPI ", 0, true) > -1)
+		if (StringUtils.IndexOfWholeWord(line, "WINAPI ", 0, true) > -1)
 		{
-			line = StringUtils._g3049(line, "WINAPI ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(ConversionNote.WINAPINotAvailable);
+			line = StringUtils.ReplaceWholeWords(line, "WINAPI ", "", false, true);
+			NoteCollector.AddNote(ConversionNote.WINAPINotAvailable);
 		}
-		if (StringUtils._g3055(line, "APIENTRY ", 0, true) > -1)
+		if (StringUtils.IndexOfWholeWord(line, "APIENTRY ", 0, true) > -1)
 		{
-			line = StringUtils._g3049(line, "APIENTRY ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(ConversionNote.APIENTRYNotAvailable);
+			line = StringUtils.ReplaceWholeWords(line, "APIENTRY ", "", false, true);
+			NoteCollector.AddNote(ConversionNote.APIENTRYNotAvailable);
 		}
-		if (StringUtils._g3055(line, "EXPORT ", 0, true) > -1)
+		if (StringUtils.IndexOfWholeWord(line, "EXPORT ", 0, true) > -1)
 		{
-			line = StringUtils._g3049(line, "EXPORT ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(ConversionNote.EXPORTNotAvailable);
+			line = StringUtils.ReplaceWholeWords(line, "EXPORT ", "", false, true);
+			NoteCollector.AddNote(ConversionNote.EXPORTNotAvailable);
 		}
-		if (StringUtils._g3055(line, "EXAPI ", 0, true) > -1)
+		if (StringUtils.IndexOfWholeWord(line, "EXAPI ", 0, true) > -1)
 		{
-			line = StringUtils._g3049(line, "EXAPI ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(ConversionNote.EXAPINotAvailable);
+			line = StringUtils.ReplaceWholeWords(line, "EXAPI ", "", false, true);
+			NoteCollector.AddNote(ConversionNote.EXAPINotAvailable);
 		}
-		if (StringUtils._g3055(line, "_fastcall ", 0, true) > -1)
+		if (StringUtils.IndexOfWholeWord(line, "_fastcall ", 0, true) > -1)
 		{
-			line = StringUtils._g3049(line, "_fastcall ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(ConversionNote.FastcallNotAvailable);
+			line = StringUtils.ReplaceWholeWords(line, "_fastcall ", "", false, true);
+			NoteCollector.AddNote(ConversionNote.FastcallNotAvailable);
 		}
-		if (StringUtils._g3055(line, "__fastcall ", 0, true) > -1)
+		if (StringUtils.IndexOfWholeWord(line, "__fastcall ", 0, true) > -1)
 		{
-			line = StringUtils._g3049(line, "__fastcall ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(ConversionNote.FastcallNotAvailable);
+			line = StringUtils.ReplaceWholeWords(line, "__fastcall ", "", false, true);
+			NoteCollector.AddNote(ConversionNote.FastcallNotAvailable);
 		}
-		if (StringUtils._g3055(line, "_saveregs ", 0, true) > -1)
+		if (StringUtils.IndexOfWholeWord(line, "_saveregs ", 0, true) > -1)
 		{
-			line = StringUtils._g3049(line, "_saveregs ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(ConversionNote.SaveregsNotAvailable);
+			line = StringUtils.ReplaceWholeWords(line, "_saveregs ", "", false, true);
+			NoteCollector.AddNote(ConversionNote.SaveregsNotAvailable);
 		}
-		if (StringUtils._g3055(line, "__stdcall ", 0, true) > -1)
+		if (StringUtils.IndexOfWholeWord(line, "__stdcall ", 0, true) > -1)
 		{
-			line = StringUtils._g3049(line, "__stdcall ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(ConversionNote.StdcallNotAvailable);
+			line = StringUtils.ReplaceWholeWords(line, "__stdcall ", "", false, true);
+			NoteCollector.AddNote(ConversionNote.StdcallNotAvailable);
 		}
-		if (StringUtils._g3055(line, "__checkReturn ", 0, true) > -1)
+		if (StringUtils.IndexOfWholeWord(line, "__checkReturn ", 0, true) > -1)
 		{
-			line = StringUtils._g3049(line, "__checkReturn ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(ConversionNote.CheckReturnNotAvailable);
+			line = StringUtils.ReplaceWholeWords(line, "__checkReturn ", "", false, true);
+			NoteCollector.AddNote(ConversionNote.CheckReturnNotAvailable);
 		}
-		if (StringUtils._g3055(line, "__cdecl ", 0, true) > -1)
+		if (StringUtils.IndexOfWholeWord(line, "__cdecl ", 0, true) > -1)
 		{
-			line = StringUtils._g3049(line, "__cdecl ", "", false, true);
-			_g2578.Copyright_LorriVik_g2601(ConversionNote.CDeclNotAvailable);
+			line = StringUtils.ReplaceWholeWords(line, "__cdecl ", "", false, true);
+			NoteCollector.AddNote(ConversionNote.CDeclNotAvailable);
 		}
 		// interrupt and far only record a note. The keywords themselves stay on the line.
-		if (StringUtils._g3055(line, "interrupt ", 0, true) > -1)
+		if (StringUtils.IndexOfWholeWord(line, "interrupt ", 0, true) > -1)
 		{
-			_g2578.Copyright_LorriVik_g2601(ConversionNote.InterruptModifer);
+			NoteCollector.AddNote(ConversionNote.InterruptModifer);
 		}
-		if (StringUtils._g3055(line, "far ", 0, true) > -1)
+		if (StringUtils.IndexOfWholeWord(line, "far ", 0, true) > -1)
 		{
-			_g2578.Copyright_LorriVik_g2601(ConversionNote.FarModifier);
+			NoteCollector.AddNote(ConversionNote.FarModifier);
 		}
 	}
 }

@@ -5,18 +5,18 @@ using System.Collections;
 using System.Linq;
 using System.IO;
 
-internal static partial class _g475
+internal static partial class CodeConversions
 {
 	// Looks for the definition of the declared method further down in the lines.
 	// If found, moves the definition's body directly below the declaration and merges the definition header into the declaration.
-	public static bool _g560(ref string declaration, List<string> lines, int declarationIndex, string className, StringBuilder output, string contextName, string methodName, bool isFriend, bool looseMatch, bool asProperty, List<string> movedDirectives, out bool conditionalAdjusted, Stack<string> originalFiles)
+	public static bool MergeMethodDefinition(ref string declaration, List<string> lines, int declarationIndex, string className, StringBuilder output, string contextName, string methodName, bool isFriend, bool looseMatch, bool asProperty, List<string> movedDirectives, out bool conditionalAdjusted, Stack<string> originalFiles)
 	{
 	    conditionalAdjusted = false;
 	    string qualifiedName;
 	    string namespacedName;
 	    if (!isFriend)
 	    {
-	        string namespacePath = _g3983._g3984._g2797.Replace(".", "::");
+	        string namespacePath = ClassAndNamespace.Current.FullClassName.Replace(".", "::");
 	        string classPath = (className.Length > 0 ? className + "::" : "") + namespacePath;
 	        qualifiedName = classPath.Length > 0 ? classPath + "::" + methodName : methodName;
 	        namespacedName = namespacePath.Length > 0 ? namespacePath + "::" + methodName : methodName;
@@ -32,15 +32,15 @@ internal static partial class _g475
 		string[] declSuffixes;
 		// The declaration's parameters, with their prefixes and suffixes, are split out once. They
 		// are compared and reused for every candidate definition.
-		_g607.Copyright_LorriVik_g651(declaration, out declParameters, out declPrefixes, out declSuffixes);
+		CodeAnalysis.SplitParameters(declaration, out declParameters, out declPrefixes, out declSuffixes);
 		int paramNum = declParameters.Length;
 	    int insertIndex = 0;
 
-	    string origMethod = StringUtils._g3023(declaration);
+	    string origMethod = StringUtils.GetIndent(declaration);
 	    string fileFirstNonSpace = className;
 	    Stack<string> files = null;
 	    // option to copy comment about original file of where each member came from
-	    if (Options._g807._g823 && originalFiles != null)
+	    if (Options.Preprocessing.IncludeOriginalFileNotes && originalFiles != null)
 	    {
 	        files = new Stack<string>();
 	        if (originalFiles.Count > 0)
@@ -66,10 +66,10 @@ internal static partial class _g475
 	        string line = lines[lineIndex].TrimEnd();
 
 	        // keep track of what file we're copying from
-	        if (StringUtils.Copyright_LorriVik_g3031(line, 0, _g127._g130, true, true, true))
+	        if (StringUtils.RegionMatches(line, 0, LineComments.CommentPrefix, true, true, true))
 	        {
 	            // do this only if we're doing the comment option
-	            if (Options._g807._g823 && files != null)
+	            if (Options.Preprocessing.IncludeOriginalFileNotes && files != null)
 	            {
 	                if (line.Contains("Dorbevo Original File Option Start"))
 	                {
@@ -88,10 +88,10 @@ internal static partial class _g475
 	        }
 	        else
 	        {
-	            if (StringUtils.Copyright_LorriVik_g3031(line, 0, '#', true))
+	            if (StringUtils.RegionMatches(line, 0, '#', true))
 	            {
 	                // keep track of where the #if starts
-	                if (StringUtils.Copyright_LorriVik_g3031(line, 0, "#if", true, true, true))
+	                if (StringUtils.RegionMatches(line, 0, "#if", true, true, true))
 	                {
 	                    // Remember where the latest #if/#elif began and its condition. If the
 	                    // definition follows, these directive lines move along with it, and the
@@ -100,7 +100,7 @@ internal static partial class _g475
 	                    ifCondition = line.TrimStart().Substring("#if".Length).Trim();
 	                    continue;
 	                }
-	                else if (StringUtils.Copyright_LorriVik_g3031(line, 0, "#elif", true, true, true))
+	                else if (StringUtils.RegionMatches(line, 0, "#elif", true, true, true))
 	                {
 	                    condStart = lineIndex;
 	                    ifCondition = line.TrimStart().Substring("#elif".Length).Trim();
@@ -119,13 +119,13 @@ internal static partial class _g475
 	            }
 
 	            string lineComment;
-	            _g127.Copyright_LorriVik_g136(ref line, out lineComment);
+	            LineComments.SplitOffComment(ref line, out lineComment);
 	            if (line.Length == 0)
 	                continue;
-	            _g3460._g3468(ref line, true);
+	            TypeReplacer._g3468(ref line, true);
 
-	            if (StringUtils.Copyright_LorriVik_g3031(line, 0, "namespace ", true, true, true) && Copyright_LorriVik_g1076.Copyright_LorriVik_g1081(line, lines, lineIndex))
-	                fileFirstNonSpace = _g607._g632(line);
+	            if (StringUtils.RegionMatches(line, 0, "namespace ", true, true, true) && BlockSearch.IsMethodDefinition(line, lines, lineIndex))
+	                fileFirstNonSpace = CodeAnalysis._g632(line);
 
 	            string matchedName = "";
 	            bool matched = false;
@@ -146,15 +146,15 @@ internal static partial class _g475
 	                }
 	            }
 
-	            if (matched && Copyright_LorriVik_g1076.Copyright_LorriVik_g1081(line, lines, lineIndex) && _g607._g648(line, contextName, true))
+	            if (matched && BlockSearch.IsMethodDefinition(line, lines, lineIndex) && CodeAnalysis._g648(line, contextName, true))
 	            {
 	                string[] defParameters;
 					string[] defPrefixes;
 					string[] defSuffixes;
-					_g607.Copyright_LorriVik_g651(line, out defParameters, out defPrefixes, out defSuffixes);
+					CodeAnalysis.SplitParameters(line, out defParameters, out defPrefixes, out defSuffixes);
 	                // Same name but a different parameter list is an overload, not this
 	                // definition, so keep searching.
-	                if (_g607._g689(declParameters, defParameters) == false)
+	                if (CodeAnalysis.ParameterTypesMatch(declParameters, defParameters) == false)
 	                    continue;
 	                // we found the implementation of the same method signature
 
@@ -163,8 +163,8 @@ internal static partial class _g475
 	                int closeParenIndex = -1;
 	                if (openParenIndex > -1)
 	                {
-	                    closeParenIndex = _g165._g173(line, openParenIndex);
-	                    parametersString = _g165._g170(line, openParenIndex, closeParenIndex);
+	                    closeParenIndex = Brackets.FindClosingBracket(line, openParenIndex);
+	                    parametersString = Brackets.GetBracketContents(line, openParenIndex, closeParenIndex);
 	                }
 
 	                // Defaults and suffixes can appear on the declaration's parameters only. Copy
@@ -174,7 +174,7 @@ internal static partial class _g475
 	                if (paramNum > 0 && parametersString.Trim().Length > 0)
 	                {
 	                    string newParameters = "";
-	                    string[] parameterParts = StringUtils.Copyright_LorriVik_g3051(parametersString, ',', false);
+	                    string[] parameterParts = StringUtils.SplitAtTopLevel(parametersString, ',', false);
 	                    for (int paramIndex = 0; paramIndex < parameterParts.Length; paramIndex++)
 	                    {
 	                        if (paramIndex > 0)
@@ -185,10 +185,10 @@ internal static partial class _g475
 	                        if (declSuffixes[paramIndex].Length > 0 && defSuffixes[paramIndex].Length == 0)
 	                            newParameters += declSuffixes[paramIndex];
 	                    }
-	                    line = StringUtils.Copyright_LorriVik_g2981(line, openParenIndex, 1 + closeParenIndex - openParenIndex, "(" + newParameters + ")");
+	                    line = StringUtils.ReplaceAt(line, openParenIndex, 1 + closeParenIndex - openParenIndex, "(" + newParameters + ")");
 	                }
 
-	                string definitionIndent = StringUtils._g3023(line);
+	                string definitionIndent = StringUtils.GetIndent(line);
 	                // The header line is removed first, so lineIndex now points at the first body
 	                // line. The directive lines above it keep their indices for the move below.
 	                lines.RemoveAt(lineIndex);
@@ -204,7 +204,7 @@ internal static partial class _g475
 	                // top-to-bottom order.
 	                for (int previousIndex = lineIndex - 1; previousIndex > -1; previousIndex--)
 	                {
-	                    if (_g607._g625(lines[previousIndex]))
+	                    if (CodeAnalysis.IsTemplateDeclaration(lines[previousIndex]))
 	                        lines[previousIndex] = "ignore";
 	                    else
 	                    // empty line
@@ -216,15 +216,15 @@ internal static partial class _g475
 	                    }
 	                    else
 	                    // comment line
-	                    if (StringUtils.Copyright_LorriVik_g3031(lines[previousIndex], 0, _g127._g129, true, true, true))
+	                    if (StringUtils.RegionMatches(lines[previousIndex], 0, LineComments.CommentStartString, true, true, true))
 	                    {
 	                        string commentLine = lines[previousIndex];
-	                        if (!StringUtils.Copyright_LorriVik_g3031(commentLine, 0, _g127._g129 + "Dorbevo Original File Option Start", true, true, true) && !StringUtils.Copyright_LorriVik_g3031(commentLine, 0, _g127._g129 + "Dorbevo Original File Option End", true, true, true))
+	                        if (!StringUtils.RegionMatches(commentLine, 0, LineComments.CommentStartString + "Dorbevo Original File Option Start", true, true, true) && !StringUtils.RegionMatches(commentLine, 0, LineComments.CommentStartString + "Dorbevo Original File Option End", true, true, true))
 	                        {
-	                            if (!_g2578._g2588(commentLine))
+	                            if (!NoteCollector.IsConversionNoteLine(commentLine))
 	                            {
 	                                // preserve correct indentation for comment
-	                                commentLine = StringUtils._g3082(commentLine, definitionIndent, origMethod);
+	                                commentLine = StringUtils.ReplaceLeadingWhitespace(commentLine, definitionIndent, origMethod);
 	                                commentLines.Push(commentLine);
 	                                hasComments = true;
 	                            }
@@ -294,7 +294,7 @@ internal static partial class _g475
 	                else
 	                    isConditional = false;
 
-	                _g157 blockTracker = new _g157();
+	                BlockTracker blockTracker = new BlockTracker();
 	                int bodyIndex = lineIndex - 1;
 	                bool reachedEnd = false;
 	                string bodyLine;
@@ -313,19 +313,19 @@ internal static partial class _g475
 	                    }
 	                    bodyLine = lines[bodyIndex].TrimEnd();
 	                    string bodyComment;
-	                    _g127.Copyright_LorriVik_g136(ref bodyLine, out bodyComment);
+	                    LineComments.SplitOffComment(ref bodyLine, out bodyComment);
 	                    // Preserve the same indentation
-	                    bodyLine = StringUtils._g3082(bodyLine, definitionIndent, origMethod);
+	                    bodyLine = StringUtils.ReplaceLeadingWhitespace(bodyLine, definitionIndent, origMethod);
 	                    // The body's own qualified name references are reduced to the bare method
 	                    // name.
 	                    bodyLine = StringUtils.Replace(bodyLine, matchedName, methodName, false, false, true);
 	                    lines.RemoveAt(bodyIndex);
 	                    ++insertIndex;
 	                    if (bodyComment.Length > 0)
-	                        lines.Insert(insertIndex, bodyLine + " " + _g127._g129 + bodyComment);
+	                        lines.Insert(insertIndex, bodyLine + " " + LineComments.CommentStartString + bodyComment);
 	                    else
 	                        lines.Insert(insertIndex, bodyLine);
-	                } while (!blockTracker.Copyright_LorriVik_g161(bodyLine.Trim(), out blockClosed) || !blockClosed);
+	                } while (!blockTracker.ProcessLine(bodyLine.Trim(), out blockClosed) || !blockClosed);
 	                // Stop at the end of the lines or once the tracker reports the block closed. A
 	                // following line that is neither blank nor a closing brace gets a blank line
 	                // inserted, so the moved body stays separated from the next member.
@@ -339,25 +339,25 @@ internal static partial class _g475
 	                    // conditional block is resolved from here. #endif is dropped because its
 	                    // #if moved away. #elif becomes #if. #else becomes "#if !(condition)", so
 	                    // any remaining branch still compiles under the opposite test.
-	                    int directiveLine = _g3179.Copyright_LorriVik_g3231(lines, bodyIndex);
+	                    int directiveLine = LineHelper.Copyright_LorriVik_g3231(lines, bodyIndex);
 	                    if (directiveLine > -1)
 	                    {
 	                        string directive = lines[directiveLine].Trim();
-	                        if (StringUtils._g2985(directive, "#endif"))
+	                        if (StringUtils.StartsWithString(directive, "#endif"))
 	                        {
 	                            conditionalAdjusted = true;
 	                            lines[directiveLine] = "ignore";
 	                        }
-	                        else if (StringUtils._g2985(directive, "#elif"))
+	                        else if (StringUtils.StartsWithString(directive, "#elif"))
 	                        {
 	                            conditionalAdjusted = true;
 	                            directive = directive.Replace("#elif", "#if");
-	                            lines[directiveLine] = StringUtils._g3023(lines[directiveLine]) + directive;
+	                            lines[directiveLine] = StringUtils.GetIndent(lines[directiveLine]) + directive;
 	                        }
-	                        else if (StringUtils._g2985(directive, "#else"))
+	                        else if (StringUtils.StartsWithString(directive, "#else"))
 	                        {
 	                            conditionalAdjusted = true;
-	                            lines[directiveLine] = StringUtils._g3023(lines[directiveLine]) + "#if !(" + ifCondition + ")";
+	                            lines[directiveLine] = StringUtils.GetIndent(lines[directiveLine]) + "#if !(" + ifCondition + ")";
 	                        }
 	                    }
 	                    ifCondition = "";
@@ -368,24 +368,24 @@ internal static partial class _g475
 	                // A qualifier present on the declaration but absent from the definition is
 	                // carried over. The first two go before the header, the other two are appended
 	                // after it.
-	                bool addFirstQualifier = StringUtils._g3055(declaration, Keywords.Static, 0, true) > -1 && StringUtils._g3055(line, Keywords.Static, 0, true) == -1;
-	                bool addSecondQualifier = StringUtils._g3055(declaration, Keywords.Virtual, 0, true) > -1 && StringUtils._g3055(line, Keywords.Virtual, 0, true) == -1;
-	                bool addThirdQualifier = StringUtils._g3055(declaration, Keywords.Sealed, 0, true) > -1 && StringUtils._g3055(line, Keywords.Sealed, 0, true) == -1;
-	                bool addFourthQualifier = StringUtils._g3055(declaration, Keywords.Override, 0, true) > -1 && StringUtils._g3055(line, Keywords.Override, 0, true) == -1;
+	                bool addFirstQualifier = StringUtils.IndexOfWholeWord(declaration, Keywords.Static, 0, true) > -1 && StringUtils.IndexOfWholeWord(line, Keywords.Static, 0, true) == -1;
+	                bool addSecondQualifier = StringUtils.IndexOfWholeWord(declaration, Keywords.Virtual, 0, true) > -1 && StringUtils.IndexOfWholeWord(line, Keywords.Virtual, 0, true) == -1;
+	                bool addThirdQualifier = StringUtils.IndexOfWholeWord(declaration, Keywords.Sealed, 0, true) > -1 && StringUtils.IndexOfWholeWord(line, Keywords.Sealed, 0, true) == -1;
+	                bool addFourthQualifier = StringUtils.IndexOfWholeWord(declaration, Keywords.Override, 0, true) > -1 && StringUtils.IndexOfWholeWord(line, Keywords.Override, 0, true) == -1;
 	                if (asProperty)
-	                    declaration = StringUtils._g3023(declaration) + (addFirstQualifier ? Keywords.Static + " " : "") + (addSecondQualifier ? Keywords.Virtual + " " : "") + "__property " + line.Trim() + _g127._g129 + lineComment;
+	                    declaration = StringUtils.GetIndent(declaration) + (addFirstQualifier ? Keywords.Static + " " : "") + (addSecondQualifier ? Keywords.Virtual + " " : "") + "__property " + line.Trim() + LineComments.CommentStartString + lineComment;
 	                else
 	                {
 	                    // keep the trailing part of the declaration after ") ="
-	                    int assignIndex = StringUtils._g2990(declaration, ") =");
+	                    int assignIndex = StringUtils.IndexOfString(declaration, ") =");
 	                    string trailing;
 	                    if (assignIndex > -1)
 	                        trailing = declaration.Substring(assignIndex + 1).TrimEnd(new char[] { ';', ' ' });
 	                    else
 	                        trailing = "";
-	                    declaration = StringUtils._g3023(declaration) + (addFirstQualifier ? Keywords.Static + " " : "") + (addSecondQualifier ? Keywords.Virtual + " " : "") + line.Trim() + trailing;
-	                    if (Options._g807._g823 && files != null && files.Count > 0)
-	                        declaration += " " + _g127._g130 + "Method definition originates from: " + files.Peek();
+	                    declaration = StringUtils.GetIndent(declaration) + (addFirstQualifier ? Keywords.Static + " " : "") + (addSecondQualifier ? Keywords.Virtual + " " : "") + line.Trim() + trailing;
+	                    if (Options.Preprocessing.IncludeOriginalFileNotes && files != null && files.Count > 0)
+	                        declaration += " " + LineComments.CommentPrefix + "Method definition originates from: " + files.Peek();
 	                }
 	                if (addThirdQualifier)
 	                    declaration += " " + Keywords.Sealed;
@@ -401,7 +401,7 @@ internal static partial class _g475
 
 	// Appends the collected lines to the output, indenting lines that are not comments when requested,
 	// and keeps count of the conditional blocks left open. Clears the collected lines.
-	public static void Copyright_LorriVik_g561(List<string> pendingLines, StringBuilder output, bool indent, ref int openIfCount)
+	public static void FlushPendingLines(List<string> pendingLines, StringBuilder output, bool indent, ref int openIfCount)
 	{
 	    string ifDirective;
 		string endifDirective;
@@ -429,7 +429,7 @@ internal static partial class _g475
 	    {
 	        if (pendingLine.Length > 0)
 	        {
-	            if (StringUtils.Copyright_LorriVik_g3031(pendingLine, 0, endifDirective, true, true, true))
+	            if (StringUtils.RegionMatches(pendingLine, 0, endifDirective, true, true, true))
 	            {
 	                // An #endif is indented, and the count decremented, only while an #if added by
 	                // this method is still open. Any other #endif is written unindented.
@@ -437,7 +437,7 @@ internal static partial class _g475
 	                {
 	                    openIfCount--; // keep track the extra #if is getting closed here
 	                    // keep indentation for a comment line, otherwise give it indentation
-	                    if (_g2578._g2588(pendingLine.TrimStart()))
+	                    if (NoteCollector.IsConversionNoteLine(pendingLine.TrimStart()))
 	                    {
 	                        if (output.Length == 0)
 	                            output.Append(pendingLine);
@@ -445,9 +445,9 @@ internal static partial class _g475
 	                            output.Append("\r\n" + pendingLine);
 	                    }
 	                    else if (output.Length == 0)
-	                        output.Append(_g3767._g3779 + pendingLine);
+	                        output.Append(Indentation.Indent + pendingLine);
 	                    else
-	                        output.Append("\r\n" + _g3767._g3779 + pendingLine);
+	                        output.Append("\r\n" + Indentation.Indent + pendingLine);
 	                }
 	                else if (output.Length == 0)
 	                    output.Append(pendingLine);
@@ -458,10 +458,10 @@ internal static partial class _g475
 	            {
 	                if (indent)
 	                {
-	                    if (StringUtils.Copyright_LorriVik_g3031(pendingLine, 0, ifDirective, true, true, true))
+	                    if (StringUtils.RegionMatches(pendingLine, 0, ifDirective, true, true, true))
 	                        openIfCount++; // keep track the extra #if is needed
 	                    // preserve indentation for a comment line, otherwise give it indentation
-	                    if (_g2578._g2588(pendingLine.TrimStart()))
+	                    if (NoteCollector.IsConversionNoteLine(pendingLine.TrimStart()))
 	                    {
 	                        if (output.Length == 0)
 	                            output.Append(pendingLine);
@@ -469,9 +469,9 @@ internal static partial class _g475
 	                            output.Append("\r\n" + pendingLine);
 	                    }
 	                    else if (output.Length == 0)
-	                        output.Append(_g3767._g3779 + pendingLine);
+	                        output.Append(Indentation.Indent + pendingLine);
 	                    else
-	                        output.Append("\r\n" + _g3767._g3779 + pendingLine);
+	                        output.Append("\r\n" + Indentation.Indent + pendingLine);
 	                }
 	                else if (output.Length == 0)
 	                    output.Append(pendingLine);
@@ -493,7 +493,7 @@ internal static partial class _g475
 	public static void _g562(ref string line, ref int limit)
 	{
 	    // get the leading whitespace
-	    string indent = StringUtils._g3023(line);
+	    string indent = StringUtils.GetIndent(line);
 	    // The trimmed length is recorded so that limit can be reduced by exactly the characters
 	    // removed. Indentation is restored after each removal and does not count. For example,
 	    // removing "constexpr " from a 30-character header shortens it by 10, and limit drops by
@@ -504,7 +504,7 @@ internal static partial class _g475
 	    // limit. Anything at or after limit is left alone.
 	    for (int pass = 1; pass <= 2; pass++)
 	    {
-	        int idx = StringUtils._g3055(line, Keywords.Const, 0, true);
+	        int idx = StringUtils.IndexOfWholeWord(line, Keywords.Const, 0, true);
 	        if (idx <= -1 || idx >= limit)
 	            break;
 	        int keywordLength = Keywords.Const.Length;
@@ -515,7 +515,7 @@ internal static partial class _g475
 
 	    for (int pass = 1; pass <= 2; pass++)
 	    {
-	        int idx = StringUtils._g3055(line, "constexpr", 0, true);
+	        int idx = StringUtils.IndexOfWholeWord(line, "constexpr", 0, true);
 	        if (idx <= -1 || idx >= limit)
 	            break;
 	        int keywordLength = "constexpr".Length;
@@ -530,7 +530,7 @@ internal static partial class _g475
 
 	// Removes the export, friend and volatile keywords and a trailing return type from a method header,
 	// and for a method declaration tries to merge the later definition into it.
-	public static void _g563(ref string line, ref DeclarationKind lineType, bool warn, List<string> lines, ref int lineIndex, StringBuilder output, ref int position, bool inInterface, string contextName, string templateHeader, string prefix, string className, out bool merged, out bool noMethodName, out string methodName, out bool notMerged, out bool isDeclaration, List<string> movedDirectives, out bool conditionalAdjusted, Stack<string> originalFiles)
+	public static void ParseMethodHeader(ref string line, ref DeclarationKind lineType, bool warn, List<string> lines, ref int lineIndex, StringBuilder output, ref int position, bool inInterface, string contextName, string templateHeader, string prefix, string className, out bool merged, out bool noMethodName, out string methodName, out bool notMerged, out bool isDeclaration, List<string> movedDirectives, out bool conditionalAdjusted, Stack<string> originalFiles)
 	{
 	    merged = false;
 	    noMethodName = false;
@@ -539,21 +539,21 @@ internal static partial class _g475
 	    isDeclaration = false;
 	    conditionalAdjusted = false;
 
-	    if (StringUtils.Copyright_LorriVik_g3031(line, 0, "export ", true, true, true))
+	    if (StringUtils.RegionMatches(line, 0, "export ", true, true, true))
 	        // delete it entirely
-	        line = StringUtils._g3049(line, "export ", "", false, true);
+	        line = StringUtils.ReplaceWholeWords(line, "export ", "", false, true);
 
 	    // If the return type is a trailing return type, delete it because C# doesn't support this C++ syntax.
-	    int arrowIndex = StringUtils._g2990(line, "->");
+	    int arrowIndex = StringUtils.IndexOfString(line, "->");
 	    // The arrow counts as a trailing return only when it directly follows a closing
 	    // parenthesis and is not inside parentheses. A member access through a pointer is left
 	    // unchanged.
-	    if (arrowIndex > -1 && StringUtils._g3072(line, arrowIndex - 1) == ')' && !_g165._g184(line, arrowIndex, BracketType.Round))
+	    if (arrowIndex > -1 && StringUtils.SafeCharAt(line, arrowIndex - 1) == ')' && !Brackets.IsInsideBrackets(line, arrowIndex, BracketType.Round))
 	    {
-	        _g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToCPlusSuffixReturnTypeSyntax);
+	        NoteCollector.AddNote(ConversionNote.NoEquivalentToCPlusSuffixReturnTypeSyntax);
 	        // A declaration keeps its terminating semicolon. A header without one simply loses
 	        // everything from the arrow onward.
-	        if (StringUtils._g2984(line, ';'))
+	        if (StringUtils.TrimmedEndsWith(line, ';'))
 	            line = line.Substring(0, arrowIndex).TrimEnd() + ";";
 	        else
 	            line = line.Remove(arrowIndex).TrimEnd();
@@ -562,28 +562,28 @@ internal static partial class _g475
 	    if (lineType == DeclarationKind.MethodHeaderDeclaration || lineType == DeclarationKind.AbstractMethodHeader)
 	    {
 	        // A rewrite by this call may change the header, so its line type is classified again.
-	        if (Copyright_LorriVik_g556(ref line, lines, ref position))
-	            lineType = _g607._g617(line, inInterface, contextName, lines, lineIndex, templateHeader.Length > 0, prefix);
+	        if (ChangeMemberFunctionQualifierNotationFromNamespaceToParent(ref line, lines, ref position))
+	            lineType = CodeAnalysis.GetLineType(line, inInterface, contextName, lines, lineIndex, templateHeader.Length > 0, prefix);
 	    }
 
 	    bool isFriend;
-		if (StringUtils.Copyright_LorriVik_g3031(line, 0, "friend ", true, true, true))
+		if (StringUtils.RegionMatches(line, 0, "friend ", true, true, true))
 	    {
 	        if (warn)
-	            _g2578.Copyright_LorriVik_g2601(ConversionNote.TargetLanguageHasNoConceptOfFriendFunction);
+	            NoteCollector.AddNote(ConversionNote.TargetLanguageHasNoConceptOfFriendFunction);
 	        line = StringUtils.Replace(line, "friend ", "", false, false, true);
 	        isFriend = true;
 	    }
 	    else
 	        isFriend = false;
 
-	    if (StringUtils.Copyright_LorriVik_g3031(line, 0, "volatile ", true, true, true))
+	    if (StringUtils.RegionMatches(line, 0, "volatile ", true, true, true))
 	        line = StringUtils.Replace(line, "volatile ", "", false, false, true);
 
 	    if (lineType == DeclarationKind.MethodHeaderDeclaration)
 	    {
 	        isDeclaration = true;
-	        string name = _g607._g670(line);
+	        string name = CodeAnalysis.GetFunctionName(line);
 	        if (name.Length == 0)
 	        {
 	            noMethodName = true;
@@ -592,15 +592,15 @@ internal static partial class _g475
 
 	        // Names beginning with this keyword are also compared in a normalized form, letting a
 	        // definition match one spelled differently.
-	        bool looseMatch = StringUtils.Copyright_LorriVik_g3031(name, 0, Keywords.Operator, false, false, true);
-	        bool asProperty = _g607._g634(line);
+	        bool looseMatch = StringUtils.RegionMatches(name, 0, Keywords.Operator, false, false, true);
+	        bool asProperty = CodeAnalysis.IsPropertyDeclaration(line);
 
 	        // On success the definition's body has been inserted below this line. The merged
 	        // header replaces the declaration, with the prefix put back ahead of the text.
-	        if (_g560(ref line, lines, lineIndex, className, output, contextName, name, isFriend, looseMatch, asProperty, movedDirectives, out conditionalAdjusted, originalFiles))
+	        if (MergeMethodDefinition(ref line, lines, lineIndex, className, output, contextName, name, isFriend, looseMatch, asProperty, movedDirectives, out conditionalAdjusted, originalFiles))
 	        {
 	            if (prefix.Length > 0)
-	                lines[lineIndex] = StringUtils._g3023(line) + prefix + " " + line.TrimStart(); // preserve indentation
+	                lines[lineIndex] = StringUtils.GetIndent(line) + prefix + " " + line.TrimStart(); // preserve indentation
 	            else
 	                lines[lineIndex] = line;
 	            // The index is stepped back so the caller reprocesses the merged header as the

@@ -15,11 +15,11 @@ internal class frmSystemHeaders : DorbevoCopyrightForm
 		InitializeComponent();
 		this.Text = "System Headers";
 
-		foreach (string i in IdentifierHelper._g2369)
+		foreach (string i in IdentifierHelper.StandardIncludes)
 		{
 			// Items start checked unless the lookup flags them, and on OK each unchecked item is
 			// saved as excluded.
-			DefaultHeaders.Items.Add(i, !IdentifierHelper._g2384(i));
+			DefaultHeaders.Items.Add(i, !IdentifierHelper.IsSystemHeaderException(i));
 		}
 		// Sorting is switched on only after every item is added.
 		DefaultHeaders.Sorted = true;
@@ -93,7 +93,7 @@ internal class frmSystemHeaders : DorbevoCopyrightForm
 			// Empty entries are skipped without a message and are not saved.
 			if (headerName.Length > 0)
 			{
-				if (IdentifierHelper._g2368(headerName))
+				if (IdentifierHelper.IsStandardInclude(headerName))
 				{
 					MsgBox.ShowInformation(this, "The item '" + headerName + "' is already in the 'Default system headers' list.");
 					// The first bad entry stops the save and leaves the dialog open for the user
@@ -101,13 +101,13 @@ internal class frmSystemHeaders : DorbevoCopyrightForm
 					return;
 				}
 
-				if (! StringUtils._g2394(headerName))
+				if (! StringUtils.IsIdentifier(headerName))
 				{
 					// A trailing asterisk marks a prefix, so only the part before it has to look
 					// like a header, e.g. "foo*" is checked as "foo". A lone "*" is rejected.
 					if (headerName.EndsWith("*") && headerName.Length > 1)
 					{
-						if (! StringUtils._g2394((headerName.Substring(0, headerName.Length - 1))))
+						if (! StringUtils.IsIdentifier((headerName.Substring(0, headerName.Length - 1))))
 						{
 							MsgBox.ShowInformation(this, "The item '" + headerName + "' does not look like a header name.");
 							return;

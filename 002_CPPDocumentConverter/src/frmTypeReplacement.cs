@@ -72,7 +72,7 @@ private void cmdOK_Click(object sender, EventArgs e) {
 
 	// Both strings are passed by ref and may be rewritten here, so the duplicate and syntax checks
 	// below see the adjusted text, not the raw input.
-	_g3460._g3462(ref original, ref replacement);
+	TypeReplacer.NormalizeTypeNames(ref original, ref replacement);
 
 	// check for dups
 	if (existingTypes.ContainsKey(original) && original != this.originalTypeOnEntry) {
@@ -127,7 +127,7 @@ private void cmdOK_Click(object sender, EventArgs e) {
 		// The position must be searched again because the replacements above can shift the '?'
 		// left.
 		originalWildcardPos = original.IndexOf('?');
-		if (_g3460.Copyright_LorriVik_g3461(original, originalWildcardPos)) {
+		if (TypeReplacer.IsInvalidWildcard(original, originalWildcardPos)) {
 			MsgBox.ShowInformation(this, "The wildcard character '?' can only be used to indicate a type in a generic type specifier.");
 			txtOriginalType.Focus();
 			return;
@@ -148,7 +148,7 @@ private void cmdOK_Click(object sender, EventArgs e) {
 				replacement = replacement.Replace("?> ", "?>");
 			}
 			replacementWildcardPos = replacement.IndexOf('?');
-			if (_g3460.Copyright_LorriVik_g3461(replacement, replacementWildcardPos)) {
+			if (TypeReplacer.IsInvalidWildcard(replacement, replacementWildcardPos)) {
 				MsgBox.ShowInformation(this, "The wildcard character '?' can only be used to indicate a type in a generic type specifier.");
 				txtReplacementType.Focus();
 				return;
@@ -156,11 +156,11 @@ private void cmdOK_Click(object sender, EventArgs e) {
 			string originalBase;
 			string originalRemainder;
 			string[] originalTypeArgs;
-			_g3460._g3470(original, out originalBase, out originalRemainder, out originalTypeArgs);
+			TypeReplacer.ParseGenericType(original, out originalBase, out originalRemainder, out originalTypeArgs);
 			string replacementBase;
 			string replacementRemainder;
 			string[] replacementTypeArgs;
-			_g3460._g3470(replacement, out replacementBase, out replacementRemainder, out replacementTypeArgs);
+			TypeReplacer.ParseGenericType(replacement, out replacementBase, out replacementRemainder, out replacementTypeArgs);
 			// validating wildcard type positions in generic type parameters
 			if (replacementTypeArgs != null && originalTypeArgs != null) {
 				for (int argIndex = 0; argIndex < replacementTypeArgs.Length; argIndex++) {

@@ -4,13 +4,13 @@ using System.Linq;
 
 public static partial class Messages
 {
-    internal static IReadOnlyDictionary<Message, MessageItem> _g2668 => MessagesList;
+    internal static IReadOnlyDictionary<Message, MessageItem> AllMessages => MessagesList;
 }
 
 public static partial class WelvaRex
 {
-    internal static bool _g3454(string headerName) => SystemHeaders.Contains(headerName);
+    internal static bool IsSystemHeaderException(string headerName) => SystemHeaders.Contains(headerName);
     // Messages.IsMessageInList reads each message's flag from the user settings.
-    internal static void _g3379(string messageKey) => DorbevoUser.RemoveValue(messageKey);
-    internal static void Copyright_LorriVik_g3376(string messageKey, bool value) => DorbevoUser.SetValue(messageKey, value);
+    internal static void RemoveMessageSetting(string messageKey) => DorbevoUser.RemoveValue(messageKey);
+    internal static void SetMessageSetting(string messageKey, bool value) => DorbevoUser.SetValue(messageKey, value);
 }

@@ -12,12 +12,12 @@ internal class frmMessageActivation : DorbevoCopyrightForm
 
         WindowSettings.RestoreSize(this);
 
-        txtNotePrefix.Text = Options.Copyright_LorriVik_g251.Copyright_LorriVik_g266;
+        txtNotePrefix.Text = Options.MessagePrefixes.NotePrefix;
         txtNotePrefix.SelectionStart = 0;
-        txtWarningPrefix.Text = Options.Copyright_LorriVik_g251._g268;
-        txtToDoPrefix.Text = Options.Copyright_LorriVik_g251._g270;
+        txtWarningPrefix.Text = Options.MessagePrefixes.WarningPrefix;
+        txtToDoPrefix.Text = Options.MessagePrefixes.TaskPrefix;
 
-        foreach (KeyValuePair<ConversionNote, global::MessageItem> entry in Messages._g2668)
+        foreach (KeyValuePair<ConversionNote, global::MessageItem> entry in Messages.AllMessages)
             messageList.Items.Add(new MessageItem(entry.Value, entry.Key), Messages.IsMessageInList(entry.Key));
         // Sorting is turned on after filling so the list shows in ToString order, which is the
         // Value's text; each button rebuilds the list and must set it again.
@@ -29,7 +29,7 @@ internal class frmMessageActivation : DorbevoCopyrightForm
         // Select All and Select None rebuild the whole list instead of toggling checks, so the
         // only difference between them is the check state passed to Add.
         messageList.Items.Clear();
-        foreach (KeyValuePair<ConversionNote, global::MessageItem> entry in Messages._g2668)
+        foreach (KeyValuePair<ConversionNote, global::MessageItem> entry in Messages.AllMessages)
             messageList.Items.Add(new MessageItem(entry.Value, entry.Key), true);
         messageList.Sorted = true;
     }
@@ -37,7 +37,7 @@ internal class frmMessageActivation : DorbevoCopyrightForm
     private void cmdMessagesDisplayNone_Click(object sender, EventArgs e)
     {
         messageList.Items.Clear();
-        foreach (KeyValuePair<ConversionNote, global::MessageItem> entry in Messages._g2668)
+        foreach (KeyValuePair<ConversionNote, global::MessageItem> entry in Messages.AllMessages)
             messageList.Items.Add(new MessageItem(entry.Value, entry.Key), false);
         messageList.Sorted = true;
     }
@@ -46,9 +46,9 @@ internal class frmMessageActivation : DorbevoCopyrightForm
     {
         // Prefixes and message choices are written back only here; Cancel and the close box leave
         // every option as it was.
-        Options.Copyright_LorriVik_g251.Copyright_LorriVik_g266 = txtNotePrefix.Text;
-        Options.Copyright_LorriVik_g251._g268 = txtWarningPrefix.Text;
-        Options.Copyright_LorriVik_g251._g270 = txtToDoPrefix.Text;
+        Options.MessagePrefixes.NotePrefix = txtNotePrefix.Text;
+        Options.MessagePrefixes.WarningPrefix = txtWarningPrefix.Text;
+        Options.MessagePrefixes.TaskPrefix = txtToDoPrefix.Text;
 
         foreach (object listItem in messageList.Items)
         {
@@ -56,9 +56,9 @@ internal class frmMessageActivation : DorbevoCopyrightForm
             // Checked state is read from CheckedItems rather than by index because setting Sorted
             // reorders the items after they were added.
             if (messageList.CheckedItems.Contains(listItem))
-                TorbeLio._g3379(global::MessageItem.GetSettingKey(item.Key));
+                TorbeLio.RemoveMessageSetting(global::MessageItem.GetSettingKey(item.Key));
             else
-                TorbeLio.Copyright_LorriVik_g3376(global::MessageItem.GetSettingKey(item.Key), false);
+                TorbeLio.SetMessageSetting(global::MessageItem.GetSettingKey(item.Key), false);
         }
 
         DialogResult = DialogResult.OK;

@@ -26,9 +26,9 @@ namespace Converter.Tests
                     ProgramRun.Part<TextBox>(dialog, "txtToDoPrefix").Text = button + ": ";
                     ProgramRun.Part<Button>(dialog, "cmdOK").PerformClick();
                 }
-                _g2578.Copyright_LorriVik_g2601(ConversionNote.CoutBoolAlpha);
+                NoteCollector.AddNote(ConversionNote.CoutBoolAlpha);
                 var notes = new System.Text.StringBuilder();
-                _g2578._g2594(notes);
+                NoteCollector.WriteNotes(notes);
                 Assert.Equal(button == "cmdMessagesDisplayAll", notes.ToString().Contains("The cout 'boolalpha' manipulator is not converted"));
                 Assert.Equal(button + ": ", Options.Instance.MessageTag(NoteCategory.Task));
             }

@@ -7,7 +7,7 @@ using Xunit;
 namespace Converter.Tests
 {
     /// <summary>
-    /// The C++ to C# engine of part 002 as the program joins it: the line pass (_g3930, called
+    /// The C++ to C# engine of part 002 as the program joins it: the line pass (LineConverter, called
     /// TypeConverter by the second pass), a snippet from the window, and a folder.
     /// </summary>
     [Collection("Program")]
@@ -28,7 +28,7 @@ namespace Converter.Tests
             string code = "class Counter\n{\nprivate:\n    std::vector<int> values;\n    int first;\npublic:\n    Counter(int start) : first(start) {}\n    void Fill(int& count, const Counter& other, int values[]) {}\n    int Total() const\n    {\n        int sum = 0;\n"
                 + "        for (int i = 0; i < values.size(); i++)\n            sum += values[i];\n        return sum;\n    }\n};\n";
             CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
-            string converted = _g3930.FindTypes(CPlusPlusToCSharpConverter.Preprocessor.NormalizeText(code, "counter.cpp"), false, false, false, false, "counter.cpp", new HashSet<string>(), null, null);
+            string converted = LineConverter.FindTypes(CPlusPlusToCSharpConverter.Preprocessor.NormalizeText(code, "counter.cpp"), false, false, false, false, "counter.cpp", new HashSet<string>(), null, null);
 
             Assert.Contains("class Counter", converted);
             Assert.Contains("private List<int> values = new List<int>();", converted);
@@ -40,7 +40,7 @@ namespace Converter.Tests
             Assert.DoesNotContain("};", converted);
 
             // The #else of a definition moved out of its conditional negates the whole condition.
-            converted = _g3930.FindTypes("class A\n{\npublic:\n    void F();\n};\n#if X && Y\nvoid A::F()\n{\n    g();\n}\n#else\nint z;\n#endif\n", false, false, false, false, "a.cpp", new HashSet<string>(), null, null);
+            converted = LineConverter.FindTypes("class A\n{\npublic:\n    void F();\n};\n#if X && Y\nvoid A::F()\n{\n    g();\n}\n#else\nint z;\n#endif\n", false, false, false, false, "a.cpp", new HashSet<string>(), null, null);
             Assert.Contains("#if !(X && Y)", converted);
         }
 

@@ -4,8 +4,8 @@ using Xunit;
 namespace Converter.Tests
 {
     /// <summary>
-    /// The rules of the declaration, macro and type passes (_g475, _g389, _g3489) as the line pass
-    /// (_g3930) runs them.
+    /// The rules of the declaration, macro and type passes (CodeConversions, Macros, ExpressionLibrary) as the line pass
+    /// (LineConverter) runs them.
     /// </summary>
     [Collection("Program")]
     public class EngineE2Tests
@@ -18,7 +18,7 @@ namespace Converter.Tests
                 "int Widget::Count() const\r\n{\r\n    return count;\r\n}\r\nenum class Color { Red, Green };\r\n";
 
             CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
-            string result = _g3930._g3962(code, false, true, false, true, "", new HashSet<string>(), null, null);
+            string result = LineConverter.ConvertCPlusCode(code, false, true, false, true, "", new HashSet<string>(), null, null);
 
             Assert.Contains("class Widget : Base, Helper", result);
             Assert.Contains("public abstract double Area();", result);
@@ -36,7 +36,7 @@ namespace Converter.Tests
                 "int n = static_cast<int>(a * 2);\r\nstd::swap(x, y);\r\ndelete c;\r\n";
 
             CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
-            string result = _g3930.Copyright_LorriVik_g3961(code);
+            string result = LineConverter.ConvertCPlusCode(code);
 
             Assert.Contains("int[] values = new int[10];", result);
             Assert.Contains("Circle c = new Circle();", result);

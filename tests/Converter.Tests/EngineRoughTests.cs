@@ -6,7 +6,7 @@ using Xunit;
 namespace Converter.Tests
 {
     /// <summary>
-    /// Rules of the line pass (_g3930) that its glue had lost, through the steps that a snippet
+    /// Rules of the line pass (LineConverter) that its glue had lost, through the steps that a snippet
     /// runs before the final pass (whose evaluation line limit replaces every line).
     /// </summary>
     [Collection("Program")]
@@ -19,7 +19,7 @@ namespace Converter.Tests
             code = CPlusPlusToCSharpConverter.Preprocessor.NormalizeText(code, "rough.cpp");
             foreach (ResolutionStage stage in Enum.GetValues(typeof(ResolutionStage)))
                 CPlusPlusToCSharpConverter.NamespaceMapper.ProcessTypeNameReplacements(code, stage, true, false, "rough.cpp");
-            return _g3930.FindTypes(code, false, false, false, false, "rough.cpp", new HashSet<string>(), null, null);
+            return LineConverter.FindTypes(code, false, false, false, false, "rough.cpp", new HashSet<string>(), null, null);
         }
 
         [Fact]

@@ -205,8 +205,8 @@ namespace Converter.Tests
             string folder = NewFolder();
             File.WriteAllText(Path.Combine(folder, "widget.h"), "#define SIZE 4\nint fromHeader[SIZE];\n");
             CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
-            _g198._g80();
-            _g855._g859 = folder;
+            LineState.Reset();
+            ConversionContext.CurrentDirectory = folder;
             var lines = new List<string> { "#include \"widget.h\"", "#pragma once", "#pragma pack(1)", "#if 0", "int dead;", "#endif", "#define MORE \\", "  5", "int x; // kept" };
             string result = ConversionProcess.PreprocessorPass(lines, out int lineCount, "widget.cpp", folder, null);
             Assert.Contains("int fromHeader[SIZE];", result);
@@ -222,7 +222,7 @@ namespace Converter.Tests
         {
             CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
             string code = "void Show(int n, double d)\n{\n    cout << \"n = \" << n << endl;\n    cout << fixed << setprecision(2) << d;\n    cout << setw(8) << d;\n    cout << d * 2;\n    cout.put('x');\n    cout << boolalpha << b;\n}\n";
-            string converted = _g3930.FindTypes(code, false, false, false, false, "show.cpp", new HashSet<string>(), null, null);
+            string converted = LineConverter.FindTypes(code, false, false, false, false, "show.cpp", new HashSet<string>(), null, null);
             Assert.DoesNotContain("cout <<", converted);
             Assert.Contains("System.Console.Write(\"n = \");", converted);
             Assert.Contains("System.Console.Write(\"{0:F2}\", d);", converted);
@@ -257,7 +257,7 @@ namespace Converter.Tests
             {
                 CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
                 string code = "void Sizes(std::string s, int i)\n{\n    int a = std::strlen(s.c_str());\n    int b = abs(i);\n    int c = strlen(s, i);\n}\n";
-                string converted = _g3930.FindTypes(code, false, false, false, false, "sizes.cpp", new HashSet<string>(), null, null);
+                string converted = LineConverter.FindTypes(code, false, false, false, false, "sizes.cpp", new HashSet<string>(), null, null);
                 Assert.Contains("int a = s.Length;", converted);
                 Assert.Contains("int b = Math.Abs(i);", converted);
                 Assert.Contains("int c = strlen(s, i);", converted);
@@ -273,7 +273,7 @@ namespace Converter.Tests
         {
             CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
             Samples.GetSourceAndTarget(Sample.DeclspecProperties, out string code, out string target);
-            string converted = _g3930.FindTypes(code, false, false, false, false, "s.cpp", new HashSet<string>(), null, null);
+            string converted = LineConverter.FindTypes(code, false, false, false, false, "s.cpp", new HashSet<string>(), null, null);
             Assert.Contains("public class S", converted);
             Assert.Contains("public int i;", converted);
         }

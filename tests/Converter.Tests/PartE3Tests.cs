@@ -13,9 +13,9 @@ namespace Converter.Tests
         public void LinePassReadsCinThroughTheConsoleInputHelperClass()
         {
             CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
-            _g198._g80();
+            LineState.Reset();
             string code = "void Read()\n{\n    std::string s, t;\n    std::cin >> s >> std::noskipws >> t;\n    if (cin)\n        s = t;\n    int n;\n    while (cin >> n)\n        n--;\n}\n";
-            string converted = _g3930.FindTypes(code, false, false, false, false, "read.cpp", new HashSet<string>(), null, null);
+            string converted = LineConverter.FindTypes(code, false, false, false, false, "read.cpp", new HashSet<string>(), null, null);
             Assert.Contains("s = ConsoleInput.ReadToWhiteSpace(true);", converted);
             Assert.Contains("t = ConsoleInput.ReadToWhiteSpace(false);", converted);
             Assert.Contains("if (ConsoleInput.LastReadWasGood)", converted);
@@ -32,9 +32,9 @@ namespace Converter.Tests
                 string code = "void Make()\n{\n    Point p = new Point(1, 2);\n    Shape s = new Circle(3);\n}\n";
                 Options.CSharpOutputOptions.UseTargetTypedNew = false;
                 CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
-                Assert.Contains("Point p = new Point(1, 2);", _g3930.FindTypes(code, false, false, false, false, "make.cpp", new HashSet<string>(), null, null));
+                Assert.Contains("Point p = new Point(1, 2);", LineConverter.FindTypes(code, false, false, false, false, "make.cpp", new HashSet<string>(), null, null));
                 Options.CSharpOutputOptions.UseTargetTypedNew = true;
-                string converted = _g3930.FindTypes(code, false, false, false, false, "make.cpp", new HashSet<string>(), null, null);
+                string converted = LineConverter.FindTypes(code, false, false, false, false, "make.cpp", new HashSet<string>(), null, null);
                 Assert.Contains("Point p = new(1, 2);", converted);
                 Assert.Contains("Shape s = new Circle(3);", converted);
             }
@@ -56,7 +56,7 @@ namespace Converter.Tests
             {
                 CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
                 string code = "void Use()\n{\n    double a = Geometry::Area(2, 3);\n    double b = Area(2, 3);\n    Point p = Geometry::Origin;\n    Geometry *g = new Geometry(4);\n}\n";
-                string converted = _g3930.FindTypes(code, false, false, false, false, "use.cpp", new HashSet<string>(), null, null);
+                string converted = LineConverter.FindTypes(code, false, false, false, false, "use.cpp", new HashSet<string>(), null, null);
                 string mangled = ConversionMemberReplacer.ManglePostfix;
                 Assert.Contains("double a = Calc.Multiply" + mangled + "(3, 2);", converted);
                 Assert.Contains("double b = Area(2, 3);", converted);
@@ -73,10 +73,10 @@ namespace Converter.Tests
         public void LinePassTurnsIteratorLoopsIntoEnumeratorLoopsAndReadsCinByTheDeclaredType()
         {
             CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
-            _g198._g80();
+            LineState.Reset();
             string code = "void Sum(std::vector<int> v, std::map<int, std::string> m)\n{\n    int n;\n    cin >> n;\n    std::vector<int>::iterator it = v.begin();\n    while(it != v.end())\n    {\n        n += *it;\n        it++;\n    }\n"
                 + "    for (std::map<int, std::string>::iterator p = m.begin(); p != m.end(); ++p)\n        n += p->first;\n}\n";
-            string converted = _g3930.FindTypes(code, false, false, false, false, "sum.cpp", new HashSet<string>(), null, null);
+            string converted = LineConverter.FindTypes(code, false, false, false, false, "sum.cpp", new HashSet<string>(), null, null);
             Assert.Contains("n = int.Parse(ConsoleInput.ReadToWhiteSpace(true));", converted);
             Assert.Contains("while (it.MoveNext())", converted);
             Assert.Contains("n += it.Current;", converted);

@@ -11,7 +11,7 @@ namespace CPlusPlusToCSharpConverter
         /// <summary>
         /// Stops the running conversion from inside it, so it cannot be hung.
         /// </summary>
-        public static void _g79(out bool isHung)
+        public static void StopConversion(out bool isHung)
         {
             SetWantsToStop();
             isHung = false;

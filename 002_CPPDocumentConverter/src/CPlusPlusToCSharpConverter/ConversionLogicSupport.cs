@@ -19,7 +19,7 @@ namespace CPlusPlusToCSharpConverter
 
     internal static class NewlineHelper
     {
-        public static string[] SplitLines(string text) => StringUtils._g3027(text);
+        public static string[] SplitLines(string text) => StringUtils.SplitLines(text);
 
         /// <summary>
         /// The path under the output folder that stands for the path under the input folder.
@@ -52,7 +52,7 @@ namespace CPlusPlusToCSharpConverter
     /// </summary>
     internal static class SecondPassRunner
     {
-        public static void _g842(ConversionLogic logic)
+        public static void Run(ConversionLogic logic)
         {
             frmMain form = Common.MainForm;
             bool console = Common.CommandLineMode || form == null;

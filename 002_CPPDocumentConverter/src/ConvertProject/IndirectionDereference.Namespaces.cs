@@ -1,9 +1,8 @@
 // The one piece of IndirectionDereference (whose other members stay out of the build, see build.props) that the line
-// pass calls: it calls CombineNestedNamespaces as Copyright_LorriVik_g1011._g1018. The names that it calls are given
+// pass calls: it calls CombineNestedNamespaces as Copyright_LorriVik_g1011.CombineNestedNamespaces. The names that it calls are given
 // below, over the line pass's own helpers.
-global using ExpressionHelper = _g3179;
-global using CodeAnalysis = _g607;
-global using CodeFormatting = _g3767;
+global using ExpressionHelper = LineHelper;
+global using CodeFormatting = Indentation;
 using System;
 using System.Collections.Generic;
 
@@ -67,30 +66,30 @@ internal static partial class IndirectionDereference
 
 internal static partial class Copyright_LorriVik_g1011
 {
-	public static void _g1018(ref string line, List<string> lines, int index, ref string namespaceName) =>
+	public static void CombineNestedNamespaces(ref string line, List<string> lines, int index, ref string namespaceName) =>
 		ConvertProject.IndirectionDereference.CombineNestedNamespaces(ref line, lines, index, ref namespaceName);
 }
 
-internal static partial class _g3179
+internal static partial class LineHelper
 {
-	public static int NextCodeLineIndex(List<string> lines, int start, bool skipDirectives) => _g3233(lines, start, skipDirectives);
+	public static int NextCodeLineIndex(List<string> lines, int start, bool skipDirectives) => NextStatementLine(lines, start, skipDirectives);
 }
 
-internal static partial class _g607
+internal static partial class CodeAnalysis
 {
 	public static string GetNamespaceName(string line) => _g632(line);
 }
 
 internal static partial class BracketHelper
 {
-	public static int FindClosingBraceLine(List<string> lines, int open) => Copyright_LorriVik_g1076._g1082(lines, open);
+	public static int FindClosingBraceLine(List<string> lines, int open) => BlockSearch.FindClosingBraceLine(lines, open);
 }
 
 internal static partial class StringUtils
 {
-	public static bool MatchesAt(string text, int start, char find, bool skipWhiteSpace) => Copyright_LorriVik_g3031(text, start, find, skipWhiteSpace);
+	public static bool MatchesAt(string text, int start, char find, bool skipWhiteSpace) => RegionMatches(text, start, find, skipWhiteSpace);
 
-	public static string GetLeadingWhitespace(string line) => _g3023(line);
+	public static string GetLeadingWhitespace(string line) => GetIndent(line);
 
 	/// <summary>
 	/// The line with up to length spaces of its indentation taken off.

@@ -1,4 +1,4 @@
-// The line tests and rewrites that the line pass (_g3930) calls: what a line is, its blocks,
+// The line tests and rewrites that the line pass (LineConverter) calls: what a line is, its blocks,
 // its declarations and the C++ forms that C# writes otherwise.
 using System;
 using System.Collections.Generic;
@@ -9,7 +9,7 @@ using System.Text.RegularExpressions;
 /// <summary>
 /// What kind of line this is.
 /// </summary>
-internal static partial class _g607
+internal static partial class CodeAnalysis
 {
     private static readonly Regex TypeHeader = new Regex(@"^\s*(?:(?:template\s*<.*>\s*)?(?:export\s+)?)(?:(ref|value|interface)\s+)?(class|struct|union)\s+(?:__declspec\([^)]*\)\s*)?(\w*)");
     private static readonly Regex FunctionPointer = new Regex(@"\(\s*\w*\s*(::\s*)?\*\s*\w+\s*\)\s*\(");
@@ -17,15 +17,15 @@ internal static partial class _g607
     /// <summary>
     /// Inline assembly, which C# cannot hold.
     /// </summary>
-    public static bool _g663(string line) => Regex.IsMatch(line, @"^\s*(__asm|_asm|asm)\b");
+    public static bool IsUnsupportedStatement(string line) => Regex.IsMatch(line, @"^\s*(__asm|_asm|asm)\b");
 
-    public static bool _g625(string line) => Regex.IsMatch(line, @"^\s*template\s*<");
+    public static bool IsTemplateDeclaration(string line) => Regex.IsMatch(line, @"^\s*template\s*<");
 
     /// <summary>
     /// "template &lt;typename T, class U&gt;": the type parameters, and the "&lt;T, U&gt;" that the
     /// type or method header that follows takes.
     /// </summary>
-    public static void _g704(string line, out string constraints, out List<string> typeParameters, out string templateText)
+    public static void ConvertTemplateDeclaration(string line, out string constraints, out List<string> typeParameters, out string templateText)
     {
         constraints = "";
         typeParameters = new List<string>();
@@ -33,7 +33,7 @@ internal static partial class _g607
         int close = line.LastIndexOf('>');
         if (open > -1 && close > open)
         {
-            foreach (string parameter in StringUtils.Copyright_LorriVik_g3051(line.Substring(open + 1, close - open - 1), ',', true))
+            foreach (string parameter in StringUtils.SplitAtTopLevel(line.Substring(open + 1, close - open - 1), ',', true))
             {
                 string name = parameter.Split('=')[0].Trim();
                 name = name.Substring(name.LastIndexOf(' ') + 1).Trim('.');
@@ -46,26 +46,26 @@ internal static partial class _g607
         templateText = typeParameters.Count == 0 ? "" : "<" + string.Join(", ", typeParameters) + ">";
     }
 
-    public static bool Copyright_LorriVik_g646(string line) => Regex.IsMatch(line, @"^\s*using\s+namespace\b");
+    public static bool IsUsingDirective(string line) => Regex.IsMatch(line, @"^\s*using\s+namespace\b");
 
     /// <summary>
     /// Forward declarations and "#pragma once", which C# does not need.
     /// </summary>
-    public static bool _g699(string line) => Regex.IsMatch(line, @"^\s*((class|struct|union)\s+\w+\s*;|friend\s+class\s+\w+\s*;)\s*$");
+    public static bool IsIgnoredLine(string line) => Regex.IsMatch(line, @"^\s*((class|struct|union)\s+\w+\s*;|friend\s+class\s+\w+\s*;)\s*$");
 
-    public static bool Copyright_LorriVik_g681(string line, out string access)
+    public static bool IsAccessSpecifier(string line, out string access)
     {
         Match match = Regex.Match(line, @"^\s*(public|private|protected)\s*:\s*$");
         access = match.Success ? match.Groups[1].Value : "";
         return match.Success;
     }
 
-    public static bool _g623(string line) => FunctionPointer.IsMatch(line);
+    public static bool IsFunctionPointer(string line) => FunctionPointer.IsMatch(line);
 
     /// <summary>
     /// Classifies a line at type or namespace level.
     /// </summary>
-    public static DeclarationKind _g617(string line, bool isMethodBody, string className, List<string> lines, int index, bool pendingTypeName, string attributes)
+    public static DeclarationKind GetLineType(string line, bool isMethodBody, string className, List<string> lines, int index, bool pendingTypeName, string attributes)
     {
         string trimmed = line.Trim();
         if (Regex.IsMatch(trimmed, @"^namespace\s+\w+\s*=")) return DeclarationKind.NamespaceAlias;
@@ -90,7 +90,7 @@ internal static partial class _g607
         return DeclarationKind.Other;
     }
 
-    public static string _g633(string line)
+    public static string GetEnumName(string line)
     {
         Match match = Regex.Match(line, @"\benum\s+(?:class\s+|struct\s+)?(\w+)");
         return match.Success ? match.Groups[1].Value : "";
@@ -105,7 +105,7 @@ internal static partial class _g607
     /// <summary>
     /// "if (x) y;" on one line is taken apart into "if (x)" and its statement on the next line.
     /// </summary>
-    public static void _g683(string line, List<string> lines, int index, CodeBlockType blockType, out bool expanded)
+    public static void SplitTrailingStatement(string line, List<string> lines, int index, CodeBlockType blockType, out bool expanded)
     {
         expanded = false;
         int open = line.IndexOf('(');
@@ -113,7 +113,7 @@ internal static partial class _g607
         {
             return;
         }
-        int close = _g165._g173(line, open);
+        int close = Brackets.FindClosingBracket(line, open);
         if (close == -1)
         {
             return;
@@ -123,16 +123,16 @@ internal static partial class _g607
         {
             return;
         }
-        string indent = StringUtils._g3023(line);
+        string indent = StringUtils.GetIndent(line);
         lines[index] = line.Substring(0, close + 1);
-        lines.Insert(index + 1, indent + _g3767._g3779 + rest);
+        lines.Insert(index + 1, indent + Indentation.Indent + rest);
         expanded = true;
     }
 
     /// <summary>
     /// More than one statement on the line ("a = 1; b = 2;"), outside a for header.
     /// </summary>
-    public static bool _g673(string line) => !Regex.IsMatch(line, @"^\s*for\s*\(") && Statements(line).Count > 1;
+    public static bool IsCompoundStatement(string line) => !Regex.IsMatch(line, @"^\s*for\s*\(") && Statements(line).Count > 1;
 
     /// <summary>
     /// The statements of a line, each with its ';', split where the ';' is outside brackets and literals.
@@ -165,33 +165,33 @@ internal static partial class _g607
     /// <summary>
     /// Notes for C++ forms in the line that C# has no equivalent for.
     /// </summary>
-    public static void _g665(string line)
+    public static void CheckLine(string line)
     {
-        if (line.Contains("reinterpret_cast<")) _g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToReinterpretCast);
-        if (line.Contains("const_cast<")) _g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToConstCast);
-        if (Regex.IsMatch(line, @"\bdecltype\s*\(")) _g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToDecltype);
-        if (Regex.IsMatch(line, @"\bnoexcept\b")) _g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToNoExcept);
+        if (line.Contains("reinterpret_cast<")) NoteCollector.AddNote(ConversionNote.NoEquivalentToReinterpretCast);
+        if (line.Contains("const_cast<")) NoteCollector.AddNote(ConversionNote.NoEquivalentToConstCast);
+        if (Regex.IsMatch(line, @"\bdecltype\s*\(")) NoteCollector.AddNote(ConversionNote.NoEquivalentToDecltype);
+        if (Regex.IsMatch(line, @"\bnoexcept\b")) NoteCollector.AddNote(ConversionNote.NoEquivalentToNoExcept);
     }
 
     /// <summary>
     /// Lines whose macros are not replaced: namespace lines and access redeclarations.
     /// </summary>
-    public static bool _g639(DeclarationKind statementType) =>
+    public static bool IsExcludedFromMacroReplacement(DeclarationKind statementType) =>
         statementType == DeclarationKind.NamespaceStatement || statementType == DeclarationKind.NamespaceAlias || statementType == DeclarationKind.AccessRedeclaration;
 
     /// <summary>
     /// "= delete" and "= default" members, which C# leaves out.
     /// </summary>
-    public static bool _g658(string line)
+    public static bool IsUnconvertibleMethod(string line)
     {
-        if (Regex.IsMatch(line, @"=\s*delete\s*;")) { _g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToEqualsDelete); return true; }
-        if (Regex.IsMatch(line, @"=\s*default\s*;")) { _g2578.Copyright_LorriVik_g2601(ConversionNote.NoEquivalentToEqualsDefault); return true; }
+        if (Regex.IsMatch(line, @"=\s*delete\s*;")) { NoteCollector.AddNote(ConversionNote.NoEquivalentToEqualsDelete); return true; }
+        if (Regex.IsMatch(line, @"=\s*default\s*;")) { NoteCollector.AddNote(ConversionNote.NoEquivalentToEqualsDefault); return true; }
         return false;
     }
 
-    public static bool _g672(string line, List<string> lines, int index) => false;
+    public static bool IsDuplicateDefinition(string line, List<string> lines, int index) => false;
 
-    public static bool _g678(string line, out string parameter)
+    public static bool TryGetFunctionPointerType(string line, out string parameter)
     {
         parameter = "";
         return false;
@@ -205,7 +205,7 @@ internal static partial class _g607
     /// <summary>
     /// A copy assignment or subscript operator, which C# writes as a method or an indexer.
     /// </summary>
-    public static bool _g630(string line) => Regex.IsMatch(line, @"\boperator\s*(=|\[\s*\])\s*\(");
+    public static bool IsOperatorMethod(string line) => Regex.IsMatch(line, @"\boperator\s*(=|\[\s*\])\s*\(");
 
     /// <summary>
     /// A member operator that C# writes as a static one, with the object as an added parameter.
@@ -217,7 +217,7 @@ internal static partial class _g607
         return parameterCount == 1 ? binary.Contains(operatorSymbol) : parameterCount == 0 && unary.Contains(operatorSymbol);
     }
 
-    public static void _g659(string line, DeclarationKind statementType, out bool isRefClass, out bool isValueClass, out string typeKeyword, out string typeName)
+    public static void ParseTypeHeader(string line, DeclarationKind statementType, out bool isRefClass, out bool isValueClass, out string typeKeyword, out string typeName)
     {
         // A C++ class is a reference type, as a C++/CLI ref class is; a struct a value type.
         Match match = TypeHeader.Match(line);
@@ -230,24 +230,24 @@ internal static partial class _g607
     /// <summary>
     /// A base that is a template parameter is no type of the converted code.
     /// </summary>
-    public static void _g682(List<_g357> baseTypes, List<string> typeParameters)
+    public static void _g682(List<BaseTypeReference> baseTypes, List<string> typeParameters)
     {
-        foreach (_g357 baseType in baseTypes)
+        foreach (BaseTypeReference baseType in baseTypes)
         {
-            baseType._g363 = typeParameters == null || !typeParameters.Contains(baseType._g360);
+            baseType._g363 = typeParameters == null || !typeParameters.Contains(baseType.Name);
         }
     }
 
     /// <summary>
     /// A pure abstract class, which C# writes as an interface.
     /// </summary>
-    public static bool Copyright_LorriVik_g671(string typeName, int templateCount)
+    public static bool IsInterfaceName(string typeName, int templateCount)
     {
-        _g4022 info = _g4084._g3984._g3103(typeName, templateCount);
-        return info != null && info._g2930;
+        TypeInfo info = TypeRegistry.Instance.FindType(typeName, templateCount);
+        return info != null && info.IsPureAbstract;
     }
 
-    public static void Copyright_LorriVik_g616(string line, bool insideEnum, out bool isBlockDelimiter, out bool isTry, out bool isElse, out bool isDo,
+    public static void ClassifyBraceLine(string line, bool insideEnum, out bool isBlockDelimiter, out bool isTry, out bool isElse, out bool isDo,
         out bool unusedFirst, out bool unusedSecond, out bool isOpening, out bool isClosing)
     {
         string trimmed = line.Trim();
@@ -265,7 +265,7 @@ internal static partial class _g607
 /// <summary>
 /// The C++ types and their C# names.
 /// </summary>
-internal static class _g3850
+internal static class DeclarationConversions
 {
     private static readonly string[,] TypeNames =
     {
@@ -295,25 +295,25 @@ internal static class _g3850
     /// <summary>
     /// The leading "[[...]]" or "[...]" attributes, taken off the line.
     /// </summary>
-    public static void _g3865(ref string line, out string attributes)
+    public static void ExtractLeadingAttributes(ref string line, out string attributes)
     {
         Match match = Regex.Match(line, @"^\s*((\[\[?[^\]]*\]\]?\s*)+)");
         attributes = match.Success ? match.Groups[1].Value.Trim() : "";
         if (match.Success)
         {
-            line = StringUtils._g3023(line) + line.Substring(match.Length);
+            line = StringUtils.GetIndent(line) + line.Substring(match.Length);
         }
     }
 
     /// <summary>
     /// A line of an enum body is written as it is.
     /// </summary>
-    public static void _g3864(string line, _g3930._g3932 state, StringBuilder target, bool hasAttributes, string attributes, ref string comment, out bool handled)
+    public static void ConvertEnumMembers(string line, LineConverter.LineConverterFields state, StringBuilder target, bool hasAttributes, string attributes, ref string comment, out bool handled)
     {
         target.Append((target.Length > 0 ? "\r\n" : "") + line);
         if (comment.Length > 0)
         {
-            target.Append(" " + _g127._g129 + comment);
+            target.Append(" " + LineComments.CommentStartString + comment);
             comment = "";
         }
         handled = true;
@@ -323,7 +323,7 @@ internal static class _g3850
     /// A statement that goes on over the next lines (open parentheses) is joined into one line, when
     /// its parentheses close before the brace that closes its block.
     /// </summary>
-    public static void _g3867(ref string line, List<string> lines, int index, _g3930._g3932 state, StringBuilder output, ref int currentIndex)
+    public static void _g3867(ref string line, List<string> lines, int index, LineConverter.LineConverterFields state, StringBuilder output, ref int currentIndex)
     {
         int open = line.Count(c => c == '(') - line.Count(c => c == ')'), last = currentIndex;
         while (open > 0 && last + 1 < lines.Count && !line.TrimStart().StartsWith("#") && !lines[last + 1].TrimStart().StartsWith("}"))
@@ -342,7 +342,7 @@ internal static class _g3850
     /// <summary>
     /// A field declaration: its types written with their C# names.
     /// </summary>
-    public static void _g3852(ref string line, List<string> lines, int index, ref int currentIndex, string className, string pendingTypeName,
+    public static void ConvertVariableDeclaration(ref string line, List<string> lines, int index, ref int currentIndex, string className, string pendingTypeName,
         out string declaredVariable, string access, _g604 kind, out string typeName)
     {
         line = ConvertTypes(line);
@@ -361,9 +361,9 @@ internal static class _g3850
             line = Regex.Replace(line, @"^(\s*[^=(]*\b\w+)\s*;\s*$", "$1 = new " + typeName + "();");
         }
         else if (typeName.Length > 0 && declaredVariable.Length > 0 && !IsBuiltInType(typeName) && !Regex.IsMatch(line, @"^[^=(]*[\*&]")
-            && (_g3983._g3984._g2779 == null || !_g3983._g3984._g2779.Contains(typeName)))
+            && (ClassAndNamespace.Current.TemplateParameters == null || !ClassAndNamespace.Current.TemplateParameters.Contains(typeName)))
         {
-            string[] declarators = StringUtils.Copyright_LorriVik_g3051(line.Substring(match.Groups[2].Index).TrimEnd().TrimEnd(';'), ',', true);
+            string[] declarators = StringUtils.SplitAtTopLevel(line.Substring(match.Groups[2].Index).TrimEnd().TrimEnd(';'), ',', true);
             if (declarators.Length > 1)
             {
                 // Each variable of "T a(1), b, c = f();" is declared on a line of its own.
@@ -372,7 +372,7 @@ internal static class _g3850
                 foreach (string declarator in declarators)
                 {
                     string single = prefix + declarator + ";";
-                    _g3852(ref single, lines, index, ref currentIndex, className, pendingTypeName, out _, access, kind, out _);
+                    ConvertVariableDeclaration(ref single, lines, index, ref currentIndex, className, pendingTypeName, out _, access, kind, out _);
                     singles.Add(single);
                 }
                 line = string.Join("\r\n", singles);
@@ -424,7 +424,7 @@ internal static class _g3850
         var rows = new List<string>();
         if (jagged.Groups[6].Value.Length > 0)
         {
-            foreach (string row in StringUtils.Copyright_LorriVik_g3051(jagged.Groups[7].Value, ',', true))
+            foreach (string row in StringUtils.SplitAtTopLevel(jagged.Groups[7].Value, ',', true))
             {
                 rows.Add("new " + type + "[] " + row);
             }
@@ -436,19 +436,19 @@ internal static class _g3850
         line = jagged.Groups[1].Value + type + "[][] " + jagged.Groups[3].Value + " = { " + string.Join(", ", rows) + " };";
     }
 
-    private static bool IsBuiltInType(string typeName) => _g4084.IsValueType(typeName) || Regex.IsMatch(typeName,
+    private static bool IsBuiltInType(string typeName) => TypeRegistry.IsValueType(typeName) || Regex.IsMatch(typeName,
         @"^(const\s+)?(string|object|auto|var|float|double|int|long|short|char|bool|byte|sbyte|uint|ulong|ushort|decimal|signed|unsigned|return|delete|throw|using|typedef|goto|case|else|new)\b");
 
     /// <summary>
     /// A local declaration: its types written with their C# names.
     /// </summary>
-    public static void _g3854(ref string line, List<string> lines, int index, ref int currentIndex, bool isStatement, int blockDepth, out string declaredVariable) =>
-        _g3852(ref line, lines, index, ref currentIndex, "", "", out declaredVariable, "", _g604.Local, out _);
+    public static void ConvertLocalDeclaration(ref string line, List<string> lines, int index, ref int currentIndex, bool isStatement, int blockDepth, out string declaredVariable) =>
+        ConvertVariableDeclaration(ref line, lines, index, ref currentIndex, "", "", out declaredVariable, "", _g604.Local, out _);
 
     /// <summary>
     /// The declaration in a for header, written with C# types.
     /// </summary>
-    public static void _g3863(ref string line, List<string> lines, int index, ref int currentIndex, StringBuilder output, _g3930._g3932 state,
+    public static void ConvertForLoopHeader(ref string line, List<string> lines, int index, ref int currentIndex, StringBuilder output, LineConverter.LineConverterFields state,
         out string declaredVariable, out bool replaceFor, out string forLine)
     {
         line = ConvertTypes(line);
@@ -456,7 +456,7 @@ internal static class _g3850
         ConversionState.Variables.Add(init.Groups[2].Value, init.Groups[1].Value.Trim());
         Match match = Regex.Match(line, @"for\s*\(\s*(?:const\s+)?auto\s*&?\s*(\w+)\s*:\s*(.+)\)\s*$");
         replaceFor = match.Success;
-        forLine = match.Success ? StringUtils._g3023(line) + "foreach (var " + match.Groups[1].Value + " in " + match.Groups[2].Value.Trim() + ")" : "";
+        forLine = match.Success ? StringUtils.GetIndent(line) + "foreach (var " + match.Groups[1].Value + " in " + match.Groups[2].Value.Trim() + ")" : "";
         declaredVariable = match.Success ? match.Groups[1].Value : "";
     }
 
@@ -485,7 +485,7 @@ internal static class _g3850
     /// </summary>
     public static void _g3870(ref string line) => line = Regex.Replace(line, @"(?<=<[^<>]*)>\s+>", ">>");
 
-    public static void Copyright_LorriVik_g3866(ref string line, ref string parameter, _g3930._g3932 state, List<string> lines, int lineIndex, ref int currentIndex, StringBuilder target, string access)
+    public static void ConvertFunctionPointerDeclaration(ref string line, ref string parameter, LineConverter.LineConverterFields state, List<string> lines, int lineIndex, ref int currentIndex, StringBuilder target, string access)
     {
     }
 
@@ -493,10 +493,10 @@ internal static class _g3850
     /// A method header: parameter and return types with their C# names, "const" after the
     /// parameters dropped, and the class qualifier of an implementation outside its class.
     /// </summary>
-    public static void _g3855(ref string line, List<string> lines, ref int lineIndex, ref int currentIndex, StringBuilder target, string methodName,
-        out bool isProperty, List<string> extraLines, string className, List<_g357> baseTypes, bool isVirtual, bool isField, string constraints,
+    public static void ConvertMethodHeader(ref string line, List<string> lines, ref int lineIndex, ref int currentIndex, StringBuilder target, string methodName,
+        out bool isProperty, List<string> extraLines, string className, List<BaseTypeReference> baseTypes, bool isVirtual, bool isField, string constraints,
         out bool isStatic, bool isImplementingClass, Dictionary<string, _g1008> referenceLocals, string access, bool isDelegate,
-        DeclarationKind statementType, _g3930._g3932 state, out _g355 methodInfo, out bool hasExtraLines, string prefix)
+        DeclarationKind statementType, LineConverter.LineConverterFields state, out _g355 methodInfo, out bool hasExtraLines, string prefix)
     {
         isProperty = false;
         hasExtraLines = false;
@@ -522,19 +522,19 @@ internal static class _g3850
     /// ": base(...)", and each member is set at the start of the body ("this.m = v;", with new
     /// for an object member).
     /// </summary>
-    private static void ConvertMemberInitializers(ref string line, List<string> lines, int lineIndex, List<_g357> baseTypes)
+    private static void ConvertMemberInitializers(ref string line, List<string> lines, int lineIndex, List<BaseTypeReference> baseTypes)
     {
-        int close = line.IndexOf('(') == -1 ? -1 : _g165._g173(line, line.IndexOf('('));
+        int close = line.IndexOf('(') == -1 ? -1 : Brackets.FindClosingBracket(line, line.IndexOf('('));
         Match list = Regex.Match(close == -1 ? "" : line.Substring(close + 1), @"^\s*:\s*(.+?)\s*$");
-        int brace = _g3179.Copyright_LorriVik_g3231(lines, lineIndex + 1);
+        int brace = LineHelper.Copyright_LorriVik_g3231(lines, lineIndex + 1);
         if (!list.Success || brace == -1 || lines[brace].Trim() != "{")
         {
             return;
         }
         string baseCall = "";
-        string indent = StringUtils._g3023(lines[brace]) + _g3767._g3779;
+        string indent = StringUtils.GetIndent(lines[brace]) + Indentation.Indent;
         int insertAt = brace + 1;
-        foreach (string initializer in StringUtils.Copyright_LorriVik_g3051(list.Groups[1].Value, ',', true))
+        foreach (string initializer in StringUtils.SplitAtTopLevel(list.Groups[1].Value, ',', true))
         {
             Match item = Regex.Match(initializer, @"^([\w:]+)\s*[({](.*)[)}]$");
             if (!item.Success)
@@ -543,13 +543,13 @@ internal static class _g3850
             }
             string name = item.Groups[1].Value;
             string value = item.Groups[2].Value.Trim();
-            if (baseTypes != null && baseTypes.Exists(baseType => baseType._g360 == name || baseType._g359 == name))
+            if (baseTypes != null && baseTypes.Exists(baseType => baseType.Name == name || baseType.ConvertedName == name))
             {
                 baseCall = " : base(" + value + ")";
                 continue;
             }
             string type = MemberType(lines, lineIndex, name);
-            if (type.Length > 0 && !IsBuiltInType(type) && (value.Length == 0 || StringUtils.Copyright_LorriVik_g3051(value, ',', true).Length > 1))
+            if (type.Length > 0 && !IsBuiltInType(type) && (value.Length == 0 || StringUtils.SplitAtTopLevel(value, ',', true).Length > 1))
             {
                 value = "new " + ConvertTypes(type) + "(" + value + ")";
             }
@@ -585,16 +585,16 @@ internal static class _g3850
     {
         Match name = Regex.Match(line, (methodName.Length > 0 ? Regex.Escape(methodName) : @"\w+") + @"\s*\(");
         int open = name.Success ? name.Index + name.Length - 1 : -1;
-        int close = open == -1 ? -1 : _g165._g173(line, open);
+        int close = open == -1 ? -1 : Brackets.FindClosingBracket(line, open);
         if (close == -1 || close == open + 1)
         {
             return false;
         }
         var parameters = new List<string>();
         var defaulted = new List<(string Type, string Name)>();
-        foreach (string parameter in StringUtils.Copyright_LorriVik_g3051(line.Substring(open + 1, close - open - 1), ',', true))
+        foreach (string parameter in StringUtils.SplitAtTopLevel(line.Substring(open + 1, close - open - 1), ',', true))
         {
-            string[] parts = StringUtils.Copyright_LorriVik_g3051(parameter, '=', true);
+            string[] parts = StringUtils.SplitAtTopLevel(parameter, '=', true);
             string declaration = parts[0];
             string defaultValue = parts.Length > 1 ? parts[1] : "";
             Match array = Regex.Match(declaration, @"^(.*?)\s*\b(\w+)\s*((\[\s*\w*\s*\])+)$");
@@ -606,7 +606,7 @@ internal static class _g3850
             else if (pointer.Success)
             {
                 string type = pointer.Groups[2].Value;
-                bool isValue = _g4084.IsValueType(type) && type != "char" && type != "void";
+                bool isValue = TypeRegistry.IsValueType(type) && type != "char" && type != "void";
                 if (isValue && pointer.Groups[3].Value == "*" && Regex.IsMatch(defaultValue, @"^(NULL|nullptr|0|null)$"))
                 {
                     defaulted.Add((type, pointer.Groups[4].Value));
@@ -627,7 +627,7 @@ internal static class _g3850
             return false;
         }
         // The overload without the defaulted parameters.
-        string indent = StringUtils._g3023(line);
+        string indent = StringUtils.GetIndent(line);
         bool returnsValue = !Regex.IsMatch(header, @"\bvoid\s+\w+\s*\($") && Regex.IsMatch(header, @"\w\s+\w+\s*\($");
         var arguments = new List<string>();
         var body = new List<string>();
@@ -636,7 +636,7 @@ internal static class _g3850
             Match nullable = Regex.Match(parameter, @"^ref Nullable<(.+)> (\w+)$");
             if (nullable.Success)
             {
-                body.Add(indent + _g3767._g3779 + "System.Nullable<" + nullable.Groups[1].Value + "> tempVar" + (body.Count == 0 ? "" : body.Count.ToString()) + " = null;");
+                body.Add(indent + Indentation.Indent + "System.Nullable<" + nullable.Groups[1].Value + "> tempVar" + (body.Count == 0 ? "" : body.Count.ToString()) + " = null;");
                 arguments.Add("ref tempVar" + (body.Count == 1 ? "" : (body.Count - 1).ToString()));
             }
             else
@@ -648,34 +648,34 @@ internal static class _g3850
         extraLines.Add(indent + (access.Length > 0 && !Regex.IsMatch(header, @"^\s*(public|private|protected|internal)\b") ? access + " " : "") + header.Trim() + overloadParameters + ")");
         extraLines.Add(indent + "{");
         extraLines.AddRange(body);
-        extraLines.Add(indent + _g3767._g3779 + (returnsValue ? "return " : "") + methodName + "(" + string.Join(", ", arguments) + ");");
+        extraLines.Add(indent + Indentation.Indent + (returnsValue ? "return " : "") + methodName + "(" + string.Join(", ", arguments) + ");");
         extraLines.Add(indent + "}");
         return true;
     }
 
     /// <summary>
-    /// The accessor of a __declspec(property) that comes first (_g389._g417 named it get or set and
+    /// The accessor of a __declspec(property) that comes first (Macros.PropertyAccessors named it get or set and
     /// the property's name) is the property: its body is that accessor, and the other accessor's
     /// definition further down is moved in as the other one; the setter's parameter is value.
     /// </summary>
-    public static void _g3858(ref string line, _g3930._g3932 state, string propertyName, List<string> lines, int lineIndex, string className, StringBuilder target)
+    public static void ConvertPropertyAccessor(ref string line, LineConverter.LineConverterFields state, string propertyName, List<string> lines, int lineIndex, string className, StringBuilder target)
     {
         var accessors = new List<string>();
         string type = "";
         int firstOpen = -1, firstClose = -1;
         for (int header = lineIndex; header > -1; header = lines.FindIndex(header + 1, text => Regex.IsMatch(text, @"^\s*__property\b.*\b[gs]et" + Regex.Escape(propertyName) + @"\s*\(")))
         {
-            int open = _g3179.Copyright_LorriVik_g3231(lines, header + 1);
-            int close = open == -1 || lines[open].Trim() != "{" ? -1 : Copyright_LorriVik_g1076._g1082(lines, open);
+            int open = LineHelper.Copyright_LorriVik_g3231(lines, header + 1);
+            int close = open == -1 || lines[open].Trim() != "{" ? -1 : BlockSearch.FindClosingBraceLine(lines, open);
             if (close == -1)
                 return;
             Match accessor = Regex.Match(lines[header], @"^\s*__property\s+(.*?)\s*\b([gs]et)" + Regex.Escape(propertyName) + @"\s*\(\s*(?:(.*?)\s*\b(\w+))?\s*\)");
             string kind = accessor.Groups[2].Value;
             type = kind == "get" || type.Length == 0 ? accessor.Groups[kind == "get" ? 1 : 3].Value : type;
-            string indent = StringUtils._g3023(lines[open]) + _g3767._g3779;
+            string indent = StringUtils.GetIndent(lines[open]) + Indentation.Indent;
             accessors.AddRange(new[] { indent + kind, indent + "{" });
             for (int i = open + 1; i < close; i++)
-                accessors.Add(_g3767._g3779 + (kind == "set" && accessor.Groups[4].Length > 0 ? Regex.Replace(lines[i], @"\b" + accessor.Groups[4].Value + @"\b", "value") : lines[i]));
+                accessors.Add(Indentation.Indent + (kind == "set" && accessor.Groups[4].Length > 0 ? Regex.Replace(lines[i], @"\b" + accessor.Groups[4].Value + @"\b", "value") : lines[i]));
             accessors.Add(indent + "}");
             for (int i = header; header > lineIndex && i <= close; i++)
                 lines[i] = "ignore";
@@ -687,31 +687,31 @@ internal static class _g3850
         }
         lines.RemoveRange(firstOpen + 1, firstClose - firstOpen - 1);
         lines.InsertRange(firstOpen + 1, accessors);
-        line = StringUtils._g3023(line) + "__property " + type + " " + state.Copyright_LorriVik_g3941;
+        line = StringUtils.GetIndent(line) + "__property " + type + " " + state.MethodName;
     }
 
     /// <summary>
     /// A copy assignment operator becomes a CopyFrom method.
     /// </summary>
-    public static void _g3857(ref string line, List<string> lines, int lineIndex, bool isVirtual, bool returnsReference)
+    public static void ConvertOperatorMethod(ref string line, List<string> lines, int lineIndex, bool isVirtual, bool returnsReference)
     {
         Match subscript = Regex.Match(line, @"^(\s*(?:\w+\s+)*?[\w<>,.]+)\s*[&*]?\s*(?:\w+(?:::|\.))?operator\s*\[\s*\]\s*\((.*)\)(.*)$");
         if (!subscript.Success)
         {
             line = Regex.Replace(line, @"\boperator\s*=\s*\(", "CopyFrom(");
-            _g2578.Copyright_LorriVik_g2601(ConversionNote.CopyFromMethodConvertedFromCopyAssignmentOperator);
+            NoteCollector.AddNote(ConversionNote.CopyFromMethodConvertedFromCopyAssignmentOperator);
             return;
         }
         // The subscript operator is an indexer whose body is its get accessor; one that returns a
         // reference is written through as well, so its returned element is set by the set accessor.
         line = subscript.Groups[1].Value + " this[" + subscript.Groups[2].Value + "]" + subscript.Groups[3].Value;
-        int open = _g3179.Copyright_LorriVik_g3231(lines, lineIndex + 1);
-        int close = open == -1 || lines[open].Trim() != "{" ? -1 : Copyright_LorriVik_g1076._g1082(lines, open);
+        int open = LineHelper.Copyright_LorriVik_g3231(lines, lineIndex + 1);
+        int close = open == -1 || lines[open].Trim() != "{" ? -1 : BlockSearch.FindClosingBraceLine(lines, open);
         if (close == -1)
         {
             return;
         }
-        string indent = StringUtils._g3023(lines[open]) + _g3767._g3779;
+        string indent = StringUtils.GetIndent(lines[open]) + Indentation.Indent;
         string returned = "";
         for (int i = open + 1; i < close; i++)
         {
@@ -720,18 +720,18 @@ internal static class _g3850
             {
                 returned = returnStatement.Groups[1].Value;
             }
-            lines[i] = _g3767._g3779 + lines[i];
+            lines[i] = Indentation.Indent + lines[i];
         }
         var accessors = new List<string> { indent + "}" };
         if (returnsReference && returned.Length > 0)
         {
-            accessors.AddRange(new[] { indent + "set", indent + "{", indent + _g3767._g3779 + returned + " = value;", indent + "}" });
+            accessors.AddRange(new[] { indent + "set", indent + "{", indent + Indentation.Indent + returned + " = value;", indent + "}" });
         }
         lines.InsertRange(close, accessors);
         lines.InsertRange(open + 1, new[] { indent + "get", indent + "{" });
     }
 
-    public static void _g3868(string methodName, string line, List<string> extraLines, StringBuilder target, bool isImplementingClass, bool notAbstract)
+    public static void AddDefaultArgumentOverloads(string methodName, string line, List<string> extraLines, StringBuilder target, bool isImplementingClass, bool notAbstract)
     {
         foreach (string extraLine in extraLines)
         {
@@ -743,20 +743,20 @@ internal static class _g3850
 /// <summary>
 /// Statements: which control statement a line begins, and braces around a lone statement.
 /// </summary>
-internal static partial class _g1040
+internal static partial class StatementTests
 {
     /// <summary>
     /// A "label:" line; C# keeps it as it is.
     /// </summary>
-    public static void _g1063(ref string line, out bool labelFound) => labelFound = Regex.IsMatch(line, @"^\s*\w+\s*:\s*$") && !Regex.IsMatch(line, @"^\s*(default|public|private|protected)\s*:");
+    public static void FindLabel(ref string line, out bool labelFound) => labelFound = Regex.IsMatch(line, @"^\s*\w+\s*:\s*$") && !Regex.IsMatch(line, @"^\s*(default|public|private|protected)\s*:");
 
-    public static bool _g1058(string line) => Regex.IsMatch(line, @"^\s*if\s*\(");
+    public static bool IsIfStatement(string line) => Regex.IsMatch(line, @"^\s*if\s*\(");
 
-    public static bool _g1059(string line) => Regex.IsMatch(line, @"^\s*else\s+if\s*\(");
+    public static bool IsElseIfStatement(string line) => Regex.IsMatch(line, @"^\s*else\s+if\s*\(");
 
-    public static bool Copyright_LorriVik_g1061(string line) => Regex.IsMatch(line, @"^\s*for\s*\(");
+    public static bool IsForStatement(string line) => Regex.IsMatch(line, @"^\s*for\s*\(");
 
-    public static bool _g1060(string line, out bool isWhile, out bool isDoWhileEnd)
+    public static bool IsWhileStatement(string line, out bool isWhile, out bool isDoWhileEnd)
     {
         isDoWhileEnd = Regex.IsMatch(line, @"^\s*}\s*while\s*\(");
         isWhile = !isDoWhileEnd && Regex.IsMatch(line, @"^\s*while\s*\(");
@@ -767,7 +767,7 @@ internal static partial class _g1040
     /// A case with statements that is not closed by break, return, throw or continue falls
     /// through, which C# does not allow.
     /// </summary>
-    public static bool _g1049(string line, List<string> lines, int index)
+    public static bool IsFallThroughFromNonEmptyCase(string line, List<string> lines, int index)
     {
         for (int i = index - 1; i >= 0; i--)
         {
@@ -782,19 +782,19 @@ internal static partial class _g1040
     /// <summary>
     /// A statement on its own after a control line gets braces.
     /// </summary>
-    public static void _g1072(List<string> lines, int index)
+    public static void EnsureBraces(List<string> lines, int index)
     {
-        int next = _g3179.Copyright_LorriVik_g3231(lines, index + 1);
+        int next = LineHelper.Copyright_LorriVik_g3231(lines, index + 1);
         if (next == -1 || lines[index].TrimEnd().EndsWith("{") || lines[index].TrimEnd().EndsWith(";"))
         {
             return;
         }
         string statement = lines[next].Trim();
-        if (statement.StartsWith("{") || !statement.EndsWith(";") || _g1058(statement) || Copyright_LorriVik_g1061(statement) || statement.StartsWith("while"))
+        if (statement.StartsWith("{") || !statement.EndsWith(";") || IsIfStatement(statement) || IsForStatement(statement) || statement.StartsWith("while"))
         {
             return;
         }
-        string indent = StringUtils._g3023(lines[index]);
+        string indent = StringUtils.GetIndent(lines[index]);
         lines.Insert(next + 1, indent + "}");
         lines.Insert(next, indent + "{");
     }
@@ -802,10 +802,10 @@ internal static partial class _g1040
     /// <summary>
     /// The statements of the line go on lines of their own, after it, and are converted next.
     /// </summary>
-    public static void Copyright_LorriVik_g1056(ref string line, List<string> lines, int index)
+    public static void SplitCompoundStatement(ref string line, List<string> lines, int index)
     {
-        string indent = StringUtils._g3023(line);
-        List<string> statements = _g607.Statements(line);
+        string indent = StringUtils.GetIndent(line);
+        List<string> statements = CodeAnalysis.Statements(line);
         for (int i = statements.Count - 1; i >= 0; i--)
         {
             lines.Insert(index + 1, indent + statements[i]);
@@ -818,7 +818,7 @@ internal static partial class _g1040
     /// Final pass: the lines of a /* */ comment are written as they are; a /* */ comment at the
     /// end of a line is kept apart from the code.
     /// </summary>
-    public static void Copyright_LorriVik_g1066(ref string line, out string trailingComment, out bool stop, out bool joinNextLine)
+    public static void ExtractInlineComment(ref string line, out string trailingComment, out bool stop, out bool joinNextLine)
     {
         trailingComment = "";
         joinNextLine = false;
@@ -846,7 +846,7 @@ internal static partial class _g1040
 /// <summary>
 /// Finding lines.
 /// </summary>
-internal static partial class _g3179
+internal static partial class LineHelper
 {
     /// <summary>
     /// The next line, from start on, that has code; -1 if none.
@@ -864,7 +864,7 @@ internal static partial class _g3179
         return -1;
     }
 
-    public static int _g3233(List<string> lines, int start, bool skipDirectives)
+    public static int NextStatementLine(List<string> lines, int start, bool skipDirectives)
     {
         for (int i = start; i < lines.Count; i++)
         {
@@ -893,7 +893,7 @@ internal static partial class _g3179
     /// <summary>
     /// A local variable declaration: a type, a name, then "=", ";", "(", "[" or "{".
     /// </summary>
-    public static bool _g3250(string line, out bool isMemberPointer, out bool isRValueReference)
+    public static bool IsCppDeclaration(string line, out bool isMemberPointer, out bool isRValueReference)
     {
         string trimmed = line.Trim();
         isMemberPointer = Regex.IsMatch(trimmed, @"\w+::\*\s*\w+");
@@ -924,12 +924,12 @@ internal static partial class _g3179
 /// <summary>
 /// Blocks that end at a matching brace.
 /// </summary>
-internal static partial class Copyright_LorriVik_g1076
+internal static partial class BlockSearch
 {
     /// <summary>
     /// The line is a function header whose body follows ("{" at its end or on the next line).
     /// </summary>
-    public static bool Copyright_LorriVik_g1081(string line, List<string> lines, int index)
+    public static bool IsMethodDefinition(string line, List<string> lines, int index)
     {
         string trimmed = line.Trim();
         if (trimmed.IndexOf('(') == -1 || trimmed.EndsWith(";") || Regex.IsMatch(trimmed, @"^(if|else|for|while|switch|catch|do|return)\b"))
@@ -940,14 +940,14 @@ internal static partial class Copyright_LorriVik_g1076
         {
             return true;
         }
-        int next = _g3179.Copyright_LorriVik_g3231(lines, index + 1);
+        int next = LineHelper.Copyright_LorriVik_g3231(lines, index + 1);
         return next > -1 && lines[next].Trim().StartsWith("{");
     }
 
     /// <summary>
     /// The line holding the brace that closes the block opened at or after start; -1 if none.
     /// </summary>
-    public static int _g1082(List<string> lines, int start)
+    public static int FindClosingBraceLine(List<string> lines, int start)
     {
         int depth = 0;
         bool opened = false;
@@ -965,29 +965,29 @@ internal static partial class Copyright_LorriVik_g1076
     /// <summary>
     /// A union is written as a comment, with its body.
     /// </summary>
-    public static void _g1078(ref string line, List<string> lines, int index)
+    public static void CommentOutUnion(ref string line, List<string> lines, int index)
     {
-        int end = _g1082(lines, index);
+        int end = FindClosingBraceLine(lines, index);
         for (int i = index + 1; i <= end; i++)
         {
-            lines[i] = _g127._g138(lines[i]);
+            lines[i] = LineComments.CommentOut(lines[i]);
         }
-        line = _g127._g138(line);
+        line = LineComments.CommentOut(line);
     }
 }
 
 /// <summary>
 /// Where converted lines go: the output, or the class that holds the global members.
 /// </summary>
-internal static class _g767
+internal static class OutputState
 {
     public static StringBuilder Globals = new StringBuilder();
 
-    public static bool Copyright_LorriVik_g781(StringBuilder target) => target == Globals;
+    public static bool IsOutsideClass(StringBuilder target) => target == Globals;
 
-    public static void _g780(ref StringBuilder target) => target = Globals;
+    public static void BeginGlobalsClass(ref StringBuilder target) => target = Globals;
 
-    public static void _g783(ref string line, string declaredVariable)
+    public static void ApplyPendingDeclaration(ref string line, string declaredVariable)
     {
     }
 }
@@ -995,17 +995,17 @@ internal static class _g767
 /// <summary>
 /// Type names that the options rename (the type replacements of the options).
 /// </summary>
-internal static class _g2402
+internal static class TypeRenames
 {
     public static Copyright_LorriVik_g2401 _g2414 => Copyright_LorriVik_g2401.None;
 
-    public static bool _g2443(string typeName, out string replacement) => WelvaRex.TypeMemberReplacements.TryGetValue(typeName, out replacement);
+    public static bool TryGetRenamedType(string typeName, out string replacement) => WelvaRex.TypeMemberReplacements.TryGetValue(typeName, out replacement);
 
-    public static void Copyright_LorriVik_g2411(string namespaceName)
+    public static void AddNamespace(string namespaceName)
     {
     }
 
-    public static void _g2460(ref string line)
+    public static void ApplyRenames(ref string line)
     {
         foreach (KeyValuePair<string, string> replacement in WelvaRex.TypeMemberReplacements)
         {
@@ -1020,18 +1020,18 @@ internal static class _g2402
 /// implementation it did not find, and an implementation outside its class; implementations are
 /// not moved between files, so the final pass reports the first and drops both markers.
 /// </summary>
-internal static class Copyright_LorriVik_g746
+internal static class MethodImplementations
 {
     private const string NotFoundMarker = "Dorbevo Method Implementation Not Found";
     private const string OrphanMarker = "Dorbevo Orphaned Method Implementation";
 
-    public static bool _g757;
+    public static bool HasPending;
 
-    public static void Copyright_LorriVik_g756() => _g757 = false;
+    public static void Reset() => HasPending = false;
 
-    public static void _g764(List<string> lines, ref int cursor, HashSet<string> partialClasses) => _g757 = false;
+    public static void AppendPending(List<string> lines, ref int cursor, HashSet<string> partialClasses) => HasPending = false;
 
-    public static bool Copyright_LorriVik_g761(ref string line, List<string> lines, ref int cursor, out bool notFound)
+    public static bool HandleMissingImplementation(ref string line, List<string> lines, ref int cursor, out bool notFound)
     {
         int marker = line.IndexOf(NotFoundMarker, StringComparison.Ordinal);
         notFound = marker > -1;
@@ -1042,7 +1042,7 @@ internal static class Copyright_LorriVik_g746
         return false;
     }
 
-    public static bool _g762(ref string line, ref string comment, List<string> lines, int index)
+    public static bool HandleOrphanedImplementation(ref string line, ref string comment, List<string> lines, int index)
     {
         comment = comment.Substring(0, comment.IndexOf(OrphanMarker, StringComparison.Ordinal)).TrimEnd();
         return false;
@@ -1051,14 +1051,14 @@ internal static class Copyright_LorriVik_g746
     /// <summary>
     /// "Class::Method(" at namespace level: an implementation outside its class.
     /// </summary>
-    public static bool _g760(DeclarationKind statementType, string line) =>
-        _g3983._g3984._g2780 == 0 && Regex.IsMatch(line, @"\b\w+::~?\w+\s*\(");
+    public static bool IsOrphanedDefinition(DeclarationKind statementType, string line) =>
+        ClassAndNamespace.Current.ClassDepth == 0 && Regex.IsMatch(line, @"\b\w+::~?\w+\s*\(");
 }
 
 /// <summary>
 /// Statements that C# writes otherwise.
 /// </summary>
-internal static partial class _g714
+internal static partial class StatementConversions
 {
     public static void Copyright_LorriVik_g731(ref string line)
     {
@@ -1066,7 +1066,7 @@ internal static partial class _g714
         line = Regex.Replace(line, @"\bdelete\s*(\[\s*\])?\s*\w+\s*;", "");
     }
 
-    public static void Copyright_LorriVik_g726(ref string line, bool isLocalDeclaration) => line = _g3850.ConvertTypes(line);
+    public static void Copyright_LorriVik_g726(ref string line, bool isLocalDeclaration) => line = DeclarationConversions.ConvertTypes(line);
 
     public static void _g743(ref string line)
     {
@@ -1077,7 +1077,7 @@ internal static partial class _g714
     /// </summary>
     public static void _g742(ref string line)
     {
-        line = Regex.Replace(line, @"\bthrow\s+(std::)?(\w+)\s*\(", match => "throw new " + _g3850.ConvertTypes(match.Groups[2].Value) + "(");
+        line = Regex.Replace(line, @"\bthrow\s+(std::)?(\w+)\s*\(", match => "throw new " + DeclarationConversions.ConvertTypes(match.Groups[2].Value) + "(");
         line = Regex.Replace(line, @"\.what\s*\(\s*\)", ".Message");
     }
 }
@@ -1085,7 +1085,7 @@ internal static partial class _g714
 /// <summary>
 /// The names of static members and templates, kept for the type replacements.
 /// </summary>
-internal static partial class _g3460
+internal static partial class TypeReplacer
 {
     public static void _g3468(ref string line, bool isFinalPass)
     {

@@ -1,4 +1,4 @@
-// App members that the line pass (_g3930) calls under these names.
+// App members that the line pass (LineConverter) calls under these names.
 using System.Text;
 
 namespace CPlusPlusToCSharpConverter
@@ -8,14 +8,14 @@ namespace CPlusPlusToCSharpConverter
         /// <summary>
         /// The line being converted, for the notes and checks that look back at it.
         /// </summary>
-        public static string _g15 = "";
+        public static string CurrentLine = "";
 
         /// <summary>
         /// Set while a snippet (not a file of a folder) is converted.
         /// </summary>
         public static bool Copyright_LorriVik_g21;
 
-        public static void _g18(string line) => _g15 = line;
+        public static void _g18(string line) => CurrentLine = line;
 
 
         internal static bool _g68(int lineCount, StringBuilder output) => CheckFileSize(lineCount, output);

@@ -1,5 +1,5 @@
 // The steps of the second pass (ConversionLogic) and of the snippet conversion around the line
-// pass _g3930 (TypeConverter): the types of the code registered first, the lines made ready,
+// pass LineConverter (TypeConverter): the types of the code registered first, the lines made ready,
 // and what is written beside the converted files.
 using System;
 using System.Collections.Generic;
@@ -7,16 +7,16 @@ using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 
-internal static partial class _g3930
+internal static partial class LineConverter
 {
     public static string FindTypes(string code, bool isNested, bool updateIndent, bool insideMethod, bool applyDefaultAccess, string fileName,
-        HashSet<string> partialClasses, NamespaceNeededTypes lineFilter, Copyright_LorriVik_g2846 macroScope) =>
-        _g3962(code, isNested, updateIndent, insideMethod, applyDefaultAccess, fileName, partialClasses, lineFilter, macroScope);
+        HashSet<string> partialClasses, NamespaceNeededTypes lineFilter, MacroDefinitions macroScope) =>
+        ConvertCPlusCode(code, isNested, updateIndent, insideMethod, applyDefaultAccess, fileName, partialClasses, lineFilter, macroScope);
 
     // The helper classes that follow the code pass the final pass as one line joined by lone '\r's (HelperClasses.JoinLines):
     // they are given the "\r\n" of the rest of the output, which a rich text box under Mono and a file show as line breaks.
     public static string AddNamespaceImports(string code, HashSet<string> partialClasses, string fileName, bool ignoreLineLimit) =>
-        Regex.Replace(_g3967(code, partialClasses, fileName, ignoreLineLimit), "\r(?!\n)", "\r\n");
+        Regex.Replace(ConvertCPlusCodeFinalPass(code, partialClasses, fileName, ignoreLineLimit), "\r(?!\n)", "\r\n");
 }
 
 namespace CPlusPlusToCSharpConverter
@@ -26,7 +26,7 @@ namespace CPlusPlusToCSharpConverter
     /// </summary>
     internal sealed class NamespaceNeededTypes : HashSet<string>
     {
-        public bool _g2888(ref string line, List<string> pendingLines, bool insideCondition, out bool keep)
+        public bool HandleLine(ref string line, List<string> pendingLines, bool insideCondition, out bool keep)
         {
             keep = true;
             return false;
@@ -40,9 +40,9 @@ namespace CPlusPlusToCSharpConverter
     {
         public static void FindIncludedSymbols()
         {
-            _g4084._g3984 = new _g4084();
-            _g3983._g3984 = new _g3983();
-            _g767.Globals.Clear();
+            TypeRegistry.Instance = new TypeRegistry();
+            ClassAndNamespace.Current = new ClassAndNamespace();
+            OutputState.Globals.Clear();
         }
 
         public static void ClearCache(string outputDirectory) => FindIncludedSymbols();
@@ -71,13 +71,13 @@ namespace CPlusPlusToCSharpConverter
         {
             var lines = new List<string>();
             bool insideComment = false;
-            foreach (string line in StringUtils._g3027(code))
+            foreach (string line in StringUtils.SplitLines(code))
             {
-                string text = line.Replace("\t", _g3767._g3779).TrimEnd();
+                string text = line.Replace("\t", Indentation.Indent).TrimEnd();
                 if (insideComment || text.TrimStart().StartsWith("/*"))
                 {
                     // A /* */ comment on lines of its own is written as // lines, which the line pass reads.
-                    string indent = StringUtils._g3023(text);
+                    string indent = StringUtils.GetIndent(text);
                     string comment = text.Trim();
                     if (!insideComment)
                     {
@@ -102,7 +102,7 @@ namespace CPlusPlusToCSharpConverter
 
         private static void SplitBraces(string line, List<string> lines)
         {
-            string indent = StringUtils._g3023(line);
+            string indent = StringUtils.GetIndent(line);
             string trimmed = line.Trim();
             int brace = BlockBrace(trimmed);
             if (trimmed.StartsWith("#") || trimmed.StartsWith("//") || trimmed.Length < 2 || brace == -1)
@@ -117,7 +117,7 @@ namespace CPlusPlusToCSharpConverter
                 if (before.Length > 0)
                 {
                     SplitBraces(indent + before, lines);
-                    indent = indent.Length < _g3767._g3779.Length ? "" : indent.Substring(_g3767._g3779.Length);
+                    indent = indent.Length < Indentation.Indent.Length ? "" : indent.Substring(Indentation.Indent.Length);
                 }
                 string closing = after == ";" || Regex.IsMatch(after, @"^(while\b|\w+\s*;)") ? "}" + (after.StartsWith("while") ? " " : "") + after : "}";
                 lines.Add(indent + closing);
@@ -134,7 +134,7 @@ namespace CPlusPlusToCSharpConverter
             lines.Add(indent + "{");
             if (after.Length > 0)
             {
-                SplitBraces(indent + (after.StartsWith("}") ? "" : _g3767._g3779) + after, lines);
+                SplitBraces(indent + (after.StartsWith("}") ? "" : Indentation.Indent) + after, lines);
             }
         }
 
@@ -186,13 +186,13 @@ namespace CPlusPlusToCSharpConverter
             }
             foreach (Match header in TypeHeader.Matches(code))
             {
-                int templateCount = header.Groups["params"].Success ? StringUtils.Copyright_LorriVik_g3051(header.Groups["params"].Value, ',', true).Length : 0;
+                int templateCount = header.Groups["params"].Success ? StringUtils.SplitAtTopLevel(header.Groups["params"].Value, ',', true).Length : 0;
                 if (category == ResolutionStage.TypesAndStaticMembers)
                 {
-                    _g4084._g3984.Register(header.Groups["name"].Value, templateCount);
+                    TypeRegistry.Instance.Register(header.Groups["name"].Value, templateCount);
                     continue;
                 }
-                _g4022 info = _g4084._g3984._g3103(header.Groups["name"].Value, templateCount);
+                TypeInfo info = TypeRegistry.Instance.FindType(header.Groups["name"].Value, templateCount);
                 int open = code.IndexOf('{', header.Index);
                 int close = open == -1 ? -1 : MatchingBrace(code, open);
                 if (info == null || close == -1)
@@ -204,8 +204,8 @@ namespace CPlusPlusToCSharpConverter
                 {
                     info.VirtualMethods.Add(method.Groups[1].Value);
                 }
-                info._g2919 = Regex.IsMatch(body, @"~\s*" + Regex.Escape(info.Name) + @"\s*\(");
-                info._g2930 = Regex.IsMatch(body, @"=\s*0\s*;") && body.IndexOf('{', 1) == -1 && Regex.Matches(body, ";").Count == Regex.Matches(body, @"\)[^;]*=\s*0\s*;").Count;
+                info.HasDestructor = Regex.IsMatch(body, @"~\s*" + Regex.Escape(info.Name) + @"\s*\(");
+                info.IsPureAbstract = Regex.IsMatch(body, @"=\s*0\s*;") && body.IndexOf('{', 1) == -1 && Regex.Matches(body, ";").Count == Regex.Matches(body, @"\)[^;]*=\s*0\s*;").Count;
             }
         }
 
@@ -228,7 +228,7 @@ namespace CPlusPlusToCSharpConverter
     {
         public static readonly HashSet<string> NecessaryMath = new HashSet<string>();
 
-        public static bool ConvertedMembers => _g767.Globals.Length > 0;
+        public static bool ConvertedMembers => OutputState.Globals.Length > 0;
 
         public static IEnumerable<string> MemberOrder => new[] { "Globals" };
 
@@ -236,7 +236,7 @@ namespace CPlusPlusToCSharpConverter
 
         public static void SetConvertedImplementationsAdded() => NecessaryMath.Clear();
 
-        public static string GetConvertedMember(string key, bool isSnippet) => _g767.Globals.ToString().TrimStart('\r', '\n');
+        public static string GetConvertedMember(string key, bool isSnippet) => OutputState.Globals.ToString().TrimStart('\r', '\n');
 
         public static StringBuilder GetCorrectedGlobalsFileHeader(string globalsText) =>
             new StringBuilder("public static class Globals\r\n{\r\n" + globalsText + "\r\n}\r\n");

@@ -1,4 +1,4 @@
-// The state that the line pass (_g3930) keeps while it walks a file: keywords, indentation,
+// The state that the line pass (LineConverter) keeps while it walks a file: keywords, indentation,
 // blocks, the enclosing namespace and class, and the types met so far.
 using System;
 using System.Collections.Generic;
@@ -11,22 +11,22 @@ using System.Text.RegularExpressions;
 /// #if groups: at #if the pass state is saved, at #else and #elif the saved state is taken up
 /// again, at #endif it is dropped.
 /// </summary>
-internal static partial class _g3767
+internal static partial class Indentation
 {
-    public static string _g3779 => new string(' ', Options.Formatting.IndentLength);
-    public const string _g3784 = "InitializeInstanceFields";
+    public static string Indent => new string(' ', Options.Formatting.IndentLength);
+    public const string InitializeInstanceFieldsName = "InitializeInstanceFields";
 
-    public static void _g3783(string directive, List<string> lines, int index, Stack<_g3930._g3932> conditionStates, ref _g3930._g3932 state, Stack<_g3983> conditionClasses)
+    public static void TrackConditionalDirective(string directive, List<string> lines, int index, Stack<LineConverter.LineConverterFields> conditionStates, ref LineConverter.LineConverterFields state, Stack<ClassAndNamespace> conditionClasses)
     {
         if (directive.StartsWith("#if"))
         {
-            conditionStates.Push(state._g208);
-            conditionClasses.Push(_g3983._g3984._g208);
+            conditionStates.Push(state.Clone);
+            conditionClasses.Push(ClassAndNamespace.Current.Clone);
         }
         else if ((directive.StartsWith("#else") || directive.StartsWith("#elif")) && conditionStates.Count > 0)
         {
-            state = conditionStates.Peek()._g208;
-            _g3983._g3984 = conditionClasses.Peek()._g208;
+            state = conditionStates.Peek().Clone;
+            ClassAndNamespace.Current = conditionClasses.Peek().Clone;
         }
         else if (directive.StartsWith("#endif") && conditionStates.Count > 0)
         {
@@ -36,7 +36,7 @@ internal static partial class _g3767
     }
 }
 
-internal enum _g1039
+internal enum BlockStatus
 {
     WaitingForOpeningBrace,
     WaitingForClosingBrace
@@ -45,35 +45,35 @@ internal enum _g1039
 /// <summary>
 /// An open block: its kind, its name (for loops, enums and types) and whether its brace is open.
 /// </summary>
-internal sealed partial class Copyright_LorriVik_g3841
+internal sealed partial class CodeBlock
 {
-    public readonly CodeBlockType _g3843;
-    public readonly string _g3842 = "";
-    public _g1039 _g3844 = _g1039.WaitingForOpeningBrace;
+    public readonly CodeBlockType Type;
+    public readonly string Label = "";
+    public BlockStatus Status = BlockStatus.WaitingForOpeningBrace;
 
-    public Copyright_LorriVik_g3841(CodeBlockType type) => _g3843 = type;
+    public CodeBlock(CodeBlockType type) => Type = type;
 
-    public Copyright_LorriVik_g3841(CodeBlockType type, string name) : this(type) => _g3842 = name;
+    public CodeBlock(CodeBlockType type, string name) : this(type) => Label = name;
 
-    public Copyright_LorriVik_g3841(CodeBlockType type, _g1039 status) : this(type) => _g3844 = status;
+    public CodeBlock(CodeBlockType type, BlockStatus status) : this(type) => Status = status;
 
-    public void _g3845() => _g3844 = _g1039.WaitingForClosingBrace;
+    public void WaitForClosingBrace() => Status = BlockStatus.WaitingForClosingBrace;
 
-    public Copyright_LorriVik_g3841 _g208 => (Copyright_LorriVik_g3841)MemberwiseClone();
+    public CodeBlock Clone => (CodeBlock)MemberwiseClone();
 }
 
 /// <summary>
 /// Copies of the collections in the pass state, each item copied through the given function.
 /// </summary>
-internal static class _g207
+internal static class ObjectCloner
 {
-    public static Stack<T> _g208<T>(Stack<T> source, Func<T, T> copy) => new Stack<T>(source.Reverse().Select(item => copy == null ? item : copy(item)));
+    public static Stack<T> Clone<T>(Stack<T> source, Func<T, T> copy) => new Stack<T>(source.Reverse().Select(item => copy == null ? item : copy(item)));
 
-    public static HashSet<T> _g208<T>(HashSet<T> source, Func<T, T> copy) => new HashSet<T>(source.Select(item => copy == null ? item : copy(item)));
+    public static HashSet<T> Clone<T>(HashSet<T> source, Func<T, T> copy) => new HashSet<T>(source.Select(item => copy == null ? item : copy(item)));
 
-    public static List<T> _g208<T>(List<T> source, Func<T, T> copy) => source?.Select(item => copy == null ? item : copy(item)).ToList();
+    public static List<T> Clone<T>(List<T> source, Func<T, T> copy) => source?.Select(item => copy == null ? item : copy(item)).ToList();
 
-    public static Dictionary<TKey, TValue> _g208<TKey, TValue>(Dictionary<TKey, TValue> source, Func<TValue, TValue> copy = null) =>
+    public static Dictionary<TKey, TValue> Clone<TKey, TValue>(Dictionary<TKey, TValue> source, Func<TValue, TValue> copy = null) =>
         source.ToDictionary(pair => pair.Key, pair => copy == null ? pair.Value : copy(pair.Value));
 }
 
@@ -85,13 +85,13 @@ internal sealed class _g1008
     public string Name = "";
     public string Type = "";
 
-    public _g1008 _g208 => (_g1008)MemberwiseClone();
+    public _g1008 Clone => (_g1008)MemberwiseClone();
 }
 
 /// <summary>
 /// The using directives that the converted lines need; they are written ahead of the code.
 /// </summary>
-internal sealed class _g1209
+internal sealed class ImportTracker
 {
     private static readonly string[,] NamespacesByUse =
     {
@@ -103,7 +103,7 @@ internal sealed class _g1209
 
     private HashSet<string> needed = new HashSet<string>();
 
-    public void _g1220(ref string line)
+    public void RecordImports(ref string line)
     {
         for (int i = 0; i < NamespacesByUse.GetLength(0); i++)
         {
@@ -114,24 +114,24 @@ internal sealed class _g1209
         }
     }
 
-    public string _g1223(StringBuilder header)
+    public string GetImports(StringBuilder header)
     {
         string existing = header.ToString();
         return string.Join("\r\n", needed.OrderBy(name => name).Select(name => "using " + name + ";").Where(directive => !existing.Contains(directive)));
     }
 
-    public _g1209 _g208
+    public ImportTracker Clone
     {
         get
         {
-            var copy = (_g1209)MemberwiseClone();
+            var copy = (ImportTracker)MemberwiseClone();
             copy.needed = new HashSet<string>(needed);
             return copy;
         }
     }
 }
 
-internal enum _g213
+internal enum ClassKind
 {
     ClassType,
     StructType
@@ -141,12 +141,12 @@ internal enum _g213
 /// A base type of a class header: its C++ name, its converted name, its template arguments and
 /// whether it is a type of the converted code (not a template parameter).
 /// </summary>
-internal sealed class _g357
+internal sealed class BaseTypeReference
 {
-    public string _g360 = "";
-    public string _g359 = "";
-    public string Copyright_LorriVik_g361 = "";
-    public int _g362;
+    public string Name = "";
+    public string ConvertedName = "";
+    public string TemplateArguments = "";
+    public int TemplateArity;
     public bool _g363 = true;
 }
 
@@ -175,14 +175,14 @@ internal sealed class _g355
 /// The method being converted, for its return statements: a method that returns a reference
 /// parameter's value returns it through that parameter.
 /// </summary>
-internal sealed class _g3974
+internal sealed class ReturnConversion
 {
     private readonly string name;
     private readonly string returnType;
     private readonly string parameters;
     private readonly bool isStatic;
 
-    public _g3974(string name, string returnType, string parameters, bool isStatic)
+    public ReturnConversion(string name, string returnType, string parameters, bool isStatic)
     {
         this.name = name;
         this.returnType = returnType;
@@ -193,9 +193,9 @@ internal sealed class _g3974
     /// <summary>
     /// "return NULL" in a method returning a class, string or pointer returns null.
     /// </summary>
-    public bool _g3980(ref string returnValue, bool isExpression)
+    public bool ConvertReturnValue(ref string returnValue, bool isExpression)
     {
-        if ((returnValue == "NULL" || returnValue == "nullptr" || returnValue == "0") && returnType.Length > 0 && !_g4084.IsValueType(returnType))
+        if ((returnValue == "NULL" || returnValue == "nullptr" || returnValue == "0") && returnType.Length > 0 && !TypeRegistry.IsValueType(returnType))
         {
             returnValue = "null";
             return true;
@@ -208,7 +208,7 @@ internal sealed class _g925
 {
 }
 
-internal enum _g4083
+internal enum RenameKind
 {
     None,
     Renamed
@@ -230,65 +230,65 @@ internal enum Copyright_LorriVik_g2401
 /// <summary>
 /// The namespaces and classes that enclose the line being converted.
 /// </summary>
-internal sealed partial class _g3983
+internal sealed partial class ClassAndNamespace
 {
-    public static _g3983 _g3984 = new _g3983();
+    public static ClassAndNamespace Current = new ClassAndNamespace();
 
     private List<string> namespaces = new List<string>();
-    private List<(string Name, List<string> TypeParameters, List<_g357> BaseTypes, bool IsStruct)> classes = new List<(string, List<string>, List<_g357>, bool)>();
+    private List<(string Name, List<string> TypeParameters, List<BaseTypeReference> BaseTypes, bool IsStruct)> classes = new List<(string, List<string>, List<BaseTypeReference>, bool)>();
     private HashSet<string> functionPointers = new HashSet<string>();
 
-    public void Copyright_LorriVik_g2806()
+    public void Reset()
     {
         namespaces.Clear();
         classes.Clear();
         functionPointers.Clear();
     }
 
-    public _g3983 _g208
+    public ClassAndNamespace Clone
     {
         get
         {
-            var copy = (_g3983)MemberwiseClone();
+            var copy = (ClassAndNamespace)MemberwiseClone();
             copy.namespaces = new List<string>(namespaces);
-            copy.classes = new List<(string, List<string>, List<_g357>, bool)>(classes);
+            copy.classes = new List<(string, List<string>, List<BaseTypeReference>, bool)>(classes);
             copy.functionPointers = new HashSet<string>(functionPointers);
             return copy;
         }
     }
 
-    public string _g2788() => _g2789;
+    public string CurrentClassName() => InnermostClassName;
 
-    public string _g2789 => classes.Count == 0 ? "" : classes[classes.Count - 1].Name;
+    public string InnermostClassName => classes.Count == 0 ? "" : classes[classes.Count - 1].Name;
 
     /// <summary>
     /// The enclosing classes, outermost first, joined with '.'.
     /// </summary>
-    public string _g2797 => string.Join(".", classes.Select(item => item.Name));
+    public string FullClassName => string.Join(".", classes.Select(item => item.Name));
 
-    public List<string> _g2779 => classes.Count == 0 ? null : classes[classes.Count - 1].TypeParameters;
+    public List<string> TemplateParameters => classes.Count == 0 ? null : classes[classes.Count - 1].TypeParameters;
 
-    public int _g2780 => classes.Count;
+    public int ClassDepth => classes.Count;
 
-    public int _g2784 => namespaces.Count;
+    public int NamespaceDepth => namespaces.Count;
 
     /// <summary>
     /// Members here are public unless marked otherwise: in a struct, and outside any class.
     /// </summary>
-    public bool _g2810 => classes.Count == 0 || classes[classes.Count - 1].IsStruct;
+    public bool InStruct => classes.Count == 0 || classes[classes.Count - 1].IsStruct;
 
-    public string _g2794 => string.Join("::", namespaces);
+    public string FullNamespaceName => string.Join("::", namespaces);
 
     /// <summary>
     /// The qualifiers that name the enclosing namespace and class, which C# does not need inside them.
     /// </summary>
-    public string _g2778 => namespaces.Count == 0 ? "" : _g2794 + "::";
+    public string NamespaceQualifier => namespaces.Count == 0 ? "" : FullNamespaceName + "::";
 
-    public string _g2768 => classes.Count == 0 ? "" : _g2789 + "::";
+    public string ClassQualifier => classes.Count == 0 ? "" : InnermostClassName + "::";
 
-    public List<_g357> _g2808 => classes.Count == 0 ? new List<_g357>() : classes[classes.Count - 1].BaseTypes;
+    public List<BaseTypeReference> BaseClasses => classes.Count == 0 ? new List<BaseTypeReference>() : classes[classes.Count - 1].BaseTypes;
 
-    public void _g2812(List<string> typeParameters)
+    public void SetTemplateParameters(List<string> typeParameters)
     {
         if (classes.Count > 0)
         {
@@ -297,7 +297,7 @@ internal sealed partial class _g3983
         }
     }
 
-    public void _g2813(List<_g357> baseTypes)
+    public void SetBaseClasses(List<BaseTypeReference> baseTypes)
     {
         if (classes.Count > 0)
         {
@@ -306,13 +306,13 @@ internal sealed partial class _g3983
         }
     }
 
-    public void _g3989(string typeName, List<string> typeParameters, _g213 kind, List<_g357> baseTypes, bool isRefClass, bool isValueClass)
+    public void AddClass(string typeName, List<string> typeParameters, ClassKind kind, List<BaseTypeReference> baseTypes, bool isRefClass, bool isValueClass)
     {
-        classes.Add((typeName, typeParameters, baseTypes, isValueClass || kind == _g213.StructType));
-        _g4084._g3984.AddType(typeName, typeParameters == null ? 0 : typeParameters.Count, baseTypes);
+        classes.Add((typeName, typeParameters, baseTypes, isValueClass || kind == ClassKind.StructType));
+        TypeRegistry.Instance.AddType(typeName, typeParameters == null ? 0 : typeParameters.Count, baseTypes);
     }
 
-    public void _g2783()
+    public void ExitClass()
     {
         if (classes.Count > 0)
         {
@@ -320,9 +320,9 @@ internal sealed partial class _g3983
         }
     }
 
-    public void _g2785(string namespaceName) => namespaces.Add(namespaceName);
+    public void EnterNamespace(string namespaceName) => namespaces.Add(namespaceName);
 
-    public void Copyright_LorriVik_g2786()
+    public void ExitNamespace()
     {
         if (namespaces.Count > 0)
         {
@@ -330,31 +330,31 @@ internal sealed partial class _g3983
         }
     }
 
-    public string _g2793() => namespaces.Count == 0 ? "" : namespaces[namespaces.Count - 1];
+    public string GetNamespace() => namespaces.Count == 0 ? "" : namespaces[namespaces.Count - 1];
 
     /// <summary>
     /// Leaving a method: the function pointer types it declared are forgotten.
     /// </summary>
-    public void _g2807() => functionPointers.Clear();
+    public void ClearMethodState() => functionPointers.Clear();
 
-    public bool Copyright_LorriVik_g3991(string declaration) => functionPointers.Contains(declaration);
+    public bool HasFunctionPointer(string declaration) => functionPointers.Contains(declaration);
 
-    public void _g3992(string declaration) => functionPointers.Add(declaration);
+    public void AddFunctionPointer(string declaration) => functionPointers.Add(declaration);
 }
 
 /// <summary>
 /// What is known of a type of the converted code.
 /// </summary>
-internal sealed partial class _g4022
+internal sealed partial class TypeInfo
 {
     public string Name = "";
     public int TemplateCount;
-    public List<_g357> BaseTypes = new List<_g357>();
+    public List<BaseTypeReference> BaseTypes = new List<BaseTypeReference>();
     public HashSet<string> VirtualMethods = new HashSet<string>();
-    public bool _g4023;
-    public bool _g2918;
-    public bool _g2919;
-    public bool _g2930;
+    public bool HasDefaultConstructor;
+    public bool DerivesFromException;
+    public bool HasDestructor;
+    public bool IsPureAbstract;
     public bool _g2935;
 
     /// <summary>
@@ -373,56 +373,56 @@ internal sealed partial class _g4022
 /// The types of the converted code: names made unique, classes with instance field
 /// initializers, renamed methods.
 /// </summary>
-internal sealed partial class _g4084
+internal sealed partial class TypeRegistry
 {
-    public static _g4084 _g3984 = new _g4084();
+    public static TypeRegistry Instance = new TypeRegistry();
 
     private static readonly HashSet<string> ValueTypes = new HashSet<string> { "int", "long", "short", "char", "bool", "float", "double", "byte", "sbyte", "uint", "ulong", "ushort", "decimal", "void", "unsigned", "size_t", "wchar_t" };
 
-    private readonly Dictionary<string, _g4022> types = new Dictionary<string, _g4022>();
+    private readonly Dictionary<string, TypeInfo> types = new Dictionary<string, TypeInfo>();
     private readonly HashSet<string> names = new HashSet<string>();
-    private _g4022 current;
+    private TypeInfo current;
 
     public static bool IsValueType(string typeName) => ValueTypes.Contains(typeName.Trim());
 
     /// <summary>
     /// The class being converted has instance fields with initializers, which C# runs in a method.
     /// </summary>
-    public bool Copyright_LorriVik_g4091 => false;
+    public bool HasInstanceFieldInitializers => false;
 
     /// <summary>
     /// Whether the member conversions of the types apply (there are registered types).
     /// </summary>
     public bool Copyright_LorriVik_g931 => types.Count > 0;
 
-    public _g4022 _g3102 => current;
+    public TypeInfo CurrentType => current;
 
-    public List<string> _g3172 => current == null ? null : current.BaseTypes.Select(baseType => baseType._g360).ToList();
+    public List<string> BaseClassNames => current == null ? null : current.BaseTypes.Select(baseType => baseType.Name).ToList();
 
-    public _g4022 _g3103(string typeName, int templateCount) => types.TryGetValue(typeName + "-" + templateCount, out _g4022 info) ? info : null;
+    public TypeInfo FindType(string typeName, int templateCount) => types.TryGetValue(typeName + "-" + templateCount, out TypeInfo info) ? info : null;
 
 
-    public _g4022 Register(string typeName, int templateCount)
+    public TypeInfo Register(string typeName, int templateCount)
     {
-        if (!types.TryGetValue(typeName + "-" + templateCount, out _g4022 info))
+        if (!types.TryGetValue(typeName + "-" + templateCount, out TypeInfo info))
         {
-            info = new _g4022 { Name = typeName, TemplateCount = templateCount };
+            info = new TypeInfo { Name = typeName, TemplateCount = templateCount };
             types.Add(typeName + "-" + templateCount, info);
         }
         return info;
     }
 
-    public void AddType(string typeName, int templateCount, List<_g357> baseTypes)
+    public void AddType(string typeName, int templateCount, List<BaseTypeReference> baseTypes)
     {
         current = Register(typeName, templateCount);
-        current.BaseTypes = baseTypes ?? new List<_g357>();
-        current._g2918 = current.BaseTypes.Any(baseType => baseType._g360 == "exception" || baseType._g360 == "std::exception");
+        current.BaseTypes = baseTypes ?? new List<BaseTypeReference>();
+        current.DerivesFromException = current.BaseTypes.Any(baseType => baseType.Name == "exception" || baseType.Name == "std::exception");
     }
 
     /// <summary>
     /// Appends 1, 2, ... to a generated name until it is unique.
     /// </summary>
-    public void _g933(ref string name)
+    public void MakeUniqueName(ref string name)
     {
         string baseName = name;
         for (int number = 1; names.Contains(name); number++)
@@ -436,7 +436,7 @@ internal sealed partial class _g4084
     /// <summary>
     /// Inserts the method that sets the instance fields' initial values.
     /// </summary>
-    public void _g4089(List<string> lines, int insertIndex, string indent)
+    public void InsertInstanceFieldInitializers(List<string> lines, int insertIndex, string indent)
     {
     }
 
@@ -448,14 +448,14 @@ internal sealed partial class _g4084
     /// <summary>
     /// Leaving blocks down to this depth.
     /// </summary>
-    public void _g1064(int depth)
+    public void SetBlockDepth(int depth)
     {
     }
 
     /// <summary>
     /// "Class::member" inside the class (or a base class) is the member itself.
     /// </summary>
-    public void _g4010(ref string line, string className, bool isBaseClass, bool isDeclaration, Dictionary<string, List<int>> usages, bool firstPass)
+    public void ConvertMemberReferences(ref string line, string className, bool isBaseClass, bool isDeclaration, Dictionary<string, List<int>> usages, bool firstPass)
     {
         if (className.Length > 0 && !firstPass)
         {
@@ -463,22 +463,22 @@ internal sealed partial class _g4084
         }
     }
 
-    public void Copyright_LorriVik_g4011(ref string line, string className, bool isDeclaration, Dictionary<string, List<int>> usages, bool firstPass)
+    public void ConvertLocalMemberReferences(ref string line, string className, bool isDeclaration, Dictionary<string, List<int>> usages, bool firstPass)
     {
     }
 
-    public void _g4092(ref string line, string className, List<_g357> baseTypes, bool isDeclaration, Dictionary<string, List<int>> usages, bool firstPass)
+    public void ConvertTypeMemberReferences(ref string line, string className, List<BaseTypeReference> baseTypes, bool isDeclaration, Dictionary<string, List<int>> usages, bool firstPass)
     {
     }
 
-    public void _g4093(ref string line, string className, bool isDeclaration, Dictionary<string, List<int>> usages, bool firstPass)
+    public void ConvertEnumMemberReferences(ref string line, string className, bool isDeclaration, Dictionary<string, List<int>> usages, bool firstPass)
     {
     }
 
     /// <summary>
     /// "this->member" is "this.member"; "::name" at global scope is "name".
     /// </summary>
-    public void _g4028(ref string line, string className, bool isBaseClass, bool isDeclaration, bool firstPass)
+    public void ConvertQualifiedNames(ref string line, string className, bool isBaseClass, bool isDeclaration, bool firstPass)
     {
         if (firstPass)
         {
@@ -486,29 +486,29 @@ internal sealed partial class _g4084
         }
     }
 
-    public void _g4029(ref string line, string className, bool isDeclaration, bool firstPass)
+    public void ConvertQualifiedLocalNames(ref string line, string className, bool isDeclaration, bool firstPass)
     {
     }
 
-    public void Copyright_LorriVik_g4101(ref string line, string className, bool isDeclaration, bool firstPass)
+    public void ConvertQualifiedStaticNames(ref string line, string className, bool isDeclaration, bool firstPass)
     {
     }
 
-    public void _g4030(ref string line, string className, bool isLocalDeclaration, bool firstPass)
+    public void ConvertQualifiedStatementNames(ref string line, string className, bool isLocalDeclaration, bool firstPass)
     {
     }
 
     /// <summary>
     /// A method renamed on the way (a name that C# reserves); none is pending here.
     /// </summary>
-    public bool _g3137(out string newName, out _g4083 nameKind)
+    public bool TryGetRenamedMethod(out string newName, out RenameKind nameKind)
     {
         newName = "";
-        nameKind = _g4083.None;
+        nameKind = RenameKind.None;
         return false;
     }
 
-    public void _g4102(string methodName, _g4083 nameKind)
+    public void RegisterRenamedMethod(string methodName, RenameKind nameKind)
     {
     }
 
@@ -516,7 +516,7 @@ internal sealed partial class _g4084
     /// Whether a method of the class stands in a base class: a virtual one is overridden
     /// (useFirstModifier), unless the base is an interface (skipModifiers); another one is hidden.
     /// </summary>
-    public bool _g943(string methodName, string className, List<string> typeParameters, out bool useFirstModifier, out bool skipModifiers)
+    public bool HidesBaseMethod(string methodName, string className, List<string> typeParameters, out bool useFirstModifier, out bool skipModifiers)
     {
         useFirstModifier = false;
         skipModifiers = false;
@@ -524,13 +524,13 @@ internal sealed partial class _g4084
         {
             return false;
         }
-        foreach (_g357 baseType in current.BaseTypes)
+        foreach (BaseTypeReference baseType in current.BaseTypes)
         {
-            _g4022 baseInfo = _g3103(baseType._g360, baseType._g362);
+            TypeInfo baseInfo = FindType(baseType.Name, baseType.TemplateArity);
             if (baseInfo != null && baseInfo.VirtualMethods.Contains(methodName))
             {
                 useFirstModifier = true;
-                skipModifiers = baseInfo._g2930;
+                skipModifiers = baseInfo.IsPureAbstract;
                 return true;
             }
         }

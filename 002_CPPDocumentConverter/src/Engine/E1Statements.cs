@@ -1,4 +1,4 @@
-// The statement rewrites of the line pass (_g3930), the members it calls on the helpers of the
+// The statement rewrites of the line pass (LineConverter), the members it calls on the helpers of the
 // first pass, and the options it reads.
 using System;
 using System.Collections.Generic;
@@ -9,7 +9,7 @@ using System.Text.RegularExpressions;
 /// <summary>
 /// Calls and operators that C# writes otherwise.
 /// </summary>
-internal static partial class _g959
+internal static partial class MiscConversions
 {
     private static readonly string[,] MathCalls =
     {
@@ -21,18 +21,18 @@ internal static partial class _g959
     {
         foreach (KeyValuePair<string, string> renamed in renamedLocals)
         {
-            line = StringUtils._g3049(line, renamed.Key, renamed.Value, true, true);
+            line = StringUtils.ReplaceWholeWords(line, renamed.Key, renamed.Value, true, true);
         }
     }
 
-    public static void _g980(ref string line, List<string> lines, ref int currentIndex, bool isLocalDeclaration, out bool handled) => handled = false;
+    public static void ConvertSpecialStatement(ref string line, List<string> lines, ref int currentIndex, bool isLocalDeclaration, out bool handled) => handled = false;
 
     /// <summary>
     /// "-&gt;" member access is "." in C#.
     /// </summary>
-    public static void _g965(ref string line) => line = Regex.Replace(line, @"(?<=[\w\)\]])\s*->\s*(?=\w)", ".");
+    public static void ConvertArrowOperators(ref string line) => line = Regex.Replace(line, @"(?<=[\w\)\]])\s*->\s*(?=\w)", ".");
 
-    public static void Copyright_LorriVik_g966(ref string line)
+    public static void ConvertMathCalls(ref string line)
     {
         for (int i = 0; i < MathCalls.GetLength(0); i++)
         {
@@ -44,7 +44,7 @@ internal static partial class _g959
     {
     }
 
-    public static void _g988(ref string line)
+    public static void ConvertStreams(ref string line)
     {
     }
 
@@ -84,26 +84,26 @@ internal static partial class _g959
 
     public static void _g967(ref string line) => line = Regex.Replace(line, @"(?<![\w.])assert\s*\(", "System.Diagnostics.Debug.Assert(");
 
-    public static bool Copyright_LorriVik_g1001(ref string line, StringBuilder target) => false;
+    public static bool TryConvertDelegate(ref string line, StringBuilder target) => false;
 
     /// <summary>
     /// static_cast&lt;T&gt;(x) is (T)(x).
     /// </summary>
-    public static void _g1000(ref string line) => line = Regex.Replace(line, @"\b(static_cast|dynamic_cast)\s*<\s*([^<>]+?)\s*\*?\s*>\s*\(", "($2)(");
+    public static void ConvertFinalLine(ref string line) => line = Regex.Replace(line, @"\b(static_cast|dynamic_cast)\s*<\s*([^<>]+?)\s*\*?\s*>\s*\(", "($2)(");
 }
 
 /// <summary>
 /// "this-&gt;" and "-&gt;" member access.
 /// </summary>
-internal static class _g883
+internal static class GenericConversions
 {
-    public static void _g885(ref string line, Dictionary<string, List<int>> staticImports)
+    public static void ConvertFileScopeVariables(ref string line, Dictionary<string, List<int>> staticImports)
     {
     }
 
-    public static void Copyright_LorriVik_g886(ref string line, string objectName) => line = line.Replace(objectName + "->", objectName + ".");
+    public static void ConvertThisReferences(ref string line, string objectName) => line = line.Replace(objectName + "->", objectName + ".");
 
-    public static void _g890(ref string line) => _g959._g965(ref line);
+    public static void _g890(ref string line) => MiscConversions.ConvertArrowOperators(ref line);
 }
 
 /// <summary>
@@ -113,12 +113,12 @@ internal static partial class Copyright_LorriVik_g1011
 {
     private static readonly string[] NotOverloadable = { "=", "&&", "||", "->*", ",", "[]", "new", "new[]", "delete", "delete[]", "+=", "-=", "*=", "/=", "%=", "&=", "|=", "^=", "<<=", ">>=" };
 
-    public static bool _g1020(string operatorSymbol) => !NotOverloadable.Contains(operatorSymbol);
+    public static bool CanBeOverloaded(string operatorSymbol) => !NotOverloadable.Contains(operatorSymbol);
 
     /// <summary>
     /// A type that the options list among the C++ types to convert to C# structs.
     /// </summary>
-    public static bool _g1015(string typeName) => WelvaRex.TypesConvertingToStructs.Contains(typeName);
+    public static bool ConvertsToStruct(string typeName) => WelvaRex.TypesConvertingToStructs.Contains(typeName);
 }
 
 /// <summary>
@@ -132,7 +132,7 @@ internal static class _g154
         {
             if (match.Value.StartsWith("[["))
             {
-                _g2578.Copyright_LorriVik_g2601(ConversionNote.CPlus11AttributesIgnored);
+                NoteCollector.AddNote(ConversionNote.CPlus11AttributesIgnored);
             }
             else
             {
@@ -144,7 +144,7 @@ internal static class _g154
 
 internal static partial class _g2319
 {
-    public static string _g2320(List<string> items) => items == null ? "" : string.Join(", ", items);
+    public static string ToCommaSeparated(List<string> items) => items == null ? "" : string.Join(", ", items);
 }
 
 /// <summary>
@@ -154,55 +154,55 @@ namespace Options
 {
     internal static class _g1023
     {
-        public static bool _g1030 => CSharpStructureOptions.KeepGlobalsInASingleFile;
+        public static bool KeepGlobalsInASingleFile => CSharpStructureOptions.KeepGlobalsInASingleFile;
 
-        public static string _g1032 => CSharpStructureOptions.DefaultNamespace;
+        public static string DefaultNamespace => CSharpStructureOptions.DefaultNamespace;
     }
 
     internal static class _g912
     {
-        public static bool _g914 => CSharpOutputOptions.UseTargetTypedNew;
+        public static bool UseTargetTypedNew => CSharpOutputOptions.UseTargetTypedNew;
     }
 
     internal static class Copyright_LorriVik_g3871
     {
-        public static bool _g3875 => CSharpOutputOptions.MultilineStringConversion == MultilineStringConversionType.VerbatimString;
+        public static bool ConvertToVerbatimStrings => CSharpOutputOptions.MultilineStringConversion == MultilineStringConversionType.VerbatimString;
     }
 
     /// <summary>
     /// The final pass calls FormattingOptions (the brace and spacing options of the White Space
     /// Formatting Options page) under these names.
     /// </summary>
-    internal static class Copyright_LorriVik_g1091
+    internal static class FinalPass
     {
         public static bool _g1099 => FormattingOptions.RemoveBracesForSingleStatementBlocks;
 
-        public static string _g1123(string comment) => FormattingOptions.AddSpaceAfterCommentToken(comment);
+        public static string ConvertComment(string comment) => FormattingOptions.AddSpaceAfterCommentToken(comment);
 
         public static void _g1124(ref string line) => FormattingOptions.ApplySpacing(ref line);
 
-        public static void Copyright_LorriVik_g1106(ref string line, List<string> lines, int index, bool isClosingBrace) =>
+        public static void ConvertLine(ref string line, List<string> lines, int index, bool isClosingBrace) =>
             FormattingOptions.DoOpeningBraceLine(ref line, lines, index, isClosingBrace);
 
         public static void _g1100(string line, List<string> lines, int index) => FormattingOptions.RemoveBracesForSingleStatementBlock(line, lines, index);
 
-        public static void _g1107(ref string line, List<string> lines, ref int index, out bool consumed) =>
+        public static void ConvertMultiLine(ref string line, List<string> lines, ref int index, out bool consumed) =>
             FormattingOptions.DoClosingBraceLine(ref line, lines, ref index, out consumed);
     }
 
-    internal static partial class _g807
+    internal static partial class Preprocessing
     {
-        public static bool _g827 => CppConversionOptions.ExpandMacros;
+        public static bool ExpandMacros => CppConversionOptions.ExpandMacros;
 
         public static bool _g829 => CppConversionOptions.IncludeCommentedDefineMacros;
     }
 
     internal static partial class _g233
     {
-        public static string _g242 => ConverterOptions.AddToTopOfFiles;
+        public static string AddToTopOfFiles => ConverterOptions.AddToTopOfFiles;
 
-        public const string _g248 = "Dorbevo Process Only Start";
-        public const string _g250 = "Dorbevo Process Only End";
+        public const string ProcessOnlyStartMarker = "Dorbevo Process Only Start";
+        public const string ProcessOnlyEndMarker = "Dorbevo Process Only End";
         public const string _g252 = "Dorbevo Include";
 
         /// <summary>
@@ -212,63 +212,63 @@ namespace Options
     }
 }
 
-internal static partial class _g198
+internal static partial class LineState
 {
-    public static void _g200()
+    public static void Clear()
     {
     }
 
     /// <summary>
     /// A new file or method: the output format that cout manipulators set no longer holds.
     /// </summary>
-    public static void _g204() => CoutConversion.Reset();
+    public static void ResetCoutFormatting() => CoutConversion.Reset();
 
-    public static void Copyright_LorriVik_g201()
+    public static void BeginLine()
     {
     }
 }
 
-internal static partial class _g2578
+internal static partial class NoteCollector
 {
-    public static void Copyright_LorriVik_g2601(ConversionNote note, string detail) => Copyright_LorriVik_g2601(note);
+    public static void AddNote(ConversionNote note, string detail) => AddNote(note);
 
     /// <summary>
     /// A line that failed to convert is written with the reason.
     /// </summary>
-    public static void _g2610(StringBuilder target, bool isNested, Exception ex) =>
-        _g2602(target, NoteCategory.Warning, "this line could not be converted: " + ex.Message + " (" + CPlusPlusToCSharpConverter.App._g15.Trim() + ")");
+    public static void LogException(StringBuilder target, bool isNested, Exception ex) =>
+        WriteNote(target, NoteCategory.Warning, "this line could not be converted: " + ex.Message + " (" + CPlusPlusToCSharpConverter.App.CurrentLine.Trim() + ")");
 
-    public static void Copyright_LorriVik_g2611(StringBuilder output) => _g2602(output, NoteCategory.Warning, "this line could not be converted");
+    public static void LogError(StringBuilder output) => WriteNote(output, NoteCategory.Warning, "this line could not be converted");
 
     /// <summary>
     /// The notes for a directive go with the directive lines that are written together.
     /// </summary>
-    public static void Copyright_LorriVik_g2596(List<string> pendingLines)
+    public static void WriteToLines(List<string> pendingLines)
     {
         var notes = new StringBuilder();
-        _g2594(notes);
+        WriteNotes(notes);
         if (notes.Length > 0)
         {
-            pendingLines.AddRange(StringUtils._g3027(notes.ToString()));
+            pendingLines.AddRange(StringUtils.SplitLines(notes.ToString()));
         }
     }
 }
 
-internal static partial class _g2814
+internal static partial class SpecialCaseLines
 {
     /// <summary>
     /// Final pass: a comment on a line of its own stands at the line's indentation (the main pass
     /// writes a space between the code and its comment, and there is no code).
     /// </summary>
-    public static void _g2819(ref string line, ref string comment) => line = Regex.Replace(line, @"^(\s*) //", "$1//");
+    public static void ConvertComment(ref string line, ref string comment) => line = Regex.Replace(line, @"^(\s*) //", "$1//");
 }
 
-internal static partial class _g2993
+internal static partial class StringReplacements
 {
     /// <summary>
     /// The custom string replacements that apply after the conversion.
     /// </summary>
-    public static void _g2997(ref string text)
+    public static void Apply(ref string text)
     {
         foreach (StringReplacement replacement in WelvaRex.StringReplacements)
         {
@@ -286,53 +286,53 @@ internal static partial class _g2993
 /// Lines that the pass leaves as they are: loops, specific library calls and the first-pass notes
 /// of a snippet.
 /// </summary>
-internal static class _g119
+internal static class Diagnostics
 {
-    public static void _g124(string line)
+    public static void RecordLine(string line)
     {
     }
 
-    public static void _g125(string line)
+    public static void RecordTypes(string line)
     {
     }
 
-    public static void Copyright_LorriVik_g126(string line)
+    public static void RecordStatements(string line)
     {
     }
 }
 
-internal static partial class _g787
+internal static partial class Definitions
 {
-    public static void Copyright_LorriVik_g776()
+    public static void Reset()
     {
     }
 
-    public static void _g802(ref string line)
+    public static void ReplaceDefinitions(ref string line)
     {
     }
 }
 
-internal static class Copyright_LorriVik_g956
+internal static class ArrayConversions
 {
-    public static void _g957(ref string line, string methodName, List<string> pendingMemberLines)
+    public static void ConvertLocalArrays(ref string line, string methodName, List<string> pendingMemberLines)
     {
     }
 
-    public static bool _g958(List<string> lines, int index, bool isStatic, List<string> pendingMemberLines, string methodName, string access) => false;
+    public static bool IsArrayInitializerDefinition(List<string> lines, int index, bool isStatic, List<string> pendingMemberLines, string methodName, string access) => false;
 }
 
-internal static class Copyright_LorriVik_g3921
+internal static class SpecialLines
 {
-    public static void _g3925(ref string line, List<string> lines, int index, ref int currentIndex, _g3930._g3932 state, StringBuilder output)
+    public static void ConvertLambdas(ref string line, List<string> lines, int index, ref int currentIndex, LineConverter.LineConverterFields state, StringBuilder output)
     {
     }
 
-    public static bool Copyright_LorriVik_g3926(ref string line, StringBuilder target, _g3930._g3932 state) => false;
+    public static bool TryWriteLine(ref string line, StringBuilder target, LineConverter.LineConverterFields state) => false;
 }
 
-internal static class _g379
+internal static class PropertyConversions
 {
-    public static void _g387(ref string line, bool isMethodHeader, string namespaceName, string prefix)
+    public static void ConvertProperty(ref string line, bool isMethodHeader, string namespaceName, string prefix)
     {
     }
 }
@@ -351,14 +351,14 @@ internal static partial class Copyright_LorriVik_g2956
     }
 }
 
-internal static partial class Copyright_LorriVik_g2461
+internal static partial class TargetKeywords
 {
     public static void _g2495(ref string line)
     {
     }
 }
 
-public sealed partial class Copyright_LorriVik_g2846
+public sealed partial class MacroDefinitions
 {
-    public bool _g2859(string name) => defines.Exists(define => define.Name == name);
+    public bool IsDefined(string name) => defines.Exists(define => define.Name == name);
 }

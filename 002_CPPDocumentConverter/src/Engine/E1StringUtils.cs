@@ -1,4 +1,4 @@
-// The string functions under the names that the line pass (_g3930) calls.
+// The string functions under the names that the line pass (LineConverter) calls.
 using System;
 
 internal static partial class StringUtils
@@ -6,16 +6,16 @@ internal static partial class StringUtils
     /// <summary>
     /// The indentation of the line being converted.
     /// </summary>
-    public static string Copyright_LorriVik_g3026 = "";
+    public static string CurrentIndent = "";
 
     public static int _g3054(string text, char find, int start) => start > text.Length ? -1 : text.IndexOf(find, start);
 
-    public static bool _g2392(char c) => char.IsLetter(c) || c == '_';
+    public static bool IsIdentifierStart(char c) => char.IsLetter(c) || c == '_';
 
     /// <summary>
     /// The quote that closes the string literal opening at start; -1 if none.
     /// </summary>
-    public static int Copyright_LorriVik_g3066(string text, int start)
+    public static int FindClosingQuote(string text, int start)
     {
         for (int i = start + 1; i < text.Length; i++)
         {
@@ -28,5 +28,5 @@ internal static partial class StringUtils
     /// <summary>
     /// A finished line: no white space at its end, its indentation in tabs when the options say so.
     /// </summary>
-    public static string Copyright_LorriVik_g3081(string line) => StringMethods.ConvertLeadingIndentToTabs(line.TrimEnd());
+    public static string FinalizeLine(string line) => StringMethods.ConvertLeadingIndentToTabs(line.TrimEnd());
 }

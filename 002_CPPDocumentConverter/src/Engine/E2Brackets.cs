@@ -1,7 +1,7 @@
 /// <summary>
 /// Matching brackets in a line of code: string and character literals are skipped.
 /// </summary>
-internal static partial class _g165
+internal static partial class Brackets
 {
     private const string Opening = "([{<", Closing = ")]}>";
 
@@ -54,22 +54,22 @@ internal static partial class _g165
         return -1;
     }
 
-    public static int _g173(string text, int open) => Match(text, open);
+    public static int FindClosingBracket(string text, int open) => Match(text, open);
 
-    public static int _g178(string text, int close) => Match(text, close);
+    public static int FindOpeningBracket(string text, int close) => Match(text, close);
 
-    public static int _g183(string text, int close) => Match(text, close);
+    public static int FindOpening(string text, int close) => Match(text, close);
 
-    public static int _g193(string text, int open) => Match(text, open);
+    public static int FindClosing(string text, int open) => Match(text, open);
 
-    public static int _g195(string text, int open) => Match(text, open);
+    public static int FindClosingAngle(string text, int open) => Match(text, open);
 
-    public static int Copyright_LorriVik_g196(string text, int close) => Match(text, close);
+    public static int FindOpeningAngle(string text, int close) => Match(text, close);
 
     /// <summary>
     /// The trimmed text between the bracket at open and its match (or the given close), or "".
     /// </summary>
-    public static string _g170(string text, int open, int close = -2)
+    public static string GetBracketContents(string text, int open, int close = -2)
     {
         if (close == -2)
         {
@@ -83,7 +83,7 @@ internal static partial class _g165
     /// <summary>
     /// The opening bracket of that kind which encloses position, or -1.
     /// </summary>
-    public static int _g172(string text, int position, BracketType kind)
+    public static int FindEnclosingBracket(string text, int position, BracketType kind)
     {
         int depth = 0;
         for (int i = position - 1; i >= 0 && i < text.Length; i--)
@@ -100,7 +100,7 @@ internal static partial class _g165
         return -1;
     }
 
-    public static bool _g184(string text, int position, BracketType kind) => _g172(text, position, kind) > -1;
+    public static bool IsInsideBrackets(string text, int position, BracketType kind) => FindEnclosingBracket(text, position, kind) > -1;
 
-    public static bool _g184(string text, int position, BracketType kind, out int open) => (open = _g172(text, position, kind)) > -1;
+    public static bool IsInsideBrackets(string text, int position, BracketType kind, out int open) => (open = FindEnclosingBracket(text, position, kind)) > -1;
 }

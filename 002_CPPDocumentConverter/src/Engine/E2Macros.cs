@@ -6,32 +6,32 @@ using System.Text.RegularExpressions;
 /// The macro and line rewrites of the line pass: the passes over the whole file before it starts,
 /// and the rewrites of each statement.
 /// </summary>
-public static partial class _g389
+public static partial class Macros
 {
     /// <summary>
     /// What is put in front of a brace that starts an initializer without one.
     /// </summary>
-    private const string _g395 = "=";
+    private const string InitializerMarker = "=";
 
     /// <summary>
     /// The characters where a line may split: literals and bracketed groups are skipped as units.
     /// </summary>
-    private static readonly char[] _g444 = { '"', '\'', ';', '{', '}', '[', '(' };
+    private static readonly char[] LineSplitCharacters = { '"', '\'', ';', '{', '}', '[', '(' };
 
     /// <summary>
     /// The smart pointer templates, which C# references stand for.
     /// </summary>
-    private static readonly string[] _g397 = { "std::shared_ptr", "std::unique_ptr", "std::weak_ptr", "std::auto_ptr", "shared_ptr", "unique_ptr", "weak_ptr", "auto_ptr" };
+    private static readonly string[] SmartPointerTemplates = { "std::shared_ptr", "std::unique_ptr", "std::weak_ptr", "std::auto_ptr", "shared_ptr", "unique_ptr", "weak_ptr", "auto_ptr" };
 
     /// <summary>
     /// The factory functions that construct what their template argument names.
     /// </summary>
-    private static readonly string[] _g398 = { "std::make_shared", "std::make_unique", "make_shared", "make_unique" };
+    private static readonly string[] SmartPointerFactories = { "std::make_shared", "std::make_unique", "make_shared", "make_unique" };
 
     /// <summary>
     /// The alternative operator tokens and the operators they stand for.
     /// </summary>
-    private static readonly Dictionary<string, string> _g452 = new Dictionary<string, string>
+    private static readonly Dictionary<string, string> KeywordOperators = new Dictionary<string, string>
     {
         { "and_eq", "&=" }, { "or_eq", "|=" }, { "xor_eq", "^=" }, { "not_eq", "!=" }, { "bitand", "&" }, { "bitor", "|" }, { "compl", "~" }, { "and", "&&" }, { "or", "||" }, { "xor", "^" }, { "not", "!" }
     };
@@ -39,31 +39,31 @@ public static partial class _g389
     /// <summary>
     /// The properties declared with __declspec(property), applied to the lines once found.
     /// </summary>
-    private static readonly List<_g417> _g422 = new List<_g417>();
+    private static readonly List<PropertyAccessors> PendingProperties = new List<PropertyAccessors>();
 
     /// <summary>
     /// The text macros whose argument is the string itself.
     /// </summary>
-    private static bool _g465(string name) => name == "_T" || name == "TEXT" || name == "_TEXT" || name == "__T" || name == "L";
+    private static bool IsTextMacro(string name) => name == "_T" || name == "TEXT" || name == "_TEXT" || name == "__T" || name == "L";
 
     /// <summary>
     /// A __declspec(property) with its accessors: an accessor defined in its class, not virtual, is
     /// renamed get or set and the property's name, and marked, so that the line pass reads it as the
-    /// property's header (_g3850._g3858 writes the property); another one stays a method, and the
+    /// property's header (DeclarationConversions.ConvertPropertyAccessor writes the property); another one stays a method, and the
     /// uses of the property become its calls.
     /// </summary>
-    internal sealed class _g417
+    internal sealed class PropertyAccessors
     {
         private readonly string getter, setter, propertyName;
 
-        public _g417(string getter, string setter, string propertyName)
+        public PropertyAccessors(string getter, string setter, string propertyName)
         {
             this.getter = getter;
             this.setter = setter;
             this.propertyName = propertyName;
         }
 
-        public void Copyright_LorriVik_g421(List<string> lines)
+        public void Apply(List<string> lines)
         {
             foreach (string[] accessor in new[] { new[] { setter, "set" }, new[] { getter, "get" } })
             {
@@ -79,14 +79,14 @@ public static partial class _g389
     /// <summary>
     /// A new file: no property is pending.
     /// </summary>
-    public static void _g458(List<string> lines) => _g422.Clear();
+    public static void ClearPendingProperties(List<string> lines) => PendingProperties.Clear();
 
     /// <summary>
     /// The rewrites over the whole file: declarations split and joined into one statement a line,
     /// pointer typedef names and the std method macros converted, then the pending property
     /// changes applied.
     /// </summary>
-    public static void _g447(List<string> lines)
+    public static void ConvertFileLines(List<string> lines)
     {
         var indents = new Stack<string>();
         for (int index = 0; index < lines.Count; index++)
@@ -98,25 +98,25 @@ public static partial class _g389
             ConvertLine(ref line, nextIndex < lines.Count ? lines[nextIndex] : "", lines, index, ref nextIndex, indents, false, out bool isIncomplete, out int splitIndex, out int unclosedBrace);
             if (splitIndex > -1 && splitIndex < line.Length - 1 && line.Substring(splitIndex + 1).Trim().Length > 0 && !line.Substring(splitIndex + 1).TrimStart().StartsWith("//"))
             {
-                lines.Insert(index + 1, StringUtils._g3023(line) + line.Substring(splitIndex + 1).Trim());
+                lines.Insert(index + 1, StringUtils.GetIndent(line) + line.Substring(splitIndex + 1).Trim());
                 line = line.Substring(0, splitIndex + 1);
             }
             ConvertPointerTypedefs(ref line);
             ConvertStdMethodMacros(ref line);
-            _g443(ref line, null);
+            ConvertDeclSpec(ref line, null);
             lines[index] = line;
         }
         ApplyPendingChanges(lines);
     }
 
     /// <summary>
-    /// The rewrites of one statement: the fixed sequence of _g442, the exception macros, the
+    /// The rewrites of one statement: the fixed sequence of ConvertOperatorsAndPointers, the exception macros, the
     /// operator words, literal prefixes, construction parentheses and primitive type names.
     /// </summary>
-    public static void _g469(ref string line, bool isFieldDeclaration)
+    public static void ConvertStatement(ref string line, bool isFieldDeclaration)
     {
         string extra = "";
-        _g442(ref line, ref extra);
+        ConvertOperatorsAndPointers(ref line, ref extra);
         ConvertExceptionMacro(ref line);
         ConvertKeywordOperators(ref line);
         ConvertStringLiteralPrefixes(ref line);
@@ -130,20 +130,20 @@ public static partial class _g389
 /// <summary>
 /// Where lambdas start in a line.
 /// </summary>
-internal static class Copyright_LorriVik_g706
+internal static class LambdaFinder
 {
     /// <summary>
     /// The '[' at or after start that introduces a lambda ("[captures](...)" or "[captures]{"), or
     /// -1; hasCaptures tells whether it captures anything.
     /// </summary>
-    public static int _g707(string line, int start, List<string> lines, int lineIndex, out bool hasCaptures)
+    public static int FindLambdaStart(string line, int start, List<string> lines, int lineIndex, out bool hasCaptures)
     {
         hasCaptures = false;
         for (int open = line.IndexOf('[', Math.Max(start, 0)); open > -1; open = line.IndexOf('[', open + 1))
         {
-            int close = _g165._g173(line, open);
-            char before = StringUtils._g3072(line.TrimEnd().Length > 0 ? line.Substring(0, open).TrimEnd() : "", line.Substring(0, open).TrimEnd().Length - 1);
-            char after = StringUtils._g3070(line, close + 1);
+            int close = Brackets.FindClosingBracket(line, open);
+            char before = StringUtils.SafeCharAt(line.TrimEnd().Length > 0 ? line.Substring(0, open).TrimEnd() : "", line.Substring(0, open).TrimEnd().Length - 1);
+            char after = StringUtils.NextNonSpaceChar(line, close + 1);
             if (close > -1 && !char.IsLetterOrDigit(before) && before != '_' && before != ')' && before != ']' && (after == '(' || after == '{' || (close + 1 == line.Length && lineIndex + 1 < lines.Count && lines[lineIndex + 1].Trim().StartsWith("{"))))
             {
                 hasCaptures = close > open + 1;
@@ -154,12 +154,12 @@ internal static class Copyright_LorriVik_g706
     }
 }
 
-internal static partial class _g607
+internal static partial class CodeAnalysis
 {
     /// <summary>
     /// The name at index is a member ("x.size_t") or qualified ("ns::size_t"), not the type.
     /// </summary>
-    public static bool _g698(string text, int index)
+    public static bool IsMemberOrQualified(string text, int index)
     {
         string before = text.Substring(0, index).TrimEnd();
         return before.EndsWith(".") || before.EndsWith("::") || before.EndsWith("->");
@@ -168,30 +168,30 @@ internal static partial class _g607
     /// <summary>
     /// Names under this qualifier can be written without it: the global namespace and std.
     /// </summary>
-    public static bool _g695(string qualifier) => qualifier.Length == 0 || qualifier == "std" || qualifier == "std::";
+    public static bool CanUseUnqualified(string qualifier) => qualifier.Length == 0 || qualifier == "std" || qualifier == "std::";
 }
 
-internal static partial class _g3489
+internal static partial class ExpressionLibrary
 {
     /// <summary>
     /// The name at index is part of a longer identifier, or sits inside a literal.
     /// </summary>
-    public static bool _g3619(string text, int index, string name, bool ignoreCase)
+    public static bool IsInsideWordOrLiteral(string text, int index, string name, bool ignoreCase)
     {
-        _g3179.Copyright_LorriVik_g3206(text, index, true, out int openLiterals);
+        LineHelper.CountOpenLiterals(text, index, true, out int openLiterals);
         return openLiterals > 0 || (index > 0 && (char.IsLetterOrDigit(text[index - 1]) || text[index - 1] == '_')) || (index + name.Length < text.Length && (char.IsLetterOrDigit(text[index + name.Length]) || text[index + name.Length] == '_'));
     }
 }
 
-internal static partial class _g3179
+internal static partial class LineHelper
 {
     /// <summary>
     /// Adjacent string literals, which C++ joins, are joined with '+'.
     /// </summary>
-    public static void _g3199(ref string text) => text = Regex.Replace(text, @"(""(?:[^""\\]|\\.)*"")\s+(?=[LuU]?8?"")", "$1 + ");
+    public static void JoinAdjacentStringLiterals(ref string text) => text = Regex.Replace(text, @"(""(?:[^""\\]|\\.)*"")\s+(?=[LuU]?8?"")", "$1 + ");
 }
 
-internal static partial class Copyright_LorriVik_g2461
+internal static partial class TargetKeywords
 {
-    public static string _g2500 => Keywords.Base;
+    public static string BaseKeyword => Keywords.Base;
 }

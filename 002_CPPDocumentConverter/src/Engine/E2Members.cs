@@ -6,17 +6,17 @@ using System.Text.RegularExpressions;
 /// <summary>
 /// A field of a registered type: its name, type and array length (0 when not an array).
 /// </summary>
-internal sealed class _g868
+internal sealed class MemberField
 {
-    public string _g402 = "";
-    public string Copyright_LorriVik_g146 = "";
-    public int _g869;
+    public string Name = "";
+    public string TypeName = "";
+    public int ArrayLength;
 }
 
 /// <summary>
 /// Follows the braces of a block over its lines.
 /// </summary>
-internal sealed class _g157
+internal sealed class BlockTracker
 {
     private int depth;
     private bool opened;
@@ -24,7 +24,7 @@ internal sealed class _g157
     /// <summary>
     /// True once the block has opened; closed is set when its braces balance again.
     /// </summary>
-    public bool Copyright_LorriVik_g161(string line, out bool closed)
+    public bool ProcessLine(string line, out bool closed)
     {
         foreach (char c in line)
         {
@@ -43,9 +43,9 @@ internal sealed class _g157
     }
 }
 
-internal static partial class Copyright_LorriVik_g2461
+internal static partial class TargetKeywords
 {
-    public static string _g2497 => Keywords.New;
+    public static string NewKeyword => Keywords.New;
 }
 
 internal static partial class Copyright_LorriVik_g2956
@@ -70,8 +70,8 @@ internal static partial class _g2319
     public static int _g2328(string suffix)
     {
         int open = suffix.IndexOf('<');
-        string arguments = open == -1 ? "" : _g165._g170(suffix, open);
-        return arguments.Length == 0 ? 0 : StringUtils.Copyright_LorriVik_g3051(arguments, ',', false).Length;
+        string arguments = open == -1 ? "" : Brackets.GetBracketContents(suffix, open);
+        return arguments.Length == 0 ? 0 : StringUtils.SplitAtTopLevel(arguments, ',', false).Length;
     }
 }
 
@@ -80,13 +80,13 @@ internal static partial class _g2653
     /// <summary>
     /// True for a literal; its type, and whether it is negative.
     /// </summary>
-    public static bool _g2657(string expression, out PrimitiveType literalType, out bool isNegative)
+    public static bool IsLiteral(string expression, out PrimitiveType literalType, out bool isNegative)
     {
         string text = expression.Trim();
         isNegative = text.StartsWith("-");
         text = text.TrimStart('-', '+').Trim();
         literalType = PrimitiveType.None;
-        if (StringUtils._g3037(text))
+        if (StringUtils.IsStringLiteral(text))
             literalType = PrimitiveType.String;
         else if (Regex.IsMatch(text, @"^L?'(\\.|[^'\\])+'$"))
             literalType = PrimitiveType.Char;
@@ -104,7 +104,7 @@ internal static partial class _g2653
     }
 }
 
-internal static partial class _g3179
+internal static partial class LineHelper
 {
     private const string OperatorChars = "+-*/%<>=!&|^?:,";
 
@@ -112,7 +112,7 @@ internal static partial class _g3179
     /// True when the expression has an operator outside brackets and literals, so a cast in front
     /// of it needs parentheses.
     /// </summary>
-    public static bool _g3254(string expression)
+    public static bool IsCompoundExpression(string expression)
     {
         string text = expression.Trim();
         char quote = '\0';
@@ -136,7 +136,7 @@ internal static partial class _g3179
     /// The operand that starts after position: names, member access and the brackets that follow
     /// them.
     /// </summary>
-    public static string _g3243(string text, int position, OperatorPrecedence precedence)
+    public static string GetExpressionAt(string text, int position, OperatorPrecedence precedence)
     {
         int start = position + 1;
         while (start < text.Length && char.IsWhiteSpace(text[start]))
@@ -149,8 +149,8 @@ internal static partial class _g3179
                 end++;
             else if ((c == '-' && end + 1 < text.Length && text[end + 1] == '>') || (c == ':' && end + 1 < text.Length && text[end + 1] == ':'))
                 end += 2;
-            else if ((c == '(' || c == '[') && _g165._g173(text, end) > -1)
-                end = _g165._g173(text, end) + 1;
+            else if ((c == '(' || c == '[') && Brackets.FindClosingBracket(text, end) > -1)
+                end = Brackets.FindClosingBracket(text, end) + 1;
             else
                 break;
         }
@@ -158,7 +158,7 @@ internal static partial class _g3179
     }
 }
 
-internal static partial class _g714
+internal static partial class StatementConversions
 {
     private static readonly Regex cStyleCast = new Regex(@"(?<![\w)\]])\(\s*(?:const\s+|struct\s+|class\s+|enum\s+)?((?:unsigned\s+|signed\s+|long\s+)*[A-Za-z_][\w:]*(?:\s*<[^()<>]*>)?)\s*([*&]+)?\s*\)(?=\s*[\w(&*""'])");
 
@@ -179,7 +179,7 @@ internal static partial class _g714
     }
 }
 
-internal sealed partial class _g4084
+internal sealed partial class TypeRegistry
 {
     private static readonly Regex namedCast = new Regex(@"\b(?:static_cast|dynamic_cast|reinterpret_cast|const_cast|safe_cast)\s*<");
 
@@ -193,24 +193,24 @@ internal sealed partial class _g4084
         while ((match = namedCast.Match(line)).Success)
         {
             int lessThan = match.Index + match.Length - 1;
-            int greaterThan = _g165._g195(line, lessThan);
+            int greaterThan = Brackets.FindClosingAngle(line, lessThan);
             int open = greaterThan == -1 ? -1 : line.IndexOf('(', greaterThan);
-            int close = open == -1 ? -1 : _g165._g173(line, open);
+            int close = open == -1 ? -1 : Brackets.FindClosingBracket(line, open);
             if (close == -1)
                 return;
             string type = line.Substring(lessThan + 1, greaterThan - lessThan - 1).Trim().TrimEnd('*', '&', ' ');
             string value = line.Substring(open + 1, close - open - 1).Trim();
             if (value.StartsWith("&") && line[greaterThan - 1] == '*')
                 value = value.Substring(1).Trim();
-            line = line.Substring(0, match.Index) + "(" + type + ")" + (_g3179._g3254(value) ? "(" + value + ")" : value) + line.Substring(close + 1);
+            line = line.Substring(0, match.Index) + "(" + type + ")" + (LineHelper.IsCompoundExpression(value) ? "(" + value + ")" : value) + line.Substring(close + 1);
         }
     }
 
-    public _g4022 _g3103(string typeName) => _g3103(typeName, 0);
+    public TypeInfo FindType(string typeName) => FindType(typeName, 0);
 
-    public bool _g3105(string typeName) => types.Keys.Any(key => key.StartsWith(typeName + "-", StringComparison.Ordinal));
+    public bool IsCustomType(string typeName) => types.Keys.Any(key => key.StartsWith(typeName + "-", StringComparison.Ordinal));
 
-    public TypeCategory Copyright_LorriVik_g946(string typeName) => _g3105(typeName) ? TypeCategory.ClassicUserDefinedType : TypeCategory.FundamentalType;
+    public TypeCategory GetTypeKind(string typeName) => IsCustomType(typeName) ? TypeCategory.ClassicUserDefinedType : TypeCategory.FundamentalType;
 
     public bool _g947(string typeName) => Copyright_LorriVik_g2956.Copyright_LorriVik_g2966(typeName);
 
@@ -218,37 +218,37 @@ internal sealed partial class _g4084
     /// <summary>
     /// True when the registered type derives from baseName.
     /// </summary>
-    public bool _g944(_g4022 typeInfo, string baseName, int templateCount) =>
-        typeInfo != null && typeInfo.BaseTypes.Any(baseType => baseType._g360 == baseName);
+    public bool IsCompatible(TypeInfo typeInfo, string baseName, int templateCount) =>
+        typeInfo != null && typeInfo.BaseTypes.Any(baseType => baseType.Name == baseName);
 
     /// <summary>
     /// A named constant: an upper-case name, as defines and enumerators are written.
     /// </summary>
-    public bool Copyright_LorriVik_g3166(string expression) => Regex.IsMatch(expression.Trim(), @"^[A-Z_][A-Z0-9_]*$") && expression.Trim().Any(char.IsLetter);
+    public bool IsNamedConstant(string expression) => Regex.IsMatch(expression.Trim(), @"^[A-Z_][A-Z0-9_]*$") && expression.Trim().Any(char.IsLetter);
 }
 
-internal sealed partial class _g4022
+internal sealed partial class TypeInfo
 {
-    public List<_g868> Copyright_LorriVik_g2916 = new List<_g868>();
-    public bool _g2917;
-    public bool _g2927;
+    public List<MemberField> Fields = new List<MemberField>();
+    public bool HasConstructor;
+    public bool HasCopyMethod;
 }
 
-internal static partial class _g607
+internal static partial class CodeAnalysis
 {
     /// <summary>
     /// The method that a C# object is copied through when it is assigned.
     /// </summary>
-    public const string _g703 = "CopyFrom";
+    public const string CopyMethodName = "CopyFrom";
 
-    public static bool _g680(string line) => Regex.IsMatch(line, @"\b(std::)?(lock_guard|unique_lock|scoped_lock)\s*<");
+    public static bool IsLockGuard(string line) => Regex.IsMatch(line, @"\b(std::)?(lock_guard|unique_lock|scoped_lock)\s*<");
 
-    public static bool _g634(string line) => line.Contains("__declspec(property") || Regex.IsMatch(line, @"^\s*property\b");
+    public static bool IsPropertyDeclaration(string line) => line.Contains("__declspec(property") || Regex.IsMatch(line, @"^\s*property\b");
 
     /// <summary>
     /// The method name of a declaration, or "".
     /// </summary>
-    public static string _g670(string line)
+    public static string GetFunctionName(string line)
     {
         Match match = Regex.Match(line, @"(~?\w+|operator\s*(\(\)|[^\s(]+))\s*\(");
         return match.Success ? match.Groups[1].Value : "";
@@ -257,24 +257,24 @@ internal static partial class _g607
     /// <summary>
     /// A definition (with a body to follow), not a prototype.
     /// </summary>
-    public static bool _g648(string line, string contextName, bool allowQualified) => line.IndexOf('(') > -1 && !StringUtils._g2984(line, ';');
+    public static bool _g648(string line, string contextName, bool allowQualified) => line.IndexOf('(') > -1 && !StringUtils.TrimmedEndsWith(line, ';');
 
     /// <summary>
     /// The parameters of a declaration: each one's type (for comparing declarations), its default
     /// value ("= value") and its array suffix.
     /// </summary>
-    public static void Copyright_LorriVik_g651(string declaration, out string[] parameters, out string[] defaults, out string[] suffixes)
+    public static void SplitParameters(string declaration, out string[] parameters, out string[] defaults, out string[] suffixes)
     {
         int open = declaration.IndexOf('(');
-        string list = open == -1 ? "" : _g165._g170(declaration, open);
-        string[] items = list.Length == 0 || list == "void" ? new string[0] : StringUtils.Copyright_LorriVik_g3051(list, ',', true);
+        string list = open == -1 ? "" : Brackets.GetBracketContents(declaration, open);
+        string[] items = list.Length == 0 || list == "void" ? new string[0] : StringUtils.SplitAtTopLevel(list, ',', true);
         parameters = new string[items.Length];
         defaults = new string[items.Length];
         suffixes = new string[items.Length];
         for (int i = 0; i < items.Length; i++)
         {
             string item = items[i];
-            int equals = StringUtils.Copyright_LorriVik_g3051(item, '=', false)[0].Length;
+            int equals = StringUtils.SplitAtTopLevel(item, '=', false)[0].Length;
             defaults[i] = equals < item.Length ? "= " + item.Substring(equals + 1).Trim() : "";
             item = item.Substring(0, equals).Trim();
             Match suffix = Regex.Match(item, @"(\s*\[[^\]]*\])+$");
@@ -288,21 +288,21 @@ internal static partial class _g607
     /// <summary>
     /// Two parameter lists with the same types, whatever the parameter names.
     /// </summary>
-    public static bool _g689(string[] first, string[] second) => first.SequenceEqual(second);
+    public static bool ParameterTypesMatch(string[] first, string[] second) => first.SequenceEqual(second);
 }
 
-internal static partial class _g475
+internal static partial class CodeConversions
 {
     /// <summary>
     /// A call qualified by a base class of the current class ("Base::f(", "Base.f(") calls base.f(.
     /// </summary>
-    public static void _g507(ref string line, List<_g357> baseTypes, bool isStatic, string prefix, bool isDeclaration)
+    public static void ConvertBaseClassCalls(ref string line, List<BaseTypeReference> baseTypes, bool isStatic, string prefix, bool isDeclaration)
     {
-        foreach (_g357 baseType in baseTypes)
+        foreach (BaseTypeReference baseType in baseTypes)
         {
-            if (!isStatic && baseType._g360.Length > 0)
+            if (!isStatic && baseType.Name.Length > 0)
             {
-                line = Regex.Replace(line, @"(?<![\w:.])" + Regex.Escape(baseType._g359) + @"\s*(?:::|\.)\s*(?=~?\w+\s*\()", Keywords.Base + ".");
+                line = Regex.Replace(line, @"(?<![\w:.])" + Regex.Escape(baseType.ConvertedName) + @"\s*(?:::|\.)\s*(?=~?\w+\s*\()", Keywords.Base + ".");
             }
         }
     }
@@ -311,7 +311,7 @@ internal static partial class _g475
     /// The base list of a class header is taken off the line into baseTypes: each base's name,
     /// its C# name, its type arguments, their count, and whether it is inherited publicly.
     /// </summary>
-    public static void _g570(ref string line, bool isStruct, List<_g357> baseTypes, out _g925 info)
+    public static void ParseBaseClasses(ref string line, bool isStruct, List<BaseTypeReference> baseTypes, out _g925 info)
     {
         info = new _g925();
         Match colon = Regex.Match(line, @"(?<!:):(?!:)");
@@ -321,19 +321,19 @@ internal static partial class _g475
         }
         int end = line.IndexOf('{', colon.Index);
         string list = end == -1 ? line.Substring(colon.Index + 1) : line.Substring(colon.Index + 1, end - colon.Index - 1);
-        foreach (string item in StringUtils.Copyright_LorriVik_g3051(list, ',', true))
+        foreach (string item in StringUtils.SplitAtTopLevel(list, ',', true))
         {
             Match match = Regex.Match(item, @"^((?:(?:public|protected|private|virtual)\s+)*)(.+)$");
             string access = match.Groups[1].Value;
             string name = match.Groups[2].Value.Trim();
             int open = name.IndexOf('<');
             string baseName = open == -1 ? name : name.Substring(0, open).Trim();
-            baseTypes.Add(new _g357
+            baseTypes.Add(new BaseTypeReference
             {
-                _g360 = baseName,
-                _g359 = baseName.Replace("::", "."),
-                Copyright_LorriVik_g361 = open == -1 ? "" : name.Substring(open),
-                _g362 = open == -1 ? 0 : _g2319._g2328(name),
+                Name = baseName,
+                ConvertedName = baseName.Replace("::", "."),
+                TemplateArguments = open == -1 ? "" : name.Substring(open),
+                TemplateArity = open == -1 ? 0 : _g2319._g2328(name),
                 _g363 = access.Contains("public") || (isStruct && !access.Contains("private") && !access.Contains("protected"))
             });
         }
@@ -343,14 +343,14 @@ internal static partial class _g475
 
 internal static partial class _g2653
 {
-    public static bool _g2657(string expression, out PrimitiveType literalType) => _g2657(expression, out literalType, out bool _);
+    public static bool IsLiteral(string expression, out PrimitiveType literalType) => IsLiteral(expression, out literalType, out bool _);
 
-    public static bool _g2655(string expression, out PrimitiveType literalType) => _g2657(expression, out literalType, out bool _);
+    public static bool _g2655(string expression, out PrimitiveType literalType) => IsLiteral(expression, out literalType, out bool _);
 }
 
-internal static partial class Copyright_LorriVik_g2461
+internal static partial class TargetKeywords
 {
-    public static string _g2503 => Keywords.Null;
+    public static string NullKeyword => Keywords.Null;
 }
 
 internal static partial class _g2319
@@ -359,37 +359,37 @@ internal static partial class _g2319
     /// The element type of a collection with these type arguments: the one argument, or the
     /// key-value pair of two.
     /// </summary>
-    public static string _g2334(string typeArguments)
+    public static string GetElementType(string typeArguments)
     {
         string inner = typeArguments.Trim();
         if (inner.StartsWith("<") && inner.EndsWith(">"))
             inner = inner.Substring(1, inner.Length - 2);
-        string[] arguments = StringUtils.Copyright_LorriVik_g3051(inner, ',', true);
+        string[] arguments = StringUtils.SplitAtTopLevel(inner, ',', true);
         return arguments.Length == 2 ? "KeyValuePair<" + arguments[0] + ", " + arguments[1] + ">" : inner;
     }
 }
 
-internal static partial class _g607
+internal static partial class CodeAnalysis
 {
     /// <summary>
     /// A C-style cast ("(T*)value") has the type it casts to.
     /// </summary>
-    public static bool _g705(string expression, out string type, out string modifiers, out string suffix)
+    public static bool TryGetCastType(string expression, out string type, out string modifiers, out string suffix)
     {
         Match match = Regex.Match(expression.Trim(), @"^\(\s*((?:const\s+)?[A-Za-z_][\w.:]*(?:\s*<[^()]*>)?)\s*([*&]*)\s*\)\s*[\w(]");
         type = match.Success ? match.Groups[1].Value.Trim() : "";
         modifiers = match.Success ? match.Groups[2].Value : "";
         suffix = "";
-        return match.Success && !_g3179._g3254(type);
+        return match.Success && !LineHelper.IsCompoundExpression(type);
     }
 }
 
-internal sealed partial class _g4084
+internal sealed partial class TypeRegistry
 {
     /// <summary>
     /// The registry keeps types, not variables: the type of a variable is not known here.
     /// </summary>
-    public bool _g3120(string expression, out string type, out string modifiers, out string suffix)
+    public bool TryGetVariableType(string expression, out string type, out string modifiers, out string suffix)
     {
         type = modifiers = suffix = "";
         return false;
@@ -397,13 +397,13 @@ internal sealed partial class _g4084
 
 }
 
-internal static partial class _g3179
+internal static partial class LineHelper
 {
     /// <summary>
     /// The operand that ends just before end, read backwards: names, member access and the
     /// brackets that close them.
     /// </summary>
-    public static string _g3242(string text, int end, OperatorPrecedence precedence)
+    public static string GetPrecedingExpression(string text, int end, OperatorPrecedence precedence)
     {
         int start = end - 1;
         while (start >= 0 && char.IsWhiteSpace(text[start]))
@@ -416,8 +416,8 @@ internal static partial class _g3179
                 start--;
             else if (start > 0 && ((c == '>' && text[start - 1] == '-') || (c == ':' && text[start - 1] == ':')))
                 start -= 2;
-            else if ((c == ')' || c == ']') && _g165._g178(text, start) > -1)
-                start = _g165._g178(text, start) - 1;
+            else if ((c == ')' || c == ']') && Brackets.FindOpeningBracket(text, start) > -1)
+                start = Brackets.FindOpeningBracket(text, start) - 1;
             else
                 break;
         }
@@ -427,28 +427,28 @@ internal static partial class _g3179
     /// <summary>
     /// True when the whole expression is enclosed in one pair of parentheses.
     /// </summary>
-    public static bool _g3252(string expression)
+    public static bool IsEnclosedInParentheses(string expression)
     {
         string text = expression.Trim();
-        return text.StartsWith("(") && _g165._g173(text, 0) == text.Length - 1;
+        return text.StartsWith("(") && Brackets.FindClosingBracket(text, 0) == text.Length - 1;
     }
 
     /// <summary>
     /// A type ("T*", "T[]") split into its name, its pointer or reference marks, and its array
     /// suffix.
     /// </summary>
-    public static void _g3219(string typeText, out string type, out string modifiers, out string suffix)
+    public static void SplitType(string typeText, out string type, out string modifiers, out string suffix)
     {
         Match match = Regex.Match(typeText.Trim(), @"^(.*?)\s*([*&?]*)\s*((?:\[[^\]]*\])*)$");
         type = match.Groups[1].Value;
         modifiers = match.Groups[2].Value;
-        suffix = StringUtils._g3042(match.Groups[3].Value, "[],");
+        suffix = StringUtils.KeepOnlyChars(match.Groups[3].Value, "[],");
     }
 
     /// <summary>
     /// The ':' that belongs to the '?' at questionMark, or -1.
     /// </summary>
-    public static int _g3207(string expression, int questionMark)
+    public static int FindConditionalColon(string expression, int questionMark)
     {
         int depth = 0, pending = 0;
         for (int i = questionMark + 1; i < expression.Length; i++)
@@ -471,7 +471,7 @@ internal static partial class _g3179
     /// <summary>
     /// The number of string literals that are still open at position (1 inside a literal, else 0).
     /// </summary>
-    public static void Copyright_LorriVik_g3206(string expression, int position, bool includeCharLiterals, out int openStrings)
+    public static void CountOpenLiterals(string expression, int position, bool includeCharLiterals, out int openStrings)
     {
         openStrings = 0;
         for (int i = 0; i < position && i < expression.Length; i++)
@@ -489,7 +489,7 @@ internal static partial class _g3179
         }
     }
 
-    public static void _g3208(string expression, int position, out int openStrings) => Copyright_LorriVik_g3206(expression, position, false, out openStrings);
+    public static void CountOpenStringLiterals(string expression, int position, out int openStrings) => CountOpenLiterals(expression, position, false, out openStrings);
 
     private static int SkipLiteral(string text, int start)
     {

@@ -7,24 +7,24 @@ using System.Text;
 /// </summary>
 internal static partial class StringUtils
 {
-    public static string Copyright_LorriVik_g2981(string text, int start, int length, string replacement) =>
+    public static string ReplaceAt(string text, int start, int length, string replacement) =>
         text.Remove(start, length).Insert(start, replacement);
 
 
-    public static bool _g2983(string text, char start) => StartsWithChar(text.TrimStart(), start);
+    public static bool TrimmedStartsWith(string text, char start) => StartsWithChar(text.TrimStart(), start);
 
-    public static bool _g2984(string text, char end)
+    public static bool TrimmedEndsWith(string text, char end)
     {
         text = text.TrimEnd();
         return text.Length > 0 && text[text.Length - 1] == end;
     }
 
-    public static int _g2990(string text, string find, int start) => text.IndexOf(find, start, StringComparison.Ordinal);
+    public static int IndexOfString(string text, string find, int start) => text.IndexOf(find, start, StringComparison.Ordinal);
 
     /// <summary>
     /// True when find ends at position end (-1: the end of text), after any white space when sentenceCase is set.
     /// </summary>
-    public static bool _g3032(string text, int end, string find, bool sentenceCase, bool permitEqualSign, bool ignoreCase)
+    public static bool MatchesEndingAt(string text, int end, string find, bool sentenceCase, bool permitEqualSign, bool ignoreCase)
     {
         if (end == -1 || end >= text.Length)
         {
@@ -40,7 +40,7 @@ internal static partial class StringUtils
     /// <summary>
     /// A string literal: quoted, with an optional L or @ prefix.
     /// </summary>
-    public static bool _g3037(string text)
+    public static bool IsStringLiteral(string text)
     {
         text = text.Trim().TrimStart('L', '@');
         return text.Length > 1 && text[0] == '"' && text[text.Length - 1] == '"';
@@ -49,7 +49,7 @@ internal static partial class StringUtils
     /// <summary>
     /// Splits at each separator that is outside brackets, template angles and literals.
     /// </summary>
-    public static string[] Copyright_LorriVik_g3051(string text, char separator, bool trim)
+    public static string[] SplitAtTopLevel(string text, char separator, bool trim)
     {
         var parts = new List<string>();
         int depth = 0, start = 0;
@@ -89,9 +89,9 @@ internal static partial class StringUtils
     /// <summary>
     /// The last whole-word occurrence at or before start (-1: the whole text).
     /// </summary>
-    public static int _g3059(string text, string find, int start, bool matchCase)
+    public static int LastIndexOfWord(string text, string find, int start, bool matchCase)
     {
-        for (int index = _g3058(text, find, start, matchCase); index > -1; index = index == 0 ? -1 : _g3058(text, find, index - 1, matchCase))
+        for (int index = LastIndexOfString(text, find, start, matchCase); index > -1; index = index == 0 ? -1 : LastIndexOfString(text, find, index - 1, matchCase))
         {
             if ((index == 0 || !IsWordChar(text[index - 1])) && (index + find.Length == text.Length || !IsWordChar(text[index + find.Length])))
             {
@@ -101,19 +101,19 @@ internal static partial class StringUtils
         return -1;
     }
 
-    public static char _g3072(string text, int index) => index >= 0 && index < text.Length ? text[index] : '\0';
+    public static char SafeCharAt(string text, int index) => index >= 0 && index < text.Length ? text[index] : '\0';
 
     /// <summary>
     /// The line moved from one indentation to another: the part of its indentation beyond
     /// oldIndent is kept.
     /// </summary>
-    public static string _g3082(string line, string oldIndent, string newIndent) =>
+    public static string ReplaceLeadingWhitespace(string line, string oldIndent, string newIndent) =>
         newIndent + (line.StartsWith(oldIndent, StringComparison.Ordinal) ? line.Substring(oldIndent.Length) : line.TrimStart());
 
     /// <summary>
     /// The identifier that ends at end (-1: the end of text), after any white space.
     /// </summary>
-    public static string _g2395(string text, int end)
+    public static string IdentifierEndingAt(string text, int end)
     {
         if (end == -1 || end >= text.Length)
         {
@@ -134,33 +134,33 @@ internal static partial class StringUtils
     /// <summary>
     /// The identifier that starts at start, after any white space.
     /// </summary>
-    public static string _g2398(string text, int start = 0)
+    public static string NextIdentifier(string text, int start = 0)
     {
         while (start < text.Length && char.IsWhiteSpace(text[start]))
         {
             start++;
         }
-        return _g2399(text, start);
+        return IdentifierAt(text, start);
     }
 }
 
-internal static partial class _g127
+internal static partial class LineComments
 {
-    public const string _g129 = CPlusPlusToCSharpConverter.CommentSymbols.DoubleSlash;
+    public const string CommentStartString = CPlusPlusToCSharpConverter.CommentSymbols.DoubleSlash;
 
-    public const string _g130 = CPlusPlusToCSharpConverter.CommentSymbols.DoubleSlash;
+    public const string CommentPrefix = CPlusPlusToCSharpConverter.CommentSymbols.DoubleSlash;
 }
 
-internal static partial class _g2578
+internal static partial class NoteCollector
 {
     /// <summary>
-    /// True when the line is a conversion note that _g2602 wrote.
+    /// True when the line is a conversion note that WriteNote wrote.
     /// </summary>
-    public static bool _g2588(string line)
+    public static bool IsConversionNoteLine(string line)
     {
         foreach (NoteCategory category in Enum.GetValues(typeof(NoteCategory)))
         {
-            if (line.TrimStart().StartsWith(_g127._g128 + " " + Options.Instance.MessageTag(category), StringComparison.Ordinal))
+            if (line.TrimStart().StartsWith(LineComments.CommentDesignator + " " + Options.Instance.MessageTag(category), StringComparison.Ordinal))
             {
                 return true;
             }
@@ -174,32 +174,32 @@ internal static partial class StringUtils
     /// <summary>
     /// The text repeated count times.
     /// </summary>
-    public static string _g3078(int count, string text) => count <= 0 ? "" : new StringBuilder().Insert(0, text, count).ToString();
+    public static string Repeat(int count, string text) => count <= 0 ? "" : new StringBuilder().Insert(0, text, count).ToString();
 
     /// <summary>
     /// The characters of text that are among keep, in order.
     /// </summary>
-    public static string _g3042(string text, string keep) => new string(Array.FindAll(text.ToCharArray(), c => keep.IndexOf(c) > -1));
+    public static string KeepOnlyChars(string text, string keep) => new string(Array.FindAll(text.ToCharArray(), c => keep.IndexOf(c) > -1));
 
     /// <summary>
     /// A character literal ('x', L'x').
     /// </summary>
-    public static bool _g3033(string text) => System.Text.RegularExpressions.Regex.IsMatch(text.Trim(), @"^[LuU]?'(\\.[^']*|[^'\\])'$");
+    public static bool IsCharLiteral(string text) => System.Text.RegularExpressions.Regex.IsMatch(text.Trim(), @"^[LuU]?'(\\.[^']*|[^'\\])'$");
 
     /// <summary>
     /// A VB character literal ("x"c).
     /// </summary>
-    public static bool _g3034(string text) => System.Text.RegularExpressions.Regex.IsMatch(text.Trim(), @"^""([^""]|"""")""[cC]$");
+    public static bool IsVBCharLiteral(string text) => System.Text.RegularExpressions.Regex.IsMatch(text.Trim(), @"^""([^""]|"""")""[cC]$");
 
     /// <summary>
     /// A boolean literal.
     /// </summary>
-    public static bool _g3035(string text) => text.Trim() == "true" || text.Trim() == "false" || text.Trim() == "True" || text.Trim() == "False";
+    public static bool IsBooleanLiteral(string text) => text.Trim() == "true" || text.Trim() == "false" || text.Trim() == "True" || text.Trim() == "False";
 
     /// <summary>
     /// A valid identifier.
     /// </summary>
-    public static bool _g2394(string text) => text.Length > 0 && (char.IsLetter(text[0]) || text[0] == '_') && _g2399(text, 0) == text;
+    public static bool IsIdentifier(string text) => text.Length > 0 && (char.IsLetter(text[0]) || text[0] == '_') && IdentifierAt(text, 0) == text;
 }
 
 internal static partial class StringUtils
@@ -208,26 +208,10 @@ internal static partial class StringUtils
 
 
 
-    public static bool _g2390(char c) => IsWordChar(c);
+    public static bool IsIdentifierChar(char c) => IsWordChar(c);
 
     /// <summary>
     /// A word starts at position.
     /// </summary>
     public static bool _g2397(string text, int position) => position == 0 || !IsWordChar(text[position - 1]);
-
-    /// <summary>
-    /// The index of the quote that closes the literal opened at start, or -1.
-    /// </summary>
-    public static int _g3065(string text, int start)
-    {
-        for (int i = start + 1; i < text.Length; i++)
-        {
-            if (text[i] == '\\')
-                i++;
-            else if (text[i] == text[start])
-                return i;
-        }
-        return -1;
-    }
-
 }

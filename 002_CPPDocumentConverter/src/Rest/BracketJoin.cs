@@ -1,26 +1,26 @@
 // The line pass calls BracketHelper as BracketHelper (members in order: AppendConvertedLine, PopBracket);
-// its open blocks are Copyright_LorriVik_g3841 with their brace state _g1039.
-global using BracketInfo = Copyright_LorriVik_g3841;
-global using BracketState = _g1039;
-global using ConverterStrings = _g127;
+// its open blocks are CodeBlock with their brace state BlockStatus.
+global using BracketInfo = CodeBlock;
+global using BracketState = BlockStatus;
+global using ConverterStrings = LineComments;
 using System.Collections.Generic;
 using System.Text;
 
-internal sealed partial class Copyright_LorriVik_g3841
+internal sealed partial class CodeBlock
 {
-	public _g1039 State => _g3844;
-	public CodeBlockType Kind => _g3843;
+	public BlockStatus State => Status;
+	public CodeBlockType Kind => Type;
 }
 
-internal static partial class _g3930
+internal static partial class LineConverter
 {
-	internal sealed partial class _g3932
+	internal sealed partial class LineConverterFields
 	{
-		public Stack<Copyright_LorriVik_g3841> BracketStack => Copyright_LorriVik_g3936;
+		public Stack<CodeBlock> BracketStack => Blocks;
 	}
 }
 
-internal static partial class _g127
+internal static partial class LineComments
 {
-	public const string Separator = _g129;
+	public const string Separator = CommentStartString;
 }

@@ -1,11 +1,8 @@
 // The line pass calls the cin conversion as StandardOutputIntoTerminal (its members numbered in order: its field, ResetSkipWhiteSpace,
 // ConvertCoutAndCinStatements); the other names here are the ones that StandardOutputIntoTerminal calls.
 global using TextUtil = StringUtils;
-global using Brackets = _g165;
-global using Indentation = _g3767;
-global using LibraryClassDetection = _g2578;
+global using LibraryClassDetection = NoteCollector;
 global using DisplayMessage = ConversionNote;
-global using ExpressionLibrary = _g3489;
 global using MiscellaneousOtherLibraryFunctions = FunctionCallMapper;
 global using Preprocessor = CPlusPlusToCSharpConverter.Preprocessor;
 using System.Collections.Generic;
@@ -15,51 +12,51 @@ using CPlusPlusToCSharpConverter;
 
 internal static partial class StringUtils
 {
-	public static string ReplaceWord(string text, string find, string replacement, bool matchCase, bool wholeWord) => _g3049(text, find, replacement, matchCase, wholeWord);
+	public static string ReplaceWord(string text, string find, string replacement, bool matchCase, bool wholeWord) => ReplaceWholeWords(text, find, replacement, matchCase, wholeWord);
 
-	public static int IndexOfToken(string text, string find, int start, bool matchCase) => _g3055(text, find, start, matchCase);
+	public static int IndexOfToken(string text, string find, int start, bool matchCase) => IndexOfWholeWord(text, find, start, matchCase);
 
 	public static int Find(string text, char find, int start) => _g3054(text, find, start);
 
 	public static int Find(string text, string find, int start, bool ignoreCase, bool ordinal) => _g3054(text, find, start, ignoreCase, ordinal);
 
-	public static string GetIndentation(string line) => _g3023(line);
+	public static string GetIndentation(string line) => GetIndent(line);
 
-	public static string[] SplitOutsideBrackets(string text, char separator, bool trim) => Copyright_LorriVik_g3051(text, separator, trim);
+	public static string[] SplitOutsideBrackets(string text, char separator, bool trim) => SplitAtTopLevel(text, separator, trim);
 
 	public static string RemoveWhiteSpace(string text) => Clean(text);
 
-	public static string ReplaceRange(string text, int start, int length, string replacement) => Copyright_LorriVik_g2981(text, start, length, replacement);
+	public static string ReplaceRange(string text, int start, int length, string replacement) => ReplaceAt(text, start, length, replacement);
 }
 
-internal static partial class _g165
+internal static partial class Brackets
 {
-	public static string GetInnerText(string text, int open) => _g170(text, open);
+	public static string GetInnerText(string text, int open) => GetBracketContents(text, open);
 
-	public static bool IsInside(string text, int position, BracketType kind) => _g184(text, position, kind);
+	public static bool IsInside(string text, int position, BracketType kind) => IsInsideBrackets(text, position, kind);
 
-	public static int FindMatchingClose(string text, int open) => _g173(text, open);
+	public static int FindMatchingClose(string text, int open) => FindClosingBracket(text, open);
 }
 
-internal static partial class _g3767
+internal static partial class Indentation
 {
-	public static string IndentString => _g3779;
+	public static string IndentString => Indent;
 }
 
-internal static partial class _g2578
+internal static partial class NoteCollector
 {
-	public static void AddDisplayMessage(ConversionNote note) => Copyright_LorriVik_g2601(note);
+	public static void AddDisplayMessage(ConversionNote note) => AddNote(note);
 
-	public static void EmulatedStandardIOHeaderFile(StringBuilder target) => _g2594(target);
+	public static void EmulatedStandardIOHeaderFile(StringBuilder target) => WriteNotes(target);
 }
 
-internal static partial class _g3489
+internal static partial class ExpressionLibrary
 {
 	/// <summary>
 	/// A declared variable has the type of its declaration; another expression the type that it reads as.
 	/// </summary>
 	public static PrimitiveType GetExpressionType(string expression) =>
-		ConversionState.Variables.GetVariableInfo(expression.Trim()) is DeclaredVariable variable ? _g3564(variable.VariableType.TypeString) : _g3573(expression);
+		ConversionState.Variables.GetVariableInfo(expression.Trim()) is DeclaredVariable variable ? GetPrimitiveType(variable.VariableType.TypeString) : GetPrimitiveTypeOfExpression(expression);
 }
 
 public static partial class FunctionCallMapper
@@ -84,7 +81,7 @@ namespace CPlusPlusToCSharpConverter
 
 internal static partial class Identifiers
 {
-	public static string GetIdentifierAt(string text, int start) => StringUtils._g2399(text, start);
+	public static string GetIdentifierAt(string text, int start) => StringUtils.IdentifierAt(text, start);
 
 	public static string GetQualifiedIdentifierAt(string text, int start) => Regex.Match(text.Substring(start), @"^\s*((\w+::)*\w+)").Groups[1].Value;
 }
@@ -102,7 +99,7 @@ internal static class PrimitiveLibrary
 	/// <summary>
 	/// The parse method of a primitive type in the target language ("int.Parse"), or "" for a type read as a string.
 	/// </summary>
-	public static string GetParseMethod(PrimitiveType type) => System.Array.IndexOf(parsedTypes, type) > -1 ? _g3489._g3569(type) + ".Parse" : "";
+	public static string GetParseMethod(PrimitiveType type) => System.Array.IndexOf(parsedTypes, type) > -1 ? ExpressionLibrary.GetTypeName(type) + ".Parse" : "";
 }
 
 /// <summary>

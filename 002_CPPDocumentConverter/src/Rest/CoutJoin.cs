@@ -5,9 +5,9 @@ using System.Text;
 /// <summary>
 /// Renames the calls of a function that take the given number of arguments.
 /// </summary>
-internal static class _g2632
+internal static class FunctionRenamer
 {
-	public static void _g2643(ref string line, string oldName, string newName, int argumentCount)
+	public static void RenameCall(ref string line, string oldName, string newName, int argumentCount)
 	{
 		int start = 0;
 		while ((start = line.IndexOf(oldName, start, System.StringComparison.Ordinal)) > -1)
@@ -16,11 +16,11 @@ internal static class _g2632
 			while (open < line.Length && line[open] == ' ')
 				open++;
 			bool wordStart = start == 0 || !(char.IsLetterOrDigit(line[start - 1]) || line[start - 1] == '_' || line[start - 1] == '.' || line[start - 1] == ':');
-			int close = open < line.Length && line[open] == '(' ? _g165._g173(line, open) : -1;
+			int close = open < line.Length && line[open] == '(' ? Brackets.FindClosingBracket(line, open) : -1;
 			if (wordStart && close > -1)
 			{
-				string arguments = _g165._g170(line, open, close).Trim();
-				int count = arguments.Length == 0 ? 0 : StringUtils.Copyright_LorriVik_g3051(arguments, ',', false).Length;
+				string arguments = Brackets.GetBracketContents(line, open, close).Trim();
+				int count = arguments.Length == 0 ? 0 : StringUtils.SplitAtTopLevel(arguments, ',', false).Length;
 				if (count == argumentCount)
 				{
 					line = line.Substring(0, start) + newName + line.Substring(start + oldName.Length);
@@ -33,13 +33,13 @@ internal static class _g2632
 	}
 }
 
-internal static partial class _g959
+internal static partial class MiscConversions
 {
 	/// <summary>
 	/// A composite format item such as {0,-8:F2}: the width is negative when left-aligned, and the
 	/// precision follows the format letter.
 	/// </summary>
-	public static string Copyright_LorriVik_g981(int index, string width, char formatChar, string precision, bool unused1, bool leftAlign, bool unused2)
+	public static string BuildFormatItem(int index, string width, char formatChar, string precision, bool unused1, bool leftAlign, bool unused2)
 	{
 		string item = "{" + index;
 		if (width.Length > 0)

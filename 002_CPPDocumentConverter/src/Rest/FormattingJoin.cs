@@ -3,14 +3,13 @@
 // the names here are the ones that they call for classes and members that stand under other names.
 global using AppRegistry = WelvaRex;
 global using TextParsing = StringMethods;
-global using CodeConversion = _g165;
-global using BraceMethods = _g165;
-global using LineHelper = _g3179;
+global using CodeConversion = Brackets;
+global using BraceMethods = Brackets;
 global using WordHelper = Identifiers;
 global using CommentMethods = CommentHelper;
 global using LineMethods = StringUtils;
 global using CharMethods = System.Char;
-global using IndentSettings = _g3767;
+global using IndentSettings = Indentation;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -71,19 +70,19 @@ public static partial class StringMethods
 	public static string GetNonCodeStr(string text) => ConvertLeadingIndentToTabs(text);
 }
 
-internal static partial class _g165
+internal static partial class Brackets
 {
-	public static int GetMatchingBracket(string text, int open) => _g173(text, open);
+	public static int GetMatchingBracket(string text, int open) => FindClosingBracket(text, open);
 
-	public static int GetPreviousMatchingBracket(string text, int close) => _g178(text, close);
+	public static int GetPreviousMatchingBracket(string text, int close) => FindOpeningBracket(text, close);
 
-	public static int GetNestedBracketIndex(string text, int close) => _g178(text, close);
+	public static int GetNestedBracketIndex(string text, int close) => FindOpeningBracket(text, close);
 
-	public static int GetClosingBrace(string text, int open) => _g173(text, open);
+	public static int GetClosingBrace(string text, int open) => FindClosingBracket(text, open);
 
-	public static int GetClosingAngleBrace(string text, int open) => _g195(text, open);
+	public static int GetClosingAngleBrace(string text, int open) => FindClosingAngle(text, open);
 
-	public static string GetBetter(string text, int open, int close) => _g170(text, open, close);
+	public static string GetBetter(string text, int open, int close) => GetBracketContents(text, open, close);
 
 	/// <summary>
 	/// How many brackets are open at position, string and character literals left aside.
@@ -109,20 +108,20 @@ internal static partial class BracketHelper
 	/// parenthesis left open before it; -1 if none.
 	/// </summary>
 	public static int FindOpeningBracket(string text, int position) =>
-		position < 0 ? -1 : ")]}>".IndexOf(text[position]) > -1 ? _g165._g178(text, position) : _g165._g172(text, position + 1, BracketType.Round);
+		position < 0 ? -1 : ")]}>".IndexOf(text[position]) > -1 ? Brackets.FindOpeningBracket(text, position) : Brackets.FindEnclosingBracket(text, position + 1, BracketType.Round);
 
-	public static int FindClosingBracket(string text, int open) => _g165._g173(text, open);
+	public static int FindClosingBracket(string text, int open) => Brackets.FindClosingBracket(text, open);
 
-	public static int FindClosingAngleBracket(string text, int open) => _g165._g195(text, open);
+	public static int FindClosingAngleBracket(string text, int open) => Brackets.FindClosingAngle(text, open);
 
 	/// <summary>
 	/// The next line at the level of the statement at index: the brace that closes the block which
 	/// follows it.
 	/// </summary>
-	public static int NextLineInBlock(List<string> lines, int index) => Copyright_LorriVik_g1076._g1082(lines, index + 1);
+	public static int NextLineInBlock(List<string> lines, int index) => BlockSearch.FindClosingBraceLine(lines, index + 1);
 }
 
-internal static partial class _g3179
+internal static partial class LineHelper
 {
 	public static int NextCodeLine(List<string> lines, int start) => Copyright_LorriVik_g3231(lines, start);
 
@@ -137,9 +136,9 @@ internal static partial class _g3179
 	public static bool NeedsBracesCSharp(string line, out bool onSingleLineAndMoreCodeIsOnTheLine)
 	{
 		string comment;
-		_g127.Copyright_LorriVik_g136(ref line, out comment);
+		LineComments.SplitOffComment(ref line, out comment);
 		onSingleLineAndMoreCodeIsOnTheLine = Regex.IsMatch(line, @"^\s*(if|else|for|foreach|while|do|switch|try|using|lock)\b");
-		return onSingleLineAndMoreCodeIsOnTheLine || !line.TrimEnd().EndsWith(";") || _g3250(line, out _, out _);
+		return onSingleLineAndMoreCodeIsOnTheLine || !line.TrimEnd().EndsWith(";") || IsCppDeclaration(line, out _, out _);
 	}
 
 	public static bool NeedsBracesJava(string line) => NeedsBracesCSharp(line, out _);
@@ -156,7 +155,7 @@ internal static partial class Identifiers
 	/// <summary>
 	/// The identifier that ends at end (-1: the end of text).
 	/// </summary>
-	public static string GetLastIdentifier(string text, int end) => StringUtils._g2395(text, end);
+	public static string GetLastIdentifier(string text, int end) => StringUtils.IdentifierEndingAt(text, end);
 
 	/// <summary>
 	/// The text after the last white space before end (-1: the end of text), when it is a name.
@@ -170,20 +169,20 @@ internal static partial class Identifiers
 
 public static partial class CommentHelper
 {
-	public static string LineCommentToken => _g127._g129;
+	public static string LineCommentToken => LineComments.CommentStartString;
 
-	public static string CommentStart => _g127._g129;
+	public static string CommentStart => LineComments.CommentStartString;
 
-	public static void SplitComment(ref string line, out string comment) => _g127.Copyright_LorriVik_g136(ref line, out comment);
+	public static void SplitComment(ref string line, out string comment) => LineComments.SplitOffComment(ref line, out comment);
 
 	public static void LineHasComments(ref string line, out string comment) => SplitComment(ref line, out comment);
 }
 
-internal static partial class _g3767
+internal static partial class Indentation
 {
-	public static string IndentUnit => _g3779;
+	public static string IndentUnit => Indent;
 
-	public static string BreakPointIndentation => _g3779;
+	public static string BreakPointIndentation => Indent;
 }
 
 public static partial class WelvaRex

@@ -27,10 +27,10 @@ internal static partial class StringUtils
 	}
 }
 
-internal static partial class _g787
+internal static partial class Definitions
 {
 	/// <summary>
 	/// The namespace's names may be used unqualified.
 	/// </summary>
-	public static bool _g805(string namespaceName) => _g607._g695(namespaceName);
+	public static bool _g805(string namespaceName) => CodeAnalysis.CanUseUnqualified(namespaceName);
 }

@@ -78,24 +78,24 @@ internal static partial class StringUtils
 {
 	public static string RemoveAllWhitespace(string text) => Clean(text);
 
-	public static char CharAt(string text, int index) => _g3070(text, index);
+	public static char CharAt(string text, int index) => NextNonSpaceChar(text, index);
 
-	public static string LeadingWhitespace(string line) => _g3023(line);
+	public static string LeadingWhitespace(string line) => GetIndent(line);
 
-	public static bool EndsWith(string text, int end, string find, bool skipWhiteSpace, bool permitEqualSign, bool ignoreCase) => _g3032(text, end, find, skipWhiteSpace, permitEqualSign, ignoreCase);
+	public static bool EndsWith(string text, int end, string find, bool skipWhiteSpace, bool permitEqualSign, bool ignoreCase) => MatchesEndingAt(text, end, find, skipWhiteSpace, permitEqualSign, ignoreCase);
 
 	public static bool HasAtIndex(string text, int index, string find, bool skipWhiteSpace, bool matchCase, bool ordinal) => MatchesAt(text, index, find, skipWhiteSpace, matchCase, ordinal);
 
 	public static string ReplaceAll(string text, string find, string replacement, bool matchCase, bool wholeWord) => Replace(text, find, replacement, matchCase, wholeWord, true);
 
-	public static string GetParameter(string text, int start) => _g2398(text, start);
+	public static string GetParameter(string text, int start) => NextIdentifier(text, start);
 
-	public static string GetWord(string text, int start) => _g2398(text, start);
+	public static string GetWord(string text, int start) => NextIdentifier(text, start);
 }
 
 internal static partial class BracketHelper
 {
-	public static string EnclosedInBalancedExpression(string text, int open) => _g165._g170(text, open);
+	public static string EnclosedInBalancedExpression(string text, int open) => Brackets.GetBracketContents(text, open);
 
 	/// <summary>
 	/// The next line (from index, blank lines passed) is the opening brace of the statement's block.

@@ -96,7 +96,7 @@ internal static partial class TemplateNames
 		typeArguments = typeArguments.Trim();
 		if (typeArguments.StartsWith("<") && typeArguments.EndsWith(">"))
 			typeArguments = typeArguments.Substring(1, typeArguments.Length - 2);
-		return typeArguments.Length == 0 ? null : StringUtils.Copyright_LorriVik_g3051(typeArguments, ',', false);
+		return typeArguments.Length == 0 ? null : StringUtils.SplitAtTopLevel(typeArguments, ',', false);
 	}
 
 	public static void Parse(string name, out string typeName, out string memberName, out string[] typeArguments)
@@ -118,7 +118,7 @@ internal static class TypeNames
 	private static string WithoutStd(string typeName) => typeName.StartsWith("std::") ? typeName.Substring(5) : typeName;
 
 	public static TypeCategory GetCategory(string typeName) =>
-		_g3489._g3564(typeName) != PrimitiveType.None ? TypeCategory.FundamentalType : _g4084._g3984._g3105(typeName) ? TypeCategory.ClassicUserDefinedType : TypeCategory.None;
+		ExpressionLibrary.GetPrimitiveType(typeName) != PrimitiveType.None ? TypeCategory.FundamentalType : TypeRegistry.Instance.IsCustomType(typeName) ? TypeCategory.ClassicUserDefinedType : TypeCategory.None;
 }
 
 /// <summary>
@@ -140,10 +140,10 @@ internal static class ReferenceLocator
 		arguments = "";
 		if (!TryLocate(code, name, position, out qualifier, out start, out end) || StringUtils.NextNonWhitespaceChar(code, end) != '(')
 			return false;
-		int close = _g165._g173(code, code.IndexOf('(', end));
+		int close = Brackets.FindClosingBracket(code, code.IndexOf('(', end));
 		if (close == -1)
 			return false;
-		arguments = _g165._g170(code, code.IndexOf('(', end), close);
+		arguments = Brackets.GetBracketContents(code, code.IndexOf('(', end), close);
 		end = close + 1;
 		return true;
 	}
@@ -159,8 +159,8 @@ internal static class ReferenceLocator
 	{
 		if (!IsMatchingFieldReference(code, name, position, scope, qualified, ownerName, templateCount, typeArguments, qualifier, options, isInstance, origin, isGeneric))
 			return false;
-		string arguments = _g165._g170(code, code.IndexOf('(', position + name.Length));
-		int count = arguments.Length == 0 ? 0 : StringUtils.Copyright_LorriVik_g3051(arguments, ',', false).Length;
+		string arguments = Brackets.GetBracketContents(code, code.IndexOf('(', position + name.Length));
+		int count = arguments.Length == 0 ? 0 : StringUtils.SplitAtTopLevel(arguments, ',', false).Length;
 		return count >= matchOptions.MinimumArguments && count <= matchOptions.MaximumArguments;
 	}
 
@@ -180,7 +180,7 @@ internal static class SupportCode
 {
 	public static string OriginalStatement;
 
-	public static void MarkRequired() => OriginalStatement = CPlusPlusToCSharpConverter.App._g15.Trim();
+	public static void MarkRequired() => OriginalStatement = CPlusPlusToCSharpConverter.App.CurrentLine.Trim();
 }
 
 internal static partial class ConversionSettings
@@ -193,14 +193,14 @@ internal static partial class ConversionSettings
 
 internal static partial class StringUtils
 {
-	public static string ReplaceWholeWord(string text, string find, string replacement, bool ignoreCase, bool ordinal) => _g3049(text, find, replacement, !ignoreCase, true);
+	public static string ReplaceWholeWord(string text, string find, string replacement, bool ignoreCase, bool ordinal) => ReplaceWholeWords(text, find, replacement, !ignoreCase, true);
 
 	public static int IndexOfCode(string text, string find, int start, bool matchCase) => _g3054(text, find, start, !matchCase);
 
-	public static string[] SplitTopLevel(string text, char separator, bool trim) => Copyright_LorriVik_g3051(text, separator, trim);
+	public static string[] SplitTopLevel(string text, char separator, bool trim) => SplitAtTopLevel(text, separator, trim);
 
 	public static int IndexOfIdentifier(string text, string name, int start, bool ignoreCase, bool wholeWord) =>
-		wholeWord ? _g3055(text, name, start, !ignoreCase) : _g3054(text, name, start, ignoreCase);
+		wholeWord ? IndexOfWholeWord(text, name, start, !ignoreCase) : _g3054(text, name, start, ignoreCase);
 
 	public static char NextNonWhitespaceChar(string text, int index)
 	{
@@ -212,15 +212,15 @@ internal static partial class StringUtils
 	public static bool IsInteger(string text) => int.TryParse(text, out _);
 }
 
-internal static partial class _g165
+internal static partial class Brackets
 {
-	public static int FindClosingParenthesis(string text, int open) => _g173(text, open);
+	public static int FindClosingParenthesis(string text, int open) => FindClosingBracket(text, open);
 
-	public static int FindOpeningParenthesis(string text, int close) => _g178(text, close);
+	public static int FindOpeningParenthesis(string text, int close) => FindOpeningBracket(text, close);
 
-	public static int FindClosingAngleBracket(string text, int open) => _g195(text, open);
+	public static int FindClosingAngleBracket(string text, int open) => FindClosingAngle(text, open);
 
-	public static string GetArgumentText(string text, int open, int close = -2) => _g170(text, open, close);
+	public static string GetArgumentText(string text, int open, int close = -2) => GetBracketContents(text, open, close);
 }
 
 public static partial class StringExtensions

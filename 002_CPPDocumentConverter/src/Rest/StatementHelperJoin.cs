@@ -38,14 +38,14 @@ namespace Options
 
 internal static partial class TypeHelper
 {
-	public static bool IsIntegralType(PrimitiveType type) => _g3489.IsIntegralType(type);
+	public static bool IsIntegralType(PrimitiveType type) => ExpressionLibrary.IsIntegralType(type);
 
-	public static PrimitiveType GetBasicType(string typeName) => _g3489._g3564(typeName);
+	public static PrimitiveType GetBasicType(string typeName) => ExpressionLibrary.GetPrimitiveType(typeName);
 }
 
-internal static partial class _g3489
+internal static partial class ExpressionLibrary
 {
-	internal static bool IsIntegralType(PrimitiveType type) => _g3560(type);
+	internal static bool IsIntegralType(PrimitiveType type) => IsIntegral(type);
 }
 
 /// <summary>
@@ -66,6 +66,6 @@ internal sealed class TypeLookup
 	public TypeLookup(string typeName, string scope)
 	{
 		StructIndex = new List<string>(WelvaRex.TypesConvertingToStructs).IndexOf(typeName);
-		ValueTypeIndex = _g4084.IsValueType(typeName) ? 0 : -1;
+		ValueTypeIndex = TypeRegistry.IsValueType(typeName) ? 0 : -1;
 	}
 }

@@ -63,11 +63,11 @@ namespace Options
         public static bool ConvertOptionalArgsToWrapperTypes { get => STLClassesOptions.ConvertStdOptionalToWrapperTypes; set => STLClassesOptions.ConvertStdOptionalToWrapperTypes = value; }
         public static bool ConvertOptionalToJavaOptional { get => STLClassesOptions.UseJavaUtilOptional; set => STLClassesOptions.UseJavaUtilOptional = value; }
     }
-    internal static class Copyright_LorriVik_g251
+    internal static class MessagePrefixes
     {
-        public static string Copyright_LorriVik_g266 { get => ConverterOptions.NoteMessage; set => ConverterOptions.NoteMessage = value; }
-        public static string _g268 { get => ConverterOptions.WarningMessage; set => ConverterOptions.WarningMessage = value; }
-        public static string _g270 { get => Instance.ThirdMessageTag; set => global::WelvaRex.SetString("task_message", value); }
+        public static string NotePrefix { get => ConverterOptions.NoteMessage; set => ConverterOptions.NoteMessage = value; }
+        public static string WarningPrefix { get => ConverterOptions.WarningMessage; set => ConverterOptions.WarningMessage = value; }
+        public static string TaskPrefix { get => Instance.ThirdMessageTag; set => global::WelvaRex.SetString("task_message", value); }
     }
     internal static partial class Instance
     {
