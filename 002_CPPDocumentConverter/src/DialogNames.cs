@@ -1,6 +1,4 @@
-// The names under which 002's option pages call the classes and members that they use (the Type
-// and Member Replacements page frmTypeAndMemberReplacements calls its type and member dialogs and the options store by
-// the numbers of the program's other family of names).
+// The names under which 002's option pages call the classes and members that they use.
 global using MemberReplacementItem = MemberReplacement;
 global using MessageUtility = MsgBox;
 global using MemberReplacementList = MemberReplacements;
@@ -63,7 +61,6 @@ internal sealed partial class ListViewColumnResizer
     public void UpdateLayout() => ResizeColumns();
 }
 
-// FontSettings' members numbered in the order it declares them.
 internal static partial class Settings
 {
     public static void ApplyWindowSettingsTo(Form form) => WindowSettings.RestoreSize(form);

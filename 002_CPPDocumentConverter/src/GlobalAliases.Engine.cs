@@ -11,3 +11,7 @@ global using UIHelper = Common;
 global using UiHelper = Common;
 global using TextUtility = StringUtils;
 global using IncludedNamespaceTypeNameList = MacroDefinitions;
+global using NamespaceNeededTypes = CPlusPlusToCSharpConverter.NamespaceNeededTypes;
+global using TypeConverter = LineConverter;
+global using TypeNameReplacementCategory = ResolutionStage;
+global using OperatorPrecedence = CSharpToPython.OperatorPrecedence;

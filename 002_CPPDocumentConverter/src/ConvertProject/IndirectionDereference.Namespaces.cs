@@ -1,6 +1,5 @@
 // The one piece of IndirectionDereference (whose other members stay out of the build, see build.props) that the line
-// pass calls: it calls CombineNestedNamespaces as Copyright_LorriVik_g1011.CombineNestedNamespaces. The names that it calls are given
-// below, over the line pass's own helpers.
+// pass calls: CombineNestedNamespaces. The names that it calls are given below, over the line pass's own helpers.
 global using ExpressionHelper = LineHelper;
 global using CodeFormatting = Indentation;
 using System;

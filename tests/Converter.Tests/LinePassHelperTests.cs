@@ -7,7 +7,7 @@ namespace Converter.Tests
     /// The passes of part 002's line pass that stand in the tree under readable names.
     /// </summary>
     [Collection("Program")]
-    public class PartE3Tests
+    public class LinePassHelperTests
     {
         [Fact]
         public void LinePassReadsCinThroughTheConsoleInputHelperClass()

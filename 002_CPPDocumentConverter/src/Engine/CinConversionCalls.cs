@@ -1,5 +1,4 @@
-// The line pass calls the cin conversion as StandardOutputIntoTerminal (its members numbered in order: its field, ResetSkipWhiteSpace,
-// ConvertCoutAndCinStatements); the other names here are the ones that StandardOutputIntoTerminal calls.
+// The names that the cin conversion (StandardOutputIntoTerminal) calls.
 global using TextUtil = StringUtils;
 global using LibraryClassDetection = NoteCollector;
 global using DisplayMessage = ConversionNote;

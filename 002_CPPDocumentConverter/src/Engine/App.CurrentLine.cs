@@ -1,4 +1,4 @@
-// App members that the line pass (LineConverter) calls under these names.
+// App members that the line pass (LineConverter) calls: the line being converted.
 using System.Text;
 
 namespace CPlusPlusToCSharpConverter

@@ -1,4 +1,4 @@
-// The line pass calls the cout conversion as CoutConversion (its members numbered in order: 11 fields, Reset, ConvertLine).
+// Helpers of the cout conversion (CoutConversion) and of the line pass's calls and operators.
 using System.Collections.Generic;
 using System.Text;
 

@@ -1,6 +1,4 @@
-// The line pass calls ConversionMemberReplacer as ConversionMemberReplacer (its members numbered in order: InstanceKeyword,
-// ManglePostfix, RemoveManglePostfix, ... ReplaceConstructorCalls, ReplaceStaticReferences); the other names
-// here are the ones that it and ConversionMemberInfo call.
+// The names that the type and member replacements (ConversionMemberReplacer, ConversionMemberInfo) call.
 global using StringSearch = StringUtils;
 global using NumberParser = StringUtils;
 global using Scope = VariableScope;

@@ -1,5 +1,4 @@
-// The line pass calls MelteRex as MelteRex (its members numbered in order: ConvertRangeForToForeach,
-// ConvertForToForeach); the other names here are the ones that it calls.
+// The names that the iterator loop conversion (MelteRex) calls.
 global using CodeParser = StringUtils;
 global using LineScanner = BracketHelper;
 global using BlockHelper = BracketHelper;

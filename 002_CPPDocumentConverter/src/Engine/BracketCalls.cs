@@ -1,5 +1,5 @@
-// The line pass calls BracketHelper as BracketHelper (members in order: AppendConvertedLine, PopBracket);
-// its open blocks are CodeBlock with their brace state BlockStatus.
+// The names under which the line pass and BracketHelper reach the line pass's open blocks (CodeBlock,
+// with their brace state BlockStatus).
 global using BracketInfo = CodeBlock;
 global using BracketState = BlockStatus;
 global using ConverterStrings = LineComments;

@@ -8,7 +8,7 @@ namespace Converter.Tests
     /// (LineConverter) runs them.
     /// </summary>
     [Collection("Program")]
-    public class EngineE2Tests
+    public class DeclarationAndStatementTests
     {
         [Fact]
         public void ClassHeadersAndMembersBecomeCSharp()

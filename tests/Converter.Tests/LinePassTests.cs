@@ -11,7 +11,7 @@ namespace Converter.Tests
     /// TypeConverter by the second pass), a snippet from the window, and a folder.
     /// </summary>
     [Collection("Program")]
-    public class EngineE1Tests
+    public class LinePassTests
     {
         private static frmMain Start()
         {

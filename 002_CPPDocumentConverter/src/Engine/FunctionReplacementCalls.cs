@@ -1,6 +1,4 @@
-// The line pass calls the library free function replacements of the options as FunctionCallMapper
-// (members in order: IsMappedFunction, ReplaceMappedFunctionCalls) and reads each FunctionReplacement
-// as FunctionReplacement (its fields in order).
+// The names that the library free function replacements of the options (FunctionCallMapper) call.
 using System.Collections.Generic;
 
 public static partial class WelvaRex

@@ -1,5 +1,4 @@
-// The line pass calls StatementHelper as StatementHelper (its members numbered in order: MaxConsecutiveQuoteCount,
-// RemoveTypeAfterNew, StartsWithAccessModifier, ...); the other names here are the ones that it calls.
+// The names that StatementHelper calls.
 global using CodeText = StringUtils;
 global using BasicType = PrimitiveType;
 using System.Collections.Generic;
