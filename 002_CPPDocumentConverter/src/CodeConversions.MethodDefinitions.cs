@@ -125,7 +125,7 @@ internal static partial class CodeConversions
 	            TypeReplacer._g3468(ref line, true);
 
 	            if (StringUtils.RegionMatches(line, 0, "namespace ", true, true, true) && BlockSearch.IsMethodDefinition(line, lines, lineIndex))
-	                fileFirstNonSpace = CodeAnalysis._g632(line);
+	                fileFirstNonSpace = CodeAnalysis.GetNamespaceName(line);
 
 	            string matchedName = "";
 	            bool matched = false;
@@ -339,7 +339,7 @@ internal static partial class CodeConversions
 	                    // conditional block is resolved from here. #endif is dropped because its
 	                    // #if moved away. #elif becomes #if. #else becomes "#if !(condition)", so
 	                    // any remaining branch still compiles under the opposite test.
-	                    int directiveLine = LineHelper.Copyright_LorriVik_g3231(lines, bodyIndex);
+	                    int directiveLine = LineHelper.NextCodeLine(lines, bodyIndex);
 	                    if (directiveLine > -1)
 	                    {
 	                        string directive = lines[directiveLine].Trim();

@@ -450,7 +450,7 @@ internal static partial class LineConverter
                                             // class, and the field initializer method are inserted
                                             // as C++ lines right after the opening brace, so they
                                             // go through normal conversion.
-                                            int insertIndex = LineHelper.Copyright_LorriVik_g3231(lines, index + 1);
+                                            int insertIndex = LineHelper.NextCodeLine(lines, index + 1);
                                             if (insertIndex > -1 && StringUtils.RegionMatches(lines[insertIndex], 0, '{', true))
                                             {
                                                 string indent = StringUtils.GetIndent(line) + Indentation.Indent;
@@ -580,7 +580,7 @@ internal static partial class LineConverter
                                         goto Insert_Sb_Into_Destination;
                                     case DeclarationKind.NamespaceStatement:
                                         target = output;
-                                        string namespaceName = CodeAnalysis._g632(line);
+                                        string namespaceName = CodeAnalysis.GetNamespaceName(line);
 
                                         // An anonymous namespace is commented out. Its opening
                                         // brace is marked "ignore" and its closing brace becomes a
@@ -2050,7 +2050,7 @@ internal static partial class LineConverter
                 line = StringUtils.ReplaceWholeWords(line, state.MethodName, replacement, false, true);
             }
 
-            int braceIndex = LineHelper.Copyright_LorriVik_g3231(lines, lineIndex + 1);
+            int braceIndex = LineHelper.NextCodeLine(lines, lineIndex + 1);
             if (braceIndex > -1 && StringUtils.RegionMatches(lines[braceIndex], 0, '{', true))
             {
                 int insertIndex = braceIndex;
@@ -2413,7 +2413,7 @@ internal static partial class LineConverter
                             case CodeBlockType.SwitchBlock:
                                 if (StatementTests.IsFallThroughFromNonEmptyCase(line, lines, index))
                                 {
-                                    var previousIndex = LineHelper._g3234(lines, index - 1);
+                                    var previousIndex = LineHelper.PreviousCodeLine(lines, index - 1);
                                     if (previousIndex > -1)
                                     {
                                         var indent = StringUtils.GetIndent(lines[previousIndex]);

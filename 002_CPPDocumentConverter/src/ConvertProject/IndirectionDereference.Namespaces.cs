@@ -74,11 +74,6 @@ internal static partial class LineHelper
 	public static int NextCodeLineIndex(List<string> lines, int start, bool skipDirectives) => NextStatementLine(lines, start, skipDirectives);
 }
 
-internal static partial class CodeAnalysis
-{
-	public static string GetNamespaceName(string line) => _g632(line);
-}
-
 internal static partial class BracketHelper
 {
 	public static int FindClosingBraceLine(List<string> lines, int open) => BlockSearch.FindClosingBraceLine(lines, open);

@@ -123,10 +123,6 @@ internal static partial class BracketHelper
 
 internal static partial class LineHelper
 {
-	public static int NextCodeLine(List<string> lines, int start) => Copyright_LorriVik_g3231(lines, start);
-
-	public static int PreviousCodeLine(List<string> lines, int start) => _g3234(lines, start);
-
 	public static bool IsOperatorChar(char c) => "!%&*+-/<=>^|~".IndexOf(c) > -1;
 
 	/// <summary>

@@ -96,7 +96,7 @@ internal static partial class CodeAnalysis
         return match.Success ? match.Groups[1].Value : "";
     }
 
-    public static string _g632(string line)
+    public static string GetNamespaceName(string line)
     {
         Match match = Regex.Match(line, @"\bnamespace\s+([\w:]+)");
         return match.Success ? match.Groups[1].Value : "";
@@ -526,7 +526,7 @@ internal static class DeclarationConversions
     {
         int close = line.IndexOf('(') == -1 ? -1 : Brackets.FindClosingBracket(line, line.IndexOf('('));
         Match list = Regex.Match(close == -1 ? "" : line.Substring(close + 1), @"^\s*:\s*(.+?)\s*$");
-        int brace = LineHelper.Copyright_LorriVik_g3231(lines, lineIndex + 1);
+        int brace = LineHelper.NextCodeLine(lines, lineIndex + 1);
         if (!list.Success || brace == -1 || lines[brace].Trim() != "{")
         {
             return;
@@ -665,7 +665,7 @@ internal static class DeclarationConversions
         int firstOpen = -1, firstClose = -1;
         for (int header = lineIndex; header > -1; header = lines.FindIndex(header + 1, text => Regex.IsMatch(text, @"^\s*__property\b.*\b[gs]et" + Regex.Escape(propertyName) + @"\s*\(")))
         {
-            int open = LineHelper.Copyright_LorriVik_g3231(lines, header + 1);
+            int open = LineHelper.NextCodeLine(lines, header + 1);
             int close = open == -1 || lines[open].Trim() != "{" ? -1 : BlockSearch.FindClosingBraceLine(lines, open);
             if (close == -1)
                 return;
@@ -705,7 +705,7 @@ internal static class DeclarationConversions
         // The subscript operator is an indexer whose body is its get accessor; one that returns a
         // reference is written through as well, so its returned element is set by the set accessor.
         line = subscript.Groups[1].Value + " this[" + subscript.Groups[2].Value + "]" + subscript.Groups[3].Value;
-        int open = LineHelper.Copyright_LorriVik_g3231(lines, lineIndex + 1);
+        int open = LineHelper.NextCodeLine(lines, lineIndex + 1);
         int close = open == -1 || lines[open].Trim() != "{" ? -1 : BlockSearch.FindClosingBraceLine(lines, open);
         if (close == -1)
         {
@@ -784,7 +784,7 @@ internal static partial class StatementTests
     /// </summary>
     public static void EnsureBraces(List<string> lines, int index)
     {
-        int next = LineHelper.Copyright_LorriVik_g3231(lines, index + 1);
+        int next = LineHelper.NextCodeLine(lines, index + 1);
         if (next == -1 || lines[index].TrimEnd().EndsWith("{") || lines[index].TrimEnd().EndsWith(";"))
         {
             return;
@@ -851,7 +851,7 @@ internal static partial class LineHelper
     /// <summary>
     /// The next line, from start on, that has code; -1 if none.
     /// </summary>
-    public static int Copyright_LorriVik_g3231(List<string> lines, int start)
+    public static int NextCodeLine(List<string> lines, int start)
     {
         for (int i = start; i < lines.Count; i++)
         {
@@ -877,7 +877,7 @@ internal static partial class LineHelper
         return -1;
     }
 
-    public static int _g3234(List<string> lines, int start)
+    public static int PreviousCodeLine(List<string> lines, int start)
     {
         for (int i = start; i >= 0; i--)
         {
@@ -940,7 +940,7 @@ internal static partial class BlockSearch
         {
             return true;
         }
-        int next = LineHelper.Copyright_LorriVik_g3231(lines, index + 1);
+        int next = LineHelper.NextCodeLine(lines, index + 1);
         return next > -1 && lines[next].Trim().StartsWith("{");
     }
 
