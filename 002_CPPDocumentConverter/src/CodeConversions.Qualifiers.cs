@@ -79,7 +79,7 @@ internal static partial class CodeConversions
 			{
 				if (App.ConvertToJava)
 				{
-					// When App._g35 is set, a signed and unsigned type of the same width need no
+					// When App.ConvertToJava is set, a signed and unsigned type of the same width need no
 					// cast in either direction. The two switches return false before anything is
 					// emitted.
 					switch (expressionType)
@@ -136,7 +136,7 @@ internal static partial class CodeConversions
 							}
 							break;
 					}
-					// With App._g35, unsigned targets are cast using the signed type name of the
+					// With App.ConvertToJava, unsigned targets are cast using the signed type name of the
 					// same width. This replaces the caller's castTypeName.
 					switch (targetType)
 					{

@@ -277,7 +277,7 @@ internal static partial class ExpressionLibrary
 		else
 		{
 			convertVal = App._g100;
-			// Without App._g53 the second mapping set is not used, so a request for it fails at
+			// Without App.ConvertFromJavaOrCSharp the second mapping set is not used, so a request for it fails at
 			// once and caches nothing.
 			if (permitFalse)
 				return false;
@@ -404,7 +404,7 @@ internal static partial class ExpressionLibrary
 			}
 		}
 
-		// Postfix operators are not stripped when App._g40 is set. At the end only a prefix
+		// Postfix operators are not stripped when App.SourceIsVB is set. At the end only a prefix
 		// operator then yields Int.
 		if (App.SourceIsVB)
 			foundSuffixUnaryOp = false;

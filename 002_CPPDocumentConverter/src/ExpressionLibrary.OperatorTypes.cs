@@ -1,7 +1,7 @@
 internal static partial class ExpressionLibrary
 {
     /// <summary>
-    /// Types a call that begins with "If(", or under App._g40 with "IIf(" or the fully qualified
+    /// Types a call that begins with "If(", or under App.SourceIsVB with "IIf(" or the fully qualified
     /// IIf, from its second and third arguments. Returns false when the text is not such a call.
     /// </summary>
     private static bool TryGetIfCallType(string expression, SourceLanguage target, out string resultType, out string resultSubtypes, out string resultNullable)
@@ -35,7 +35,7 @@ internal static partial class ExpressionLibrary
                     // never typed; any other argument count returns false.
                     if (args.Length == 3)
                     {
-                        // App._g73 is checked before each further _g3120 call; when it is set, the
+                        // App.WantsToStop is checked before each further TryGetExpressionType call; when it is set, the
                         // method gives up with false.
                         if (App.WantsToStop)
                             return false;
@@ -305,7 +305,7 @@ internal static partial class ExpressionLibrary
             }
         }
 
-        // Under App._g44 a text that starts with "&H" and has more after it is typed Int before
+        // Under App.DestinationIsVB a text that starts with "&H" and has more after it is typed Int before
         // any operator split, so its '&' is never read as an operator.
         if (App.DestinationIsVB && expression.Length > 2 && StringUtils.StartsWithString(expression, "&H"))
         {
@@ -332,7 +332,7 @@ internal static partial class ExpressionLibrary
             else
             {
                 // List order matters, because a text with several operators is split on the
-                // earliest listed one that gives a type. '\\' is included only when App._g30 is
+                // earliest listed one that gives a type. '\\' is included only when App.ConvertCSharpToVB is
                 // set.
                 char[] operators;
                 if (App.ConvertToCSharp || App.ConvertToJava || App.ConvertToPython)
@@ -345,7 +345,7 @@ internal static partial class ExpressionLibrary
                 {
                     int operIdx = expression.IndexOf(oper);
                     // When an operator's first occurrence is at index 0, that operator is skipped.
-                    // With App._g48 set, a '-' right after "if" or "else" is not taken as
+                    // With App.DestinationIsPython set, a '-' right after "if" or "else" is not taken as
                     // subtraction.
                     if (operIdx > 0 && (!App.DestinationIsPython || oper != '-' || (!StringUtils.MatchesEndingAt(expression, operIdx - 1, "if", true, false, true) && !StringUtils.MatchesEndingAt(expression, operIdx - 1, "else", true, false, true))))
                     {
@@ -384,7 +384,7 @@ internal static partial class ExpressionLibrary
                                 }
                             }
 
-                            // Under App._g44 a '&' that splits into exactly two parts, one of them
+                            // Under App.DestinationIsVB a '&' that splits into exactly two parts, one of them
                             // empty, is typed Int.
                             if (emptyOperand && App.DestinationIsVB && oper == '&' && operands.Length == 2)
                             {
@@ -418,7 +418,7 @@ internal static partial class ExpressionLibrary
                                 if (App.WantsToStop)
                                     return false;
 
-                                // option reaches _g3120 only when App._g43 or App._g40 is set;
+                                // option reaches TryGetExpressionType only when App.SourceIsCSharp or App.SourceIsVB is set;
                                 // otherwise false is passed.
                                 bool known = (App.SourceIsCSharp || App.SourceIsVB) ? TryGetExpressionType(operands[operand].Trim(), out resultType, out resultSubtypes, out resultNullable, option, false) : (!App.SourceIsCSharp && !App.SourceIsVB && TryGetExpressionType(operands[operand].Trim(), out resultType, out resultSubtypes, out resultNullable, false, false));
                                 // An operand that has type arguments or a nullable marker counts
@@ -427,7 +427,7 @@ internal static partial class ExpressionLibrary
                                 {
                                     PrimitiveType operandTypeCode = GetPrimitiveType(resultType);
                                     // These early returns keep the operand's own type string as
-                                    // _g3120 wrote it, without going through GetTypeNameInLanguage. A String
+                                    // TryGetExpressionType wrote it, without going through GetTypeNameInLanguage. A String
                                     // operand of '+' or '&' types the whole expression, and so
                                     // does any Boolean operand.
                                     if (operandTypeCode == PrimitiveType.String && (oper == '+' || oper == '&'))
@@ -515,7 +515,7 @@ internal static partial class ExpressionLibrary
                             }
 
                             // The merged result follows this precedence: Double, Float, Decimal,
-                            // then the App._g40 rules, then the integer common type. If nothing
+                            // then the App.SourceIsVB rules, then the integer common type. If nothing
                             // matches, the next operator is tried.
                             if (isDouble)
                             {
@@ -534,13 +534,13 @@ internal static partial class ExpressionLibrary
                             }
                             else if (App.SourceIsVB && isFloatingPoint && commonType != PrimitiveType.None)
                             {
-                                // Under App._g40, '/' on integer operands gives Double.
+                                // Under App.SourceIsVB, '/' on integer operands gives Double.
                                 resultType = GetTypeNameInLanguage(PrimitiveType.Double, target);
                                 return true;
                             }
                             else if (App.SourceIsVB && isUnsignedLong && isSigned)
                             {
-                                // Under App._g40, mixing UnsignedLong with a signed integer type
+                                // Under App.SourceIsVB, mixing UnsignedLong with a signed integer type
                                 // gives Decimal.
                                 resultType = GetTypeNameInLanguage(PrimitiveType.Decimal, target);
                                 return true;
@@ -552,7 +552,7 @@ internal static partial class ExpressionLibrary
                             }
                             else if (!App.SourceIsVB && numChars == operands.Length)
                             {
-                                // Outside App._g40, operands that are all Char give Int.
+                                // Outside App.SourceIsVB, operands that are all Char give Int.
                                 resultType = GetTypeNameInLanguage(PrimitiveType.Int, target);
                                 return true;
                             }
@@ -576,7 +576,7 @@ internal static partial class ExpressionLibrary
         resultArray = "";
         int groupIdx = App.SourceIsVB ? StringUtils.IndexOfWholeWord(expression, "group", 0, false) : StringUtils.IndexOfWholeWord(expression, "group", 0, true);
         // A trailing '}' or a "group" not followed by '.' gives a sequence of unknown element
-        // type. It is spelled "(Of unknown)" under App._g44 and "<unknown>" under App._g47, and is
+        // type. It is spelled "(Of unknown)" under App.DestinationIsVB and "<unknown>" under App.DestinationIsCSharp, and is
         // false otherwise.
         if (StringUtils.TrimmedEndsWith(expression, '}') || (groupIdx > -1 && groupIdx + "group".Length < expression.Length && expression[groupIdx + "group".Length] != '.'))
         {
@@ -758,7 +758,7 @@ internal static partial class ExpressionLibrary
                     else
                     {
                         // An unresolved collection still yields a sequence of unknown element
-                        // type. App._g47 is tested before App._g44 here.
+                        // type. App.DestinationIsCSharp is tested before App.DestinationIsVB here.
                         if (App.DestinationIsCSharp)
                         {
                             resultType = "System.Collections.Generic.IEnumerable";
@@ -914,7 +914,7 @@ internal static partial class ExpressionLibrary
     /// <summary>
     /// Reads the type named after the first space, then optional type arguments into resultSubtypes
     /// and subscripts into resultArray. With no space, the name is read from the start. Under
-    /// App._g43 an empty name is allowed and may come from an initializer.
+    /// App.SourceIsCSharp an empty name is allowed and may come from an initializer.
     /// </summary>
     private static bool TryGetDeclarationType(string declaration, out string resultType, out string resultSubtypes, out string resultArray)
     {
@@ -949,7 +949,7 @@ internal static partial class ExpressionLibrary
             }
             else if (App.InvolvesVB && nextChar == '(' && (StringUtils.RegionMatches(declaration, endIdx, "(Of ", true, true, true)))
             {
-                // The "(Of …)" form under App._g49 is handled the same way, storing the whole
+                // The "(Of …)" form under App.InvolvesVB is handled the same way, storing the whole
                 // parenthesized text.
                 int openType = declaration.IndexOf('(', endIdx);
                 int closeType = Brackets.FindClosingBracket(declaration, openType);
@@ -986,7 +986,7 @@ internal static partial class ExpressionLibrary
                     resultArray = StringUtils.KeepOnlyChars(subscripts, "[],");
                     if (App.SourceIsCSharp)
                     {
-                        // Under App._g43 with no type name, the type of the first initializer
+                        // Under App.SourceIsCSharp with no type name, the type of the first initializer
                         // element is used. Without an initializer the method returns false.
                         if (resultType.Length == 0)
                         {
@@ -1023,7 +1023,7 @@ internal static partial class ExpressionLibrary
                     {
                         int openInitialization = declaration.IndexOf('{', closeInit + 1), closeInitialization = declaration.Length - 1;
                         string initialization = Brackets.GetBracketContents(declaration, openInitialization, closeInitialization);
-                        // Under App._g49, an initializer that splitting on '=' leaves in one part
+                        // Under App.InvolvesVB, an initializer that splitting on '=' leaves in one part
                         // holds values, so the parenthesized part becomes resultArray. With '='
                         // resultArray stays empty.
                         if (initialization.Length == 0 || StringUtils.SplitAtTopLevel(initialization, '=', false).Length == 1)

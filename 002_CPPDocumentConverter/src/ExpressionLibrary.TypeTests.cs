@@ -212,7 +212,7 @@ internal static partial class ExpressionLibrary
             {
                 return true;
             }
-            // Case must match under App._g40 and is ignored otherwise. The qualified forms need a
+            // Case must match under App.SourceIsVB and is ignored otherwise. The qualified forms need a
             // '.' and must be strictly longer than the qualified name, so the name alone does not
             // count.
             if (StringUtils.RegionMatches(expression, 0, "ChrW", sentenceCase: false, permitEqualSign: false, ignoreCase: !App.SourceIsVB) || (expression.IndexOf('.') > -1 && expression.Length > "Microsoft.VisualBasic.Strings.ChrW".Length && StringUtils.RegionMatches(expression, 0, "Microsoft.VisualBasic.Strings.ChrW", sentenceCase: false, permitEqualSign: false, !App.SourceIsVB)) || (StringUtils.RegionMatches(expression, 0, "Chr", sentenceCase: false, permitEqualSign: false, !App.SourceIsVB) || (expression.IndexOf('.') > -1 && expression.Length > "Microsoft.VisualBasic.Strings.Chr".Length && StringUtils.RegionMatches(expression, 0, "Microsoft.VisualBasic.Strings.Chr", sentenceCase: false, permitEqualSign: false, !App.SourceIsVB))))
@@ -232,7 +232,7 @@ internal static partial class ExpressionLibrary
                 string p = expression.Substring(0, num).TrimEnd();
                 if (IsStringExpression(p))
                 {
-                    // With App._g40 a trailing "(...)" can be an index or a call. If the text
+                    // With App.SourceIsVB a trailing "(...)" can be an index or a call. If the text
                     // before it ends in a StringMethodsWithoutArguments name, the brackets are that call's argument list
                     // and the result is a whole string, not one character, so the match is
                     // refused.
@@ -325,7 +325,7 @@ internal static partial class ExpressionLibrary
 
     /// <summary>
     /// Removes brackets that IsEnclosedInParentheses accepts as enclosing the whole expression, and repeats so
-    /// nested pairs go too. Under App._g45 a leading '*' and spaces are dropped after each pass.
+    /// nested pairs go too. Under App.DestinationIsCPlus a leading '*' and spaces are dropped after each pass.
     /// For example, "(*(x))" ends as "x" when each wrapped form is accepted.
     /// </summary>
     private static void RemoveEnclosingParentheses(ref string expression)
@@ -378,7 +378,7 @@ internal static partial class ExpressionLibrary
                     // A hit counts only when three things hold. No '?' may follow outside round
                     // brackets, because otherwise the comparison is the condition of a ?: and the
                     // whole yields its branches. The operator itself must not sit inside round
-                    // brackets. Under App._g48, no "else" may be found from the operator on, since
+                    // brackets. Under App.DestinationIsPython, no "else" may be found from the operator on, since
                     // that marks a conditional expression.
                     if ((num2 <= -1 || Brackets.IsInsideBrackets(expression, num2, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, num, BracketType.Round) && (!App.DestinationIsPython || StringUtils.IndexOfWholeWord(expression, "else", num, sentenceCase: true) == -1))
                     {
@@ -634,7 +634,7 @@ internal static partial class ExpressionLibrary
         {
             foreach (string item2 in BooleanProperties)
             {
-                // Skip unless the expression ends in '.' plus this name. Under App._g40 this is
+                // Skip unless the expression ends in '.' plus this name. Under App.SourceIsVB this is
                 // tested through MatchesEndingAt with case kept, otherwise by _g2987.
                 if ((!App.SourceIsVB || !StringUtils.MatchesEndingAt(expression, -1, "." + item2, sentenceCase: false, ignoreCase: false, permitEqualSign: false)) && (App.SourceIsVB || !StringUtils._g2987(expression, "." + item2)))
                 {
@@ -643,7 +643,7 @@ internal static partial class ExpressionLibrary
                 int length = expression.LastIndexOf('.');
                 string text = expression.Substring(0, length);
                 // The receiver is the text before the last '.'. The match is refused when
-                // TypeRegistry._g3984._g3117 holds for it.
+                // TypeRegistry.Instance._g3117 holds for it.
                 if (!TypeRegistry.Instance.IsCustomType(text))
                 {
                     return true;

@@ -59,7 +59,7 @@ internal static partial class ExpressionLibrary
         UnsignedIntSpellings = new List<string>() { "uint", "System.UInt32", "UInt32" };
         UnsignedLongSpellings = new List<string>() { "ulong", "System.UInt64", "UInt64" };
         SignCharacters = new char[] { '+', '-' };
-        // True exactly when one of the four flags that drive the CSharpSourceTypes, _g3501, VBSourceTypes and VBDestinationTypes
+        // True exactly when one of the four flags that drive the CSharpSourceTypes, CSharpDestinationTypes, VBSourceTypes and VBDestinationTypes
         // blocks is set. It is computed once, so it does not follow later flag changes.
         InvolvesDotNet = App.SourceIsCSharp || App.SourceIsVB || App.DestinationIsCSharp || App.DestinationIsVB;
 
@@ -67,7 +67,7 @@ internal static partial class ExpressionLibrary
 		// entries.
 		InitializeKnownMembers();
 
-		// With else-if, only PythonDestinationTypes is filled when both _g48 and _g45 are set. These keys use
+		// With else-if, only PythonDestinationTypes is filled when both DestinationIsPython and DestinationIsCPlus are set. These keys use
 		// plain Add, which throws ArgumentException on a repeat, so a new key must not duplicate
 		// one already listed.
 		if (App.DestinationIsPython)
@@ -271,7 +271,7 @@ internal static partial class ExpressionLibrary
 		}
 
 		// This chain is independent of the one above, so one table from each chain can be filled
-		// when flags from both are set. Within this chain, only one of CSharpSourceTypes and _g3501 is
+		// when flags from both are set. Within this chain, only one of CSharpSourceTypes and CSharpDestinationTypes is
 		// filled.
 		if (App.SourceIsCSharp)
 		{

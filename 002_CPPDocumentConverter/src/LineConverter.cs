@@ -10,7 +10,7 @@ internal static partial class LineConverter
 
     /// <summary>
     /// Converts a fragment of code as a nested pass. The caller's state is passed as a copy taken
-    /// through _g208, so changes made while converting the fragment do not leak back into the
+    /// through Clone, so changes made while converting the fragment do not leak back into the
     /// caller's state.
     /// </summary>
     public static string ConvertCPlusCode(string code, bool insideMethod = true, LineConverterFields state = null, bool updateIndent = false)
@@ -2606,7 +2606,7 @@ internal static partial class LineConverter
 
         /// <summary>
         /// Copy used for nested passes. Each collection is copied (nested blocks and items through
-        /// their own _g208), so a nested pass cannot change the caller's stacks or sets.
+        /// their own Clone), so a nested pass cannot change the caller's stacks or sets.
         /// </summary>
         public LineConverterFields Clone
         {

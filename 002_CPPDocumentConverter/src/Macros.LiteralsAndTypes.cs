@@ -47,7 +47,7 @@ public static partial class Macros
 			// argument with no top-level comma.
 			if (exceptionName.Length > 0 && StringUtils.SplitAtTopLevel(exceptionName, ',', false).Length == 1)
 			{
-				// If neither the _g35/_g36 setting nor _g34 is set, the CATCH_ALL line is left
+				// If neither the ConvertToJava/ConvertToPython setting nor ConvertToCSharp is set, the CATCH_ALL line is left
 				// unchanged.
 				if (App.ConvertToJava || App.ConvertToPython)
 				{
@@ -203,7 +203,7 @@ public static partial class Macros
 		int index = -1;
 		while (index < lines.Count - 1)
 		{
-			// Every loop in this file checks App._g73 on each pass and returns early, leaving the
+			// Every loop in this file checks App.WantsToStop on each pass and returns early, leaving the
 			// text partly converted.
 			if (App.WantsToStop)
 			{
@@ -495,7 +495,7 @@ public static partial class Macros
 				text = StringUtils.ReplaceWholeWords(text, "uint_fast64_t", "unsigned long long", true, true);
 			}
 		}
-		// size_t and ssize_t map to the signed Int name under _g35 or _g36; under every other
+		// size_t and ssize_t map to the signed Int name under ConvertToJava or ConvertToPython; under every other
 		// setting size_t maps to UnsignedInt and the signed ssize_t to Int.
 		if (App.ConvertToJava || App.ConvertToPython)
 		{
@@ -565,7 +565,7 @@ public static partial class Macros
 		text = StringUtils.ReplaceWholeWords(text, "int long", "long int", true, true);
 		text = StringUtils.ReplaceWholeWords(text, "int short", "short int", true, true);
 		text = StringUtils.ReplaceWholeWords(text, "signed long long int", "templong", true, true);
-		// Under _g35, "unsigned long long int" also goes through the placeholder, so it is
+		// Under ConvertToJava, "unsigned long long int" also goes through the placeholder, so it is
 		// resolved at line 557 together with the other 64-bit names.
 		if (App.ConvertToJava)
 		{
@@ -606,7 +606,7 @@ public static partial class Macros
 		text = StringUtils.ReplaceWholeWords(text, "long", ExpressionLibrary.GetTypeName(PrimitiveType.Int), true, true);
 		text = StringUtils.ReplaceWholeWords(text, "signed", ExpressionLibrary.GetTypeName(PrimitiveType.Int), true, true);
 		text = StringUtils.ReplaceWholeWords(text, "unsigned", ExpressionLibrary.GetTypeName(PrimitiveType.UnsignedInt), true, true);
-		// Under _g34, float, double and bool are left exactly as written.
+		// Under ConvertToCSharp, float, double and bool are left exactly as written.
 		if (!App.ConvertToCSharp)
 		{
 			text = StringUtils.ReplaceWholeWords(text, "float", ExpressionLibrary.GetTypeName(PrimitiveType.Float), true, true);

@@ -4,7 +4,7 @@ using System.Text;
 public static partial class Macros
 {
 	/// <summary>
-	/// Rewrites one line in place; returns early whenever App._g73 is set, leaving the line partly
+	/// Rewrites one line in place; returns early whenever App.WantsToStop is set, leaving the line partly
 	/// rewritten. Passes run in a fixed order, so a later pass sees the output of earlier ones.
 	/// </summary>
 	private static void ConvertOperatorsAndPointers(ref string line, ref string extra)
@@ -236,7 +236,7 @@ public static partial class Macros
 		int index;
 		index = -1;
 		// Removes a "(string)" cast directly before a string literal; the search then continues
-		// from the index returned by _g3066, and stops when it returns -1.
+		// from the index returned by _g3054, and stops when it returns -1.
 		while ((index = StringUtils._g3054(line, "(string)\"", index + 1, false, false)) > -1)
 		{
 			if (App.WantsToStop)
@@ -272,7 +272,7 @@ public static partial class Macros
 
 			if (StringUtils.IndexOfWholeWord(line, "__FUNCTION__", 0, true) > -1)
 			{
-				// __FUNCTION__ is replaced with a reflection call only when App._g34 is set;
+				// __FUNCTION__ is replaced with a reflection call only when App.ConvertToCSharp is set;
 				// otherwise it is reported like the other macros.
 				if (App.ConvertToCSharp)
 				{

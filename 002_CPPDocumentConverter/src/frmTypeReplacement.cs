@@ -94,7 +94,7 @@ private void cmdOK_Click(object sender, EventArgs e) {
 		txtOriginalType.Focus();
 		return;
 	}
-	// _g44 plays the same role for the replacement type, so the two sides can use different
+	// DestinationIsVB plays the same role for the replacement type, so the two sides can use different
 	// generic styles.
 	if (App.DestinationIsVB && replacement.IndexOf('<') > -1) {
 		MsgBox.ShowInformation(this, "Specify the replacement type with a VB-format generic.");

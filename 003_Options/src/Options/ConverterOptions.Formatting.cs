@@ -380,7 +380,7 @@ namespace Options
 		}
 		public static string MethodCallSample(bool breakLines, bool firstOnNewLine, bool closingOnNewLine, bool indentClosing, int minimumItems, int minimumLineLength)
 		{
-			// The semicolon is added only outside the mode set by App._g39.
+			// The semicolon is added only outside the mode set by App.DestinationIsVB.
 			if (breakLines && minimumItems == 2 && minimumLineLength < 20)
 				return "method(" + (firstOnNewLine ? "\r\n\targ1," : "arg1,") + "\r\n\targ2" + (closingOnNewLine ? "\r\n" + (indentClosing ? "\t" : "") : "") + ")" + (App.DestinationIsVB ? "" : ";");
 			else

@@ -127,7 +127,7 @@ namespace Options
 			}
 		}
 		/// <summary>
-		/// A token is valid only if it is non-empty and passes IdentifierHelper.ElvaLin_g2361.
+		/// A token is valid only if it is non-empty and passes IdentifierHelper.IsValidIdentifier.
 		/// </summary>
 		public static bool IsValidToken(string token)
 		{
