@@ -222,15 +222,15 @@ internal static partial class ExpressionLibrary
         }
         if (StringUtils.TrimmedEndsWith(expression, ']') || (App.SourceIsVB && StringUtils.TrimmedEndsWith(expression, ')')))
         {
-            // num marks where the final bracket group opens. A value of 0 or less is refused,
+            // openBracket marks where the final bracket group opens. A value of 0 or less is refused,
             // since the indexed text before it would be empty.
-            int num = Brackets.FindOpeningBracket(expression, expression.Length - 1);
-            if (num > 0)
+            int openBracket = Brackets.FindOpeningBracket(expression, expression.Length - 1);
+            if (openBracket > 0)
             {
-                // p is the indexed operand; only a string operand makes the indexing yield a
+                // operand is the indexed text; only a string operand makes the indexing yield a
                 // character.
-                string p = expression.Substring(0, num).TrimEnd();
-                if (IsStringExpression(p))
+                string operand = expression.Substring(0, openBracket).TrimEnd();
+                if (IsStringExpression(operand))
                 {
                     // With App.SourceIsVB a trailing "(...)" can be an index or a call. If the text
                     // before it ends in a StringMethodsWithoutArguments name, the brackets are that call's argument list
@@ -238,9 +238,9 @@ internal static partial class ExpressionLibrary
                     // refused.
                     if (App.SourceIsVB)
                     {
-                        foreach (string item in StringMethodsWithoutArguments)
+                        foreach (string method in StringMethodsWithoutArguments)
                         {
-                            if (StringUtils.MatchesEndingAt(p, -1, "." + item, sentenceCase: false, ignoreCase: false, permitEqualSign: false))
+                            if (StringUtils.MatchesEndingAt(operand, -1, "." + method, sentenceCase: false, ignoreCase: false, permitEqualSign: false))
                             {
                                 return false;
                             }
@@ -269,50 +269,50 @@ internal static partial class ExpressionLibrary
             }
             if (App.InvolvesVB && expression[expression.Length - 1] == ']')
             {
-                int num2 = Brackets.FindOpeningBracket(expression, expression.Length - 1);
-                // num2 - 1 is the last position before the opening bracket, so ".Chars" must end
+                int openBracket = Brackets.FindOpeningBracket(expression, expression.Length - 1);
+                // openBracket - 1 is the last position before the opening bracket, so ".Chars" must end
                 // exactly there.
-                if (num2 > -1 && StringUtils.MatchesEndingAt(expression, num2 - 1, ".Chars", ignoreCase: true, sentenceCase: true, permitEqualSign: true))
+                if (openBracket > -1 && StringUtils.MatchesEndingAt(expression, openBracket - 1, ".Chars", ignoreCase: true, sentenceCase: true, permitEqualSign: true))
                 {
                     return true;
                 }
             }
             if (expression[expression.Length - 1] == ')')
             {
-                int num3 = Brackets.FindOpeningBracket(expression, expression.Length - 1);
-                if (num3 > -1)
+                int openBracket = Brackets.FindOpeningBracket(expression, expression.Length - 1);
+                if (openBracket > -1)
                 {
-                    if (App.InvolvesJava && StringUtils.MatchesEndingAt(expression, num3 - 1, ".charAt", ignoreCase: true, sentenceCase: true, permitEqualSign: true))
+                    if (App.InvolvesJava && StringUtils.MatchesEndingAt(expression, openBracket - 1, ".charAt", ignoreCase: true, sentenceCase: true, permitEqualSign: true))
                     {
                         return true;
                     }
-                    if (App.InvolvesVB && StringUtils.MatchesEndingAt(expression, num3 - 1, ".Chars", ignoreCase: true, sentenceCase: true, permitEqualSign: true))
+                    if (App.InvolvesVB && StringUtils.MatchesEndingAt(expression, openBracket - 1, ".Chars", ignoreCase: true, sentenceCase: true, permitEqualSign: true))
                     {
                         return true;
                     }
                 }
                 if (InvolvesDotNet && expression.IndexOf('(') > -1)
                 {
-                    bool flag = false;
+                    bool isCharCaseConversion = false;
                     if (StringUtils.StartsWithString(expression, "System.Char.ToUpper(") || StringUtils.StartsWithString(expression, "System.Char.ToLower("))
                     {
-                        flag = true;
+                        isCharCaseConversion = true;
                     }
                     else if (StringUtils.StartsWithString(expression, "char.ToUpper(") || StringUtils.StartsWithString(expression, "char.ToLower("))
                     {
-                        flag = true;
+                        isCharCaseConversion = true;
                     }
                     else if (StringUtils.StartsWithString(expression, "Char.ToUpper(") || StringUtils.StartsWithString(expression, "Char.ToLower(") || StringUtils.StartsWithString(expression, "Character.ToUpper(") || StringUtils.StartsWithString(expression, "Character.ToLower("))
                     {
-                        flag = true;
+                        isCharCaseConversion = true;
                     }
-                    if (flag)
+                    if (isCharCaseConversion)
                     {
-                        int n = expression.IndexOf('(');
+                        int openParen = expression.IndexOf('(');
                         // The bracket opened after the method name must close at the last
                         // character. "char.ToUpper(c) + s" fails this test and is not taken as a
                         // character.
-                        if (Brackets.FindClosingBracket(expression, n) == expression.Length - 1)
+                        if (Brackets.FindClosingBracket(expression, openParen) == expression.Length - 1)
                         {
                             return true;
                         }
@@ -364,23 +364,23 @@ internal static partial class ExpressionLibrary
             }
             if (App.InvolvesCSharp || App.DestinationIsPython)
             {
-                int num = -1;
+                int indexOfOperator = -1;
                 // The search loops run while the hit index is above 0, so a word at position 0
                 // ends the search: a binary operator needs a left operand. A hit at the last
                 // character has no right operand and is skipped.
-                while ((num = StringUtils._g3054(expression, "is", num + 1, sentenceCase: false)) > 0)
+                while ((indexOfOperator = StringUtils._g3054(expression, "is", indexOfOperator + 1, sentenceCase: false)) > 0)
                 {
-                    if (num >= expression.Length - 1)
+                    if (indexOfOperator >= expression.Length - 1)
                     {
                         continue;
                     }
-                    int num2 = expression.IndexOf('?', num + 1);
+                    int indexOfQuestionMark = expression.IndexOf('?', indexOfOperator + 1);
                     // A hit counts only when three things hold. No '?' may follow outside round
                     // brackets, because otherwise the comparison is the condition of a ?: and the
                     // whole yields its branches. The operator itself must not sit inside round
                     // brackets. Under App.DestinationIsPython, no "else" may be found from the operator on, since
                     // that marks a conditional expression.
-                    if ((num2 <= -1 || Brackets.IsInsideBrackets(expression, num2, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, num, BracketType.Round) && (!App.DestinationIsPython || StringUtils.IndexOfWholeWord(expression, "else", num, sentenceCase: true) == -1))
+                    if ((indexOfQuestionMark <= -1 || Brackets.IsInsideBrackets(expression, indexOfQuestionMark, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, indexOfOperator, BracketType.Round) && (!App.DestinationIsPython || StringUtils.IndexOfWholeWord(expression, "else", indexOfOperator, sentenceCase: true) == -1))
                     {
                         return true;
                     }
@@ -388,15 +388,15 @@ internal static partial class ExpressionLibrary
             }
             if (App.InvolvesJava)
             {
-                int num3 = -1;
-                while ((num3 = StringUtils._g3054(expression, "instanceof", num3 + 1, sentenceCase: false)) > 0)
+                int indexOfOperator = -1;
+                while ((indexOfOperator = StringUtils._g3054(expression, "instanceof", indexOfOperator + 1, sentenceCase: false)) > 0)
                 {
-                    if (num3 >= expression.Length - 1)
+                    if (indexOfOperator >= expression.Length - 1)
                     {
                         continue;
                     }
-                    int num4 = expression.IndexOf('?', num3 + 1);
-                    if ((num4 <= -1 || Brackets.IsInsideBrackets(expression, num4, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, num3, BracketType.Round))
+                    int indexOfQuestionMark = expression.IndexOf('?', indexOfOperator + 1);
+                    if ((indexOfQuestionMark <= -1 || Brackets.IsInsideBrackets(expression, indexOfQuestionMark, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, indexOfOperator, BracketType.Round))
                     {
                         return true;
                     }
@@ -408,15 +408,15 @@ internal static partial class ExpressionLibrary
             }
             if (App.ConvertCSharpToVB)
             {
-                int num5 = -1;
-                while ((num5 = StringUtils._g3054(expression, "is @not", num5 + 1, sentenceCase: false)) > 0)
+                int indexOfOperator = -1;
+                while ((indexOfOperator = StringUtils._g3054(expression, "is @not", indexOfOperator + 1, sentenceCase: false)) > 0)
                 {
-                    if (num5 >= expression.Length - 1)
+                    if (indexOfOperator >= expression.Length - 1)
                     {
                         continue;
                     }
-                    int index = expression.IndexOf('?', num5 + 1);
-                    if ((index <= -1 || Brackets.IsInsideBrackets(expression, index, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, num5, BracketType.Round))
+                    int index = expression.IndexOf('?', indexOfOperator + 1);
+                    if ((index <= -1 || Brackets.IsInsideBrackets(expression, index, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, indexOfOperator, BracketType.Round))
                     {
                         return true;
                     }
@@ -424,15 +424,15 @@ internal static partial class ExpressionLibrary
             }
             else if (App.InvolvesCSharp || App.DestinationIsPython)
             {
-                int num6 = -1;
-                while ((num6 = StringUtils._g3054(expression, "is not", num6 + 1, sentenceCase: false)) > 0)
+                int indexOfOperator = -1;
+                while ((indexOfOperator = StringUtils._g3054(expression, "is not", indexOfOperator + 1, sentenceCase: false)) > 0)
                 {
-                    if (num6 >= expression.Length - 1)
+                    if (indexOfOperator >= expression.Length - 1)
                     {
                         continue;
                     }
-                    int num7 = expression.IndexOf('?', num6 + 1);
-                    if ((num7 <= -1 || Brackets.IsInsideBrackets(expression, num7, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, num6, BracketType.Round) && (!App.DestinationIsPython || StringUtils.IndexOfWholeWord(expression, "else", num6, sentenceCase: true) == -1))
+                    int indexOfQuestionMark = expression.IndexOf('?', indexOfOperator + 1);
+                    if ((indexOfQuestionMark <= -1 || Brackets.IsInsideBrackets(expression, indexOfQuestionMark, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, indexOfOperator, BracketType.Round) && (!App.DestinationIsPython || StringUtils.IndexOfWholeWord(expression, "else", indexOfOperator, sentenceCase: true) == -1))
                     {
                         return true;
                     }
@@ -440,15 +440,15 @@ internal static partial class ExpressionLibrary
             }
             if (App.DestinationIsPython)
             {
-                int num8 = -1;
-                while ((num8 = StringUtils._g3054(expression, "in", num8 + 1, sentenceCase: false)) > 0)
+                int indexOfOperator = -1;
+                while ((indexOfOperator = StringUtils._g3054(expression, "in", indexOfOperator + 1, sentenceCase: false)) > 0)
                 {
-                    if (num8 >= expression.Length - 1)
+                    if (indexOfOperator >= expression.Length - 1)
                     {
                         continue;
                     }
-                    int num9 = expression.IndexOf('?', num8 + 1);
-                    if ((num9 <= -1 || Brackets.IsInsideBrackets(expression, num9, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, num8, BracketType.Round) && StringUtils.IndexOfWholeWord(expression, "else", num8, sentenceCase: true) == -1)
+                    int indexOfQuestionMark = expression.IndexOf('?', indexOfOperator + 1);
+                    if ((indexOfQuestionMark <= -1 || Brackets.IsInsideBrackets(expression, indexOfQuestionMark, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, indexOfOperator, BracketType.Round) && StringUtils.IndexOfWholeWord(expression, "else", indexOfOperator, sentenceCase: true) == -1)
                     {
                         return true;
                     }
@@ -456,28 +456,28 @@ internal static partial class ExpressionLibrary
             }
             if (App.InvolvesVB)
             {
-                int num10 = -1;
-                while ((num10 = StringUtils._g3054(expression, "Is", num10 + 1, sentenceCase: false)) > 0)
+                int indexOfOperator = -1;
+                while ((indexOfOperator = StringUtils._g3054(expression, "Is", indexOfOperator + 1, sentenceCase: false)) > 0)
                 {
-                    if (num10 >= expression.Length - 1)
+                    if (indexOfOperator >= expression.Length - 1)
                     {
                         continue;
                     }
-                    int num11 = expression.IndexOf('?', num10 + 1);
-                    if ((num11 <= -1 || Brackets.IsInsideBrackets(expression, num11, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, num10, BracketType.Round))
+                    int indexOfQuestionMark = expression.IndexOf('?', indexOfOperator + 1);
+                    if ((indexOfQuestionMark <= -1 || Brackets.IsInsideBrackets(expression, indexOfQuestionMark, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, indexOfOperator, BracketType.Round))
                     {
                         return true;
                     }
                 }
-                num10 = -1;
-                while ((num10 = StringUtils._g3054(expression, "IsNot", num10 + 1, sentenceCase: false)) > 0)
+                indexOfOperator = -1;
+                while ((indexOfOperator = StringUtils._g3054(expression, "IsNot", indexOfOperator + 1, sentenceCase: false)) > 0)
                 {
-                    if (num10 >= expression.Length - 1)
+                    if (indexOfOperator >= expression.Length - 1)
                     {
                         continue;
                     }
-                    int num12 = expression.IndexOf('?', num10 + 1);
-                    if ((num12 <= -1 || Brackets.IsInsideBrackets(expression, num12, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, num10, BracketType.Round))
+                    int indexOfQuestionMark = expression.IndexOf('?', indexOfOperator + 1);
+                    if ((indexOfQuestionMark <= -1 || Brackets.IsInsideBrackets(expression, indexOfQuestionMark, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, indexOfOperator, BracketType.Round))
                     {
                         return true;
                     }
@@ -485,18 +485,18 @@ internal static partial class ExpressionLibrary
             }
             if (App.SourceIsVB)
             {
-                int num13 = -1;
-                while ((num13 = StringUtils._g3054(expression, '=', num13 + 1)) > 0)
+                int indexOfOperator = -1;
+                while ((indexOfOperator = StringUtils._g3054(expression, '=', indexOfOperator + 1)) > 0)
                 {
                     // ':=' and '=>' contain '=' but are not comparisons, and an '=' inside curly
-                    // braces is passed over too. Reading num13 - 1 stays in range because the loop
+                    // braces is passed over too. Reading indexOfOperator - 1 stays in range because the loop
                     // only runs for indexes above 0.
-                    if (num13 >= expression.Length - 1 || expression[num13 - 1] == ':' || expression[num13 + 1] == '>')
+                    if (indexOfOperator >= expression.Length - 1 || expression[indexOfOperator - 1] == ':' || expression[indexOfOperator + 1] == '>')
                     {
                         continue;
                     }
-                    int num14 = expression.IndexOf('?', num13 + 1);
-                    if ((num14 <= -1 || Brackets.IsInsideBrackets(expression, num14, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, num13, BracketType.Round) && !Brackets.IsInsideBrackets(expression, num13, BracketType.Curly))
+                    int indexOfQuestionMark = expression.IndexOf('?', indexOfOperator + 1);
+                    if ((indexOfQuestionMark <= -1 || Brackets.IsInsideBrackets(expression, indexOfQuestionMark, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, indexOfOperator, BracketType.Round) && !Brackets.IsInsideBrackets(expression, indexOfOperator, BracketType.Curly))
                     {
                         return true;
                     }
@@ -504,73 +504,73 @@ internal static partial class ExpressionLibrary
             }
             else
             {
-                int num15 = -1;
-                while ((num15 = StringUtils._g3054(expression, "==", num15 + 1, sentenceCase: false)) > 0)
+                int indexOfOperator = -1;
+                while ((indexOfOperator = StringUtils._g3054(expression, "==", indexOfOperator + 1, sentenceCase: false)) > 0)
                 {
-                    if (num15 >= expression.Length - 1)
+                    if (indexOfOperator >= expression.Length - 1)
                     {
                         continue;
                     }
-                    int num16 = expression.IndexOf('?', num15 + 1);
-                    if ((num16 <= -1 || Brackets.IsInsideBrackets(expression, num16, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, num15, BracketType.Round))
+                    int indexOfQuestionMark = expression.IndexOf('?', indexOfOperator + 1);
+                    if ((indexOfQuestionMark <= -1 || Brackets.IsInsideBrackets(expression, indexOfQuestionMark, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, indexOfOperator, BracketType.Round))
                     {
                         return true;
                     }
                 }
-                num15 = -1;
-                while ((num15 = StringUtils._g3054(expression, "!=", num15 + 1, sentenceCase: false)) > 0)
+                indexOfOperator = -1;
+                while ((indexOfOperator = StringUtils._g3054(expression, "!=", indexOfOperator + 1, sentenceCase: false)) > 0)
                 {
-                    if (num15 >= expression.Length - 1)
+                    if (indexOfOperator >= expression.Length - 1)
                     {
                         continue;
                     }
-                    int num17 = expression.IndexOf('?', num15 + 1);
-                    if ((num17 <= -1 || Brackets.IsInsideBrackets(expression, num17, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, num15, BracketType.Round))
+                    int indexOfQuestionMark = expression.IndexOf('?', indexOfOperator + 1);
+                    if ((indexOfQuestionMark <= -1 || Brackets.IsInsideBrackets(expression, indexOfQuestionMark, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, indexOfOperator, BracketType.Round))
                     {
                         return true;
                     }
                 }
             }
-            int num18 = -1;
-            while ((num18 = StringUtils._g3054(expression, '<', num18 + 1)) > 0)
+            int indexOfLessThan = -1;
+            while ((indexOfLessThan = StringUtils._g3054(expression, '<', indexOfLessThan + 1)) > 0)
             {
-                if (num18 >= expression.Length - 1)
+                if (indexOfLessThan >= expression.Length - 1)
                 {
                     continue;
                 }
                 // The first '<' of a '<<' pair is a shift, not a comparison. Stepping one further
                 // makes the next search start after the pair, so the second '<' is not read on its
                 // own.
-                if (expression[num18 + 1] == '<')
+                if (expression[indexOfLessThan + 1] == '<')
                 {
-                    num18++;
+                    indexOfLessThan++;
                     continue;
                 }
-                int num19 = expression.IndexOf('?', num18 + 1);
-                if ((num19 <= -1 || Brackets.IsInsideBrackets(expression, num19, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, num18, BracketType.Round) && Brackets.FindClosingAngle(expression, num18) == -1)
+                int indexOfQuestionMark = expression.IndexOf('?', indexOfLessThan + 1);
+                if ((indexOfQuestionMark <= -1 || Brackets.IsInsideBrackets(expression, indexOfQuestionMark, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, indexOfLessThan, BracketType.Round) && Brackets.FindClosingAngle(expression, indexOfLessThan) == -1)
                 {
                     return true;
                 }
             }
-            int num20 = -1;
-            while ((num20 = StringUtils._g3054(expression, '>', num20 + 1)) > 0)
+            int indexOfGreaterThan = -1;
+            while ((indexOfGreaterThan = StringUtils._g3054(expression, '>', indexOfGreaterThan + 1)) > 0)
             {
-                if (num20 >= expression.Length - 1)
+                if (indexOfGreaterThan >= expression.Length - 1)
                 {
                     continue;
                 }
-                if (expression[num20 + 1] == '>')
+                if (expression[indexOfGreaterThan + 1] == '>')
                 {
-                    num20++;
+                    indexOfGreaterThan++;
                     continue;
                 }
                 // '=>' and '->' end in '>' but are not comparisons.
-                if (expression[num20 - 1] == '=' || expression[num20 - 1] == '-')
+                if (expression[indexOfGreaterThan - 1] == '=' || expression[indexOfGreaterThan - 1] == '-')
                 {
                     continue;
                 }
-                int num21 = expression.IndexOf('?', num20 + 1);
-                if ((num21 <= -1 || Brackets.IsInsideBrackets(expression, num21, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, num20, BracketType.Round) && Brackets.FindOpeningAngle(expression, num20) == -1)
+                int indexOfQuestionMark = expression.IndexOf('?', indexOfGreaterThan + 1);
+                if ((indexOfQuestionMark <= -1 || Brackets.IsInsideBrackets(expression, indexOfQuestionMark, BracketType.Round)) && !Brackets.IsInsideBrackets(expression, indexOfGreaterThan, BracketType.Round) && Brackets.FindOpeningAngle(expression, indexOfGreaterThan) == -1)
                 {
                     return true;
                 }
@@ -607,23 +607,23 @@ internal static partial class ExpressionLibrary
         }
         if (expression[expression.Length - 1] == ')')
         {
-            int num = Brackets.FindOpeningBracket(expression, expression.Length - 1);
+            int openBracket = Brackets.FindOpeningBracket(expression, expression.Length - 1);
             // The text between the brackets must not be empty, so an argument-less call is never
             // matched against these names.
-            if (num > -1 && Brackets.GetBracketContents(expression, num, expression.Length - 1).Length > 0)
+            if (openBracket > -1 && Brackets.GetBracketContents(expression, openBracket, expression.Length - 1).Length > 0)
             {
-                string p = expression.Substring(0, num).TrimEnd();
-                foreach (string item in BooleanMethods)
+                string callee = expression.Substring(0, openBracket).TrimEnd();
+                foreach (string method in BooleanMethods)
                 {
                     if (App.SourceIsVB)
                     {
-                        if (!StringUtils.MatchesEndingAt(p, -1, "." + item, sentenceCase: false, ignoreCase: false, permitEqualSign: false))
+                        if (!StringUtils.MatchesEndingAt(callee, -1, "." + method, sentenceCase: false, ignoreCase: false, permitEqualSign: false))
                         {
                             continue;
                         }
                         return true;
                     }
-                    if (StringUtils._g2987(p, "." + item))
+                    if (StringUtils._g2987(callee, "." + method))
                     {
                         return true;
                     }
@@ -632,19 +632,19 @@ internal static partial class ExpressionLibrary
         }
         else
         {
-            foreach (string item2 in BooleanProperties)
+            foreach (string property in BooleanProperties)
             {
                 // Skip unless the expression ends in '.' plus this name. Under App.SourceIsVB this is
                 // tested through MatchesEndingAt with case kept, otherwise by _g2987.
-                if ((!App.SourceIsVB || !StringUtils.MatchesEndingAt(expression, -1, "." + item2, sentenceCase: false, ignoreCase: false, permitEqualSign: false)) && (App.SourceIsVB || !StringUtils._g2987(expression, "." + item2)))
+                if ((!App.SourceIsVB || !StringUtils.MatchesEndingAt(expression, -1, "." + property, sentenceCase: false, ignoreCase: false, permitEqualSign: false)) && (App.SourceIsVB || !StringUtils._g2987(expression, "." + property)))
                 {
                     continue;
                 }
-                int length = expression.LastIndexOf('.');
-                string text = expression.Substring(0, length);
+                int lastDot = expression.LastIndexOf('.');
+                string receiver = expression.Substring(0, lastDot);
                 // The receiver is the text before the last '.'. The match is refused when
                 // TypeRegistry.Instance._g3117 holds for it.
-                if (!TypeRegistry.Instance.IsCustomType(text))
+                if (!TypeRegistry.Instance.IsCustomType(receiver))
                 {
                     return true;
                 }
@@ -688,8 +688,8 @@ internal static partial class ExpressionLibrary
             {
                 // NameOf counts only when its bracket closes at the last character, so the call
                 // spans the whole expression.
-                int num = expression.IndexOf('(');
-                if (Brackets.FindClosingBracket(expression, num) == expression.Length - 1)
+                int openParen = expression.IndexOf('(');
+                if (Brackets.FindClosingBracket(expression, openParen) == expression.Length - 1)
                 {
                     return true;
                 }
@@ -697,8 +697,8 @@ internal static partial class ExpressionLibrary
         }
         else if (App.ConvertVBtoCSharp && StringUtils.StartsWithString(expression, "nameof("))
         {
-            int num2 = expression.IndexOf('(');
-            if (Brackets.FindClosingBracket(expression, num2) == expression.Length - 1)
+            int openParen = expression.IndexOf('(');
+            if (Brackets.FindClosingBracket(expression, openParen) == expression.Length - 1)
             {
                 return true;
             }
@@ -818,50 +818,50 @@ internal static partial class ExpressionLibrary
             // lists, so either call form is found.
             if (StringUtils._g2987(expression, "()"))
             {
-                foreach (string item in StringMethodsWithoutArguments)
+                foreach (string method in StringMethodsWithoutArguments)
                 {
                     if (App.SourceIsVB)
                     {
-                        if (!StringUtils.MatchesEndingAt(expression, -1, "." + item + "()", sentenceCase: false, ignoreCase: false, permitEqualSign: false))
+                        if (!StringUtils.MatchesEndingAt(expression, -1, "." + method + "()", sentenceCase: false, ignoreCase: false, permitEqualSign: false))
                         {
                             continue;
                         }
                         return true;
                     }
-                    if (StringUtils._g2987(expression, "." + item + "()"))
+                    if (StringUtils._g2987(expression, "." + method + "()"))
                     {
                         return true;
                     }
                 }
             }
-            int num = Brackets.FindOpeningBracket(expression, expression.Length - 1);
-            if (num > -1 && Brackets.GetBracketContents(expression, num, expression.Length - 1).Length > 0)
+            int openBracket = Brackets.FindOpeningBracket(expression, expression.Length - 1);
+            if (openBracket > -1 && Brackets.GetBracketContents(expression, openBracket, expression.Length - 1).Length > 0)
             {
-                string text = expression.Substring(0, num).TrimEnd();
+                string callee = expression.Substring(0, openBracket).TrimEnd();
                 // Each Format spelling is recognised only under the flag it is tied to.
-                if (App.InvolvesCSharp && text == "string.Format")
+                if (App.InvolvesCSharp && callee == "string.Format")
                 {
                     return true;
                 }
-                if (App.InvolvesVB && text == "String.Format")
+                if (App.InvolvesVB && callee == "String.Format")
                 {
                     return true;
                 }
-                if (App.InvolvesJava && text == "String.format")
+                if (App.InvolvesJava && callee == "String.format")
                 {
                     return true;
                 }
-                foreach (string item2 in StringMethodsWithArguments)
+                foreach (string method in StringMethodsWithArguments)
                 {
                     if (App.SourceIsVB)
                     {
-                        if (!StringUtils.MatchesEndingAt(text, -1, "." + item2, sentenceCase: false, ignoreCase: false, permitEqualSign: false))
+                        if (!StringUtils.MatchesEndingAt(callee, -1, "." + method, sentenceCase: false, ignoreCase: false, permitEqualSign: false))
                         {
                             continue;
                         }
                         return true;
                     }
-                    if (StringUtils._g2987(text, "." + item2))
+                    if (StringUtils._g2987(callee, "." + method))
                     {
                         return true;
                     }
@@ -870,15 +870,15 @@ internal static partial class ExpressionLibrary
         }
         else
         {
-            foreach (string item3 in StringProperties)
+            foreach (string property in StringProperties)
             {
-                if ((!App.SourceIsVB || !StringUtils.MatchesEndingAt(expression, -1, "." + item3, sentenceCase: false, ignoreCase: false, permitEqualSign: false)) && (App.SourceIsVB || !StringUtils._g2987(expression, "." + item3)))
+                if ((!App.SourceIsVB || !StringUtils.MatchesEndingAt(expression, -1, "." + property, sentenceCase: false, ignoreCase: false, permitEqualSign: false)) && (App.SourceIsVB || !StringUtils._g2987(expression, "." + property)))
                 {
                     continue;
                 }
-                int length = expression.LastIndexOf('.');
-                string text2 = expression.Substring(0, length);
-                if (!TypeRegistry.Instance.IsCustomType(text2))
+                int lastDot = expression.LastIndexOf('.');
+                string receiver = expression.Substring(0, lastDot);
+                if (!TypeRegistry.Instance.IsCustomType(receiver))
                 {
                     return true;
                 }
@@ -933,23 +933,22 @@ internal static partial class ExpressionLibrary
         {
             if (expression.IndexOf('>') > -1)
             {
-                int num = -1;
+                int indexOfRightShift = -1;
                 // Unlike the operator loops in IsBooleanExpression, this loop also accepts a hit at index 0.
                 // Pairs inside round or square brackets belong to a sub-expression and are passed
                 // over.
-                while ((num = StringUtils._g3054(expression, ">>", num + 1, sentenceCase: false)) > -1)
+                while ((indexOfRightShift = StringUtils._g3054(expression, ">>", indexOfRightShift + 1, sentenceCase: false)) > -1)
                 {
-                    if (Brackets.IsInsideBrackets(expression, num, BracketType.Round) || Brackets.IsInsideBrackets(expression, num, BracketType.Square) || Brackets.FindOpeningAngle(expression, num) != -1)
+                    if (Brackets.IsInsideBrackets(expression, indexOfRightShift, BracketType.Round) || Brackets.IsInsideBrackets(expression, indexOfRightShift, BracketType.Square) || Brackets.FindOpeningAngle(expression, indexOfRightShift) != -1)
                     {
                         continue;
                     }
                     if (App.SourceIsCPlus)
                     {
-                        int length = num;
                         // A '>>' right after a bare cin is stream input, not a shift. The method
                         // then returns false at once and does not look at later pairs or at
                         // IsLiteral.
-                        if (expression.Substring(0, length).TrimEnd() == "cin")
+                        if (expression.Substring(0, indexOfRightShift).TrimEnd() == "cin")
                         {
                             return false;
                         }
@@ -966,10 +965,10 @@ internal static partial class ExpressionLibrary
             }
             if (expression.IndexOf('<') > -1)
             {
-                int num2 = -1;
-                while ((num2 = StringUtils._g3054(expression, "<<", num2 + 1, sentenceCase: false)) > -1)
+                int indexOfLeftShift = -1;
+                while ((indexOfLeftShift = StringUtils._g3054(expression, "<<", indexOfLeftShift + 1, sentenceCase: false)) > -1)
                 {
-                    if (Brackets.IsInsideBrackets(expression, num2, BracketType.Round) || Brackets.IsInsideBrackets(expression, num2, BracketType.Square) || Brackets.FindClosingAngle(expression, num2) != -1)
+                    if (Brackets.IsInsideBrackets(expression, indexOfLeftShift, BracketType.Round) || Brackets.IsInsideBrackets(expression, indexOfLeftShift, BracketType.Square) || Brackets.FindClosingAngle(expression, indexOfLeftShift) != -1)
                     {
                         continue;
                     }
