@@ -358,10 +358,10 @@ internal static partial class CodeConversions
 	}
 	}
 
-	public static void ConvertDeclarationTypes(ref string line, bool flag)
+	public static void ConvertDeclarationTypes(ref string line, bool isDeclaration)
 	{
 	StatementConversions._g732(ref line);
-	TypeRegistry.Instance._g953(ref line, flag);
+	TypeRegistry.Instance._g953(ref line, isDeclaration);
 	}
 
 	public static void RemoveQualifiers(ref string line)
