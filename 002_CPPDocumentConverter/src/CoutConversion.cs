@@ -279,13 +279,13 @@ internal static partial class CoutConversion {
 		if (StringUtils.StartsWithString(StringUtils.Clean(line), "cout<<") || StringUtils.StartsWithString(StringUtils.Clean(line), "std::cout<<")) {
 			string indent = StringUtils.CurrentIndent;
 			int position = -1;
-			string item;
+			string operand;
 			int insertOffset = 1;
 			bool widthSet = false;
 			bool widthApplied = false;
 
 			// Only "<<" outside parentheses starts an operand, so shifts inside call arguments
-			// stay part of their item.
+			// stay part of their operand.
 			while ((position = StringUtils._g3054(line, "<<", position + 1, false, true)) > -1) {
 				// The whole chain is abandoned as soon as this flag is set.
 				if (App.WantsToStop)
@@ -306,7 +306,7 @@ internal static partial class CoutConversion {
 
 				if (!Brackets.IsInsideBrackets(line, position, BracketType.Round)) {
 					int nextPosition = position;
-					// Skips past any "<<" nested in parentheses so the item reaches the next
+					// Skips past any "<<" nested in parentheses so the operand reaches the next
 					// top-level insert, or the end of the line.
 					while ((nextPosition = StringUtils._g3054(line, "<<", nextPosition + 1, false, true)) > -1 && Brackets.IsInsideBrackets(line, nextPosition, BracketType.Round)) {
 						if (App.WantsToStop)
@@ -314,12 +314,12 @@ internal static partial class CoutConversion {
 					}
 
 					if (nextPosition > -1)
-						item = line.Substring(position + 2, nextPosition - position - 2).Trim();
+						operand = line.Substring(position + 2, nextPosition - position - 2).Trim();
 					else
-						item = line.Substring(position + 2).Trim().TrimEnd(';');
+						operand = line.Substring(position + 2).Trim().TrimEnd(';');
 
 					bool isManipulator = true;
-					switch(item) {
+					switch(operand) {
 						case "boolalpha":
 						case "cout.boolalpha":
 						case "std::boolalpha":
@@ -341,14 +341,14 @@ internal static partial class CoutConversion {
 						case "endl":
 							// endl and ends become string literals and are printed like ordinary
 							// values. endl then matches the WriteLine case below.
-							item = "\"\\n\"";
+							operand = "\"\\n\"";
 							isManipulator = false;
 							break;
 						case "cout.ends":
 						case "std::ends":
 						case "std::cout.ends":
 						case "ends":
-							item = "\"\\0\"";
+							operand = "\"\\0\"";
 							isManipulator = false;
 							break;
 						case "fixed":
@@ -481,7 +481,7 @@ internal static partial class CoutConversion {
 							bool isFormatManipulator;
 							bool isSetBase = false;
 							bool isSetFill = false;
-							switch(StringUtils.IdentifierAt(item, 0)) {
+							switch(StringUtils.IdentifierAt(operand, 0)) {
 								case "setiosflags":
 								case "std::setiosflags":
 								case "resetiosflags":
@@ -515,9 +515,9 @@ internal static partial class CoutConversion {
 								formattingActive = true;
 
 								string argument = "";
-								int parenIndex = StringUtils._g3054(item, '(', 0);
+								int parenIndex = StringUtils._g3054(operand, '(', 0);
 								if (parenIndex > -1) {
-									string[] arguments = StringUtils.SplitAtTopLevel(Brackets.GetBracketContents(item, parenIndex), ',', false);
+									string[] arguments = StringUtils.SplitAtTopLevel(Brackets.GetBracketContents(operand, parenIndex), ',', false);
 									// A manipulator with zero or several arguments is skipped
 									// entirely, with no state change and no output.
 									if (arguments.Length != 1)
@@ -526,15 +526,15 @@ internal static partial class CoutConversion {
 									argument = arguments[0].Trim();
 								}
 
-								if (StringUtils.StartsWithString(item, "setiosflags") || StringUtils.StartsWithString(item, "std::setiosflags"))
+								if (StringUtils.StartsWithString(operand, "setiosflags") || StringUtils.StartsWithString(operand, "std::setiosflags"))
 									ApplyIosFlags(argument, true);
-								else if (StringUtils.StartsWithString(item, "resetiosflags") || StringUtils.StartsWithString(item, "std::resetiosflags"))
+								else if (StringUtils.StartsWithString(operand, "resetiosflags") || StringUtils.StartsWithString(operand, "std::resetiosflags"))
 									ApplyIosFlags(argument, false);
-								else if (StringUtils.StartsWithString(item, "setprecision") || StringUtils.StartsWithString(item, "std::setprecision")) {
+								else if (StringUtils.StartsWithString(operand, "setprecision") || StringUtils.StartsWithString(operand, "std::setprecision")) {
 									int precisionValue;
 									if (int.TryParse(argument, out precisionValue))
 										precision = precisionValue;
-								} else if (StringUtils.StartsWithString(item, "setw") || StringUtils.StartsWithString(item, "std::setw")) {
+								} else if (StringUtils.StartsWithString(operand, "setw") || StringUtils.StartsWithString(operand, "std::setw")) {
 									int widthValue;
 									// widthSet is raised only for a literal width, so a setw with
 									// a non-literal argument never starts the one-operand reset.
@@ -582,15 +582,15 @@ internal static partial class CoutConversion {
 
 							// Leading '*' and spaces are stripped from the operand, so a
 							// dereference such as *p is written as p.
-							lines.Insert(lineIndex + insertOffset, indent + "System.Console.Write(" + format + ", " + item.TrimStart(new char[] { '*', ' ' }) + ");");
+							lines.Insert(lineIndex + insertOffset, indent + "System.Console.Write(" + format + ", " + operand.TrimStart(new char[] { '*', ' ' }) + ");");
 							// A width covers only the next value written.
 							width = 0;
 						}
-						else if (item.TrimStart(new char[] { '*', ' ' }) == "\"\\n\"" || item.TrimStart(new char[] { '*', ' ' }) == "'\\n'") {
+						else if (operand.TrimStart(new char[] { '*', ' ' }) == "\"\\n\"" || operand.TrimStart(new char[] { '*', ' ' }) == "'\\n'") {
 							lines.Insert(lineIndex + insertOffset, indent + "System.Console.WriteLine();");
 						}
 						else {
-							lines.Insert(lineIndex + insertOffset, indent + "System.Console.Write(" + item.TrimStart(new char[] { '*', ' ' }) + ");");
+							lines.Insert(lineIndex + insertOffset, indent + "System.Console.Write(" + operand.TrimStart(new char[] { '*', ' ' }) + ");");
 						}
 
 						insertOffset = insertOffset + 1;
