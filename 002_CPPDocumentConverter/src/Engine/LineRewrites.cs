@@ -525,24 +525,24 @@ internal static class DeclarationConversions
     private static void ConvertMemberInitializers(ref string line, List<string> lines, int lineIndex, List<BaseTypeReference> baseTypes)
     {
         int close = line.IndexOf('(') == -1 ? -1 : Brackets.FindClosingBracket(line, line.IndexOf('('));
-        Match list = Regex.Match(close == -1 ? "" : line.Substring(close + 1), @"^\s*:\s*(.+?)\s*$");
+        Match initializerList = Regex.Match(close == -1 ? "" : line.Substring(close + 1), @"^\s*:\s*(.+?)\s*$");
         int brace = LineHelper.NextCodeLine(lines, lineIndex + 1);
-        if (!list.Success || brace == -1 || lines[brace].Trim() != "{")
+        if (!initializerList.Success || brace == -1 || lines[brace].Trim() != "{")
         {
             return;
         }
         string baseCall = "";
         string indent = StringUtils.GetIndent(lines[brace]) + Indentation.Indent;
         int insertAt = brace + 1;
-        foreach (string initializer in StringUtils.SplitAtTopLevel(list.Groups[1].Value, ',', true))
+        foreach (string initializer in StringUtils.SplitAtTopLevel(initializerList.Groups[1].Value, ',', true))
         {
-            Match item = Regex.Match(initializer, @"^([\w:]+)\s*[({](.*)[)}]$");
-            if (!item.Success)
+            Match memberInitializer = Regex.Match(initializer, @"^([\w:]+)\s*[({](.*)[)}]$");
+            if (!memberInitializer.Success)
             {
                 return;
             }
-            string name = item.Groups[1].Value;
-            string value = item.Groups[2].Value.Trim();
+            string name = memberInitializer.Groups[1].Value;
+            string value = memberInitializer.Groups[2].Value.Trim();
             if (baseTypes != null && baseTypes.Exists(baseType => baseType.Name == name || baseType.ConvertedName == name))
             {
                 baseCall = " : base(" + value + ")";
