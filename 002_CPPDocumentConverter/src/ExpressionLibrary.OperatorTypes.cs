@@ -40,8 +40,8 @@ internal static partial class ExpressionLibrary
                         if (App.WantsToStop)
                             return false;
 
-                        string trueResultType, trueResultTypeSub, nullable;
-                        bool first2 = TryGetExpressionType(args[1].Trim(), out trueResultType, out trueResultTypeSub, out nullable, false, false);
+                        string trueResultType, trueResultTypeSub, trueResultNullable;
+                        bool trueResultFound = TryGetExpressionType(args[1].Trim(), out trueResultType, out trueResultTypeSub, out trueResultNullable, false, false);
 
                         PrimitiveType trueResultTypeCode = GetPrimitiveType(trueResultType);
                         // An Object branch decides the result at once, before the other branch is
@@ -49,28 +49,28 @@ internal static partial class ExpressionLibrary
                         if (trueResultTypeCode == PrimitiveType.Object)
                         {
                             resultType = GetTypeNameInLanguage(PrimitiveType.Object, target);
-                            resultNullable = nullable;
+                            resultNullable = trueResultNullable;
                             return true;
                         }
 
                         if (App.WantsToStop)
                             return false;
 
-                        string falseResultType, falseResultTypeSub, outerNullable2;
-                        bool second = TryGetExpressionType(args[2].Trim(), out falseResultType, out falseResultTypeSub, out outerNullable2, false, false);
+                        string falseResultType, falseResultTypeSub, falseResultNullable;
+                        bool falseResultFound = TryGetExpressionType(args[2].Trim(), out falseResultType, out falseResultTypeSub, out falseResultNullable, false, false);
 
                         PrimitiveType falseResultTypeCode = GetPrimitiveType(falseResultType);
                         if (falseResultTypeCode == PrimitiveType.Object)
                         {
                             resultType = GetTypeNameInLanguage(PrimitiveType.Object, target);
-                            resultNullable = outerNullable2;
+                            resultNullable = falseResultNullable;
                             return true;
                         }
 
                         // The numeric merge applies only when both branches resolved to a known
                         // code and carry the same nullable marker. Otherwise the true branch's
                         // type is used as is, then the false branch's.
-                        if (first2 && second && trueResultTypeCode != PrimitiveType.None && falseResultTypeCode != PrimitiveType.None && nullable == outerNullable2)
+                        if (trueResultFound && falseResultFound && trueResultTypeCode != PrimitiveType.None && falseResultTypeCode != PrimitiveType.None && trueResultNullable == falseResultNullable)
                         {
                             bool trueResultTypeIsNumber = IsNumericType(trueResultTypeCode), falseResultTypeIsNumber = IsNumericType(falseResultTypeCode);
                             // Double is tested before Float, so a pair that passes both tests
@@ -78,20 +78,20 @@ internal static partial class ExpressionLibrary
                             if (trueResultTypeIsNumber && falseResultTypeCode == PrimitiveType.Double || falseResultTypeIsNumber && trueResultTypeCode == PrimitiveType.Double)
                             {
                                 resultType = GetTypeNameInLanguage(PrimitiveType.Double, target);
-                                resultNullable = nullable;
+                                resultNullable = trueResultNullable;
                                 return true;
                             }
                             if (trueResultTypeIsNumber && falseResultTypeCode == PrimitiveType.Float || falseResultTypeIsNumber && trueResultTypeCode == PrimitiveType.Float)
                             {
                                 resultType = GetTypeNameInLanguage(PrimitiveType.Float, target);
-                                resultNullable = nullable;
+                                resultNullable = trueResultNullable;
                                 return true;
                             }
                             if (trueResultTypeIsNumber && falseResultTypeIsNumber)
                             {
                                 PrimitiveType resultTypeCode = GetWiderType(trueResultTypeCode, falseResultTypeCode);
                                 resultType = GetTypeNameInLanguage(resultTypeCode, target);
-                                resultNullable = nullable;
+                                resultNullable = trueResultNullable;
                                 return true;
                             }
                             else if (trueResultTypeCode != falseResultTypeCode)
@@ -100,23 +100,23 @@ internal static partial class ExpressionLibrary
                                 // Object is used. Equal non-numeric types fall through and take
                                 // the true branch's type.
                                 resultType = GetTypeNameInLanguage(PrimitiveType.Object, target);
-                                resultNullable = nullable;
+                                resultNullable = trueResultNullable;
                                 return true;
                             }
                         }
 
-                        if (first2)
+                        if (trueResultFound)
                         {
                             resultType = trueResultType;
                             resultSubtypes = trueResultTypeSub;
-                            resultNullable = nullable;
+                            resultNullable = trueResultNullable;
                             return true;
                         }
-                        else if (second)
+                        else if (falseResultFound)
                         {
                             resultType = falseResultType;
                             resultSubtypes = falseResultTypeSub;
-                            resultNullable = outerNullable2;
+                            resultNullable = falseResultNullable;
                             return true;
                         }
 
@@ -181,13 +181,13 @@ internal static partial class ExpressionLibrary
 
                 string trueResult = expression.Substring(questionMarkIdx + 1, colonIdx - questionMarkIdx - 1).Trim();
                 string falseResult = expression.Substring(colonIdx + 1).Trim();
-                string trueResultType = "", falseResultType = "", nullable = "", outerNullable2 = "", trueResultTypeSub = "", falseResultTypeSub = "";
-                bool first = TryGetExpressionType(trueResult, out trueResultType, out trueResultTypeSub, out nullable, false, false);
+                string trueResultType = "", falseResultType = "", trueResultNullable = "", falseResultNullable = "", trueResultTypeSub = "", falseResultTypeSub = "";
+                bool first = TryGetExpressionType(trueResult, out trueResultType, out trueResultTypeSub, out trueResultNullable, false, false);
                 if (GetPrimitiveType(trueResultType) == PrimitiveType.Object)
                 {
                     // The Object name is built for App._g100 rather than for a target passed in.
                     resultType = GetTypeNameInLanguage(PrimitiveType.Object, App._g100);
-                    resultNullable = nullable;
+                    resultNullable = trueResultNullable;
                     return true;
                 }
 
@@ -205,11 +205,11 @@ internal static partial class ExpressionLibrary
                     falseResult = falseResult.Remove(falseResult.Length - 1, 1);
                 }
 
-                bool second = TryGetExpressionType(falseResult, out falseResultType, out falseResultTypeSub, out outerNullable2, false, false);
+                bool second = TryGetExpressionType(falseResult, out falseResultType, out falseResultTypeSub, out falseResultNullable, false, false);
                 if (GetPrimitiveType(falseResultType) == PrimitiveType.Object)
                 {
                     resultType = GetTypeNameInLanguage(PrimitiveType.Object, App._g100);
-                    resultNullable = outerNullable2;
+                    resultNullable = falseResultNullable;
                     return true;
                 }
 
@@ -220,14 +220,14 @@ internal static partial class ExpressionLibrary
                 {
                     resultType = trueResultType;
                     resultSubtypes = trueResultTypeSub;
-                    resultNullable = nullable;
+                    resultNullable = trueResultNullable;
                     return true;
                 }
                 else if (second)
                 {
                     resultType = falseResultType;
                     resultSubtypes = falseResultTypeSub;
-                    resultNullable = outerNullable2;
+                    resultNullable = falseResultNullable;
                     return true;
                 }
 
@@ -279,7 +279,7 @@ internal static partial class ExpressionLibrary
     /// gives Boolean. Otherwise the operators are tried in list order and the first one whose
     /// operands yield a type decides. Returns false when none does.
     /// </summary>
-    private static bool TryGetOperatorExpressionType(string expression, SourceLanguage target, ref bool flag, out string resultType, out string resultSubtypes, out string resultNullable, bool option)
+    private static bool TryGetOperatorExpressionType(string expression, SourceLanguage target, ref bool maybeArrayElementAccess, out string resultType, out string resultSubtypes, out string resultNullable, bool permitNegation)
     {
         resultType = "";
         resultSubtypes = "";
@@ -371,9 +371,9 @@ internal static partial class ExpressionLibrary
                                     continue;
                             }
 
-                            // flag is cleared as soon as an operator splits the text into parts,
+                            // maybeArrayElementAccess is cleared as soon as an operator splits the text into parts,
                             // whether or not a type results.
-                            flag = false;
+                            maybeArrayElementAccess = false;
                             bool emptyOperand = false;
                             for (int operand = 0; operand < operands.Length; operand++)
                             {
@@ -418,9 +418,9 @@ internal static partial class ExpressionLibrary
                                 if (App.WantsToStop)
                                     return false;
 
-                                // option reaches TryGetExpressionType only when App.SourceIsCSharp or App.SourceIsVB is set;
+                                // permitNegation reaches TryGetExpressionType only when App.SourceIsCSharp or App.SourceIsVB is set;
                                 // otherwise false is passed.
-                                bool known = (App.SourceIsCSharp || App.SourceIsVB) ? TryGetExpressionType(operands[operand].Trim(), out resultType, out resultSubtypes, out resultNullable, option, false) : (!App.SourceIsCSharp && !App.SourceIsVB && TryGetExpressionType(operands[operand].Trim(), out resultType, out resultSubtypes, out resultNullable, false, false));
+                                bool known = (App.SourceIsCSharp || App.SourceIsVB) ? TryGetExpressionType(operands[operand].Trim(), out resultType, out resultSubtypes, out resultNullable, permitNegation, false) : (!App.SourceIsCSharp && !App.SourceIsVB && TryGetExpressionType(operands[operand].Trim(), out resultType, out resultSubtypes, out resultNullable, false, false));
                                 // An operand that has type arguments or a nullable marker counts
                                 // as unknown.
                                 if (known && resultSubtypes.Length == 0 && resultNullable.Length == 0)
