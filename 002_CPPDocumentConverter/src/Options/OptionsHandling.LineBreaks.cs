@@ -623,7 +623,7 @@ namespace Options
 							var doWhileFlag = strNoSpaces.StartsWith("}while(");
 
 							var lineListToInsert = new List<string>();
-							var p = 0;
+							var previousOperator = 0;
 							// cnt counts conditions, not operators, so it starts at 1. "a && b"
 							// ends with cnt 2.
 							int cnt = 1;
@@ -634,26 +634,26 @@ namespace Options
 							// line starts with it, followed by BreakPointIndentation.
 							preSpace2 = TextParsing.LeadingWhiteSpace(lineOfCode);
 
-							int q = 0;
-							// The search resumes at q + 2, which steps past both characters of the
-							// operator just found. On the first pass, q is 0, so the search starts
+							int currentOperator = 0;
+							// The search resumes at currentOperator + 2, which steps past both characters of the
+							// operator just found. On the first pass, currentOperator is 0, so the search starts
 							// at index 2.
-							while ((q = lineOfCode.IndexOfAny(new char[]{'&', '|'}, q + 2)) > - 1)
+							while ((currentOperator = lineOfCode.IndexOfAny(new char[]{'&', '|'}, currentOperator + 2)) > - 1)
 							{
 								if (App.Cancelling)
 									return;
 
 								// A lone '&' or '|' as the last character cannot be the start of a
 								// two-character operator.
-								if (q + 1 >= lineOfCode.Length)
+								if (currentOperator + 1 >= lineOfCode.Length)
 									break;
-								char c = lineOfCode[q];
-								if ((c == '&' && lineOfCode[q + 1] == '&') || (c == '|' && lineOfCode[q + 1] == '|'))
+								char c = lineOfCode[currentOperator];
+								if ((c == '&' && lineOfCode[currentOperator + 1] == '&') || (c == '|' && lineOfCode[currentOperator + 1] == '|'))
 								{
 									// Only operators at bracket depth 1 count, meaning directly
 									// inside the condition's own parentheses. In "if (a && (b ||
 									// c))", the "||" is nested deeper and is not a break point.
-									if ((!doWhileFlag && CodeConversion.GetNestedBracketCount(lineOfCode, q) == 1) || (doWhileFlag && CodeConversion.GetNestedBracketCount(lineOfCode.Trim().Substring(1), q) == 1))
+									if ((!doWhileFlag && CodeConversion.GetNestedBracketCount(lineOfCode, currentOperator) == 1) || (doWhileFlag && CodeConversion.GetNestedBracketCount(lineOfCode.Trim().Substring(1), currentOperator) == 1))
 									{
 										cnt++;
 										// The first operator decides what stays on the opening
@@ -669,33 +669,33 @@ namespace Options
 												// of its own.
 												preSpace1 = lineOfCode.Substring(0, strCondtionsStart + 1);
 												if (BreakControlStructuresLogicalOpsAtStart)
-													lineListToInsert.Add(preSpace2 + Indentation.BreakPointIndentation + lineOfCode.Substring(strCondtionsStart + 1, q - strCondtionsStart - 1).TrimEnd(new char[]{}));
+													lineListToInsert.Add(preSpace2 + Indentation.BreakPointIndentation + lineOfCode.Substring(strCondtionsStart + 1, currentOperator - strCondtionsStart - 1).TrimEnd(new char[]{}));
 												else
-													lineListToInsert.Add(preSpace2 + Indentation.BreakPointIndentation + lineOfCode.Substring(strCondtionsStart + 1, (q + 2) - strCondtionsStart - 1).TrimStart(new char[]{}).TrimEnd(new char[]{}));
+													lineListToInsert.Add(preSpace2 + Indentation.BreakPointIndentation + lineOfCode.Substring(strCondtionsStart + 1, (currentOperator + 2) - strCondtionsStart - 1).TrimStart(new char[]{}).TrimEnd(new char[]{}));
 											}
 											else
 											{
 												if (BreakControlStructuresLogicalOpsAtStart)
-													preSpace1 = lineOfCode.Substring(0, q).TrimEnd(new char[]{});
+													preSpace1 = lineOfCode.Substring(0, currentOperator).TrimEnd(new char[]{});
 												else
-													preSpace1 = lineOfCode.Substring(0, q + 2);
+													preSpace1 = lineOfCode.Substring(0, currentOperator + 2);
 											}
 										}
 										else
 										{
 											// The second and later operators emit the text between
-											// the previous operator (p) and this one. With
+											// the previous operator (previousOperator) and this one. With
 											// ops-at-start, each piece begins with the operator.
 											// Otherwise each piece ends with it.
 											if (BreakControlStructuresLogicalOpsAtStart)
-												lineListToInsert.Add(preSpace2 + Indentation.BreakPointIndentation + lineOfCode.Substring(p, q - p - 1).TrimEnd(new char[]{}));
+												lineListToInsert.Add(preSpace2 + Indentation.BreakPointIndentation + lineOfCode.Substring(previousOperator, currentOperator - previousOperator - 1).TrimEnd(new char[]{}));
 											else
-												lineListToInsert.Add(preSpace2 + Indentation.BreakPointIndentation + lineOfCode.Substring(p + 2, (1 + q + 2) - (p + 2)).TrimStart(new char[]{}).TrimEnd(new char[]{}));
+												lineListToInsert.Add(preSpace2 + Indentation.BreakPointIndentation + lineOfCode.Substring(previousOperator + 2, (1 + currentOperator + 2) - (previousOperator + 2)).TrimStart(new char[]{}).TrimEnd(new char[]{}));
 										}
-										// p always marks the start of the most recent top-level
-										// operator. After the loop, the text from p onward becomes
+										// previousOperator always marks the start of the most recent top-level
+										// operator. After the loop, the text from previousOperator onward becomes
 										// the last line.
-										p = q;
+										previousOperator = currentOperator;
 									}
 								}
 							}
@@ -710,17 +710,17 @@ namespace Options
 							{
 								// Lines are inserted at increasing positions after idx, so they
 								// appear in the order they were collected.
-								foreach (var str in lineListToInsert)
+								foreach (var lineToInsert in lineListToInsert)
 								{
 									j++;
-									lineList.Insert(j, str);
+									lineList.Insert(j, lineToInsert);
 								}
 
 								string strLast;
 								if (BreakControlStructuresLogicalOpsAtStart)
-									strLast = preSpace2 + Indentation.BreakPointIndentation + lineOfCode.Substring(p);
+									strLast = preSpace2 + Indentation.BreakPointIndentation + lineOfCode.Substring(previousOperator);
 								else
-									strLast = preSpace2 + Indentation.BreakPointIndentation + lineOfCode.Substring(p + 2).TrimStart(new char[]{}).TrimEnd(new char[]{});
+									strLast = preSpace2 + Indentation.BreakPointIndentation + lineOfCode.Substring(previousOperator + 2).TrimStart(new char[]{}).TrimEnd(new char[]{});
 
 								bool injectClosingCurlyBracket = false;
 								bool injectSemiColon = false;
@@ -1086,24 +1086,24 @@ namespace Options
 					// are not split.
 					if (TextParsing.GetCharAfterText(lineOfCode, j + 1) == '"' && TextParsing.GetCharPriorToText(lineOfCode, j - 1) == '"')
 					{
-						string str2;
+						string continuation;
 						if (BreakStringConcatenationWithOperatorAtStart)
 						{
 							// With the operator at the start, the '+' moves to the new line:
 							// "\"a\"" stays, and "+ \"b\"" continues.
-							str2 = lineOfCode.Substring(j);
+							continuation = lineOfCode.Substring(j);
 							lineOfCode = lineOfCode.Substring(0, j).TrimEnd(new char[]{});
 						}
 						else
 						{
-							str2 = lineOfCode.Substring(j + 1).TrimStart(new char[]{});
+							continuation = lineOfCode.Substring(j + 1).TrimStart(new char[]{});
 							lineOfCode = lineOfCode.Substring(0, j + 1);
 						}
 						var strLeadSpace = TextParsing.LeadingWhiteSpace(lineOfCode);
 						// The continuation is passed through GetNonCodeStr before it is appended.
 						// Its indent comes from the line's original leading whitespace plus
 						// BreakPointIndentation.
-						lineOfCode = lineOfCode + "\r\n" + TextParsing.GetNonCodeStr(strLeadSpace + Indentation.BreakPointIndentation + str2);
+						lineOfCode = lineOfCode + "\r\n" + TextParsing.GetNonCodeStr(strLeadSpace + Indentation.BreakPointIndentation + continuation);
 						// The search resumes from the same index in the now longer string, so the
 						// next '+' found is the one just moved to the continuation.
 						j = lineOfCode.IndexOf('+', j);
