@@ -14,18 +14,18 @@ internal static class CollectionUtilities
 		{
 			// ToArray returns items top first, so pushing from the end rebuilds the same order;
 			// pushing from the start would reverse the copy.
-			T[] array = source.ToArray();
-			for (int i = array.Length - 1; i >= 0; i--)
+			T[] items = source.ToArray();
+			for (int i = items.Length - 1; i >= 0; i--)
 			{
 				// With no deepCopy the same references are pushed, so the clone shares its items
 				// with the source.
 				if (deepCopy == null)
 				{
-					clonedStack.Push(array[i]);
+					clonedStack.Push(items[i]);
 				}
 				else
 				{
-					clonedStack.Push(deepCopy(array[i]));
+					clonedStack.Push(deepCopy(items[i]));
 				}
 			}
 		}
