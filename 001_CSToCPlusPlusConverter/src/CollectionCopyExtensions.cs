@@ -14,19 +14,19 @@ internal static class CollectionCopyExtensions
 		System.Collections.Generic.Stack<T> copy = new System.Collections.Generic.Stack<T>();
 		if (source.Count > 0)
 		{
-			T[] array = source.ToArray();
+			T[] items = source.ToArray();
 			// ToArray lists items from top to bottom, so pushing them in reverse order rebuilds
 			// the stack with the same top element as the source.
-			for (int i = array.Length - 1; i >= 0; i--)
+			for (int i = items.Length - 1; i >= 0; i--)
 			{
 				// A null copyElement gives a shallow copy: the same element references are pushed.
 				if (copyElement == null)
 				{
-					copy.Push(array[i]);
+					copy.Push(items[i]);
 				}
 				else
 				{
-					copy.Push(copyElement(array[i]));
+					copy.Push(copyElement(items[i]));
 				}
 			}
 		}
