@@ -21,11 +21,11 @@ internal static partial class ExpressionLibrary
 		PrimitiveType valueType = PrimitiveType.None;
 		if (_g3545(expression, isQueryExpression, ref valueType, out PrimitiveType _))
 			return valueType;
-		PrimitiveType valueType2;
-		if (_g2653._g2655(expression, out valueType2))
+		PrimitiveType literalType;
+		if (_g2653._g2655(expression, out literalType))
 		{
-			if (valueType2 != PrimitiveType.None)
-				return valueType2;
+			if (literalType != PrimitiveType.None)
+				return literalType;
 			return GetIntegerLiteralType(expression);
 		}
 		// IndexOf('.') > 0 requires text before the dot. Only the exact IntPtr and UIntPtr forms
@@ -41,141 +41,141 @@ internal static partial class ExpressionLibrary
 		{
 			if (expression.IndexOf('.') > -1)
 			{
-				foreach (string s in DoubleSpellings)
+				foreach (string spelling in DoubleSpellings)
 				{
-					if (StringUtils.StartsWithString(expression, s + "."))
+					if (StringUtils.StartsWithString(expression, spelling + "."))
 					{
-						if (expression == s + ".E" || expression == s + ".Pi")
+						if (expression == spelling + ".E" || expression == spelling + ".Pi")
 							return PrimitiveType.Double;
 						// A call counts only when the text contains '(' and ends with ')'. Its
 						// type is the one tied to this prefix list when the member name is in the
 						// list that follows.
 						if (expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 						{
-							foreach (string m in FloatingMathMethods)
+							foreach (string method in FloatingMathMethods)
 							{
-								if (StringUtils.StartsWithString(expression, s + "." + m + "("))
+								if (StringUtils.StartsWithString(expression, spelling + "." + method + "("))
 									return PrimitiveType.Double;
 							}
 						}
 					}
 				}
-				foreach (string s in FloatSpellings)
+				foreach (string spelling in FloatSpellings)
 				{
-					if (StringUtils.StartsWithString(expression, s + "."))
+					if (StringUtils.StartsWithString(expression, spelling + "."))
 					{
-						if (expression == s + ".E" || expression == s + ".Pi")
+						if (expression == spelling + ".E" || expression == spelling + ".Pi")
 							return PrimitiveType.Float;
 						if (expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 						{
-							foreach (string m in FloatingMathMethods)
+							foreach (string method in FloatingMathMethods)
 							{
-								if (StringUtils.StartsWithString(expression, s + "." + m + "("))
+								if (StringUtils.StartsWithString(expression, spelling + "." + method + "("))
 									return PrimitiveType.Float;
 							}
 						}
 					}
 				}
-				foreach (string s in DecimalSpellings)
+				foreach (string spelling in DecimalSpellings)
 				{
-					if (StringUtils.StartsWithString(expression, s + "."))
+					if (StringUtils.StartsWithString(expression, spelling + "."))
 					{
-						if (expression == s + ".One" || expression == s + ".Zero" || expression == s + ".MinusOne")
+						if (expression == spelling + ".One" || expression == spelling + ".Zero" || expression == spelling + ".MinusOne")
 							return PrimitiveType.Decimal;
 						if (expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 						{
-							foreach (string m in DecimalMathMethods)
+							foreach (string method in DecimalMathMethods)
 							{
-								if (StringUtils.StartsWithString(expression, s + "." + m + "("))
+								if (StringUtils.StartsWithString(expression, spelling + "." + method + "("))
 									return PrimitiveType.Decimal;
 							}
 						}
 					}
 				}
-				foreach (string s in SByteSpellings)
+				foreach (string spelling in SByteSpellings)
 				{
-					if (StringUtils.StartsWithString(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils.StartsWithString(expression, spelling + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
-						foreach (string m in SignedIntegerMathMethods)
+						foreach (string method in SignedIntegerMathMethods)
 						{
-							if (StringUtils.StartsWithString(expression, s + "." + m + "("))
+							if (StringUtils.StartsWithString(expression, spelling + "." + method + "("))
 								return PrimitiveType.SByte;
 						}
 					}
 				}
-				foreach (string s in ShortSpellings)
+				foreach (string spelling in ShortSpellings)
 				{
-					if (StringUtils.StartsWithString(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils.StartsWithString(expression, spelling + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
-						foreach (string m in SignedIntegerMathMethods)
+						foreach (string method in SignedIntegerMathMethods)
 						{
-							if (StringUtils.StartsWithString(expression, s + "." + m + "("))
+							if (StringUtils.StartsWithString(expression, spelling + "." + method + "("))
 								return PrimitiveType.Short;
 						}
 					}
 				}
-				foreach (string s in IntSpellings)
+				foreach (string spelling in IntSpellings)
 				{
-					if (StringUtils.StartsWithString(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils.StartsWithString(expression, spelling + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
-						foreach (string m in SignedIntegerMathMethods)
+						foreach (string method in SignedIntegerMathMethods)
 						{
-							if (StringUtils.StartsWithString(expression, s + "." + m + "("))
+							if (StringUtils.StartsWithString(expression, spelling + "." + method + "("))
 								return PrimitiveType.Int;
 						}
 					}
 				}
-				foreach (string s in LongSpellings)
+				foreach (string spelling in LongSpellings)
 				{
-					if (StringUtils.StartsWithString(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils.StartsWithString(expression, spelling + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
-						foreach (string m in SignedIntegerMathMethods)
+						foreach (string method in SignedIntegerMathMethods)
 						{
-							if (StringUtils.StartsWithString(expression, s + "." + m + "("))
+							if (StringUtils.StartsWithString(expression, spelling + "." + method + "("))
 								return PrimitiveType.Long;
 						}
 					}
 				}
-				foreach (string s in ByteSpellings)
+				foreach (string spelling in ByteSpellings)
 				{
-					if (StringUtils.StartsWithString(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils.StartsWithString(expression, spelling + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
-						foreach (string m in UnsignedIntegerMathMethods)
+						foreach (string method in UnsignedIntegerMathMethods)
 						{
-							if (StringUtils.StartsWithString(expression, s + "." + m + "("))
+							if (StringUtils.StartsWithString(expression, spelling + "." + method + "("))
 								return PrimitiveType.Byte;
 						}
 					}
 				}
-				foreach (string s in UnsignedShortSpellings)
+				foreach (string spelling in UnsignedShortSpellings)
 				{
-					if (StringUtils.StartsWithString(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils.StartsWithString(expression, spelling + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
-						foreach (string m in UnsignedIntegerMathMethods)
+						foreach (string method in UnsignedIntegerMathMethods)
 						{
-							if (StringUtils.StartsWithString(expression, s + "." + m + "("))
+							if (StringUtils.StartsWithString(expression, spelling + "." + method + "("))
 								return PrimitiveType.UnsignedShort;
 						}
 					}
 				}
-				foreach (string s in UnsignedIntSpellings)
+				foreach (string spelling in UnsignedIntSpellings)
 				{
-					if (StringUtils.StartsWithString(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils.StartsWithString(expression, spelling + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
-						foreach (string m in UnsignedIntegerMathMethods)
+						foreach (string method in UnsignedIntegerMathMethods)
 						{
-							if (StringUtils.StartsWithString(expression, s + "." + m + "("))
+							if (StringUtils.StartsWithString(expression, spelling + "." + method + "("))
 								return PrimitiveType.UnsignedInt;
 						}
 					}
 				}
-				foreach (string s in UnsignedLongSpellings)
+				foreach (string spelling in UnsignedLongSpellings)
 				{
-					if (StringUtils.StartsWithString(expression, s + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
+					if (StringUtils.StartsWithString(expression, spelling + ".") && expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 					{
-						foreach (string m in UnsignedIntegerMathMethods)
+						foreach (string method in UnsignedIntegerMathMethods)
 						{
-							if (StringUtils.StartsWithString(expression, s + "." + m + "("))
+							if (StringUtils.StartsWithString(expression, spelling + "." + method + "("))
 								return PrimitiveType.UnsignedLong;
 						}
 					}
@@ -190,9 +190,9 @@ internal static partial class ExpressionLibrary
 					return PrimitiveType.Double;
 				if (expression.IndexOf('(') > -1 && expression[expression.Length - 1] == ')')
 				{
-					foreach (string s in ArgumentTypedMathMethods)
+					foreach (string method in ArgumentTypedMathMethods)
 					{
-						if (StringUtils.StartsWithString(expression, "Math." + s + "(") || StringUtils.StartsWithString(expression, "System.Math." + s + "("))
+						if (StringUtils.StartsWithString(expression, "Math." + method + "(") || StringUtils.StartsWithString(expression, "System.Math." + method + "("))
 						{
 							int indexOfOpenParen = expression.IndexOf('(');
 							int lastCloseParen = Brackets.FindClosingBracket(expression, indexOfOpenParen);
@@ -255,17 +255,17 @@ internal static partial class ExpressionLibrary
 	/// Returns the type name, modifier and array suffix for an expression. Empty text returns false
 	/// without caching, and every out value is "" on failure.
 	/// </summary>
-	public static bool TryGetExpressionType(string _p0, out string Copyright_LorriVik_p1, out string _p2, out string _p3, bool permitNegation = false, bool permitFalse = false)
+	public static bool TryGetExpressionType(string expression, out string Copyright_LorriVik_p1, out string modifiers, out string suffix, bool permitNegation = false, bool permitFalse = false)
 	{
 		Copyright_LorriVik_p1 = "";
-		_p2 = "";
-		_p3 = "";
-		_p0 = _p0.Trim();
-		if (_p0.Length == 0)
+		modifiers = "";
+		suffix = "";
+		expression = expression.Trim();
+		if (expression.Length == 0)
 			return false;
 		// fullExpr is the trimmed text before unary operators are stripped, so "-x" and "x" are
 		// cached under separate keys.
-		string fullExpr = _p0;
+		string fullExpr = expression;
 		SourceLanguage convertVal;
 		if (App.ConvertFromJavaOrCSharp)
 		{
@@ -305,16 +305,16 @@ internal static partial class ExpressionLibrary
 			if (specificLanguageMappingsData == null)
 				return false;
 			Copyright_LorriVik_p1 = specificLanguageMappingsData.Copyright_LorriVik_g146;
-			_p2 = specificLanguageMappingsData.Copyright_LorriVik_g356;
-			_p3 = specificLanguageMappingsData._g147;
+			modifiers = specificLanguageMappingsData.Copyright_LorriVik_g356;
+			suffix = specificLanguageMappingsData._g147;
 			return true;
 		}
 
-		RemoveEnclosingParentheses(ref _p0);
-		if (_p0.Length == 0)
+		RemoveEnclosingParentheses(ref expression);
+		if (expression.Length == 0)
 			return false;
 		// This exact text is cached as a failure so it is rejected on the next lookup too.
-		if (_p0 == TargetKeywords.NullKeyword)
+		if (expression == TargetKeywords.NullKeyword)
 		{
 			specificLanguageMappingsDict.Add(fullExpr, null);
 			return false;
@@ -323,7 +323,7 @@ internal static partial class ExpressionLibrary
 		// Rewriting "::" and "->" as '.' lets the later member-access checks, which search for
 		// '.', handle these forms too.
 		if (App.DestinationIsCPlus)
-			_p0 = _p0.Replace("::", ".").Replace("->", ".");
+			expression = expression.Replace("::", ".").Replace("->", ".");
 
 		bool foundPrefixUnaryOp = false;
 		bool foundSuffixUnaryOp;
@@ -333,12 +333,12 @@ internal static partial class ExpressionLibrary
 
 		// When a '!' or '~' sits before a parenthesized tail ending the text, the type is fixed
 		// without looking inside. For example, "!(a && b)" gives Boolean and "~(m)" gives Int.
-		if (StringUtils.TrimmedEndsWith(_p0, ')'))
+		if (StringUtils.TrimmedEndsWith(expression, ')'))
 		{
-			int indexOfOpenParen = Brackets.FindOpeningBracket(_p0, _p0.Length - 1);
+			int indexOfOpenParen = Brackets.FindOpeningBracket(expression, expression.Length - 1);
 			if (indexOfOpenParen > 0)
 			{
-				string isMaybeCall = _p0.Substring(0, indexOfOpenParen).TrimEnd();
+				string isMaybeCall = expression.Substring(0, indexOfOpenParen).TrimEnd();
 				if (isMaybeCall == "!")
 				{
 					Copyright_LorriVik_p1 = GetTypeNameInLanguage(PrimitiveType.Boolean, convertVal);
@@ -352,54 +352,54 @@ internal static partial class ExpressionLibrary
 			}
 		}
 
-		if (_p0[0] == '+')
+		if (expression[0] == '+')
 		{
-			if (StringUtils.StartsWithString(_p0, "++"))
-				_p0 = _p0.Substring(2).TrimStart();
+			if (StringUtils.StartsWithString(expression, "++"))
+				expression = expression.Substring(2).TrimStart();
 			else
 			{
-				_p0 = _p0.Substring(1).TrimStart();
-				if (_p0.Length == 0)
+				expression = expression.Substring(1).TrimStart();
+				if (expression.Length == 0)
 					return false;
 				foundPrefixUnaryOp = true;
-				RemoveEnclosingParentheses(ref _p0);
+				RemoveEnclosingParentheses(ref expression);
 			}
 		}
-		else if (_p0[0] == '-')
+		else if (expression[0] == '-')
 		{
-			if (StringUtils.StartsWithString(_p0, "--"))
-				_p0 = _p0.Substring(2).TrimStart();
+			if (StringUtils.StartsWithString(expression, "--"))
+				expression = expression.Substring(2).TrimStart();
 			else
 			{
-				_p0 = _p0.Substring(1).TrimStart();
-				if (_p0.Length == 0)
+				expression = expression.Substring(1).TrimStart();
+				if (expression.Length == 0)
 					return false;
 				foundPrefixUnaryOp = true;
-				RemoveEnclosingParentheses(ref _p0);
+				RemoveEnclosingParentheses(ref expression);
 			}
 		}
-		else if (_p0[0] == '~')
+		else if (expression[0] == '~')
 		{
-			_p0 = _p0.Substring(1).TrimStart();
-			if (_p0.Length == 0)
+			expression = expression.Substring(1).TrimStart();
+			if (expression.Length == 0)
 				return false;
 			foundPrefixUnaryOp = true;
-			RemoveEnclosingParentheses(ref _p0);
+			RemoveEnclosingParentheses(ref expression);
 		}
-		else if (App.InvolvesVB && StringUtils.RegionMatches(_p0, 0, "Not", false, false, true))
+		else if (App.InvolvesVB && StringUtils.RegionMatches(expression, 0, "Not", false, false, true))
 		{
-			_p0 = _p0.Substring("Not".Length).TrimStart();
-			RemoveEnclosingParentheses(ref _p0);
-			if (_p0.Length == 0)
+			expression = expression.Substring("Not".Length).TrimStart();
+			RemoveEnclosingParentheses(ref expression);
+			if (expression.Length == 0)
 				return false;
 		}
 		else if (App.SourceIsCPlus)
 		{
-			if (_p0[0] == '*' || _p0[0] == '&')
+			if (expression[0] == '*' || expression[0] == '&')
 			{
-				_p0 = _p0.Substring(1).TrimStart();
-				RemoveEnclosingParentheses(ref _p0);
-				if (_p0.Length == 0)
+				expression = expression.Substring(1).TrimStart();
+				RemoveEnclosingParentheses(ref expression);
+				if (expression.Length == 0)
 					return false;
 			}
 		}
@@ -408,18 +408,18 @@ internal static partial class ExpressionLibrary
 		// operator then yields Int.
 		if (App.SourceIsVB)
 			foundSuffixUnaryOp = false;
-		else if (StringUtils._g2987(_p0, "++"))
+		else if (StringUtils._g2987(expression, "++"))
 		{
 			// TrimEnd removes every trailing '+', so "x+++" becomes "x".
-			_p0 = _p0.TrimEnd('+');
-			if (_p0.Length == 0)
+			expression = expression.TrimEnd('+');
+			if (expression.Length == 0)
 				return false;
 			foundSuffixUnaryOp = true;
 		}
-		else if (StringUtils._g2987(_p0, "--"))
+		else if (StringUtils._g2987(expression, "--"))
 		{
-			_p0 = _p0.TrimEnd('-');
-			if (_p0.Length == 0)
+			expression = expression.TrimEnd('-');
+			if (expression.Length == 0)
 				return false;
 			foundSuffixUnaryOp = true;
 		}
@@ -429,110 +429,110 @@ internal static partial class ExpressionLibrary
 		if (App.SourceIsCSharp || App.ConvertVBtoCSharp)
 		{
 			// handle default being used with arg
-			if (_p0.IndexOf('(') > -1 && StringUtils.StartsWithString(_p0, "default("))
+			if (expression.IndexOf('(') > -1 && StringUtils.StartsWithString(expression, "default("))
 			{
-				int indexOfOpenParen = _p0.IndexOf('(');
-				string args = Brackets.GetBracketContents(_p0, indexOfOpenParen);
+				int indexOfOpenParen = expression.IndexOf('(');
+				string args = Brackets.GetBracketContents(expression, indexOfOpenParen);
 				if (args.Length > 0)
 				{
-					LineHelper.SplitType(args, out Copyright_LorriVik_p1, out _p2, out _p3);
+					LineHelper.SplitType(args, out Copyright_LorriVik_p1, out modifiers, out suffix);
 					return true;
 				}
 			}
 		}
 
-		if (TryGetConstructionType(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
+		if (TryGetConstructionType(expression, out Copyright_LorriVik_p1, out modifiers, out suffix))
 		{
-			if (!App.DestinationIsVB && _p2.Length == 0 && _p3.Length == 0)
+			if (!App.DestinationIsVB && modifiers.Length == 0 && suffix.Length == 0)
 			{
 				if (foundPrefixUnaryOp && IsNumericType(Copyright_LorriVik_p1))
 					Copyright_LorriVik_p1 = GetTypeNameInLanguage(PrimitiveType.Int, convertVal);
 			}
-			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, modifiers, suffix));
 			return true;
 		}
 
-		if ((StringUtils.StartsWithString(_p0, "new ") && !StringUtils.StartsWithString(_p0, "new {")) || (App.DestinationIsVB && StringUtils.StartsWithString(_p0, "New ") && !StringUtils.StartsWithString(_p0, "New {")))
+		if ((StringUtils.StartsWithString(expression, "new ") && !StringUtils.StartsWithString(expression, "new {")) || (App.DestinationIsVB && StringUtils.StartsWithString(expression, "New ") && !StringUtils.StartsWithString(expression, "New {")))
 		{
-			if (TryGetDeclarationType(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
+			if (TryGetDeclarationType(expression, out Copyright_LorriVik_p1, out modifiers, out suffix))
 			{
-				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, modifiers, suffix));
 				return true;
 			}
 		}
 
 		if (App.InvolvesCPlus)
 		{
-			string potentialRegExpr = StringUtils.IdentifierAt(_p0, 0);
-			if (potentialRegExpr.Length > 0 && _p0.Length > potentialRegExpr.Length && StringUtils.NextNonSpaceChar(_p0, potentialRegExpr.Length) == '(')
+			string potentialRegExpr = StringUtils.IdentifierAt(expression, 0);
+			if (potentialRegExpr.Length > 0 && expression.Length > potentialRegExpr.Length && StringUtils.NextNonSpaceChar(expression, potentialRegExpr.Length) == '(')
 			{
-				int indexOfOpenParen = _p0.IndexOf('(', potentialRegExpr.Length);
-				if (Brackets.FindClosingBracket(_p0, indexOfOpenParen) == _p0.Length - 1)
+				int indexOfOpenParen = expression.IndexOf('(', potentialRegExpr.Length);
+				if (Brackets.FindClosingBracket(expression, indexOfOpenParen) == expression.Length - 1)
 				{
 					if (IsPrimitiveOrRegisteredType(potentialRegExpr))
 					{
 						Copyright_LorriVik_p1 = potentialRegExpr;
-						specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+						specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, modifiers, suffix));
 						return true;
 					}
 				}
 			}
 		}
 
-		if (TryGetArrayInitializerType(_p0, convertVal, out Copyright_LorriVik_p1, out _p2, out _p3))
+		if (TryGetArrayInitializerType(expression, convertVal, out Copyright_LorriVik_p1, out modifiers, out suffix))
 		{
-			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, modifiers, suffix));
 			return true;
 		}
 
-		if (App.InvolvesVB && _p0.IndexOf('(') > -1)
+		if (App.InvolvesVB && expression.IndexOf('(') > -1)
 		{
-			if (TryGetIfCallType(_p0, convertVal, out Copyright_LorriVik_p1, out _p2, out _p3))
+			if (TryGetIfCallType(expression, convertVal, out Copyright_LorriVik_p1, out modifiers, out suffix))
 			{
-				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, modifiers, suffix));
 				return true;
 			}
 		}
 
-		if (TryGetTypeObjectType(_p0, out Copyright_LorriVik_p1))
+		if (TryGetTypeObjectType(expression, out Copyright_LorriVik_p1))
 		{
 			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, "", ""));
 			return true;
 		}
 
 		found_new_parentheses = false;
-		if (StringUtils.TrimmedEndsWith(_p0, ')'))
+		if (StringUtils.TrimmedEndsWith(expression, ')'))
 		{
-			int indexOfOpenParen = Brackets.FindOpeningBracket(_p0, _p0.Length - 1);
+			int indexOfOpenParen = Brackets.FindOpeningBracket(expression, expression.Length - 1);
 			if (indexOfOpenParen > 0)
 			{
-				string isMaybeNewPart = _p0.Substring(0, indexOfOpenParen).TrimEnd();
-				if (isMaybeNewPart.Length > 0 && isMaybeNewPart.TrimStart(new char[] {'!', ' '}) == LineHelper.GetPrecedingExpression(_p0, indexOfOpenParen, OperatorPrecedence.None))
+				string isMaybeNewPart = expression.Substring(0, indexOfOpenParen).TrimEnd();
+				if (isMaybeNewPart.Length > 0 && isMaybeNewPart.TrimStart(new char[] {'!', ' '}) == LineHelper.GetPrecedingExpression(expression, indexOfOpenParen, OperatorPrecedence.None))
 					found_new_parentheses = true;
 			}
 		}
 
 		found_from = false;
 		if (App.SourceIsVB)
-			found_from = StringUtils.RegionMatches(_p0, 0, "from ", false, false, false) || StringUtils.RegionMatches(_p0, 0, "aggregate ", false, false, false);
+			found_from = StringUtils.RegionMatches(expression, 0, "from ", false, false, false) || StringUtils.RegionMatches(expression, 0, "aggregate ", false, false, false);
 		else if (App.SourceIsCSharp)
-			found_from = StringUtils.StartsWithString(_p0, "from ");
+			found_from = StringUtils.StartsWithString(expression, "from ");
 
 		// Query expressions and whole-expression parenthesized forms never reach the '?' handling.
 		// A lambda-parameter result is cached as a failure.
-		if (!found_from && !found_new_parentheses && _p0.IndexOf('?') > -1)
+		if (!found_from && !found_new_parentheses && expression.IndexOf('?') > -1)
 		{
 			if (App.SourceIsCSharp || App.SourceIsVB)
 			{
-				if (TryGetNullCoalescingType(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
+				if (TryGetNullCoalescingType(expression, out Copyright_LorriVik_p1, out modifiers, out suffix))
 				{
-					specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+					specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, modifiers, suffix));
 					return true;
 				}
 			}
-			if (TryGetConditionalType(_p0, out Copyright_LorriVik_p1, out _p2, out _p3, out bool lambdaParams))
+			if (TryGetConditionalType(expression, out Copyright_LorriVik_p1, out modifiers, out suffix, out bool lambdaParams))
 			{
-				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, modifiers, suffix));
 				return true;
 			}
 			// The lambda case is a definite failure, so it is cached as null rather than left to
@@ -546,8 +546,8 @@ internal static partial class ExpressionLibrary
 
 		// True when no '=' is found in the text. Only then does a bare increment, decrement or
 		// unary operator default to Int near the end.
-		bool maybeArrayElementAccess = StringUtils._g3054(_p0, '=', 0) == -1;
-		if (!found_from && !found_new_parentheses && TryGetOperatorExpressionType(_p0, convertVal, ref maybeArrayElementAccess, out Copyright_LorriVik_p1, out _p2, out _p3, permitNegation))
+		bool maybeArrayElementAccess = StringUtils._g3054(expression, '=', 0) == -1;
+		if (!found_from && !found_new_parentheses && TryGetOperatorExpressionType(expression, convertVal, ref maybeArrayElementAccess, out Copyright_LorriVik_p1, out modifiers, out suffix, permitNegation))
 		{
 			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, "", ""));
 			return true;
@@ -557,7 +557,7 @@ internal static partial class ExpressionLibrary
 		// run.
 		if (!foundOnlyInFirstDict_variableType)
 		{
-			match_valueType = Copyright_LorriVik_g3586(_p0, found_from);
+			match_valueType = Copyright_LorriVik_g3586(expression, found_from);
 			if (match_valueType != PrimitiveType.None)
 			{
 				if (App.DestinationIsVB)
@@ -578,40 +578,40 @@ internal static partial class ExpressionLibrary
 
 		if (App.SourceIsCSharp || App.SourceIsVB)
 		{
-			if (found_from && TryGetQueryExpressionType(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
+			if (found_from && TryGetQueryExpressionType(expression, out Copyright_LorriVik_p1, out modifiers, out suffix))
 			{
-				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, modifiers, suffix));
 				return true;
 			}
 		}
 
-		if (!App.ConvertToJava && _p0.IndexOf('.') > -1)
+		if (!App.ConvertToJava && expression.IndexOf('.') > -1)
 		{
-			if (TryGetMethodCallType(_p0, convertVal, out Copyright_LorriVik_p1, out _p2, out _p3))
+			if (TryGetMethodCallType(expression, convertVal, out Copyright_LorriVik_p1, out modifiers, out suffix))
 			{
-				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+				specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, modifiers, suffix));
 				return true;
 			}
 		}
 
-		if ((permitFalse && TypeRegistry.Instance.TryGetVariableType(_p0, out Copyright_LorriVik_p1, out _p2, out _p3)) || (!permitFalse && TypeRegistry.Instance.TryGetVariableType(_p0, out Copyright_LorriVik_p1, out _p2, out _p3)))
+		if ((permitFalse && TypeRegistry.Instance.TryGetVariableType(expression, out Copyright_LorriVik_p1, out modifiers, out suffix)) || (!permitFalse && TypeRegistry.Instance.TryGetVariableType(expression, out Copyright_LorriVik_p1, out modifiers, out suffix)))
 		{
-			if (!App.DestinationIsVB && _p2.Length == 0 && _p3.Length == 0)
+			if (!App.DestinationIsVB && modifiers.Length == 0 && suffix.Length == 0)
 			{
 				if (foundPrefixUnaryOp && IsNumericType(Copyright_LorriVik_p1))
 					Copyright_LorriVik_p1 = GetTypeNameInLanguage(PrimitiveType.Int, convertVal);
 			}
-			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, _p3));
+			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, modifiers, suffix));
 			return true;
 		}
 
-		if (CodeAnalysis.TryGetCastType(_p0, out Copyright_LorriVik_p1, out _p2, out _p3))
+		if (CodeAnalysis.TryGetCastType(expression, out Copyright_LorriVik_p1, out modifiers, out suffix))
 		{
-			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, _p2, ""));
+			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, modifiers, ""));
 			return true;
 		}
 
-		if (App.SourceIsVB && TryGetDataTableIndexerType(_p0, convertVal, out string swiftEnumValue))
+		if (App.SourceIsVB && TryGetDataTableIndexerType(expression, convertVal, out string swiftEnumValue))
 		{
 			Copyright_LorriVik_p1 = swiftEnumValue;
 			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, "", ""));
@@ -630,7 +630,7 @@ internal static partial class ExpressionLibrary
 			}
 		}
 
-		match_valueType = GetLiteralType(_p0);
+		match_valueType = GetLiteralType(expression);
 		if (match_valueType != PrimitiveType.None)
 		{
 			if (App.DestinationIsVB)
