@@ -266,22 +266,22 @@ internal static partial class CodeAnalysis
     public static void SplitParameters(string declaration, out string[] parameters, out string[] defaults, out string[] suffixes)
     {
         int open = declaration.IndexOf('(');
-        string list = open == -1 ? "" : Brackets.GetBracketContents(declaration, open);
-        string[] items = list.Length == 0 || list == "void" ? new string[0] : StringUtils.SplitAtTopLevel(list, ',', true);
+        string parameterList = open == -1 ? "" : Brackets.GetBracketContents(declaration, open);
+        string[] items = parameterList.Length == 0 || parameterList == "void" ? new string[0] : StringUtils.SplitAtTopLevel(parameterList, ',', true);
         parameters = new string[items.Length];
         defaults = new string[items.Length];
         suffixes = new string[items.Length];
         for (int i = 0; i < items.Length; i++)
         {
-            string item = items[i];
-            int equals = StringUtils.SplitAtTopLevel(item, '=', false)[0].Length;
-            defaults[i] = equals < item.Length ? "= " + item.Substring(equals + 1).Trim() : "";
-            item = item.Substring(0, equals).Trim();
-            Match suffix = Regex.Match(item, @"(\s*\[[^\]]*\])+$");
+            string parameter = items[i];
+            int equals = StringUtils.SplitAtTopLevel(parameter, '=', false)[0].Length;
+            defaults[i] = equals < parameter.Length ? "= " + parameter.Substring(equals + 1).Trim() : "";
+            parameter = parameter.Substring(0, equals).Trim();
+            Match suffix = Regex.Match(parameter, @"(\s*\[[^\]]*\])+$");
             suffixes[i] = suffix.Value.Trim();
-            item = item.Substring(0, item.Length - suffix.Length);
-            Match name = Regex.Match(item, @"^(.*[\w>*&\s])\s*\b[A-Za-z_]\w*$");
-            parameters[i] = Regex.Replace(name.Success && name.Groups[1].Value.Trim().Length > 0 && !Regex.IsMatch(name.Groups[1].Value.Trim(), @"^(const|unsigned|signed|struct|class|enum)$") ? name.Groups[1].Value : item, @"\s+", "");
+            parameter = parameter.Substring(0, parameter.Length - suffix.Length);
+            Match name = Regex.Match(parameter, @"^(.*[\w>*&\s])\s*\b[A-Za-z_]\w*$");
+            parameters[i] = Regex.Replace(name.Success && name.Groups[1].Value.Trim().Length > 0 && !Regex.IsMatch(name.Groups[1].Value.Trim(), @"^(const|unsigned|signed|struct|class|enum)$") ? name.Groups[1].Value : parameter, @"\s+", "");
         }
     }
 
@@ -320,10 +320,10 @@ internal static partial class CodeConversions
             return;
         }
         int end = line.IndexOf('{', colon.Index);
-        string list = end == -1 ? line.Substring(colon.Index + 1) : line.Substring(colon.Index + 1, end - colon.Index - 1);
-        foreach (string item in StringUtils.SplitAtTopLevel(list, ',', true))
+        string baseList = end == -1 ? line.Substring(colon.Index + 1) : line.Substring(colon.Index + 1, end - colon.Index - 1);
+        foreach (string baseSpecifier in StringUtils.SplitAtTopLevel(baseList, ',', true))
         {
-            Match match = Regex.Match(item, @"^((?:(?:public|protected|private|virtual)\s+)*)(.+)$");
+            Match match = Regex.Match(baseSpecifier, @"^((?:(?:public|protected|private|virtual)\s+)*)(.+)$");
             string access = match.Groups[1].Value;
             string name = match.Groups[2].Value.Trim();
             int open = name.IndexOf('<');
