@@ -1500,27 +1500,27 @@ internal static partial class LineConverter
                                 break;
 
                             bool verbatim = false;
-                            string text = line.Substring(quoteStart + 1, (quoteEnd - quoteStart - 1));
-                            if (StringUtils.IndexOfString(text, "\\\\") > -1)
+                            string literalContents = line.Substring(quoteStart + 1, (quoteEnd - quoteStart - 1));
+                            if (StringUtils.IndexOfString(literalContents, "\\\\") > -1)
                             {
                                 verbatim = true;
-                                text = text.Replace("\\\\", "\\");
+                                literalContents = literalContents.Replace("\\\\", "\\");
                             }
 
-                            if (StringUtils.IndexOfString(text, "\\\"") > -1)
+                            if (StringUtils.IndexOfString(literalContents, "\\\"") > -1)
                             {
                                 verbatim = true;
-                                text = text.Replace("\\\"", "\"\"");
+                                literalContents = literalContents.Replace("\\\"", "\"\"");
                             }
                             if (verbatim)
                             {
                                 if (quoteEnd == line.Length - 1)
                                 {
-                                    line = line.Substring(0, quoteStart) + "@\"" + text + "\"";
+                                    line = line.Substring(0, quoteStart) + "@\"" + literalContents + "\"";
                                     break;
                                 }
 
-                                string prefix = line.Substring(0, quoteStart) + "@\"" + text + "\"";
+                                string prefix = line.Substring(0, quoteStart) + "@\"" + literalContents + "\"";
                                 line = prefix + line.Substring(quoteEnd + 1);
                                 quoteStart = prefix.Length - 1;
                             }
