@@ -542,11 +542,11 @@ public static partial class Messages
 	{
 		// Only the first queued item containing msg as a substring is removed. Returning at once
 		// avoids continuing the foreach after the list has changed, which would throw.
-		foreach (string item in _messages)
+		foreach (string message in _messages)
 		{
-			if (item.Contains(msg))
+			if (message.Contains(msg))
 			{
-				_messages.Remove(item);
+				_messages.Remove(message);
 				return;
 			}
 		}
