@@ -210,23 +210,23 @@ internal static partial class ConversionProcess
 				  {
 					continue;
 				  }
-				  int fileNameStartPos2 = sourceFileContents.IndexOf('<', fileNameStartPos);
-				  int fileNameEndPos = sourceFileContents.IndexOf('>', fileNameStartPos2 + 1);
+				  int openDelimiterPos = sourceFileContents.IndexOf('<', fileNameStartPos);
+				  int fileNameEndPos = sourceFileContents.IndexOf('>', openDelimiterPos + 1);
 				  if (fileNameEndPos == -1)
 				  {
 					continue;
 				  }
-				  fileName = sourceFileContents.Substring(fileNameStartPos2 + 1, fileNameEndPos - fileNameStartPos2 - 1).Trim();
+				  fileName = sourceFileContents.Substring(openDelimiterPos + 1, fileNameEndPos - openDelimiterPos - 1).Trim();
 				}
 				else if (fileNameStartChar == '"') // user header file format
 				{
-				  int fileNameStartPos2 = sourceFileContents.IndexOf('"', fileNameStartPos);
-				  int fileNameEndPos = sourceFileContents.IndexOf('"', fileNameStartPos2 + 1);
+				  int openDelimiterPos = sourceFileContents.IndexOf('"', fileNameStartPos);
+				  int fileNameEndPos = sourceFileContents.IndexOf('"', openDelimiterPos + 1);
 				  if (fileNameEndPos == -1)
 				  {
 					continue;
 				  }
-				  fileName = sourceFileContents.Substring(fileNameStartPos2 + 1, fileNameEndPos - fileNameStartPos2 - 1).Trim();
+				  fileName = sourceFileContents.Substring(openDelimiterPos + 1, fileNameEndPos - openDelimiterPos - 1).Trim();
 				}
 				else // invalid format
 				{
@@ -235,9 +235,9 @@ internal static partial class ConversionProcess
 
 				if (fileName.IndexOf('.') > -1)
 				{
-				  string fileName2;
+				  string baseFileName;
 				  string ext;
-				  HeaderFiles.SplitBaseAndExtension(fileName, out fileName2, out ext);
+				  HeaderFiles.SplitBaseAndExtension(fileName, out baseFileName, out ext);
 
 				  FileInfo sourceFileInfo = new FileInfo(sourceFile);
 				  string sourceFileNameNoExt = sourceFileInfo.Name;
@@ -246,9 +246,9 @@ internal static partial class ConversionProcess
 				  if (extPos > -1)
 				  {
 					sourceFileNameView = sourceFileNameNoExt.Substring(0, extPos);
-					if (StringUtils.SameText(sourceFileNameView, fileName2))
+					if (StringUtils.SameText(sourceFileNameView, baseFileName))
 					{
-					  includedFileNamesKnown.Add(fileName2.ToUpper());
+					  includedFileNamesKnown.Add(baseFileName.ToUpper());
 					}
 				  }
 				}
@@ -481,11 +481,11 @@ internal static partial class ConversionProcess
 	/// </summary>
 	public static void RemoveFiles(List<string> files, IReadOnlyList<string> filesToRemove)
 	{
-	  foreach (string s in filesToRemove)
+	  foreach (string file in filesToRemove)
 	  {
-		if (files.Contains(s))
+		if (files.Contains(file))
 		{
-		  files.Remove(s);
+		  files.Remove(file);
 		}
 	  }
 	}
@@ -527,14 +527,14 @@ internal static partial class ConversionProcess
 
 	  // Omitted headers are registered by file name only, so they are skipped wherever they are
 	  // included.
-	  foreach (string s in omitFiles)
+	  foreach (string omitFile in omitFiles)
 	  {
-		if (HeaderFiles.IsHeaderFile(s)) //file is a header file
+		if (HeaderFiles.IsHeaderFile(omitFile)) //file is a header file
 		{
-		  int lastPathSeparatorPos = s.LastIndexOf(Path.DirectorySeparatorChar);
+		  int lastPathSeparatorPos = omitFile.LastIndexOf(Path.DirectorySeparatorChar);
 		  if (lastPathSeparatorPos > -1)
 		  {
-			HeaderFiles.AddOmittedHeader(s.Substring(lastPathSeparatorPos + 1).Trim());
+			HeaderFiles.AddOmittedHeader(omitFile.Substring(lastPathSeparatorPos + 1).Trim());
 		  }
 		}
 	  }
@@ -563,7 +563,7 @@ internal static partial class ConversionProcess
 	  bool lastLineWasMultilineMacro = false;
 
 	  bool isConversionProgress = ConversionProcessRecorder.Enabled;
-	  string line2 = "";
+	  string unconvertedLine = "";
 
 	  int index = -1;
 	  while (index < lines.Count - 1)
@@ -649,7 +649,7 @@ internal static partial class ConversionProcess
 		  }
 		  else
 		  {
-			line2 = baseSourceFileLine;
+			unconvertedLine = baseSourceFileLine;
 
 			LineComments.SplitOffComment(ref baseSourceFileLine, out endLineComment);
 
@@ -691,10 +691,10 @@ internal static partial class ConversionProcess
 				// check for possible multiple #define statements
 				while (StringUtils.LastIndexOfString(baseSourceFileLine.TrimStart(System.Array.Empty<char>()), "#define", -1, true) > 0)
 				{
-				  int pos2 = StringUtils.LastIndexOfString(baseSourceFileLine, "#define", -1, true);
-				  lines.Insert(index + 1, StringUtils.GetIndent(baseSourceFileLine) + baseSourceFileLine.Substring(pos2).Trim()); // place a copy of what's left to be processed as a new line
-				  baseSourceFileLine = baseSourceFileLine.Substring(0, pos2).TrimEnd(System.Array.Empty<char>());
-				  line2 = baseSourceFileLine;
+				  int lastDefinePos = StringUtils.LastIndexOfString(baseSourceFileLine, "#define", -1, true);
+				  lines.Insert(index + 1, StringUtils.GetIndent(baseSourceFileLine) + baseSourceFileLine.Substring(lastDefinePos).Trim()); // place a copy of what's left to be processed as a new line
+				  baseSourceFileLine = baseSourceFileLine.Substring(0, lastDefinePos).TrimEnd(System.Array.Empty<char>());
+				  unconvertedLine = baseSourceFileLine;
 				}
 
 				// Macros
@@ -847,7 +847,7 @@ internal static partial class ConversionProcess
 		  if (!isProcessOnlyStart)
 		  {
 			NoteCollector.WriteNote(sb, NoteCategory.Task, "The following line could not be converted:"); // unable to convert.
-			sb.Append("\r\n" + line2);
+			sb.Append("\r\n" + unconvertedLine);
 		  }
 		}
 	  }
@@ -981,11 +981,11 @@ internal static partial class ConversionProcess
 		  // relative path that has moved up (outside of the project folder)
 		  if ((sourceFolder.Length > 0) && StringUtils.StartsWithString(filePathName, ".."))
 		  {
-			string file2 = Path.GetFullPath(Path.Combine(sourceFolder, filePathName));
-			if ((file2.Length > 0) && File.Exists(file2))
+			string candidatePath = Path.GetFullPath(Path.Combine(sourceFolder, filePathName));
+			if ((candidatePath.Length > 0) && File.Exists(candidatePath))
 			{
 			  foundFile = true;
-			  fullPath = file2;
+			  fullPath = candidatePath;
 			}
 		  }
 		}
@@ -994,22 +994,22 @@ internal static partial class ConversionProcess
 		{
 		  foreach (string directory in WelvaRex.IncludeSearchPaths)
 		  {
-			string directory2 = directory.TrimEnd('\\').TrimEnd('/');
+			string searchDirectory = directory.TrimEnd('\\').TrimEnd('/');
 
-			if (StringUtils.StartsWithString(directory2, ".."))
+			if (StringUtils.StartsWithString(searchDirectory, ".."))
 			{
-			  directory2 = Path.GetFullPath(Path.Combine(sourceFolder, directory2));
+			  searchDirectory = Path.GetFullPath(Path.Combine(sourceFolder, searchDirectory));
 			}
-			if (Directory.Exists(directory2))
+			if (Directory.Exists(searchDirectory))
 			{
 			  // relative path that has moved up (outside of the project folder)
 			  if (StringUtils.StartsWithString(filePathName, ".."))
 			  {
-				string file2 = Path.GetFullPath(Path.Combine(directory2, filePathName));
-				if ((file2.Length > 0) && File.Exists(file2))
+				string candidatePath = Path.GetFullPath(Path.Combine(searchDirectory, filePathName));
+				if ((candidatePath.Length > 0) && File.Exists(candidatePath))
 				{
 				  foundFile = true;
-				  fullPath = file2;
+				  fullPath = candidatePath;
 				  break;
 				}
 			  }
@@ -1019,7 +1019,7 @@ internal static partial class ConversionProcess
 			  {
 				// Takes the first match from a recursive search, so when several subfolders hold a
 				// file of this name the one returned first is used.
-				string[] results = Directory.GetFiles(directory2, fileNameNoExt, SearchOption.AllDirectories);
+				string[] results = Directory.GetFiles(searchDirectory, fileNameNoExt, SearchOption.AllDirectories);
 				if (results != null && results.Length > 0)
 				{
 				  foundFile = true;
@@ -1068,7 +1068,7 @@ internal static partial class ConversionProcess
 		// The file still wasn't found so have the user find it.
 		if (!foundFile)
 		{
-		  bool foundFile2 = false;
+		  bool fileChosen = false;
 
 		  // Keeps asking until a non-system file with the exact name is chosen; picking a system
 		  // header and declining to continue drops the include, and cancelling the dialog either
@@ -1091,14 +1091,14 @@ internal static partial class ConversionProcess
 			{
 			  if (callStackFiles.Count > 0)
 			  {
-				string source2 = referencingFileName;
+				string referenceChain = referencingFileName;
 				FileInfo[] files = new FileInfo[callStackFiles.Count];
 				callStackFiles.CopyTo(files, 0);
 				for (int i = 0; i < files.Length; i++)
 				{
-				  source2 += "\\" + files[i].Name;
+				  referenceChain += "\\" + files[i].Name;
 				}
-				dialogTitle = "Find the File: " + fileNameNoExt + " (referenced from " + source2 + ")";
+				dialogTitle = "Find the File: " + fileNameNoExt + " (referenced from " + referenceChain + ")";
 			  }
 			  else
 			  {
@@ -1128,7 +1128,7 @@ internal static partial class ConversionProcess
 				}
 				else
 				{
-				  foundFile2 = true;
+				  fileChosen = true;
 				  // store the location for next time
 				  ConversionContext.LastHeaderFolder = fileSelected.DirectoryName;
 				  HeaderFiles.AddToHeaderFileFoldersSoFarInProject(fileSelected.DirectoryName);
@@ -1151,7 +1151,7 @@ internal static partial class ConversionProcess
 			  line = LineComments.CommentOut(line);
 			  return;
 			}
-		  } while (!foundFile2);
+		  } while (!fileChosen);
 		}
 
 		// don't process files that have already been processed. Protection against circular includes.
