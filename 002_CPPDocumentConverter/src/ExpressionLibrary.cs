@@ -177,97 +177,97 @@ internal static partial class ExpressionLibrary
             // skip it instead of throwing. Loop order therefore decides the kind if a spelling is
             // ever put in two lists. For example, adding "long" to _int would make it Int, because
             // the _int loop runs before the _long loop.
-            foreach (string s in _int)
-                if (!JavaSourceTypes.ContainsKey(s))
-                    JavaSourceTypes.Add(s, PrimitiveType.Int);
-            foreach (string s in _short)
-                if (!JavaSourceTypes.ContainsKey(s))
-                    JavaSourceTypes.Add(s, PrimitiveType.Short);
-            foreach (string s in _long)
-                if (!JavaSourceTypes.ContainsKey(s))
-                    JavaSourceTypes.Add(s, PrimitiveType.Long);
-            foreach (string s in _char)
-                if (!JavaSourceTypes.ContainsKey(s))
-                    JavaSourceTypes.Add(s, PrimitiveType.Char);
-            foreach (string s in _BigDecimal)
-                if (!JavaSourceTypes.ContainsKey(s))
-                    JavaSourceTypes.Add(s, PrimitiveType.Decimal);
-            foreach (string s in _String)
-                if (!JavaSourceTypes.ContainsKey(s))
-                    JavaSourceTypes.Add(s, PrimitiveType.String);
-            foreach (string s in _boolean)
-                if (!JavaSourceTypes.ContainsKey(s))
-                    JavaSourceTypes.Add(s, PrimitiveType.Boolean);
-            foreach (string s in _Object)
-                if (!JavaSourceTypes.ContainsKey(s))
-                    JavaSourceTypes.Add(s, PrimitiveType.Object);
-            foreach (string s in _float)
-                if (!JavaSourceTypes.ContainsKey(s))
-                    JavaSourceTypes.Add(s, PrimitiveType.Float);
-            foreach (string s in _double)
-                if (!JavaSourceTypes.ContainsKey(s))
-                    JavaSourceTypes.Add(s, PrimitiveType.Double);
-            foreach (string s in _byte)
-                if (!JavaSourceTypes.ContainsKey(s))
-                    JavaSourceTypes.Add(s, PrimitiveType.Byte);
+            foreach (string spelling in _int)
+                if (!JavaSourceTypes.ContainsKey(spelling))
+                    JavaSourceTypes.Add(spelling, PrimitiveType.Int);
+            foreach (string spelling in _short)
+                if (!JavaSourceTypes.ContainsKey(spelling))
+                    JavaSourceTypes.Add(spelling, PrimitiveType.Short);
+            foreach (string spelling in _long)
+                if (!JavaSourceTypes.ContainsKey(spelling))
+                    JavaSourceTypes.Add(spelling, PrimitiveType.Long);
+            foreach (string spelling in _char)
+                if (!JavaSourceTypes.ContainsKey(spelling))
+                    JavaSourceTypes.Add(spelling, PrimitiveType.Char);
+            foreach (string spelling in _BigDecimal)
+                if (!JavaSourceTypes.ContainsKey(spelling))
+                    JavaSourceTypes.Add(spelling, PrimitiveType.Decimal);
+            foreach (string spelling in _String)
+                if (!JavaSourceTypes.ContainsKey(spelling))
+                    JavaSourceTypes.Add(spelling, PrimitiveType.String);
+            foreach (string spelling in _boolean)
+                if (!JavaSourceTypes.ContainsKey(spelling))
+                    JavaSourceTypes.Add(spelling, PrimitiveType.Boolean);
+            foreach (string spelling in _Object)
+                if (!JavaSourceTypes.ContainsKey(spelling))
+                    JavaSourceTypes.Add(spelling, PrimitiveType.Object);
+            foreach (string spelling in _float)
+                if (!JavaSourceTypes.ContainsKey(spelling))
+                    JavaSourceTypes.Add(spelling, PrimitiveType.Float);
+            foreach (string spelling in _double)
+                if (!JavaSourceTypes.ContainsKey(spelling))
+                    JavaSourceTypes.Add(spelling, PrimitiveType.Double);
+            foreach (string spelling in _byte)
+                if (!JavaSourceTypes.ContainsKey(spelling))
+                    JavaSourceTypes.Add(spelling, PrimitiveType.Byte);
             // "Date" and "LocalDateTime" both give Date, in their short forms and with their
             // java.util and java.time prefixes.
-            foreach (string s in _DATE)
-                if (!JavaSourceTypes.ContainsKey(s))
-                    JavaSourceTypes.Add(s, PrimitiveType.Date);
+            foreach (string spelling in _DATE)
+                if (!JavaSourceTypes.ContainsKey(spelling))
+                    JavaSourceTypes.Add(spelling, PrimitiveType.Date);
 		}
 		else if (App.DestinationIsJava)
 		{
             // This table gets the same entries as JavaSourceTypes plus "sbyte", "uint", "ulong" and
             // "ushort". Neither table gets IntPtr or UIntPtr.
-            foreach (string s in _int)
-                if (!JavaDestinationTypes.ContainsKey(s))
-                    JavaDestinationTypes.Add(s, PrimitiveType.Int);
-            foreach (string s in _short)
-                if (!JavaDestinationTypes.ContainsKey(s))
-                    JavaDestinationTypes.Add(s, PrimitiveType.Short);
-            foreach (string s in _long)
-                if (!JavaDestinationTypes.ContainsKey(s))
-                    JavaDestinationTypes.Add(s, PrimitiveType.Long);
-            foreach (string s in _char)
-                if (!JavaDestinationTypes.ContainsKey(s))
-                    JavaDestinationTypes.Add(s, PrimitiveType.Char);
-            foreach (string s in _BigDecimal)
-                if (!JavaDestinationTypes.ContainsKey(s))
-                    JavaDestinationTypes.Add(s, PrimitiveType.Decimal);
-            foreach (string s in _String)
-                if (!JavaDestinationTypes.ContainsKey(s))
-                    JavaDestinationTypes.Add(s, PrimitiveType.String);
-            foreach (string s in _boolean)
-                if (!JavaDestinationTypes.ContainsKey(s))
-                    JavaDestinationTypes.Add(s, PrimitiveType.Boolean);
-            foreach (string s in _Object)
-                if (!JavaDestinationTypes.ContainsKey(s))
-                    JavaDestinationTypes.Add(s, PrimitiveType.Object);
-            foreach (string s in _float)
-                if (!JavaDestinationTypes.ContainsKey(s))
-                    JavaDestinationTypes.Add(s, PrimitiveType.Float);
-            foreach (string s in _double)
-                if (!JavaDestinationTypes.ContainsKey(s))
-                    JavaDestinationTypes.Add(s, PrimitiveType.Double);
-            foreach (string s in _byte)
-                if (!JavaDestinationTypes.ContainsKey(s))
-                    JavaDestinationTypes.Add(s, PrimitiveType.Byte);
-            foreach (string s in _sbyte)
-                if (!JavaDestinationTypes.ContainsKey(s))
-                    JavaDestinationTypes.Add(s, PrimitiveType.SByte);
-            foreach (string s in _uint)
-                if (!JavaDestinationTypes.ContainsKey(s))
-                    JavaDestinationTypes.Add(s, PrimitiveType.UnsignedInt);
-            foreach (string s in _ulong)
-                if (!JavaDestinationTypes.ContainsKey(s))
-                    JavaDestinationTypes.Add(s, PrimitiveType.UnsignedLong);
-            foreach (string s in _ushort)
-                if (!JavaDestinationTypes.ContainsKey(s))
-                    JavaDestinationTypes.Add(s, PrimitiveType.UnsignedShort);
-            foreach (string s in _DATE)
-                if (!JavaDestinationTypes.ContainsKey(s))
-                    JavaDestinationTypes.Add(s, PrimitiveType.Date);
+            foreach (string spelling in _int)
+                if (!JavaDestinationTypes.ContainsKey(spelling))
+                    JavaDestinationTypes.Add(spelling, PrimitiveType.Int);
+            foreach (string spelling in _short)
+                if (!JavaDestinationTypes.ContainsKey(spelling))
+                    JavaDestinationTypes.Add(spelling, PrimitiveType.Short);
+            foreach (string spelling in _long)
+                if (!JavaDestinationTypes.ContainsKey(spelling))
+                    JavaDestinationTypes.Add(spelling, PrimitiveType.Long);
+            foreach (string spelling in _char)
+                if (!JavaDestinationTypes.ContainsKey(spelling))
+                    JavaDestinationTypes.Add(spelling, PrimitiveType.Char);
+            foreach (string spelling in _BigDecimal)
+                if (!JavaDestinationTypes.ContainsKey(spelling))
+                    JavaDestinationTypes.Add(spelling, PrimitiveType.Decimal);
+            foreach (string spelling in _String)
+                if (!JavaDestinationTypes.ContainsKey(spelling))
+                    JavaDestinationTypes.Add(spelling, PrimitiveType.String);
+            foreach (string spelling in _boolean)
+                if (!JavaDestinationTypes.ContainsKey(spelling))
+                    JavaDestinationTypes.Add(spelling, PrimitiveType.Boolean);
+            foreach (string spelling in _Object)
+                if (!JavaDestinationTypes.ContainsKey(spelling))
+                    JavaDestinationTypes.Add(spelling, PrimitiveType.Object);
+            foreach (string spelling in _float)
+                if (!JavaDestinationTypes.ContainsKey(spelling))
+                    JavaDestinationTypes.Add(spelling, PrimitiveType.Float);
+            foreach (string spelling in _double)
+                if (!JavaDestinationTypes.ContainsKey(spelling))
+                    JavaDestinationTypes.Add(spelling, PrimitiveType.Double);
+            foreach (string spelling in _byte)
+                if (!JavaDestinationTypes.ContainsKey(spelling))
+                    JavaDestinationTypes.Add(spelling, PrimitiveType.Byte);
+            foreach (string spelling in _sbyte)
+                if (!JavaDestinationTypes.ContainsKey(spelling))
+                    JavaDestinationTypes.Add(spelling, PrimitiveType.SByte);
+            foreach (string spelling in _uint)
+                if (!JavaDestinationTypes.ContainsKey(spelling))
+                    JavaDestinationTypes.Add(spelling, PrimitiveType.UnsignedInt);
+            foreach (string spelling in _ulong)
+                if (!JavaDestinationTypes.ContainsKey(spelling))
+                    JavaDestinationTypes.Add(spelling, PrimitiveType.UnsignedLong);
+            foreach (string spelling in _ushort)
+                if (!JavaDestinationTypes.ContainsKey(spelling))
+                    JavaDestinationTypes.Add(spelling, PrimitiveType.UnsignedShort);
+            foreach (string spelling in _DATE)
+                if (!JavaDestinationTypes.ContainsKey(spelling))
+                    JavaDestinationTypes.Add(spelling, PrimitiveType.Date);
 		}
 
 		// This chain is independent of the one above, so one table from each chain can be filled
@@ -275,121 +275,121 @@ internal static partial class ExpressionLibrary
 		// filled.
 		if (App.SourceIsCSharp)
 		{
-			foreach (string s in _int32)
-				if (!CSharpSourceTypes.ContainsKey(s))
-					CSharpSourceTypes.Add(s, PrimitiveType.Int);
-			foreach (string s in _Long)
-				if (!CSharpSourceTypes.ContainsKey(s))
-					CSharpSourceTypes.Add(s, PrimitiveType.Long);
-			foreach (string s in _Short)
-				if (!CSharpSourceTypes.ContainsKey(s))
-					CSharpSourceTypes.Add(s, PrimitiveType.Short);
-			foreach (string s in _Char)
-				if (!CSharpSourceTypes.ContainsKey(s))
-					CSharpSourceTypes.Add(s, PrimitiveType.Char);
-			foreach (string s in _decimal)
-				if (!CSharpSourceTypes.ContainsKey(s))
-					CSharpSourceTypes.Add(s, PrimitiveType.Decimal);
-			foreach (string s in _string)
-				if (!CSharpSourceTypes.ContainsKey(s))
-					CSharpSourceTypes.Add(s, PrimitiveType.String);
-			foreach (string s in _Boolean)
-				if (!CSharpSourceTypes.ContainsKey(s))
-					CSharpSourceTypes.Add(s, PrimitiveType.Boolean);
-			foreach (string s in _object)
-				if (!CSharpSourceTypes.ContainsKey(s))
-					CSharpSourceTypes.Add(s, PrimitiveType.Object);
-			foreach (string s in _Float)
-				if (!CSharpSourceTypes.ContainsKey(s))
-					CSharpSourceTypes.Add(s, PrimitiveType.Float);
-			foreach (string s in _Double)
-				if (!CSharpSourceTypes.ContainsKey(s))
-					CSharpSourceTypes.Add(s, PrimitiveType.Double);
-			foreach (string s in _Byte)
-				if (!CSharpSourceTypes.ContainsKey(s))
-					CSharpSourceTypes.Add(s, PrimitiveType.Byte);
-			foreach (string s in _SByte)
-				if (!CSharpSourceTypes.ContainsKey(s))
-					CSharpSourceTypes.Add(s, PrimitiveType.SByte);
-			foreach (string s in _UInt)
-				if (!CSharpSourceTypes.ContainsKey(s))
-					CSharpSourceTypes.Add(s, PrimitiveType.UnsignedInt);
-			foreach (string s in _ULong)
-				if (!CSharpSourceTypes.ContainsKey(s))
-					CSharpSourceTypes.Add(s, PrimitiveType.UnsignedLong);
-			foreach (string s in _UShort)
-				if (!CSharpSourceTypes.ContainsKey(s))
-					CSharpSourceTypes.Add(s, PrimitiveType.UnsignedShort);
+			foreach (string spelling in _int32)
+				if (!CSharpSourceTypes.ContainsKey(spelling))
+					CSharpSourceTypes.Add(spelling, PrimitiveType.Int);
+			foreach (string spelling in _Long)
+				if (!CSharpSourceTypes.ContainsKey(spelling))
+					CSharpSourceTypes.Add(spelling, PrimitiveType.Long);
+			foreach (string spelling in _Short)
+				if (!CSharpSourceTypes.ContainsKey(spelling))
+					CSharpSourceTypes.Add(spelling, PrimitiveType.Short);
+			foreach (string spelling in _Char)
+				if (!CSharpSourceTypes.ContainsKey(spelling))
+					CSharpSourceTypes.Add(spelling, PrimitiveType.Char);
+			foreach (string spelling in _decimal)
+				if (!CSharpSourceTypes.ContainsKey(spelling))
+					CSharpSourceTypes.Add(spelling, PrimitiveType.Decimal);
+			foreach (string spelling in _string)
+				if (!CSharpSourceTypes.ContainsKey(spelling))
+					CSharpSourceTypes.Add(spelling, PrimitiveType.String);
+			foreach (string spelling in _Boolean)
+				if (!CSharpSourceTypes.ContainsKey(spelling))
+					CSharpSourceTypes.Add(spelling, PrimitiveType.Boolean);
+			foreach (string spelling in _object)
+				if (!CSharpSourceTypes.ContainsKey(spelling))
+					CSharpSourceTypes.Add(spelling, PrimitiveType.Object);
+			foreach (string spelling in _Float)
+				if (!CSharpSourceTypes.ContainsKey(spelling))
+					CSharpSourceTypes.Add(spelling, PrimitiveType.Float);
+			foreach (string spelling in _Double)
+				if (!CSharpSourceTypes.ContainsKey(spelling))
+					CSharpSourceTypes.Add(spelling, PrimitiveType.Double);
+			foreach (string spelling in _Byte)
+				if (!CSharpSourceTypes.ContainsKey(spelling))
+					CSharpSourceTypes.Add(spelling, PrimitiveType.Byte);
+			foreach (string spelling in _SByte)
+				if (!CSharpSourceTypes.ContainsKey(spelling))
+					CSharpSourceTypes.Add(spelling, PrimitiveType.SByte);
+			foreach (string spelling in _UInt)
+				if (!CSharpSourceTypes.ContainsKey(spelling))
+					CSharpSourceTypes.Add(spelling, PrimitiveType.UnsignedInt);
+			foreach (string spelling in _ULong)
+				if (!CSharpSourceTypes.ContainsKey(spelling))
+					CSharpSourceTypes.Add(spelling, PrimitiveType.UnsignedLong);
+			foreach (string spelling in _UShort)
+				if (!CSharpSourceTypes.ContainsKey(spelling))
+					CSharpSourceTypes.Add(spelling, PrimitiveType.UnsignedShort);
 			// Only "DateTime" and "System.DateTime" give Date here. "Date" is not a key in this
 			// table, unlike VBSourceTypes and VBDestinationTypes.
-			foreach (string s in _DateTime)
-				if (!CSharpSourceTypes.ContainsKey(s))
-					CSharpSourceTypes.Add(s, PrimitiveType.Date);
-			foreach (string s in _IntPtr)
-				if (!CSharpSourceTypes.ContainsKey(s))
-					CSharpSourceTypes.Add(s, PrimitiveType.IntPtr);
-			foreach (string s in _UIntPtr)
-				if (!CSharpSourceTypes.ContainsKey(s))
-					CSharpSourceTypes.Add(s, PrimitiveType.UIntPtr);
+			foreach (string spelling in _DateTime)
+				if (!CSharpSourceTypes.ContainsKey(spelling))
+					CSharpSourceTypes.Add(spelling, PrimitiveType.Date);
+			foreach (string spelling in _IntPtr)
+				if (!CSharpSourceTypes.ContainsKey(spelling))
+					CSharpSourceTypes.Add(spelling, PrimitiveType.IntPtr);
+			foreach (string spelling in _UIntPtr)
+				if (!CSharpSourceTypes.ContainsKey(spelling))
+					CSharpSourceTypes.Add(spelling, PrimitiveType.UIntPtr);
 		}
 		else if (App.DestinationIsCSharp)
 		{
 			// Uses the same lists and kinds as the CSharpSourceTypes block. A change to one block needs the
 			// same change here to keep the two tables alike.
-			foreach (string s in _int32)
-				if (!CSharpDestinationTypes.ContainsKey(s))
-					CSharpDestinationTypes.Add(s, PrimitiveType.Int);
-			foreach (string s in _Long)
-				if (!CSharpDestinationTypes.ContainsKey(s))
-					CSharpDestinationTypes.Add(s, PrimitiveType.Long);
-			foreach (string s in _Short)
-				if (!CSharpDestinationTypes.ContainsKey(s))
-					CSharpDestinationTypes.Add(s, PrimitiveType.Short);
-			foreach (string s in _Char)
-				if (!CSharpDestinationTypes.ContainsKey(s))
-					CSharpDestinationTypes.Add(s, PrimitiveType.Char);
-			foreach (string s in _decimal)
-				if (!CSharpDestinationTypes.ContainsKey(s))
-					CSharpDestinationTypes.Add(s, PrimitiveType.Decimal);
-			foreach (string s in _string)
-				if (!CSharpDestinationTypes.ContainsKey(s))
-					CSharpDestinationTypes.Add(s, PrimitiveType.String);
-			foreach (string s in _Boolean)
-				if (!CSharpDestinationTypes.ContainsKey(s))
-					CSharpDestinationTypes.Add(s, PrimitiveType.Boolean);
-			foreach (string s in _object)
-				if (!CSharpDestinationTypes.ContainsKey(s))
-					CSharpDestinationTypes.Add(s, PrimitiveType.Object);
-			foreach (string s in _Float)
-				if (!CSharpDestinationTypes.ContainsKey(s))
-					CSharpDestinationTypes.Add(s, PrimitiveType.Float);
-			foreach (string s in _Double)
-				if (!CSharpDestinationTypes.ContainsKey(s))
-					CSharpDestinationTypes.Add(s, PrimitiveType.Double);
-			foreach (string s in _Byte)
-				if (!CSharpDestinationTypes.ContainsKey(s))
-					CSharpDestinationTypes.Add(s, PrimitiveType.Byte);
-			foreach (string s in _SByte)
-				if (!CSharpDestinationTypes.ContainsKey(s))
-					CSharpDestinationTypes.Add(s, PrimitiveType.SByte);
-			foreach (string s in _UInt)
-				if (!CSharpDestinationTypes.ContainsKey(s))
-					CSharpDestinationTypes.Add(s, PrimitiveType.UnsignedInt);
-			foreach (string s in _ULong)
-				if (!CSharpDestinationTypes.ContainsKey(s))
-					CSharpDestinationTypes.Add(s, PrimitiveType.UnsignedLong);
-			foreach (string s in _UShort)
-				if (!CSharpDestinationTypes.ContainsKey(s))
-					CSharpDestinationTypes.Add(s, PrimitiveType.UnsignedShort);
-			foreach (string s in _DateTime)
-				if (!CSharpDestinationTypes.ContainsKey(s))
-					CSharpDestinationTypes.Add(s, PrimitiveType.Date);
-			foreach (string s in _IntPtr)
-				if (!CSharpDestinationTypes.ContainsKey(s))
-					CSharpDestinationTypes.Add(s, PrimitiveType.IntPtr);
-			foreach (string s in _UIntPtr)
-				if (!CSharpDestinationTypes.ContainsKey(s))
-					CSharpDestinationTypes.Add(s, PrimitiveType.UIntPtr);
+			foreach (string spelling in _int32)
+				if (!CSharpDestinationTypes.ContainsKey(spelling))
+					CSharpDestinationTypes.Add(spelling, PrimitiveType.Int);
+			foreach (string spelling in _Long)
+				if (!CSharpDestinationTypes.ContainsKey(spelling))
+					CSharpDestinationTypes.Add(spelling, PrimitiveType.Long);
+			foreach (string spelling in _Short)
+				if (!CSharpDestinationTypes.ContainsKey(spelling))
+					CSharpDestinationTypes.Add(spelling, PrimitiveType.Short);
+			foreach (string spelling in _Char)
+				if (!CSharpDestinationTypes.ContainsKey(spelling))
+					CSharpDestinationTypes.Add(spelling, PrimitiveType.Char);
+			foreach (string spelling in _decimal)
+				if (!CSharpDestinationTypes.ContainsKey(spelling))
+					CSharpDestinationTypes.Add(spelling, PrimitiveType.Decimal);
+			foreach (string spelling in _string)
+				if (!CSharpDestinationTypes.ContainsKey(spelling))
+					CSharpDestinationTypes.Add(spelling, PrimitiveType.String);
+			foreach (string spelling in _Boolean)
+				if (!CSharpDestinationTypes.ContainsKey(spelling))
+					CSharpDestinationTypes.Add(spelling, PrimitiveType.Boolean);
+			foreach (string spelling in _object)
+				if (!CSharpDestinationTypes.ContainsKey(spelling))
+					CSharpDestinationTypes.Add(spelling, PrimitiveType.Object);
+			foreach (string spelling in _Float)
+				if (!CSharpDestinationTypes.ContainsKey(spelling))
+					CSharpDestinationTypes.Add(spelling, PrimitiveType.Float);
+			foreach (string spelling in _Double)
+				if (!CSharpDestinationTypes.ContainsKey(spelling))
+					CSharpDestinationTypes.Add(spelling, PrimitiveType.Double);
+			foreach (string spelling in _Byte)
+				if (!CSharpDestinationTypes.ContainsKey(spelling))
+					CSharpDestinationTypes.Add(spelling, PrimitiveType.Byte);
+			foreach (string spelling in _SByte)
+				if (!CSharpDestinationTypes.ContainsKey(spelling))
+					CSharpDestinationTypes.Add(spelling, PrimitiveType.SByte);
+			foreach (string spelling in _UInt)
+				if (!CSharpDestinationTypes.ContainsKey(spelling))
+					CSharpDestinationTypes.Add(spelling, PrimitiveType.UnsignedInt);
+			foreach (string spelling in _ULong)
+				if (!CSharpDestinationTypes.ContainsKey(spelling))
+					CSharpDestinationTypes.Add(spelling, PrimitiveType.UnsignedLong);
+			foreach (string spelling in _UShort)
+				if (!CSharpDestinationTypes.ContainsKey(spelling))
+					CSharpDestinationTypes.Add(spelling, PrimitiveType.UnsignedShort);
+			foreach (string spelling in _DateTime)
+				if (!CSharpDestinationTypes.ContainsKey(spelling))
+					CSharpDestinationTypes.Add(spelling, PrimitiveType.Date);
+			foreach (string spelling in _IntPtr)
+				if (!CSharpDestinationTypes.ContainsKey(spelling))
+					CSharpDestinationTypes.Add(spelling, PrimitiveType.IntPtr);
+			foreach (string spelling in _UIntPtr)
+				if (!CSharpDestinationTypes.ContainsKey(spelling))
+					CSharpDestinationTypes.Add(spelling, PrimitiveType.UIntPtr);
 		}
 
 		// A third independent chain. Only one of VBSourceTypes and VBDestinationTypes is filled.
@@ -397,120 +397,120 @@ internal static partial class ExpressionLibrary
 		{
             // Keys include lower-case "int32" beside "Int32", and the same holds for the 64- and
             // 16-bit names. The case-sensitive comparer needs each spelling listed separately.
-            foreach (string s in _Int)
-                if (!VBSourceTypes.ContainsKey(s))
-                    VBSourceTypes.Add(s, PrimitiveType.Int);
-            foreach (string s in _LONG)
-                if (!VBSourceTypes.ContainsKey(s))
-                    VBSourceTypes.Add(s, PrimitiveType.Long);
-            foreach (string s in _SHORT)
-                if (!VBSourceTypes.ContainsKey(s))
-                    VBSourceTypes.Add(s, PrimitiveType.Short);
-            foreach (string s in _CHAR)
-                if (!VBSourceTypes.ContainsKey(s))
-                    VBSourceTypes.Add(s, PrimitiveType.Char);
-            foreach (string s in _Decimal)
-                if (!VBSourceTypes.ContainsKey(s))
-                    VBSourceTypes.Add(s, PrimitiveType.Decimal);
-            foreach (string s in _STRING)
-                if (!VBSourceTypes.ContainsKey(s))
-                    VBSourceTypes.Add(s, PrimitiveType.String);
-            foreach (string s in _BOOLEAN)
-                if (!VBSourceTypes.ContainsKey(s))
-                    VBSourceTypes.Add(s, PrimitiveType.Boolean);
-            foreach (string s in _OBJECT)
-                if (!VBSourceTypes.ContainsKey(s))
-                    VBSourceTypes.Add(s, PrimitiveType.Object);
-            foreach (string s in _FLOAT)
-                if (!VBSourceTypes.ContainsKey(s))
-                    VBSourceTypes.Add(s, PrimitiveType.Float);
-            foreach (string s in _DOUBLE)
-                if (!VBSourceTypes.ContainsKey(s))
-                    VBSourceTypes.Add(s, PrimitiveType.Double);
-            foreach (string s in _BYTE)
-                if (!VBSourceTypes.ContainsKey(s))
-                    VBSourceTypes.Add(s, PrimitiveType.Byte);
-            foreach (string s in _SBYTE)
-                if (!VBSourceTypes.ContainsKey(s))
-                    VBSourceTypes.Add(s, PrimitiveType.SByte);
-            foreach (string s in _UInteger)
-                if (!VBSourceTypes.ContainsKey(s))
-                    VBSourceTypes.Add(s, PrimitiveType.UnsignedInt);
-            foreach (string s in _ULONG)
-                if (!VBSourceTypes.ContainsKey(s))
-                    VBSourceTypes.Add(s, PrimitiveType.UnsignedLong);
-            foreach (string s in _USHORT)
-                if (!VBSourceTypes.ContainsKey(s))
-                    VBSourceTypes.Add(s, PrimitiveType.UnsignedShort);
+            foreach (string spelling in _Int)
+                if (!VBSourceTypes.ContainsKey(spelling))
+                    VBSourceTypes.Add(spelling, PrimitiveType.Int);
+            foreach (string spelling in _LONG)
+                if (!VBSourceTypes.ContainsKey(spelling))
+                    VBSourceTypes.Add(spelling, PrimitiveType.Long);
+            foreach (string spelling in _SHORT)
+                if (!VBSourceTypes.ContainsKey(spelling))
+                    VBSourceTypes.Add(spelling, PrimitiveType.Short);
+            foreach (string spelling in _CHAR)
+                if (!VBSourceTypes.ContainsKey(spelling))
+                    VBSourceTypes.Add(spelling, PrimitiveType.Char);
+            foreach (string spelling in _Decimal)
+                if (!VBSourceTypes.ContainsKey(spelling))
+                    VBSourceTypes.Add(spelling, PrimitiveType.Decimal);
+            foreach (string spelling in _STRING)
+                if (!VBSourceTypes.ContainsKey(spelling))
+                    VBSourceTypes.Add(spelling, PrimitiveType.String);
+            foreach (string spelling in _BOOLEAN)
+                if (!VBSourceTypes.ContainsKey(spelling))
+                    VBSourceTypes.Add(spelling, PrimitiveType.Boolean);
+            foreach (string spelling in _OBJECT)
+                if (!VBSourceTypes.ContainsKey(spelling))
+                    VBSourceTypes.Add(spelling, PrimitiveType.Object);
+            foreach (string spelling in _FLOAT)
+                if (!VBSourceTypes.ContainsKey(spelling))
+                    VBSourceTypes.Add(spelling, PrimitiveType.Float);
+            foreach (string spelling in _DOUBLE)
+                if (!VBSourceTypes.ContainsKey(spelling))
+                    VBSourceTypes.Add(spelling, PrimitiveType.Double);
+            foreach (string spelling in _BYTE)
+                if (!VBSourceTypes.ContainsKey(spelling))
+                    VBSourceTypes.Add(spelling, PrimitiveType.Byte);
+            foreach (string spelling in _SBYTE)
+                if (!VBSourceTypes.ContainsKey(spelling))
+                    VBSourceTypes.Add(spelling, PrimitiveType.SByte);
+            foreach (string spelling in _UInteger)
+                if (!VBSourceTypes.ContainsKey(spelling))
+                    VBSourceTypes.Add(spelling, PrimitiveType.UnsignedInt);
+            foreach (string spelling in _ULONG)
+                if (!VBSourceTypes.ContainsKey(spelling))
+                    VBSourceTypes.Add(spelling, PrimitiveType.UnsignedLong);
+            foreach (string spelling in _USHORT)
+                if (!VBSourceTypes.ContainsKey(spelling))
+                    VBSourceTypes.Add(spelling, PrimitiveType.UnsignedShort);
             // "Date", "DateTime" and "datetime" all give Date. The lower-case key matters because
             // lookups are case-sensitive.
-            foreach (string s in _DATETIME)
-                if (!VBSourceTypes.ContainsKey(s))
-                    VBSourceTypes.Add(s, PrimitiveType.Date);
-            foreach (string s in _INTPTR)
-                if (!VBSourceTypes.ContainsKey(s))
-                    VBSourceTypes.Add(s, PrimitiveType.IntPtr);
-            foreach (string s in _UINTPTR)
-                if (!VBSourceTypes.ContainsKey(s))
-                    VBSourceTypes.Add(s, PrimitiveType.UIntPtr);
+            foreach (string spelling in _DATETIME)
+                if (!VBSourceTypes.ContainsKey(spelling))
+                    VBSourceTypes.Add(spelling, PrimitiveType.Date);
+            foreach (string spelling in _INTPTR)
+                if (!VBSourceTypes.ContainsKey(spelling))
+                    VBSourceTypes.Add(spelling, PrimitiveType.IntPtr);
+            foreach (string spelling in _UINTPTR)
+                if (!VBSourceTypes.ContainsKey(spelling))
+                    VBSourceTypes.Add(spelling, PrimitiveType.UIntPtr);
 		}
 		else if (App.DestinationIsVB)
 		{
             // Uses the same lists and kinds as the VBSourceTypes block, so changes to one belong in both.
-            foreach (string s in _Int)
-                if (!VBDestinationTypes.ContainsKey(s))
-                    VBDestinationTypes.Add(s, PrimitiveType.Int);
-            foreach (string s in _LONG)
-                if (!VBDestinationTypes.ContainsKey(s))
-                    VBDestinationTypes.Add(s, PrimitiveType.Long);
-            foreach (string s in _SHORT)
-                if (!VBDestinationTypes.ContainsKey(s))
-                    VBDestinationTypes.Add(s, PrimitiveType.Short);
-            foreach (string s in _CHAR)
-                if (!VBDestinationTypes.ContainsKey(s))
-                    VBDestinationTypes.Add(s, PrimitiveType.Char);
-            foreach (string s in _Decimal)
-                if (!VBDestinationTypes.ContainsKey(s))
-                    VBDestinationTypes.Add(s, PrimitiveType.Decimal);
-            foreach (string s in _STRING)
-                if (!VBDestinationTypes.ContainsKey(s))
-                    VBDestinationTypes.Add(s, PrimitiveType.String);
-            foreach (string s in _BOOLEAN)
-                if (!VBDestinationTypes.ContainsKey(s))
-                    VBDestinationTypes.Add(s, PrimitiveType.Boolean);
-            foreach (string s in _OBJECT)
-                if (!VBDestinationTypes.ContainsKey(s))
-                    VBDestinationTypes.Add(s, PrimitiveType.Object);
-            foreach (string s in _FLOAT)
-                if (!VBDestinationTypes.ContainsKey(s))
-                    VBDestinationTypes.Add(s, PrimitiveType.Float);
-            foreach (string s in _DOUBLE)
-                if (!VBDestinationTypes.ContainsKey(s))
-                    VBDestinationTypes.Add(s, PrimitiveType.Double);
-            foreach (string s in _BYTE)
-                if (!VBDestinationTypes.ContainsKey(s))
-                    VBDestinationTypes.Add(s, PrimitiveType.Byte);
-            foreach (string s in _SBYTE)
-                if (!VBDestinationTypes.ContainsKey(s))
-                    VBDestinationTypes.Add(s, PrimitiveType.SByte);
-            foreach (string s in _UInteger)
-                if (!VBDestinationTypes.ContainsKey(s))
-                    VBDestinationTypes.Add(s, PrimitiveType.UnsignedInt);
-            foreach (string s in _ULONG)
-                if (!VBDestinationTypes.ContainsKey(s))
-                    VBDestinationTypes.Add(s, PrimitiveType.UnsignedLong);
-            foreach (string s in _USHORT)
-                if (!VBDestinationTypes.ContainsKey(s))
-                    VBDestinationTypes.Add(s, PrimitiveType.UnsignedShort);
-            foreach (string s in _DATETIME)
-                if (!VBDestinationTypes.ContainsKey(s))
-                    VBDestinationTypes.Add(s, PrimitiveType.Date);
-            foreach (string s in _INTPTR)
-                if (!VBDestinationTypes.ContainsKey(s))
-                    VBDestinationTypes.Add(s, PrimitiveType.IntPtr);
-            foreach (string s in _UINTPTR)
-                if (!VBDestinationTypes.ContainsKey(s))
-                    VBDestinationTypes.Add(s, PrimitiveType.UIntPtr);
+            foreach (string spelling in _Int)
+                if (!VBDestinationTypes.ContainsKey(spelling))
+                    VBDestinationTypes.Add(spelling, PrimitiveType.Int);
+            foreach (string spelling in _LONG)
+                if (!VBDestinationTypes.ContainsKey(spelling))
+                    VBDestinationTypes.Add(spelling, PrimitiveType.Long);
+            foreach (string spelling in _SHORT)
+                if (!VBDestinationTypes.ContainsKey(spelling))
+                    VBDestinationTypes.Add(spelling, PrimitiveType.Short);
+            foreach (string spelling in _CHAR)
+                if (!VBDestinationTypes.ContainsKey(spelling))
+                    VBDestinationTypes.Add(spelling, PrimitiveType.Char);
+            foreach (string spelling in _Decimal)
+                if (!VBDestinationTypes.ContainsKey(spelling))
+                    VBDestinationTypes.Add(spelling, PrimitiveType.Decimal);
+            foreach (string spelling in _STRING)
+                if (!VBDestinationTypes.ContainsKey(spelling))
+                    VBDestinationTypes.Add(spelling, PrimitiveType.String);
+            foreach (string spelling in _BOOLEAN)
+                if (!VBDestinationTypes.ContainsKey(spelling))
+                    VBDestinationTypes.Add(spelling, PrimitiveType.Boolean);
+            foreach (string spelling in _OBJECT)
+                if (!VBDestinationTypes.ContainsKey(spelling))
+                    VBDestinationTypes.Add(spelling, PrimitiveType.Object);
+            foreach (string spelling in _FLOAT)
+                if (!VBDestinationTypes.ContainsKey(spelling))
+                    VBDestinationTypes.Add(spelling, PrimitiveType.Float);
+            foreach (string spelling in _DOUBLE)
+                if (!VBDestinationTypes.ContainsKey(spelling))
+                    VBDestinationTypes.Add(spelling, PrimitiveType.Double);
+            foreach (string spelling in _BYTE)
+                if (!VBDestinationTypes.ContainsKey(spelling))
+                    VBDestinationTypes.Add(spelling, PrimitiveType.Byte);
+            foreach (string spelling in _SBYTE)
+                if (!VBDestinationTypes.ContainsKey(spelling))
+                    VBDestinationTypes.Add(spelling, PrimitiveType.SByte);
+            foreach (string spelling in _UInteger)
+                if (!VBDestinationTypes.ContainsKey(spelling))
+                    VBDestinationTypes.Add(spelling, PrimitiveType.UnsignedInt);
+            foreach (string spelling in _ULONG)
+                if (!VBDestinationTypes.ContainsKey(spelling))
+                    VBDestinationTypes.Add(spelling, PrimitiveType.UnsignedLong);
+            foreach (string spelling in _USHORT)
+                if (!VBDestinationTypes.ContainsKey(spelling))
+                    VBDestinationTypes.Add(spelling, PrimitiveType.UnsignedShort);
+            foreach (string spelling in _DATETIME)
+                if (!VBDestinationTypes.ContainsKey(spelling))
+                    VBDestinationTypes.Add(spelling, PrimitiveType.Date);
+            foreach (string spelling in _INTPTR)
+                if (!VBDestinationTypes.ContainsKey(spelling))
+                    VBDestinationTypes.Add(spelling, PrimitiveType.IntPtr);
+            foreach (string spelling in _UINTPTR)
+                if (!VBDestinationTypes.ContainsKey(spelling))
+                    VBDestinationTypes.Add(spelling, PrimitiveType.UIntPtr);
 		}
 	 }
 }
