@@ -40,9 +40,9 @@ class frmHeaderFiles : Form
 		// Stretches the single headerless column across the full width of the list.
 		lsvFolders.Columns[0].Width = lsvFolders.ClientSize.Width;
 
-		foreach (string myString in UserSettings.IncludeDirectories)
+		foreach (string includeDirectory in UserSettings.IncludeDirectories)
 		{
-			ListViewItem listViewItem = new ListViewItem(myString);
+			ListViewItem listViewItem = new ListViewItem(includeDirectory);
 
 			lsvFolders.Items.Add(listViewItem);
 		}
