@@ -322,8 +322,8 @@ namespace Options {
                         < arrConvertedLines.Count))) {
                 if (StringHelper.StartsWithAt(arrConvertedLines[(j + 1)], 0, '{', true)) {
                     string line = arrConvertedLines[(j + 1)];
-                    string comment2;
-                    CommentHelper.SplitComment(ref line, out comment2);
+                    string discardedComment;
+                    CommentHelper.SplitComment(ref line, out discardedComment);
                     // The brace is moved up only when the next line is a bare "{" once its
                     // trailing comment is removed. That comment is not carried over.
                     if ((line.Trim() == "{")) {
@@ -611,21 +611,21 @@ namespace Options {
         }
         
         /// <summary>
-        /// Adds or removes the spaces around every code occurrence of mystring in str. isBinary
+        /// Adds or removes the spaces around every code occurrence of operatorText in str. isBinary
         /// turns on the checks that tell a binary use from a unary one.
         /// </summary>
-        private static void SpaceOperator(ref string str, string mystring, bool isBinary, bool addSpaces) {
+        private static void SpaceOperator(ref string str, string operatorText, bool isBinary, bool addSpaces) {
             int pos = (0 - 1);
             // A match at index 0 ends the scan, as does cancellation. Every match handled below
             // therefore has pos >= 1, so str[pos - 1] can be read.
             while ((((pos < (str.Length - 1)) 
-                        && ((pos = StringHelper.IndexOfCode(str, mystring, (pos + 1), false, true)) 
+                        && ((pos = StringHelper.IndexOfCode(str, operatorText, (pos + 1), false, true)) 
                         > 0)) 
                         && !App.CancelRequested)) {
-                int mystringLength = mystring.Length;
+                int operatorLength = operatorText.Length;
                 // An operator ending the line stops the scan, which keeps str[pos +
-                // mystringLength] in range below.
-                if (((pos + mystringLength) 
+                // operatorLength] in range below.
+                if (((pos + operatorLength) 
                             == str.Length)) {
                     return ;
                 }
@@ -634,12 +634,12 @@ namespace Options {
                 // alone.
                 if ((!App.KeepCharLiterals 
                             || ((str[(pos - 1)] != '\'') 
-                            || (str[(pos + mystringLength)] != '\'')))) {
+                            || (str[(pos + operatorLength)] != '\'')))) {
                     // An operator character just before the match means this occurrence is the
                     // tail of a longer operator, for example the second '+' of "++", the '>' of
                     // "->" or "=>", or the '=' of "+=". Those are spaced by their own pass.
                     if (LineHelper.IsOperatorChar(str[(pos - 1)])) {
-                        switch (mystring) {
+                        switch (operatorText) {
                             case @"=":
                                 {
                                     continue;
@@ -704,33 +704,33 @@ namespace Options {
                         
                     }
                     
-                    if (LineHelper.IsOperatorChar(str[(pos + mystringLength)])) {
+                    if (LineHelper.IsOperatorChar(str[(pos + operatorLength)])) {
                         // An operator character just after the match means this occurrence is the
                         // head of a longer operator: "+=", "=>", "<=>" where supported, Java's
                         // ">>>", "->", or "&>"/"*>" in template arguments. The whole operator is
                         // left to the pass that owns it.
-                        if (((str[(pos + mystringLength)] == '=') 
-                                    || (((mystring == @"=") 
-                                    && (str[(pos + mystringLength)] == '>')) 
+                        if (((str[(pos + operatorLength)] == '=') 
+                                    || (((operatorText == @"=") 
+                                    && (str[(pos + operatorLength)] == '>')) 
                                     || ((App.SupportsSpaceshipOperator 
-                                    && ((mystring == @"<=") 
-                                    && (str[(pos + mystringLength)] == '>'))) 
+                                    && ((operatorText == @"<=") 
+                                    && (str[(pos + operatorLength)] == '>'))) 
                                     || ((App.IsJava 
-                                    && ((mystring == @">>") 
-                                    && (str[(pos + mystringLength)] == '>'))) 
-                                    || (((mystring == @"-") 
-                                    && (str[(pos + mystringLength)] == '>')) 
+                                    && ((operatorText == @">>") 
+                                    && (str[(pos + operatorLength)] == '>'))) 
+                                    || (((operatorText == @"-") 
+                                    && (str[(pos + operatorLength)] == '>')) 
                                     || (App.AllowsPointerTemplateArguments 
-                                    && (((mystring == @"&") 
-                                    || (mystring == @"*")) 
-                                    && (str[(pos + mystringLength)] == '>'))))))))) {
+                                    && (((operatorText == @"&") 
+                                    || (operatorText == @"*")) 
+                                    && (str[(pos + operatorLength)] == '>'))))))))) {
                             continue;
                         }
                         
-                        switch (mystring) {
+                        switch (operatorText) {
                             case @"+":
                                 {
-                                    if ((str[(pos + mystringLength)] == '+')) {
+                                    if ((str[(pos + operatorLength)] == '+')) {
                                         continue;
                                     }
                                     
@@ -739,7 +739,7 @@ namespace Options {
                             
                             case @"-":
                                 {
-                                    if ((str[(pos + mystringLength)] == '-')) {
+                                    if ((str[(pos + operatorLength)] == '-')) {
                                         continue;
                                     }
                                     
@@ -748,7 +748,7 @@ namespace Options {
                             
                             case @"&":
                                 {
-                                    if ((str[(pos + mystringLength)] == '&')) {
+                                    if ((str[(pos + operatorLength)] == '&')) {
                                         continue;
                                     }
                                     
@@ -757,7 +757,7 @@ namespace Options {
                             
                             case @"|":
                                 {
-                                    if ((str[(pos + mystringLength)] == '|')) {
+                                    if ((str[(pos + operatorLength)] == '|')) {
                                         continue;
                                     }
                                     
@@ -766,7 +766,7 @@ namespace Options {
                             
                             case @"<":
                                 {
-                                    if ((str[(pos + mystringLength)] == '<')) {
+                                    if ((str[(pos + operatorLength)] == '<')) {
                                         continue;
                                     }
                                     
@@ -775,7 +775,7 @@ namespace Options {
                             
                             case @">":
                                 {
-                                    if ((str[(pos + mystringLength)] == '>')) {
+                                    if ((str[(pos + operatorLength)] == '>')) {
                                         continue;
                                     }
                                     
@@ -791,7 +791,7 @@ namespace Options {
                     // cast, such as "(int)-1"; and a sign at the start of the line or after
                     // "return".
                     if (isBinary) {
-                        char followingChar = StringHelper.NextNonBlankChar(str, (pos + mystringLength));
+                        char followingChar = StringHelper.NextNonBlankChar(str, (pos + operatorLength));
                         switch (followingChar) {
                             case ')':
                                 {
@@ -813,8 +813,8 @@ namespace Options {
                             continue;
                         }
                         
-                        char char1 = StringHelper.PreviousNonBlankChar(str, (pos - 1));
-                        switch (char1) {
+                        char previousChar = StringHelper.PreviousNonBlankChar(str, (pos - 1));
+                        switch (previousChar) {
                             case '(':
                                 {
                                     continue;
@@ -831,7 +831,7 @@ namespace Options {
                                 }
                             }
                         
-                        switch (char1) {
+                        switch (previousChar) {
                             case ',':
                                 {
                                     continue;
@@ -848,19 +848,19 @@ namespace Options {
                                 }
                             }
                         
-                        if (((char1 == ':') 
-                                    || (LineHelper.IsOperatorChar(char1) 
-                                    || (((mystring == @"-") 
-                                    || (mystring == @"+")) 
-                                    && (((char1 == 'e') 
-                                    || (char1 == 'E')) 
+                        if (((previousChar == ':') 
+                                    || (LineHelper.IsOperatorChar(previousChar) 
+                                    || (((operatorText == @"-") 
+                                    || (operatorText == @"+")) 
+                                    && (((previousChar == 'e') 
+                                    || (previousChar == 'E')) 
                                     && char.IsDigit(str[(pos + 1)])))))) {
                             continue;
                         }
                         
                         string prevChars = str.Substring(0, pos).Trim();
-                        if (((mystring == @"-") 
-                                    && ((char1 == ')') 
+                        if (((operatorText == @"-") 
+                                    && ((previousChar == ')') 
                                     && (TextHelper.EndsWithText(prevChars, "(byte)") 
                                     || (TextHelper.EndsWithText(prevChars, "(sbyte)") 
                                     || (TextHelper.EndsWithText(prevChars, "(int)") 
@@ -882,8 +882,8 @@ namespace Options {
                     // A '<' with a matching '>' is taken as a generic or template bracket, as is
                     // the '<' after "std::function", so it gets no spaces. In the same way, '>' or
                     // '>>' with a matching opener is left alone.
-                    if (((mystring == @"<") 
-                                || (mystring == @"<<"))) {
+                    if (((operatorText == @"<") 
+                                || (operatorText == @"<<"))) {
                         if (((BracketHelper.FindClosingAngleBracket(str, pos) > (0 - 1)) 
                                     || ((App.IsCpp 
                                     && StringHelper.EndsWithAt(str, (pos - 1), "std::function", true, true, true)) 
@@ -894,8 +894,8 @@ namespace Options {
                         
                     }
                     else {
-                        if ((((mystring == @">") 
-                                    || (mystring == @">>")) 
+                        if ((((operatorText == @">") 
+                                    || (operatorText == @">>")) 
                                     && (BracketHelper.FindOpeningBracket(str, pos) > (0 - 1)))) {
                             continue;
                         }
@@ -906,8 +906,8 @@ namespace Options {
                     // Inserting the space before shifts the operator one place right, which pos
                     // follows.
                     if (addSpaces) {
-                        if ((str[(pos + mystringLength)] != ' ')) {
-                            str = str.Insert((pos + mystringLength), " ");
+                        if ((str[(pos + operatorLength)] != ' ')) {
+                            str = str.Insert((pos + operatorLength), " ");
                         }
                         
                         if ((str[(pos - 1)] != ' ')) {
@@ -917,15 +917,15 @@ namespace Options {
                         
                     }
                     else {
-                        if ((str[(pos + mystringLength)] == ' ')) {
+                        if ((str[(pos + operatorLength)] == ' ')) {
                             // "i++ + j" keeps its space. Joining it would give "i+++j".
-                            if ((((mystring == @"++") 
-                                        || (mystring == @"--")) 
-                                        && LineHelper.IsOperatorChar(StringHelper.NextNonBlankChar(str, (pos + mystringLength))))) {
+                            if ((((operatorText == @"++") 
+                                        || (operatorText == @"--")) 
+                                        && LineHelper.IsOperatorChar(StringHelper.NextNonBlankChar(str, (pos + operatorLength))))) {
                                 continue;
                             }
                             
-                            str = str.Remove((pos + mystringLength), 1);
+                            str = str.Remove((pos + operatorLength), 1);
                         }
                         
                         if ((str[(pos - 1)] == ' ')) {
@@ -940,7 +940,7 @@ namespace Options {
                                         && !LineHelper.IsOperatorChar(str[(pos - 2)]))))) {
                                 string prevChars = str.Substring(0, pos).Trim();
                                 if ((prevChars.Length > 0)) {
-                                    if ((App.IsCpp && ((mystring == @"~") 
+                                    if ((App.IsCpp && ((operatorText == @"~") 
                                                 && (prevChars == "virtual")))) {
                                         continue;
                                     }
@@ -971,9 +971,9 @@ namespace Options {
                         
                     }
                     
-                    // Need to skip past length of mystring, otherwise in cases of 
+                    // Need to skip past length of operatorText, otherwise in cases of 
                     // x++ the second + will be changed as well.
-                    pos = (pos + (mystringLength - 1));
+                    pos = (pos + (operatorLength - 1));
                 }
                 
             }
