@@ -429,9 +429,9 @@ internal partial class frmMain : BaseForm
             var mni = new ToolStripMenuItem(dialogName + "...");
             mnuOptionsHeader.DropDownItems.Add(mni);
             mni.Click += mnuConversionOptions_Click;
-            var mni2 = new ToolStripMenuItem(dialogName + "...");
-            tbOptionsDropDown.DropDownItems.Add(mni2);
-            mni2.Click += mnuConversionOptions_Click;
+            var tbConversionOption = new ToolStripMenuItem(dialogName + "...");
+            tbOptionsDropDown.DropDownItems.Add(tbConversionOption);
+            tbConversionOption.Click += mnuConversionOptions_Click;
         }
 
         mnuOptionsHeader.DropDownItems.Add(new ToolStripSeparator());
@@ -444,26 +444,26 @@ internal partial class frmMain : BaseForm
         tbOptionsDropDown.DropDownItems.Add(tbFindOption);
         tbFindOption.Click += OptionsFind_Click;
 
-        var mni3 = new ToolStripMenuItem("&Export Options to File...");
-        mnuOptionsHeader.DropDownItems.Add(mni3);
-        mni3.Click += mnuExportOptions_Click;
-        var mni4 = new ToolStripMenuItem("&Export Options to File...");
-        tbOptionsDropDown.DropDownItems.Add(mni4);
-        mni4.Click += mnuExportOptions_Click;
+        var mniExport = new ToolStripMenuItem("&Export Options to File...");
+        mnuOptionsHeader.DropDownItems.Add(mniExport);
+        mniExport.Click += mnuExportOptions_Click;
+        var tbExportOption = new ToolStripMenuItem("&Export Options to File...");
+        tbOptionsDropDown.DropDownItems.Add(tbExportOption);
+        tbExportOption.Click += mnuExportOptions_Click;
 
-        var mni5 = new ToolStripMenuItem("&Import Options from File...");
-        mnuOptionsHeader.DropDownItems.Add(mni5);
-        mni5.Click += mnuImportOptions_Click;
-        var mni6 = new ToolStripMenuItem("&Import Options from File...");
-        tbOptionsDropDown.DropDownItems.Add(mni6);
-        mni6.Click += mnuImportOptions_Click;
+        var mniImport = new ToolStripMenuItem("&Import Options from File...");
+        mnuOptionsHeader.DropDownItems.Add(mniImport);
+        mniImport.Click += mnuImportOptions_Click;
+        var tbImportOption = new ToolStripMenuItem("&Import Options from File...");
+        tbOptionsDropDown.DropDownItems.Add(tbImportOption);
+        tbImportOption.Click += mnuImportOptions_Click;
 
-        var mni7 = new ToolStripMenuItem("&Backup && Reset Options to Default...");
-        mnuOptionsHeader.DropDownItems.Add(mni7);
-        mni7.Click += mnuBackupAndResetOptionsToDefault_Click;
-        var mni8 = new ToolStripMenuItem("&Backup && Reset Options to Default...");
-        tbOptionsDropDown.DropDownItems.Add(mni8);
-        mni8.Click += mnuBackupAndResetOptionsToDefault_Click;
+        var mniBackupAndReset = new ToolStripMenuItem("&Backup && Reset Options to Default...");
+        mnuOptionsHeader.DropDownItems.Add(mniBackupAndReset);
+        mniBackupAndReset.Click += mnuBackupAndResetOptionsToDefault_Click;
+        var tbBackupAndResetOption = new ToolStripMenuItem("&Backup && Reset Options to Default...");
+        tbOptionsDropDown.DropDownItems.Add(tbBackupAndResetOption);
+        tbBackupAndResetOption.Click += mnuBackupAndResetOptionsToDefault_Click;
 
         // set up conversion menu items
 
@@ -974,9 +974,9 @@ internal partial class frmMain : BaseForm
             string folder = Path.GetDirectoryName(fileName);
             string shortName = Path.GetFileName(fileName);
 
-            string text;
-            Utils.ReadAllText(fileName, out text);
-            txtSourceCode.Text = text;
+            string sourceCode;
+            Utils.ReadAllText(fileName, out sourceCode);
+            txtSourceCode.Text = sourceCode;
 
             // save selection for next time
             RecentPaths.CodeFolder = folder;
