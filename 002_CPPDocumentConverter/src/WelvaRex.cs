@@ -563,9 +563,9 @@ public static partial class WelvaRex
     {
         get
         {
-            StringBuilder s = new StringBuilder();
+            StringBuilder contents = new StringBuilder();
 
-            s.Append("\r\n  <function_replacements>");
+            contents.Append("\r\n  <function_replacements>");
 
             // Entries after the first are separated by a blank line.
             bool firstPass = true;
@@ -574,22 +574,22 @@ public static partial class WelvaRex
                 if (firstPass == true)
                     firstPass = false;
                 else
-                    s.Append("\r\n");
+                    contents.Append("\r\n");
 
-                s.Append("\r\n    <function>");
-                s.Append("\r\n      <function_name>" + functionReplacement.FunctionName + "</function_name>");
-                s.Append("\r\n      <function_namespace>" + functionReplacement.Namespace + "</function_namespace>");
-                s.Append("\r\n      <replacement_member>" + functionReplacement.ReplacementMember + "</replacement_member>");
-                s.Append("\r\n      <min_args>" + functionReplacement.MinArgs + "</min_args>");
-                s.Append("\r\n      <max_args>" + functionReplacement.MaxArgs + "</max_args>");
-                s.Append("\r\n      <convert_to_instance>" + (functionReplacement.ConvertToInstance ? "true" : "false") + "</convert_to_instance>");
-                s.Append("\r\n      <convert_to_method>" + (functionReplacement.ConvertToMethod ? "true" : "false") + "</convert_to_method>");
-                s.Append("\r\n      <position_of_arg_becoming_instance>" + functionReplacement.PositionOfArgBecomingInstance + "</position_of_arg_becoming_instance>");
-                s.Append("\r\n      <static_member_class>" + functionReplacement.StaticMemberClass + "</static_member_class>");
-                s.Append("\r\n    </function>");
+                contents.Append("\r\n    <function>");
+                contents.Append("\r\n      <function_name>" + functionReplacement.FunctionName + "</function_name>");
+                contents.Append("\r\n      <function_namespace>" + functionReplacement.Namespace + "</function_namespace>");
+                contents.Append("\r\n      <replacement_member>" + functionReplacement.ReplacementMember + "</replacement_member>");
+                contents.Append("\r\n      <min_args>" + functionReplacement.MinArgs + "</min_args>");
+                contents.Append("\r\n      <max_args>" + functionReplacement.MaxArgs + "</max_args>");
+                contents.Append("\r\n      <convert_to_instance>" + (functionReplacement.ConvertToInstance ? "true" : "false") + "</convert_to_instance>");
+                contents.Append("\r\n      <convert_to_method>" + (functionReplacement.ConvertToMethod ? "true" : "false") + "</convert_to_method>");
+                contents.Append("\r\n      <position_of_arg_becoming_instance>" + functionReplacement.PositionOfArgBecomingInstance + "</position_of_arg_becoming_instance>");
+                contents.Append("\r\n      <static_member_class>" + functionReplacement.StaticMemberClass + "</static_member_class>");
+                contents.Append("\r\n    </function>");
             }
-            s.Append("\r\n  </function_replacements>");
-            return s.ToString();
+            contents.Append("\r\n  </function_replacements>");
+            return contents.ToString();
         }
     }
 
@@ -678,9 +678,9 @@ public static partial class WelvaRex
     {
         get
         {
-            StringBuilder s = new StringBuilder();
+            StringBuilder contents = new StringBuilder();
 
-            s.Append("\r\n  <string_replacements>");
+            contents.Append("\r\n  <string_replacements>");
 
             bool firstPass = true;
             foreach (StringReplacement stringReplacement in _global._stringReplacements)
@@ -688,22 +688,22 @@ public static partial class WelvaRex
                 if (firstPass == true)
                     firstPass = false;
                 else
-                    s.Append("\r\n");
+                    contents.Append("\r\n");
 
-                s.Append("\r\n    <replacement>");
-                s.Append("\r\n      <find>" + stringReplacement.Find + "</find>");
-                s.Append("\r\n      <replace>" + stringReplacement.Replace + "</replace>");
-                s.Append("\r\n      <active>" + (stringReplacement.Active ? "true" : "false") + "</active>");
-                s.Append("\r\n      <regex>" + (stringReplacement.UseRegEx ? "true" : "false") + "</regex>");
-                s.Append("\r\n      <match_case>" + (stringReplacement.MatchCase ? "true" : "false") + "</match_case>");
-                s.Append("\r\n      <match_in_string_literals>" + (stringReplacement.MatchInStringLiterals ? "true" : "false") + "</match_in_string_literals>");
-                s.Append("\r\n      <match_in_comments>" + (stringReplacement.MatchInComments ? "true" : "false") + "</match_in_comments>");
-                s.Append("\r\n      <match_whole_word>" + (stringReplacement.MatchWholeWord ? "true" : "false") + "</match_whole_word>");
-                s.Append("\r\n      <post_conversion>" + (stringReplacement.PostConversion ? "true" : "false") + "</post_conversion>");
-                s.Append("\r\n    </replacement>");
+                contents.Append("\r\n    <replacement>");
+                contents.Append("\r\n      <find>" + stringReplacement.Find + "</find>");
+                contents.Append("\r\n      <replace>" + stringReplacement.Replace + "</replace>");
+                contents.Append("\r\n      <active>" + (stringReplacement.Active ? "true" : "false") + "</active>");
+                contents.Append("\r\n      <regex>" + (stringReplacement.UseRegEx ? "true" : "false") + "</regex>");
+                contents.Append("\r\n      <match_case>" + (stringReplacement.MatchCase ? "true" : "false") + "</match_case>");
+                contents.Append("\r\n      <match_in_string_literals>" + (stringReplacement.MatchInStringLiterals ? "true" : "false") + "</match_in_string_literals>");
+                contents.Append("\r\n      <match_in_comments>" + (stringReplacement.MatchInComments ? "true" : "false") + "</match_in_comments>");
+                contents.Append("\r\n      <match_whole_word>" + (stringReplacement.MatchWholeWord ? "true" : "false") + "</match_whole_word>");
+                contents.Append("\r\n      <post_conversion>" + (stringReplacement.PostConversion ? "true" : "false") + "</post_conversion>");
+                contents.Append("\r\n    </replacement>");
             }
-            s.Append("\r\n  </string_replacements>");
-            return s.ToString();
+            contents.Append("\r\n  </string_replacements>");
+            return contents.ToString();
         }
     }
     #endregion
@@ -1040,9 +1040,9 @@ public static partial class WelvaRex
     {
         get
         {
-            StringBuilder s = new StringBuilder();
+            StringBuilder contents = new StringBuilder();
 
-            s.Append("\r\n  <type_replacements>");
+            contents.Append("\r\n  <type_replacements>");
 
             bool firstPassType = true;
             // Types are written from TypeListConversions keys, not from _typeReplacements, so
@@ -1052,12 +1052,12 @@ public static partial class WelvaRex
                 if (firstPassType == true)
                     firstPassType = false;
                 else
-                    s.Append("\r\n");
+                    contents.Append("\r\n");
 
-                s.Append("\r\n    <type>");
-                s.Append("\r\n      <original_type>" + origType + "</original_type>");
-                s.Append("\r\n      <replacement_type>" + TypeListConversions.GetConvertersForSpecifiedType(origType) + "</replacement_type>");
-                s.Append("\r\n      <members>");
+                contents.Append("\r\n    <type>");
+                contents.Append("\r\n      <original_type>" + origType + "</original_type>");
+                contents.Append("\r\n      <replacement_type>" + TypeListConversions.GetConvertersForSpecifiedType(origType) + "</replacement_type>");
+                contents.Append("\r\n      <members>");
 
                 IReadOnlyDictionary<string, List<MemberReplacement>> typeReplacements = TypeReplacements;
                 if (typeReplacements.ContainsKey(origType))
@@ -1069,35 +1069,35 @@ public static partial class WelvaRex
                         if (firstPassMember == true)
                             firstPassMember = false;
                         else
-                            s.Append("\r\n");
+                            contents.Append("\r\n");
 
-                        s.Append("\r\n        <member>");
-                        s.Append("\r\n          <original_name>" + member.OriginalName + "</original_name>");
-                        s.Append("\r\n          <original_instance>" + (member.OriginalInstance ? "true" : "false") + "</original_instance>");
-                        s.Append("\r\n          <original_method>" + (member.OriginalMethod ? "true" : "false") + "</original_method>");
-                        s.Append("\r\n          <original_constructor>" + (member.OriginalConstructor ? "true" : "false") + "</original_constructor>");
-                        s.Append("\r\n          <original_argument_count>" + member.OriginalArgumentCount + "</original_argument_count>");
-                        s.Append("\r\n          <include_commented_original_statement>" + (member.IncludeCommentedOriginalStatement ? "true" : "false") + "</include_commented_original_statement>");
-                        s.Append("\r\n          <argument_becoming_instance>" + member.PositionOfArgBecomingInstance + "</argument_becoming_instance>");
+                        contents.Append("\r\n        <member>");
+                        contents.Append("\r\n          <original_name>" + member.OriginalName + "</original_name>");
+                        contents.Append("\r\n          <original_instance>" + (member.OriginalInstance ? "true" : "false") + "</original_instance>");
+                        contents.Append("\r\n          <original_method>" + (member.OriginalMethod ? "true" : "false") + "</original_method>");
+                        contents.Append("\r\n          <original_constructor>" + (member.OriginalConstructor ? "true" : "false") + "</original_constructor>");
+                        contents.Append("\r\n          <original_argument_count>" + member.OriginalArgumentCount + "</original_argument_count>");
+                        contents.Append("\r\n          <include_commented_original_statement>" + (member.IncludeCommentedOriginalStatement ? "true" : "false") + "</include_commented_original_statement>");
+                        contents.Append("\r\n          <argument_becoming_instance>" + member.PositionOfArgBecomingInstance + "</argument_becoming_instance>");
 
-                        s.Append("\r\n          <replacement_name>" + member.ReplacementMember + "</replacement_name>");
-                        s.Append("\r\n          <replacement_instance>" + (member.IsInstance ? "true" : "false") + "</replacement_instance>");
-                        s.Append("\r\n          <replacement_method>" + (member.IsMethod ? "true" : "false") + "</replacement_method>");
-                        s.Append("\r\n          <replacement_constructor>" + (member.IsConstructor ? "true" : "false") + "</replacement_constructor>");
-                        s.Append("\r\n          <replacement_class>" + member.StaticClass + "</replacement_class>");
-                        s.Append("\r\n          <replacement_argument_list>" + member.Arguments + "</replacement_argument_list>");
+                        contents.Append("\r\n          <replacement_name>" + member.ReplacementMember + "</replacement_name>");
+                        contents.Append("\r\n          <replacement_instance>" + (member.IsInstance ? "true" : "false") + "</replacement_instance>");
+                        contents.Append("\r\n          <replacement_method>" + (member.IsMethod ? "true" : "false") + "</replacement_method>");
+                        contents.Append("\r\n          <replacement_constructor>" + (member.IsConstructor ? "true" : "false") + "</replacement_constructor>");
+                        contents.Append("\r\n          <replacement_class>" + member.StaticClass + "</replacement_class>");
+                        contents.Append("\r\n          <replacement_argument_list>" + member.Arguments + "</replacement_argument_list>");
 
-                        s.Append("\r\n        </member>");
+                        contents.Append("\r\n        </member>");
                     }
                 }
 
-                s.Append("\r\n      </members>");
-                s.Append("\r\n    </type>");
+                contents.Append("\r\n      </members>");
+                contents.Append("\r\n    </type>");
             }
 
-            s.Append("\r\n  </type_replacements>");
+            contents.Append("\r\n  </type_replacements>");
 
-            return s.ToString();
+            return contents.ToString();
         }
     }
 
