@@ -246,12 +246,12 @@ class frmAssemblyResolution : BaseForm
 		}
 		lblIntro.Text = "Some referenced assemblies could not be resolved. For the best possible conversion, specify the path where " + App.ProductName + " can find the following assemblies referenced by the original project.";
 
-		foreach (UnresolvedReference r in unresolvedRefs)
+		foreach (UnresolvedReference unresolvedRef in unresolvedRefs)
 		{
 			string referenceName;
 			string referencePath;
 			bool isFramework;
-			r.GetDetails(out referenceName, out referencePath, out isFramework);
+			unresolvedRef.GetDetails(out referenceName, out referencePath, out isFramework);
 			if (!AssemblyHelper.IsIgnoredAssembly(referenceName))
 			{
 				ListViewItem item = new ListViewItem();
