@@ -30,8 +30,8 @@ internal class frmProjectGroups : BaseForm {
 
     private void LoadGroups() {
         lsbGroups.Items.Clear();
-        foreach (string s in ProjectGroups.GroupNames) {
-            lsbGroups.Items.Add(s);
+        foreach (string groupName in ProjectGroups.GroupNames) {
+            lsbGroups.Items.Add(groupName);
         }
         EnableButtons(false);
     }
