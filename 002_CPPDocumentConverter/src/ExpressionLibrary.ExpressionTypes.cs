@@ -270,13 +270,13 @@ internal static partial class ExpressionLibrary
 		if (App.ConvertFromJavaOrCSharp)
 		{
 			if (permitFalse)
-				convertVal = App.Copyright_LorriVik_g101;
+				convertVal = App.SourceProgrammingLanguage;
 			else
-				convertVal = App._g100;
+				convertVal = App.DestinationProgrammingLanguage;
 		}
 		else
 		{
-			convertVal = App._g100;
+			convertVal = App.DestinationProgrammingLanguage;
 			// Without App.ConvertFromJavaOrCSharp the second mapping set is not used, so a request for it fails at
 			// once and caches nothing.
 			if (permitFalse)

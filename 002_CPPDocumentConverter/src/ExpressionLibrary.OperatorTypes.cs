@@ -185,8 +185,8 @@ internal static partial class ExpressionLibrary
                 bool first = TryGetExpressionType(trueResult, out trueResultType, out trueResultTypeSub, out trueResultNullable, false, false);
                 if (GetPrimitiveType(trueResultType) == PrimitiveType.Object)
                 {
-                    // The Object name is built for App._g100 rather than for a target passed in.
-                    resultType = GetTypeNameInLanguage(PrimitiveType.Object, App._g100);
+                    // The Object name is built for App.DestinationProgrammingLanguage rather than for a target passed in.
+                    resultType = GetTypeNameInLanguage(PrimitiveType.Object, App.DestinationProgrammingLanguage);
                     resultNullable = trueResultNullable;
                     return true;
                 }
@@ -208,7 +208,7 @@ internal static partial class ExpressionLibrary
                 bool second = TryGetExpressionType(falseResult, out falseResultType, out falseResultTypeSub, out falseResultNullable, false, false);
                 if (GetPrimitiveType(falseResultType) == PrimitiveType.Object)
                 {
-                    resultType = GetTypeNameInLanguage(PrimitiveType.Object, App._g100);
+                    resultType = GetTypeNameInLanguage(PrimitiveType.Object, App.DestinationProgrammingLanguage);
                     resultNullable = falseResultNullable;
                     return true;
                 }

@@ -63,7 +63,7 @@ internal static partial class ExpressionLibrary
     /// <summary>
     /// The name of the type in the target language.
     /// </summary>
-    internal static string GetTypeName(PrimitiveType type) => GetTypeNameInLanguage(type, App._g100);
+    internal static string GetTypeName(PrimitiveType type) => GetTypeNameInLanguage(type, App.DestinationProgrammingLanguage);
 
     /// <summary>
     /// The primitive type that a type name stands for in any of the filled tables, or None.

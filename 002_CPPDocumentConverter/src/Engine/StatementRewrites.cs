@@ -283,8 +283,8 @@ internal static partial class StringReplacements
 }
 
 /// <summary>
-/// Lines that the pass leaves as they are: loops, specific library calls and the first-pass notes
-/// of a snippet.
+/// The records that the line pass asks for of each line, its types and its statements: none is
+/// kept, and the lines pass as they are.
 /// </summary>
 internal static class Diagnostics
 {
