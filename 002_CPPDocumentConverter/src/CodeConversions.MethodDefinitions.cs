@@ -132,14 +132,14 @@ internal static partial class CodeConversions
 	            // First try the name fully qualified by class and namespace. The namespace-only
 	            // form is accepted only while no namespace line seen since the declaration has
 	            // changed the current scope away from the class name.
-	            if (StringUtils._g3054(line, qualifiedName, 0, false, true) > -1 || (looseMatch && StringUtils._g3054(StringUtils.Clean(line), StringUtils.Clean(qualifiedName), 0, true, true) > -1))
+	            if (StringUtils.Find(line, qualifiedName, 0, false, true) > -1 || (looseMatch && StringUtils.Find(StringUtils.Clean(line), StringUtils.Clean(qualifiedName), 0, true, true) > -1))
 	            {
 	                matchedName = qualifiedName;
 	                matched = true;
 	            }
 	            else if (fileFirstNonSpace == className)
 	            {
-	                if (StringUtils._g3054(line, namespacedName, 0, false, true) > -1 || (looseMatch && StringUtils._g3054(StringUtils.Clean(line), StringUtils.Clean(namespacedName), 0, true, true) > -1))
+	                if (StringUtils.Find(line, namespacedName, 0, false, true) > -1 || (looseMatch && StringUtils.Find(StringUtils.Clean(line), StringUtils.Clean(namespacedName), 0, true, true) > -1))
 	                {
 	                    matchedName = namespacedName;
 	                    matched = true;
@@ -159,7 +159,7 @@ internal static partial class CodeConversions
 	                // we found the implementation of the same method signature
 
 	                string parametersString = "";
-	                int openParenIndex = StringUtils._g3054(line, "(", 0, false, true);
+	                int openParenIndex = StringUtils.Find(line, "(", 0, false, true);
 	                int closeParenIndex = -1;
 	                if (openParenIndex > -1)
 	                {

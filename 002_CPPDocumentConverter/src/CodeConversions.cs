@@ -275,7 +275,7 @@ internal static partial class CodeConversions
 			// operand of its own, and gets no parentheses.
 			if (operand.Length > 0 && operand[0] != '.')
 			{
-				int operandPos = StringUtils._g3054(line, operand, afterKeyword, false, true);
+				int operandPos = StringUtils.Find(line, operand, afterKeyword, false, true);
 				line = StringUtils.ReplaceAt(line, operandPos, operand.Length, "(" + operand + ")");
 			}
 		}
@@ -680,7 +680,7 @@ internal static partial class CodeConversions
 	// pointer.
 	if (changed && !isPointer)
 	{
-		int equals = StringUtils._g3054(line, '=', 0);
+		int equals = StringUtils.Find(line, '=', 0);
 		if (equals == -1)
 		{
 			isPointer = line.IndexOf('*') > -1;

@@ -191,7 +191,7 @@ internal static partial class CoutConversion {
 
 		string memberName = StringUtils.NextIdentifier(line, memberStart + "cout.".Length);
 
-		int openParen = StringUtils._g3054(line, '(', memberStart);
+		int openParen = StringUtils.Find(line, '(', memberStart);
 		if (openParen == -1)
 			return false;
 
@@ -286,7 +286,7 @@ internal static partial class CoutConversion {
 
 			// Only "<<" outside parentheses starts an operand, so shifts inside call arguments
 			// stay part of their operand.
-			while ((position = StringUtils._g3054(line, "<<", position + 1, false, true)) > -1) {
+			while ((position = StringUtils.Find(line, "<<", position + 1, false, true)) > -1) {
 				// The whole chain is abandoned as soon as this flag is set.
 				if (App.WantsToStop)
 					return false;
@@ -308,7 +308,7 @@ internal static partial class CoutConversion {
 					int nextPosition = position;
 					// Skips past any "<<" nested in parentheses so the operand reaches the next
 					// top-level insert, or the end of the line.
-					while ((nextPosition = StringUtils._g3054(line, "<<", nextPosition + 1, false, true)) > -1 && Brackets.IsInsideBrackets(line, nextPosition, BracketType.Round)) {
+					while ((nextPosition = StringUtils.Find(line, "<<", nextPosition + 1, false, true)) > -1 && Brackets.IsInsideBrackets(line, nextPosition, BracketType.Round)) {
 						if (App.WantsToStop)
 							return false;
 					}
@@ -515,7 +515,7 @@ internal static partial class CoutConversion {
 								formattingActive = true;
 
 								string argument = "";
-								int parenIndex = StringUtils._g3054(operand, '(', 0);
+								int parenIndex = StringUtils.Find(operand, '(', 0);
 								if (parenIndex > -1) {
 									string[] arguments = StringUtils.SplitAtTopLevel(Brackets.GetBracketContents(operand, parenIndex), ',', false);
 									// A manipulator with zero or several arguments is skipped

@@ -546,7 +546,7 @@ internal static partial class ExpressionLibrary
 
 		// True when no '=' is found in the text. Only then does a bare increment, decrement or
 		// unary operator default to Int near the end.
-		bool maybeArrayElementAccess = StringUtils._g3054(expression, '=', 0) == -1;
+		bool maybeArrayElementAccess = StringUtils.Find(expression, '=', 0) == -1;
 		if (!found_from && !found_new_parentheses && TryGetOperatorExpressionType(expression, convertVal, ref maybeArrayElementAccess, out Copyright_LorriVik_p1, out modifiers, out suffix, permitNegation))
 		{
 			specificLanguageMappingsDict.Add(fullExpr, new _g355(Copyright_LorriVik_p1, "", ""));

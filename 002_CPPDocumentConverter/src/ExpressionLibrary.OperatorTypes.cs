@@ -140,7 +140,7 @@ internal static partial class ExpressionLibrary
         resultSubtypes = "";
         resultNullable = "";
         unresolved = false;
-        int questionMarkIdx = StringUtils._g3054(expression, '?', 0);
+        int questionMarkIdx = StringUtils.Find(expression, '?', 0);
         if (questionMarkIdx > -1)
         {
             int colonIdx = LineHelper.FindConditionalColon(expression, questionMarkIdx);
@@ -251,7 +251,7 @@ internal static partial class ExpressionLibrary
         resultType = "";
         resultSubtypes = "";
         resultNullable = "";
-        int doubleQuestionMarkIdx = StringUtils._g3054(expression, "??", 0, false, true);
+        int doubleQuestionMarkIdx = StringUtils.Find(expression, "??", 0, false, true);
         if (doubleQuestionMarkIdx > -1 && doubleQuestionMarkIdx + "??".Length < expression.Length)
         {
             string falseResult = expression.Substring(doubleQuestionMarkIdx + "??".Length).Trim();
@@ -315,7 +315,7 @@ internal static partial class ExpressionLibrary
 
         // This runs before the single-character pass, so "&&" and "||" are never split on '&' or
         // '|'.
-        int doubleAmpersandIdx = StringUtils._g3054(expression, "&&", 0, false, true);
+        int doubleAmpersandIdx = StringUtils.Find(expression, "&&", 0, false, true);
         if (doubleAmpersandIdx > -1 && !Brackets.IsInsideBrackets(expression, doubleAmpersandIdx, BracketType.Round))
         {
             resultType = GetTypeNameInLanguage(PrimitiveType.Boolean, target);
@@ -323,7 +323,7 @@ internal static partial class ExpressionLibrary
         }
         else
         {
-            int doublePipeIdx = StringUtils._g3054(expression, "||", 0, false, true);
+            int doublePipeIdx = StringUtils.Find(expression, "||", 0, false, true);
             if (doublePipeIdx > -1 && !Brackets.IsInsideBrackets(expression, doublePipeIdx, BracketType.Round))
             {
                 resultType = GetTypeNameInLanguage(PrimitiveType.Boolean, target);

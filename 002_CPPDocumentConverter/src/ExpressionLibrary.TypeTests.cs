@@ -368,7 +368,7 @@ internal static partial class ExpressionLibrary
                 // The search loops run while the hit index is above 0, so a word at position 0
                 // ends the search: a binary operator needs a left operand. A hit at the last
                 // character has no right operand and is skipped.
-                while ((indexOfOperator = StringUtils._g3054(expression, "is", indexOfOperator + 1, sentenceCase: false)) > 0)
+                while ((indexOfOperator = StringUtils.Find(expression, "is", indexOfOperator + 1, sentenceCase: false)) > 0)
                 {
                     if (indexOfOperator >= expression.Length - 1)
                     {
@@ -389,7 +389,7 @@ internal static partial class ExpressionLibrary
             if (App.InvolvesJava)
             {
                 int indexOfOperator = -1;
-                while ((indexOfOperator = StringUtils._g3054(expression, "instanceof", indexOfOperator + 1, sentenceCase: false)) > 0)
+                while ((indexOfOperator = StringUtils.Find(expression, "instanceof", indexOfOperator + 1, sentenceCase: false)) > 0)
                 {
                     if (indexOfOperator >= expression.Length - 1)
                     {
@@ -409,7 +409,7 @@ internal static partial class ExpressionLibrary
             if (App.ConvertCSharpToVB)
             {
                 int indexOfOperator = -1;
-                while ((indexOfOperator = StringUtils._g3054(expression, "is @not", indexOfOperator + 1, sentenceCase: false)) > 0)
+                while ((indexOfOperator = StringUtils.Find(expression, "is @not", indexOfOperator + 1, sentenceCase: false)) > 0)
                 {
                     if (indexOfOperator >= expression.Length - 1)
                     {
@@ -425,7 +425,7 @@ internal static partial class ExpressionLibrary
             else if (App.InvolvesCSharp || App.DestinationIsPython)
             {
                 int indexOfOperator = -1;
-                while ((indexOfOperator = StringUtils._g3054(expression, "is not", indexOfOperator + 1, sentenceCase: false)) > 0)
+                while ((indexOfOperator = StringUtils.Find(expression, "is not", indexOfOperator + 1, sentenceCase: false)) > 0)
                 {
                     if (indexOfOperator >= expression.Length - 1)
                     {
@@ -441,7 +441,7 @@ internal static partial class ExpressionLibrary
             if (App.DestinationIsPython)
             {
                 int indexOfOperator = -1;
-                while ((indexOfOperator = StringUtils._g3054(expression, "in", indexOfOperator + 1, sentenceCase: false)) > 0)
+                while ((indexOfOperator = StringUtils.Find(expression, "in", indexOfOperator + 1, sentenceCase: false)) > 0)
                 {
                     if (indexOfOperator >= expression.Length - 1)
                     {
@@ -457,7 +457,7 @@ internal static partial class ExpressionLibrary
             if (App.InvolvesVB)
             {
                 int indexOfOperator = -1;
-                while ((indexOfOperator = StringUtils._g3054(expression, "Is", indexOfOperator + 1, sentenceCase: false)) > 0)
+                while ((indexOfOperator = StringUtils.Find(expression, "Is", indexOfOperator + 1, sentenceCase: false)) > 0)
                 {
                     if (indexOfOperator >= expression.Length - 1)
                     {
@@ -470,7 +470,7 @@ internal static partial class ExpressionLibrary
                     }
                 }
                 indexOfOperator = -1;
-                while ((indexOfOperator = StringUtils._g3054(expression, "IsNot", indexOfOperator + 1, sentenceCase: false)) > 0)
+                while ((indexOfOperator = StringUtils.Find(expression, "IsNot", indexOfOperator + 1, sentenceCase: false)) > 0)
                 {
                     if (indexOfOperator >= expression.Length - 1)
                     {
@@ -486,7 +486,7 @@ internal static partial class ExpressionLibrary
             if (App.SourceIsVB)
             {
                 int indexOfOperator = -1;
-                while ((indexOfOperator = StringUtils._g3054(expression, '=', indexOfOperator + 1)) > 0)
+                while ((indexOfOperator = StringUtils.Find(expression, '=', indexOfOperator + 1)) > 0)
                 {
                     // ':=' and '=>' contain '=' but are not comparisons, and an '=' inside curly
                     // braces is passed over too. Reading indexOfOperator - 1 stays in range because the loop
@@ -505,7 +505,7 @@ internal static partial class ExpressionLibrary
             else
             {
                 int indexOfOperator = -1;
-                while ((indexOfOperator = StringUtils._g3054(expression, "==", indexOfOperator + 1, sentenceCase: false)) > 0)
+                while ((indexOfOperator = StringUtils.Find(expression, "==", indexOfOperator + 1, sentenceCase: false)) > 0)
                 {
                     if (indexOfOperator >= expression.Length - 1)
                     {
@@ -518,7 +518,7 @@ internal static partial class ExpressionLibrary
                     }
                 }
                 indexOfOperator = -1;
-                while ((indexOfOperator = StringUtils._g3054(expression, "!=", indexOfOperator + 1, sentenceCase: false)) > 0)
+                while ((indexOfOperator = StringUtils.Find(expression, "!=", indexOfOperator + 1, sentenceCase: false)) > 0)
                 {
                     if (indexOfOperator >= expression.Length - 1)
                     {
@@ -532,7 +532,7 @@ internal static partial class ExpressionLibrary
                 }
             }
             int indexOfLessThan = -1;
-            while ((indexOfLessThan = StringUtils._g3054(expression, '<', indexOfLessThan + 1)) > 0)
+            while ((indexOfLessThan = StringUtils.Find(expression, '<', indexOfLessThan + 1)) > 0)
             {
                 if (indexOfLessThan >= expression.Length - 1)
                 {
@@ -553,7 +553,7 @@ internal static partial class ExpressionLibrary
                 }
             }
             int indexOfGreaterThan = -1;
-            while ((indexOfGreaterThan = StringUtils._g3054(expression, '>', indexOfGreaterThan + 1)) > 0)
+            while ((indexOfGreaterThan = StringUtils.Find(expression, '>', indexOfGreaterThan + 1)) > 0)
             {
                 if (indexOfGreaterThan >= expression.Length - 1)
                 {
@@ -937,7 +937,7 @@ internal static partial class ExpressionLibrary
                 // Unlike the operator loops in IsBooleanExpression, this loop also accepts a hit at index 0.
                 // Pairs inside round or square brackets belong to a sub-expression and are passed
                 // over.
-                while ((indexOfRightShift = StringUtils._g3054(expression, ">>", indexOfRightShift + 1, sentenceCase: false)) > -1)
+                while ((indexOfRightShift = StringUtils.Find(expression, ">>", indexOfRightShift + 1, sentenceCase: false)) > -1)
                 {
                     if (Brackets.IsInsideBrackets(expression, indexOfRightShift, BracketType.Round) || Brackets.IsInsideBrackets(expression, indexOfRightShift, BracketType.Square) || Brackets.FindOpeningAngle(expression, indexOfRightShift) != -1)
                     {
@@ -966,7 +966,7 @@ internal static partial class ExpressionLibrary
             if (expression.IndexOf('<') > -1)
             {
                 int indexOfLeftShift = -1;
-                while ((indexOfLeftShift = StringUtils._g3054(expression, "<<", indexOfLeftShift + 1, sentenceCase: false)) > -1)
+                while ((indexOfLeftShift = StringUtils.Find(expression, "<<", indexOfLeftShift + 1, sentenceCase: false)) > -1)
                 {
                     if (Brackets.IsInsideBrackets(expression, indexOfLeftShift, BracketType.Round) || Brackets.IsInsideBrackets(expression, indexOfLeftShift, BracketType.Square) || Brackets.FindClosingAngle(expression, indexOfLeftShift) != -1)
                     {

@@ -30,7 +30,7 @@ public static partial class FunctionCallMapper {
 	public static void ReplaceMappedFunctionCalls(ref string line) {
 		foreach (FunctionReplacement entry in WelvaRex.FunctionCallMapper) {
 			int position = -1;
-			while ((position = StringUtils._g3054(line, entry.FunctionName + "(", position + 1, false, true)) > -1) {
+			while ((position = StringUtils.Find(line, entry.FunctionName + "(", position + 1, false, true)) > -1) {
 				if (App.WantsToStop)
 					return;
 

@@ -539,7 +539,7 @@ internal static partial class LineConverter
                                             OutputState.BeginGlobalsClass(ref target);
 
                                         // handle extern variables
-                                        if (StringUtils._g3054(line, Keywords.Extern, 0, false, true) > -1)
+                                        if (StringUtils.Find(line, Keywords.Extern, 0, false, true) > -1)
                                         {
                                             NoteCollector.AddNote(ConversionNote.ExternVariableDeclarations);
                                             line = LineComments.CommentOut(line);
@@ -654,7 +654,7 @@ internal static partial class LineConverter
                                 if (state.InsideMethod && LineHelper.IsCppDeclaration(line, out isMemberPointer, out isRValueReference))
                                 {
                                     // handle extern variables
-                                    if (StringUtils._g3054(line, Keywords.Extern, 0, false, true) > -1)
+                                    if (StringUtils.Find(line, Keywords.Extern, 0, false, true) > -1)
                                     {
                                         NoteCollector.AddNote(ConversionNote.ExternVariableDeclarations);
                                         line = LineComments.CommentOut(line);
@@ -1488,7 +1488,7 @@ internal static partial class LineConverter
                         // turns into "\" and "\"" into "\"\"". For example, "a\\b" becomes @"a\b".
                         // After a rewrite the scan goes on after the new literal, so its doubled
                         // quotes are not scanned again.
-                        while ((quoteStart = StringUtils._g3054(line, '"', quoteStart + 1)) > -1)
+                        while ((quoteStart = StringUtils.Find(line, '"', quoteStart + 1)) > -1)
                         {
                             if (App.WantsToStop)
                                 return "";
@@ -1689,7 +1689,7 @@ internal static partial class LineConverter
             return;
         }
 
-        var isField = StringUtils._g3054(line, Keywords.Static, 0, false, true) > -1;
+        var isField = StringUtils.Find(line, Keywords.Static, 0, false, true) > -1;
 
         if (!isFunctionPointer && !isVirtual && !suppressAccess)
         {
@@ -2184,7 +2184,7 @@ internal static partial class LineConverter
         string classKeyword = Keywords.Class;
         CodeConversions.RemoveQualifiers(ref line);
 
-        if (StringUtils._g3054(line, " " + Keywords.Final, 0, false, true) > -1)
+        if (StringUtils.Find(line, " " + Keywords.Final, 0, false, true) > -1)
         {
             line = StringUtils.Replace(line, " " + Keywords.Final, "", false, false, true);
             int insertAt = StringUtils.IndexOfWholeWord(line, classKeyword, 0, true);

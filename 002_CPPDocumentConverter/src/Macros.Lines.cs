@@ -115,7 +115,7 @@ public static partial class Macros
 		}
 		if (inBraceInitializer)
 		{
-			int initializerEnd = StringUtils._g3054(line, '}', 0);
+			int initializerEnd = StringUtils.Find(line, '}', 0);
 			if (initializerEnd > -1)
 			{
 				splitIndex = initializerEnd - 1;
@@ -253,7 +253,7 @@ public static partial class Macros
 			int labelColon = -1;
 			// The first search starts at index 1. A "::" pair is stepped over by searching again
 			// from two past its first colon. A colon that ends the line leaves the line whole.
-			while ((labelColon = StringUtils._g3054(line, ':', labelColon + 2)) > -1)
+			while ((labelColon = StringUtils.Find(line, ':', labelColon + 2)) > -1)
 			{
 				if (labelColon == line.Length - 1)
 				{
@@ -271,7 +271,7 @@ public static partial class Macros
 		}
 		else if (line.IndexOf(':') > -1)
 		{
-			int colon = StringUtils._g3054(trimmed, ':', 0);
+			int colon = StringUtils.Find(trimmed, ':', 0);
 			if (colon > -1)
 			{
 				int question = trimmed.IndexOf('?');
@@ -693,7 +693,7 @@ public static partial class Macros
 			string trimmedLine = lines[index].Trim();
 			if (trimmedLine.Length >= 2 && !StringUtils.StartsWithString(trimmedLine, LineComments.CommentPrefix))
 			{
-				int namePos = StringUtils._g3054(trimmedLine, structName, 0, false, true);
+				int namePos = StringUtils.Find(trimmedLine, structName, 0, false, true);
 				if (namePos > -1 && StringUtils._g2397(trimmedLine, namePos))
 				{
 					if (BlockSearch.IsMethodDefinition(trimmedLine, lines, index))
@@ -713,7 +713,7 @@ public static partial class Macros
 	private static void InsertSpaceBeforeOperator(ref string line, char operatorChar)
 	{
 		int pos = -1;
-		while ((pos = StringUtils._g3054(line, operatorChar, pos + 1)) > -1)
+		while ((pos = StringUtils.Find(line, operatorChar, pos + 1)) > -1)
 		{
 			if (App.WantsToStop)
 			{

@@ -86,7 +86,7 @@ public static partial class Macros
 		LineHelper.JoinAdjacentStringLiterals(ref text);
 		int quote = -1;
 		int closingQuote;
-		for (; (quote = StringUtils._g3054(text, "\"", quote + 1, false, true)) > -1; quote = closingQuote)
+		for (; (quote = StringUtils.Find(text, "\"", quote + 1, false, true)) > -1; quote = closingQuote)
 		{
 			if (App.WantsToStop)
 			{
@@ -158,7 +158,7 @@ public static partial class Macros
 	private static void ConvertCharLiteralPrefixes(ref string text)
 	{
 		int wideIndex = -1;
-		while ((wideIndex = StringUtils._g3054(text, "L'", wideIndex + 1, false, true)) > -1)
+		while ((wideIndex = StringUtils.Find(text, "L'", wideIndex + 1, false, true)) > -1)
 		{
 			if (App.WantsToStop)
 			{
@@ -172,7 +172,7 @@ public static partial class Macros
 			}
 		}
 		int utf16Index = -1;
-		while ((utf16Index = StringUtils._g3054(text, "u'", utf16Index + 1, false, true)) > -1)
+		while ((utf16Index = StringUtils.Find(text, "u'", utf16Index + 1, false, true)) > -1)
 		{
 			if (App.WantsToStop)
 			{
@@ -184,7 +184,7 @@ public static partial class Macros
 			}
 		}
 		int utf8Index = -1;
-		while ((utf8Index = StringUtils._g3054(text, "u8'", utf8Index + 1, false, true)) > -1)
+		while ((utf8Index = StringUtils.Find(text, "u8'", utf8Index + 1, false, true)) > -1)
 		{
 			if (App.WantsToStop)
 			{

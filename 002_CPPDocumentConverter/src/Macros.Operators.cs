@@ -102,7 +102,7 @@ public static partial class Macros
 								string word = StringUtils.IdentifierAt(line, closeEnd + 1);
 								if (word.Length > 0)
 								{
-									int wordStart = StringUtils._g3054(line, word, closeEnd + 1, false, true);
+									int wordStart = StringUtils.Find(line, word, closeEnd + 1, false, true);
 									int wordEnd = wordStart + word.Length;
 									if (wordEnd < line.Length - 1 && StringUtils.NextNonSpaceChar(line, wordEnd) == '(')
 									{
@@ -236,8 +236,8 @@ public static partial class Macros
 		int index;
 		index = -1;
 		// Removes a "(string)" cast directly before a string literal; the search then continues
-		// from the index returned by _g3054, and stops when it returns -1.
-		while ((index = StringUtils._g3054(line, "(string)\"", index + 1, false, false)) > -1)
+		// from the index returned by Find, and stops when it returns -1.
+		while ((index = StringUtils.Find(line, "(string)\"", index + 1, false, false)) > -1)
 		{
 			if (App.WantsToStop)
 			{
@@ -311,7 +311,7 @@ public static partial class Macros
 
 			int i;
 			i = -1;
-			while ((i = StringUtils._g3054(line, datatype, i + 1, false, true)) > -1)
+			while ((i = StringUtils.Find(line, datatype, i + 1, false, true)) > -1)
 			{
 				if (App.WantsToStop)
 				{

@@ -15,10 +15,6 @@ internal static partial class StringUtils
 
 	public static int IndexOfToken(string text, string find, int start, bool matchCase) => IndexOfWholeWord(text, find, start, matchCase);
 
-	public static int Find(string text, char find, int start) => _g3054(text, find, start);
-
-	public static int Find(string text, string find, int start, bool ignoreCase, bool ordinal) => _g3054(text, find, start, ignoreCase, ordinal);
-
 	public static string GetIndentation(string line) => GetIndent(line);
 
 	public static string[] SplitOutsideBrackets(string text, char separator, bool trim) => SplitAtTopLevel(text, separator, trim);

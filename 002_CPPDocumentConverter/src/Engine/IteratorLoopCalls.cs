@@ -67,7 +67,7 @@ internal static class CommentHandling
 
 	public static void Strip(ref string code, out string endComment)
 	{
-		int index = StringUtils._g3054(code, CommentToken, 0, false);
+		int index = StringUtils.Find(code, CommentToken, 0, false);
 		endComment = index == -1 ? "" : code.Substring(index + CommentToken.Length);
 		code = index == -1 ? code : code.Substring(0, index).TrimEnd();
 	}

@@ -193,12 +193,12 @@ internal static partial class StringUtils
 {
 	public static string ReplaceWholeWord(string text, string find, string replacement, bool ignoreCase, bool ordinal) => ReplaceWholeWords(text, find, replacement, !ignoreCase, true);
 
-	public static int IndexOfCode(string text, string find, int start, bool matchCase) => _g3054(text, find, start, !matchCase);
+	public static int IndexOfCode(string text, string find, int start, bool matchCase) => Find(text, find, start, !matchCase);
 
 	public static string[] SplitTopLevel(string text, char separator, bool trim) => SplitAtTopLevel(text, separator, trim);
 
 	public static int IndexOfIdentifier(string text, string name, int start, bool ignoreCase, bool wholeWord) =>
-		wholeWord ? IndexOfWholeWord(text, name, start, !ignoreCase) : _g3054(text, name, start, ignoreCase);
+		wholeWord ? IndexOfWholeWord(text, name, start, !ignoreCase) : Find(text, name, start, ignoreCase);
 
 	public static char NextNonWhitespaceChar(string text, int index)
 	{

@@ -8,7 +8,7 @@ internal static partial class StringUtils
     /// </summary>
     public static string CurrentIndent = "";
 
-    public static int _g3054(string text, char find, int start) => start > text.Length ? -1 : text.IndexOf(find, start);
+    public static int Find(string text, char find, int start) => start > text.Length ? -1 : text.IndexOf(find, start);
 
     public static bool IsIdentifierStart(char c) => char.IsLetter(c) || c == '_';
 

@@ -83,7 +83,7 @@ internal static partial class StringUtils
     /// The first occurrence at or after start; sentenceCase (as callers name it) ignores case, as a
     /// loose match does.
     /// </summary>
-    public static int _g3054(string text, string find, int start, bool sentenceCase, bool ordinal = true) =>
+    public static int Find(string text, string find, int start, bool sentenceCase, bool ordinal = true) =>
         start > text.Length ? -1 : text.IndexOf(find, start, sentenceCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal);
 
     /// <summary>
