@@ -408,7 +408,7 @@ internal static partial class CodeConversions
 				// line, then it is appended again.
 				line = line.Substring(0, line.Length - "const volatile".Length).TrimEnd() + ";";
 			}
-			else if (StringUtils._g2987(StringUtils.Clean(line), StringUtils.Clean("const volatile=0;")))
+			else if (StringUtils.TrimmedEndsWith(StringUtils.Clean(line), StringUtils.Clean("const volatile=0;")))
 			{
 				isConstVolatile = true;
 				int qualifierIndex = StringUtils.LastIndexOfWord(line, "const volatile", -1, true);
@@ -447,7 +447,7 @@ internal static partial class CodeConversions
 				line = line.TrimEnd(new char[]{ ';', ' ' });
 				line = line.Substring(0, line.Length - "constexpr".Length).TrimEnd() + ";";
 			}
-			else if (StringUtils._g2987(StringUtils.Clean(line), Keywords.Const + "=0;"))
+			else if (StringUtils.TrimmedEndsWith(StringUtils.Clean(line), Keywords.Const + "=0;"))
 			{
 				isConst = true;
 				int qualifierIndex = StringUtils.LastIndexOfWord(line, Keywords.Const, -1, true);
@@ -478,7 +478,7 @@ internal static partial class CodeConversions
 				line = line.TrimEnd(new char[]{ ';', ' ' });
 				line = line.Substring(0, line.Length - "volatile".Length).TrimEnd() + ";";
 			}
-			else if (StringUtils._g2987(StringUtils.Clean(line), "volatile=0;"))
+			else if (StringUtils.TrimmedEndsWith(StringUtils.Clean(line), "volatile=0;"))
 			{
 				isVolatile = true;
 				int qualifierIndex = StringUtils.LastIndexOfWord(line, "volatile", -1, true);

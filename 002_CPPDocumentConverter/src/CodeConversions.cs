@@ -22,9 +22,9 @@ internal static partial class CodeConversions
 		return;
 
 	string trimmed = line.TrimEnd().TrimEnd(';', ' ');
-	if (StringUtils._g2987(trimmed, Keywords.Sealed))
+	if (StringUtils.TrimmedEndsWith(trimmed, Keywords.Sealed))
 		return;
-	if (StringUtils._g2987(trimmed, Keywords.Override))
+	if (StringUtils.TrimmedEndsWith(trimmed, Keywords.Override))
 		return;
 
 	// The open paren is found by matching back from the last close paren, so nested parentheses
@@ -235,7 +235,7 @@ internal static partial class CodeConversions
 	/// </summary>
 	public static void ReplaceEmptyBraceInitializer(ref string line)
 	{
-	if (StringUtils._g2987(StringUtils.Clean(line), "={0}"))
+	if (StringUtils.TrimmedEndsWith(StringUtils.Clean(line), "={0}"))
 	{
 		int equals = line.LastIndexOf('=');
 		line = line.Substring(0, equals) + "= \"\"";
@@ -707,7 +707,7 @@ internal static partial class CodeConversions
 		return;
 
 	string before = line.Substring(0, pos).TrimEnd();
-	if (StringUtils._g2987(before, "<<") || StringUtils._g2987(before, ">>"))
+	if (StringUtils.TrimmedEndsWith(before, "<<") || StringUtils.TrimmedEndsWith(before, ">>"))
 	{
 		// The (int) cast is inserted after a shift operator; pos and end move by its length so
 		// callers still point at the same operand.
@@ -763,7 +763,7 @@ internal static partial class CodeConversions
 
 	public static bool ConvertLockGuard(ref string line, System.Collections.Generic.List<string> lines, int index)
 	{
-	if (CodeAnalysis.IsLockGuard(line) && StringUtils._g2987(line, ");"))
+	if (CodeAnalysis.IsLockGuard(line) && StringUtils.TrimmedEndsWith(line, ");"))
 	{
 		int close = line.LastIndexOf(')');
 		int open = Brackets.FindOpeningBracket(line, close);

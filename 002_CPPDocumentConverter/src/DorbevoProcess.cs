@@ -410,7 +410,7 @@ public static partial class IncludeProcessing
         path = path.Replace(System.IO.Path.DirectorySeparatorChar.ToString() + System.IO.Path.DirectorySeparatorChar.ToString(), System.IO.Path.DirectorySeparatorChar.ToString());
         subFolder = subFolder.Replace(System.IO.Path.DirectorySeparatorChar.ToString() + System.IO.Path.DirectorySeparatorChar.ToString(), System.IO.Path.DirectorySeparatorChar.ToString());
 
-        if (StringUtils._g2987(path, subFolder))
+        if (StringUtils.TrimmedEndsWith(path, subFolder))
         {
             return path;
         }

@@ -30,7 +30,7 @@ internal static partial class ExpressionLibrary
 		}
 		// IndexOf('.') > 0 requires text before the dot. Only the exact IntPtr and UIntPtr forms
 		// are mapped; other ".Zero" members fall through.
-		if (InvolvesDotNet && expression.IndexOf('.') > 0 && StringUtils._g2987(expression, ".Zero"))
+		if (InvolvesDotNet && expression.IndexOf('.') > 0 && StringUtils.TrimmedEndsWith(expression, ".Zero"))
 		{
 			if (expression == "IntPtr.Zero" || expression == "System.IntPtr.Zero")
 				return PrimitiveType.IntPtr;
@@ -408,7 +408,7 @@ internal static partial class ExpressionLibrary
 		// operator then yields Int.
 		if (App.SourceIsVB)
 			foundSuffixUnaryOp = false;
-		else if (StringUtils._g2987(expression, "++"))
+		else if (StringUtils.TrimmedEndsWith(expression, "++"))
 		{
 			// TrimEnd removes every trailing '+', so "x+++" becomes "x".
 			expression = expression.TrimEnd('+');
@@ -416,7 +416,7 @@ internal static partial class ExpressionLibrary
 				return false;
 			foundSuffixUnaryOp = true;
 		}
-		else if (StringUtils._g2987(expression, "--"))
+		else if (StringUtils.TrimmedEndsWith(expression, "--"))
 		{
 			expression = expression.TrimEnd('-');
 			if (expression.Length == 0)
@@ -657,13 +657,13 @@ internal static partial class ExpressionLibrary
 			{
 				if (App.SourceIsJava)
 				{
-					if (StringUtils._g2987(expression, ".toByteArray()"))
+					if (StringUtils.TrimmedEndsWith(expression, ".toByteArray()"))
 					{
 						typeName = "byte";
 						arrayIndices = "[]";
 						return true;
 					}
-					if (StringUtils._g2987(expression, ".toCharArray()"))
+					if (StringUtils.TrimmedEndsWith(expression, ".toCharArray()"))
 					{
 						typeName = "char";
 						arrayIndices = "[]";
@@ -678,7 +678,7 @@ internal static partial class ExpressionLibrary
 					// Object is used in the generic syntax of the target.
 					if (StringUtils.IsIdentifier(methodCall) || LineHelper.GetPrecedingExpression(expression, indexOfDot, OperatorPrecedence.None).Trim() == methodCall)
 					{
-						if (StringUtils._g2987(methodCall, ".ToDictionary"))
+						if (StringUtils.TrimmedEndsWith(methodCall, ".ToDictionary"))
 						{
 							typeName = "Dictionary";
 							if (App.DestinationIsCSharp || App.DestinationIsPython)
@@ -689,7 +689,7 @@ internal static partial class ExpressionLibrary
 								typeModifier = "<Object, Object>";
 							return true;
 						}
-						if (StringUtils._g2987(methodCall, ".ToList"))
+						if (StringUtils.TrimmedEndsWith(methodCall, ".ToList"))
 						{
 							typeName = "List";
 							if (App.DestinationIsCSharp || App.DestinationIsPython)
@@ -700,7 +700,7 @@ internal static partial class ExpressionLibrary
 								typeModifier = "<Object>";
 							return true;
 						}
-						if (StringUtils._g2987(methodCall, ".ToArray"))
+						if (StringUtils.TrimmedEndsWith(methodCall, ".ToArray"))
 						{
 							typeName = GetTypeNameInLanguage(PrimitiveType.Object, convertTo);
 							// The "()" array suffix goes with the "(Of ...)" generic form above,
@@ -716,7 +716,7 @@ internal static partial class ExpressionLibrary
 			}
 			else if (App.SourceIsVB) // when no final parentheses pair on the expression
 			{
-				if (StringUtils._g2987(expression, ".ToDictionary"))
+				if (StringUtils.TrimmedEndsWith(expression, ".ToDictionary"))
 				{
 					typeName = "Dictionary";
 					if (App.ConvertVBtoCSharp)
@@ -725,7 +725,7 @@ internal static partial class ExpressionLibrary
 						typeModifier = "<Object, Object>";
 					return true;
 				}
-				if (StringUtils._g2987(expression, ".ToList"))
+				if (StringUtils.TrimmedEndsWith(expression, ".ToList"))
 				{
 					typeName = "List";
 					if (App.ConvertVBtoCSharp)
@@ -734,7 +734,7 @@ internal static partial class ExpressionLibrary
 						typeModifier = "<Object>";
 					return true;
 				}
-				if (StringUtils._g2987(expression, ".ToArray"))
+				if (StringUtils.TrimmedEndsWith(expression, ".ToArray"))
 				{
 					typeName = GetTypeNameInLanguage(PrimitiveType.Object, convertTo);
 					arrayIndices = "[]";
@@ -748,7 +748,7 @@ internal static partial class ExpressionLibrary
 	private static bool TryGetTypeObjectType(string expression, out string typeName)
 	{
 		typeName = "";
-		if (App.SourceIsVB && StringUtils._g2987(expression, ".GetType"))
+		if (App.SourceIsVB && StringUtils.TrimmedEndsWith(expression, ".GetType"))
 		{
 			typeName = "System.Type";
 			return true;
@@ -763,7 +763,7 @@ internal static partial class ExpressionLibrary
 				if (indexOfDot > -1 && Brackets.GetBracketContents(expression, indexOfDot, expression.Length - 1).Length == 0)
 				{
 					string methodCall = expression.Substring(0, indexOfDot).Trim();
-					if (StringUtils._g2987(methodCall, ".GetType") || methodCall == "GetType")
+					if (StringUtils.TrimmedEndsWith(methodCall, ".GetType") || methodCall == "GetType")
 					{
 						typeName = "System.Type";
 						return true;
@@ -798,7 +798,7 @@ internal static partial class ExpressionLibrary
 				return true;
 			}
 		}
-		if (App.InvolvesJava && StringUtils._g2987(expression, ".class"))
+		if (App.InvolvesJava && StringUtils.TrimmedEndsWith(expression, ".class"))
 		{
 			typeName = "java.lang.Class";
 			return true;

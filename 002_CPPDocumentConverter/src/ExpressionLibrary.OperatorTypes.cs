@@ -873,7 +873,7 @@ internal static partial class ExpressionLibrary
                 // Two index groups, as in "t.Rows(0)(1)" or "t.Rows(0).Item(1)", read a cell typed
                 // Object. ".Rows" or ".AsEnumerable().ElementAtOrDefault" is stripped so the table
                 // itself gets typed.
-                if (StringUtils.TrimmedEndsWith(toCheck, ')') || StringUtils._g2987(toCheck, ").Item"))
+                if (StringUtils.TrimmedEndsWith(toCheck, ')') || StringUtils.TrimmedEndsWith(toCheck, ").Item"))
                 {
                     int closeParenIdx = toCheck.LastIndexOf(')');
                     int openParen2Idx = Brackets.FindOpeningBracket(toCheck, closeParenIdx);
@@ -881,9 +881,9 @@ internal static partial class ExpressionLibrary
                         return false;
                     string toCheckPart = toCheck.Substring(0, openParen2Idx);
                     string toCheckIgnoringRows;
-                    if (StringUtils._g2987(toCheckPart, ".Rows"))
+                    if (StringUtils.TrimmedEndsWith(toCheckPart, ".Rows"))
                         toCheckIgnoringRows = toCheckPart.Substring(0, toCheckPart.Length - ".Rows".Length);
-                    else if (StringUtils._g2987(toCheckPart, ".AsEnumerable().ElementAtOrDefault"))
+                    else if (StringUtils.TrimmedEndsWith(toCheckPart, ".AsEnumerable().ElementAtOrDefault"))
                         toCheckIgnoringRows = toCheckPart.Substring(0, toCheckPart.Length - ".AsEnumerable().ElementAtOrDefault".Length);
                     else
                         toCheckIgnoringRows = toCheckPart;

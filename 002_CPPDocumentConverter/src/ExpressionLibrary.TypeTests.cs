@@ -256,7 +256,7 @@ internal static partial class ExpressionLibrary
             {
                 // A ControlChars member followed by .ToString() is a string. It is refused before
                 // the prefix test below would call it a character.
-                if (StringUtils._g2987(expression, ".ToString()"))
+                if (StringUtils.TrimmedEndsWith(expression, ".ToString()"))
                 {
                     return false;
                 }
@@ -623,7 +623,7 @@ internal static partial class ExpressionLibrary
                         }
                         return true;
                     }
-                    if (StringUtils._g2987(callee, "." + method))
+                    if (StringUtils.TrimmedEndsWith(callee, "." + method))
                     {
                         return true;
                     }
@@ -635,8 +635,8 @@ internal static partial class ExpressionLibrary
             foreach (string property in BooleanProperties)
             {
                 // Skip unless the expression ends in '.' plus this name. Under App.SourceIsVB this is
-                // tested through MatchesEndingAt with case kept, otherwise by _g2987.
-                if ((!App.SourceIsVB || !StringUtils.MatchesEndingAt(expression, -1, "." + property, sentenceCase: false, ignoreCase: false, permitEqualSign: false)) && (App.SourceIsVB || !StringUtils._g2987(expression, "." + property)))
+                // tested through MatchesEndingAt with case kept, otherwise by TrimmedEndsWith.
+                if ((!App.SourceIsVB || !StringUtils.MatchesEndingAt(expression, -1, "." + property, sentenceCase: false, ignoreCase: false, permitEqualSign: false)) && (App.SourceIsVB || !StringUtils.TrimmedEndsWith(expression, "." + property)))
                 {
                     continue;
                 }
@@ -816,7 +816,7 @@ internal static partial class ExpressionLibrary
             // These are argument-less calls to StringMethodsWithoutArguments names; calls with arguments are matched
             // against StringMethodsWithArguments further down. Trim, TrimEnd, TrimStart and ToString are in both
             // lists, so either call form is found.
-            if (StringUtils._g2987(expression, "()"))
+            if (StringUtils.TrimmedEndsWith(expression, "()"))
             {
                 foreach (string method in StringMethodsWithoutArguments)
                 {
@@ -828,7 +828,7 @@ internal static partial class ExpressionLibrary
                         }
                         return true;
                     }
-                    if (StringUtils._g2987(expression, "." + method + "()"))
+                    if (StringUtils.TrimmedEndsWith(expression, "." + method + "()"))
                     {
                         return true;
                     }
@@ -861,7 +861,7 @@ internal static partial class ExpressionLibrary
                         }
                         return true;
                     }
-                    if (StringUtils._g2987(callee, "." + method))
+                    if (StringUtils.TrimmedEndsWith(callee, "." + method))
                     {
                         return true;
                     }
@@ -872,7 +872,7 @@ internal static partial class ExpressionLibrary
         {
             foreach (string property in StringProperties)
             {
-                if ((!App.SourceIsVB || !StringUtils.MatchesEndingAt(expression, -1, "." + property, sentenceCase: false, ignoreCase: false, permitEqualSign: false)) && (App.SourceIsVB || !StringUtils._g2987(expression, "." + property)))
+                if ((!App.SourceIsVB || !StringUtils.MatchesEndingAt(expression, -1, "." + property, sentenceCase: false, ignoreCase: false, permitEqualSign: false)) && (App.SourceIsVB || !StringUtils.TrimmedEndsWith(expression, "." + property)))
                 {
                     continue;
                 }

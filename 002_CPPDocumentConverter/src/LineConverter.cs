@@ -1588,7 +1588,7 @@ internal static partial class LineConverter
         }
         result += output.ToString();
 
-        if (!App.Copyright_LorriVik_g21 && !StringUtils._g2987(result, "\r\n"))
+        if (!App.Copyright_LorriVik_g21 && !StringUtils.TrimmedEndsWith(result, "\r\n"))
             result += "\r\n";
 
         StringReplacements.Apply(ref result);
@@ -1825,7 +1825,7 @@ internal static partial class LineConverter
             }
         }
 
-        if (isVirtual && StringUtils._g2987(StringUtils.Clean(line), "=0;"))
+        if (isVirtual && StringUtils.TrimmedEndsWith(StringUtils.Clean(line), "=0;"))
         {
             CodeConversions.RemovePureSpecifier(ref line);
             if (!state.InsideInterface)

@@ -292,7 +292,7 @@ public static partial class Macros
 							}
 							else if (StringUtils.StartsWithString(label, Keywords.Public + " ") || StringUtils.StartsWithString(label, Keywords.Private + " ") || StringUtils.StartsWithString(label, Keywords.Protected + " "))
 							{
-								if (StringUtils._g2987(label, " " + Keywords.Public) || StringUtils._g2987(label, " " + Keywords.Private) || StringUtils._g2987(label, " " + Keywords.Protected))
+								if (StringUtils.TrimmedEndsWith(label, " " + Keywords.Public) || StringUtils.TrimmedEndsWith(label, " " + Keywords.Private) || StringUtils.TrimmedEndsWith(label, " " + Keywords.Protected))
 								{
 									keywordLength = colon + 1;
 								}
@@ -504,7 +504,7 @@ public static partial class Macros
 			bool markerNeeded;
 			if (!IsInitializer(line, trimmed, lines, lineIndex, out markerNeeded))
 			{
-				if (markerNeeded && !StringUtils._g2987(line, InitializerMarker))
+				if (markerNeeded && !StringUtils.TrimmedEndsWith(line, InitializerMarker))
 				{
 					line = line + InitializerMarker;
 				}

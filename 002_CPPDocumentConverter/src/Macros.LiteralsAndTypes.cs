@@ -147,7 +147,7 @@ public static partial class Macros
 					// The macro call is replaced by its argument only when that argument is a
 					// quoted string. For example, _T("abc") becomes "abc", while _T(x) is left as
 					// it is.
-					if (StringUtils.StartsWithString(argument, "\"") && StringUtils._g2987(argument, "\""))
+					if (StringUtils.StartsWithString(argument, "\"") && StringUtils.TrimmedEndsWith(argument, "\""))
 					{
 						text = StringUtils.ReplaceAt(text, index, 1 + closeParen - index, argument);
 					}
@@ -217,12 +217,12 @@ public static partial class Macros
 			// The marker lines are removed together with the block content. Lines between a
 			// "Suspend Start" and its "Suspend End" are kept, while both suspend marker lines are
 			// removed. A start marker with no end removes everything to the end of the list.
-			if (!inBlock && StringUtils._g2987(line, "Dorbevo Process Only Start"))
+			if (!inBlock && StringUtils.TrimmedEndsWith(line, "Dorbevo Process Only Start"))
 			{
 				inBlock = true;
 				remove = true;
 			}
-			else if (suspended && StringUtils._g2987(line, "Dorbevo Process Only Suspend End"))
+			else if (suspended && StringUtils.TrimmedEndsWith(line, "Dorbevo Process Only Suspend End"))
 			{
 				suspended = false;
 				inBlock = true;
@@ -237,7 +237,7 @@ public static partial class Macros
 				else
 				{
 					remove = true;
-					if (StringUtils._g2987(line, "Dorbevo Process Only End"))
+					if (StringUtils.TrimmedEndsWith(line, "Dorbevo Process Only End"))
 					{
 						inBlock = false;
 					}
@@ -295,7 +295,7 @@ public static partial class Macros
 					{
 						return;
 					}
-					if (StringUtils._g2987(member, "()"))
+					if (StringUtils.TrimmedEndsWith(member, "()"))
 					{
 						member = member.Substring(0, member.Length - "()".Length);
 					}

@@ -609,16 +609,16 @@ internal static partial class ConversionProcess
 
 		  // Marker handling: Start begins an ignored region, Suspend Start/Suspend End pause and
 		  // resume it for a nested header, and End closes it after the current line is counted.
-		  if (!isProcessOnlyStart && (StringUtils._g2987(baseSourceFileLine, "Dorbevo Process Only Start")))
+		  if (!isProcessOnlyStart && (StringUtils.TrimmedEndsWith(baseSourceFileLine, "Dorbevo Process Only Start")))
 		  {
 			isProcessOnlyStart = true;
 		  }
-		  else if (isProcessOnlyStartSuspended && (StringUtils._g2987(baseSourceFileLine, "Dorbevo Process Only Suspend End")))
+		  else if (isProcessOnlyStartSuspended && (StringUtils.TrimmedEndsWith(baseSourceFileLine, "Dorbevo Process Only Suspend End")))
 		  {
 			isProcessOnlyStartSuspended = false;
 			isProcessOnlyStart = true;
 		  }
-		  else if (isProcessOnlyStart && (StringUtils._g2987(baseSourceFileLine, "Dorbevo Process Only End")))
+		  else if (isProcessOnlyStart && (StringUtils.TrimmedEndsWith(baseSourceFileLine, "Dorbevo Process Only End")))
 		  {
 			isProcessOnlyEnd = true;
 		  }
@@ -627,7 +627,7 @@ internal static partial class ConversionProcess
 			isProcessOnlyStart = false;
 			isProcessOnlyStartSuspended = true;
 		  }
-		  else if (StringUtils._g2987(baseSourceFileLine, "Dorbevo Header File End"))
+		  else if (StringUtils.TrimmedEndsWith(baseSourceFileLine, "Dorbevo Header File End"))
 		  {
 			if (callStackFiles.Count > 0)
 			{

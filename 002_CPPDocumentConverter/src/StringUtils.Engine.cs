@@ -110,7 +110,7 @@ internal static partial class StringUtils
     /// <summary>
     /// True when the line ends with the marker text.
     /// </summary>
-    public static bool _g2987(string line, string marker) => line.TrimEnd().EndsWith(marker, StringComparison.Ordinal);
+    public static bool TrimmedEndsWith(string line, string marker) => line.TrimEnd().EndsWith(marker, StringComparison.Ordinal);
 
     public static int IndexOfString(string text, string find) => text.IndexOf(find, StringComparison.Ordinal);
 
