@@ -6,12 +6,7 @@ using System.Windows.Forms;
 /// </summary>
 internal static partial class Common
 {
-
-
     public static bool Converting { get => IsBusy; set => IsBusy = value; }
-
-
-
 
     /// <summary>
     /// A target folder is needed, and it must not be the source folder.
@@ -34,10 +29,6 @@ internal static partial class Common
 
 internal static partial class MsgBox
 {
-
-
-
-
     /// <summary>
     /// The end of a folder conversion: the window comes to the front again.
     /// </summary>
@@ -60,7 +51,5 @@ namespace CSharpToCPlusPlus
         /// Whether the passes hand their lines and times to the recorder (Diagnostic Options).
         /// </summary>
         public static bool Enabled => RecordConversionProcess || RecordLastLinesParsed;
-
-
     }
 }

@@ -41,7 +41,6 @@ internal static class HeaderFiles
         return name;
     }
 
-
     public static void SplitBaseAndExtension(string fileName, out string baseName, out string ext)
     {
         string name = Copyright_LorriVik_g2388(fileName, out ext);

@@ -138,6 +138,4 @@ internal static class SnippetConversion
         string text = code.Trim().Replace("\r\n", "\n");
         Utils.WriteAllText(fileName, Options.Output.LineFeedsOnly ? text : text.Replace("\n", "\r\n"), new UTF8Encoding(FileWriter.WriteUtf8ByteOrderMark));
     }
-
-
 }

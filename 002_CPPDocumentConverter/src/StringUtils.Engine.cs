@@ -48,7 +48,6 @@ internal static partial class StringUtils
 
     public static bool SameText(string first, string second) => string.Equals(first, second, StringComparison.OrdinalIgnoreCase);
 
-
     public static string ReplaceWholeWords(string text, string find, string replacement, bool matchCase, bool wholeWord) =>
         Replace(text, find, replacement, matchCase, wholeWord, true);
 

@@ -10,7 +10,6 @@ internal static partial class Utils
 {
     private static DateTime conversionStart;
 
-
     public static void ReadFileContents(string path, out string text, out Encoding encoding) => encoding = ReadAllText(path, out text);
 
     public static void GetFilesRecursive(string folder, string pattern, List<string> files) => FileHelper.GetFilesRecursive(folder, pattern, files);

@@ -15,12 +15,4 @@ internal partial class frmMain
     public bool ConvertEnabled { set => FolderConversionEnabled = value; }
 
     public bool ResultsAvailable { set => ResultLinksEnabled = value; }
-
-
-
-
-
-
-
-
 }

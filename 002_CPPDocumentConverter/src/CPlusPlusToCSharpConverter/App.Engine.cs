@@ -5,7 +5,6 @@ namespace CPlusPlusToCSharpConverter
     /// </summary>
     public static partial class App
     {
-
         public static bool _g19 => IsEvaluationMode;
 
         /// <summary>

@@ -17,7 +17,6 @@ namespace CPlusPlusToCSharpConverter
 
         public static void _g18(string line) => CurrentLine = line;
 
-
         internal static bool _g68(int lineCount, StringBuilder output) => CheckFileSize(lineCount, output);
     }
 }

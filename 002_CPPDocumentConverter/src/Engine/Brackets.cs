@@ -78,8 +78,6 @@ internal static partial class Brackets
         return open < 0 || close <= open ? "" : text.Substring(open + 1, close - open - 1).Trim();
     }
 
-
-
     /// <summary>
     /// The opening bracket of that kind which encloses position, or -1.
     /// </summary>

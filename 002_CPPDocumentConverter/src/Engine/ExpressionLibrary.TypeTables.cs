@@ -90,15 +90,12 @@ internal static partial class ExpressionLibrary
 
     public static bool IsNumericType(string typeName) => IsNumericType(GetPrimitiveType(typeName));
 
-
-
     /// <summary>
     /// An integral value converts to a floating one without a cast.
     /// </summary>
     private static bool IsIntegral(PrimitiveType type) => Array.IndexOf(integralTypes, type) > -1;
 
     private static bool IsFloating(PrimitiveType type) => Array.IndexOf(floatingTypes, type) > -1;
-
 
     /// <summary>
     /// The type of two numeric operands together: the wider one.

@@ -401,7 +401,6 @@ internal sealed partial class TypeRegistry
 
     public TypeInfo FindType(string typeName, int templateCount) => types.TryGetValue(typeName + "-" + templateCount, out TypeInfo info) ? info : null;
 
-
     public TypeInfo Register(string typeName, int templateCount)
     {
         if (!types.TryGetValue(typeName + "-" + templateCount, out TypeInfo info))
@@ -431,7 +430,6 @@ internal sealed partial class TypeRegistry
         }
         names.Add(name);
     }
-
 
     /// <summary>
     /// Inserts the method that sets the instance fields' initial values.

@@ -1012,7 +1012,6 @@ internal static class TypeRenames
             line = StringUtils.Replace(line, replacement.Key, replacement.Value, true, true, true);
         }
     }
-
 }
 
 /// <summary>

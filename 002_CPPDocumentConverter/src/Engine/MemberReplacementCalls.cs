@@ -9,8 +9,6 @@ using System.Text.RegularExpressions;
 
 public static partial class ConversionMemberReplacer
 {
-
-
 	public static void _g2572(ref string code, List<string> names, int index)
 	{
 		ReplaceStaticReferences(ref code, names, index);

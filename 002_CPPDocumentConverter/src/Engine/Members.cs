@@ -214,7 +214,6 @@ internal sealed partial class TypeRegistry
 
     public bool _g947(string typeName) => Copyright_LorriVik_g2956.Copyright_LorriVik_g2966(typeName);
 
-
     /// <summary>
     /// True when the registered type derives from baseName.
     /// </summary>
@@ -394,7 +393,6 @@ internal sealed partial class TypeRegistry
         type = modifiers = suffix = "";
         return false;
     }
-
 }
 
 internal static partial class LineHelper

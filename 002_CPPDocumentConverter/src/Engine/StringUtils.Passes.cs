@@ -10,7 +10,6 @@ internal static partial class StringUtils
     public static string ReplaceAt(string text, int start, int length, string replacement) =>
         text.Remove(start, length).Insert(start, replacement);
 
-
     public static bool TrimmedStartsWith(string text, char start) => StartsWithChar(text.TrimStart(), start);
 
     public static bool TrimmedEndsWith(string text, char end)
@@ -204,10 +203,6 @@ internal static partial class StringUtils
 
 internal static partial class StringUtils
 {
-
-
-
-
     public static bool IsIdentifierChar(char c) => IsWordChar(c);
 
     /// <summary>
