@@ -298,12 +298,12 @@ internal static partial class _g368 {
                                     // All npos forms become -1; the guard skips lines that have no
                                     // colon, since every form replaced here contains "::".
                                     if (line.IndexOf(':') > -1) {
-                                        line = _g3055._g3097(line, "string::npos", "-1", true, true);
                                         line = _g3055._g3097(line, "std::string::npos", "-1", true, true);
-                                        line = _g3055._g3097(line, "wstring::npos", "-1", true, true);
+                                        line = _g3055._g3097(line, "string::npos", "-1", true, true);
                                         line = _g3055._g3097(line, "std::wstring::npos", "-1", true, true);
-                                        line = _g3055._g3097(line, "u16string::npos", "-1", true, true);
+                                        line = _g3055._g3097(line, "wstring::npos", "-1", true, true);
                                         line = _g3055._g3097(line, "std::u16string::npos", "-1", true, true);
+                                        line = _g3055._g3097(line, "u16string::npos", "-1", true, true);
                                     }
 
                                     _g434(ref line);

@@ -313,12 +313,12 @@ namespace Dorbevo_C__to_C__Converter
 
 										if (line.IndexOf(':') > -1)
 										{
-											line = ElvaLin_g3001._g3049(line, "string::npos", "-1", true, true);
 											line = ElvaLin_g3001._g3049(line, "std::string::npos", "-1", true, true);
-											line = ElvaLin_g3001._g3049(line, "wstring::npos", "-1", true, true);
+											line = ElvaLin_g3001._g3049(line, "string::npos", "-1", true, true);
 											line = ElvaLin_g3001._g3049(line, "std::wstring::npos", "-1", true, true);
-											line = ElvaLin_g3001._g3049(line, "u16string::npos", "-1", true, true);
+											line = ElvaLin_g3001._g3049(line, "wstring::npos", "-1", true, true);
 											line = ElvaLin_g3001._g3049(line, "std::u16string::npos", "-1", true, true);
+											line = ElvaLin_g3001._g3049(line, "u16string::npos", "-1", true, true);
 										}
 
 										_g455(ref line);

@@ -448,12 +448,12 @@ namespace CS2JConverter
                                     // these replacements. Each form is replaced with -1.
                                     if (line.IndexOf(':') > -1)
                                     {
-                                        line = StringSearch.ConvertDelimitedSubstringBetweenDelimitedSubstring(line, "string::npos", "-1", true, true);
                                         line = StringSearch.ConvertDelimitedSubstringBetweenDelimitedSubstring(line, "std::string::npos", "-1", true, true);
-                                        line = StringSearch.ConvertDelimitedSubstringBetweenDelimitedSubstring(line, "wstring::npos", "-1", true, true);
+                                        line = StringSearch.ConvertDelimitedSubstringBetweenDelimitedSubstring(line, "string::npos", "-1", true, true);
                                         line = StringSearch.ConvertDelimitedSubstringBetweenDelimitedSubstring(line, "std::wstring::npos", "-1", true, true);
-                                        line = StringSearch.ConvertDelimitedSubstringBetweenDelimitedSubstring(line, "u16string::npos", "-1", true, true);
+                                        line = StringSearch.ConvertDelimitedSubstringBetweenDelimitedSubstring(line, "wstring::npos", "-1", true, true);
                                         line = StringSearch.ConvertDelimitedSubstringBetweenDelimitedSubstring(line, "std::u16string::npos", "-1", true, true);
+                                        line = StringSearch.ConvertDelimitedSubstringBetweenDelimitedSubstring(line, "u16string::npos", "-1", true, true);
                                     }
 
                                     RemovePointlessMicrosoftIntended64BitTypes(ref line);
