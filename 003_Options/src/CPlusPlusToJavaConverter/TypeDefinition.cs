@@ -231,9 +231,8 @@ namespace CPlusPlusToJavaConverter
 
 		public void MergeMethodsFrom(ClassDefinition other)
 		{
-			// If the other type has no concrete methods nothing is merged, its abstract methods
-			// included.
-			if (other.concreteMethods.Count == 0)
+			// If the other type has no methods at all nothing is merged.
+			if (other.concreteMethods.Count == 0 && other.abstractMethods.Count == 0)
 				return;
 
 			// Abstract methods from the other type are added as abstract here unless a concrete
