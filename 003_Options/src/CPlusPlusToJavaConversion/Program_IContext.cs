@@ -109,9 +109,8 @@ namespace CPlusPlusToJavaConversion
             }
 
             /// <summary>
-            /// Constraints, parameters and referenced names are cloned separately so that a cloned
-            /// context can change them without touching the original; DefinedVariables is not
-            /// reassigned here.
+            /// Constraints, parameters, defined variables and referenced names are cloned separately
+            /// so that a cloned context can change them without touching the original.
             /// </summary>
             public new FunctionContext Clone
             {
@@ -120,6 +119,7 @@ namespace CPlusPlusToJavaConversion
                     FunctionContext copy = (FunctionContext)base.Clone;
                     copy.TemplateConstraints = CloneUtility.Clone(TemplateConstraints, null);
                     copy.ParameterList = CloneUtility.Clone(ParameterList, null);
+                    copy.DefinedVariables = CloneUtility.Clone(DefinedVariables, null);
                     copy.NameOfContextHasBeenReferencedInsideTheMethod = CloneUtility.Clone(NameOfContextHasBeenReferencedInsideTheMethod, null);
                     return copy;
                 }
