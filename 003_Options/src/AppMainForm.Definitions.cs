@@ -327,6 +327,13 @@ internal class FunctionDefinition : DefinitionBase
 									string tempRef = HelperClassesCPlusToJava.RefObjectClassNamePackageQualified + "<" + Definitions[argIndex].CSharpVarType + "> " + tempRefVarName + " = new " + HelperClassesCPlusToJava.RefObjectClassNamePackageQualified + "<" + Definitions[argIndex].CSharpVarType + ">(" + argument + ");";
 									tempRef = TypeConversionHelper.ConvertVarDefTypeAfterConversionFinished(tempRef, true, convContext, false);
 
+									// Calls to the same function before this one stay before it
+									// when braces or declarations are inserted, so their count
+									// finds this call again afterwards.
+									int callsBefore = 0;
+									for (int before = ParsingFunctions.IndexOfFunction(txt, funcName, 0, false, true); before > -1 && before < namePos; before = ParsingFunctions.IndexOfFunction(txt, funcName, before + 1, false, true))
+										callsBefore++;
+
 									bool bracesAdded = false;
 									ControlStructure._AdjustForTempRefDeclareAndInit(ref txt, blockType, varDefs, tempRef, lines, lineIndex, ref bracesAdded, "", "");
 									// When braces were added around a single-statement block, the
@@ -359,9 +366,10 @@ internal class FunctionDefinition : DefinitionBase
 										// Inserting braces or declarations earlier in the text
 										// moves the call, so its name, qualifier start,
 										// parentheses and end are found again; namePos is the
-										// first match from position 0, not the one being
-										// converted.
+										// match after the calls counted before it.
 										namePos = ParsingFunctions.IndexOfFunction(txt, funcName, 0, false, true);
+										for (int skipped = 0; skipped < callsBefore && namePos > -1; skipped++)
+											namePos = ParsingFunctions.IndexOfFunction(txt, funcName, namePos + 1, false, true);
 										if (namePos == -1)
 											return false;
 
