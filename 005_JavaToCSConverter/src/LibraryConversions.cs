@@ -690,7 +690,7 @@ internal static class LibraryConversions {
             line = Strings.ReplaceWord(line, "Byte.MAX_VALUE", "std::numeric_limits<DorbevoCoreTempSignedChar>::max()", true, true);
             line = Strings.ReplaceWord(line, "Integer.MAX_VALUE", "std::numeric_limits<int>::max()", true, true);
             line = Strings.ReplaceWord(line, "Long.MAX_VALUE", "std::numeric_limits<DorbevoCoreTempLong>::max()", true, true);
-            line = Strings.ReplaceWord(line, "Short.MAX_VALUE", "std::numeric_limits<DorbevoCoreTempSignedChar>::max()", true, true);
+            line = Strings.ReplaceWord(line, "Short.MAX_VALUE", "std::numeric_limits<short>::max()", true, true);
             line = Strings.ReplaceWord(line, "Character.MAX_VALUE", "std::numeric_limits<wchar_t>::max()", true, true);
             line = Strings.ReplaceWord(line, "Double.MAX_VALUE", "std::numeric_limits<double>::max()", true, true);
             line = Strings.ReplaceWord(line, "Float.MAX_VALUE", "std::numeric_limits<float>::max()", true, true);
