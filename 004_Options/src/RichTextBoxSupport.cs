@@ -1005,7 +1005,8 @@ internal static class RichTextBoxSupport
 			{
 				sizeMember = StringUtil.SafeSubstring(condition, condition.LastIndexOf('.') + 1);
 			}
-			else
+			// A numeric literal bound, as in "i < 10", never changes, so it is accepted.
+			else if (!char.IsDigit(bound[0]))
 			{
 				cannotConvert = true;
 				return;
