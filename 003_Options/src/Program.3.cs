@@ -506,6 +506,9 @@ internal static partial class MethodBodyProcessor
 
         if (App.Is64Bit)
         {
+            varType = varType.ReplaceFast("HDC", "System.IntPtr", true, true);
+            if (App.IsCPlusPlusClr)
+                varType = varType.ReplaceFast("&System.IntPtr", "&HDC", true, true);
             varType = varType.ReplaceFast("DWORD_PTR", "System.IntPtr", true, true);
             varType = varType.ReplaceFast("PLCID", "System.IntPtr", true, true);
             varType = varType.ReplaceFast("SIZE_T", "System.IntPtr", true, true);
@@ -520,9 +523,6 @@ internal static partial class MethodBodyProcessor
             varType = varType.ReplaceFast("HCONV", "System.IntPtr", true, true);
             varType = varType.ReplaceFast("HCONVLIST", "System.IntPtr", true, true);
             varType = varType.ReplaceFast("HCURSOR", "System.IntPtr", true, true);
-            varType = varType.ReplaceFast("HDC", "System.IntPtr", true, true);
-            if (App.IsCPlusPlusClr)
-                varType = varType.ReplaceFast("&System.IntPtr", "&HDC", true, true);
             varType = varType.ReplaceFast("HDDEDATA", "System.IntPtr", true, true);
             varType = varType.ReplaceFast("HDESK", "System.IntPtr", true, true);
             varType = varType.ReplaceFast("HDROP", "System.IntPtr", true, true);

@@ -13,6 +13,14 @@ public static partial class TypeMapping
 		{
 			// Handle and pointer-sized aliases become System.IntPtr only when native handle types
 			// are enabled; otherwise they pass through this method untouched.
+			line = General.StringExtensions.Replace(line, "HDC", "System.IntPtr", true, true);
+			// The HDC replacement also rewrites a reference-prefixed name, so with prefixed names
+			// kept this turns "&System.IntPtr" back into "&HDC". It comes before every other
+			// handle, so no other handle's output is turned into HDC.
+			if (App.KeepPrefixedNames)
+			{
+				line = General.StringExtensions.Replace(line, "&System.IntPtr", "&HDC", true, true);
+			}
 			line = General.StringExtensions.Replace(line, "DWORD_PTR", "System.IntPtr", true, true);
 			line = General.StringExtensions.Replace(line, "PLCID", "System.IntPtr", true, true);
 			line = General.StringExtensions.Replace(line, "SIZE_T", "System.IntPtr", true, true);
@@ -27,14 +35,6 @@ public static partial class TypeMapping
 			line = General.StringExtensions.Replace(line, "HCONV", "System.IntPtr", true, true);
 			line = General.StringExtensions.Replace(line, "HCONVLIST", "System.IntPtr", true, true);
 			line = General.StringExtensions.Replace(line, "HCURSOR", "System.IntPtr", true, true);
-			line = General.StringExtensions.Replace(line, "HDC", "System.IntPtr", true, true);
-			// The HDC replacement also rewrites a reference-prefixed name, so with prefixed names
-			// kept this turns "&System.IntPtr" back into "&HDC". Moving it away from the HDC line
-			// would let other handles' output be reverted too.
-			if (App.KeepPrefixedNames)
-			{
-				line = General.StringExtensions.Replace(line, "&System.IntPtr", "&HDC", true, true);
-			}
 			line = General.StringExtensions.Replace(line, "HDDEDATA", "System.IntPtr", true, true);
 			line = General.StringExtensions.Replace(line, "HDESK", "System.IntPtr", true, true);
 			line = General.StringExtensions.Replace(line, "HDROP", "System.IntPtr", true, true);
