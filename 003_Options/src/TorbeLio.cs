@@ -314,7 +314,7 @@ public static class TorbeLio
 				if (startIndex6 > -1)
 				{
 					int number_startIndex6 = -1;
-					for (int i = (startIndex6 + item6.Length); i < (startIndex6 + item6.Length + 10); i++)
+					for (int i = (startIndex6 + item6.Length); i < (startIndex6 + item6.Length + 10) && i < legacyText.Length; i++)
 					{
 						if (Char.IsDigit(legacyText[i]))
 						{
@@ -328,7 +328,7 @@ public static class TorbeLio
 						string numeric_string3 = legacyText[number_startIndex6] + ("");
 						// The same digit gathering as above, capped at 20 characters. int.TryParse
 						// rejects values outside the int range.
-						for (int i = number_startIndex6 + 1; i < (number_startIndex6 + 20); i++)
+						for (int i = number_startIndex6 + 1; i < (number_startIndex6 + 20) && i < legacyText.Length; i++)
 						{
 							if (Char.IsDigit(legacyText[i]) == false)
 								break;
