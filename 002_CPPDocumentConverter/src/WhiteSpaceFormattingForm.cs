@@ -145,6 +145,8 @@ internal class WhiteSpaceFormattingForm : EditorHelpBase
             optSpaces.Checked = true;
         optSlashN.Checked = Options.WhiteSpace.SlashNLineEndings;
         optSlashRSlashN.Checked = !Options.WhiteSpace.SlashNLineEndings;
+        optPointerCharsAfterType.Checked = Options.WhiteSpace.PointerCharsAfterType;
+        optPointerCharsBeforeName.Checked = !Options.WhiteSpace.PointerCharsAfterType;
 
         // For a Python target the number is the indent width itself, not a tab/space conversion
         // ratio, so SetIndentLength leaves this label text alone.
@@ -312,6 +314,14 @@ internal class WhiteSpaceFormattingForm : EditorHelpBase
         _BreakStringLiteralConcatenationSettingsInited = false;
         UpdateStringConcatenationSchema();
 
+        chkStartLINQQueriesOnNewLine.Checked = Options.WhiteSpace.StartLINQQueriesOnNewLine;
+        chkBreakLINQQueriesOnKeywords.Checked = Options.WhiteSpace.BreakLINQQueriesOnKeywords;
+        // The VB and Python pages show the one comment token setting of the C-style spacing page.
+        chkVBTargetEnforceSpaceAfterCommentToken.Checked = Options.CStyle.EnforceSpaceAfterCommentToken;
+        chkVBTargetUseGenerousLineSpacing.Checked = Options.WhiteSpace.UseGenerousLineSpacing;
+        chkPythonTargetEnforceSpaceAfterCommentToken.Checked = Options.CStyle.EnforceSpaceAfterCommentToken;
+        chkPythonTargetEnforceSpacesAroundBinaryOperators.Checked = Options.WhiteSpace.PythonEnforceSpacesAroundBinaryOperators;
+
         // Applied last, after all removals, so the index is resolved against the final tab list.
         if (selectedTab > -1)
             tabMain.SelectedIndex = selectedTab;
@@ -324,13 +334,15 @@ internal class WhiteSpaceFormattingForm : EditorHelpBase
 
     /// <summary>
     /// Saves every control, including disabled ones and those on removed tabs. Hidden or irrelevant
-    /// options are therefore rewritten with whatever the control currently holds.
+    /// options are therefore rewritten with whatever the control currently holds; only the comment
+    /// token box of the VB and Python pages is saved for its own target alone.
     /// </summary>
     private void cmdOK_Click(object sender, EventArgs e)
     {
         Options.WhiteSpace.TabSize = (int)numTabSize.Value;
         Options.WhiteSpace.UseTabs = optTabs.Checked;
         Options.WhiteSpace.SlashNLineEndings = optSlashN.Checked;
+        Options.WhiteSpace.PointerCharsAfterType = optPointerCharsAfterType.Checked;
         Options.CStyle.OpenBracesOnSameLine = optOpeningBracesOnSameLine.Checked;
         Options.CStyle.IndentBraces = chkIndentBraces.Checked;
         Options.CStyle.PlaceCertainKeywordsOnClosingBraceLine = chkPlaceElseAndCatchOnSameLineAsClosingBrace.Checked;
@@ -349,6 +361,15 @@ internal class WhiteSpaceFormattingForm : EditorHelpBase
         Options.CStyle.UseSpaceAfterKeywordsInControlFlow = chkUseSpaceAfterKeywordsInControlFlow.Checked;
         Options.CStyle.EnforceSpaceAfterCommentToken = chkCStyleTargetEnforceSpaceAfterCommentToken.Checked;
         Options.CStyle.EnforceSpacesAroundBinaryOperators = chkCStyleTargetEnforceSpacesAroundBinaryOperators.Checked;
+        // The three comment token boxes share one setting; the page kept for the target wins.
+        if (App.TargetIsVB)
+            Options.CStyle.EnforceSpaceAfterCommentToken = chkVBTargetEnforceSpaceAfterCommentToken.Checked;
+        else if (App.TargetIsPython)
+            Options.CStyle.EnforceSpaceAfterCommentToken = chkPythonTargetEnforceSpaceAfterCommentToken.Checked;
+        Options.WhiteSpace.UseGenerousLineSpacing = chkVBTargetUseGenerousLineSpacing.Checked;
+        Options.WhiteSpace.PythonEnforceSpacesAroundBinaryOperators = chkPythonTargetEnforceSpacesAroundBinaryOperators.Checked;
+        Options.WhiteSpace.StartLINQQueriesOnNewLine = chkStartLINQQueriesOnNewLine.Checked;
+        Options.WhiteSpace.BreakLINQQueriesOnKeywords = chkBreakLINQQueriesOnKeywords.Checked;
         Options.WhiteSpace.BreakControlStatements = chkBreakControlStatements.Checked;
         Options.WhiteSpace.ControlStatementsLinesStartWithLogicalOps = optLinesStartWithLogicalOps.Checked;
         // Skipped for VB so that the hidden checkboxes cannot overwrite values kept for other

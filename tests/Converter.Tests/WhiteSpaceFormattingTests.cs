@@ -107,6 +107,32 @@ namespace Converter.Tests
         }
 
         [Fact]
+        public void PointerAndLinqChoicesAreKeptForTheNextOpening()
+        {
+            string options = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".opt");
+            WelvaRex.Save(options);
+            try
+            {
+                using (var page = new WhiteSpaceFormattingForm(-1))
+                {
+                    page.Show();
+                    ProgramRun.Part<RadioButton>(page, "optPointerCharsAfterType").Checked = true;
+                    Check(page, "chkStartLINQQueriesOnNewLine", true);
+                    ProgramRun.Part<Button>(page, "cmdOK").PerformClick();
+                }
+                using (var page = new WhiteSpaceFormattingForm(-1))
+                {
+                    Assert.True(ProgramRun.Part<RadioButton>(page, "optPointerCharsAfterType").Checked);
+                    Assert.True(ProgramRun.Part<CheckBox>(page, "chkStartLINQQueriesOnNewLine").Checked);
+                }
+            }
+            finally
+            {
+                WelvaRex.Load(options);
+            }
+        }
+
+        [Fact]
         public void OptionsFileOnTheCommandLineFormatsTheConvertedFile()
         {
             DorbevoUser.TermsAccepted = true;

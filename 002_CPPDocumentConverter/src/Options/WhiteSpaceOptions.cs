@@ -1,6 +1,8 @@
 // The white space and C-style formatting options under the names that the White Space Formatting
 // Options page (WhiteSpaceFormattingForm) reads and writes, over the options store: the keys of the
-// program's options (Options/OptionsHandling.cs), kept by Formatting, ConverterOptions and FormattingOptions.
+// program's options (Options/OptionsHandling.cs), kept by Formatting, ConverterOptions and FormattingOptions,
+// the pointer and Python keys of CppConversionOptions and PythonSpecificCode, and the page's own LINQ and
+// VB line spacing keys.
 namespace Options
 {
     internal static class WhiteSpace
@@ -31,6 +33,11 @@ namespace Options
         public static bool MethodCallsIndentClosingParenthesis { get => ConverterOptions.BreakMethodCallsIndentClosingParenthesis; set => ConverterOptions.BreakMethodCallsIndentClosingParenthesis = value; }
         public static int MethodCallsMinimumItems { get => ConverterOptions.BreakMethodCallsMinimumItems; set => ConverterOptions.BreakMethodCallsMinimumItems = value; }
         public static int MaximumArgumentCharactersPerLine { get => global::WelvaRex.GetInt("break_method_calls_maximum_characters_per_line", 30); set => global::WelvaRex.SetInt("break_method_calls_maximum_characters_per_line", value); }
+        public static bool PointerCharsAfterType { get => global::CSharpToCPlusPlus.Options.CppConversionOptions.PointerCharsAfterType; set => global::CSharpToCPlusPlus.Options.CppConversionOptions.PointerCharsAfterType = value; }
+        public static bool StartLINQQueriesOnNewLine { get => global::WelvaRex.GetBool("start_linq_queries_on_new_line", false); set => global::WelvaRex.SetBool("start_linq_queries_on_new_line", value); }
+        public static bool BreakLINQQueriesOnKeywords { get => global::WelvaRex.GetBool("break_linq_queries_on_keywords", false); set => global::WelvaRex.SetBool("break_linq_queries_on_keywords", value); }
+        public static bool UseGenerousLineSpacing { get => global::WelvaRex.GetBool("use_generous_line_spacing", false); set => global::WelvaRex.SetBool("use_generous_line_spacing", value); }
+        public static bool PythonEnforceSpacesAroundBinaryOperators { get => global::CSharpToPython.Options.PythonSpecificCode.EnsureSpacesAroundBinaryOperators_; set => global::CSharpToPython.Options.PythonSpecificCode.EnsureSpacesAroundBinaryOperators_ = value; }
         public static string RenderControlStatementsScheme(bool breakLines, bool opsAtStart, bool firstOnNewLine, bool closingOnNewLine, bool indentClosing, int minimumConditions, int minimumLineLength) =>
             ConverterOptions.ControlStructureSample(breakLines, opsAtStart, firstOnNewLine, closingOnNewLine, indentClosing, minimumConditions, minimumLineLength);
         public static string RenderMethodDeclarationsScheme(bool breakLines, bool firstOnNewLine, bool closingOnNewLine, bool indentClosing, int minimumItems, int maximumCharacters) =>
