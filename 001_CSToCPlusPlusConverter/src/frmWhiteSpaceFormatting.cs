@@ -50,6 +50,8 @@ internal class frmWhiteSpaceFormatting : BaseForm
 		} else {
 			this.optPointerCharsBeforeName.Checked = true;
 		}
+		this.chkStartLINQQueriesOnNewLine.Checked = global::Options.WhiteSpace.StartLINQQueriesOnNewLine;
+		this.chkBreakLINQQueriesOnKeywords.Checked = global::Options.WhiteSpace.BreakLINQQueriesOnKeywords;
 		// These brace-tab handlers are attached here rather than in InitializeComponent. They are
 		// attached before the values are loaded, so the loads below raise them. mblnLoadingBraces
 		// keeps them from rebuilding the preview until every brace control holds its stored value.
@@ -301,6 +303,8 @@ internal class frmWhiteSpaceFormatting : BaseForm
 		this.SaveBracesOptions();
 		this.SaveSpacingOptions();
 		Options.Pointers.PointerCharsAfterType = this.optPointerCharsAfterType.Checked;
+		global::Options.WhiteSpace.StartLINQQueriesOnNewLine = this.chkStartLINQQueriesOnNewLine.Checked;
+		global::Options.WhiteSpace.BreakLINQQueriesOnKeywords = this.chkBreakLINQQueriesOnKeywords.Checked;
 		// When the line-endings tab is removed, the radio buttons keep their designer default of
 		// \r\n. The stored value then becomes false regardless of what it was before.
 		Options.Formatting.UseSlashNLineEndings = this.optSlashN.Checked;
