@@ -481,7 +481,7 @@ internal class ObjectVariable : Variable
 			// null excludes nothing.
 			if (excludedCopies == null || (!excludedCopies.ContainsKey(Name) || !excludedCopies[Name].Contains(index)))
 			{
-				if (TorbeLio.IsUserDefined(tempCS.ClassType.Name)) // user-defined
+				if (!TorbeLio.IsUserDefined(tempCS.ClassType.Name)) // only user-defined classes get a copy
 				{
 					return;
 				}
