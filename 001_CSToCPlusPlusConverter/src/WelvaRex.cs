@@ -254,11 +254,11 @@ public static class WelvaRex
 				// digit, so s == 1 maps to " - Bak".
 				for (int s = 1; s <= 5; ++s)
 				{
-					string fileName = optionsFilePath.Replace(App.ProductName + optionsFileExtension, App.ProductName + " - Bak" + (s == 1 ? "" : s.ToString()) + optionsFileExtension);
+					string fileName = optionsFilePath.Replace(App.ProductName.Replace('/', ' ') + optionsFileExtension, App.ProductName.Replace('/', ' ') + " - Bak" + (s == 1 ? "" : s.ToString()) + optionsFileExtension);
 					if (File.Exists(fileName))
 						File.Delete(fileName);
 
-					fileName = optionsFilePath.Replace(App.ProductName + optionsFileExtension, App.ProductName + " - Bak" + s.ToString() + " legacy.opt");
+					fileName = optionsFilePath.Replace(App.ProductName.Replace('/', ' ') + optionsFileExtension, App.ProductName.Replace('/', ' ') + " - Bak" + s.ToString() + " legacy.opt");
 					if (File.Exists(fileName))
 						File.Delete(fileName);
 				}

@@ -182,11 +182,11 @@ public static partial class WelvaRex
                 for (int i = 1; i <= 5; i++)
                 {
                     // Bak1 has no digit in its name, so i == 1 maps to " - Bak".
-                    string seriesFileName = OptionsFilePath.Replace(App.ProductName + OPTIONS_EXTENSION, App.ProductName + " - Bak" + (i == 1 ? "" : i.ToString()) + OPTIONS_EXTENSION);
+                    string seriesFileName = OptionsFilePath.Replace(App.ProductName.Replace('/', ' ') + OPTIONS_EXTENSION, App.ProductName.Replace('/', ' ') + " - Bak" + (i == 1 ? "" : i.ToString()) + OPTIONS_EXTENSION);
                     if (File.Exists(seriesFileName))
                         File.Delete(seriesFileName);
 
-                    string legacySeriesFileName = OptionsFilePath.Replace(App.ProductName + OPTIONS_EXTENSION, App.ProductName + " - Bak" + i.ToString() + " legacy.opt");
+                    string legacySeriesFileName = OptionsFilePath.Replace(App.ProductName.Replace('/', ' ') + OPTIONS_EXTENSION, App.ProductName.Replace('/', ' ') + " - Bak" + i.ToString() + " legacy.opt");
                     if (File.Exists(legacySeriesFileName))
                         File.Delete(legacySeriesFileName);
                 }
