@@ -64,6 +64,30 @@ namespace Converter.Tests
         }
 
         [Fact]
+        public void MiscellaneousOptionsOkWithAnEmptyRenamingTagThenCancelKeepsTheOptions()
+        {
+            bool combine = Options.Output.CombineNamespaces;
+            Common.CommandLineMode = true;
+            try
+            {
+                using (Form page = OptionDialogs.Create("Miscellaneous Options", -1))
+                {
+                    page.Show();
+                    ProgramRun.Part<CheckBox>(page, "chkCombineNamespaces").Checked = !combine;
+                    ProgramRun.Part<TextBox>(page, "txtConflictRenamingTag").Text = "";
+                    ProgramRun.Part<Button>(page, "cmdOK").PerformClick();
+                    ProgramRun.Part<Button>(page, "cmdCancel").PerformClick();
+                }
+                Assert.Equal(combine, Options.Output.CombineNamespaces);
+            }
+            finally
+            {
+                Common.CommandLineMode = false;
+                Options.Output.CombineNamespaces = combine;
+            }
+        }
+
+        [Fact]
         public void AdditionsAndOmissionsOkAddsItsTextToTheTopOfEachConvertedFile()
         {
             string source = Path.Combine(Path.GetTempPath(), "additions-" + Guid.NewGuid().ToString("N"));

@@ -103,28 +103,11 @@ namespace Copyright_LorriVik
 
 
         /// <summary>
-        /// Saves settings back to Options. The checkboxes are written before the tag is validated,
-        /// so a rejected tag still leaves those checkbox changes stored even though the dialog
-        /// stays open.
+        /// Saves settings back to Options. The tag is validated before anything is written, so a
+        /// rejected tag leaves every option as it was and the dialog stays open.
         /// </summary>
         private void cmdOK_Click(object sender, EventArgs e)
         {
-            Options.General.CopyNonCodeFilesInFolderConversions = chkCopyNonCodeFilesInFolderConversions.Checked;
-
-            Options.CppSource.ExpandMacrosInline = chkExpandMacrosInline.Checked;
-            Options.CppSource.IncludeCommentedDefineMacro = chkIncludeCommentedDefineMacro.Checked;
-            Options.CppSource.DetectCopyAssignmentOrConstruction = chkDetectCopyAssignmentOrConstruction.Checked;
-            Options.CppSource.TrueFalseMacrosToBoolLiterals = chkTrueFalseMacrosToBoolLiterals.Checked;
-            Options.CppSource.ConvertBOOLTypedefToBool = chkConvertBOOLTypedefToBool.Checked;
-            Options.CppSource.ConvertCharacterPointersToStrings = chkConvertCharacterPointersToStrings.Checked;
-            Options.CppSource.ConvertCharacterArraysToStrings = chkConvertCharacterArraysToStrings.Checked;
-            Options.Output.AccumulateFreeFunctionsAndFieldsInSingleFile = chkAccumulateFreeFunctionsAndFieldsInSingleFile.Checked;
-            Options.CppSource.AssumeUsingNamespaceStdForSnippets = chkAssumeUsingNamespaceStdForSnippets.Checked;
-            Options.Output.CombineNamespaces = chkCombineNamespaces.Checked;
-            Options.Output.ConvertPublicFieldsToAutoProps = chkConvertPublicFieldsToAutoProps.Checked;
-            Options.Parameters.CSharpInParams = chkCSharpInParams.Checked;
-            Options.Declarations.UseTargetTypedNew = chkUseTargetTypedNew.Checked;
-
             // The tag is trimmed before validation and before storing, so surrounding spaces never
             // reach Options. The prefix or suffix choice is saved only together with a valid tag.
             if (Options.General.IsValidConflictRenamingTag(txtConflictRenamingTag.Text.Trim()))
@@ -140,6 +123,22 @@ namespace Copyright_LorriVik
                 // does not see OK.
                 return;
             }
+
+            Options.General.CopyNonCodeFilesInFolderConversions = chkCopyNonCodeFilesInFolderConversions.Checked;
+
+            Options.CppSource.ExpandMacrosInline = chkExpandMacrosInline.Checked;
+            Options.CppSource.IncludeCommentedDefineMacro = chkIncludeCommentedDefineMacro.Checked;
+            Options.CppSource.DetectCopyAssignmentOrConstruction = chkDetectCopyAssignmentOrConstruction.Checked;
+            Options.CppSource.TrueFalseMacrosToBoolLiterals = chkTrueFalseMacrosToBoolLiterals.Checked;
+            Options.CppSource.ConvertBOOLTypedefToBool = chkConvertBOOLTypedefToBool.Checked;
+            Options.CppSource.ConvertCharacterPointersToStrings = chkConvertCharacterPointersToStrings.Checked;
+            Options.CppSource.ConvertCharacterArraysToStrings = chkConvertCharacterArraysToStrings.Checked;
+            Options.Output.AccumulateFreeFunctionsAndFieldsInSingleFile = chkAccumulateFreeFunctionsAndFieldsInSingleFile.Checked;
+            Options.CppSource.AssumeUsingNamespaceStdForSnippets = chkAssumeUsingNamespaceStdForSnippets.Checked;
+            Options.Output.CombineNamespaces = chkCombineNamespaces.Checked;
+            Options.Output.ConvertPublicFieldsToAutoProps = chkConvertPublicFieldsToAutoProps.Checked;
+            Options.Parameters.CSharpInParams = chkCSharpInParams.Checked;
+            Options.Declarations.UseTargetTypedNew = chkUseTargetTypedNew.Checked;
 
             // File extensions are trimmed, but the default namespace is stored exactly as typed,
             // including any spaces.
