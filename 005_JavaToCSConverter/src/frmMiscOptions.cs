@@ -101,8 +101,7 @@ internal class frmJavaToCppMiscOptions : BaseForm
 			// constructor runs; the designer sets the base caption.
 			grpRawPointerMemoryMgt.Text += " (not applicable for smart pointer option)";
 			// With smart pointers the two boxes are disabled and never loaded from Options, so
-			// they keep their unchecked designer state. OK still writes those unchecked values
-			// back, clearing both stored settings.
+			// they keep their unchecked designer state; OK leaves both stored settings as they are.
 			chkDestructorDeleteForClassMembers.Enabled = false;
 			chkAddDeleteForLocalVars.Enabled = false;
 		}
@@ -220,8 +219,11 @@ internal class frmJavaToCppMiscOptions : BaseForm
 		}
 
 		// Memory management
-		Options.CppOutput.DestructorDeleteForClassMembers = chkDestructorDeleteForClassMembers.Checked;
-		Options.CppOutput.AddDeleteForLocalVars = chkAddDeleteForLocalVars.Checked;
+		if (chkDestructorDeleteForClassMembers.Enabled)
+		{
+			Options.CppOutput.DestructorDeleteForClassMembers = chkDestructorDeleteForClassMembers.Checked;
+			Options.CppOutput.AddDeleteForLocalVars = chkAddDeleteForLocalVars.Checked;
+		}
 
 		// Field initializations in constructors
 		if (optFieldInitsReadOnly.Checked)

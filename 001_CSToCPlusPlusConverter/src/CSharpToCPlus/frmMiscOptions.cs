@@ -78,10 +78,13 @@ namespace CSharpToCPlus
                 return;
             }
 
-            // When the smart pointer option disabled these boxes, they are unchecked and these
-            // options are written as false.
-            Options.CPlus.AddDestructorDeleteForClassMembers = chkDestructorDeleteForClassMembers.Checked;
-            Options.CPlus.AddDeleteForLocalVariables = chkAddDeleteForLocalVars.Checked;
+            // When the smart pointer option disabled these boxes, they were never loaded, so
+            // these options are left as they are.
+            if (chkDestructorDeleteForClassMembers.Enabled)
+            {
+                Options.CPlus.AddDestructorDeleteForClassMembers = chkDestructorDeleteForClassMembers.Checked;
+                Options.CPlus.AddDeleteForLocalVariables = chkAddDeleteForLocalVars.Checked;
+            }
 
             if (optFieldInitsReadOnly.Checked)
                 Options.CPlus.FieldInitializations = FieldInitializationOption.ReadOnlyInstanceFields;
