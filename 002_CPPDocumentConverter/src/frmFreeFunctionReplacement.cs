@@ -6,6 +6,8 @@ internal partial class frmFreeFunctionReplacement : Form
 {
 	private readonly bool isNew;
 	private readonly string originalFunctionName = "";
+	private readonly string originalFunctionNamespace = "";
+	private readonly int originalMinimumArguments;
 	private readonly List<FreeFunctionReplacement> existingReplacements = new List<FreeFunctionReplacement>();
 	private FreeFunctionReplacement replacement;
 
@@ -26,6 +28,8 @@ internal partial class frmFreeFunctionReplacement : Form
 		InitializeComponent();
 		existingReplacements = replacements;
 		originalFunctionName = existing.FunctionName;
+		originalFunctionNamespace = existing.FunctionNamespace;
+		originalMinimumArguments = existing.MinimumArguments;
 
 		// Enable the options before setting the radio buttons. Setting Checked fires the change
 		// handlers, which re-enable the same options.
@@ -91,9 +95,9 @@ internal partial class frmFreeFunctionReplacement : Form
 			return;
 		}
 
-		// Rename check runs only for new rules or a changed name. In edit mode the name box is
-		// disabled, so this is skipped and the rule's own entry is never matched against itself.
-		if (isNew || txtFunctionToReplace.Text.Trim() != originalFunctionName)
+		// The check runs for new rules and for edits that change the name, namespace or minimum
+		// argument count, so an edited rule's own entry is never matched against itself.
+		if (isNew || txtFunctionToReplace.Text.Trim() != originalFunctionName || txtFunctionNamespace.Text.Trim() != originalFunctionNamespace || minArgs != originalMinimumArguments)
 		{
 			foreach (FreeFunctionReplacement existing in existingReplacements)
 			{

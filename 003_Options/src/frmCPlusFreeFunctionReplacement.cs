@@ -42,10 +42,12 @@ internal class frmCPlusFreeFunctionReplacement : BaseForm
     private TextBox txtFunctionNamespace;
     private Label label5;
     /// <summary>
-    /// Name of the rule being edited, used to skip the duplicate check when the name is unchanged.
-    /// It stays empty for a new rule.
+    /// Name, namespace and minimum argument count of the rule being edited, used to skip the
+    /// duplicate check when none of them changed. The name stays empty for a new rule.
     /// </summary>
     private readonly string originalFunctionName = "";
+    private readonly string originalFunctionNamespace = "";
+    private readonly int originalMinNumberArgs;
     private readonly List<FunctionReplacement> existingReplacements = new List<FunctionReplacement>();
 
     public frmCPlusFreeFunctionReplacement(List<FunctionReplacement> replacements) : base()
@@ -73,6 +75,8 @@ internal class frmCPlusFreeFunctionReplacement : BaseForm
         existingReplacements = replacements;
 
         originalFunctionName = replacement.FunctionName;
+        originalFunctionNamespace = replacement.FunctionNamespace;
+        originalMinNumberArgs = replacement.MinNumberArgs;
         if (replacement.IsInstance)
         {
             EnableInstanceSettings();
@@ -152,7 +156,7 @@ internal class frmCPlusFreeFunctionReplacement : BaseForm
         }
 
         // check for duplicate replacements in other data grid rows
-        if (isNewReplacement || txtFunctionToReplace.Text.Trim() != originalFunctionName)
+        if (isNewReplacement || txtFunctionToReplace.Text.Trim() != originalFunctionName || txtFunctionNamespace.Text.Trim() != originalFunctionNamespace || c != originalMinNumberArgs)
         {
             foreach (FunctionReplacement row in existingReplacements)
             {

@@ -269,6 +269,29 @@ namespace Converter.Tests
         }
 
         [Fact]
+        public void EditingALibraryFreeFunctionReplacementIntoAnotherRulesNameNamespaceAndMinimumIsRefused()
+        {
+            var rules = new List<FunctionReplacement> {
+                new FunctionReplacement("abs", "std", 1, 2, false, true, "Abs", "Math", 0),
+                new FunctionReplacement("abs", "std", 2, 2, false, true, "Abs", "Math", 0) };
+            Common.CommandLineMode = true;
+            try
+            {
+                using (var edit = new frmFreeFunctionReplacement(rules[1], rules))
+                {
+                    edit.Show();
+                    ProgramRun.Part<System.Windows.Forms.NumericUpDown>(edit, "numMinNumberArgs").Value = 1;
+                    ProgramRun.Part<System.Windows.Forms.Button>(edit, "cmdOK").PerformClick();
+                    Assert.Null(edit.Replacement);
+                }
+            }
+            finally
+            {
+                Common.CommandLineMode = false;
+            }
+        }
+
+        [Fact]
         public void LinePassClosesEachBlockAsItsKindSoTheStructAfterAClassIsConverted()
         {
             CPlusPlusToCSharpConverter.ConversionCallManager.PrepareForConversion();
