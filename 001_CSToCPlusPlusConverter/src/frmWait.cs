@@ -43,6 +43,7 @@ internal class frmWait : BaseForm
                         int next = (pgWait.Value + 1) % pgWait.Maximum;
                         pgWait.Value = next == 0 ? pgWait.Maximum : next;
                         this.Refresh();
+                        Application.DoEvents();
                         Thread.Sleep(200);
                 }
                 Close();
