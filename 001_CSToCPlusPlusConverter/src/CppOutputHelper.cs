@@ -115,7 +115,9 @@ internal static class CppOutputHelper
 			else if (Options._g1402._g1400 == _g1400.StdString)
 				MainFunctionCode += "\r\n" + indent + "std::vector<std::string> args(argv + 1, argv + argc);";
 			else if (Options._g1402._g1400 == _g1400.StdU8String)
-				MainFunctionCode += "\r\n" + indent + "std::vector<std::u8string> args(argv + 1, argv + argc);";
+				MainFunctionCode += "\r\n" + indent + "std::vector<std::u8string> args;"
+					+ "\r\n" + indent + "for (int i = 1; i < argc; i++)"
+					+ "\r\n" + indent + indent + "args.emplace_back(argv[i], argv[i] + std::char_traits<char>::length(argv[i]));";
 			else if (Options._g1402._g1400 == _g1400.StdU16String)
 				MainFunctionCode += ConvertedArgumentsCode(indent, "std::u16string", "std::wstring_convert<std::codecvt_utf8_utf16<char16_t>, char16_t>");
 			else if (Options._g1402._g1400 == _g1400.StdU32String)
