@@ -135,8 +135,7 @@ internal static class CppOutputHelper
 			indent = Indentation.IndentString;
 		}
 
-		// The Java arguments are passed as a vector built from argv without the program name; when
-		// no string type matches, no vector is declared but the call still passes args.
+		// The Java arguments are passed as a vector built from argv without the program name.
 		if (hasArguments)
 		{
 			if (Options.StringOptions.StringClass == StringType.StdWString)
@@ -146,6 +145,12 @@ internal static class CppOutputHelper
 			else if (Options.StringOptions.StringClass == StringType.StdString)
 			{
 				MainFunctionCode = MainFunctionCode + "\r\n" + indent + "std::vector<std::string> args(argv + 1, argv + argc);";
+			}
+			else if (Options.StringOptions.StringClass == StringType.StdU8String)
+			{
+				MainFunctionCode = MainFunctionCode + "\r\n" + indent + "std::vector<std::u8string> args;";
+				MainFunctionCode = MainFunctionCode + "\r\n" + indent + "for (int i = 1; i < argc; i++)";
+				MainFunctionCode = MainFunctionCode + "\r\n" + indent + indent + "args.emplace_back(argv[i], argv[i] + std::char_traits<char>::length(argv[i]));";
 			}
 			else if (Options.StringOptions.StringClass == StringType.StdU16String)
 			{
