@@ -305,9 +305,11 @@ internal class frmWhiteSpaceFormatting : BaseForm
 		Options.Pointers.PointerCharsAfterType = this.optPointerCharsAfterType.Checked;
 		global::Options.WhiteSpace.StartLINQQueriesOnNewLine = this.chkStartLINQQueriesOnNewLine.Checked;
 		global::Options.WhiteSpace.BreakLINQQueriesOnKeywords = this.chkBreakLINQQueriesOnKeywords.Checked;
-		// When the line-endings tab is removed, the radio buttons keep their designer default of
-		// \r\n. The stored value then becomes false regardless of what it was before.
-		Options.Formatting.UseSlashNLineEndings = this.optSlashN.Checked;
+		// This mirrors the load step. When the line-endings tab is removed, the radio buttons were
+		// never loaded, so the stored value is left unchanged.
+		if (!App.IsVBTarget && !App.HasFixedLineEndings) {
+			Options.Formatting.UseSlashNLineEndings = this.optSlashN.Checked;
+		}
 		Options.Formatting.BreakControlStatements = this.chkBreakControlStatements.Checked;
 		Options.Formatting.LinesStartWithLogicalOps = this.optLinesStartWithLogicalOps.Checked;
 		// This mirrors the load step. For a VB target these checkboxes were never loaded, so their
