@@ -587,10 +587,12 @@ internal static partial class CoutConversion {
 							width = 0;
 						}
 						else if (operand.TrimStart(new char[] { '*', ' ' }) == "\"\\n\"" || operand.TrimStart(new char[] { '*', ' ' }) == "'\\n'") {
-							lines.Insert(lineIndex + insertOffset, indent + "System.Console.WriteLine();");
+							lines.Insert(lineIndex + insertOffset, indent + (App.ConvertToJava ? "System.out.println();" : App.ConvertToPython ? "print()" : "System.Console.WriteLine();"));
 						}
 						else {
-							lines.Insert(lineIndex + insertOffset, indent + "System.Console.Write(" + operand.TrimStart(new char[] { '*', ' ' }) + ");");
+							// Each target gets its own console call, as cout.put does above.
+							string value = operand.TrimStart(new char[] { '*', ' ' });
+							lines.Insert(lineIndex + insertOffset, indent + (App.ConvertToJava ? "System.out.print(" + value + ");" : App.ConvertToPython ? "print(" + value + ", end = \"\")" : "System.Console.Write(" + value + ");"));
 						}
 
 						insertOffset = insertOffset + 1;
