@@ -51,33 +51,33 @@ public sealed class CreateConvertedCode
 			}
 
 			// The later usage passes take this result, so this call must stay ahead of them.
-			bool illegalCStuffRemoved = UsageConversion.RemoveIllegalCode(convertedCode);
-			UsageConversion.ConvertUsages(convertedCode, UsageKind.TypesAndStaticMembers, illegalCStuffRemoved, false, NewUsings);
+			bool illegalCStuffRemoved = UsageConversion.RemoveIllegalCode(ref convertedCode);
+			UsageConversion.ConvertUsages(ref convertedCode, UsageKind.TypesAndStaticMembers, illegalCStuffRemoved, false, NewUsings);
 			if (App.IsCancelled)
 			{
 				return ;
 			}
 
-			UsageConversion.ConvertUsages(convertedCode, UsageKind.BaseClasses, illegalCStuffRemoved, false, NewUsings);
+			UsageConversion.ConvertUsages(ref convertedCode, UsageKind.BaseClasses, illegalCStuffRemoved, false, NewUsings);
 			if (App.IsCancelled)
 			{
 				return ;
 			}
 
 			// Only the member pass receives quickMemberTypePromoted. The other passes get false.
-			UsageConversion.ConvertUsages(convertedCode, UsageKind.Members, illegalCStuffRemoved, quickMemberTypePromoted, NewUsings);
+			UsageConversion.ConvertUsages(ref convertedCode, UsageKind.Members, illegalCStuffRemoved, quickMemberTypePromoted, NewUsings);
 			if (App.IsCancelled)
 			{
 				return ;
 			}
 
-			UsageConversion.ConvertUsages(convertedCode, UsageKind.BaseClassMembers, illegalCStuffRemoved, false, NewUsings);
+			UsageConversion.ConvertUsages(ref convertedCode, UsageKind.BaseClassMembers, illegalCStuffRemoved, false, NewUsings);
 			if (App.IsCancelled)
 			{
 				return ;
 			}
 
-			UsageConversion.ConvertUsages(convertedCode, UsageKind.FieldInitializers, illegalCStuffRemoved, false, NewUsings);
+			UsageConversion.ConvertUsages(ref convertedCode, UsageKind.FieldInitializers, illegalCStuffRemoved, false, NewUsings);
 			if (App.IsCancelled)
 			{
 				return ;
