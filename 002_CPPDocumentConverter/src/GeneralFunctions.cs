@@ -694,7 +694,7 @@ internal static partial class GeneralFunctions
 						}
 						if (App.ConvertToPython)
 						{
-							lineText = HelperFunctions.ReplaceSegment(lineText, equalsLocation, 1 + closeBracketLocation - equalsLocation, "= new String(new char[" + length + "])");
+							lineText = HelperFunctions.ReplaceSegment(lineText, equalsLocation, 1 + closeBracketLocation - equalsLocation, "= '\\0' * (" + length + ")");
 						}
 					}
 				}

@@ -932,7 +932,7 @@ internal static partial class Copyright_LorriVik_g486
 								}
 								else if (App._g43)
 								{
-									line = Copyright_LorriVik_g3076._g3117(line, equalsIndex, 1 + closeBracket - equalsIndex, "= new String(new char[" + length + "])");
+									line = Copyright_LorriVik_g3076._g3117(line, equalsIndex, 1 + closeBracket - equalsIndex, "= '\\0' * (" + length + ")");
 								}
 							}
 						}
