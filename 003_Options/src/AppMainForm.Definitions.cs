@@ -289,8 +289,14 @@ internal class FunctionDefinition : DefinitionBase
 					string argument = arguments[argIndex].Trim();
 					string converted = argument;
 
-					// Definitions is indexed by argument position, so a call with more arguments
-					// than definitions would index past the list.
+					// Definitions is indexed by argument position. The extra arguments of a
+					// variadic call have no definition, so they are passed unchanged.
+					if (argIndex >= Definitions.Count)
+					{
+						newArgs += converted;
+						continue;
+					}
+
 					ArgumentReplacement replacement = Definitions[argIndex].GetReplacement(qualifier, argTypes);
 					if (replacement != null)
 						replacement.Apply(ref converted, false);
