@@ -15,7 +15,6 @@ internal static class ConversionLifecycle
 		HelperClasses.Reset();
 		Macros.Reset();
 		Typedefs.Reset();
-		OutputManipulators.Load();
 		Templates.Reset();
 		UsingDirectives.Clear();
 		MethodMappings.Initialize();
@@ -31,8 +30,10 @@ internal static class ConversionLifecycle
 
 		CodeModel.Instance.Initialize();
 		// Manipulator registrations are per conversion; clearing here keeps classes from a
-		// previous conversion from qualifying calls in the next one.
+		// previous conversion from qualifying calls in the next one, and the output manipulators
+		// are then loaded again.
 		OutputManipulators.Clear();
+		OutputManipulators.Load();
 		ManipulatorClasses.Clear();
 		FunctionMappings.Initialize();
 		FunctionMappings.Prepare();
