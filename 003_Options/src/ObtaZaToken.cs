@@ -39,9 +39,9 @@ internal static class ObtaZaTokenizer
 			// the lambda body can be a block or a single line expression
 
 			bool isSingleLineExpression = (lambdaTokenStartIndex == nextLine.TrimEnd().Length);
-			// A body on the same line must begin with '{' straight after "=>"; any other
-			// expression body is left in place.
-			bool isBlock = !isSingleLineExpression && (lambdaTokenStartIndex < nextLine.Length && StringHelperClass.charAt(nextLine, lambdaTokenStartIndex) == '{');
+			// A body on the same line that begins with '{' after "=>" and any spaces is a block;
+			// any other expression body is left in place.
+			bool isBlock = !isSingleLineExpression && (lambdaTokenStartIndex < nextLine.Length && nextLine.Substring(lambdaTokenStartIndex).TrimStart().StartsWith("{"));
 	
 			if (App.CancelConversion)
 				return;
