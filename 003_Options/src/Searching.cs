@@ -2440,40 +2440,40 @@ internal static class Searching
 				for (int parameterIndex = 0; parameterIndex < parameters.Length; parameterIndex++)
 				{
 					string parameter = parameters[parameterIndex].Trim();
-					// Only one annotation prefix is removed. "_In_" is tested before "_In_opt_"
-					// and matches it first, so "_In_opt_ T x" keeps "opt_" at the front of the
-					// text.
-					if (StringHelper.StartsWithOrdinal(parameter, "_In_"))
-					{
-						parameter = parameter.Substring("_In_".Length).TrimStart();
-					}
-					else if (StringHelper.StartsWithOrdinal(parameter, "_In_opt_"))
+					// Only one annotation prefix is removed. Each "_opt_" form is tested before its
+					// shorter form, which would otherwise match it first and leave "opt_" at the front
+					// of the text.
+					if (StringHelper.StartsWithOrdinal(parameter, "_In_opt_"))
 					{
 						parameter = parameter.Substring("_In_opt_".Length).TrimStart();
 					}
-					else if (StringHelper.StartsWithOrdinal(parameter, "_Inout_"))
+					else if (StringHelper.StartsWithOrdinal(parameter, "_In_"))
 					{
-						parameter = parameter.Substring("_Inout_".Length).TrimStart();
+						parameter = parameter.Substring("_In_".Length).TrimStart();
 					}
 					else if (StringHelper.StartsWithOrdinal(parameter, "_Inout_opt_"))
 					{
 						parameter = parameter.Substring("_Inout_opt_".Length).TrimStart();
 					}
-					else if (StringHelper.StartsWithOrdinal(parameter, "_Out_"))
+					else if (StringHelper.StartsWithOrdinal(parameter, "_Inout_"))
 					{
-						parameter = parameter.Substring("_Out_".Length).TrimStart();
+						parameter = parameter.Substring("_Inout_".Length).TrimStart();
 					}
 					else if (StringHelper.StartsWithOrdinal(parameter, "_Out_opt_"))
 					{
 						parameter = parameter.Substring("_Out_opt_".Length).TrimStart();
 					}
-					else if (StringHelper.StartsWithOrdinal(parameter, "_Outptr_"))
+					else if (StringHelper.StartsWithOrdinal(parameter, "_Out_"))
 					{
-						parameter = parameter.Substring("_Outptr_".Length).TrimStart();
+						parameter = parameter.Substring("_Out_".Length).TrimStart();
 					}
 					else if (StringHelper.StartsWithOrdinal(parameter, "_Outptr_opt_"))
 					{
 						parameter = parameter.Substring("_Outptr_opt_".Length).TrimStart();
+					}
+					else if (StringHelper.StartsWithOrdinal(parameter, "_Outptr_"))
+					{
+						parameter = parameter.Substring("_Outptr_".Length).TrimStart();
 					}
 					int equalsIndex;
 					if (CodeText.StartsWithAt(parameter, 0, Keyword.Const, false, false, true))
