@@ -108,12 +108,7 @@ internal class frmMiscOptions : BaseForm
     /// </summary>
     private void btnOK_Click(object sender, EventArgs e)
     {
-        if (Options.General.IsValidConflictRenamingTag(txtConflictRenamingTag.Text.Trim()))
-        {
-            Options.General.ConflictRenamingTag = txtConflictRenamingTag.Text.Trim();
-            Options.General.ConflictRenamingUseSuffix = optConflictRenamingSuffix.Checked;
-        }
-        else
+        if (!Options.General.IsValidConflictRenamingTag(txtConflictRenamingTag.Text.Trim()))
         {
             MessageHelper.Show(this, @"Enter a conflict renaming tag.");
             txtConflictRenamingTag.Focus();
@@ -122,6 +117,8 @@ internal class frmMiscOptions : BaseForm
 
         if (Options.KeywordRenaming.IsValidTag(txtKeywordRenamingTag.Text.Trim(), txtConflictRenamingTag.Text.Trim(), out var duplicateTag))
         {
+            Options.General.ConflictRenamingTag = txtConflictRenamingTag.Text.Trim();
+            Options.General.ConflictRenamingUseSuffix = optConflictRenamingSuffix.Checked;
             Options.KeywordRenaming.Tag = txtKeywordRenamingTag.Text.Trim();
             Options.KeywordRenaming.UseSuffix = optKeywordRenamingSuffix.Checked;
         }

@@ -160,14 +160,7 @@ internal class frmJavaToCppMiscOptions : BaseForm
 	private void cmdOK_Click(object sender, System.EventArgs e)
 	{
 		// Conflict renaming tags
-		if (Options.General.IsValidConflictRenamingTag(txtConflictRenamingTag.Text.Trim()))
-		{
-			// The tag is trimmed both when it is checked and when it is stored, so surrounding
-			// spaces never reach Options.
-			Options.General.ConflictRenamingTag = txtConflictRenamingTag.Text.Trim();
-			Options.General.ConflictRenamingUseSuffix = optConflictRenamingSuffix.Checked;
-		}
-		else
+		if (!Options.General.IsValidConflictRenamingTag(txtConflictRenamingTag.Text.Trim()))
 		{
 			// Returning here keeps the dialog open with focus on the bad field, and nothing after
 			// this point is saved.
@@ -179,10 +172,14 @@ internal class frmJavaToCppMiscOptions : BaseForm
 		// Keyword renaming tags
 		bool tagsIdentical;
 		// The conflict tag is trimmed and passed again so the keyword tag can be compared against
-		// it. This check runs after the conflict tag has already been assigned, so a rejection
-		// here leaves the new conflict tag and position in Options.
+		// it. The conflict tag and position are stored only once both tags are valid, so a
+		// rejection here leaves Options unchanged.
 		if (Options.KeywordRenaming.IsValidTag(txtKeywordRenamingTag.Text.Trim(), txtConflictRenamingTag.Text.Trim(), out tagsIdentical))
 		{
+			// The tag is trimmed both when it is checked and when it is stored, so surrounding
+			// spaces never reach Options.
+			Options.General.ConflictRenamingTag = txtConflictRenamingTag.Text.Trim();
+			Options.General.ConflictRenamingUseSuffix = optConflictRenamingSuffix.Checked;
 			Options.KeywordRenaming.Tag = txtKeywordRenamingTag.Text.Trim();
 			Options.KeywordRenaming.UseSuffix = optKeywordRenamingSuffix.Checked;
 		}
