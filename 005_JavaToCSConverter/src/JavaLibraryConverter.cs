@@ -520,8 +520,13 @@ internal static class JavaLibraryConverter
 					if (Options.Copyright_LorriVik_g906._g922)
 					{
 						string stdFormatPattern = ToStdFormatPattern(pattern);
-						line = _g2749.Copyright_LorriVik_g2791(line, pattern, stdFormatPattern, false, false, true);
-						line = _g2749._g2790(line, formatIndex, "String.format".Length, "std::format");
+						// A pattern that comes back unchanged could not be converted, so the call
+						// is left in its Java form.
+						if (stdFormatPattern != pattern)
+						{
+							line = _g2749.Copyright_LorriVik_g2791(line, pattern, stdFormatPattern, false, false, true);
+							line = _g2749._g2790(line, formatIndex, "String.format".Length, "std::format");
+						}
 					}
 					else
 					{
@@ -642,7 +647,7 @@ internal static class JavaLibraryConverter
 					result = result.Remove(percentIndex + 1, 1);
 				else
 				{
-					string original = result;
+					string original = pattern;
 					
 					_g2293._g2349(ref result, percentIndex, argumentNumber, out int specifierEnd, out bool leftAlign, out int argumentIndex, out string width, out string precision, out bool zeroPad, out char conversion);
 					
@@ -671,19 +676,21 @@ internal static class JavaLibraryConverter
 							break;
 						default:
 							Copyright_LorriVik_g2521._g2544(_g234.JavaFormatSpecifierCannotBeConverted);
-							// The whole pattern is abandoned at the first unsupported conversion.
-							// The returned text still has its doubled braces and any specifiers
-							// converted before this one.
+							// The whole pattern is abandoned at the first unsupported conversion
+							// and returned as it was.
 							return original;
 					}
 
 					// Java argument indexes are 1-based and std::format's are 0-based. Example:
-					// the first plain "%d" becomes "{0:d}".
+					// the first plain "%d" becomes "{0:>d}".
 					string replacement = "{" + (argumentIndex - 1);
 					replacement += ":";
+					// Only a zero pad puts the fill character '0' before the alignment;
+					// otherwise the output is padded with spaces.
 					if (zeroPad || _g795._g903(stdConversion))
 					{
-						replacement += "0";
+						if (zeroPad)
+							replacement += "0";
 						if (leftAlign)
 							replacement += "<";
 						else

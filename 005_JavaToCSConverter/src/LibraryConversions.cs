@@ -449,9 +449,12 @@ internal static class LibraryConversions {
                 if (Expressions.IsSingleLiteral(format) && Strings.IsStringLiteral(format)) {
                     string cppFormat = ConvertFormatString(format);
                     // The literal is replaced before the name. The name's index is not affected,
-                    // because the literal comes after it.
-                    line = Strings.Replace(line, format, cppFormat, false, false, true);
-                    line = Text.ReplaceAt(line, formatIndex, "String.format".Length, "std::format");
+                    // because the literal comes after it. A format that comes back unchanged
+                    // could not be converted, so the call is left in its Java form.
+                    if (cppFormat != format) {
+                        line = Strings.Replace(line, format, cppFormat, false, false, true);
+                        line = Text.ReplaceAt(line, formatIndex, "String.format".Length, "std::format");
+                    }
                 }
             }
         }
@@ -478,7 +481,7 @@ internal static class LibraryConversions {
                     // The unmodified string is kept so that an unsupported conversion character
                     // can return the format exactly as it was, with a warning, instead of
                     // returning a string that is only half converted.
-                    string original = result;
+                    string original = format;
                     TypeNames.ParseFormatSpecifier(ref result, percent, argumentNumber, out int specifierEnd, out bool leftAlign, out int argumentIndex, out string width, out string precision, out bool zeroPad, out char conversion);
 
                     char cppConversion;
@@ -508,21 +511,24 @@ internal static class LibraryConversions {
                             cppConversion = conversion;
                             break;
                         // Any other conversion has no std::format counterpart. The whole format
-                        // string is returned unchanged, which leaves any earlier specifiers in
-                        // their Java form.
+                        // string is returned unchanged, which leaves every specifier in its Java
+                        // form.
                         default:
                             Warnings.Add(WarningType.JavaFormatSpecifierCannotBeConverted);
                             return original;
                     }
                     // Java argument indexes are 1-based and std::format indexes are 0-based. For
                     // example, with argumentIndex 2, width "5" and conversion 'd', the result is
-                    // "{1:0>5d}".
+                    // "{1:>5d}".
                     string replacement = "{" + (argumentIndex - 1).ToString();
                     replacement += ":";
-                    // A zero pad or a numeric conversion produces the fill character '0' followed
-                    // by the alignment: '<' for left-justified output and '>' otherwise.
+                    // A zero pad or a numeric conversion produces the alignment: '<' for
+                    // left-justified output and '>' otherwise. Only a zero pad puts the fill
+                    // character '0' before it; otherwise the output is padded with spaces.
                     if (zeroPad || CppConversion.IsNumericSpecifier(cppConversion)) {
-                        replacement += "0";
+                        if (zeroPad) {
+                            replacement += "0";
+                        }
                         if (leftAlign) {
                             replacement += "<";
                         } else {
