@@ -41,7 +41,7 @@ internal static class ObtaZaTokenizer
 			bool isSingleLineExpression = (lambdaTokenStartIndex == nextLine.TrimEnd().Length);
 			// A body on the same line that begins with '{' after "=>" and any spaces is a block;
 			// any other expression body is left in place.
-			bool isBlock = !isSingleLineExpression && (lambdaTokenStartIndex < nextLine.Length && nextLine.Substring(lambdaTokenStartIndex).TrimStart().StartsWith("{"));
+			bool isBlock = !isSingleLineExpression && (lambdaTokenStartIndex < nextLine.Length && StringMethods.GetNextNonWhitespaceChar(nextLine, lambdaTokenStartIndex) == '{');
 	
 			if (App.CancelConversion)
 				return;
