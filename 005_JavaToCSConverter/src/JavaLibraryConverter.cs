@@ -647,8 +647,6 @@ internal static class JavaLibraryConverter
 					result = result.Remove(percentIndex + 1, 1);
 				else
 				{
-					string original = pattern;
-					
 					_g2293._g2349(ref result, percentIndex, argumentNumber, out int specifierEnd, out bool leftAlign, out int argumentIndex, out string width, out string precision, out bool zeroPad, out char conversion);
 					
 					char stdConversion;
@@ -678,7 +676,7 @@ internal static class JavaLibraryConverter
 							Copyright_LorriVik_g2521._g2544(_g234.JavaFormatSpecifierCannotBeConverted);
 							// The whole pattern is abandoned at the first unsupported conversion
 							// and returned as it was.
-							return original;
+							return pattern;
 					}
 
 					// Java argument indexes are 1-based and std::format's are 0-based. Example:

@@ -478,10 +478,6 @@ internal static class LibraryConversions {
                 if (result[percent + 1] == '%') {
                     result = result.Remove(percent + 1, 1);
                 } else {
-                    // The unmodified string is kept so that an unsupported conversion character
-                    // can return the format exactly as it was, with a warning, instead of
-                    // returning a string that is only half converted.
-                    string original = format;
                     TypeNames.ParseFormatSpecifier(ref result, percent, argumentNumber, out int specifierEnd, out bool leftAlign, out int argumentIndex, out string width, out string precision, out bool zeroPad, out char conversion);
 
                     char cppConversion;
@@ -510,12 +506,12 @@ internal static class LibraryConversions {
                         case 'x':
                             cppConversion = conversion;
                             break;
-                        // Any other conversion has no std::format counterpart. The whole format
-                        // string is returned unchanged, which leaves every specifier in its Java
-                        // form.
+                        // Any other conversion has no std::format counterpart. The format is
+                        // returned exactly as it was passed in, with a warning, instead of a string
+                        // that is only half converted; every specifier keeps its Java form.
                         default:
                             Warnings.Add(WarningType.JavaFormatSpecifierCannotBeConverted);
-                            return original;
+                            return format;
                     }
                     // Java argument indexes are 1-based and std::format indexes are 0-based. For
                     // example, with argumentIndex 2, width "5" and conversion 'd', the result is
